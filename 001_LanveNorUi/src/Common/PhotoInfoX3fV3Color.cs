@@ -1,0 +1,53 @@
+using LanveNor.Main.MainProcess;
+using LanveNor.Manager.FileIOManager;
+using LanveNor.Manager.ImageProcessingManager;
+
+namespace LanveNor.Ui.Common
+{
+    /// <summary>
+    /// 項目をV3x3fファイルように上書きしたもの
+    /// 配列の内容などはPhotoInfoDlg1参照
+    /// </summary>
+    internal class PhotoInfoX3fV3Color : PhotoInfoImageBase
+    {
+        /// <summary>
+        /// PhotoInfoDlgへ情報を渡すInfoControlのフォームのコンストラクタ
+        /// </summary>
+        /// <param name="clsImageFileInfo">比較をしたい画像ファイルの情報</param>
+        /// <param name="eInfoKind">Info Controlの種別</param>
+        public PhotoInfoX3fV3Color(ImageFileInfo clsImageFileInfo,
+            PhotoInfoDisplayFormat.enumInfoKind eInfoKind = PhotoInfoDisplayFormat.enumInfoKind.Kind_PotoDialog)
+            : base(clsImageFileInfo, eInfoKind)
+
+        {
+
+        }
+
+        /// <summary>
+        /// This kind adds no arrays of its own and keeps the base layout. The override only
+        /// replaces how the adjustment parameters are read: from this file's header, with the
+        /// format version added. shootingAdjus is left unchanged.
+        /// </summary>
+        protected override void setAdjustParam(ref StructAdjustmentParametersFloat stAdjust, ref StructAdjustmentParametersFloat? shootingAdjus)
+        {
+
+            AdjustmentParametersIF clsIF = new AdjustmentParametersIF(m_clsImageFileInfo);
+            MainProcess.MainProcess clsMain = MainProcess.MainProcess.getInstance();
+            // This overwrites the caller's stAdjust entirely, so the version fields must be set
+            // after this call.
+            clsMain.getAdjustmentParametersFromHeader(clsIF, out stAdjust);
+
+            string processMethon;
+            ulong ulmajorIndex;
+            uint uiversionIndex;
+            // processMethon is discarded. The major index becomes eProcessVersion and the version
+            // index becomes uiX3FileVersion.
+            clsMain.checkX3FFileVersion(m_clsImageFileInfo, out processMethon, out ulmajorIndex, out uiversionIndex);
+            stAdjust.uiX3FileVersion = uiversionIndex;
+            stAdjust.eProcessVersion = ulmajorIndex;
+            // Dispose runs only after both header reads are done.
+            clsIF.Dispose();
+            clsMain = null;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace LanveNor.Ui.Forms
+{
+	//PaletteForMaximalでパレット削除時のイベントハンドラ
+	public delegate void PaletteRemoveEventHandler(object sender, PaletteRemoveEventArgs e);
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using LanveNor.Common;
+using LanveNor.Manager.ImageProcessingManager;
+using LanveNor.Ui.AdustPalette;
+using static LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters;
+
+namespace LanveNor.PaletteDialog.Logic
+{
+	/// <summary>
+	/// Drives the colour shading checkbox and its red and blue sliders. Colour and monochrome each
+	/// have their own capability, range and parameter id, picked by ProcessMode.
+	/// </summary>
+	internal class ColorShadingPanelLogic
+	{
+		private enum SliderType
+		{
+			RED,
+			BLUE
+		}
+
+		private class SliderValues
+		{
+			public int MaxValue;
+
+			public int MinValue;
+
+			public int StepValue;
+
+			public EAdjustmentParameters AdjustmentParametersId;
+
+			/// <summary>
+			/// True when the capability gives any non-zero max, min or step. All three stay 0 until
+			/// CapabilityData is set, so until then both sliders stay disabled.
+			/// </summary>
+			public bool isInvalidSlider()
+			{
+				return MaxValue != 0 || MinValue != 0 || StepValue != 0;
+			}
+		}
+
+		private bool capabilitycolorShadingSwitchMono;
+
+		private bool capabilitycolorShadingSwitchColor;
+
+		private Dictionary<SliderType, Dictionary<EProcessMode, SliderValues>> capabilitySlider = new Dictionary<SliderType, Dictionary<EProcessMode, SliderValues>>
+		{
+			{
+				SliderType.RED,
+				new Dictionary<EProcessMode, SliderValues>
+				{
+					{
+						EProcessMode.ProcessModeColor,
+						new SliderValues
+						{
+							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_RED_COLOR
+						}
+					},
+					{
+						EProcessMode.ProcessModeMono,
+						new SliderValues
+						{
+							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_RED_MONOCHROME
+						}
+					}
+				}
+			},
+			{
+				SliderType.BLUE,
+				new Dictionary<EProcessMode, SliderValues>
+				{
+					{
+						EProcessMode.ProcessModeColor,
+						new SliderValues
+						{
+							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_BLUE_COLOR
+						}
+					},
+					{
+						EProcessMode.ProcessModeMono,
+						new SliderValues
+						{
+							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_BLUE_MONOCHROME
+						}
+					}
+				}
+			}
+		};
+
+		private EProcessMode processModeAdjust;
+
+		/// <summary>
+		/// Only in E_PROCESS_MODE_Both does the mode follow the last adjustment parameters.
+		/// Otherwise the default EPaletteProcessMode value fixes colour, any other value fixes
+		/// monochrome, and the stored value is ignored.
+		/// </summary>
+		private EProcessMode ProcessMode
+		{
+			get
+			{
+				if (ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_Both)
+				{
+					return processModeAdjust;
+				}
+				return ProcessModeLogic == default(EPaletteProcessMode) ? EProcessMode.ProcessModeColor : EProcessMode.ProcessModeMono;
+			}
+			set
+			{
+				processModeAdjust = value;
+			}
+		}
+
+		public EPaletteProcessMode ProcessModeLogic = EPaletteProcessMode.E_PROCESS_MODE_Both;
+
+		public ClassDllCapabilityData CapabilityData
+		{
+			set
+			{
+				capabilitycolorShadingSwitchMono = value.bShadingCorrectionSwitchMonochrome;
+				capabilitycolorShadingSwitchColor = value.bShadingCorrectionSwitchColor;
+				
+				// Fills the ranges for all four slider and mode pairs, so both modes are ready
+				// before any AdjustParam arrives.
+				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeColor].MaxValue = value.srShadingCorrectionRedColorMax.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeColor].MinValue = value.srShadingCorrectionRedColorMin.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeColor].StepValue = value.srShadingCorrectionRedColorStep.slNum;
+				
+				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeMono].MaxValue = value.srShadingCorrectionRedMonochromeMax.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeMono].MinValue = value.srShadingCorrectionRedMonochromeMin.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeMono].StepValue = value.srShadingCorrectionRedMonochromeStep.slNum;
+				
+				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeColor].MaxValue = value.srShadingCorrectionBlueColorMax.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeColor].MinValue = value.srShadingCorrectionBlueColorMin.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeColor].StepValue = value.srShadingCorrectionBlueColorStep.slNum;
+				
+				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeMono].MaxValue = value.srShadingCorrectionBlueMonochromeMax.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeMono].MinValue = value.srShadingCorrectionBlueMonochromeMin.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeMono].StepValue = value.srShadingCorrectionBlueMonochromeStep.slNum;
+				paletteViewChange?.Invoke();
+			}
+		}
+
+		public ClassAdjustmentParameters AdjustParam
+		{
+			set
+			{
+				// The mode is set first so every lookup below uses the new mode. The checkbox is
+				// updated before the sliders because updateSlider reads its checked state.
+				ProcessMode = value.eProcessMode;
+				bool flag = false;
+				flag |= updateColorShadingCheckBox(value);
+				flag |= updateSlider(SliderType.RED, value, setCapablityRedSlider, setEnableRedSlider, setAdjustparamRedSlider, setAdjustparamIdRedSlider);
+				flag |= updateSlider(SliderType.BLUE, value, setCapablityBlueSlider, setEnableBlueSlider, setAdjustparamBlueSlider, setAdjustparamIdBlueSlider);
+				// The panel is enabled when the checkbox is available or either slider is enabled.
+				setEnablePanel?.Invoke(flag);
+				paletteViewChange?.Invoke();
+				invalidate?.Invoke();
+			}
+		}
+
+		public Action<int, int, int> setCapablityRedSlider;
+
+		public Action<bool> setEnableRedSlider;
+
+		public Action<SRATIONAL> setAdjustparamRedSlider;
+
+		public Action<EAdjustmentParameters> setAdjustparamIdRedSlider;
+
+		public Action<int, int, int> setCapablityBlueSlider;
+
+		public Action<bool> setEnableBlueSlider;
+
+		public Action<SRATIONAL> setAdjustparamBlueSlider;
+
+		public Action<EAdjustmentParameters> setAdjustparamIdBlueSlider;
+
+		public Action<bool> setCheckColorShadingCheckBox;
+
+		public Action<bool> setEnableColorShadingCheckBox;
+
+		public Action<bool> setEnablePanel;
+
+		public Action paletteViewChange;
+
+		public Action invalidate;
+
+		public Func<bool> getCheckColorShadingCheckBox;
+
+		public Action<EAdjustmentParameters, AdjustChangeParam> sendAdjustParamChangeMessage;
+
+		private bool updateSlider(SliderType sliderType, ClassAdjustmentParameters adjustParam, Action<int, int, int> setCapablitySlider, Action<bool> setEnableSlider, Action<SRATIONAL> setAdjustparamSlider, Action<EAdjustmentParameters> setAdjustparamIdSlider)
+		{
+			setCapablitySlider?.Invoke(capabilitySlider[sliderType][ProcessMode].MaxValue, capabilitySlider[sliderType][ProcessMode].MinValue, capabilitySlider[sliderType][ProcessMode].StepValue);
+			// Unlike the other delegates, setAdjustparamIdSlider and setEnableSlider are invoked
+			// without a null check, so both must be assigned.
+			setAdjustparamIdSlider(capabilitySlider[sliderType][ProcessMode].AdjustmentParametersId);
+			// getCheckColorShadingCheckBox must be set. If it is null, .Value throws
+			// InvalidOperationException.
+			bool flag2 = (getCheckColorShadingCheckBox?.Invoke()).Value;
+			// A slider is enabled only when its range is present and the checkbox is checked.
+			bool flag = capabilitySlider[sliderType][ProcessMode].isInvalidSlider() && flag2;
+			setEnableSlider(flag);
+			if (setAdjustparamSlider != null)
+			{
+				setAdjustparamSlider(getSliderAdjustParam(sliderType, adjustParam));
+			}
+			return flag;
+		}
+
+		private SRATIONAL getSliderAdjustParam(SliderType sliderType, ClassAdjustmentParameters adjustParam)
+		{
+			// The value is chosen by the parameters' own eProcessMode, not by ProcessMode. A mode
+			// other than colour or monochrome yields default(SRATIONAL).
+			EProcessMode eProcessMode = adjustParam.eProcessMode;
+			SRATIONAL result = default(SRATIONAL);
+			if (sliderType == SliderType.BLUE && eProcessMode == EProcessMode.ProcessModeColor)
+			{
+				result = adjustParam.srShadingCorrectionBlueColor;
+			}
+			else if (sliderType == SliderType.BLUE && eProcessMode == EProcessMode.ProcessModeMono)
+			{
+				result = adjustParam.srShadingCorrectionBlueMonochrome;
+			}
+			else if (sliderType == SliderType.RED && eProcessMode == EProcessMode.ProcessModeColor)
+			{
+				result = adjustParam.srShadingCorrectionRedColor;
+			}
+			else if (sliderType == SliderType.RED && eProcessMode == EProcessMode.ProcessModeMono)
+			{
+				result = adjustParam.srShadingCorrectionRedMonochrome;
+			}
+			return result;
+		}
+
+		private bool updateColorShadingCheckBox(ClassAdjustmentParameters value)
+		{
+			bool flag = value.eProcessMode == EProcessMode.ProcessModeColor ? capabilitycolorShadingSwitchColor : capabilitycolorShadingSwitchMono;
+			bool flag2 = false;
+			EAdjustmentParameters id;
+			if (value.eProcessMode == EProcessMode.ProcessModeColor)
+			{
+				flag = capabilitycolorShadingSwitchColor;
+				id = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_COLOR;
+				flag2 = value.bShadingCorrectionSwitchColor;
+			}
+			else
+			{
+				flag = capabilitycolorShadingSwitchMono;
+				id = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_MONOCHROME;
+				flag2 = value.bShadingCorrectionSwitchMonochrome;
+			}
+			// The checked state is pushed only when the mode supports the switch and the field is
+			// present in the parameters. Otherwise the checkbox keeps its previous state.
+			if (flag && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, id))
+			{
+				setCheckColorShadingCheckBox?.Invoke(flag2);
+			}
+			setEnableColorShadingCheckBox?.Invoke(flag);
+			// Returns the capability, not the checked state.
+			return flag;
+		}
+
+		public void ColorShading_CheckedChanged(object sender, EventArgs e)
+		{
+			bool value = (getCheckColorShadingCheckBox?.Invoke()).Value;
+			bool enabled = capabilitySlider[SliderType.BLUE][ProcessMode].isInvalidSlider() && value;
+			bool enabled2 = capabilitySlider[SliderType.RED][ProcessMode].isInvalidSlider() && value;
+			setEnableRedSlider?.Invoke(enabled2);
+			setEnableBlueSlider?.Invoke(enabled);
+			AdjustChangeParam adjustChangeParam = new AdjustChangeParam
+			{
+				bValue = value
+			};
+			// The switch id follows the current mode, so the change goes only to the colour or
+			// monochrome parameter.
+			EAdjustmentParameters arg = ((ProcessMode == EProcessMode.ProcessModeColor) ? EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_COLOR : EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_MONOCHROME);
+			sendAdjustParamChangeMessage?.Invoke(arg, adjustChangeParam);
+			// The message parameter is disposed right after sending, so receivers must not keep it
+			// past the call.
+			adjustChangeParam.Dispose();
+		}
+	}
+}

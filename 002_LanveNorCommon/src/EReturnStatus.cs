@@ -1,0 +1,48 @@
+namespace LanveNor.Common
+{
+  //! 戻り値ステータス.
+  public enum EReturnStatus : int
+  {
+    /// <summary>
+    /// Values are implicit from NORMAL = 0 upward, so adding members anywhere but the end renumbers
+    /// every status after that point. Each REQPRO, SURFACE and FUNCIMAGE member matches a code in
+    /// EIFReturnCode or EIFSurfaceReturnCode by name, not by value.
+    /// </summary>
+    E_RTS_NORMAL
+    , E_RTS_ERROR
+    , E_RTS_PLUGIN_FOLDER_NOT_FOUND
+    , E_RTS_PLUGIN_DLL_NOT_FOUND
+    , E_RTS_PLUGIN_METHOD_NOT_FOUND
+    , E_RTS_VALID_ONLY_FOR_FIRST_TIME
+    , E_RTS_SENSOR_ID_ERROR
+    , E_RTS_CAMERA_MODEL_ERROR
+    , E_RTS_PROCESS_VERSION_ERROR
+    , E_RTS_FILE_VERSION_ERROR
+    , E_RTS_MEMORY_GET_ERROR
+    , E_RTS_MEMORY_SYSTEM_CAPCITY_ERROR
+    , E_RTS_REQPRO_RTN_CANCEL_SUCCESS
+    , E_RTS_REQPRO_RTN_ERROR
+    , E_RTS_REQPRO_RTN_INVALID_PARAM
+    , E_RTS_REQPRO_RTN_RQST_NOSPPRT
+    , E_RTS_REQPRO_RTN_ICC_ERROR
+    , E_RTS_REQPRO_RTN_MEMORY_FULL
+    , E_RTS_REQPRO_RTN_INTERNAL_ERROR
+    , E_RTS_SURFACE_RTN_ERROR
+    , E_RTS_SURFACE_RTN_MEMORY_FULL
+    , E_RTS_SURFACE_RTN_ADD_MEMORY_USE
+    , E_RTS_FUNCIMAGE_OTHER_ERROR
+    , E_RTS_FUNCIMAGE_TEMPIO_ERROR
+    , E_RTS_FUNCIMAGE_CLFILE_ERROR
+    , E_RTS_FUNCIMAGE_GPUPROC_ERROR
+    , E_RTS_BUSY_ERROR
+    , E_RTS_FILE_INVALID_ERROR
+    , E_RTS_FILEIO_ERROR
+    , E_RTS_FILE_NOT_FOUND_ERROR
+    , E_RTS_FILE_PROTECTED_ERROR
+    , E_RTS_FILE_READ_ERROR
+    , E_RTS_FILE_WRITE_ERROR
+    , E_RTS_DISK_FULL_ERROR
+    , E_RTS_PREV_IMAGE_ERROR
+    , E_RTS_SYSTEM_ERROR
+  };
+}

@@ -1,0 +1,555 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+using LanveNor.Main.MainProcess;
+using LanveNor.Manager.FileIOManager;
+using LanveNor.Manager.ImageProcessingManager;
+using LanveNor.Manager.ImageProcessingManager.Constants;
+using LanveNor.Common;
+
+namespace LanveNor.Main.MainProcess
+{
+    /// <summary>
+    /// パパラメータファイルI/Oクラス
+    /// </summary>
+    public partial class SetAdjustmentParametersFileIO
+    {
+        /// <summary>
+        /// 設定したいIfdポインタをバッチモードに移す
+        /// </summary>
+        /// <param name="imageFileInfo">格納するデータクラス(メモリ)</param>
+        /// <param name="stAdjustment">結果構造体(バッチデータ)</param>
+        /// <param name="updataAdjust">格納したいフラグ</param>
+        /// <param name="capability">Camera Capability</param>
+        /// <param name="ifd">格納する先のIfd</param>
+        public static void AdjustmentParametersStructDataToClassDataBatch(ImageFileInfo imageFileInfo, 
+                                                                          StructAdjustmentParametersFloat stAdjustment, 
+                                                                          List<EAdjustmentParameters> updataAdjust, 
+                                                                          ClassDllCapabilityData capability, 
+                                                                          ref Ifd ifd)
+        {
+            // Holds the string for the white balance and colour mode cases; it is shared across
+            // loop passes, so each branch that writes it must assign it first.
+            string dtParam = null;
+
+            // Entries are handled in list order and each one on its own. An empty list changes
+            // nothing, and a duplicate entry is simply written again.
+            foreach (EAdjustmentParameters t in updataAdjust)
+            {
+                switch (t)
+                {
+                    /// データクラスにExposure設定
+                    case EAdjustmentParameters.EAP_EXPOSURE:
+                        {
+                            // A step count of zero marks the setting as unsupported by the camera,
+                            // so the stored value is left as it is rather than reset.
+                            if (0 != capability.srExposureColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_COLOR, stAdjustment.srExposureColor, ref ifd);
+                            break;
+                        }
+                    case EAdjustmentParameters.EAP_CONTRAST:
+                        {
+                            if (0 != capability.srContrastColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_COLOR, stAdjustment.srContrastColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_SHADOW:
+                        {
+                            if (0 != capability.srShadowColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_COLOR, stAdjustment.srShadowColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_SATURATION:
+                        {
+                            if (0 != capability.srSaturationColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SATURATION_COLOR, stAdjustment.srSaturationColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_SHARPNESS:
+                        {
+                            if (0 != capability.srSharpnessColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_COLOR, stAdjustment.srSharpnessColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_HIGHLIGHT:
+                        {
+                            if (0 != capability.srHighlightColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_COLOR, stAdjustment.srHighlightColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_X3FILLLIGHT:
+                        {
+                            if (0 != capability.srX3FillLightColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_COLOR, stAdjustment.srX3FillLightColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_HIGHLIGHT_CORRECTION:
+                        {
+                            if (0 != capability.srHighlightCorrectionStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_CORRECTION, stAdjustment.srHighlightCorrection, ref ifd);
+                            break;
+                        }
+
+                    /// AWB
+                    case EAdjustmentParameters.EAP_WB_PRESET:
+                        {
+                            // Zero means the camera has no white balance presets, so the preset
+                            // entry is not touched.
+                            if (0 != capability.usWhiteBalancePreset)
+                            {
+                                bool bsetParm = true;
+                                // The float field is cast through ushort so it can match the
+                                // enum's integer values.
+                                switch ((EWhiteBalancePreset)(ushort)stAdjustment.eWhiteBalancePreset)
+                                {
+                                    case EWhiteBalancePreset.EWBP_SUNLIGHT:
+                                        dtParam = "Sunlight";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_SHADE:
+                                        dtParam = "Shade";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_OVERCAST:
+                                        dtParam = "Overcast";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_INCANDESCENT:
+                                        dtParam = "Incandescent";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_FLUORESCENT:
+                                        dtParam = "Fluorescent";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_FLASH:
+                                        dtParam = "Flash";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_AUTO:
+                                        dtParam = "Auto";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_MONOCHROME:
+                                        dtParam = "Monochrome";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_CUSTOM:
+                                        dtParam = "Custom";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_AUTO_NATURAL:
+                                        dtParam = "Auto(Natural)";
+                                        break;
+                                    case EWhiteBalancePreset.EWBP_COLOR_TEMPERATURE:
+                                        // The colour temperature preset is stored only when the
+                                        // camera also supports a temperature step. Otherwise
+                                        // nothing is written, so an unusable preset is not
+                                        // recorded.
+                                        if (0 != capability.srWhiteBalanceTemperatureStep.slNum)
+                                            dtParam = "ColorTemp";
+                                        else
+                                            bsetParm = false;
+                                        break;
+                                    // An unknown preset still writes an empty string, unlike the
+                                    // colour mode case, which skips unknown values.
+                                    default:
+                                        dtParam = "";
+                                        break;
+                                }
+                                if (true == bsetParm)
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_WB_PRESET, dtParam, ref ifd);
+                            }
+                            break;
+                        }
+                    //Color Mode
+                    case EAdjustmentParameters.EAP_COLOR_MODE:
+                        {
+                            // Zero means the camera has no colour modes, so the colour mode entry
+                            // is not touched.
+                            if (0 != capability.usColorMode)
+                            {
+                                bool bsetParm = true;
+                                switch ((EColorMode)(ushort)stAdjustment.eColorMode)
+                                {
+                                    case EColorMode.ECM_STANDARD:
+                                        dtParam = "Standard";
+                                        break;
+                                    case EColorMode.ECM_VIVID:
+                                        dtParam = "Vivid";
+                                        break;
+                                    case EColorMode.ECM_NEUTRAL:
+                                        dtParam = "Neutral";
+                                        break;
+                                    case EColorMode.ECM_PORTRAIT:
+                                        dtParam = "Portrait";
+                                        break;
+                                    case EColorMode.ECM_LANDSCAPE:
+                                        dtParam = "Landscape";
+                                        break;
+                                    case EColorMode.ECM_CINEMATIC:
+                                        dtParam = "Cinematic";
+                                        break;
+                                    case EColorMode.ECM_SUNSETRED:
+                                        dtParam = "SunsetRed";
+                                        break;
+                                    case EColorMode.ECM_FOREST_GREEN:
+                                        dtParam = "FCGreen";
+                                        break;
+                                    case EColorMode.ECM_AUTUMN_YELLOW:
+                                        dtParam = "FCYellow";
+                                        break;
+                                    // Royal blue needs its own capability bit (bit 7 of
+                                    // usColorMode). The other modes only need the mode capability
+                                    // to be nonzero.
+                                    case EColorMode.ECM_ROYAL_BLUE:
+                                        if ((capability.usColorMode & (1 << 7)) > 0)
+                                        {
+                                            dtParam = "FCBlue";
+                                        }
+                                        else
+                                        {
+                                            bsetParm = false;
+                                        }
+                                        break;
+                                    // An unknown colour mode writes nothing, so the stored mode
+                                    // keeps its previous value.
+                                    default:
+                                        bsetParm = false;
+                                        dtParam = "";
+                                        break;
+                                }
+                                if (true == bsetParm)
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MODE, dtParam, ref ifd);
+                            }
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_COLOR_ADJUSTMENT:
+                        {
+                            // Each channel is gated on its own maximum, so a camera may accept
+                            // some channels and not others.
+                            if (0 != capability.usColorAdjustRedMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_R, stAdjustment.usColorAdjustRed, ref ifd);
+                            if (0 != capability.usColorAdjustGreenMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_G, stAdjustment.usColorAdjustGreen, ref ifd);
+                            if (0 != capability.usColorAdjustBlueMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_B, stAdjustment.usColorAdjustBlue, ref ifd);
+                            break;
+                        }
+
+                    // Chroma noise is written only when the camera has a step for it. Older
+                    // process versions add an ISO condition on top of that.
+                    case EAdjustmentParameters.EAP_CHROMA_NOISE_REDUCTION:
+                        {
+                            if (0 != capability.srChromaNoiseColorStep.slNum)
+                            {
+                                //旧プロセスバージョンではISO400以上の場合だけ更新する
+                                if (281487861743616UL >= stAdjustment.eProcessVersion)
+                                {
+                                    // Older process versions are those at or below the constant
+                                    // above. For them the value is written only at ISO 400 or
+                                    // more; below that, the stored value is left unchanged and
+                                    // nothing is reset.
+                                    if (400f <= stAdjustment.ulIsoSpeed)
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CHROMA_NOISE_REDUCTION_COLOR, stAdjustment.srChromaNoiseColor, ref ifd);
+                                }
+                                else
+                                {
+                                    // Newer process versions write the value at any ISO.
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CHROMA_NOISE_REDUCTION_COLOR, stAdjustment.srChromaNoiseColor, ref ifd);
+                                }
+                            }
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_LUMA_NOISE_REDUCTION:
+                        {
+                            if (0 != capability.srLumaNoiseColorStep.slNum)
+                            {
+                                //旧プロセスバージョンではISO400以上の場合だけ更新する
+                                if (281487861743616UL >= stAdjustment.eProcessVersion)
+                                {
+                                    // The ISO 400 rule works the same way as for chroma noise.
+                                    if (400f <= stAdjustment.ulIsoSpeed)
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_COLOR, stAdjustment.srLumaNoiseColor, ref ifd);
+                                }
+                                else
+                                {
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_COLOR, stAdjustment.srLumaNoiseColor, ref ifd);
+                                }
+                            }
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_BANDING_NOISE_REDUCTION_COLOR:
+                        {
+                            if (0 != capability.srBandingNoiseColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_COLOR, stAdjustment.srBandingNoiseColor, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_RESIDUAL_NOISE_REDUCTION_COLOR:
+                        {
+                            if (0 != capability.srResidualColorStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualColor, ref ifd);
+                            break;
+                        }
+
+
+                    /// Color収差用の画像クラスにデータ設定
+                    case EAdjustmentParameters.EAP_COLOR_ABERRATION_SWITCH:
+                        {
+                            // The aberration switch has three states. 1 writes the manual red and
+                            // blue strengths, 2 selects profile correction, and any other value
+                            // writes 0.
+                            if (0 != capability.usColorAberrationSwitch)
+                            {
+                                // The strengths are written only in manual mode, so an earlier
+                                // strength stays stored when the switch is set to 2 or 0.
+                                if (1.0f == stAdjustment.eColorAberrationSwitch)
+                                {
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 1.0f, ref ifd);
+
+                                    // データクラスに補正強度設定
+                                    if (0 != capability.srColorAberrationRedStep.slNum)
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_REDSTRENGTH, stAdjustment.srColorAberrationRed, ref ifd);
+                                    if (0 != capability.srColorAberrationBlueStep.slNum)
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_BLUESTRENGTH, stAdjustment.srColorAberrationBlue, ref ifd);
+                                }
+                                else if (2.0f == stAdjustment.eColorAberrationSwitch)
+                                {
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 2.0f, ref ifd);
+
+                                    // Bit 1 of usColorAberrationSwitch gates profile correction.
+                                    // Without it the switch is stored as 2, but neither the
+                                    // profile flag nor its value is written.
+                                    if ((capability.usColorAberrationSwitch & 2) > 0)
+                                    {
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_PROFILE_SWITCH, 1.0f, ref ifd);
+
+                                        // データクラスにプロファイル補正経由を設定
+                                        if (0 != capability.srColorAberrationProfileStep.slNum)
+                                            setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_PROFILE_CORRECTION, stAdjustment.srColorAberrationProfile, ref ifd);
+                                    }
+                                }
+                                else
+                                {
+                                    // Any value other than 1 or 2 stores 0.
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 0.0f, ref ifd);
+                                }
+                            }
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_DEFRINGE_SWITCH:     /// イメージファイルクラスにデータ設定
+                        {
+                            // Defringe is gated on the aberration capability, not on a defringe
+                            // capability of its own.
+                            if (0 != capability.usColorAberrationSwitch)
+                            {
+                                // The defringe switch maps to two on/off flags. 1 turns on green,
+                                // 2 turns on magenta, 3 turns on both, and any other value turns
+                                // both off.
+                                UInt32 defringedata = 0;
+                                UInt32 gimage = 0;
+                                UInt32 mimage = 0;
+
+                                if (1.0f == stAdjustment.eDefringeSwitch)
+                                {
+                                    gimage = 1;
+                                }
+                                else if (2.0f == stAdjustment.eDefringeSwitch)
+                                {
+                                    mimage = 1;
+                                }
+                                else if (3.0f == stAdjustment.eDefringeSwitch)
+                                {
+                                    gimage = 1;
+                                    mimage = 1;
+                                }
+
+                                // Greenパラメータセット
+                                defringedata = 0;
+                                // One packed word is built per colour. The on flag goes in bit 24,
+                                // the hue in bits 16 to 23, range times 10 from bit 8, and
+                                // fuzziness times 10 shifted left by 1. For example, flag 1, hue
+                                // 30, range 2.5 and fuzziness 1.0 give
+                                // (1<<24)|(30<<16)|(25<<8)|(10<<1) = 18749716.
+                                defringedata = defringedata | (gimage << 24);
+                                gimage = (UInt32)stAdjustment.ssDefringeGreenHue;
+                                defringedata = defringedata | (gimage << 16);
+                                // Convert.ToUInt32 rounds to the nearest integer rather than
+                                // truncating, and it throws OverflowException when the scaled
+                                // value is negative.
+                                gimage = Convert.ToUInt32(stAdjustment.srDefringeGreenRange * 10);
+                                defringedata = defringedata | (gimage << 8);
+                                gimage = Convert.ToUInt32(stAdjustment.srDefringeGreenFuzziness * 10);
+                                defringedata = defringedata | (gimage << 1);
+                                // float型にUInt32のBitをそのまま入れ込む
+                                defringedata = BitConverter.ToUInt32(BitConverter.GetBytes((float)defringedata), 0);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_DEFRINGE_GREEND, defringedata, ref ifd);
+
+                                // Magentaパラメータセット
+                                defringedata = 0;
+                                // The magenta word is built the same way as the green one, from
+                                // the magenta flag and magenta fields.
+                                defringedata = defringedata | (mimage << 24);
+                                mimage = (UInt32)stAdjustment.ssDefringeMagentaHue;
+                                defringedata = defringedata | (mimage << 16);
+                                mimage = Convert.ToUInt32(stAdjustment.srDefringeMagentaRange * 10);
+                                defringedata = defringedata | (mimage << 8);
+                                mimage = Convert.ToUInt32(stAdjustment.srDefringeMagentaFuzziness * 10);
+                                defringedata = defringedata | (mimage << 1);
+                                // float型にUInt32のBitをそのまま入れ込む
+                                defringedata = BitConverter.ToUInt32(BitConverter.GetBytes((float)defringedata), 0);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_DEFRINGE_MAGENTA, defringedata, ref ifd);
+
+                            }
+                            break;
+                        }
+
+                    /// Monochrome
+                    case EAdjustmentParameters.EAP_EXPOSURE_MONOCHROME:
+                        {
+                            if (0 != capability.srExposureMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_MONOCHROME, stAdjustment.srExposureMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_CONTRAST_MONOCHROME:
+                        {
+                            if (0 != capability.srContrastMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_MONOCHROME, stAdjustment.srContrastMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_SHADOW_MONOCHROME:
+                        {
+                            if (0 != capability.srShadowMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_MONOCHROME, stAdjustment.srShadowMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_SHARPNESS_MONOCHROME:
+                        {
+                            if (0 != capability.srSharpnessMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_MONOCHROME, stAdjustment.srSharpnessMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_HIGHLIGHT_MONOCHROME:
+                        {
+                            if (0 != capability.srHighlightMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_MONOCHROME, stAdjustment.srHighlightMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_X3FILLLIGHT_MONOCHROME:
+                        {
+                            if (0 != capability.srX3FillLightMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_MONOCHROME, stAdjustment.srX3FillLightMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_COLOR_MIXRATIO:
+                        {
+                            if (0 != capability.usColorMixingRedMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_R, stAdjustment.usColorMixingRed, ref ifd);
+                            if (0 != capability.usColorMixingGreenMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_G, stAdjustment.usColorMixingGreen, ref ifd);
+                            if (0 != capability.usColorMixingBlueMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_B, stAdjustment.usColorMixingBlue, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_FILM_GRAIN_SWITCH:
+                        {
+                            // The film grain switch is gated on a bool capability rather than a
+                            // step count.
+                            if (capability.bFilmGrainSwitch)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SWITCH, stAdjustment.usFilmGrainSwitch, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_FILM_GRAIN_SIZE:
+                        {
+                            if (0 != capability.srFilmGrainSizeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_FILM_GRAIN_ROUGHNESS:
+                        {
+                            if (0 != capability.srFilmGrainRoughnessStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_LUMA_NOISE_REDUCTION_MONOCHROME:
+                        {
+                            if (0 != capability.srLumaNoiseMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_MONOCHROME, stAdjustment.srLumaNoiseMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_BANDING_NOISE_REDUCTION_MONOCHROME:
+                        {
+                            if (0 != capability.srBandingNoiseMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_MONOCHROME, stAdjustment.srBandingNoiseMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_RESIDUAL_NOISE_REDUCTION_MONOCHROME:
+                        {
+                            if (0 != capability.srResidualMonochromeStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualMonochrome, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_SWITCH:
+                        {
+                            // The vignetting switch is gated on a bool capability, like the film
+                            // grain switch.
+                            if (capability.bVignettingEffectSwitch)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_SWITCH, stAdjustment.usVignettingEffectSwitch, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_AMOUNT:
+                        {
+                            if (0 != capability.srVignettingEffectMidpointStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_MIDPOINT, stAdjustment.srVignettingEffectAmount, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_MIDPOINT:
+                        {
+                            if (0 != capability.srVignettingEffectAmountStep.slNum)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_AMOUNT, stAdjustment.srVignettingEffectMidpoint, ref ifd);
+                            break;
+                        }
+
+                    case EAdjustmentParameters.EAP_MONOCHROME_TONE:
+                        {
+                            // Each tone channel is gated on its own maximum, like colour
+                            // adjustment and mixing.
+                            if (0 != capability.usMonochromeToneRedMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_R, stAdjustment.usMonochromeToneRed, ref ifd);
+                            if (0 != capability.usMonochromeToneGreenMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_G, stAdjustment.usMonochromeToneGreen, ref ifd);
+                            if (0 != capability.usMonochromeToneBlueMax)
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_B, stAdjustment.usMonochromeToneBlue, ref ifd);
+                            break;
+                        }
+
+                    default:
+                        {
+                            // Unhandled entries are logged and skipped, so the rest of the list is
+                            // still processed.
+                            LanveNorUtility.Log("default:" + t.ToString() , false);
+                            break;
+                        }
+                }
+            }
+        }
+    }
+}

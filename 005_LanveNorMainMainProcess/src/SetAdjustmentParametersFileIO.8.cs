@@ -1,0 +1,671 @@
+using System.Collections.Generic;
+using LanveNor.Common;
+using LanveNor.Manager.FileIOManager;
+using LanveNor.Manager.ParameterManager;
+using LanveNor.Manager.ImageProcessingManager;
+using LanveNor.Common.Debug;
+using LanveNor.Manager.VersionCheckManager;
+using LanveNor.Manager.VersionCheckManager.Version4;
+
+namespace LanveNor.Main.MainProcess
+{
+    public partial class SetAdjustmentParametersFileIO
+    {
+        /// <summary>
+        /// Writes the colour settings and then the mono settings into the SPPA group last selected
+        /// for each. If either pass reports RET_ERROR_DUPLICATE_SPPA_TAG, it restores the tag
+        /// values from before the call. It then rewrites all three colour groups and all three mono
+        /// groups from the current file info, and finally writes the settings again into the groups
+        /// that were selected on entry. On exit, eProcessMode and the 0x0002 mark bit match the
+        /// mode the call started with.
+        /// </summary>
+        public static void AdjustmentParametersStructDataToClassDataSpecificV4(ref ImageFileInfo imageFileInfo, ClassAdjustmentParameters clsAdjustment, ref Ifd ifd, FileIOManager fileIoManager)
+        {
+            MainProcess mainProcess = MainProcess.getInstance();
+            // These selections are captured before anything is written, because the duplicate path
+            // changes the last section for both modes and must restore them afterwards.
+            E_SPPA_SELECT_GROUP originalGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_COLOR);
+            E_SPPA_SELECT_GROUP originalGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_MONO);
+            // Each pass changes eProcessMode, so the original value is kept here for the passes
+            // and for the final restore.
+            EProcessMode originalProcessMode = clsAdjustment.eProcessMode;
+
+            // This is a snapshot of every entry before editing and is the only source for the
+            // rollback below.
+            Ifd localIfd = new Ifd();
+            localIfd.copyEntry(imageFileInfo.IfdInfo);
+
+            EmReturn retSetEntryToImageV4 = EmReturn.RET_SUCCESS;
+            uint tagMarkValue = 0;
+            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+            {
+                // The 0x0002 bit is cleared before the colour pass and set before the mono pass,
+                // so the bit always matches the pass being written. 0xfffd is only 16 bits wide,
+                // so besides clearing 0x0002 it also clears every bit above 0xffff. For example,
+                // 0x00010003 becomes 0x00000001.
+                tagMarkValue &= 0xfffd;
+                FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+            }
+            clsAdjustment.eProcessMode = EProcessMode.PROCESS_COLOR;
+            // The colour result is kept separately because retSetEntryToImageV4 is reused for the
+            // mono pass. Both results are needed for the duplicate check.
+            EmReturn retSetEntryToImageV4Color = AdjustmentParametersStructDataToClassDataSpecificV4Color(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
+            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+            {
+                tagMarkValue |= 0x0002;
+                FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+            }
+            clsAdjustment.eProcessMode = EProcessMode.PROCESS_MONO;
+            retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Mono(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
+
+            // SPPAタグが重複してる場合
+            if (EmReturn.RET_ERROR_DUPLICATE_SPPA_TAG == retSetEntryToImageV4Color ||
+                EmReturn.RET_ERROR_DUPLICATE_SPPA_TAG == retSetEntryToImageV4)
+            {
+                // 編集前に戻す
+                foreach (KeyValuePair<uint, IfdEntry> data in localIfd.list)
+                {
+                    // Only tags that existed in the snapshot are rolled back. A tag first added by
+                    // the failed pass is not found in the snapshot, so it stays with its new
+                    // value.
+                    IfdEntry localIfdEntry = imageFileInfo.IfdInfo.findIfdEntry((EmTagID)data.Key);
+                    // 編集前に無いTagの場合はnull
+                    if (null != localIfdEntry)
+                    {
+                        // Only the Value is copied back. The entry object itself stays in IfdInfo.
+                        localIfdEntry.Value = ((IfdEntry)data.Value).Value;
+                    }
+                }
+
+                // One buffer serves all six rewrites. Each group builder clears it before filling
+                // it, so no entries carry over from one write to the next.
+                Ifd tmpIfd = new Ifd();
+
+                // タグをそれぞれ再度削除し、SPPA1,2,3で書き込み直し
+                if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+                {
+                    tagMarkValue &= 0xfffd;
+                    FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+                }
+                // The group must be selected before the builder runs, because the builder reads
+                // the last section to pick SPPA_1, 2 or 3. Swapping these two steps would write
+                // the previous group again.
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_1, EProcessMode.PROCESS_COLOR);
+
+                AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
+                // Each write covers one group only, built from the values currently in
+                // imageFileInfo, which the rollback above has just restored.
+                fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
+
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_2, EProcessMode.PROCESS_COLOR);
+
+                AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
+                fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
+
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_3, EProcessMode.PROCESS_COLOR);
+
+                AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
+                fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
+
+                if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+                {
+                    tagMarkValue |= 0x0002;
+                    FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+                }
+                // The mark bit was set just above so that the three mono groups are written under
+                // the mono state.
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_1, EProcessMode.PROCESS_MONO);
+
+                AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
+                fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
+
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_2, EProcessMode.PROCESS_MONO);
+
+                AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
+                fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
+
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_3, EProcessMode.PROCESS_MONO);
+
+                AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
+                fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
+
+                // 編集前のカラー、モノに戻す
+                if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+                {
+                    tagMarkValue &= 0xfffd;
+                    FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+                }
+                // The original groups are selected again before the settings are reapplied, so the
+                // user's values end up in the groups active on entry rather than in SPPA_3.
+                clsAdjustment.eProcessMode = EProcessMode.PROCESS_COLOR;
+                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupColor, EProcessMode.PROCESS_COLOR);
+
+                retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Color(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
+                if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+                {
+                    tagMarkValue |= 0x0002;
+                    FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+                }
+                clsAdjustment.eProcessMode = EProcessMode.PROCESS_MONO;
+                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupMono, EProcessMode.PROCESS_MONO);
+
+                retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Mono(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
+            }
+
+            // 編集前のモードEnableにして書き込み
+            clsAdjustment.eProcessMode = originalProcessMode;
+            // The mark bit is not changed if the tag mark value cannot be read. In that case it
+            // keeps whatever state the last pass left.
+            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
+            {
+                if (EProcessMode.PROCESS_COLOR == clsAdjustment.eProcessMode)
+                {
+                    tagMarkValue &= 0xfffd;
+                }
+                else
+                {
+                    tagMarkValue |= 0x0002;
+                }
+                FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
+            }
+        }
+
+        // MARK: AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd
+        private static void AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref ImageFileInfo imageFileInfo, ref Ifd ifd)
+        {
+            // Fills ifd with the colour entries of the group last selected for colour. The entries
+            // are taken as they currently stand in imageFileInfo, ready for a single writeFileInfo
+            // call.
+            MainProcess mainProcess = MainProcess.getInstance();
+            E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_COLOR);
+
+            // カラー情報
+            EmTagKind emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_1;
+            // Any group value other than 2 or 3 falls back to SPPA_1.
+            switch (updateGroupColor)
+			{
+
+			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+
+				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_2;
+				break;
+			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+
+				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_3;
+				break;
+            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+               break;
+			}
+
+            // The buffer is cleared first, so the same Ifd can be passed in again for every group.
+            ifd.clear();
+            // カラー
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CONTRAST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHADOW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SATURATION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHARPNESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.X3_FILL_LIGHT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT_CORRECTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_PRESET));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_TEMPERATURE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_MODE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CHROMA_NOISE_REDUCTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.LUMA_NOISE_REDUCTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.BANDING_NOISE_REDUCTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.RESIDUAL_SETTING_COLOR));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_SWITCH));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENHUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENRANGE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENFUZZINESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAHUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTARANGE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAFUZZINESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR));
+        }
+
+        #region AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd
+        /// <summary>
+        /// Fills ifd with the mono entries of the group last selected for mono. It follows the same
+        /// rules as the colour builder.
+        /// </summary>
+        private static void AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref ImageFileInfo imageFileInfo, ref Ifd ifd)
+        {
+            MainProcess mainProcess = MainProcess.getInstance();
+            E_SPPA_SELECT_GROUP updateGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_MONO);
+
+            // モノ情報
+            EmTagKind emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_1;
+            // Any group value other than 2 or 3 falls back to SPPA_1.
+            switch (updateGroupMono)
+			{
+
+			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+
+				emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_2;
+				break;
+			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+
+				emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_3;
+				break;
+            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+               break;
+			}
+
+            // The buffer is cleared first, so the same Ifd can be reused across groups.
+            ifd.clear();
+            // モノ
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SETTING_SWITCH));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_EXPOSURE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_CONTRAST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SHADOW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_HIGHLIGHT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SATURATION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SHARPNESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_X3_FILL_LIGHT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_CHROMA_NOISE_REDUCTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUMA_NOISE_REDUCTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_BANDING_NOISE_REDUCTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_HIGHLIGHT_CORRECTION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_VIGNETTING_COMP));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_PICTURE_TONE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_EFFECT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_COLOR_SATURATION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SPLIT_TONING));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SPLIT_TONING_BALANCE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_RESIDUAL_SETTING_RAW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_RESIDUAL_SETTING_RGB));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_GC_REMOVAL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_COLOR_PROFILE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_EFFECT));
+        }
+        #endregion
+
+        #region AdjustmentParametersStructDataToClassDataSpecificV4Color
+        /// <summary>
+        /// Writes the colour settings from clsAdjustment into the selected group's entries and
+        /// collects the touched entries in ifd. It may change the caller's highlight correction, HP
+        /// correction switch and colour removal value according to file type and data format.
+        /// </summary>
+        private static EmReturn AdjustmentParametersStructDataToClassDataSpecificV4Color(ref ImageFileInfo imageFileInfo,
+                                                                                         ClassAdjustmentParameters clsAdjustment,
+                                                                                         ref Ifd ifd,
+                                                                                         EProcessMode mode)
+        {
+            MainProcess mainProcess = MainProcess.getInstance();
+            // The group is chosen from clsAdjustment.eProcessMode, not from mode. Callers must set
+            // eProcessMode to PROCESS_COLOR first, or the mono group selection decides where the
+            // colour values land.
+            E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, clsAdjustment.eProcessMode);
+
+            EmTagKind emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_1;
+            EmReturn retSetEntryToImageV4 = EmReturn.RET_SUCCESS;
+
+            // Any group value other than 2 or 3 falls back to SPPA_1.
+            switch (updateGroupColor)
+			{
+
+			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+
+				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_2;
+				break;
+
+			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+
+				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_3;
+				break;
+
+            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+               break;
+			}
+
+            // カラー設定のパラメータの書き換え
+            // 露出補正
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE,
+                clsAdjustment.srExposureColor,
+                ref ifd);
+
+            // コントラスト
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CONTRAST,
+                clsAdjustment.srContrastColor,
+                ref ifd);
+
+            // シャドウ調整
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHADOW,
+                clsAdjustment.srShadowColor,
+                ref ifd);
+
+            // ハイライト調整
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT,
+                clsAdjustment.srHighlightColor,
+                ref ifd);
+
+            // 彩度
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SATURATION,
+                clsAdjustment.srSaturationColor,
+                ref ifd);
+
+            // シャープネス
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHARPNESS,
+                clsAdjustment.srSharpnessColor,
+                ref ifd);
+
+            // X3フィルライト
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.X3_FILL_LIGHT,
+                clsAdjustment.srX3FillLightColor,
+                ref ifd);
+
+            // For NEF files the caller's highlight correction is overwritten with 10/10, a ratio
+            // of 1. The change stays on clsAdjustment after this method returns.
+            if (imageFileInfo.FileType == EmFileType.NEF)
+            {
+                clsAdjustment.srHighlightCorrection.slDen = 10;
+                clsAdjustment.srHighlightCorrection.slNum = 10;
+            }
+
+            // ハイライト補正
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT_CORRECTION,
+                clsAdjustment.srHighlightCorrection,
+                ref ifd);
+
+            // 色調整赤
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_RED,
+                clsAdjustment.usColorAdjustRed,
+                ref ifd);
+
+            // 色調整緑
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_GREEN,
+                clsAdjustment.usColorAdjustGreen,
+                ref ifd);
+
+            // 色調整青
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_BLUE,
+                clsAdjustment.usColorAdjustBlue,
+                ref ifd);
+
+            // プリセットホワイトバランス
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_PRESET,
+                clsAdjustment.eWhiteBalancePreset,
+                ref ifd);
+
+            // ホワイトバランス色温度
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_TEMPERATURE,
+                (ushort)clsAdjustment.srWhiteBalanceTemperature.slNum,
+                ref ifd);
+
+            // カラーモード
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_MODE,
+                clsAdjustment.eColorMode,
+                ref ifd);
+
+            // クロマノイズリダクション
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CHROMA_NOISE_REDUCTION,
+                clsAdjustment.srChromaNoiseColor,
+                ref ifd);
+
+            // ルマノイズリダクション
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.LUMA_NOISE_REDUCTION,
+                clsAdjustment.srLumaNoiseColor,
+                ref ifd);
+
+            // バンディングノイズリダクション
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.BANDING_NOISE_REDUCTION,
+                clsAdjustment.srBandingNoiseColor,
+                ref ifd);
+
+            // 色収差補正スイッチ
+            if (EColorAberrationSwitch.COLOR_ABERRATION_SWITCH_NORMAL == clsAdjustment.eColorAberrationSwitch)
+            {
+                setAdjustmentParameterToImageFileInfoV4(
+                    ref imageFileInfo,
+                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
+                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.NORMAL,
+                    ref ifd);
+            }
+            else if (EColorAberrationSwitch.COLOR_ABERRATION_SWITCH_PROFILE == clsAdjustment.eColorAberrationSwitch)
+            {
+                setAdjustmentParameterToImageFileInfoV4(
+                    ref imageFileInfo,
+                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
+                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.PROFILE,
+                    ref ifd);
+            }
+            else
+            {
+                // Any switch value other than NORMAL or PROFILE is stored as AUTO.
+                setAdjustmentParameterToImageFileInfoV4(
+                    ref imageFileInfo,
+                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
+                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.AUTO,
+                    ref ifd);
+            }
+
+            // 色収差補正：プロファイル
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE,
+                clsAdjustment.srColorAberrationProfile,
+                ref ifd);
+
+            // 色収差補正：赤
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                 ref imageFileInfo,
+                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_RED,
+                 clsAdjustment.srColorAberrationRed,
+                 ref ifd);
+
+            // 色収差補正：青
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                 ref imageFileInfo,
+                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_BLUE,
+                 clsAdjustment.srColorAberrationBlue,
+                 ref ifd);
+
+            // デフリンジスイッチ
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_SWITCH,
+                clsAdjustment.eDefringeSwitch,
+                ref ifd);
+
+            // デフリンジ色相：緑
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENHUE,
+                clsAdjustment.ssDefringeGreenHue,
+                ref ifd);
+
+            // デフリンジ範囲：緑
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                 ref imageFileInfo,
+                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENRANGE,
+                 clsAdjustment.srDefringeGreenRange,
+                 ref ifd);
+
+            // デフリンジあいまいさ：緑
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                 ref imageFileInfo,
+                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENFUZZINESS,
+                 clsAdjustment.srDefringeGreenFuzziness,
+                 ref ifd);
+
+            // デフリンジ色相：マゼンタ
+            setAdjustmentParameterToImageFileInfoV4(
+                ref imageFileInfo,
+                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAHUE,
+                clsAdjustment.ssDefringeMagentaHue,
+                ref ifd);
+
+            // デフリンジ範囲：マゼンタ
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                 ref imageFileInfo,
+                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTARANGE,
+                 clsAdjustment.srDefringeMagentaRange,
+                 ref ifd);
+
+            // デフリンジあいまいさ：マゼンタ
+            setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                 ref imageFileInfo,
+                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAFUZZINESS,
+                 clsAdjustment.srDefringeMagentaFuzziness,
+                 ref ifd);
+
+            // 切り抜き
+            if (EProcessMode.PROCESS_COLOR == mode)
+            {
+                // カラー設定の場合のみ設定する
+                stRECT TmClsAdjustmentRECT = new stRECT((int)(clsAdjustment.usTrimmingLeft),
+                                                        (int)(clsAdjustment.usTrimmingTop),
+                                                        (int)(clsAdjustment.usTrimmingRight),
+                                                        (int)(clsAdjustment.usTrimmingBottom));
+                // Trimming is written only when the mode before the call was colour. The mono pass
+                // passes the same original mode, so it never writes trimming.
+                setAdjustmentParameterToImageFileInfoV4_RECT(
+                    ref imageFileInfo,
+                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.TRIMMING,
+                    TmClsAdjustmentRECT,
+                    ref ifd);
+            }
+
+            // カラー：色調再現モード
+            if (0 == imageFileInfo.DataFormat)
+            {
+                // A DataFormat of 0 is looked up before the format switch. If it is still 0 after
+                // the lookup, no forced setting below applies.
+                mainProcess.getInputImageDataformat(imageFileInfo);
+            }
+            switch (imageFileInfo.DataFormat)
+            {
+                // For formats 37 to 42 the HP correction switch is forced off. The change is made
+                // on the caller's clsAdjustment, so it also persists.
+                case 37: // Quattro DNG
+                case 38: // Quattro DNG
+                case 39: // Quattro DNG
+                case 40: // Quattro DNG
+                case 41: // Quattro DNG
+                case 42: // Quattro DNG
+                    clsAdjustment.bColorHPCorrectionSwitch = false;
+                    break;
+            }
+
+            // The switch is stored as the number 1 or 0, not as the bool.
+            if (true == clsAdjustment.bColorHPCorrectionSwitch)
+            {
+                setAdjustmentParameterToImageFileInfoV4(
+                    ref imageFileInfo,
+                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_HP_CORRECTION_SWITCH,
+                    1,
+                    ref ifd);
+            }
+            else
+            {
+                setAdjustmentParameterToImageFileInfoV4(
+                    ref imageFileInfo,
+                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_HP_CORRECTION_SWITCH,
+                    0,
+                    ref ifd);
+            }
+
+            // カラー：残留収差設定
+            retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
+                                   ref imageFileInfo,
+                                   (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.RESIDUAL_SETTING_COLOR,
+                                   clsAdjustment.srResidualColor,
+                                   ref ifd);
+
+            // カラー：ガンクリ量
+            if (0 == imageFileInfo.DataFormat)
+            {
+                // This check repeats the lookup only if the first one left DataFormat at 0.
+                mainProcess.getInputImageDataformat(imageFileInfo);
+            }
+            switch (imageFileInfo.DataFormat)
+            {
+                // For formats 37 to 42 the colour removal value is forced to ON, again on the
+                // caller's object.
+                case 37: // Quattro DNG
+                case 38: // Quattro DNG
+                case 39: // Quattro DNG
+                case 40: // Quattro DNG
+                case 41: // Quattro DNG
+                case 42: // Quattro DNG
+                    clsAdjustment.usGCRemovalColor = (ushort)E_COLOR_REMOVAL.ON;
+                    break;
+            }
+
+            // Only ON is stored as 1. Every other value, including values outside the enum, is
+            // stored as 0.
+            if ((ushort)E_COLOR_REMOVAL.ON == clsAdjustment.usGCRemovalColor)
+            {
+                retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4(
+                                       ref imageFileInfo,
+                                       (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR,
+                                       1,
+                                       ref ifd);
+            }
+            else
+            {
+                retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4(
+                                       ref imageFileInfo,
+                                       (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR,
+                                       0,
+                                       ref ifd);
+            }
+            // The returned status comes from the final write only. The duplicate check in the
+            // caller relies on this value.
+            return retSetEntryToImageV4;
+        }
+
+        #endregion
+    }
+}
