@@ -1,0 +1,229 @@
+using System;
+
+namespace LanveNor.Manager.ImageProcessingManager
+{
+    /// <summary>
+    /// DLLケーパビリティクラス
+    /// What one processing library reports about itself through initialize (see
+    /// StructDllCapabilityData): its process version and, for every parameter, the range
+    /// (Max, Min, Step) that it accepts; plus the handle of the library itself.
+    /// </summary>
+    public class ClassDllCapabilityData : IDisposable
+    {
+        /// <summary>DLLハンドラ</summary>
+        public UnManagedDll hdlDortanexDll;
+        public UInt64 ulProcessVersion;
+        public UInt16 usWidth;
+        public UInt16 usHeight;
+        public UInt16 usRotate;
+        public UInt16 usProcessMode;
+        public ClassAdjustmentParameters.SRATIONAL srExposureColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srExposureColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srExposureColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srContrastColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srContrastColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srContrastColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadowColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadowColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadowColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srSaturationColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srSaturationColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srSaturationColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srSharpnessColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srSharpnessColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srSharpnessColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srX3FillLightColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srX3FillLightColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srX3FillLightColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srExposureMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srExposureMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srExposureMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srContrastMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srContrastMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srContrastMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadowMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadowMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadowMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srSharpnessMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srSharpnessMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srSharpnessMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srX3FillLightMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srX3FillLightMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srX3FillLightMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightCorrectionMax;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightCorrectionMin;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightCorrectionStep;
+        public UInt16 usColorAdjustRedMax;
+        public UInt16 usColorAdjustRedMin;
+        public UInt16 usColorAdjustGreenMax;
+        public UInt16 usColorAdjustGreenMin;
+        public UInt16 usColorAdjustBlueMax;
+        public UInt16 usColorAdjustBlueMin;
+        public UInt16 usWhiteBalancePreset;
+        public UInt16 usColorMode;
+        public ClassAdjustmentParameters.SRATIONAL srChromaNoiseColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srChromaNoiseColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srChromaNoiseColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srLumaNoiseColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srLumaNoiseColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srLumaNoiseColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srBandingNoiseColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srBandingNoiseColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srBandingNoiseColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srLumaNoiseMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srLumaNoiseMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srLumaNoiseMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srBandingNoiseMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srBandingNoiseMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srBandingNoiseMonochromeStep;
+        public UInt16 usColorAberrationSwitch;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationProfileMax;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationProfileMin;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationProfileStep;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationRedMax;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationRedMin;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationRedStep;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationBlueMax;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationBlueMin;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationBlueStep;
+        public UInt16 usDefringeSwitch;
+        public Int16 ssDefringeGreenHueMax;
+        public Int16 ssDefringeGreenHueMin;
+        public Int16 ssDefringeGreenHueStep;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeGreenRangeMax;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeGreenRangeMin;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeGreenRangeStep;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeGreenFuzzinessMax;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeGreenFuzzinessMin;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeGreenFuzzinessStep;
+        public Int16 ssDefringeMagentaHueMax;
+        public Int16 ssDefringeMagentaHueMin;
+        public Int16 ssDefringeMagentaHueStep;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeMagentaRangeMax;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeMagentaRangeMin;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeMagentaRangeStep;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeMagentaFuzzinessMax;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeMagentaFuzzinessMin;
+        public ClassAdjustmentParameters.SRATIONAL srDefringeMagentaFuzzinessStep;
+        public UInt16 usColorMixingRedMax;
+        public UInt16 usColorMixingRedMin;
+        public UInt16 usColorMixingGreenMax;
+        public UInt16 usColorMixingGreenMin;
+        public UInt16 usColorMixingBlueMax;
+        public UInt16 usColorMixingBlueMin;
+        public bool bFilmGrainSwitch;
+        public ClassAdjustmentParameters.SRATIONAL srFilmGrainSizeMax;
+        public ClassAdjustmentParameters.SRATIONAL srFilmGrainSizeMin;
+        public ClassAdjustmentParameters.SRATIONAL srFilmGrainSizeStep;
+        public ClassAdjustmentParameters.SRATIONAL srFilmGrainRoughnessMax;
+        public ClassAdjustmentParameters.SRATIONAL srFilmGrainRoughnessMin;
+        public ClassAdjustmentParameters.SRATIONAL srFilmGrainRoughnessStep;
+        public bool bVignettingEffectSwitch;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingEffectMidpointMax;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingEffectMidpointMin;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingEffectMidpointStep;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingEffectAmountMax;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingEffectAmountMin;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingEffectAmountStep;
+        public UInt16 usMonochromeToneRedMax;
+        public UInt16 usMonochromeToneRedMin;
+        public UInt16 usMonochromeToneGreenMax;
+        public UInt16 usMonochromeToneGreenMin;
+        public UInt16 usMonochromeToneBlueMax;
+        public UInt16 usMonochromeToneBlueMin;
+        public UInt16 usSpecialUIEnabled;
+        public ClassAdjustmentParameters.SRATIONAL srWhiteBalanceTemperatureMax;
+        public ClassAdjustmentParameters.SRATIONAL srWhiteBalanceTemperatureMin;
+        public ClassAdjustmentParameters.SRATIONAL srWhiteBalanceTemperatureStep;
+        public UInt16 usTrimmingMode;
+        public bool bColorHPCorrectionSwitch;
+        public ClassAdjustmentParameters.SRATIONAL srColorHPCorrectionLevelMax;
+        public ClassAdjustmentParameters.SRATIONAL srColorHPCorrectionLevelMin;
+        public ClassAdjustmentParameters.SRATIONAL srColorHPCorrectionLevelStep;
+        public bool bMonochromeHPCorrectionSwitch;
+        public ClassAdjustmentParameters.SRATIONAL srMonochromeHPCorrectionLevelMax;
+        public ClassAdjustmentParameters.SRATIONAL srMonochromeHPCorrectionLevelMin;
+        public ClassAdjustmentParameters.SRATIONAL srMonochromeHPCorrectionLevelStep;
+        public Common.EBinningSettingParameters eBinningSetting;
+        public ClassAdjustmentParameters.SRATIONAL srResidualColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srResidualColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srResidualColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srResidualMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srResidualMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srResidualMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srDebug3Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug3Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug3Step;
+        public ClassAdjustmentParameters.SRATIONAL srDebug4Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug4Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug4Step;
+        public UInt16 usGCRemovalColorMax;
+        public UInt16 usGCRemovalColorMin;
+        public UInt16 usDCCroppingRawMax;
+        public UInt16 usDCCroppingRawMin;
+        public UInt16 usDebug7Max;
+        public UInt16 usDebug7Min;
+        public UInt16 usDebug8Max;
+        public UInt16 usDebug8Min;
+        public UInt16 usDebug9;
+        public UInt16 usDebug10;
+        public bool bGPUProcessing;
+        public bool bstSavedGPUCard;
+        public bool bDebug13;
+        public bool bDebug14;
+        public ClassAdjustmentParameters.SRATIONAL srDebug15Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug15Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug15Step;
+        public ClassAdjustmentParameters.SRATIONAL srDebug16Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug16Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug16Step;
+        public ClassAdjustmentParameters.SRATIONAL srDebug17Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug17Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug17Step;
+        public ClassAdjustmentParameters.SRATIONAL srDebug18Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug18Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug18Step;
+        public ClassAdjustmentParameters.SRATIONAL srDebug19Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug19Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug19Step;
+        public ClassAdjustmentParameters.SRATIONAL srDebug20Max;
+        public ClassAdjustmentParameters.SRATIONAL srDebug20Min;
+        public ClassAdjustmentParameters.SRATIONAL srDebug20Step;
+        public UInt16 usDebug21Max;
+        public UInt16 usDebug21Min;
+        public UInt16 usDebug22Max;
+        public UInt16 usDebug22Min;
+        public UInt16 usDebug23Max;
+        public UInt16 usDebug23Min;
+        public UInt16 usDebug24Max;
+        public UInt16 usDebug24Min;
+        public UInt16 usDebug25Max;
+        public UInt16 usDebug25Min;
+        public bool bDebug26;
+        public bool bDebug27;
+        public bool bDebug28;
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public ClassDllCapabilityData()
+        {
+        }
+
+        /// <summary>
+        /// 解放処理
+        /// The library handle belongs to the list that loaded it and is released there, so only
+        /// this object's reference to it is dropped.
+        /// </summary>
+        public void Dispose()
+        {
+            hdlDortanexDll = null;
+        }
+    }
+}
