@@ -1,15 +1,18 @@
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
 
 namespace LanveNor.Manager.ImageProcessingManager
 {
     /// <summary>
     /// 現像パラメータクラス
-    /// The managed set of every developing parameter. The fields from usWidth to bDebug28 follow
-    /// LanveNor.Common.EAdjustmentParameters; field number N has bit (N % 32) in ulFieldPresents(N / 32).
-    /// SetAdjustmentParameters copies it to and from StructAdjustmentParameters, the engine's form.
+    /// The managed set of every developing parameter. The fields from usWidth to bDebug28 are the
+    /// engine's field table (LanveNor.Common.EAdjustmentParameters order, the order of
+    /// StructAdjustmentParameters); field number N has bit (N % 32) in ulFieldPresents(N / 32).
+    /// The palette's further parameters have their bits in ulFieldPresents4 and ulFieldPresents5.
+    /// SetAdjustmentParameters copies the table to and from StructAdjustmentParameters.
     /// </summary>
-    public class ClassAdjustmentParameters
+    public class ClassAdjustmentParameters : IDisposable
     {
         /// <summary>
         /// 符号付き有理数 (slNum / slDen)
@@ -27,7 +30,7 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// 符号無し有理数 (ulNum / ulDen)
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
-        public struct URATIONAL
+        public struct RATIONAL
         {
             /// <summary>分子</summary>
             public UInt32 ulNum;
@@ -35,7 +38,7 @@ namespace LanveNor.Manager.ImageProcessingManager
             public UInt32 ulDen;
         }
 
-        /// <summary>値を持つフィールドの数</summary>
+        /// <summary>値を持つフィールドの数 (SetAdjustmentParameters.SetNumberOfFields が数える)</summary>
         public UInt16 usNumberOfFieldsInner;
         /// <summary>フィールド有無 0～31</summary>
         public UInt32 ulFieldPresents0;
@@ -45,6 +48,10 @@ namespace LanveNor.Manager.ImageProcessingManager
         public UInt32 ulFieldPresents2;
         /// <summary>フィールド有無 96～127</summary>
         public UInt32 ulFieldPresents3;
+        /// <summary>フィールド有無 128～159</summary>
+        public UInt32 ulFieldPresents4;
+        /// <summary>フィールド有無 160～191</summary>
+        public UInt32 ulFieldPresents5;
         /// <summary>値を持つフィールドの数 (元の値)</summary>
         public UInt16 usNumberOfFieldsOrg;
         /// <summary>フィールド有無 0～31 (元の値)</summary>
@@ -55,7 +62,14 @@ namespace LanveNor.Manager.ImageProcessingManager
         public UInt32 ulFieldPresents2Org;
         /// <summary>フィールド有無 96～127 (元の値)</summary>
         public UInt32 ulFieldPresents3Org;
+        /// <summary>フィールド有無 128～159 (元の値)</summary>
+        public UInt32 ulFieldPresents4Org;
+        /// <summary>フィールド有無 160～191 (元の値)</summary>
+        public UInt32 ulFieldPresents5Org;
 
+        //-------------------------------------------------------
+        // エンジンのフィールドテーブル (StructAdjustmentParameters と同じ順)
+        //-------------------------------------------------------
         /// <summary>画像の幅</summary>
         public UInt16 usWidth;
         /// <summary>画像の高さ</summary>
@@ -71,13 +85,13 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// <summary>ISO感度</summary>
         public UInt32 ulIsoSpeed;
         /// <summary>焦点距離</summary>
-        public URATIONAL urFocalLength;
+        public RATIONAL urFocalLength;
         /// <summary>F値</summary>
-        public URATIONAL urFNumber;
+        public RATIONAL urFNumber;
         /// <summary>シャッタースピード</summary>
-        public URATIONAL urShutterSpeed;
+        public RATIONAL urShutterSpeed;
         /// <summary>被写体距離</summary>
-        public URATIONAL urObjectDistance;
+        public RATIONAL urObjectDistance;
         /// <summary>露出（カメラ）</summary>
         public SRATIONAL srExposureCamera;
         /// <summary>フラッシュの使用 (1:使用 0:未使用)</summary>
@@ -283,17 +297,346 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// <summary>デバッグ用 (1:ON 0:OFF)</summary>
         public bool bDebug28;
 
+        //-------------------------------------------------------
+        // パレットの調整項目
+        //-------------------------------------------------------
+        /// <summary>回折補正設定（カラー）</summary>
+        public bool bDiffractionSwitchColor;
+        /// <summary>回折補正設定（モノクローム）</summary>
+        public bool bDiffractionSwitchMonochrome;
+        /// <summary>歪曲収差補正設定（カラー）</summary>
+        public bool bDistortionProfileSwitchColor;
+        /// <summary>歪曲収差補正量（カラー）</summary>
+        public SRATIONAL srDistortionProfileControlColor;
+        /// <summary>歪曲収差補正設定（モノクローム）</summary>
+        public bool bDistortionProfileSwitchMonochrome;
+        /// <summary>歪曲収差補正量（モノクローム）</summary>
+        public SRATIONAL srDistortionProfileControlMonochrome;
+        /// <summary>色シェーディング補正設定（カラー）</summary>
+        public bool bShadingCorrectionSwitchColor;
+        /// <summary>色シェーディング補正Red（カラー）</summary>
+        public SRATIONAL srShadingCorrectionRedColor;
+        /// <summary>色シェーディング補正Blue（カラー）</summary>
+        public SRATIONAL srShadingCorrectionBlueColor;
+        /// <summary>色シェーディング補正設定（モノクローム）</summary>
+        public bool bShadingCorrectionSwitchMonochrome;
+        /// <summary>色シェーディング補正Red（モノクローム）</summary>
+        public SRATIONAL srShadingCorrectionRedMonochrome;
+        /// <summary>色シェーディング補正Blue（モノクローム）</summary>
+        public SRATIONAL srShadingCorrectionBlueMonochrome;
+        /// <summary>周辺光量補正設定（カラー）</summary>
+        public bool bVignettingProfileSwitchColor;
+        /// <summary>周辺光量補正 半径（カラー）</summary>
+        public SRATIONAL srVignettingManualRadiusColor;
+        /// <summary>周辺光量補正 量（カラー）</summary>
+        public SRATIONAL srVignettingManualAmountColor;
+        /// <summary>周辺光量補正設定（モノクローム）</summary>
+        public bool bVignettingProfileSwitchMonochrome;
+        /// <summary>周辺光量補正 半径（モノクローム）</summary>
+        public SRATIONAL srVignettingManualRadiusMonochrome;
+        /// <summary>周辺光量補正 量（モノクローム）</summary>
+        public SRATIONAL srVignettingManualAmountMonochrome;
+        /// <summary>色収差補正量</summary>
+        public SRATIONAL srColorAberrationControl;
+        /// <summary>カラーモード効果</summary>
+        public SRATIONAL srColorModeEffectSlider;
+        /// <summary>モノクロトーン効果</summary>
+        public SRATIONAL srMonochromeToneEffectSlider;
+        /// <summary>トーンカーブ ダーク（カラー）</summary>
+        public SRATIONAL srDarkCurve;
+        /// <summary>トーンカーブ シャドー（カラー）</summary>
+        public SRATIONAL srShadowCurve;
+        /// <summary>トーンカーブ ライト（カラー）</summary>
+        public SRATIONAL srLightCurve;
+        /// <summary>トーンカーブ ハイライト（カラー）</summary>
+        public SRATIONAL srHighlightCurve;
+        /// <summary>トーンカーブ ダーク（モノクローム）</summary>
+        public SRATIONAL srToneCurveEditorDarkMonochrome;
+        /// <summary>トーンカーブ シャドー（モノクローム）</summary>
+        public SRATIONAL srToneCurveEditorShadowMonochrome;
+        /// <summary>トーンカーブ ライト（モノクローム）</summary>
+        public SRATIONAL srToneCurveEditorLightMonochrome;
+        /// <summary>トーンカーブ ハイライト（モノクローム）</summary>
+        public SRATIONAL srToneCurveEditorHighlightMonochrome;
+        /// <summary>トーンカーブ 範囲スライダー1（カラー）</summary>
+        public UInt16 usToneCurveEditorRangeSlider1st;
+        /// <summary>トーンカーブ 範囲スライダー2（カラー）</summary>
+        public UInt16 usToneCurveEditorRangeSlider2nd;
+        /// <summary>トーンカーブ 範囲スライダー3（カラー）</summary>
+        public UInt16 usToneCurveEditorRangeSlider3rd;
+        /// <summary>トーンカーブ 範囲スライダー4（カラー）</summary>
+        public UInt16 usToneCurveEditorRangeSlider4th;
+        /// <summary>トーンカーブ 範囲スライダー5（カラー）</summary>
+        public UInt16 usToneCurveEditorRangeSlider5th;
+        /// <summary>トーンカーブ 範囲スライダー1（モノクローム）</summary>
+        public UInt16 usToneCurveEditorRangeSlider1stMonochrome;
+        /// <summary>トーンカーブ 範囲スライダー2（モノクローム）</summary>
+        public UInt16 usToneCurveEditorRangeSlider2ndMonochrome;
+        /// <summary>トーンカーブ 範囲スライダー3（モノクローム）</summary>
+        public UInt16 usToneCurveEditorRangeSlider3rdMonochrome;
+        /// <summary>トーンカーブ 範囲スライダー4（モノクローム）</summary>
+        public UInt16 usToneCurveEditorRangeSlider4thMonochrome;
+        /// <summary>トーンカーブ 範囲スライダー5（モノクローム）</summary>
+        public UInt16 usToneCurveEditorRangeSlider5thMonochrome;
+        /// <summary>トーンカーブ 点データ（カラー）</summary>
+        public IntPtr pToneCurveEditorPointsColor;
+        /// <summary>トーンカーブ 点データ（モノクローム）</summary>
+        public IntPtr pToneCurveEditorPointsMonochrome;
+        /// <summary>カメラ内トーンコントロール</summary>
+        public UInt16 usInCameraToneControl;
+
+        //-------------------------------------------------------
+        // 画像情報
+        //-------------------------------------------------------
+        /// <summary>トーンカーブ ヒストグラム（カラー）</summary>
+        public IntPtr pToneCurveEditorHistogram;
+        /// <summary>トーンカーブ ヒストグラム（モノクローム）</summary>
+        public IntPtr pToneCurveEditorHistogramMonochrome;
+        /// <summary>RAW IFDデータ</summary>
+        public IntPtr pRawIFDData;
+        /// <summary>RAW IFDデータのオフセット</summary>
+        public UInt32 uiRawIFDOffset;
+        /// <summary>メーカーノートデータ</summary>
+        public IntPtr pMakerNoteData;
+        /// <summary>メーカーノートデータのオフセット</summary>
+        public UInt32 uiMakerNoteOffset;
+        /// <summary>色収差補正の効果あり</summary>
+        public bool bCACorrectionEffect;
+        /// <summary>色収差補正のOFFを許可</summary>
+        public bool bColorAberrationAllowedOFF;
+        /// <summary>歪曲収差補正の効果あり</summary>
+        public bool bDistCorrectionEffect;
+        /// <summary>歪曲収差補正のOFFを許可</summary>
+        public bool bDistortionAllowedOFF;
+        /// <summary>周辺光量補正の効果あり</summary>
+        public bool bVignettingCorrectionEffect;
+
+        //-------------------------------------------------------
+        // 現像要求
+        //-------------------------------------------------------
         /// <summary>現像指定</summary>
         public UInt32 uiDevelopingDesignation;
         /// <summary>ルーペロック画像の矩形 (ピクセル)</summary>
         public stRECT rcLoupeLockImagePixel;
         /// <summary>アスペクト比設定</summary>
         public Common.E_ASPECT_RATIO_SETTING eAspectRatio;
+        /// <summary>自動調整を行う</summary>
+        public bool bAutoProcess;
+        /// <summary>ズーム範囲（左） 65535:未設定</summary>
+        public UInt16 usZoomLeft;
+        /// <summary>ズーム範囲（上） 65535:未設定</summary>
+        public UInt16 usZoomTop;
+        /// <summary>ズーム範囲（右） 65535:未設定</summary>
+        public UInt16 usZoomRight;
+        /// <summary>ズーム範囲（下） 65535:未設定</summary>
+        public UInt16 usZoomBottom;
+        /// <summary>ズーム表示範囲（左） 65535:未設定</summary>
+        public UInt16 usZoomDisplayLeft;
+        /// <summary>ズーム表示範囲（上） 65535:未設定</summary>
+        public UInt16 usZoomDisplayTop;
+        /// <summary>ズーム表示範囲（右） 65535:未設定</summary>
+        public UInt16 usZoomDisplayRight;
+        /// <summary>ズーム表示範囲（下） 65535:未設定</summary>
+        public UInt16 usZoomDisplayBottom;
+        /// <summary>表示ズーム率</summary>
+        public SRATIONAL srDisplayRatio;
+
+        /// <summary>
+        /// ulFieldPresents3 のうちエンジンのフィールドテーブルのビット (96～112)
+        /// </summary>
+        private const UInt32 PRESENTS3_TABLE_MASK = 0x0001FFFF;
+
+        /// <summary>
+        /// パレットの調整項目 (ulFieldPresents3 の 113 以降, ulFieldPresents4, ulFieldPresents5)
+        /// </summary>
+        private static readonly string[] s_asPaletteFields = new string[]
+        {
+            "bDiffractionSwitchColor", "bDiffractionSwitchMonochrome", "bDistortionProfileSwitchColor",
+            "srDistortionProfileControlColor", "bDistortionProfileSwitchMonochrome",
+            "srDistortionProfileControlMonochrome", "bShadingCorrectionSwitchColor",
+            "srShadingCorrectionRedColor", "srShadingCorrectionBlueColor",
+            "bShadingCorrectionSwitchMonochrome", "srShadingCorrectionRedMonochrome",
+            "srShadingCorrectionBlueMonochrome", "bVignettingProfileSwitchColor",
+            "srVignettingManualRadiusColor", "srVignettingManualAmountColor",
+            "bVignettingProfileSwitchMonochrome", "srVignettingManualRadiusMonochrome",
+            "srVignettingManualAmountMonochrome", "srColorAberrationControl", "srColorModeEffectSlider",
+            "srMonochromeToneEffectSlider", "srDarkCurve", "srShadowCurve", "srLightCurve",
+            "srHighlightCurve", "srToneCurveEditorDarkMonochrome", "srToneCurveEditorShadowMonochrome",
+            "srToneCurveEditorLightMonochrome", "srToneCurveEditorHighlightMonochrome",
+            "usToneCurveEditorRangeSlider1st", "usToneCurveEditorRangeSlider2nd",
+            "usToneCurveEditorRangeSlider3rd", "usToneCurveEditorRangeSlider4th",
+            "usToneCurveEditorRangeSlider5th", "usToneCurveEditorRangeSlider1stMonochrome",
+            "usToneCurveEditorRangeSlider2ndMonochrome", "usToneCurveEditorRangeSlider3rdMonochrome",
+            "usToneCurveEditorRangeSlider4thMonochrome", "usToneCurveEditorRangeSlider5thMonochrome",
+            "pToneCurveEditorPointsColor", "pToneCurveEditorPointsMonochrome",
+            "usInCameraToneControl"
+        };
+
+        /// <summary>
+        /// 自動調整で求まるフィールド (copyAutoParam が写す)
+        /// The fields that querySelfAdjustment computes: automatic adjustment (colour and
+        /// monochrome), automatic exposure, colour cast correction, white balance and defringe.
+        /// </summary>
+        private static readonly Common.EAdjustmentParameters[] s_aeAutoFields = new Common.EAdjustmentParameters[]
+        {
+            Common.EAdjustmentParameters.E_FID_srExposureColor,
+            Common.EAdjustmentParameters.E_FID_srContrastColor,
+            Common.EAdjustmentParameters.E_FID_srShadowColor,
+            Common.EAdjustmentParameters.E_FID_srHighlightColor,
+            Common.EAdjustmentParameters.E_FID_srSaturationColor,
+            Common.EAdjustmentParameters.E_FID_srX3FillLightColor,
+            Common.EAdjustmentParameters.E_FID_srExposureMonochrome,
+            Common.EAdjustmentParameters.E_FID_srContrastMonochrome,
+            Common.EAdjustmentParameters.E_FID_srShadowMonochrome,
+            Common.EAdjustmentParameters.E_FID_srHighlightMonochrome,
+            Common.EAdjustmentParameters.E_FID_srX3FillLightMonochrome,
+            Common.EAdjustmentParameters.E_FID_usColorAdjustRed,
+            Common.EAdjustmentParameters.E_FID_usColorAdjustGreen,
+            Common.EAdjustmentParameters.E_FID_usColorAdjustBlue,
+            Common.EAdjustmentParameters.E_FID_eWhiteBalancePreset,
+            Common.EAdjustmentParameters.E_FID_srWhiteBalanceTemperature,
+            Common.EAdjustmentParameters.E_FID_eDefringeSwitch,
+            Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue,
+            Common.EAdjustmentParameters.E_FID_srDefringeGreenRange,
+            Common.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness,
+            Common.EAdjustmentParameters.E_FID_ssDefringeMagentaHue,
+            Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange,
+            Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness
+        };
 
         /// <summary>
         /// コンストラクタ
+        /// Every rational starts at 0/1 and the zoom range at 65535 (not set).
         /// </summary>
         public ClassAdjustmentParameters()
+        {
+            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields())
+            {
+                if (fi.FieldType == typeof(SRATIONAL))
+                {
+                    SRATIONAL sr = new SRATIONAL();
+                    sr.slNum = 0;
+                    sr.slDen = 1;
+                    fi.SetValue(this, sr);
+                }
+                else if (fi.FieldType == typeof(RATIONAL))
+                {
+                    RATIONAL ur = new RATIONAL();
+                    ur.ulNum = 0;
+                    ur.ulDen = 1;
+                    fi.SetValue(this, ur);
+                }
+            }
+            usZoomLeft = usZoomTop = usZoomRight = usZoomBottom = 0xFFFF;
+            usZoomDisplayLeft = usZoomDisplayTop = usZoomDisplayRight = usZoomDisplayBottom = 0xFFFF;
+        }
+
+        /// <summary>
+        /// 複製を作る
+        /// </summary>
+        /// <returns>全フィールドの値を持つ新しいインスタンス</returns>
+        public ClassAdjustmentParameters clone()
+        {
+            return (ClassAdjustmentParameters)this.MemberwiseClone();
+        }
+
+        /// <summary>
+        /// 全フィールドの値を clsDest に写す
+        /// The destination object stays the same object, so whoever shares it sees the values.
+        /// </summary>
+        /// <param name="clsDest">写し先</param>
+        public void copy(ref ClassAdjustmentParameters clsDest)
+        {
+            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields())
+            {
+                fi.SetValue(clsDest, fi.GetValue(this));
+            }
+        }
+
+        /// <summary>
+        /// フィールド有無とフィールド数以外の値を clsDest に写す
+        /// </summary>
+        /// <param name="clsDest">写し先</param>
+        public void copy_WithoutFieldPresent(ref ClassAdjustmentParameters clsDest)
+        {
+            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields())
+            {
+                if (fi.Name.StartsWith("ulFieldPresents") || fi.Name.StartsWith("usNumberOfFields"))
+                {
+                    continue;
+                }
+                fi.SetValue(clsDest, fi.GetValue(this));
+            }
+        }
+
+        /// <summary>
+        /// 自動調整の結果を clsDest に写す
+        /// Copies the fields that the automatic adjustment computes and marks them present in
+        /// clsDest.
+        /// </summary>
+        /// <param name="clsDest">写し先</param>
+        public void copyAutoParam(ref ClassAdjustmentParameters clsDest)
+        {
+            foreach (Common.EAdjustmentParameters eField in s_aeAutoFields)
+            {
+                FieldInfo fi = SetAdjustmentParameters.GetTableField((int)eField);
+                fi.SetValue(clsDest, fi.GetValue(this));
+                SetAdjustmentParameters.SetFieldPresents(clsDest, eField);
+            }
+            SetAdjustmentParameters.SetNumberOfFields(clsDest);
+        }
+
+        /// <summary>
+        /// 自動調整用のフィールド有無をリセットする
+        /// </summary>
+        public void initAutoParam()
+        {
+            ulFieldPresents0 = ulFieldPresents1 = ulFieldPresents2 = 0;
+            ulFieldPresents3 = ulFieldPresents4 = ulFieldPresents5 = 0;
+            usNumberOfFieldsInner = 0;
+        }
+
+        /// <summary>
+        /// clsSrc で値を持つフィールドを取り込む
+        /// Every field of the engine's table that is present in clsSrc takes clsSrc's value and
+        /// becomes present here; fields that clsSrc does not carry keep their values.
+        /// </summary>
+        /// <param name="clsSrc">取り込むパラメータ</param>
+        public void Synthesize(ClassAdjustmentParameters clsSrc)
+        {
+            for (int iField = 0; iField < (int)Common.EAdjustmentParameters.E_FID_usNumberOfFieldsCurrentMax; iField++)
+            {
+                if (SetAdjustmentParameters.IsFieldPresents(clsSrc, (Common.EAdjustmentParameters)iField))
+                {
+                    FieldInfo fi = SetAdjustmentParameters.GetTableField(iField);
+                    fi.SetValue(this, fi.GetValue(clsSrc));
+                }
+            }
+            // The palette's items have no place in the engine's table: they are taken together
+            // when clsSrc carries any of their bits.
+            if (0 != (clsSrc.ulFieldPresents3 & ~PRESENTS3_TABLE_MASK) || 0 != clsSrc.ulFieldPresents4 || 0 != clsSrc.ulFieldPresents5)
+            {
+                foreach (string sName in s_asPaletteFields)
+                {
+                    FieldInfo fi = typeof(ClassAdjustmentParameters).GetField(sName);
+                    fi.SetValue(this, fi.GetValue(clsSrc));
+                }
+            }
+            ulFieldPresents0 |= clsSrc.ulFieldPresents0;
+            ulFieldPresents1 |= clsSrc.ulFieldPresents1;
+            ulFieldPresents2 |= clsSrc.ulFieldPresents2;
+            ulFieldPresents3 |= clsSrc.ulFieldPresents3;
+            ulFieldPresents4 |= clsSrc.ulFieldPresents4;
+            ulFieldPresents5 |= clsSrc.ulFieldPresents5;
+            SetAdjustmentParameters.SetNumberOfFields(this);
+        }
+
+        /// <summary>
+        /// 解放処理
+        /// The pointer fields are shared by the copies of a parameter set and belong to whoever
+        /// allocated them, so nothing is freed here.
+        /// </summary>
+        public void Dispose()
         {
         }
     }

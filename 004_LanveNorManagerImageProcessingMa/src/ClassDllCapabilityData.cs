@@ -209,6 +209,146 @@ namespace LanveNor.Manager.ImageProcessingManager
         public bool bDebug27;
         public bool bDebug28;
 
+        //-------------------------------------------------------
+        // パレットの調整項目 (initialize は返さない)
+        //-------------------------------------------------------
+        public bool bDiffractionSwitchColor;
+        public bool bDiffractionSwitchMonochrome;
+        public bool bDistortionProfileSwitchColor;
+        public bool bDistortionProfileSwitchMonochrome;
+        public bool bShadingCorrectionSwitchColor;
+        public bool bShadingCorrectionSwitchMonochrome;
+        public bool bVignettingProfileSwitchColor;
+        public bool bVignettingProfileSwitchMonochrome;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationControlMax;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationControlMin;
+        public ClassAdjustmentParameters.SRATIONAL srColorAberrationControlStep;
+        public ClassAdjustmentParameters.SRATIONAL srColorModeEffectSliderMax;
+        public ClassAdjustmentParameters.SRATIONAL srColorModeEffectSliderMin;
+        public ClassAdjustmentParameters.SRATIONAL srColorModeEffectSliderStep;
+        public ClassAdjustmentParameters.SRATIONAL srDarkCurveMax;
+        public ClassAdjustmentParameters.SRATIONAL srDarkCurveMin;
+        public ClassAdjustmentParameters.SRATIONAL srDarkCurveStep;
+        public ClassAdjustmentParameters.SRATIONAL srDistortionProfileControlColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srDistortionProfileControlColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srDistortionProfileControlColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srDistortionProfileControlMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srDistortionProfileControlMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srDistortionProfileControlMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightCurveMax;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightCurveMin;
+        public ClassAdjustmentParameters.SRATIONAL srHighlightCurveStep;
+        public ClassAdjustmentParameters.SRATIONAL srLightCurveMax;
+        public ClassAdjustmentParameters.SRATIONAL srLightCurveMin;
+        public ClassAdjustmentParameters.SRATIONAL srLightCurveStep;
+        public ClassAdjustmentParameters.SRATIONAL srMonochromeToneEffectSliderMax;
+        public ClassAdjustmentParameters.SRATIONAL srMonochromeToneEffectSliderMin;
+        public ClassAdjustmentParameters.SRATIONAL srMonochromeToneEffectSliderStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionBlueColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionBlueColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionBlueColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionBlueMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionBlueMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionBlueMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionRedColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionRedColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionRedColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionRedMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionRedMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadingCorrectionRedMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srShadowCurveMax;
+        public ClassAdjustmentParameters.SRATIONAL srShadowCurveMin;
+        public ClassAdjustmentParameters.SRATIONAL srShadowCurveStep;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorDarkMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorDarkMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorDarkMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorHighlightMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorHighlightMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorHighlightMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorLightMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorLightMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorLightMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorShadowMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorShadowMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srToneCurveEditorShadowMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualAmountColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualAmountColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualAmountColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualAmountMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualAmountMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualAmountMonochromeStep;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualRadiusColorMax;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualRadiusColorMin;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualRadiusColorStep;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualRadiusMonochromeMax;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualRadiusMonochromeMin;
+        public ClassAdjustmentParameters.SRATIONAL srVignettingManualRadiusMonochromeStep;
+        public UInt16 usColorModeDuoTonePreset;
+        public UInt16 usMonochromeTonePreset;
+        public UInt16 usToneCurveEditorRangeSlider1stMax;
+        public UInt16 usToneCurveEditorRangeSlider1stMin;
+        public UInt16 usToneCurveEditorRangeSlider1stMonochromeMax;
+        public UInt16 usToneCurveEditorRangeSlider1stMonochromeMin;
+        public UInt16 usToneCurveEditorRangeSlider2ndMax;
+        public UInt16 usToneCurveEditorRangeSlider2ndMin;
+        public UInt16 usToneCurveEditorRangeSlider2ndMonochromeMax;
+        public UInt16 usToneCurveEditorRangeSlider2ndMonochromeMin;
+        public UInt16 usToneCurveEditorRangeSlider3rdMax;
+        public UInt16 usToneCurveEditorRangeSlider3rdMin;
+        public UInt16 usToneCurveEditorRangeSlider3rdMonochromeMax;
+        public UInt16 usToneCurveEditorRangeSlider3rdMonochromeMin;
+        public UInt16 usToneCurveEditorRangeSlider4thMax;
+        public UInt16 usToneCurveEditorRangeSlider4thMin;
+        public UInt16 usToneCurveEditorRangeSlider4thMonochromeMax;
+        public UInt16 usToneCurveEditorRangeSlider4thMonochromeMin;
+        public UInt16 usToneCurveEditorRangeSlider5thMax;
+        public UInt16 usToneCurveEditorRangeSlider5thMin;
+        public UInt16 usToneCurveEditorRangeSlider5thMonochromeMax;
+        public UInt16 usToneCurveEditorRangeSlider5thMonochromeMin;
+        public UInt16 usToneCurveEditorStringColor;
+        public UInt16 usToneurveEditorStringMonochrome;
+
+        /// <summary>usSpecialUIEnabled: カラーの露出スポイト</summary>
+        public const UInt16 SPECIAL_UI_COLOR_EXPOSURE = 0x0001;
+        /// <summary>usSpecialUIEnabled: モノクロームの露出スポイト</summary>
+        public const UInt16 SPECIAL_UI_BW_EXPOSURE = 0x0002;
+        /// <summary>usSpecialUIEnabled: 色調整スポイト</summary>
+        public const UInt16 SPECIAL_UI_COLOR_ADJUST = 0x0004;
+        /// <summary>usSpecialUIEnabled: Defringeスポイト</summary>
+        public const UInt16 SPECIAL_UI_DEFRINGE = 0x0008;
+        /// <summary>usSpecialUIEnabled: フル解像度表示</summary>
+        public const UInt16 SPECIAL_UI_FULL_RES = 0x0010;
+
+        /// <summary>カラーの露出スポイトに対応するか</summary>
+        public bool IsSpecialUiColorExposure()
+        {
+            return 0 != (usSpecialUIEnabled & SPECIAL_UI_COLOR_EXPOSURE);
+        }
+
+        /// <summary>モノクロームの露出スポイトに対応するか</summary>
+        public bool IsSpecialUiBwExposure()
+        {
+            return 0 != (usSpecialUIEnabled & SPECIAL_UI_BW_EXPOSURE);
+        }
+
+        /// <summary>色調整スポイトに対応するか</summary>
+        public bool IsSpecialUiColorAdjust()
+        {
+            return 0 != (usSpecialUIEnabled & SPECIAL_UI_COLOR_ADJUST);
+        }
+
+        /// <summary>Defringeスポイトに対応するか</summary>
+        public bool IsSpecialUiDefringe()
+        {
+            return 0 != (usSpecialUIEnabled & SPECIAL_UI_DEFRINGE);
+        }
+
+        /// <summary>フル解像度表示に対応するか</summary>
+        public bool IsSpecialUiFullRes()
+        {
+            return 0 != (usSpecialUIEnabled & SPECIAL_UI_FULL_RES);
+        }
+
         /// <summary>
         /// コンストラクタ
         /// </summary>

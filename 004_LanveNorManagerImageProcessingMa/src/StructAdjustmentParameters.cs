@@ -11,7 +11,7 @@ namespace LanveNor.Manager.ImageProcessingManager
     /// Layout: sequential, natural alignment. A header (usNumberOfFields, ulFieldPresents0..3) is
     /// followed by the fields in the order of LanveNor.Common.EAdjustmentParameters; field number N
     /// is bit (N % 32) of ulFieldPresents(N / 32), set when the field carries a value.
-    /// SRATIONAL is {Int32 slNum; Int32 slDen}, URATIONAL is {UInt32 ulNum; UInt32 ulDen}; the
+    /// SRATIONAL is {Int32 slNum; Int32 slDen}, RATIONAL is {UInt32 ulNum; UInt32 ulDen}; the
     /// enums have the sizes of their underlying types; the b* switches are one byte (1:ON 0:OFF).
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
@@ -42,13 +42,13 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// <summary>ISO感度 (field 6)</summary>
         public UInt32 ulIsoSpeed;
         /// <summary>焦点距離 (field 7)</summary>
-        public ClassAdjustmentParameters.URATIONAL urFocalLength;
+        public ClassAdjustmentParameters.RATIONAL urFocalLength;
         /// <summary>F値 (field 8)</summary>
-        public ClassAdjustmentParameters.URATIONAL urFNumber;
+        public ClassAdjustmentParameters.RATIONAL urFNumber;
         /// <summary>シャッタースピード (field 9)</summary>
-        public ClassAdjustmentParameters.URATIONAL urShutterSpeed;
+        public ClassAdjustmentParameters.RATIONAL urShutterSpeed;
         /// <summary>被写体距離 (field 10)</summary>
-        public ClassAdjustmentParameters.URATIONAL urObjectDistance;
+        public ClassAdjustmentParameters.RATIONAL urObjectDistance;
         /// <summary>露出（カメラ） (field 11)</summary>
         public ClassAdjustmentParameters.SRATIONAL srExposureCamera;
         /// <summary>フラッシュの使用 (1:使用 0:未使用) (field 12)</summary>

@@ -11,7 +11,10 @@ namespace LanveNor.Manager.ImageProcessingManager
     /// Layout: sequential, natural alignment, fields in the order below: UInt64 ulProcessVersion,
     /// then UInt16 us*, Int16 ss*, SByte sc*/b* switches (1:ON, anything else OFF), UInt16
     /// eBinningSetting, and sr* ranges as SRATIONAL {Int32 slNum; Int32 slDen} in Max, Min, Step
-    /// triples.
+    /// triples. usSpecialUIEnabled is a bit set of the special UI the library supports
+    /// (ClassDllCapabilityData.SPECIAL_UI_*): 0x0001 colour exposure picker, 0x0002 monochrome
+    /// exposure picker, 0x0004 colour adjustment picker, 0x0008 defringe picker, 0x0010 full
+    /// resolution display.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct StructDllCapabilityData
