@@ -2,7 +2,11 @@ using System;
 using System.Text;
 using System.IO;
 using System.Collections;
+#if __MACOS__
 using AppKit;
+#else
+using System.Drawing;
+#endif
 using System.Text.RegularExpressions;
 
 namespace LanveNor.Manager.PreferenceManager
@@ -106,7 +110,11 @@ namespace LanveNor.Manager.PreferenceManager
                                 stringTxtData.FontID = label[i];
                                 // An unknown font key returns null from the table, so StringFont
                                 // is left null rather than failing.
+#if __MACOS__
                                 stringTxtData.StringFont = ( NSFont )m_hashTableFontData[ stringTxtData.FontID ];
+#else
+                                stringTxtData.StringFont = ( Font )m_hashTableFontData[ stringTxtData.FontID ];
+#endif
                                 break;
                             case 2:
                                 // 文字列の色データを抜き出して、10進数化する
@@ -121,7 +129,11 @@ namespace LanveNor.Manager.PreferenceManager
                                 float fBlue = iBlue / 255.0f;
                                 // The first hex pair goes into the blue channel and the third into
                                 // red, so "FF0000" gives pure blue and "0000FF" gives pure red.
+#if __MACOS__
                                 stringTxtData.StringColor = NSColor.FromCalibratedRgba(fBlue, fGreen, fRed, 1);
+#else
+                                stringTxtData.StringColor = Color.FromArgb(iBlue, iGreen, iRed);
+#endif
                                 break;
                             case 3:
                                 // テキスト
