@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -79,10 +78,9 @@ namespace LanveNor.Manager.PreferenceManager
             DORTANEX_DIRECTORY, EXE_PROCESS_NAME, PREFERENCE_FILE_NAME);
 
         /// <summary>
-        /// 同梱データファイルのフォルダ（このアセンブリと同じフォルダ）
+        /// 同梱データファイルのフォルダ（プログラムのフォルダ）
         /// </summary>
-        private static readonly string m_strDataDirectory =
-            Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+        private static readonly string m_strDataDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
         private static readonly object m_lockObject = new object();
 
