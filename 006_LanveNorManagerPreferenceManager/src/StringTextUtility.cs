@@ -8,9 +8,10 @@ namespace LanveNor.Common
     public static class StringTextUtility
     {
         /// <summary>
-        /// 文言ID（StringTextEnumsの名前、またはその数値）から、
-        /// PreferenceManager.getStringTxtDataに渡すキーを返す。
-        /// 文字列設定ファイルは文言IDそのものをキーとしているので、IDをそのまま返す。
+        /// 文言IDから、PreferenceManager.getStringTxtDataに渡すキーを返す。
+        /// 文字列設定ファイルのキーはStringTextEnumsの名前（名前の無い値はその数値）。
+        /// IDはStringTextEnumsの名前でも、その数値（写真情報の項目IDなど）でもよく、
+        /// 数値は名前に直す。StringTextEnumsに無い名前（"E_STR_..."）はそのままキーとする。
         /// </summary>
         /// <param name="strStringId">文言ID</param>
         /// <returns>キー。IDがnullまたは空ならnull</returns>
@@ -19,6 +20,12 @@ namespace LanveNor.Common
             if (string.IsNullOrEmpty(strStringId))
             {
                 return null;
+            }
+
+            StringTextEnums eStringText;
+            if (Enum.TryParse(strStringId, out eStringText))
+            {
+                return eStringText.ToString();
             }
             return strStringId;
         }

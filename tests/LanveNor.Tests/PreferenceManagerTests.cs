@@ -106,6 +106,10 @@ namespace LanveNor.Tests
             Assert.NotNull(PreferenceManager.getStringTxtData(StringTextEnums.E_STR_MSG_ERR_001.ToString()));
             Assert.Equal("117", ((StringTextEnums)117).ToString());
             Assert.Equal("117", PreferenceManager.getStringTxtData(((StringTextEnums)117).ToString()).Text);
+            // Photo-info items look their label up by the enum's number.
+            string byNumber = StringTextUtility.GetStringText(((uint)StringTextEnums.INFO_LABEL_UI_APERTURE).ToString());
+            Assert.Equal("INFO_LABEL_UI_APERTURE", byNumber);
+            Assert.Equal("Info label ui aperture", PreferenceManager.getStringTxtData(byNumber).Text);
             Assert.Null(PreferenceManager.getStringTxtData(StringTextUtility.GetStringText(null)));
             Assert.Null(PreferenceManager.getStringTxtData("E_STR_NO_SUCH_KEY"));
         }
