@@ -94,11 +94,6 @@ namespace LanveNor.Manager.PreferenceManager
         private static Hashtable m_hashTableStringTxt = new Hashtable();
 
         /// <summary>
-        /// フォント情報（キー：フォントID、値：Font）
-        /// </summary>
-        private static Hashtable m_hashTableFontData = new Hashtable();
-
-        /// <summary>
         /// GPUInfoの各行のOpenCLのプラットフォーム番号とデバイス番号
         /// </summary>
         private static List<int[]> m_listGPUNumber = null;
@@ -186,7 +181,6 @@ namespace LanveNor.Manager.PreferenceManager
                 StringTxtFileInput stringTxtFileInput = new StringTxtFileInput();
                 bool bRet = stringTxtFileInput.initialize(Path.Combine(m_strDataDirectory, STRING_TXT_FILE_NAME), hashTableFontData)
                     && stringTxtFileInput.readValue(ref hashTableStringTxt);
-                m_hashTableFontData = hashTableFontData;
                 m_hashTableStringTxt = hashTableStringTxt;
 
                 // GPUは起動中に変わらないので一度だけ調べる
