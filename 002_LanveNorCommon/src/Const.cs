@@ -75,6 +75,18 @@ namespace LanveNor.Common
         public const uint COL5_SIGHI_LOW_IMAGE_NORMAL = 0x00000011;
         public const uint COL5_SIGHI_HI_IMAGE_NORMAL = 0x00000012;
 
+        // Static fields start in the order written: the ratios must stand before the tables.
+        /// <summary>Width to height of each E_ASPECT_RATIO_SETTING by value; 0 means the whole image.</summary>
+        private static readonly int[,] RATIOS =
+        {
+            { 0, 0 },                                                   // UNKNOWN
+            { 21, 9 }, { 16, 9 }, { 3, 2 }, { 4, 3 }, { 1, 1 }, { 4, 5 }, { 7, 6 },
+            { 21, 9 }, { 16, 9 }, { 3, 2 }, { 4, 3 }, { 1, 1 }, { 7, 6 }, // DC
+            { 0, 0 },                                                   // ORIGINAL
+        };
+        private const int PLAIN_COUNT = 8;
+        private const int FIRST_DC = 8;
+
         // Sensor sizes. A Tiger sensor with DC crop on gives the F23 image size: the DC area is the
         // F23 sized centre of the Tiger frame. This is why settings past the F23 table are served by
         // the Tiger crop-on table, and why DP and MERRILL data are looked up there.
@@ -126,17 +138,6 @@ namespace LanveNor.Common
             /// <summary>All settings; no DC area, the DC ones cut the whole image like the plain ones.</summary>
             NoDc,
         }
-
-        /// <summary>Width to height of each E_ASPECT_RATIO_SETTING by value; 0 means the whole image.</summary>
-        private static readonly int[,] RATIOS =
-        {
-            { 0, 0 },                                                   // UNKNOWN
-            { 21, 9 }, { 16, 9 }, { 3, 2 }, { 4, 3 }, { 1, 1 }, { 4, 5 }, { 7, 6 },
-            { 21, 9 }, { 16, 9 }, { 3, 2 }, { 4, 3 }, { 1, 1 }, { 7, 6 }, // DC
-            { 0, 0 },                                                   // ORIGINAL
-        };
-        private const int PLAIN_COUNT = 8;
-        private const int FIRST_DC = 8;
 
         private static ReadOnlyCollection<ASPECT_CROP_VALUE> makeTable(int w, int h, int dcW, int dcH, TableKind kind)
         {
