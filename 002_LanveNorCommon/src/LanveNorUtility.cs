@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -517,6 +519,37 @@ namespace LanveNor.Common
         {
         }
         /// <summary>
+        /// Sets the log up for this run: the log folder is made and the next lines start new log
+        /// files.
+        /// </summary>
+        public static void StartLogServerDefalutSetting()
+        {
+            string path = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)
+                                            + Const.LIBRALY_DIRECTORY + Const.APP_SUPPORT_DIRECTORY, ExeProcessname.sExeProcessName) + "/Log";
+            Directory.CreateDirectory(path);
+            m_LogName = null;
+            m_LogNameSave = null;
+        }
+        /// <summary>
+        /// Ends the log at the program's exit: waits until a line being written is done.
+        /// </summary>
+        public static void LogServerStopEventHandler(object sender, EventArgs e)
+        {
+            try
+            {
+                rwl.AcquireWriterLock(500);
+            }
+            catch
+            {
+                // ignore
+            }
+            finally
+            {
+                if (rwl.IsWriterLockHeld)
+                    rwl.ReleaseWriterLock();
+            }
+        }
+        /// <summary>
         /// get crop pos per aspect rate setting
         /// </summary>
         /// <param name="baseW"></param>
@@ -575,6 +608,103 @@ namespace LanveNor.Common
                 }
             }
         }
+        /// <summary>
+        /// Crop of a size table: the entry whose whole image (entry 0) is baseW x baseH, at the
+        /// setting's index; a setting past the entry gives the whole image. Returns false, leaving
+        /// the positions as they were, when no entry has that size.
+        /// </summary>
+        public static Boolean getCropPosFromAspectRateTable(Dictionary<Const.CropType, ReadOnlyCollection<Const.ASPECT_CROP_VALUE>> table,
+            int baseW, int baseH, E_ASPECT_RATIO_SETTING setting, ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)
+        {
+            if (table == null)
+            {
+                return false;
+            }
+            foreach (ReadOnlyCollection<Const.ASPECT_CROP_VALUE> crops in table.Values)
+            {
+                if (crops[0].usRight == baseW && crops[0].usBottom == baseH)
+                {
+                    int iSet = (int)setting;
+                    Const.ASPECT_CROP_VALUE crop = (0 <= iSet && iSet < crops.Count) ? crops[iSet] : crops[0];
+                    left = crop.usLeft;
+                    top = crop.usTop;
+                    right = crop.usRight;
+                    bottom = crop.usBottom;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Aspect ratio setting of a JPEG's aspect code; a vertical trimming turns 5:4 into 4:5.
+        /// Codes that are not known give 3:2.
+        /// </summary>
+        public static E_ASPECT_RATIO_SETTING changeAspectRatioJpegToAdjustParam(E_JPEG_ASPECT_RATIO_SETTING jpegAspect, bool isVerticalTrimming)
+        {
+            switch (jpegAspect)
+            {
+                case E_JPEG_ASPECT_RATIO_SETTING.E_JPEG_ASPECT_RATIO_16_9: return E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9;
+                case E_JPEG_ASPECT_RATIO_SETTING.E_JPEG_ASPECT_RATIO_4_3: return E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3;
+                case E_JPEG_ASPECT_RATIO_SETTING.E_JPEG_ASPECT_RATIO_1_1: return E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1;
+                case E_JPEG_ASPECT_RATIO_SETTING.E_JPEG_ASPECT_RATIO_21_9: return E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9;
+                case E_JPEG_ASPECT_RATIO_SETTING.E_JPEG_ASPECT_RATIO_7_6: return E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6;
+                case E_JPEG_ASPECT_RATIO_SETTING.E_JPEG_ASPECT_RATIO_5_4:
+                    return isVerticalTrimming ? E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_5 : E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3;
+                default: return E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
+            }
+        }
+
+        /// <summary>The bits of a process version that the mask keeps.</summary>
+        public static UInt64 GetMaskedProcessVarsion(UInt64 processVersion, UInt64 mask)
+        {
+            return processVersion & mask;
+        }
+
+        public static UInt64 GetMaskedProcessVarsion(EProcessVersion processVersion, UInt64 mask)
+        {
+            return GetMaskedProcessVarsion((UInt64)processVersion, mask);
+        }
+
+        /// <summary>
+        /// Whether the camera's colour aberration capability (bit 1 manual, bit 2 profile, the
+        /// values of EColorAberrationSwitch) has every mode asked for.
+        /// </summary>
+        public static Boolean IsSuportAberrationSwitch(UInt16 capability, EColorAberrationSwitch modes)
+        {
+            return (capability & (UInt16)modes) == (UInt16)modes;
+        }
+
+        /// <summary>
+        /// The colour aberration switch to keep for a camera: the lens profile when it has one,
+        /// else the manual correction, else off.
+        /// </summary>
+        public static EColorAberrationSwitch getCanSaveAberrationSwitch(UInt16 capability)
+        {
+            if (IsSuportAberrationSwitch(capability, EColorAberrationSwitch.E_ABERRATION_PROFILE))
+            {
+                return EColorAberrationSwitch.E_ABERRATION_PROFILE;
+            }
+            if (IsSuportAberrationSwitch(capability, EColorAberrationSwitch.E_ABERRATION_MANUAL))
+            {
+                return EColorAberrationSwitch.E_ABERRATION_MANUAL;
+            }
+            return EColorAberrationSwitch.E_ABERRATION_OFF;
+        }
+
+        /// <summary>
+        /// The switch for a body whose correction cannot be turned off: off becomes the lens
+        /// profile, the others stay.
+        /// </summary>
+        public static EColorAberrationSwitch getColorAberrationSwitchStatus(EColorAberrationSwitch colorAberrationSwitch)
+        {
+            if (colorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_OFF)
+            {
+                return EColorAberrationSwitch.E_ABERRATION_PROFILE;
+            }
+            return colorAberrationSwitch;
+        }
+
         /// <summary>
         /// get crop pos from base size and final size
         /// </summary>
