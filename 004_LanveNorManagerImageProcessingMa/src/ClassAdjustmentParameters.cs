@@ -338,6 +338,14 @@ namespace LanveNor.Manager.ImageProcessingManager
         public SRATIONAL srVignettingManualAmountMonochrome;
         /// <summary>色収差補正量</summary>
         public SRATIONAL srColorAberrationControl;
+        /// <summary>カラーモード デュオトーン</summary>
+        public Common.EColorModeDuoTone eDuoTonePreset;
+        /// <summary>モノクロトーン プリセット</summary>
+        public Common.enMonochromeTorningPreset eMonochromeTonePreset;
+        /// <summary>トーンカーブ プリセット（カラー）</summary>
+        public Common.enTornCurveEditorPreset eToneCurveEditorStringColor;
+        /// <summary>トーンカーブ プリセット（モノクローム）</summary>
+        public Common.enTornCurveEditorPreset eToneurveEditorStringMonochrome;
         /// <summary>カラーモード効果</summary>
         public SRATIONAL srColorModeEffectSlider;
         /// <summary>モノクロトーン効果</summary>
@@ -459,7 +467,8 @@ namespace LanveNor.Manager.ImageProcessingManager
             "srShadingCorrectionBlueMonochrome", "bVignettingProfileSwitchColor",
             "srVignettingManualRadiusColor", "srVignettingManualAmountColor",
             "bVignettingProfileSwitchMonochrome", "srVignettingManualRadiusMonochrome",
-            "srVignettingManualAmountMonochrome", "srColorAberrationControl", "srColorModeEffectSlider",
+            "srVignettingManualAmountMonochrome", "srColorAberrationControl", "eDuoTonePreset",
+            "eMonochromeTonePreset", "eToneCurveEditorStringColor", "eToneurveEditorStringMonochrome", "srColorModeEffectSlider",
             "srMonochromeToneEffectSlider", "srDarkCurve", "srShadowCurve", "srLightCurve",
             "srHighlightCurve", "srToneCurveEditorDarkMonochrome", "srToneCurveEditorShadowMonochrome",
             "srToneCurveEditorLightMonochrome", "srToneCurveEditorHighlightMonochrome",

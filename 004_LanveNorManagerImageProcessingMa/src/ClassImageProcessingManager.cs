@@ -695,10 +695,10 @@ namespace LanveNor.Manager.ImageProcessingManager
                         if (2 == uiDevelopingDesignation
                             || 3 == uiDevelopingDesignation)
                         {
-                            if (   Common.ERotate.e90rbC == eRotate
-                                || Common.ERotate.e90rbR == eRotate
-                                || Common.ERotate.e90rbF == eRotate
-                                || Common.ERotate.e90rbL == eRotate ) 
+                            if (   Common.ERotate.E_ROTATE_90CW == eRotate
+                                || Common.ERotate.E_ROTATE_90CW_MIRROR == eRotate
+                                || Common.ERotate.E_ROTATE_90CCW_MIRROR == eRotate
+                                || Common.ERotate.E_ROTATE_90CCW == eRotate ) 
                             {
                                 int iTmp = iTmpWidth;
                                 iTmpWidth = iTmpHight;
@@ -826,10 +826,10 @@ namespace LanveNor.Manager.ImageProcessingManager
                         if (2 == uiDevelopingDesignation
                             || 3 == uiDevelopingDesignation)
                         {
-                            if (Common.ERotate.e90rbC == eRotate
-                                || Common.ERotate.e90rbR == eRotate
-                                || Common.ERotate.e90rbF == eRotate
-                                || Common.ERotate.e90rbL == eRotate)
+                            if (Common.ERotate.E_ROTATE_90CW == eRotate
+                                || Common.ERotate.E_ROTATE_90CW_MIRROR == eRotate
+                                || Common.ERotate.E_ROTATE_90CCW_MIRROR == eRotate
+                                || Common.ERotate.E_ROTATE_90CCW == eRotate)
                             {
                                 int iTmp = iTmpWidth;
                                 iTmpWidth = iTmpHight;
