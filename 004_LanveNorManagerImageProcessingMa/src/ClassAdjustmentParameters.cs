@@ -519,7 +519,7 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// </summary>
         public ClassAdjustmentParameters()
         {
-            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields())
+            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (fi.FieldType == typeof(SRATIONAL))
                 {
@@ -556,7 +556,7 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// <param name="clsDest">写し先</param>
         public void copy(ref ClassAdjustmentParameters clsDest)
         {
-            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields())
+            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 fi.SetValue(clsDest, fi.GetValue(this));
             }
@@ -568,7 +568,7 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// <param name="clsDest">写し先</param>
         public void copy_WithoutFieldPresent(ref ClassAdjustmentParameters clsDest)
         {
-            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields())
+            foreach (FieldInfo fi in typeof(ClassAdjustmentParameters).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (fi.Name.StartsWith("ulFieldPresents") || fi.Name.StartsWith("usNumberOfFields"))
                 {
