@@ -1,12 +1,14 @@
 /*
  * Stand-in for HuffmanDll.dylib, the native coding library that 003's FileIOManager loads
- * from the folder of the program.
- * WriteJPEGImage and WriteThumnail encode RGB rows (3 bytes a pixel, `stride` bytes a row,
+ * from the folder of the program. Entries as 003's DynamicProgramLoadEncodeJpeg.cs and
+ * DynamicProgramLoadDecodeRawImage.cs call them:
+ * writeJPEGImage and writeThumbnail encode RGB rows (3 bytes a pixel, `stride` bytes a row,
  * top row first) as a baseline JPEG file (SOI, DQT, SOF0, DHT, SOS, EOI, no APPn segment:
  * FileIOSaveJpgFile writes its own APP1/APP2 and copies the file after its SOI).
  * Paths come as UTF-16 strings (Marshal.StringToHGlobalUni). Quality: 1..10 are steps of
- * ten percent (9 gives 90), higher values are taken as percent. Return values are EmReturn's
- * (003): OK 0, NG -1, FILE_ERROR -2.
+ * ten percent (9 gives 90), higher values are taken as percent, 0 or less is the default 90.
+ * decodeRawImage expands a RAW image section; it knows the uncompressed data format only.
+ * Return values are EmReturn's (003): OK 0, NG -1, FILE_ERROR -2, NOT_SUPPORT -9.
  */
 #include <math.h>
 #include <stdint.h>
@@ -17,6 +19,10 @@
 #define EM_OK 0
 #define EM_NG (-1)
 #define EM_FILE_ERROR (-2)
+#define EM_NOT_SUPPORT (-9)
+
+/* Data format of an uncompressed image section (003's Constant.EM_IMAGE_TYPE.IMAGE_TYPE_BITMAP) */
+#define FORMAT_UNCOMPRESSED 0x03
 
 /* ---- UTF-16 path to UTF-8 ---- */
 static char *utf16ToUtf8(const uint16_t *s)
@@ -242,11 +248,11 @@ static int encodeJpeg(const uint16_t *path, int quality, const uint8_t *rgb, int
     if (path == NULL || rgb == NULL || width <= 0 || height <= 0 || width > 65535 || height > 65535
         || stride < width * 3)
         return EM_NG;
-    if (quality >= 1 && quality <= 10)
-        quality *= 10;
     if (quality < 1)
-        quality = 1;
-    if (quality > 100)
+        quality = 90;
+    else if (quality <= 10)
+        quality *= 10;
+    else if (quality > 100)
         quality = 100;
     scale = quality < 50 ? 5000 / quality : 200 - quality * 2;
     for (i = 0; i < 64; i++) {
@@ -319,16 +325,31 @@ static int encodeJpeg(const uint16_t *path, int quality, const uint8_t *rgb, int
     return EM_OK;
 }
 
-intptr_t WriteJPEGImage(const uint16_t *path, int32_t quality, const uint8_t *rgb,
-                        int32_t width, int32_t height, int32_t stride)
+int32_t writeJPEGImage(const uint16_t *path, int32_t quality, const uint8_t *rgb,
+                       int32_t width, int32_t height, int32_t stride)
 {
     return encodeJpeg(path, quality, rgb, width, height, stride);
 }
 
 /* The thumbnail goes to thumbnailPath; jpegPath names the main image it belongs to. */
-intptr_t WriteThumnail(const uint16_t *jpegPath, int32_t quality, const uint8_t *rgb,
+int32_t writeThumbnail(const uint16_t *jpegPath, int32_t quality, const uint8_t *rgb,
                        int32_t width, int32_t height, int32_t stride, const uint16_t *thumbnailPath)
 {
     (void)jpegPath;
     return encodeJpeg(thumbnailPath, quality, rgb, width, height, stride);
+}
+
+/* Uncompressed data is copied as it is; compressed formats are not known to this stand-in. */
+int32_t decodeRawImage(const void *source, int32_t sourceSize, void *destination, int32_t width, int32_t height,
+                       uint32_t format, int32_t *decodedSize)
+{
+    if (decodedSize != NULL)
+        *decodedSize = 0;
+    if (source == NULL || destination == NULL || decodedSize == NULL || sourceSize < 0 || width <= 0 || height <= 0)
+        return EM_NG;
+    if (format != FORMAT_UNCOMPRESSED)
+        return EM_NOT_SUPPORT;
+    memcpy(destination, source, (size_t)sourceSize);
+    *decodedSize = sourceSize;
+    return EM_OK;
 }
