@@ -302,8 +302,13 @@ static int progress(funcPtrPercentage cb, int percent)
     return 0;
 }
 
+/*
+ * usOutputBufSize: MB of the output surface when 004 hands one (sizeSurface5); otherwise the
+ * buffer has the size queryAllocationSize gave and the value is a byte count cut to 16 bits,
+ * which as MB is never short of it.
+ */
 static intptr_t develop(StructAdjustmentParameters *p, stRECT *rc, uint32_t designation, const void *input,
-                        funcPtrPercentage cb, void *output, int quick)
+                        funcPtrPercentage cb, uint16_t usOutputBufSize, void *output, int quick)
 {
     Image im;
     Look look;
@@ -318,6 +323,8 @@ static intptr_t develop(StructAdjustmentParameters *p, stRECT *rc, uint32_t desi
     outputSize(p, area[2] - area[0], area[3] - area[1], designation, quick, &ow, &oh);
     bpp = bytesPerPixel(designation);
     stride = (ow * bpp + 3) & ~3;
+    if (usOutputBufSize != 0 && 54 + (uint64_t)stride * oh > (uint64_t)usOutputBufSize * MEGABYTE)
+        return IF_MEMORY_FULL;
     makeLook(p, &im, &look);
 
     memset(out, 0, 54);
@@ -535,14 +542,14 @@ intptr_t requestProcess(StructAdjustmentParameters stSAPD, stRECT rcLoupeLockIma
                         const void *cpInputImage, funcPtrGetSurface funcGetSurface, funcPtrReturnSurface funcReturnSurface,
                         funcPtrPercentage funcCallBack, uint16_t usOutputBufSize, void *cpOutputImage)
 {
-    return develop(&stSAPD, &rcLoupeLockImagePixel, uiDevelopingDesignation, cpInputImage, funcCallBack, cpOutputImage, 0);
+    return develop(&stSAPD, &rcLoupeLockImagePixel, uiDevelopingDesignation, cpInputImage, funcCallBack, usOutputBufSize, cpOutputImage, 0);
 }
 
 intptr_t requestProcess_quickdisplay(StructAdjustmentParameters stSAPD, stRECT rcLoupeLockImagePixel, uint32_t uiDevelopingDesignation,
                                      const void *cpInputImage, funcPtrGetSurface funcGetSurface, funcPtrReturnSurface funcReturnSurface,
                                      funcPtrPercentage funcCallBack, uint16_t usOutputBufSize, void *cpOutputImage)
 {
-    return develop(&stSAPD, &rcLoupeLockImagePixel, uiDevelopingDesignation, cpInputImage, funcCallBack, cpOutputImage, 1);
+    return develop(&stSAPD, &rcLoupeLockImagePixel, uiDevelopingDesignation, cpInputImage, funcCallBack, usOutputBufSize, cpOutputImage, 1);
 }
 
 /*
