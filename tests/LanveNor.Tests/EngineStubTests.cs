@@ -78,12 +78,18 @@ namespace LanveNor.Tests
 
         // ---- bodies, run inside the program's domain ----
 
+        // The program holds its managers for its whole life (fields of 005's MainProcess singleton):
+        // the finalizer of any one of them ends and unloads the engines that all of them share, so
+        // the domain holds them the same way, until it is unloaded.
+        private static ClassVersionCheckManager s_versionCheckManager;
+        private static ClassImageProcessingManager s_imageProcessingManager;
+
         private static void FindLibraries()
         {
             List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
-            ClassVersionCheckManager manager = new ClassVersionCheckManager();
-            int first = manager.makeDllCapabilityDataList(list);
-            int again = manager.makeDllCapabilityDataList(new List<ClassDllCapabilityData>());
+            s_versionCheckManager = new ClassVersionCheckManager();
+            int first = s_versionCheckManager.makeDllCapabilityDataList(list);
+            int again = s_versionCheckManager.makeDllCapabilityDataList(new List<ClassDllCapabilityData>());
             List<string> found = new List<string>();
             foreach (ClassDllCapabilityData data in list)
             {
@@ -95,7 +101,8 @@ namespace LanveNor.Tests
 
         private static void ListResult()
         {
-            AppDomain.CurrentDomain.SetData("result", new ClassVersionCheckManager().makeDllCapabilityDataList(new List<ClassDllCapabilityData>()));
+            s_versionCheckManager = new ClassVersionCheckManager();
+            AppDomain.CurrentDomain.SetData("result", s_versionCheckManager.makeDllCapabilityDataList(new List<ClassDllCapabilityData>()));
         }
 
         private static int s_lastPercentage = -1;
@@ -110,9 +117,10 @@ namespace LanveNor.Tests
         private static void Develop()
         {
             List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
-            new ClassVersionCheckManager().makeDllCapabilityDataList(list);
+            s_versionCheckManager = new ClassVersionCheckManager();
+            s_versionCheckManager.makeDllCapabilityDataList(list);
             ClassDllCapabilityData engine = list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
-            ClassImageProcessingManager manager = new ClassImageProcessingManager();
+            ClassImageProcessingManager manager = s_imageProcessingManager = new ClassImageProcessingManager();
             int[] status = new int[] { manager.initSurface(), 0, 0, 0 };
 
             // the input: a 24-bit bitmap, as 005 hands JPEG and TIFF images to the engine
