@@ -3,8 +3,10 @@ using System.Drawing;
 using System.IO;
 using LanveNor.Common;
 
+#if __MACOS__
 using AppKit;
 using Foundation;
+#endif
 
 namespace LanveNor.Manager.FileIOManager
 {
@@ -57,6 +59,7 @@ namespace LanveNor.Manager.FileIOManager
 		}
 
 
+#if __MACOS__
 		// MonoMac add. mark it for Mac OS
 		public EmReturn readJpgImageForMac(ImageFileInfo fileInfo, ref NSImage image)
 		{
@@ -88,6 +91,7 @@ namespace LanveNor.Manager.FileIOManager
 			
 			return EmReturn.OK;
 		}
+#endif
 
 		/// 
 		/// ファイルからサムネイル用JPG画像を読み込む。

@@ -113,9 +113,11 @@ namespace LanveNor.Manager.FileIOManager
 		 *	@param fileInfo		画像情報
 		 */
 
+#if __MACOS__
         [DllImport(@"/System/Library/Frameworks/ApplicationServices.framework/Versions/A/Frameworks/CoreGraphics.framework/Versions/A/Resources/BridgeSupport/CoreGraphics.dylib",
         EntryPoint = "CGColorSpaceCreateWithICCProfile")]
         public extern static nint CGColorSpaceCreateWithICCProfile(nint data);
+#endif
 
 		/// <summary>
 		/// The file is opened, checked by extension and signature, and parsed by the reader for its
@@ -477,6 +479,7 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
         public EmReturn readMainImageForMac(ImageFileInfo fileInfo, ref AppKit.NSImage image)
         {
             EmReturn ret = EmReturn.OK;
@@ -524,6 +527,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return ret;
         }
+#endif
 
 
 		/** 
@@ -710,6 +714,7 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
         public EmReturn readInCameraJPEGImageForMac(ImageFileInfo fileInfo, ref AppKit.NSImage image)
         {
             EmReturn ret = EmReturn.OK;
@@ -741,6 +746,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return ret;
         }
+#endif
 
 
 		/** 

@@ -9,7 +9,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
+#if __MACOS__
 using Foundation;
+#endif
 
 using LanveNor.Common;
 
@@ -1045,7 +1047,11 @@ namespace LanveNor.Manager.FileIOManager {
             ifd.addEntry(entry);
             // --- Software 0x0131 アプリケーションのバージョンを設定する
             entry = new IfdEntry();
+#if __MACOS__
             String[] strPhotoProVersion = ((NSString)NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString")).ToString().Split('.');
+#else
+            String[] strPhotoProVersion = System.Windows.Forms.Application.ProductVersion.Split('.');
+#endif
 
             if (3 > strPhotoProVersion.Length || String.IsNullOrEmpty(strPhotoProVersion[0]) || String.IsNullOrEmpty(strPhotoProVersion[1]) || String.IsNullOrEmpty(strPhotoProVersion[2]))
             {

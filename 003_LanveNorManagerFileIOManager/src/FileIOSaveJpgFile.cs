@@ -643,7 +643,11 @@ namespace LanveNor.Manager.FileIOManager {
             LanveNorUtility.InitLog("TAG_RESOLUTION complete", true);
             // 7. アプリケーション名の書き込み
             entry = new IfdEntry();
+#if __MACOS__
             string shortVersionString = (string)(Foundation.NSString)Foundation.NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString");
+#else
+            string shortVersionString = System.Windows.Forms.Application.ProductVersion;
+#endif
             LanveNorUtility.InitLog("version:" + shortVersionString,true);
             var versionList = shortVersionString.Split(new string[] { "." }, StringSplitOptions.None);
             string strSoftware ;

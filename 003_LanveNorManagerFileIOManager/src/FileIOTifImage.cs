@@ -184,6 +184,7 @@ namespace LanveNor.Manager.FileIOManager
 
         }
 
+#if __MACOS__
         /// <summary>
         /// ＴＩＦＦ画像データの現像用データを取得(Mac)
         /// </summary>
@@ -212,6 +213,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return EmReturn.OK;
         }
+#endif
 
         /// <summary>
         /// ＴＩＦＦ画像データを取得する

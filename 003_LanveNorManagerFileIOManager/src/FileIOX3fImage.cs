@@ -266,6 +266,7 @@ namespace LanveNor.Manager.FileIOManager
             return result;
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// Reads X3F Image
 		/// </summary>
@@ -523,6 +524,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return result;
 		} 
+#endif
                             
 		/// <summary>
 		/// Reads X3F Image from x3i
@@ -750,6 +752,7 @@ namespace LanveNor.Manager.FileIOManager
             return result;
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// Reads X3F Image from x3i
 		/// </summary>
@@ -974,6 +977,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return result;
 		}
+#endif
 
 		private byte[] makeImageBitMap3( byte[] buf, Int32 width, Int32 height )
 		{

@@ -9,10 +9,12 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Common;
 
 
+#if __MACOS__
 //for mac osx
 using AppKit;
 using CoreGraphics;
 using Foundation;
+#endif
 
 namespace LanveNor.Manager.FileIOManager
 {
@@ -301,6 +303,7 @@ namespace LanveNor.Manager.FileIOManager
 
 			return ret;
 		}
+#if __MACOS__
 		/// <summary>
 		/// x3iImageの動画取得
 		/// </summary>
@@ -581,6 +584,7 @@ namespace LanveNor.Manager.FileIOManager
 
 			return ret;
 		}
+#endif
 
 		/// <summary>
 		/// x3iImageの動画取得
@@ -820,6 +824,7 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// x3iImageの動画取得
 		/// </summary>
@@ -1057,7 +1062,9 @@ namespace LanveNor.Manager.FileIOManager
 			fileInput.close();
 			return ret;
 		}
+#endif
 
+#if __MACOS__
 		/// <summary>
 		/// x3iImageの動画取得
 		/// </summary>
@@ -1294,6 +1301,7 @@ namespace LanveNor.Manager.FileIOManager
 			
 			return ret;
 		}
+#endif
 		
 		private byte[] makeImageBitMap3( 			byte[]	buf,
 													int		width,
