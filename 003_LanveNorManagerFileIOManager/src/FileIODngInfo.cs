@@ -49,7 +49,7 @@ namespace LanveNor.Manager.FileIOManager {
         public EmReturn writeDngInfo(ImageFileInfo fileInfo, Ifd tagInfo) 
         {
             EmReturn ret = EmReturn.OK;
-            int byteOrderOffset = fileInfo.byteOrderOffset;
+            uint byteOrderOffset = fileInfo.byteOrderOffset;
             FileIOReadWrite fileRW = new FileIOReadWrite();
             
             LanveNorUtility.Log("before openUpdate");

@@ -495,7 +495,7 @@ namespace LanveNor.Manager.FileIOManager
                         bool revalue = true;
                         
                         if (33432u == ifdEntry.tagId ||
-                            (uint)EmTagID.TAG_0X013B_ARTIST == ifdEntry.tagId)
+                            (uint)EmTagID.TAG_ARTIST == ifdEntry.tagId)
                         {
                             for (int i = 0; i < buff.Length; i++)
                             {
@@ -542,7 +542,7 @@ namespace LanveNor.Manager.FileIOManager
                         bool revalue = true;
 
                         if (33432u == ifdEntry.tagId ||
-                            (uint)EmTagID.TAG_0X013B_ARTIST == ifdEntry.tagId)
+                            (uint)EmTagID.TAG_ARTIST == ifdEntry.tagId)
                         {
                             for (int i = 0; i < buff.Length; i++)
                             {

@@ -828,8 +828,8 @@ namespace LanveNor.Manager.FileIOManager
 
 					break;
 				case EmFileType.TIFF:
-                    FileIOSaveTifFile tifFileSave = new FileIOSaveTifFile();
-                    ret = tifFileSave.saveTifFile(fileInfo, outFileName, image, param);
+                    FileIOSaveDngFile tifFileSave = new FileIOSaveDngFile();
+                    ret = tifFileSave.saveDngFile(fileInfo, outFileName, image, param);
 
 					break;
 				default:
@@ -848,7 +848,7 @@ namespace LanveNor.Manager.FileIOManager
             switch (OutFileType)
             {
                 case EmFileType.TIFF:
-                    FileIOSaveTifFile tifFileSave = new FileIOSaveTifFile();
+                    FileIOSaveDngFile tifFileSave = new FileIOSaveDngFile();
                     ret = tifFileSave.saveTifFile_16Bit(fileInfo, outFileName, imageByte, param, ref img);
 
                     break;

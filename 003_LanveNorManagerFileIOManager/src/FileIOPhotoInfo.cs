@@ -36,7 +36,7 @@ namespace LanveNor.Manager.FileIOManager
                         DateTime defDt = new DateTime(1970, 1, 1);
                         double dVal = 0;
                         // 文字列の数値としてdoubleに変換する
-                        LanveNorUtility.doubleParse(ShootingDate, ref dVal);
+                        LanveNorUtility.doubleParse(ShootingDate, out dVal);
                         // 1970/1/1に逆算対象となる値を加算して撮影日時とする
                         ShootingDate = defDt.AddSeconds(dVal).ToString();
                     }

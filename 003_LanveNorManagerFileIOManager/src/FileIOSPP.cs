@@ -910,7 +910,7 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 // 4 <= BRIREREL_Version_Number
-                if (eMode == EProcessMode.eProcessMode_SuperiorSoft)
+                if (eMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     uiSPPAOffset += 12;   // 4 bytes "SPPA" ID 4 bytes version , 4 bytes number of Prefered APD(SPPA IFD)
                 }
@@ -997,7 +997,7 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 // 4 <= BRIREREL_Version_Number
-                if (eMode == EProcessMode.eProcessMode_SuperiorSoft)
+                if (eMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     uiSPPAOffset += 12;   // 4 bytes "SPPA" ID 4 bytes version , 4 bytes (number of Prefered APD(SPPA IFD))
                 }

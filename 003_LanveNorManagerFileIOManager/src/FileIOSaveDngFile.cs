@@ -843,7 +843,7 @@ namespace LanveNor.Manager.FileIOManager {
             int unit = (int)(bitSize / 8) * 3;
 
             switch (rotate) {
-                case ERotate.Rotate180:
+                case ERotate.E_ROTATE_180:
                     for (i = imageWidth - 1; i >= 0; i--) {
                         for (j = 0; j < imageHeight; j++) {
                             iDstX = imageWidth - 1 - i;
@@ -852,7 +852,7 @@ namespace LanveNor.Manager.FileIOManager {
                         }
                     }
                     break;
-                case ERotate.Rotate90:
+                case ERotate.E_ROTATE_90CW:
                     BufW = imageHeight;
                     BufH = imageWidth;
                     for (i = 0; i < imageWidth; i++) {
@@ -865,7 +865,7 @@ namespace LanveNor.Manager.FileIOManager {
                     imageWidth = BufW;
                     imageHeight = BufH;
                     break;
-                case ERotate.Rotate270:
+                case ERotate.E_ROTATE_90CCW:
                     BufW = imageHeight;
                     BufH = imageWidth;
                     for (i = 0; i < imageWidth; i++) {
@@ -878,7 +878,7 @@ namespace LanveNor.Manager.FileIOManager {
                     imageWidth = BufW;
                     imageHeight = BufH;
                     break;
-                case ERotate.Not:
+                case ERotate.E_ROTATE_0:
                 default:
                     imageByte.CopyTo(imageBuf, 0);
                     break;
@@ -919,7 +919,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.Value.Add( usTemp );
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (UInt32)EmTagID.TAG_IMAGELENGTH;
+            entry.tagId = (UInt32)EmTagID.TAG_IMAGEHEIGHT;
             ifd.addEntry(entry);
             // --- BitsPerSample 0x0102 (3 samples by pixel)
             entry = new IfdEntry();
@@ -930,7 +930,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 3;
             entry.valueSize = 6;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (UInt32)EmTagID.TAG_BITS_PER_SAMPLE;
+            entry.tagId = (UInt32)EmTagID.TAG_BITSPERSAMPLE;
             ifd.addEntry(entry);
             // --- Compression 0x0103 非圧縮
             entry = new IfdEntry();
@@ -949,8 +949,8 @@ namespace LanveNor.Manager.FileIOManager {
             entry.tagId = (UInt32)EmTagID.TAG_PHOTOMETRICINTERPRETATION;
             ifd.addEntry(entry);
             // --- Make
-            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MAKERNOTEMAKE)) {
-                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MAKERNOTEMAKE] );
+            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_PROP_CAMMANUF)) {
+                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_PROP_CAMMANUF] );
                 ifd.addEntry(entry);
             } else if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MAKE)) {
                 entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MAKE] );
@@ -958,8 +958,8 @@ namespace LanveNor.Manager.FileIOManager {
                 ifd.addEntry(entry);
             }
             // --- Model
-            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MAKERNOTEMODEL)) {
-                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MAKERNOTEMODEL] );
+            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_PROP_CAMMODEL)) {
+                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_PROP_CAMMODEL] );
                 ifd.addEntry(entry);
             } else if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MODEL)) {
                 entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MODEL] );
@@ -1081,7 +1081,7 @@ namespace LanveNor.Manager.FileIOManager {
                 entry.valueSize = 0;
             }
             entry.fieldType = EmFieldType.ASCII;
-            entry.tagId = (UInt32)EmTagID.TAG_DATE_TIME;
+            entry.tagId = (UInt32)EmTagID.TAG_DATETIME;
             ifd.addEntry(entry);
             // --- Copyright
             entry = new IfdEntry();
@@ -1190,7 +1190,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 3;
             entry.valueSize = 6;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (UInt32)EmTagID.TAG_1TH_BITS_PER_SAMPLE;
+            entry.tagId = (UInt32)EmTagID.TAG_1TH_BITSPERSAMPLE;
             ifd.addEntry(entry);
             // --- Compression 非圧縮
             entry = new IfdEntry();

@@ -573,8 +573,8 @@ namespace LanveNor.Manager.FileIOManager {
             // IFDの作成
             // 1. Makeの追加
             IfdEntry entry = null;
-            if (fileInfo.IfdInfo.list.ContainsKey((uint)EmTagID.TAG_DORTANEX_MAKE)) {
-                entry = new IfdEntry(fileInfo.IfdInfo.list[(uint)EmTagID.TAG_DORTANEX_MAKE]);
+            if (fileInfo.IfdInfo.list.ContainsKey((uint)EmTagID.TAG_PROP_CAMMANUF)) {
+                entry = new IfdEntry(fileInfo.IfdInfo.list[(uint)EmTagID.TAG_PROP_CAMMANUF]);
                 entry.tagId = (uint)EmTagID.TAG_MAKE;
                 ifd.addEntry(entry);
             }
@@ -585,8 +585,8 @@ namespace LanveNor.Manager.FileIOManager {
             }
             LanveNorUtility.InitLog("TAG_MAKE complete", true);
             // 2. Modelの追加
-            if (fileInfo.IfdInfo.list.ContainsKey((uint)EmTagID.TAG_DORTANEX_MODEL)) {
-                entry = new IfdEntry(fileInfo.IfdInfo.list[(uint)EmTagID.TAG_DORTANEX_MODEL]);
+            if (fileInfo.IfdInfo.list.ContainsKey((uint)EmTagID.TAG_PROP_CAMMODEL)) {
+                entry = new IfdEntry(fileInfo.IfdInfo.list[(uint)EmTagID.TAG_PROP_CAMMODEL]);
                 entry.tagId = (uint)EmTagID.TAG_MODEL;
                 ifd.addEntry(entry);
             }
@@ -638,7 +638,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 1;
             entry.valueSize = 0;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)EmTagID.TAG_RESOLUTION;
+            entry.tagId = (uint)EmTagID.TAG_RESOLUTIONUNIT;
             ifd.addEntry(entry);
             LanveNorUtility.InitLog("TAG_RESOLUTION complete", true);
             // 7. アプリケーション名の書き込み
@@ -738,7 +738,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 1;
             entry.valueSize = 8;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = (uint)EmTagID.TAG_JPEGXRESOLUTION;
+            entry.tagId = (uint)EmTagID.TAG_1TH_XRESOLUTION;
             ifd.addEntry(entry);
             // 14. YResolution (180/1)
             entry = new IfdEntry();
@@ -749,7 +749,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 1;
             entry.valueSize = 8;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = (uint)EmTagID.TAG_JPEGYRESOLUTION;
+            entry.tagId = (uint)EmTagID.TAG_1TH_YRESOLUTION;
             ifd.addEntry(entry);
             // 15. ResolutionUnit（MakerNoteの保存単位は(1)ではなく、(2)） (2bytes)
             entry = new IfdEntry();
@@ -758,7 +758,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 1;
             entry.valueSize = 0;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)EmTagID.TAG_JPEGRESOLUTION;
+            entry.tagId = (uint)EmTagID.TAG_1TH_RESOLUTIONUNIT;
             ifd.addEntry(entry);
             // 16. JPEGInterchangeFormat (0)
             entry = new IfdEntry();
@@ -782,7 +782,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.Value.Add(tmpUshort);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)EmTagID.TAG_JPEGSUBSAMPLINGREF;
+            entry.tagId = (uint)EmTagID.TAG_1TH_YCBCRPOSITIONING;
             ifd.addEntry(entry);
         }
 

@@ -104,7 +104,7 @@ namespace LanveNor.Manager.FileIOManager
                     // form outDirectory writes. The new IMA2 block goes there, so everything
                     // before it is copied as header and the directory is rewritten after the
                     // thumbnail.
-                    rc = fileReadCls.readValue((long)(fileTotalSize - sizeof(uint)), out ptrCur);
+                    rc = fileReadCls.readValue((long)(fileTotalSize - sizeof(uint)), ref ptrCur);
                     if (rc != EmReturn.OK)
                     {
                         return rc;
@@ -164,7 +164,7 @@ namespace LanveNor.Manager.FileIOManager
                     int imgType = 0;
                     // The result of this read is not checked. If it fails, imgType stays 0 and the
                     // else branch runs.
-                    fileReadCls.readValue(out imgType);
+                    fileReadCls.readValue(ref imgType);
 
                     if (imgType == 26 && color == EmColor.COLOR)
                     {
@@ -230,14 +230,14 @@ namespace LanveNor.Manager.FileIOManager
                         }
 
                         int iHeaderInfoSize = 0;
-                        rc = fileReadCls.readValue(out iHeaderInfoSize);
+                        rc = fileReadCls.readValue(ref iHeaderInfoSize);
                         if (rc != EmReturn.OK)
                         {
                             return rc;
                         }
 
                         int iHeaderRewriteSize = 0;
-                        rc = fileReadCls.readValue(out iHeaderRewriteSize);
+                        rc = fileReadCls.readValue(ref iHeaderRewriteSize);
                         if (rc != EmReturn.OK)
                         {
                             return rc;
@@ -443,12 +443,14 @@ namespace LanveNor.Manager.FileIOManager
 
             LanveNorUtility.Log("base thumbnailSize with AspectRatio width:" + imageWidth + " height:" + imageHeight, false);
 
+            resizeWidth = 0;
+            resizeHeight = 0;
             FileIOUtility.calculationThumbnailImageRatio(
                  maxSize,
                  imageWidth,
                  imageHeight,
-                 out resizeWidth,
-                 out resizeHeight,
+                 ref resizeWidth,
+                 ref resizeHeight,
                  true);
 
             headerlen = 8;
@@ -1272,7 +1274,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)EmTagID.TAG_IMAGELENGTH;
+            entry.tagId = (uint)EmTagID.TAG_IMAGEHEIGHT;
             ifd.addEntry(entry);
 
             // IMAGE_ORIENTATION

@@ -18,7 +18,7 @@ namespace LanveNor.Manager.FileIOManager
         public EmReturn writeTifInfo(ImageFileInfo fileInfo, Ifd tagInfo)
         {
             EmReturn ret = EmReturn.OK;
-            bool byteOrderSame = fileInfo.byteOrderOffset;
+            uint byteOrderSame = fileInfo.byteOrderOffset;
             FileIOReadWrite io = new FileIOReadWrite();
 
             LanveNorUtility.Log("before openUpdate");

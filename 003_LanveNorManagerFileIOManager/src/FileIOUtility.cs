@@ -356,7 +356,7 @@ namespace LanveNor.Manager.FileIOManager
                 }
             }
 
-            E_ASPECT_RATIO_SETTING eAspect = E_ASPECT_RATIO_SETTING.RATIO_3_2;
+            E_ASPECT_RATIO_SETTING eAspect = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
             // The long side is always passed first, so portrait and landscape images of the same
             // shape get the same aspect class.
             if (vertical)
@@ -374,22 +374,22 @@ namespace LanveNor.Manager.FileIOManager
             {
                 switch (eAspect)
                 {
-                    case E_ASPECT_RATIO_SETTING.RATIO_16_9:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9:
                         dWidth = dHeight / 21.0 * 9.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_4_3:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
                         dWidth = dHeight / 16.0 * 9.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_3_2:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
                         dWidth = dHeight / 3.0 * 2.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_1_1:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
                         dWidth = dHeight / 4.0 * 3.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_16_10:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
                         dWidth = dHeight / 7.0 * 5.65;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_NON:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
                         dWidth = dHeight;
                         break;
                     default:
@@ -401,22 +401,22 @@ namespace LanveNor.Manager.FileIOManager
             {
                 switch (eAspect)
                 {
-                    case E_ASPECT_RATIO_SETTING.RATIO_16_9:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9:
                         dHeight = dWidth / 21.0 * 9.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_4_3:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
                         dHeight = dWidth / 16.0 * 9.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_3_2:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
                         dHeight = dWidth / 3.0 * 2.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_1_1:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
                         dHeight = dWidth / 4.0 * 3.0;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_16_10:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
                         dHeight = dWidth / 7.0 * 5.65;
                         break;
-                    case E_ASPECT_RATIO_SETTING.RATIO_NON:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
                         dHeight = dWidth;
                         break;
                     default:
@@ -888,7 +888,7 @@ namespace LanveNor.Manager.FileIOManager
 
             if (bitmapData == null)
             {
-                throw new LanveNorException(E_ErrMsgID.ErrMsg_013);
+                throw new LanveNorException(E_ErrMsgID.E_ERRMSG_C_13);
             }
 
             readBytes = new byte[readSize];

@@ -331,7 +331,7 @@ namespace LanveNor.Manager.FileIOManager
                 // the extended header is skipped.
                 if (tagInfo.Count == 1)
                 {
-                    if ((tagInfo.list.Keys.Contains(0x1000001)) || tagInfo.list.Keys.Contains(0x1000002))
+                    if ((tagInfo.list.Keys.Contains(0x1000001u)) || tagInfo.list.Keys.Contains(0x1000002u))
                     {
                         return ret;
                     }

@@ -220,7 +220,7 @@ namespace LanveNor.Manager.FileIOManager
                     return emRet;
                 }
 
-                if ((tagInfo.Count == 1) && ((tagInfo.list.Keys.Contains(0x1000001)) || (tagInfo.list.Keys.Contains(0x1000002))))
+                if ((tagInfo.Count == 1) && ((tagInfo.list.Keys.Contains(0x1000001u)) || (tagInfo.list.Keys.Contains(0x1000002u))))
                 {
                     return emRet;
                 }

@@ -98,7 +98,7 @@ namespace LanveNor.Manager.FileIOManager
                 return ret;
 
             long pos = fileRead.getPresentPosition();
-            byte[] readData = new byte[cHeaderExtendedSize * (int)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY];
+            byte[] readData = new byte[cHeaderExtendedSize * (int)EmExifSize.ENTRY];
 
             ret = fileRead.readBytes(ref readData);
             if (ret != EmReturn.OK)
@@ -108,7 +108,7 @@ namespace LanveNor.Manager.FileIOManager
             ret = fileRead.readValue(ref iNext);
             FileIOIFD ifd = new FileIOIFD();
 
-            for (int idx = 0; idx < cHeaderExtendedSize * (int)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY; idx += (int)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY)
+            for (int idx = 0; idx < cHeaderExtendedSize * (int)EmExifSize.ENTRY; idx += (int)EmExifSize.ENTRY)
             {
                 IfdEntry entry = new IfdEntry();
 
@@ -146,7 +146,7 @@ namespace LanveNor.Manager.FileIOManager
                 return ret;
 
             long pos = fileRead.getPresentPosition();
-            byte[] readData = new byte[cHeaderExtendedSize * (int)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY];
+            byte[] readData = new byte[cHeaderExtendedSize * (int)EmExifSize.ENTRY];
 
             ret = fileRead.readBytes(ref readData);
             if (ret != EmReturn.OK)
@@ -157,7 +157,7 @@ namespace LanveNor.Manager.FileIOManager
             ret = fileRead.readValue(ref iNext);
             FileIOIFD ifd = new FileIOIFD();
 
-            for (int idx = 0; idx < cHeaderExtendedSize * (int)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY; idx += (int)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY)
+            for (int idx = 0; idx < cHeaderExtendedSize * (int)EmExifSize.ENTRY; idx += (int)EmExifSize.ENTRY)
             {
                 IfdEntry entry = new IfdEntry();
 
@@ -190,7 +190,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = 40;
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
                     break;
@@ -203,7 +203,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = 40; // textReq.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
                     ret = fileRead.readBytes(ref textDsc);
@@ -214,7 +214,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = 72; // textDsc.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_MAKER_NOTE;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
                     break;
@@ -228,7 +228,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = 40; // textReq.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
                     ret = fileRead.readBytes(ref textDsc);
@@ -239,7 +239,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = 72; // textDsc.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_MAKER_NOTE;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 64, 256, fileInfo);
                     break;
@@ -274,7 +274,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = offset + 40;
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
                     break;
@@ -287,7 +287,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = offset + 40; // textReq.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
                     ret = fileRead.readBytes(ref textDsc);
@@ -298,7 +298,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = offset + 72; // textDsc.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_MAKER_NOTE;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
                     break;
@@ -312,7 +312,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = offset + 40; // textReq.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
                     ret = fileRead.readBytes(ref textDsc);
@@ -323,7 +323,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
                     entry.valueOffset = offset + 72; // textDsc.offsetへ変換
-                    entry.tagId = (uint)EmTagID.EXIF_TAG_MAKER_NOTE;
+                    entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 64, 256, fileInfo);
                     break;
@@ -447,28 +447,28 @@ namespace LanveNor.Manager.FileIOManager
 
             uint eTmp = 0;
             EmTagKind tagMayor = EmTagKind.TAG_KIND_BRIREREL1;
-            LanveNor.Common.E_SPPA_SELECT_GROUP selGrp = LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_SLDIN;
+            LanveNor.Common.E_SPPA_SELECT_GROUP selGrp = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
             // プロセスマークからE_SPPA_SELECT_GROUPを取得
             if (FileIOUtility.getFileTagMarkValue(fileInfo, ref eTmp))
             {
                 if (0 < (eTmp & 0x00000002))
                 {
-                    selGrp = brirerel.getLastSection(fileInfo, LanveNor.Common.EProcessMode.SPPA_STANDARD_RETURN);
+                    selGrp = brirerel.getLastSection(fileInfo, LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO);
                 }
                 else
                 {
-                    selGrp = brirerel.getLastSection(fileInfo, LanveNor.Common.EProcessMode.SPPA_STANDARD_CUT);
+                    selGrp = brirerel.getLastSection(fileInfo, LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR);
                 }
                 switch (selGrp)
                 {
                     default:
-                    case LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_SLDIN:
+                    case LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                         tagMayor = EmTagKind.TAG_KIND_BRIREREL1;
                         break;
-                    case LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_DPP:
+                    case LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
                         tagMayor = EmTagKind.TAG_KIND_BRIREREL2;
                         break;
-                    case LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_DP_MERRILL:
+                    case LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
                         tagMayor = EmTagKind.TAG_KIND_BRIREREL3;
                         break;
                 }
@@ -495,18 +495,18 @@ namespace LanveNor.Manager.FileIOManager
 
             brirerel.getSPPAPos(fileInfo, ref spOffset);
             EmTagKind tagMayor = EmTagKind.TAG_KIND_BRIREREL1;
-            LanveNor.Common.E_SPPA_SELECT_GROUP selGrp = LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_SLDIN;
+            LanveNor.Common.E_SPPA_SELECT_GROUP selGrp = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
             selGrp = brirerel.getLastSection(fileInfo, eMode);
             switch (selGrp)
             {
                 default:
-                case LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_SLDIN:
+                case LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                     tagMayor = EmTagKind.TAG_KIND_BRIREREL1;
                     break;
-                case LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_DPP:
+                case LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
                     tagMayor = EmTagKind.TAG_KIND_BRIREREL2;
                     break;
-                case LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_DP_MERRILL:
+                case LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
                     tagMayor = EmTagKind.TAG_KIND_BRIREREL3;
                     break;
             }
@@ -540,7 +540,7 @@ namespace LanveNor.Manager.FileIOManager
                     }
 
                     uiTag = (ushort)(i & 0x0000ffff);
-                    uint uiOffset = (uiTag - 1) * (uint)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY;
+                    uint uiOffset = (uint)(uiTag - 1) * (uint)EmExifSize.ENTRY;
                     ret = ifd.setField_fromIFD(fileUpdate, uiOffset, 2, uiTag, brirerel.FieldType(fileInfo)[uiTag - 1], (uint)tagInfo.list[i].count, tagInfo.list[i], entryOffset, ref valueOffset);
                 }
             }
@@ -563,7 +563,7 @@ namespace LanveNor.Manager.FileIOManager
                     return ret;
                 }
 
-                lValueOffset = fileUpdate.getPresentPosition() + entryCount * (uint)FileIOConstant.eSizes.SIZEOF_IFD_ENTRY;
+                lValueOffset = fileUpdate.getPresentPosition() + entryCount * (uint)EmExifSize.ENTRY;
                 if (id < (uint)eTagKind)
                 {
                     ret = fileUpdate.readValue(lValueOffset, ref uiNext);
@@ -572,10 +572,10 @@ namespace LanveNor.Manager.FileIOManager
                         return ret;
                     }
                 }
-                lValueOffset += (long)(FileIOConstant.eSizes.SIZEOF_ADDRESS);
+                lValueOffset += (long)(EmExifSize.OFFSET);
             }
             lValueOffset = lValueOffset - uiSppaPos;
-            lEntryOffset = lEntryOffset + uiNext + 4 + (uint)FileIOConstant.eSizes.SIZEOF_LONG;
+            lEntryOffset = lEntryOffset + uiNext + 4 + (uint)EmExifSize.COUNT;
 
             return ret;
         }
@@ -597,9 +597,9 @@ namespace LanveNor.Manager.FileIOManager
         {
             EmReturn ret = EmReturn.OK;
 
-            if (tagInfo.list.ContainsKey((uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION))
+            if (tagInfo.list.ContainsKey((uint)EmTagID.TAG_HEAD_WHITEBALANCE))
             {
-                IfdEntry entry = tagInfo.list[(uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION];
+                IfdEntry entry = tagInfo.list[(uint)EmTagID.TAG_HEAD_WHITEBALANCE];
                 byte[] image_text = Enumerable.Repeat((byte)0, 32).ToArray();
                 byte[] array = Encoding.ASCII.GetBytes((string)entry.Value[0]);
                 System.Buffer.BlockCopy(array, 0, image_text, 0, Math.Min(array.Length, image_text.Length));
@@ -609,9 +609,9 @@ namespace LanveNor.Manager.FileIOManager
             switch (fileInfo.version)
             {
                 case 0x00020003:
-                    if (tagInfo.list.ContainsKey((uint)EmTagID.EXIF_TAG_MAKER_NOTE))
+                    if (tagInfo.list.ContainsKey((uint)EmTagID.TAG_HEAD_COLOR_MODE))
                     {
-                        IfdEntry entry = tagInfo.list[(uint)EmTagID.EXIF_TAG_MAKER_NOTE];
+                        IfdEntry entry = tagInfo.list[(uint)EmTagID.TAG_HEAD_COLOR_MODE];
                         byte[] maker_text = Enumerable.Repeat((byte)0, 32).ToArray();
                         byte[] array = Encoding.ASCII.GetBytes((string)entry.Value[0]);
                         System.Buffer.BlockCopy(array, 0, maker_text, 0, Math.Min(array.Length, maker_text.Length));
@@ -620,9 +620,9 @@ namespace LanveNor.Manager.FileIOManager
                     break;
                 case 0x00030000:
                 case 0x00030001:
-                    if (tagInfo.list.ContainsKey((uint)EmTagID.EXIF_TAG_MAKER_NOTE))
+                    if (tagInfo.list.ContainsKey((uint)EmTagID.TAG_HEAD_COLOR_MODE))
                     {
-                        IfdEntry entry = tagInfo.list[(uint)EmTagID.EXIF_TAG_MAKER_NOTE];
+                        IfdEntry entry = tagInfo.list[(uint)EmTagID.TAG_HEAD_COLOR_MODE];
                         byte[] maker_text = Enumerable.Repeat((byte)0, 32).ToArray();
                         byte[] array = Encoding.ASCII.GetBytes((string)entry.Value[0]);
                         System.Buffer.BlockCopy(array, 0, maker_text, 0, Math.Min(array.Length, maker_text.Length));
@@ -659,8 +659,8 @@ namespace LanveNor.Manager.FileIOManager
                 {
                     case 0x01000001:
                     case 0x01000002:
-                    case (uint)EmTagID.EXIF_TAG_IMAGE_DESCRIPTION:
-                    case (uint)EmTagID.EXIF_TAG_MAKER_NOTE:
+                    case (uint)EmTagID.TAG_HEAD_WHITEBALANCE:
+                    case (uint)EmTagID.TAG_HEAD_COLOR_MODE:
                     case 0x08000001:
                     case 0x08000002:
                         continue;
