@@ -28,14 +28,4 @@ namespace LanveNor.Manager.FileIOManager
             IMAGE_TYPE_THUMB_THREE_JPEG = 0x1A,
         }
     }
-
-    /// <summary>
-    /// Exif値のバイト数
-    /// </summary>
-    public static class LanveNorConstants
-    {
-        public const int EXIFSHORT_BYTE_SIZE = 2;
-
-        public const int EXIFLONG_BYTE_SIZE = 4;
-    }
 }

@@ -623,12 +623,14 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
         //for Mac Dortanex
         public float getShutterSpeed(nint camFile)
         {
             FileIOX3iRawImage x3iFileIo = new FileIOX3iRawImage();
             return x3iFileIo.getShutterSpeed(camFile);
         }
+#endif
 
 
 		/** 

@@ -254,7 +254,7 @@ namespace LanveNor.Manager.FileIOManager {
             Bitmap workBitmap =null;
            
             IntPtr hTmpJpegPath = Marshal.StringToHGlobalUni(tmpJpegPath);
-            IntPtr hTmpThumbnailPath = Marshal.StringToHGlobalUni(strDirPath);
+            IntPtr hTmpThumbnailPath = Marshal.StringToHGlobalUni(tmpThumbnailPath);
             BitmapData bd = null;
             try {
                 bd = ((Bitmap)newImage).LockBits(

@@ -249,7 +249,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -508,7 +508,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -735,7 +735,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -961,7 +961,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
