@@ -238,19 +238,7 @@ namespace LanveNor.Manager.FileIOManager
             return ret;
         }
 
-        public EmReturn readValue(long offset, ref byte value)
-        {
-            EmReturn ret = seek(offset);
-            return ret != EmReturn.OK ? ret : readValue(ref value);
-        }
-
         public EmReturn readValue(long offset, ref ushort value)
-        {
-            EmReturn ret = seek(offset);
-            return ret != EmReturn.OK ? ret : readValue(ref value);
-        }
-
-        public EmReturn readValue(long offset, ref short value)
         {
             EmReturn ret = seek(offset);
             return ret != EmReturn.OK ? ret : readValue(ref value);
@@ -268,11 +256,6 @@ namespace LanveNor.Manager.FileIOManager
             return ret != EmReturn.OK ? ret : readValue(ref value);
         }
 
-        public EmReturn readValue(long offset, ref float value)
-        {
-            EmReturn ret = seek(offset);
-            return ret != EmReturn.OK ? ret : readValue(ref value);
-        }
         #endregion
 
         #region 書き込み
@@ -331,11 +314,6 @@ namespace LanveNor.Manager.FileIOManager
         }
 
         public EmReturn writeValue(int value)
-        {
-            return writeOrdered(BitConverter.GetBytes(value));
-        }
-
-        public EmReturn writeValue(float value)
         {
             return writeOrdered(BitConverter.GetBytes(value));
         }
