@@ -24,7 +24,7 @@ namespace LanveNor.Manager.FileIOManager
             EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL, EmFieldType.SRATIONAL , EmFieldType.SRATIONAL ,
                                                                EmFieldType.SHORT    , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.SRATIONAL, 
             EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL, EmFieldType.SRATIONAL , EmFieldType.SRATIONAL ,
-            EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL ,    EmFieldType.SHORT    , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.SHORT, 
+            EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SHORT    , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.SHORT, 
             EmFieldType.SHORT     , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.BYTE         , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL,
                                EmFieldType.SRATIONAL , EmFieldType.BYTE         , EmFieldType.SSHORT            , EmFieldType.SRATIONAL ,EmFieldType.SRATIONAL  ,EmFieldType.SSHORT ,
                                                                EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.BYTE            , EmFieldType.SRATIONAL, EmFieldType.SRATIONAL,
