@@ -113,9 +113,11 @@ namespace LanveNor.Manager.FileIOManager
 		 *	@param fileInfo		画像情報
 		 */
 
+#if __MACOS__
         [DllImport(@"/System/Library/Frameworks/ApplicationServices.framework/Versions/A/Frameworks/CoreGraphics.framework/Versions/A/Resources/BridgeSupport/CoreGraphics.dylib",
         EntryPoint = "CGColorSpaceCreateWithICCProfile")]
         public extern static nint CGColorSpaceCreateWithICCProfile(nint data);
+#endif
 
 		/// <summary>
 		/// The file is opened, checked by extension and signature, and parsed by the reader for its
@@ -477,6 +479,7 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
         public EmReturn readMainImageForMac(ImageFileInfo fileInfo, ref AppKit.NSImage image)
         {
             EmReturn ret = EmReturn.OK;
@@ -524,6 +527,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return ret;
         }
+#endif
 
 
 		/** 
@@ -619,12 +623,14 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
         //for Mac Dortanex
         public float getShutterSpeed(nint camFile)
         {
             FileIOX3iRawImage x3iFileIo = new FileIOX3iRawImage();
             return x3iFileIo.getShutterSpeed(camFile);
         }
+#endif
 
 
 		/** 
@@ -710,6 +716,7 @@ namespace LanveNor.Manager.FileIOManager
 			return ret;
 		}
 
+#if __MACOS__
         public EmReturn readInCameraJPEGImageForMac(ImageFileInfo fileInfo, ref AppKit.NSImage image)
         {
             EmReturn ret = EmReturn.OK;
@@ -741,6 +748,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return ret;
         }
+#endif
 
 
 		/** 
@@ -822,8 +830,8 @@ namespace LanveNor.Manager.FileIOManager
 
 					break;
 				case EmFileType.TIFF:
-                    FileIOSaveTifFile tifFileSave = new FileIOSaveTifFile();
-                    ret = tifFileSave.saveTifFile(fileInfo, outFileName, image, param);
+                    FileIOSaveDngFile tifFileSave = new FileIOSaveDngFile();
+                    ret = tifFileSave.saveDngFile(fileInfo, outFileName, image, param);
 
 					break;
 				default:
@@ -842,7 +850,7 @@ namespace LanveNor.Manager.FileIOManager
             switch (OutFileType)
             {
                 case EmFileType.TIFF:
-                    FileIOSaveTifFile tifFileSave = new FileIOSaveTifFile();
+                    FileIOSaveDngFile tifFileSave = new FileIOSaveDngFile();
                     ret = tifFileSave.saveTifFile_16Bit(fileInfo, outFileName, imageByte, param, ref img);
 
                     break;

@@ -249,7 +249,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -266,6 +266,7 @@ namespace LanveNor.Manager.FileIOManager
             return result;
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// Reads X3F Image
 		/// </summary>
@@ -507,7 +508,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -523,6 +524,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return result;
 		} 
+#endif
                             
 		/// <summary>
 		/// Reads X3F Image from x3i
@@ -733,7 +735,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -750,6 +752,7 @@ namespace LanveNor.Manager.FileIOManager
             return result;
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// Reads X3F Image from x3i
 		/// </summary>
@@ -958,7 +961,7 @@ namespace LanveNor.Manager.FileIOManager
 			catch (Exception e)
 			{
                 LanveNorUtility.Log("--Exception occurred msg:" + e.Message, false);
-                LanveNorException.throwDortanexException(e, (object)fileInfo.FileName);
+                LanveNorException.throwDortanexException(e, fileInfo.FileName);
 			}
 			finally
 			{
@@ -974,6 +977,7 @@ namespace LanveNor.Manager.FileIOManager
 
             return result;
 		}
+#endif
 
 		private byte[] makeImageBitMap3( byte[] buf, Int32 width, Int32 height )
 		{
