@@ -2,7 +2,8 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
-using LanveNor.Manager;
+using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
+using FileIOManager = LanveNor.Manager.FileIOManager;
 
 namespace LanveNor.Main.MainProcess
 {

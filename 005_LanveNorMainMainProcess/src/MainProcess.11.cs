@@ -4,14 +4,15 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+#if __MACOS__
 using Foundation;
+#endif
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.ParameterManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.VersionCheckManager;
-using LanveNor.Manager.VersionCheckManager.Common;
 
 namespace LanveNor.Main.MainProcess{
 	/// <summary>
@@ -196,8 +197,13 @@ namespace LanveNor.Main.MainProcess{
 			string DllInfo = null;
 			string StackTrace;
 
+#if __MACOS__
 			NSObject version2 = NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString");
 			sAppVersion = (version2 != null) ? version2.ToString() : "";
+#else
+			Assembly entryAssembly = Assembly.GetEntryAssembly();
+			sAppVersion = (entryAssembly != null) ? entryAssembly.GetName().Version.ToString() : "";
+#endif
 
 			//20140819
 			Process selfProc = System.Diagnostics.Process.GetCurrentProcess();

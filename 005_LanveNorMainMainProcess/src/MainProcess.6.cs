@@ -8,7 +8,9 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using LanveNor.Manager.ParameterManager;
 using LanveNor.Manager.PreferenceManager;
+#if __MACOS__
 using AppKit;
+#endif
 
 namespace LanveNor.Main.MainProcess
 {
@@ -635,7 +637,7 @@ namespace LanveNor.Main.MainProcess
             }
             return returnValue;
         }
-
+#if __MACOS__
         /// <summary>
         /// メイン画像の取得(Mac用).
         /// </summary>
@@ -684,6 +686,7 @@ namespace LanveNor.Main.MainProcess
             }
             return returnValue;
         }
+#endif
 
         /// <summary>
         /// メイン画像の取得.
@@ -787,7 +790,7 @@ namespace LanveNor.Main.MainProcess
             }
             return returnValue;
         }
-
+#if __MACOS__
         /// <summary>
         /// メイン画像の取得.
         /// カメラ内Jpeg画像の取得
@@ -838,6 +841,7 @@ namespace LanveNor.Main.MainProcess
             }
             return returnValue;
         }
+#endif
 
         /// <summary>
         /// 編集画像の取得(WinForm用).

@@ -6,13 +6,11 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 
-using LanveNor.Application;
 using LanveNor.Common;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ParameterManager;
-using LanveNor.Common.ParameterKindClasses;
 using System.IO;
 
 namespace LanveNor.Main.MainProcess

@@ -5,19 +5,14 @@ using System.IO;
 using System.Drawing.Imaging;
 
 using LanveNor.Common;
-using LanveNor.Preference.PhotoProPreference;
 using LanveNor.Manager.FileIOManager;
-using LanveNor.Common.Catalog;
 using LanveNor.Manager.VersionCheckManager;
 using LanveNor.Manager.ImageProcessingManager;
 
 using LanveNor.Manager.ParameterManager;
 
-using LanveNor.Common.Catalog.Tool;
 using System.Runtime.InteropServices;
-using LanveNor.Common.Catalog.Config;
 using System.Linq;
-using LanveNor.Manager.ParameterManager.Extend;
 
 namespace LanveNor.Main.MainProcess
 {

@@ -7,20 +7,13 @@ using System.Threading;
 
 using LanveNor.Common;
 
-using LanveNor.Manager;
+using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 
-using LanveNor.Presentation.AsyncProcess;
 
 
-using LanveNor.Presentation;
-using LanveNor.Presentation.IdleProcess;
-using LanveNor.UIParts;
-using LanveNor.UIParts.MetadataViewUI;
-using LanveNor.Manager.SaveProcessManager;
 using System.IO;
-using LanveNor.Presentation.FrameEdit;
 
 namespace LanveNor.Main.MainProcess
 {

@@ -5,7 +5,6 @@ using System.Text;
 using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Manager.ImageProcessingManager.Constants;
 using LanveNor.Common;
 
 namespace LanveNor.Main.MainProcess

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using LanveNor.Manager.Preference.ClassPreferenceDataSet;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.ParameterManager;

@@ -1,4 +1,3 @@
-using LanveNor.Main.ControlParamsManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using System;

@@ -3,9 +3,7 @@ using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ParameterManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Common.Debug;
 using LanveNor.Manager.VersionCheckManager;
-using LanveNor.Manager.VersionCheckManager.Version4;
 
 namespace LanveNor.Main.MainProcess
 {

@@ -10,7 +10,7 @@ namespace LanveNor.Main.MainProcess
     /// Writes adjustment settings into an image's tag entries and collects every touched entry in
     /// the Ifd to be written. All work is done by the static method, with no instance state.
     /// </summary>
-    public class SetAdjustmentParametersFileIO
+    public partial class SetAdjustmentParametersFileIO
     {
         public SetAdjustmentParametersFileIO()
         {
