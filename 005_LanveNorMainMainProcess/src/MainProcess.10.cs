@@ -191,9 +191,9 @@ namespace LanveNor.Main.MainProcess
             IntPtr cpInputImage, ref FuncImagePram param, funcPtrPercentage funcProgressBarCallBack)
         {
             LanveNorUtility.Log("Start");
-            int ret = (int)EIFReturnCode.E_NIFRT_SUCCESS; // 0
+            int ret = (int)EIFReturnCode.Success; // 0
 
-            if (fileInfo.FileType != EmFileType.X3F_FILE && fileInfo.FileType != EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType != EmFileType.FOVb && fileInfo.FileType != EmFileType.FOVb)
             {
                 // For non-X3F input, the color space is written as a UInt16 into bytes 6–7 of the
                 // input image header. The first 8 bytes are read back first so bytes 0–5 are
@@ -207,26 +207,26 @@ namespace LanveNor.Main.MainProcess
                 Marshal.Copy(headerData, 0, cpInputImage, headerData.Length);
             }
             // modify adjust parameter of X3FFile only
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 switch (fileInfo.DataFormat)
                 {
                     // When DP1/DP1S/DP1X
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP1:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP1S:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP1A;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
                         break;
                     // When DP2/DP2S
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2S:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP2A;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
                         break;
                     // Under SD9, SD10
                     case (int)E_X3F_MODEL.e_X3F_MODEL_SD9:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_SD10:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP3H:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2M:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_FOVEONLEGACY;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F7;
                         break;
                     default:
                         break;
@@ -251,33 +251,33 @@ namespace LanveNor.Main.MainProcess
                 param.m_clsAutoAdjustmentParameters.usWindowID != (ushort)m_reviewWindowInfoManagement.lastActiveWindowNo)
             {
                 param.m_clsAutoAdjustmentParameters.usWindowID = (ushort)m_reviewWindowInfoManagement.lastActiveWindowNo;
-                SetAdjustmentParameters.SetFieldPresents(param.m_clsAutoAdjustmentParameters, (int)EAdjustmentParameters.EADJUSTMENTPARAMETERS_USWINDOWID);
+                SetAdjustmentParameters.SetFieldPresents(param.m_clsAutoAdjustmentParameters, (int)EAdjustmentParameters.E_FID_usWindowID);
             }
 
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
 
                 // A presence bit for a null pointer field is cleared so the request never marks an
                 // empty pointer as carrying data. Cam file and lens profile apply only to X3F; the
                 // image unique ID applies to every file type.
                 if (param.m_clsAutoAdjustmentParameters.pCamfileData == IntPtr.Zero
-                    && SetAdjustmentParameters.IsFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PCAMFILEDATA))
+                    && SetAdjustmentParameters.IsFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData))
                 {
-                    SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PCAMFILEDATA);
+                    SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData);
                 }
             }
             if (param.m_clsAutoAdjustmentParameters.pImageUniqueID == IntPtr.Zero &&
-                SetAdjustmentParameters.IsFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_IMAGEUNIQUEID))
+                SetAdjustmentParameters.IsFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID))
             {
-                SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_IMAGEUNIQUEID);
+                SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID);
             }
             // Currently it'll be valid only when X3F.
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 if (param.m_clsAutoAdjustmentParameters.pLensProfileData == IntPtr.Zero &&
-                    SetAdjustmentParameters.IsFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PLENSPROFILEDATA))
+                    SetAdjustmentParameters.IsFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData))
                 {
-                     SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PLENSPROFILEDATA);
+                     SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData);
                 }
             }
 
@@ -292,7 +292,7 @@ namespace LanveNor.Main.MainProcess
 
             // On failure the engine code is logged and returned unchanged. The window ID bit and
             // the caller's parameters are not cleaned up.
-            if (ret != (int)EIFReturnCode.E_NIFRT_SUCCESS)
+            if (ret != (int)EIFReturnCode.Success)
             {
                 ExceptionMsgBoxShowIF(ret, "Occurrence of an DLL error getPickerAdjustmentParameter()");
                 return ret;
@@ -300,7 +300,7 @@ namespace LanveNor.Main.MainProcess
 
             // The window ID presence bit is cleared only after a successful call. On failure the
             // early return leaves it set.
-            SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USWINDOWID);
+            SetAdjustmentParameters.ReSetFieldPresents(param.m_clsAutoAdjustmentParameters, EAdjustmentParameters.E_FID_usWindowID);
             LanveNorUtility.Log("End");
             return ret;
         }
@@ -314,7 +314,7 @@ namespace LanveNor.Main.MainProcess
             // For bracket files, parameters are filled from the first entry of x3fDataList, so
             // that list must not be empty. eProcessMode is saved and restored because the fill
             // overwrites it.
-            if (fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb)
             {
                 EProcessMode eTmp = clsAdjustmentParameters.eProcessMode;
                 fillAdjustParamFromFileInfo(fileInfo.x3fDataList[0], uiImageDataType, ref clsAdjustmentParameters);
@@ -327,7 +327,7 @@ namespace LanveNor.Main.MainProcess
 
             // This runs after the fill, so the color space written into the header is the one just
             // filled in, not the one passed in.
-            if (fileInfo.FileType != EmFileType.X3F_FILE && fileInfo.FileType != EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType != EmFileType.FOVb && fileInfo.FileType != EmFileType.FOVb)
             {
                 byte[] bitData = BitConverter.GetBytes((UInt16)clsAdjustmentParameters.eColorSpace);
                 byte[] headerData = new byte[8];
@@ -353,7 +353,7 @@ namespace LanveNor.Main.MainProcess
                 ref clsAdjustmentParameters, param.pickerMode, param.pickerPositionX
             , param.pickerPositionY, param.progressBarCallBack);
 
-            if (ret != (int)EIFReturnCode.E_NIFRT_SUCCESS)
+            if (ret != (int)EIFReturnCode.Success)
             {
                 ExceptionMsgBoxShowIF(ret, "Occurrence of an DLL error getPickerAdjustmentParameter()");
                 return ret;
@@ -366,30 +366,30 @@ namespace LanveNor.Main.MainProcess
             {
 
                 bool presentYellow = (
-                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_DDEFRINGEYELLOWAREAX) ||
-                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_DDEFRINGEYELLOWAREAY) ||
-                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_DDEFRINGEYELLOWDENSITYLVL));
+                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_ssDefringeGreenHue) ||
+                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_srDefringeGreenRange) ||
+                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness));
 
                 bool presentPurple = (
-                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_DDEFRINGEPURPLEAREAX) ||
-                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_DDEFRINGEPURPLEAREAY) ||
-                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_DDEFRINGEPURPLEDENSITYLVL));
+                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_ssDefringeMagentaHue) ||
+                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_srDefringeMagentaRange) ||
+                    SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness));
 
 
                 if (  presentYellow && !presentPurple  )
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (Int32)EAdjustmentParameters.EADJUSTMENTPARAMETERS_EDEFRINGESWITCH);
-                    clsAdjustmentParameters.eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGEMODE_YELLOW;
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (Int32)EAdjustmentParameters.E_FID_eDefringeSwitch);
+                    clsAdjustmentParameters.eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_G;
                 }
                 else if ( !presentYellow && presentPurple  )
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (Int32)EAdjustmentParameters.EADJUSTMENTPARAMETERS_EDEFRINGESWITCH);
-                    clsAdjustmentParameters.eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGEMODE_PURPLE;
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (Int32)EAdjustmentParameters.E_FID_eDefringeSwitch);
+                    clsAdjustmentParameters.eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_M;
                 }
                 else if( presentYellow && presentPurple  )
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (Int32)EAdjustmentParameters.EADJUSTMENTPARAMETERS_EDEFRINGESWITCH);
-                    clsAdjustmentParameters.eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGEMODE_YELLOWANDPURPLE;
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (Int32)EAdjustmentParameters.E_FID_eDefringeSwitch);
+                    clsAdjustmentParameters.eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_GM;
                 }
 
             }
@@ -417,26 +417,26 @@ namespace LanveNor.Main.MainProcess
             // again.
             if (this.m_usLastWidth == clsAdjustmentParameters.usWidth)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USWIDTH);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_usWidth);
             }
             else
             {
-                if (this.m_usLastWidth != clsAdjustmentParameters.usWidth && false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USWIDTH))
+                if (this.m_usLastWidth != clsAdjustmentParameters.usWidth && false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_usWidth))
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.EADJUSTMENTPARAMETERS_USWIDTH);
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.E_FID_usWidth);
                 }
             }
 
 
             if (this.m_usLastHeight == clsAdjustmentParameters.usHeight)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USHEIGHT);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_usHeight);
             }
             else
             {
-                if (this.m_usLastHeight != clsAdjustmentParameters.usHeight && false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USHEIGHT))
+                if (this.m_usLastHeight != clsAdjustmentParameters.usHeight && false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_usHeight))
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.EADJUSTMENTPARAMETERS_USHEIGHT);
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.E_FID_usHeight);
                 }
             }
 
@@ -449,29 +449,29 @@ namespace LanveNor.Main.MainProcess
 
             // The sensor model is written to both the class and the struct so the two stay in
             // agreement.
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 switch (fileInfo.DataFormat)
                 {
                     // When DP1/DP1S/DP1X
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP1:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP1S:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP1A;
-                        stAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP1A;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
+                        stAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
                         break;
                     // When DP2/DP2S
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2S:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP2A;
-                        stAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP2A;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
+                        stAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
                         break;
                     // Under SD9, SD10
                     case (int)E_X3F_MODEL.e_X3F_MODEL_SD9:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_SD10:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP3H:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2M:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_FOVEONLEGACY;
-                        stAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_FOVEONLEGACY;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F7;
+                        stAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F7;
                         break;
                     default:
                         break;
@@ -490,88 +490,88 @@ namespace LanveNor.Main.MainProcess
         {
             EmMainReturn ret = EmMainReturn.OK;
 
-            if( fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE )
+            if( fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb )
             {
                 // Clearing comes first. Presence bits for null pointers are removed before any
                 // pointer can be newly flagged below.
                 if (clsAdjustmentParameters.pCamfileData == IntPtr.Zero
-                    && SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PCAMFILEDATA))
+                    && SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData))
                 {
-                    SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PCAMFILEDATA);
+                    SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData);
                 }
             }
 
 
             if (clsAdjustmentParameters.pImageUniqueID == IntPtr.Zero &&
-                SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_IMAGEUNIQUEID))
+                SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID))
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_IMAGEUNIQUEID);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID);
             }
 
             // Currently it'll be valid only when X3F.
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 if (clsAdjustmentParameters.pLensProfileData == IntPtr.Zero &&
-                   SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PLENSPROFILEDATA))
+                   SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData))
                 {
-                    SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PLENSPROFILEDATA);
+                    SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData);
                 }
             }
 
             // Currently it'll be valid only when X3F.
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 // A non-null pointer is flagged only when it differs from the last one recorded
                 // (m_pLastCamFile, m_pLastLensData, m_pLastImageUniqueID). An already-set presence
                 // bit is never cleared here, even for an unchanged pointer.
                 if (clsAdjustmentParameters.pCamfileData != IntPtr.Zero &&
                     clsAdjustmentParameters.pCamfileData != m_pLastCamFile && // last camfile not search
-                    false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PCAMFILEDATA))
+                    false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData))
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.EADJUSTMENTPARAMETERS_PCAMFILEDATA);
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.E_FID_pCamfileData);
                 }
             }
 
             // Currently it'll be valid only when X3F.
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 if (clsAdjustmentParameters.pLensProfileData != IntPtr.Zero &&
                     clsAdjustmentParameters.pLensProfileData != m_pLastLensData && // last lensdata not search
-                    false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_PLENSPROFILEDATA))
+                    false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData))
                 {
-                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.EADJUSTMENTPARAMETERS_PLENSPROFILEDATA);
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.E_FID_pLensProfileData);
                 }
             }
 
             if (clsAdjustmentParameters.pImageUniqueID != IntPtr.Zero &&
                 clsAdjustmentParameters.pImageUniqueID != m_pLastImageUniqueID && // last imageID not search
-                false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_IMAGEUNIQUEID))
+                false == SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID))
             {
-                SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.EADJUSTMENTPARAMETERS_IMAGEUNIQUEID);
+                SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, (int)EAdjustmentParameters.E_FID_pImageUniqueID);
             }
 
             // X3F model codes map onto engine sensor models. Models not listed keep whatever
             // eSensorModel already holds.
-            if (fileInfo.FileType == EmFileType.X3F_FILE || fileInfo.FileType == EmFileType.X3F_BRACKET_FILE)
+            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVb)
             {
                 switch (fileInfo.DataFormat)
                 {
                     // When DP1/DP1S/DP1X
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP1:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP1S:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP1A;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
                         break;
                     // When DP2/DP2S
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2S:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_DP2A;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F13;
                         break;
                     // Under SD9, SD10
                     case (int)E_X3F_MODEL.e_X3F_MODEL_SD9:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_SD10:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP3H:
                     case (int)E_X3F_MODEL.e_X3F_MODEL_DP2M:
-                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_LSMT_FOVEONLEGACY;
+                        clsAdjustmentParameters.eSensorModel = ESensorModel.E_SENSOR_F7;
                         break;
                     default:
                         break;
@@ -591,13 +591,13 @@ namespace LanveNor.Main.MainProcess
             // InvalidCastException here. Message IDs not listed map to 22.
             switch (((LanveNorException)ex).eErrMsgId)
             {
-                case E_ErrMsgID.E_ERRDSP_ERROR:
+                case E_ErrMsgID.E_ERRMSG_C_03:
                     expcode = 23;
                     break;
-                case E_ErrMsgID.E_ERRDSPLMT_ERROR:
+                case E_ErrMsgID.E_ERRMSG_C_06:
                     expcode = 24;
                     break;
-                case E_ErrMsgID.E_ERROUTOFIMAGE_ERROR:
+                case E_ErrMsgID.E_ERRMSG_C_12:
                     expcode = 25;
                     break;
 
@@ -619,34 +619,34 @@ namespace LanveNor.Main.MainProcess
                 // same code used for a memory error.
                 switch (eifCode)
                 {
-                    case EIFReturnCode.E_NIFRT_ERROR_DSPERR:
+                    case EIFReturnCode.Error:
                         retcode = 23;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_DSPLIMITERR:
+                    case EIFReturnCode.Request_No_Support:
                         retcode = 24;
                         break;
-                    case EIFReturnCode.E_NIFRT_ERROR_OUTOFIMAGE:
+                    case EIFReturnCode.Invalid_Parameter:
                         retcode = 25;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_MEMORYERR:
+                    case EIFReturnCode.Memory_Full:
                         retcode = 18;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_MOVEMEMORYERR:
+                    case EIFReturnCode.MEMORY_SYSTEM_CAPCITY_ERROR:
                         retcode = 17;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_X3FRECORDPARSEERR:
+                    case EIFReturnCode.Internal_Error:
                         retcode = 16;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_DNG_ERROR:
+                    case EIFReturnCode.clfile_Error:
                         retcode = 15;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_JPEGDECODEERR:
+                    case EIFReturnCode.icc_Error:
                         retcode = 14;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_JPEGENCODEERR:
+                    case EIFReturnCode.tempfile_Error:
                         retcode = 13;
                         break;
-                    case EIFReturnCode.E_NIFRT_FATAL_MAKEOUTBMPHEADERERR:
+                    case EIFReturnCode.gpuProcess_Error:
                         retcode = 12;
                         break;
                     default:
@@ -668,13 +668,13 @@ namespace LanveNor.Main.MainProcess
             // table it came from.
             switch (eifCode)
             {
-                case EIFSurfaceReturnCode.E_NIFRT_SURFACE_ERROR_GETPOINTER_REJECTED:
+                case EIFSurfaceReturnCode.Error:
                     retcode = 13;
                     break;
-                case EIFSurfaceReturnCode.E_NIFRT_SURFACE_FATAL_SURFACEUNMAP_ERROR:
+                case EIFSurfaceReturnCode.Add_Memory_Use:
                     retcode = 17;
                     break;
-                case EIFSurfaceReturnCode.E_NIFRT_SURFACE_FATAL_DEPLOYIMAGE_ERROR:
+                case EIFSurfaceReturnCode.Memory_Full:
                     retcode = 18;
                     break;
                 default:
@@ -690,15 +690,15 @@ namespace LanveNor.Main.MainProcess
         /// </summary>
         public void calcOutputWidthAndHeight( int width, int height, ref ClassAdjustmentParameters clsAdjustmentParameters)
         {
-            if (SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USWIDTH))
+            if (SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_usWidth))
             {
                 // For ±90-degree rotations, with or without flip, the output width runs along the
                 // source height. For example, with a 6000×4000 source at +90 and usWidth 5000,
                 // usWidth becomes 4000.
-                if (clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_PLUS90 ||
-                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_PLUS90FLIP ||
-                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_MINUS90 ||
-                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_MINUS90FLIP)
+                if (clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CW ||
+                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CW_MIRROR ||
+                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CCW ||
+                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CCW_MIRROR)
                 {
                     if (height < clsAdjustmentParameters.usWidth)
                     {
@@ -714,13 +714,13 @@ namespace LanveNor.Main.MainProcess
                 }
             }
 
-            if (SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USHEIGHT))
+            if (SetAdjustmentParameters.IsFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_usHeight))
             {
                 // Under the same rotations, the output height is limited by the source width.
-                if (clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_PLUS90 ||
-                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_PLUS90FLIP ||
-                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_MINUS90 ||
-                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATEMODE_MINUS90FLIP)
+                if (clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CW ||
+                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CW_MIRROR ||
+                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CCW ||
+                    clsAdjustmentParameters.eRotate == ERotate.E_ROTATE_90CCW_MIRROR)
                 {
                     if (width < clsAdjustmentParameters.usHeight)
                     {
@@ -753,37 +753,37 @@ namespace LanveNor.Main.MainProcess
             // cleared so the engine does not receive these fields.
             if (clsAdjustParam.usBracket == 0xFFFF)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USBRACKET);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_usBracket);
             }
 
             if (clsAdjustParam.usBurst == 0xFFFF)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_USBURST);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_usBurst);
             }
 
-            if (clsAdjustParam.eWB_Desc == EWhiteBalancePreset.E_WBPRESET_NONE)
+            if (clsAdjustParam.eWB_Desc == EWhiteBalancePreset.E_WB_UNKNOWN)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_EWB_DESC);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_eWB_Desc);
             }
 
-            if (clsAdjustParam.eCM_Desc == EColorMode.E_COLOR_MODE_NONE)
+            if (clsAdjustParam.eCM_Desc == EColorMode.E_COLOR_MODE_UNKNOWN)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_ECM_DESC);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_eCM_Desc);
             }
 
             if (clsAdjustParam.srExpnet.slNum == -1)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_SREXPNET);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_srExpnet);
             }
 
             if( clsAdjustParam.srExptime.slNum == -1)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_SREXPTIME);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_srExptime);
             }
 
-            if (clsAdjustParam.eFocus == E_FOCUS_MODE.E_FOCUS_MODE_NONE)
+            if (clsAdjustParam.eFocus == E_FOCUS_MODE.E_FOCUS_UNKOWN)
             {
-                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.EADJUSTMENTPARAMETERS_EFOCUS);
+                SetAdjustmentParameters.ReSetFieldPresents(clsAdjustParam, EAdjustmentParameters.E_FID_eFocus);
             }
 
         }

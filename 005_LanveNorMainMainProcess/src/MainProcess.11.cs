@@ -173,7 +173,7 @@ namespace LanveNor.Main.MainProcess{
 			// A stored preference of 0 means high-speed priority. Any other value means
 			// image-quality priority.
 			bool bFlag = PreferenceManager.getSPhotoproXMLFileIntValue("Preference/Binning") == 0;
-			return (bFlag ? EBinningSettingParameters.HighSpeedPriority : EBinningSettingParameters.ImageQualityPriority);
+			return (bFlag ? EBinningSettingParameters.E_BINNING_ALWAYS_ON : EBinningSettingParameters.E_BINNING_ALWAYS_OFF);
 		}
 
 		//ログアウト処理
@@ -462,11 +462,11 @@ namespace LanveNor.Main.MainProcess{
 		private void initRequestProcessOrderCtrl() {
 			// Old holds the request being processed and New holds the latest arrival. Both
 			// parameter objects are created here, so Copy calls elsewhere have a target.
-			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.None;
+			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
 			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam = new FuncImagePram();
-			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.None;
+			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
 			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam = new FuncImagePram();
-			m_eRpFirstRetryDlgOrder = E_RPEventID.None;
+			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 			bNewEditImage = false;
 		}
 
@@ -478,13 +478,13 @@ namespace LanveNor.Main.MainProcess{
 		private void setNewOrder(E_RPEventID order, FuncImagePram sourceParam) {
 			// The pending cancel from a retry dialog is cleared on every new order. It survives
 			// only when this call sets it again below.
-			m_eRpFirstRetryDlgOrder = E_RPEventID.None;
+			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 
 			//処理中判断
-			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.FirstRetz
+			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
 				&& m_lockTaken) {
 				//もし最初に、ロックされている場合
-				if (order == E_RPEventID.PrintCancel || order == E_RPEventID.SaveCancel) {
+				if (order == E_RPEventID.E_RP_EVENT_ZOOM || order == E_RPEventID.E_RP_EVENT_LOUPE) {
 					m_eRpFirstRetryDlgOrder = order;
 					return;
 				}
@@ -497,7 +497,7 @@ namespace LanveNor.Main.MainProcess{
 			} else {
 				//過去入力データをNewからOldに移す
 				m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder;
-				if (m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder != E_RPEventID.None
+				if (m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE
 					&& m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam != null
 					&& m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam != null
 				) {
@@ -532,7 +532,7 @@ namespace LanveNor.Main.MainProcess{
 			//ロック獲得していない場かつ再リクエスト処理中ではない場合
 			if (!m_lockTaken && !m_bReRequestProcess) {
 				setNewOrder(order, sourceParam);
-				return EReturnStatus.NormalEnd;
+				return EReturnStatus.E_RTS_NORMAL;
 			}
 
 			//現像設計書を作れるのかチェックする
@@ -544,13 +544,13 @@ namespace LanveNor.Main.MainProcess{
 				// A FirstRetz still running, followed by anything other than another FirstRetz or
 				// CloseAfterSave, is handled on a private copy. The shared slots are left as
 				// setNewOrder arranged them.
-				if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.FirstRetz
-					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.FirstRetz
-					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.CloseAfterSave) {
+				if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
 					// A print or save cancel parked during the first retry blocks further
 					// requests, and the caller gets QueuingError.
-					if (m_eRpFirstRetryDlgOrder != E_RPEventID.None) {
-						return EReturnStatus.QueuingError;
+					if (m_eRpFirstRetryDlgOrder != E_RPEventID.E_RP_EVENT_NONE) {
+						return EReturnStatus.E_RTS_BUSY_ERROR;
 					}
 					//データを一時保存しないといけない。
 					new_stRpOrder = new stRpOrder();
@@ -570,7 +570,7 @@ namespace LanveNor.Main.MainProcess{
 					+ " new_stRpOrder.m_eRpOrder = [" + new_stRpOrder.m_eRpOrder.ToString() + "]", false);
 				return getRequestProcessExecuteMain(stOldOrder, new_stRpOrder);
 			} else {
-				return EReturnStatus.QueuingError;
+				return EReturnStatus.E_RTS_BUSY_ERROR;
 			}
 	
 		}
@@ -582,7 +582,7 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="old_stRpOrder">処理中の要求</param>
 		/// <param name="new_stRpOrder">新しい処理要求</param>
 		private EReturnStatus getRequestProcessExecuteMain(stRpOrder old_stRpOrder, stRpOrder new_stRpOrder) {
-			EReturnStatus eEvtRet = EReturnStatus.QueuingError; //実処理を呼んだかどうか
+			EReturnStatus eEvtRet = EReturnStatus.E_RTS_BUSY_ERROR; //実処理を呼んだかどうか
 			// Both order IDs are cast to byte to index the cancel table as [new, old]. Every
 			// E_RPEventID value must fit in a byte and lie within the table's bounds.
 			int iOldOrder = (byte) old_stRpOrder.m_eRpOrder;
@@ -607,16 +607,16 @@ namespace LanveNor.Main.MainProcess{
 				// Cancels the running work, then queues a retry whose adjustments merge the old
 				// request with the new one. Trimming and output size come only from the new
 				// request.
-				case E_RPEventProcessID.NewPriorityOver:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_DEL_NEW_RETRY:
 					if (CancelManager.funcCancelCallBack != null)
 					{
-						CancelManager.funcCancelCallBack(E_AppCtrlID.ReviewWindow);
+						CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
 					}
 					m_bReRequestProcess = true;
 
 					ClassAdjustmentParameters clWorkAdjustParam = new ClassAdjustmentParameters();
 					// With no old request, merging starts from default parameters.
-					if (old_stRpOrder.m_eRpOrder != E_RPEventID.None) {
+					if (old_stRpOrder.m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE) {
 						old_stRpOrder.m_OrderParam.m_clsAdjustmentParameters.copy(ref clWorkAdjustParam);
 					}
 					clWorkAdjustParam.Synthesize( new_stRpOrder.m_OrderParam.m_clsAdjustmentParameters );
@@ -630,37 +630,37 @@ namespace LanveNor.Main.MainProcess{
 					// is what the retry later runs.
 					new_stRpOrder.m_OrderParam.clsAdjustmentParameters = clWorkAdjustParam;
 					break;
-				case E_RPEventProcessID.CancelProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_END_WAITE:
 					LanveNorUtility.Log( "+++MainProcess : Review Window Close wait set", false );
 					if (CancelManager.funcCancelCallBack != null)
 					{
-						CancelManager.funcCancelCallBack(E_AppCtrlID.ReviewWindow);
+						CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
 					}
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NewOrder:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.CancelAddProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_LEFT_NEW_ADD:
 					if (CancelManager.funcCancelCallBack != null)
 					{
-						CancelManager.funcCancelCallBack(E_AppCtrlID.ReviewWindow);
+						CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
 					}
 					m_bReRequestProcess = true;
                     // A reload that cancels running work marks the next edit as being for a
                     // freshly loaded image.
-                    if (new_stRpOrder.m_eRpOrder == E_RPEventID.FirstRetz) {
+                    if (new_stRpOrder.m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
                         bNewEditImage = true;
                     }
 					break;
-				case E_RPEventProcessID.Duplicate:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NoneProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_END_WAITE:
 					m_bReRequestProcess = true;
 					break;
 				// A display error sets no retry flag, so nothing is re-run for it.
-				case E_RPEventProcessID.DuspError:
+				case E_RPEventProcessID.E_RP_PROCESS_NONE:
 					break;
 				default:
 					break;
@@ -674,31 +674,31 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="new_stRpOrder">処理要求</param>
 		private void caseFirstRetryCancelProcessEvent(stRpOrder old_stRpOrder, stRpOrder new_stRpOrder) {
 			switch (m_eProcessID) {
-				case E_RPEventProcessID.NewPriorityOver:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_DEL_NEW_RETRY:
 					m_bReRequestProcess = true;
-					if (old_stRpOrder.m_eRpOrder != E_RPEventID.None) {
+					if (old_stRpOrder.m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE) {
 						old_stRpOrder.m_OrderParam.m_clsAdjustmentParameters.copy(ref m_clRetryAdjustParam);
 					}
 					m_clRetryAdjustParam.Synthesize( new_stRpOrder.m_OrderParam.m_clsAdjustmentParameters );
 					break;
-				case E_RPEventProcessID.CancelProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_END_WAITE:
 					LanveNorUtility.Log( "+++MainProcess : Review Window Close wait set", false );
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NewOrder:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.CancelAddProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_LEFT_NEW_ADD:
 					new_stRpOrder.m_OrderParam.m_clsAdjustmentParameters.copy(ref m_clRetryAdjustParam);
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.Duplicate:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NoneProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_END_WAITE:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.DuspError:
+				case E_RPEventProcessID.E_RP_PROCESS_NONE:
 					break;
 				default:
 					break;
@@ -721,7 +721,7 @@ namespace LanveNor.Main.MainProcess{
 				{
 					//２回以上実行した場合は、ボタン制御はファイル取込(reload)で行われる。
 					//ここでは、保存ボタンで実行した場合の制御を行う(CancelDeveloping()だけコールされる。)
-					CancelManager.funcCancelCallBack(E_AppCtrlID.SaveButton);
+					CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_SAVE_ID);
 				}
 			} else {
 				LanveNorUtility.Log("+Loupe+CancelRetry", false);
@@ -731,46 +731,46 @@ namespace LanveNor.Main.MainProcess{
 				m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam.Copy(m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam);
 				LanveNorUtility.Log("+Loupe+CancelRetryOrder[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder.ToString() + "]", false); 
 				switch (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder) {
-					case E_RPEventID.Dll2AppCancel:
-					case E_RPEventID.Running:
-					case E_RPEventID.Renew:
-					case E_RPEventID.Closeproc:
-					case E_RPEventID.ReloadFile:
-					case E_RPEventID.PrintOrder:
-					case E_RPEventID.SaveOrder:
+					case E_RPEventID.E_RP_EVENT_MODE:
+					case E_RPEventID.E_RP_EVENT_PALETTE:
+					case E_RPEventID.E_RP_EVENT_NEW_PREVIEW:
+					case E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW:
+					case E_RPEventID.E_RP_EVENT_SETTING:
+					case E_RPEventID.E_RP_EVENT_PRINT:
+					case E_RPEventID.E_RP_EVENT_SAVE:
 						// These orders re-run the edit with the merged parameters. The flag is
 						// cleared only after the call returns.
 						getEditImageMainRetry(m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam.clsAdjustmentParameters,
 						                      m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam); 
 						m_bReRequestProcess = false;
 						break;
-                    case E_RPEventID.CloseAfterSave:
+                    case E_RPEventID.E_RP_EVENT_RESIZE:
                         m_bReRequestProcess = false;
                         LanveNorUtility.Log( "+++MainProcess : Review Window Close Run", false );
                         if (CancelManager.funcCancelCallBack != null) {
-                            CancelManager.funcCancelCallBack(E_AppCtrlID.CLOSE_AFTER_SAVE);
+                            CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CLOSE_ID);
                         }
                         break;
-					case E_RPEventID.FirstRetz:
+					case E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW:
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log( "+++MainProcess : Review Window Reload Run", false );
 						if (CancelManager.funcCancelCallBack != null) {
-							CancelManager.funcCancelCallBack(E_AppCtrlID.REVIEW_WINDOW_RELOAD);
+							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_RELOAD_ID);
 						}
 						break;
-					case E_RPEventID.PrintCancel:
+					case E_RPEventID.E_RP_EVENT_ZOOM:
 						// 印刷実行時
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log("+++MainProcess : Review Window Print Run", false);
 						if (CancelManager.funcCancelCallBack != null) {
-							CancelManager.funcCancelCallBack(E_AppCtrlID.REVIEW_WINDOW_PRINT);
+							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_PRINT_ID);
 						}
 						break;
-					case E_RPEventID.SaveCancel:
+					case E_RPEventID.E_RP_EVENT_LOUPE:
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log( "+++MainProcess : Review Window Save Run", false );
 						if (CancelManager.funcCancelCallBack != null) {
-							CancelManager.funcCancelCallBack(E_AppCtrlID.SaveButton);
+							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_SAVE_ID);
 						}
 
 						break;
@@ -788,15 +788,15 @@ namespace LanveNor.Main.MainProcess{
 		/// 処理中情報の初期化
 		/// </summary>
 		public void delRequestProcessExecuteInfo() {
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.None;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.None;
+			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
 			// The parameter objects are replaced, not cleared, so references held elsewhere keep
 			// their old contents.
 			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam = null;
 			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam = null;
 			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam = new FuncImagePram();
 			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam = new FuncImagePram();
-			m_eRpFirstRetryDlgOrder = E_RPEventID.None;
+			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 			m_bReRequestProcess = false;
 		}
 
@@ -830,9 +830,9 @@ namespace LanveNor.Main.MainProcess{
 			
 			// Old is checked before New, so a running FirstRetz takes the new adjustments ahead of
 			// a queued one. A clone is stored so later edits by the caller do not affect it.
-			if (m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder == E_RPEventID.FirstRetz) {
+			if (m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
 				sourceParam = m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam;
-			} else if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder == E_RPEventID.FirstRetz) {
+			} else if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
 				sourceParam = m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam;
 			}
 
@@ -872,16 +872,16 @@ namespace LanveNor.Main.MainProcess{
 			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.RevForm = oRevForm;
 			// Stores the first request as Running in New. It becomes Old when the next order
 			// arrives or when endRequestProcess promotes it.
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.Running; 
+			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.E_RP_EVENT_PALETTE; 
 		}
 
 		private bool chkCancelFirstRetry() {
 			bool bRet = true; 
 			// Returns false in exactly the case where getRequestProcessExecute handles the request
 			// on a private copy.
-			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.FirstRetz
-				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.FirstRetz
-				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.CloseAfterSave) {
+			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
 				bRet = false;
 			}
 			return bRet;
@@ -896,7 +896,7 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="order">処理要求</param>
 		/// <param name="sourceParam">処理要求パラメータ</param>
 		public EReturnStatus getRequestProcessExecuteDlgFirstRetry(E_RPEventID order, FuncImagePram sourceParam) {
-			EReturnStatus uRet = EReturnStatus.NormalEnd;
+			EReturnStatus uRet = EReturnStatus.E_RTS_NORMAL;
 
 			//ここに来る時は、絶対にFirstRetryか、画像再編集.
 			setNewOrder(order, sourceParam);
@@ -922,7 +922,7 @@ namespace LanveNor.Main.MainProcess{
 				return true;
 			}
 
-			E_RPEventID evtForFromCheck = E_RPEventID.None;
+			E_RPEventID evtForFromCheck = E_RPEventID.E_RP_EVENT_NONE;
 			// The New slot is compared when it has parameters; otherwise Old is used.
 			if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam != null) {
 				evtForFromCheck = m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder;
@@ -931,7 +931,7 @@ namespace LanveNor.Main.MainProcess{
 			}
 
 			// A close request is held back unless the request being compared is also a close.
-			if (eNewOrderEventId == E_RPEventID.Closeproc && evtForFromCheck != E_RPEventID.Closeproc) {
+			if (eNewOrderEventId == E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW && evtForFromCheck != E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW) {
 
 				//処理保留
 				return false;
@@ -990,11 +990,11 @@ namespace LanveNor.Main.MainProcess{
 		#region 削除データ\対応
 		public int getThumbnailImage(string fileName, ref System.Drawing.Image img, ImageFileInfo fileInfo) {
 			// These overloads always request the colour thumbnail.
-			return (getThumbnailImage(fileName, EmColor.Color, ref img, fileInfo));
+			return (getThumbnailImage(fileName, EmColor.COLOR, ref img, fileInfo));
 		}
 
 		public int getThumbnailImage(string fileName, ref System.Drawing.Image img, ImageFileInfo fileInfo, int targetIndex) {
-			return (getThumbnailImage(fileName, EmColor.Color, ref img, fileInfo, targetIndex));
+			return (getThumbnailImage(fileName, EmColor.COLOR, ref img, fileInfo, targetIndex));
 		}
 		#endregion
 	}

@@ -48,7 +48,7 @@ namespace LanveNor.Main.MainProcess
         {
             // Returns 0 on success and -1 when the reader leaves img null.
             int iret = 0;
-            EmReturn emRet = EmReturn.RETURN_OK;
+            EmReturn emRet = EmReturn.OK;
 
             try
             {
@@ -93,7 +93,7 @@ namespace LanveNor.Main.MainProcess
                     ref Image img, ImageFileInfo fileInfo, int targetIndex)
         {
             int iret = 0;
-            EmReturn emRet = EmReturn.RETURN_OK;
+            EmReturn emRet = EmReturn.OK;
 
             try
             {
@@ -135,13 +135,13 @@ namespace LanveNor.Main.MainProcess
         public int setThumbnailImage(ImageFileInfo fileInfo, ref Image img)
         {
             // Always writes as EM_RGB8. img is passed by ref but is never reassigned here.
-            return setThumbnailImage(fileInfo, EmColor.EM_RGB8, img);
+            return setThumbnailImage(fileInfo, EmColor.COLOR, img);
         }
 
         public int setThumbnailImage(ImageFileInfo fileInfo, EmColor color, Image img)
         {
             int iret = 0;
-            EmReturn emRet = EmReturn.RETURN_OK;
+            EmReturn emRet = EmReturn.OK;
 
             try
             {

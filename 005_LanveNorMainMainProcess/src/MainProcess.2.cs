@@ -34,7 +34,7 @@ namespace LanveNor.Main.MainProcess
             ulong ulSerialId = 0;
             UInt32 firmversion = 0;
             String errorCode = ERROR_CODE_C_14;
-            E_SELF_ADJ selfadj = E_SELF_ADJ.NORMAL;
+            E_SELF_ADJ selfadj = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
 
             UInt16 usCurrntInfo = 0;
             UInt16 usCurrntInfoEx = 0;
@@ -49,7 +49,7 @@ namespace LanveNor.Main.MainProcess
                     // An SL3 file is read through its first x3fDataList element, so that list must
                     // hold at least one entry; if it is empty the indexing throws and the catch
                     // below returns -1 through a rethrown LanveNorException.
-                    if (fileInfo.FileType == EmFileType.D_SPHOTO_SL3 )
+                    if (fileInfo.FileType == EmFileType.FOVi )
                     {
                         //X3F処理
                         checkX3FFileVersion(fileInfo.x3fDataList[0], ref strModelID, ref ulSerialId, ref firmversion);
@@ -65,13 +65,13 @@ namespace LanveNor.Main.MainProcess
                     classDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, firmversion, strModelID, ulSerialId, camFWVersion, fileInfo.getImageLimitStatus());
 
                     //自動値を設定する
-                    if (clsAdjustmentParameters.eProcessMode == EProcessMode.COLOR)
+                    if (clsAdjustmentParameters.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
-                        selfadj = E_SELF_ADJ.NORMAL;
+                        selfadj = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     }
                     else
                     {
-                        selfadj = E_SELF_ADJ.LIS;
+                        selfadj = E_SELF_ADJ.E_SELF_ADJ_AUTO_MONOCHROME;
                     }
 
                     // Both position arguments are passed as zero here. Only the eyedropper path
@@ -177,13 +177,13 @@ namespace LanveNor.Main.MainProcess
         private void getCustomAdjustmentParameters(String customName, ImageFileInfo imageFileInfo, ref StructAdjustmentParametersFloat stAdjustment)
         {
             //sppaファイル、brirerel12ファイルの場合はファイルヘッダから取得する
-            if (imageFileInfo.FileType == EmFileType.D_SPHOTO_SPPA ||
-                     imageFileInfo.FileType == EmFileType.D_SPHOTO_BRIREREL)
+            if (imageFileInfo.FileType == EmFileType.DNG ||
+                     imageFileInfo.FileType == EmFileType.DNG)
             {
                 SetAdjustmentParametersXml.AdjustmentParametersBrirerelXmlToStructFloatData(imageFileInfo, ref stAdjustment);
             }
-            else if (imageFileInfo.FileType == EmFileType.D_SPHOTO_SLR ||
-                     imageFileInfo.FileType == EmFileType.D_SPHOTO_SL3)
+            else if (imageFileInfo.FileType == EmFileType.FOVb ||
+                     imageFileInfo.FileType == EmFileType.FOVi)
             {
                 // The localized "no title" label counts the same as an empty name, meaning that no
                 // custom setting was chosen.
@@ -273,7 +273,7 @@ namespace LanveNor.Main.MainProcess
                 if (fileInfo != null && m_clsDllCapabilityDataList != null && m_clsDllCapabilityDataList.Count != 0)
                 {
                     // FirmWare取得
-                    if (fileInfo.FileType == EmFileType.D_SPHOTO_SL3 )
+                    if (fileInfo.FileType == EmFileType.FOVi )
                     {    //X3F処理
                         checkX3FFileVersion(fileInfo.x3fDataList[0], ref strModelID, ref ulSerialId, ref firmversion);
                     }
@@ -283,7 +283,7 @@ namespace LanveNor.Main.MainProcess
                     }
 
                     String camFWVersion = null;
-                    if (fileInfo.FileType == EmFileType.D_SPHOTO_SL3 )
+                    if (fileInfo.FileType == EmFileType.FOVi )
                     {
                         camFWVersion = getCamFWVersion(fileInfo.x3fDataList[0]);
                     }
@@ -541,13 +541,13 @@ namespace LanveNor.Main.MainProcess
         public EmMainReturn getAdjustmentParametersFromHeader(AdjustmentParametersIF IfParam, ref StructAdjustmentParametersFloat stAdjustParam)
         {
             int iRet = 0;
-            if (EmFileType.D_SPHOTO_SLR == IfParam.cFileInfo.FileType ||
-                EmFileType.D_SPHOTO_SL3 == IfParam.cFileInfo.FileType)
+            if (EmFileType.FOVb == IfParam.cFileInfo.FileType ||
+                EmFileType.FOVi == IfParam.cFileInfo.FileType)
             {
                 // 262144 is 0x40000. Versions at or above it, and every SL3 file whatever its
                 // version, are read with the V4 readers; older SLR files use the V3 reader.
                 if(262144 <= IfParam.cFileInfo.version ||
-                   IfParam.cFileInfo.FileType == EmFileType.D_SPHOTO_SL3)
+                   IfParam.cFileInfo.FileType == EmFileType.FOVi)
                 {
                     // The common V4 fields are filled first, then the header-specific fields; the
                     // second call writes into the same structure that the first call filled.
@@ -573,14 +573,14 @@ namespace LanveNor.Main.MainProcess
 
             // Only SLR and SL3 files can carry SPPA data; any other type returns OTHER_ERROR and
             // leaves stAdjustParam untouched.
-            if (EmFileType.D_SPHOTO_SLR != IfParam.cFileInfo.FileType &&
-                EmFileType.D_SPHOTO_SL3 != IfParam.cFileInfo.FileType)
+            if (EmFileType.FOVb != IfParam.cFileInfo.FileType &&
+                EmFileType.FOVi != IfParam.cFileInfo.FileType)
             {
                 return iRet;
             }
 
             if (262144 <= IfParam.cFileInfo.version ||
-                    IfParam.cFileInfo.FileType == EmFileType.D_SPHOTO_SL3)
+                    IfParam.cFileInfo.FileType == EmFileType.FOVi)
             {
                 // Each directory entry whose type is "SPPA" triggers a new read into
                 // stAdjustParam, so if several such entries exist the last one read wins. If there
@@ -681,7 +681,7 @@ namespace LanveNor.Main.MainProcess
         public int getFileInfo(String fileName, ImageFileInfoItem imageFileInfoItem)
         {
             int iRet = 0;
-            EmReturn emReturn = EmReturn.SUCCESS;
+            EmReturn emReturn = EmReturn.OK;
             String errorCode = ERROR_CODE_C_14;
             try
             {
@@ -693,10 +693,10 @@ namespace LanveNor.Main.MainProcess
                     imageFileInfoItem.imageFileInfo = new ImageFileInfo();
                     // イメージファイル情報をファイルよりイメージファイル情報クラスへ読み出します。
                     emReturn = m_fileIoManager.readFileInfo(fileName, imageFileInfoItem.imageFileInfo);
-                    if (emReturn != EmReturn.SUCCESS)
+                    if (emReturn != EmReturn.OK)
                     {
                         //認証失敗時 
-                        if(EmReturn.FILE_AUTH_ERROR == emReturn)
+                        if(EmReturn.NOT_SUPPORT == emReturn)
                         {
                             // This return leaves from inside the try block, so the finally block
                             // still runs, but it logs nothing because iRet is still 0.

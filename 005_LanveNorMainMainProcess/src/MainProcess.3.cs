@@ -35,7 +35,7 @@ namespace LanveNor.Main.MainProcess
                     if (clAdjustParam != null)
                     {
                         //X3Fの場合は調整設定値をMakerNoteのIFD情報に設定
-                        if (fileInfo.FileType == EmFileType.FT_X3F || fileInfo.FileType == EmFileType.FT_X3F_DATA_ONLY)
+                        if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                         {
                             // 出力ファイルの種類を取得
                             m_fileIoManager.getOutFileType(outFileName);
@@ -44,7 +44,7 @@ namespace LanveNor.Main.MainProcess
                             setIfd.setIfdMakerNoteJpegTiffFromAdjustParam(param, clAdjustParam, fileInfo);
 
                         }
-                        else if (fileInfo.FileType == EmFileType.FT_JPEG || fileInfo.FileType == EmFileType.FT_TIFF)
+                        else if (fileInfo.FileType == EmFileType.JPEG || fileInfo.FileType == EmFileType.TIFF)
                         {
                             SetIfdFromAdjustParameter setIfd = new SetIfdFromAdjustParameter();
                             setIfd.setIfdJpegTiffFromAdjustParam(param, clAdjustParam);
@@ -89,10 +89,10 @@ namespace LanveNor.Main.MainProcess
                                 //ストリームから読み込む
                                 image = Image.FromStream(infStream);
 
-                                if (fileInfo.FileType == EmFileType.FT_X3F || fileInfo.FileType == EmFileType.FT_X3F_DATA_ONLY)
+                                if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                                 {
                                     uint ulMarkValue = 0;
-                                    EmColor color = EmColor.UNKNOWN;
+                                    EmColor color = EmColor.NON;
                                     // If the mark value cannot be read, the colour stays UNKNOWN.
                                     // When the TM_B bit is set the colour is BW; otherwise it is
                                     // COLOR.
@@ -100,7 +100,7 @@ namespace LanveNor.Main.MainProcess
                                     {
                                         if ((ulMarkValue & (UInt32)(LanveNorMain.EmX3FTagMarking.TM_B)) != 0)
                                         {
-                                            color = EmColor.BW;
+                                            color = EmColor.MONOCHROME;
                                         }
                                         else
                                         {
@@ -116,15 +116,15 @@ namespace LanveNor.Main.MainProcess
                                     // be null for X3F input here.
                                     switch (clAdjustParam.eRotate)
                                     {
-                                        case ERotate.ROTATE_DEG_90:
+                                        case ERotate.E_ROTATE_90CW:
                                             image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                             break;
 
-                                        case ERotate.ROTATE_DEG_180:
+                                        case ERotate.E_ROTATE_180:
                                             image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                                             break;
 
-                                        case ERotate.ROTATE_DEG_270:
+                                        case ERotate.E_ROTATE_90CCW:
                                             image.RotateFlip(RotateFlipType.Rotate270FlipNone);
                                             break;
                                     }
@@ -140,15 +140,15 @@ namespace LanveNor.Main.MainProcess
                             infStream.Close();
                         }
                     }
-                    else if (fileInfo.FileType == EmFileType.FT_X3F || fileInfo.FileType == EmFileType.FT_X3F_DATA_ONLY)
+                    else if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                     {
                         uint ulMarkValue = 0;
-                        EmColor color = EmColor.UNKNOWN;
+                        EmColor color = EmColor.NON;
                         if (FileIOUtility.getFileTagMarkValue(fileInfo, out ulMarkValue))
                         {
                             if ((ulMarkValue & (UInt32)(LanveNorMain.EmX3FTagMarking.TM_B)) != 0)
                             {
-                                color = EmColor.BW;
+                                color = EmColor.MONOCHROME;
                             }
                             else
                             {
@@ -159,15 +159,15 @@ namespace LanveNor.Main.MainProcess
 
                         switch (clAdjustParam.eRotate)
                         {
-                            case ERotate.ROTATE_DEG_90:
+                            case ERotate.E_ROTATE_90CW:
                                 image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                 break;
 
-                            case ERotate.ROTATE_DEG_180:
+                            case ERotate.E_ROTATE_180:
                                 image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                                 break;
 
-                            case ERotate.ROTATE_DEG_270:
+                            case ERotate.E_ROTATE_90CCW:
                                 image.RotateFlip(RotateFlipType.Rotate270FlipNone);
                                 break;
                         }
@@ -186,7 +186,7 @@ namespace LanveNor.Main.MainProcess
                             // A write failure sets PS_NG, but the thumbnail steps below still run
                             // on the returned image.
                             EmReturn ret = m_fileIoManager.writeFile_Tiff16(fileInfo, outFileName, outImage, param, out image);
-                            if (ret != EmReturn.RET_OK)
+                            if (ret != EmReturn.OK)
                             {
                                 iRet = LanveNorMain.PS_NG;
                             }
@@ -194,15 +194,15 @@ namespace LanveNor.Main.MainProcess
 
                             // On the 16-bit path the rotation and thumbnail are applied to the
                             // image returned by the writer, after the file has been written.
-                            if (fileInfo.FileType == EmFileType.FT_X3F || fileInfo.FileType == EmFileType.FT_X3F_DATA_ONLY)
+                            if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                             {
                                 uint ulMarkValue;
-                                EmColor color = EmColor.UNKNOWN;
+                                EmColor color = EmColor.NON;
                                 if (FileIOUtility.getFileTagMarkValue(fileInfo, out ulMarkValue))
                                 {
                                     if ((ulMarkValue & (UInt32)(LanveNorMain.EmX3FTagMarking.TM_B)) != 0)
                                     {
-                                        color = EmColor.BW;
+                                        color = EmColor.MONOCHROME;
                                     }
                                     else
                                     {
@@ -211,15 +211,15 @@ namespace LanveNor.Main.MainProcess
                                 }
                                 switch (clAdjustParam.eRotate)
                                 {
-                                    case ERotate.ROTATE_DEG_90:
+                                    case ERotate.E_ROTATE_90CW:
                                         image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                         break;
 
-                                    case ERotate.ROTATE_DEG_180:
+                                    case ERotate.E_ROTATE_180:
                                         image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                                         break;
 
-                                    case ERotate.ROTATE_DEG_270:
+                                    case ERotate.E_ROTATE_90CCW:
                                         image.RotateFlip(RotateFlipType.Rotate270FlipNone);
                                         break;
                                 }
@@ -235,7 +235,7 @@ namespace LanveNor.Main.MainProcess
                         // An image that was passed in or decoded is written here with the IFD
                         // built above.
                         EmReturn ret = m_fileIoManager.writeFile(fileInfo, outFileName, image, param);
-                        if (ret != EmReturn.RET_OK)
+                        if (ret != EmReturn.OK)
                         {
                             iRet = LanveNorMain.PS_NG;
                         }
@@ -286,10 +286,10 @@ namespace LanveNor.Main.MainProcess
             UInt16 value = 0;
             // For FT_X3F with parameters, the value is 0 for EXIF_WHITEBALANCE_OPT and 1 for any
             // other preset. Every other case copies the value stored in the source file.
-            if ((param != null) && (fileinfo.FileType == EmFileType.FT_X3F))
+            if ((param != null) && (fileinfo.FileType == EmFileType.FOVb))
             {
 
-                if (param.eWhiteBalancePreset != EWhiteBalancePreset.EXIF_WHITEBALANCE_OPT)
+                if (param.eWhiteBalancePreset != EWhiteBalancePreset.E_WB_AUTO)
                 {
                     value = 1;
                 }
@@ -304,7 +304,7 @@ namespace LanveNor.Main.MainProcess
             tagWhiteBalanceExif.Value.Add(value);
             tagWhiteBalanceExif.count = 1;
             tagWhiteBalanceExif.valueSize = 0;
-            tagWhiteBalanceExif.fieldType = EmFieldType.TYPE_SHORT;
+            tagWhiteBalanceExif.fieldType = EmFieldType.SHORT;
             tagWhiteBalanceExif.tagId = 0x0002A403;
             ifd.addEntry(tagWhiteBalanceExif);
         }
@@ -329,7 +329,7 @@ namespace LanveNor.Main.MainProcess
                 if ((fileInfo != null) && (tagInfo != null))
                 {
                     //ヘッダー書き出し
-                    if (m_fileIoManager.writeFileInfo(fileInfo, tagInfo) != EmReturn.RET_OK)
+                    if (m_fileIoManager.writeFileInfo(fileInfo, tagInfo) != EmReturn.OK)
                     {
                         iRet = LanveNorMain.PS_NG;
                     }
@@ -374,7 +374,7 @@ namespace LanveNor.Main.MainProcess
         {
             if (fileInfo != null)
             {
-                if (EmFileType.FT_X3F == fileInfo.FileType)
+                if (EmFileType.FOVb == fileInfo.FileType)
                 {
                     //ファイルバージョン
                     uiX3FileVersion = fileInfo.version;
@@ -427,7 +427,7 @@ namespace LanveNor.Main.MainProcess
                         ulProcessVersion += fileInfo.FileHeader.processBuildVersion;
                     }
                 }
-                else if (EmFileType.FT_X3F_DATA_ONLY == fileInfo.FileType)
+                else if (EmFileType.FOVi == fileInfo.FileType)
                 {
                     // 先頭データのファイルバージョンを設定する。
                     uiX3FileVersion = fileInfo.x3fDataList[0].version;
@@ -440,14 +440,14 @@ namespace LanveNor.Main.MainProcess
                     ulProcessVersion += fileInfo.FileHeader.processRevision * (UInt64)0x0000000000010000;
                     ulProcessVersion += fileInfo.FileHeader.processBuildVersion;
                 }
-                else if (EmFileType.FT_JPEG == fileInfo.FileType)
+                else if (EmFileType.JPEG == fileInfo.FileType)
                 {
                     // JPEGの場合
 
                     // プロセスバージョン
                     ulProcessVersion = 0xFFFF000000000000;
                 }
-                else if (EmFileType.FT_TIFF == fileInfo.FileType)
+                else if (EmFileType.TIFF == fileInfo.FileType)
                 {
                     // TIFFの場合
                     // プロセスバージョン
@@ -492,7 +492,7 @@ namespace LanveNor.Main.MainProcess
                     // 変換テーブルを利用して処理する。現状分かっている物に関してはテーブルに記載して、
                     // それ以外の物に関しては、現状汎用的に扱える方法で処理する。
                     // 出来る限り個別テーブルで記載を行う
-                    if (fileInfo.version < 0x00040000u && fileInfo.FileType != EmFileType.FT_X3F_DATA_ONLY)
+                    if (fileInfo.version < 0x00040000u && fileInfo.FileType != EmFileType.FOVi)
                     {
                         // 古いZライタの調整値を書き込む
                         // 構造体(調整設定値)→クラス(調整設定値)に変換
@@ -506,7 +506,7 @@ namespace LanveNor.Main.MainProcess
                         SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(ref fileInfo, clsAdjustmentParameters, out targetTag, m_fileIoManager);
                     }
                     //X3Fへ書き出し
-                    if (m_fileIoManager.writeFileInfo(fileInfo, targetTag) != EmReturn.RET_OK)
+                    if (m_fileIoManager.writeFileInfo(fileInfo, targetTag) != EmReturn.OK)
                     {
                         iRet = LanveNorMain.PS_NG;
                     }
@@ -589,7 +589,7 @@ namespace LanveNor.Main.MainProcess
                     // 変換テーブルを利用して処理する。現状分かっている物に関してはテーブルに記載して、
                     // それ以外の物に関しては、現状汎用的に扱える方法で処理する。
                     // 出来る限り個別テーブルで記載を行う
-                    if (fileInfo.version < 0x00040000u && fileInfo.FileType != EmFileType.FT_X3F_DATA_ONLY)
+                    if (fileInfo.version < 0x00040000u && fileInfo.FileType != EmFileType.FOVi)
                     {
                         // 古いZライタの調整値を書き込む
                         // 構造体(調整設定値)→クラス(調整設定値)に変換
@@ -614,7 +614,7 @@ namespace LanveNor.Main.MainProcess
                     }
 
                     //X3Fへ書き出し
-                    if (m_fileIoManager.writeFileInfo(fileInfo, targetTag) != EmReturn.RET_OK)
+                    if (m_fileIoManager.writeFileInfo(fileInfo, targetTag) != EmReturn.OK)
                     {
                         iRet = LanveNorMain.PS_NG;
                     }

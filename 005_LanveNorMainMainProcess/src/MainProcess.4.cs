@@ -21,7 +21,7 @@ namespace LanveNor.Main.MainProcess
 			float faperture = 0;
 			ImageFileInfo targetInfo;
 
-			if (_fileInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (_fileInfo.FileType == EmFileType.FOVi)
 			{
 				// A concatenated file is described by its first part, so every tag below comes
 				// from x3fDataList[0]. An empty list throws here.
@@ -203,8 +203,8 @@ namespace LanveNor.Main.MainProcess
 			}
 
 			// 回転
-			if (EmFileType.esI_FILE_TYPE_DORTANEX_X3F == targetInfo.FileType ||
-				EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED == targetInfo.FileType)
+			if (EmFileType.FOVb == targetInfo.FileType ||
+				EmFileType.FOVi == targetInfo.FileType)
 			{
 				//0で0度回転、90で左90度回転、180で180度回転、270で右90度回転
 				uint rotateFilp = 0;
@@ -212,27 +212,27 @@ namespace LanveNor.Main.MainProcess
 				switch (rotateFilp)
 				{
 					case 0:
-						clAdjustParam.eRotate = ERotate.eROTATE_RIGHT_0_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_0;
 						break;
 					case 90:
-						clAdjustParam.eRotate = ERotate.eROTATE_LEFT_90_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_90CW;
 						break;
 					case 180:
-						clAdjustParam.eRotate = ERotate.eROTATE_RIGHT_180_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_180;
 						break;
 					case 270:
-						clAdjustParam.eRotate = ERotate.eROTATE_RIGHT_90_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_90CCW;
 						break;
 					default:
 						// Any angle other than the four listed leaves the rotation unknown.
-						clAdjustParam.eRotate = ERotate.eROTATE_UNKNOWN;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_UNKNOWN;
 						break;
 				}
 			}
 			else
 			{
 				UInt16 usRotFlip = 0;
-				if (EmReturn.EMRET_NORMAL == targetInfo.getTagValue(ExifDefine.EXIFTAG_ORIENTATION, ref usRotFlip))
+				if (EmReturn.OK == targetInfo.getTagValue(ExifDefine.EXIFTAG_ORIENTATION, ref usRotFlip))
 				{
 					// The orientation value is cast straight to ERotate, so the enum numbering
 					// must match the tag values. If the tag is not found, eRotate keeps whatever
@@ -246,7 +246,7 @@ namespace LanveNor.Main.MainProcess
 			string strProcessVersion = "";
 			UInt64 ul64Work = 0;
 			UInt32 uiMajor = 0;
-			if (targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.FileType == EmFileType.FOVi)
 			{
 				checkX3FFileVersion(targetInfo.x3fDataList[0], ref strProcessVersion, ref ul64Work, ref uiMajor);
 			}
@@ -263,25 +263,25 @@ namespace LanveNor.Main.MainProcess
 			uint uiFileMark = 0;
 			// Photo is the default. Only an X3F file whose mark has bit value 2 set becomes video,
 			// and a failed mark read keeps photo.
-			clAdjustParam.eProcessMode = EProcessMode.eProcessMode_PHOTO;
-			if (targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F || targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
+			if (targetInfo.FileType == EmFileType.FOVb || targetInfo.FileType == EmFileType.FOVi)
 			{
 				if (FileIOUtility.getFileTagMarkValue(targetInfo, ref uiFileMark))
 				{
 					if (0 != (uiFileMark & 2u))
 					{
-						if (targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F || targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+						if (targetInfo.FileType == EmFileType.FOVb || targetInfo.FileType == EmFileType.FOVi)
 						{
-							clAdjustParam.eProcessMode = EProcessMode.eProcessMode_VIDEO;
+							clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_NONE;
 						}
 						else
 						{
-							clAdjustParam.eProcessMode = EProcessMode.eProcessMode_PHOTO;
+							clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 						}
 					}
 					else
 					{
-						clAdjustParam.eProcessMode = EProcessMode.eProcessMode_PHOTO;
+						clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 					}
 				}
 			}
@@ -292,7 +292,7 @@ namespace LanveNor.Main.MainProcess
 			// This version and type test recurs for white balance, colour mode, Exp&Now and
 			// exposure time. Older single files carry text tags, while newer or concatenated files
 			// carry maker byte or rational tags.
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
 				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SENSORMODEL, ref strCamModel);
 				if (strCamModel != "")
@@ -312,17 +312,17 @@ namespace LanveNor.Main.MainProcess
 					//プロセスバージョンからモデルチェック
 					if (ClassImageProcessingConst.ulMajorVersionF13 == (ul64Work & ClassImageProcessingConst.ulMajorVersionMask))
 					{
-						clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_13;
+						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F13;
 
 					}
 					else if (ClassImageProcessingConst.ulMajorVersionF7 == (ul64Work & ClassImageProcessingConst.ulMajorVersionMask))
 					{
-						clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_07;
+						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F7;
 
 					}
 					else
 					{
-						clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_00;
+						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_UNKNOWN;
 					}
 
 				}
@@ -332,18 +332,18 @@ namespace LanveNor.Main.MainProcess
 				//プロセスバージョンがQuattroならセンサーモデルを固定する
 				if (0x3000000000000L == (long)clAdjustParam.eProcessVersion)
 				{
-					clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_23;
+					clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F23;
 				}
 				else
 				{
-					clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_00;
+					clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_UNKNOWN;
 				}
 			}
 
 
 			Int16 usFlash = 0;
 			// フラッシュ
-			if (EmReturn.EMRET_NORMAL == targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FLASH, ref usFlash))
+			if (EmReturn.OK == targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FLASH, ref usFlash))
 			{
 				// Any non-zero flash value counts as fired.
 				clAdjustParam.bFlash = (0 != usFlash);
@@ -373,7 +373,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 画素数
 			string strImageWidth = "";
-			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH, ref strImageWidth) != EmReturn.EMRET_NORMAL)
+			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH, ref strImageWidth) != EmReturn.OK)
 			{
 				// The TIFF width tag is tried only when the EXIF lookup does not return normal.
 				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH_TIFF, ref strImageWidth);
@@ -423,8 +423,8 @@ namespace LanveNor.Main.MainProcess
 					iCheck = 0;
 				}
 
-				if (EmFileType.esI_FILE_TYPE_DORTANEX_X3F == targetInfo.FileType ||
-					EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED == targetInfo.FileType)
+				if (EmFileType.FOVb == targetInfo.FileType ||
+					EmFileType.FOVi == targetInfo.FileType)
 				{
 					//X3Fのカラースペースを見る
 					switch (iCheck)
@@ -433,19 +433,19 @@ namespace LanveNor.Main.MainProcess
 							clAdjustParam.eColorSpace = getMakerColorSpaceFromTag(targetInfo);
 							break;
 						case 1 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_CINEMA_REC709;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
 							break;
 						case 2 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_CINEON;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO;
 							break;
 						case 3 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_LAB;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO;
 							break;
 						case 4 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_SRGB;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
 							break;
 						default :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_CINEMA_REC709;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
 							break;
 					}
 					// getColorSpacePhoto receives clAdjustParam with the switch result already
@@ -456,7 +456,7 @@ namespace LanveNor.Main.MainProcess
 				else
 				{
 					// X3Fでなければ不明とします
-					clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_UNKNOWN;
+					clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN;
 
 				}
 
@@ -491,7 +491,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			// 画像固有ID
 			string strBuff = "";
-			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEUNIQUEID, ref strBuff) != EmReturn.EMRET_NORMAL)
+			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEUNIQUEID, ref strBuff) != EmReturn.OK)
 			{
 				// みつからなかったらTIFFタグから。
 				object data = SetAdjustmentParametersFileIO.getTagValueCustom(targetInfo, ExifDefine.TIFFTAG_IMAGEUNIQUEID);
@@ -530,7 +530,7 @@ namespace LanveNor.Main.MainProcess
 				if (strnum.Length != 3)
 				{
 					clAdjustParam.usBracket = 65535;
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BRACKET);
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBracket);
 				}
 				else
 				{
@@ -555,7 +555,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				clAdjustParam.usBracket = 65535;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BRACKET);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBracket);
 			}
 
 			// バースト
@@ -575,16 +575,16 @@ namespace LanveNor.Main.MainProcess
 				clAdjustParam.usBurst = value;
 				if (clAdjustParam.usBurst == 65535)
 				{
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BURST);
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBurst);
 				}
 			}
 			else
 			{
 				clAdjustParam.usBurst = 65535;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BURST);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBurst);
 			}
 			string strWB = "";
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
 				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_WB, ref strWB);
 				if (strWB != "")
@@ -594,53 +594,53 @@ namespace LanveNor.Main.MainProcess
 					switch (strWB)
 					{
 						case "Auto":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_AUTO;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_AUTO;
 							break;
 						case "Sunlight":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_SUNLIGHT;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_DAYLIGHT;
 							break;
 						case "Daylight":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_SUNLIGHT;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_DAYLIGHT;
 							break;
 						case "Shade":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_SHADE;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_SHADE;
 							break;
 						case "Overcast":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_OVERCAST;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_OVERCAST;
 							break;
 						case "Cloudy":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_OVERCAST;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_OVERCAST;
 							break;
 						case "Incandescent":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_TUNGSTEN;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_INCANDESCENT;
 							break;
 						case "Tungsten":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_TUNGSTEN;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_INCANDESCENT;
 							break;
 						case "Fluorescent":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_FLUORESCENT;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_FLUORESCENT;
 							break;
 						case "Flash":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_FLASH;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_FLASH;
 							break;
 						case "Custom":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_CUSTOM;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_CUSTOM;
 							break;
 						case "Monochrome":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_MONOCHROME;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_MONOCHROME;
 							break;
 						default:
 							// Unrecognised text clears the white-balance field as well as setting
 							// unknown.
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_UNKNOWN;
-							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_WB);
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_UNKNOWN;
+							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eWB_Desc);
 							break;
 					}
 				}
 				else
 				{
-					clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_UNKNOWN;
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_WB);
+					clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_UNKNOWN;
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eWB_Desc);
 				}
 			}
 			else
@@ -653,7 +653,7 @@ namespace LanveNor.Main.MainProcess
 			}
 
 			string strColorMode = "";
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
 				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_COLORMODE, ref strColorMode);
 				if (strColorMode != "")
@@ -661,39 +661,39 @@ namespace LanveNor.Main.MainProcess
 					switch (strColorMode)
 					{
 						case "Standard":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_STANDARD;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_STANDARD;
 							break;
 						case "Vivid":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_VIVID;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_VIVID;
 							break;
 						case "Neutral":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_NEUTRAL;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_NEUTRAL;
 							break;
 						case "Portrait":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_PORTRAIT;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_PORTRAIT;
 							break;
 						case "Landscape":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_LANDSCAPE;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_LANDSCAPE;
 							break;
 						case "FCBlue":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_FCBLUE;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_FCBLUE;
 							break;
 						case "Sepia":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_SEPIA;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_SEPIA;
 							break;
 						case "Monochrome":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_MONOCHROME;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_MONOCHROME;
 							break;
 						default:
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_UNKNOWN;
-							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_CM);
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_UNKNOWN;
+							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eCM_Desc);
 							break;
 					}
 				}
 				else
 				{
-					clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_UNKNOWN;
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_CM);
+					clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_UNKNOWN;
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eCM_Desc);
 				}
 			}
 			else
@@ -707,7 +707,7 @@ namespace LanveNor.Main.MainProcess
 			// Exp&Now
 			string strExpnow = "";
 			int[] expnow = new int[] { 0, 0 };
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
 				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EVCOMPENTATION, ref strExpnow);
 
@@ -737,13 +737,13 @@ namespace LanveNor.Main.MainProcess
 			{
 				clAdjustParam.srExpnet.slNum = -1;
 				clAdjustParam.srExpnet.slDen = -1;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_EV);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_srExpnet);
 			}
 
 			// 露出時間
 			string strExptime = "";
 			UInt32[] exposuretime = new UInt32[2];
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
 				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EXPOSURETIME, ref strExptime);
 				if (strExptime != "")
@@ -778,7 +778,7 @@ namespace LanveNor.Main.MainProcess
 			{
 				clAdjustParam.srExptime.slNum = -1;
 				clAdjustParam.srExptime.slDen = -1;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_EXPTIME);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_srExptime);
 			}
 
 			// Focus
@@ -794,27 +794,27 @@ namespace LanveNor.Main.MainProcess
 				switch (strFocus)
 				{
 					case "AF":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_AFS;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_AF;
 						break;
 					case "NO LOCK":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_AFC;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_NO_LOCK;
 						break;
 					case "M":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_MF;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_M;
 						break;
 					case "AUTOSELECT":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_AUTOSELECT;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_AUTOSELECT;
 						break;
 					default:
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_UNKNOWN;
-						SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_FOCUS);
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_UNKOWN;
+						SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eFocus);
 						break;
 				}
 			}
 			else
 			{
-				clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_UNKNOWN;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_FOCUS);
+				clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_UNKOWN;
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eFocus);
 			}
 
 			// 将来拡張デバッグ用フィールドのセット(サマリ情報だけ)
@@ -824,8 +824,8 @@ namespace LanveNor.Main.MainProcess
 			clAdjustParam.srDebug4.slDen = 10;
 			clAdjustParam.usDebug7 = 0;
 			clAdjustParam.usDebug8 = 0;
-			clAdjustParam.eDebug9 = EWhiteBalancePreset.eWHITE_BALANCE_AUTO;
-			clAdjustParam.eDebug10 = EColorMode.eCOLOR_MODE_STANDARD;
+			clAdjustParam.eDebug9 = EWhiteBalancePreset.E_WB_AUTO;
+			clAdjustParam.eDebug10 = EColorMode.E_COLOR_MODE_STANDARD;
 			clAdjustParam.pDebug13 = System.IntPtr.Zero;
 			clAdjustParam.pDebug14 = System.IntPtr.Zero;
 			clAdjustParam.srDebug15.slNum = (int)0;
@@ -911,7 +911,7 @@ namespace LanveNor.Main.MainProcess
 			{
 				if (null != fileInfo)
 				{
-					if (m_fileIoManager.extractMainImage(fileInfo, outFileName) != EmReturn.EMRET_NORMAL)
+					if (m_fileIoManager.extractMainImage(fileInfo, outFileName) != EmReturn.OK)
 					{
 						iResult = -1;
 					}

@@ -22,7 +22,7 @@ namespace LanveNor.Main.MainProcess
         public E_COLOR_SPACE getMakerColorSpaceFromTag(ImageFileInfo fileInfo)
         {
             string colorSpaceString = "";
-            E_COLOR_SPACE retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_NONE;
+            E_COLOR_SPACE retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN;
 
             fileInfo.IfdInfo.getTagValue(EmTagID.TAG_Exif_ColorSpace, ref colorSpaceString);
             // A missing or empty ColorSpace tag is treated as sRGB, the same as an unrecognised
@@ -37,16 +37,16 @@ namespace LanveNor.Main.MainProcess
                         retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
                         break;
                     case "AppleRGB":
-                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_APPLE_RGB;
+                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_APPLERGB;
                         break;
                     case "AdobeRGB(1998)":
-                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBE_RGB;
+                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB;
                         break;
                     case "Colormatch RGB":
-                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH_RGB;
+                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH;
                         break;
                     case "ROMM RGB":
-                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ROMM_RGB;
+                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO;
                         break;
                     default:
                         retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
@@ -71,43 +71,43 @@ namespace LanveNor.Main.MainProcess
         {
             // Only X3F files get a colour space here; every other file type returns
             // E_COLOR_SPACE_NONE, so callers must handle NONE as "not applicable".
-            if (fileInfo.FileType != EmFileType.EmFileTypeX3F)
+            if (fileInfo.FileType != EmFileType.FOVb)
             {
-                return E_COLOR_SPACE.E_COLOR_SPACE_NONE;
+                return E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN;
             }
             E_COLOR_SPACE retColorSpace = clAdjustParam.eColorSpace;
 
             // The sensor-bias variant of the chosen space is used unless the tag check reports
             // that lens correction is disabled, in which case the setting is returned unchanged.
-            if (getColorSpaceFromTag(fileInfo, clAdjustParam.eSensorModel) != E_COLOR_SPACE.E_COLOR_SPACE_DISABLE_LENS_CORRECTION)
+            if (getColorSpaceFromTag(fileInfo, clAdjustParam.eSensorModel) != E_COLOR_SPACE_DISABLE_LENS_CORRECTION)
             {
                 if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_SRGB)
                 {
-                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB_ENABLE_SENSOR_BIAS;
+                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2SRGB;
                 }
-                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_APPLE_RGB)
+                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_APPLERGB)
                 {
-                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_APPLE_RGB_ENABLE_SENSOR_BIAS;
+                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2APPLERGB;
                 }
-                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_ADOBE_RGB)
+                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB)
                 {
-                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBE_RGB_ENABLE_SENSOR_BIAS;
+                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2ADOBERGB;
                 }
-                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH_RGB)
+                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH)
                 {
-                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH_RGB_ENABLE_SENSOR_BIAS;
+                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2COLORMATCH;
                 }
-                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_ROMM_RGB)
+                else if (clAdjustParam.eColorSpace == E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO)
                 {
-                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ROMM_RGB_ENABLE_SENSOR_BIAS;
+                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2PROPHOTO;
                 }
-                else if (retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_SRGB_ENABLE_SENSOR_BIAS &&
-                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_APPLE_RGB_ENABLE_SENSOR_BIAS &&
-                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ADOBE_RGB_ENABLE_SENSOR_BIAS &&
-                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH_RGB_ENABLE_SENSOR_BIAS &&
-                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ROMM_RGB_ENABLE_SENSOR_BIAS)
+                else if (retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2SRGB &&
+                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2APPLERGB &&
+                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2ADOBERGB &&
+                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2COLORMATCH &&
+                         retColorSpace != E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2PROPHOTO)
                 {
-                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB_ENABLE_SENSOR_BIAS;
+                    retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2SRGB;
                 }
             }
             return retColorSpace;
@@ -119,15 +119,21 @@ namespace LanveNor.Main.MainProcess
         /// <param name="fileInfo"></param>
         /// <param name="sensorModel"></param>
         /// <returns></returns>
+        /// <summary>
+        /// getColorSpaceFromTag's answer for a file whose lens correction is off; no colour space
+        /// of E_COLOR_SPACE has this value.
+        /// </summary>
+        private const E_COLOR_SPACE E_COLOR_SPACE_DISABLE_LENS_CORRECTION = (E_COLOR_SPACE)0xFFFFFFFF;
+
         E_COLOR_SPACE getColorSpaceFromTag(ImageFileInfo fileInfo, ESensorModel sensorModel)
         {
             string strCorrection = "";
-            E_COLOR_SPACE retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_NONE;
+            E_COLOR_SPACE retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN;
 
             //Merrill以前は無条件で非補正
-            if(ESensorModel.SD10_SD1==sensorModel)
+            if(ESensorModel.E_SENSOR_F20==sensorModel)
             {
-                retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_DISABLE_LENS_CORRECTION;
+                retColorSpace = E_COLOR_SPACE_DISABLE_LENS_CORRECTION;
             }
             else
             {
@@ -141,7 +147,7 @@ namespace LanveNor.Main.MainProcess
                     Int32.TryParse(strCorrection, out iCorrection);
                     if (1 == iCorrection)
                     {
-                        retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_DISABLE_LENS_CORRECTION;
+                        retColorSpace = E_COLOR_SPACE_DISABLE_LENS_CORRECTION;
                     }
                 }
             }
@@ -157,12 +163,12 @@ namespace LanveNor.Main.MainProcess
         public EmReturn checkSppaSection(ImageFileInfo imageFileInfo)
         {
             uint retSppaOffset = 0x00;
-            EmReturn retCode = EmReturn.RETURN_SUCCESS;
+            EmReturn retCode = EmReturn.OK;
             uint intVersion = 0x00;
 
             // For X3I the version comes from the first embedded X3F entry, so x3fDataList must
             // hold at least one entry.
-            if (imageFileInfo.FileType == EmFileType.EmFileTypeX3I)
+            if (imageFileInfo.FileType == EmFileType.FOVi)
             {
                 intVersion = imageFileInfo.x3fDataList[0].version;
             }
@@ -174,7 +180,7 @@ namespace LanveNor.Main.MainProcess
             // SPPA未対応ファイルの場合はエラーを返す
             if (intVersion < (uint)EmCommonValue.VERSION_40_0)
             {
-                retCode = EmReturn.RETURN_ERROR_CODE_SPPA_UNSUPPORTED_DATA;
+                retCode = EmReturn.NOT_SUPPORT;
                 return retCode;
             }
 
@@ -192,7 +198,7 @@ namespace LanveNor.Main.MainProcess
             // missing.
             if (retSppaOffset <= 0x00)
             {
-                retCode = EmReturn.RETURN_ERROR_CODE_SPPA_NO_MATCHED_SECTION;
+                retCode = EmReturn.NOT_EXIST;
             }
 
             return retCode;
@@ -207,7 +213,7 @@ namespace LanveNor.Main.MainProcess
         /// <returns></returns>
         public EmReturn setSppaLastSection(ImageFileInfo imageFileInfo, E_SPPA_SELECT_GROUP eNum, EProcessMode eMode)
         {
-            EmReturn retCode = EmReturn.RETURN_SUCCESS;
+            EmReturn retCode = EmReturn.OK;
             int cnt = 0;
 
             // Up to three attempts are made with a 2 second pause after each failure, including
@@ -216,7 +222,7 @@ namespace LanveNor.Main.MainProcess
             for (cnt = 0; cnt < RETRY_COUNT; cnt++)
             {
                 retCode = setSppaLastSectionPerformance(imageFileInfo, eNum, eMode);
-                if (retCode == EmReturn.RETURN_SUCCESS)
+                if (retCode == EmReturn.OK)
                 {
                     break;
                 }
@@ -242,9 +248,9 @@ namespace LanveNor.Main.MainProcess
         /// <returns></returns>
         public EmReturn setSppaLastSectionPerformance(ImageFileInfo imageFileInfo, E_SPPA_SELECT_GROUP eNum, EProcessMode eMode)
         {
-            EmReturn retCode = EmReturn.RETURN_SUCCESS;
+            EmReturn retCode = EmReturn.OK;
             // 4.0 and later/Version4.0以降
-            if ((uint)EmCommonValue.VERSION_40_0 > imageFileInfo.version && imageFileInfo.FileType != EmFileType.EmFileTypeX3I)
+            if ((uint)EmCommonValue.VERSION_40_0 > imageFileInfo.version && imageFileInfo.FileType != EmFileType.FOVi)
             {
                 // Pre-4.0 files return success without writing, so the retry loop treats them as
                 // done.
@@ -253,21 +259,21 @@ namespace LanveNor.Main.MainProcess
             try
             {
                 retCode = checkSppaSection(imageFileInfo);
-                if ((int)EmReturn.RETURN_ERROR_CODE_SPPA_NO_MATCHED_SECTION == (int)retCode)
+                if ((int)EmReturn.NOT_EXIST == (int)retCode)
                 {
                     // When the section has to be created, a request for no group is turned into
                     // the first section, so a freshly created section always gets a group
                     // selected.
-                    if (eNum == E_SPPA_SELECT_GROUP.ESPPA_SET_NONE)
+                    if (eNum == E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG)
                     {
-                        eNum = E_SPPA_SELECT_GROUP.ESPPA_SET_1ST_SECTION;
+                        eNum = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
                     }
 
                     // The section is built on a copy next to the original, so the original is not
                     // changed until changeTempToBase succeeds; a leftover copy from an earlier run
                     // is removed first so File.Copy does not fail on an existing target.
                     string tempFile = imageFileInfo.FileName + "p7COa6Yok." +
-                        ((imageFileInfo.FileType == EmFileType.EmFileTypeX3I) ? "X3I" : "X3F");
+                        ((imageFileInfo.FileType == EmFileType.FOVi) ? "X3I" : "X3F");
                     if (File.Exists(tempFile))
                     {
                         File.Delete(tempFile);
@@ -278,7 +284,7 @@ namespace LanveNor.Main.MainProcess
                     retCode = fileIo2.readFileInfo(tempFile, fileInfo2);
                     // RETURN_ERROR_CODE_SPPA_NOT_EXIST is expected here because the copy has no
                     // section yet, so it is allowed through to the creation step.
-                    if (retCode != EmReturn.RETURN_SUCCESS && retCode != EmReturn.RETURN_ERROR_CODE_SPPA_NOT_EXIST)
+                    if (retCode != EmReturn.OK && retCode != EmReturn.NOT_EXIST)
                     {
                         LanveNorUtility.Log("readFileInfo file:" + imageFileInfo.FileName +
                             " failed retCode:" + retCode.ToString(), false);
@@ -286,14 +292,14 @@ namespace LanveNor.Main.MainProcess
                     else
                     {
                         retCode = createSppaSection1st(ref fileInfo2);
-                        if (retCode != EmReturn.RETURN_SUCCESS)
+                        if (retCode != EmReturn.OK)
                         {
                             LanveNorUtility.Log("createSppaSection1st:" + imageFileInfo.FileName +
                                 " failed retCode:" + retCode.ToString(), false);
                         }
                         else if (!LanveNorUtility.changeTempToBase(fileInfo2.FileName, imageFileInfo.FileName))
                         {
-                            retCode = EmReturn.RETURN_ERROR_GENERAL;
+                            retCode = EmReturn.NG;
                         }
                         else
                         {
@@ -302,7 +308,7 @@ namespace LanveNor.Main.MainProcess
                             // it.
                             ImageFileInfo tmpFileInfo = new ImageFileInfo();
                             retCode = fileIo2.readFileInfo(imageFileInfo.FileName, tmpFileInfo);
-                            if (retCode != EmReturn.RETURN_SUCCESS)
+                            if (retCode != EmReturn.OK)
                             {
                                 LanveNorUtility.Log("readFileInfo file:" + imageFileInfo.FileName +
                                     " failed retCode:" + retCode.ToString(), false);
@@ -315,7 +321,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     // On any failure the copy is deleted so the next retry starts from a fresh
                     // copy of the unchanged original.
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                    if (retCode != EmReturn.OK)
                     {
                         if (File.Exists(tempFile))
                         {
@@ -325,7 +331,7 @@ namespace LanveNor.Main.MainProcess
                 }
                 // This step also runs when the section already existed, writing only the requested
                 // group.
-                if (retCode == EmReturn.RETURN_SUCCESS && eNum != E_SPPA_SELECT_GROUP.ESPPA_SET_NONE)
+                if (retCode == EmReturn.OK && eNum != E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG)
                 {
                     retCode = setSppaLastSectionMain(imageFileInfo, eNum, eMode);
                 }
@@ -333,7 +339,7 @@ namespace LanveNor.Main.MainProcess
             catch (Exception excep)
             {
                 LanveNorUtility.Log("--Exception--:" + excep.Message, false);
-                retCode = EmReturn.RETURN_ERROR_GENERAL;
+                retCode = EmReturn.NG;
             }
             return retCode;
         }
@@ -371,7 +377,7 @@ namespace LanveNor.Main.MainProcess
         {
             // Starts as "no matched section" so a path that never assigns retCode is not reported
             // as success.
-            EmReturn retCode = EmReturn.RETURN_ERROR_CODE_SPPA_NO_MATCHED_SECTION;
+            EmReturn retCode = EmReturn.NOT_EXIST;
             FileIOSPP fileIOSPP = new FileIOSPP();
             FileIOReadWrite fileRead = new FileIOReadWrite();
             FileIOManager fileManager = new FileIOManager();
@@ -381,7 +387,7 @@ namespace LanveNor.Main.MainProcess
             {
                 LanveNorUtility.Log("before openUpdate", false);
                 retCode = fileRead.openUpdate(imageFileInfo.FileName);
-                if (retCode != EmReturn.RETURN_SUCCESS)
+                if (retCode != EmReturn.OK)
                 {
                     LanveNorUtility.Log("fileRead.openUpdate file:" + imageFileInfo.FileName +
                         " failed retCode:" + retCode.ToString(), false);
@@ -389,7 +395,7 @@ namespace LanveNor.Main.MainProcess
                 }
 
                 retCode = fileIOSPP.writeBrirerelSection(fileRead, imageFileInfo);
-                if (retCode != EmReturn.RETURN_SUCCESS)
+                if (retCode != EmReturn.OK)
                 {
                     LanveNorUtility.Log("fileIOSPP.writeBrirerelSection failed retCode:" +
                         retCode.ToString(), false);
@@ -404,7 +410,7 @@ namespace LanveNor.Main.MainProcess
                 // The reread is needed because the later group writes locate the section through
                 // the directory, which only lists it after the rewrite.
                 retCode = fileManager.readFileInfo(imageFileInfo.FileName, fileInfo2);
-                if (retCode != EmReturn.RETURN_SUCCESS)
+                if (retCode != EmReturn.OK)
                 {
                     LanveNorUtility.Log("readFileInfo file:" + imageFileInfo.FileName +
                         " failed retCode:" + retCode.ToString(), false);
@@ -435,28 +441,28 @@ namespace LanveNor.Main.MainProcess
                     // The last section has to be set before the parameters are built and written,
                     // so the header update targets this group and mode.
                     retCode = setSppaLastSectionMain(imageFileInfo, (E_SPPA_SELECT_GROUP)group,
-                        EProcessMode.EProcessModeColor);
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                        EProcessMode.E_PROCESS_MODE_COLOR);
+                    if (retCode != EmReturn.OK)
                     {
                         LanveNorUtility.Log("setSppaLastSectionMain Group:" + group.ToString() +
                             ") ProcessMode:COLOR failed retCode:" + retCode.ToString(), false);
                         return retCode;
                     }
-                    classAdPara.eProcessMode = EProcessMode.EProcessModeColor;
+                    classAdPara.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
                     SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(
                         ref imageFileInfo, classAdPara, ref writeIfdData, m_fileIoManager);
                     LanveNorUtility.Log("before openUpdate", false);
                     // Each header update opens the file again and closes it afterwards, so only
                     // one handle is open at a time.
                     retCode = fileRead.openUpdate(imageFileInfo.FileName);
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                    if (retCode != EmReturn.OK)
                     {
                         LanveNorUtility.Log("fileRead.openUpdate for COLOR file:" + imageFileInfo.FileName +
                             " failed retCode:" + retCode.ToString(), false);
                         return retCode;
                     }
-                    retCode = fileIOHeaderExt.update(fileRead, imageFileInfo, writeIfdData, EProcessMode.EProcessModeColor);
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                    retCode = fileIOHeaderExt.update(fileRead, imageFileInfo, writeIfdData, EProcessMode.E_PROCESS_MODE_COLOR);
+                    if (retCode != EmReturn.OK)
                     {
                         LanveNorUtility.Log("ext.update for COLOR file:" + imageFileInfo.FileName +
                             " ProcessMode:COLOR failed retCode:" + retCode.ToString(), false);
@@ -470,26 +476,26 @@ namespace LanveNor.Main.MainProcess
                     writeIfdData = null;
                     writeIfdData = new Ifd();
                     retCode = setSppaLastSectionMain(imageFileInfo, (E_SPPA_SELECT_GROUP)group,
-                        EProcessMode.EProcessModeMono);
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                        EProcessMode.E_PROCESS_MODE_MONO);
+                    if (retCode != EmReturn.OK)
                     {
                         LanveNorUtility.Log("setSppaLastSectionMain Group:" + group.ToString() +
                             ") ProcessMode:MONO failed retCode:" + retCode.ToString(), false);
                         return retCode;
                     }
-                    classAdPara.eProcessMode = EProcessMode.EProcessModeMono;
+                    classAdPara.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
                     SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(
                         ref imageFileInfo, classAdPara, ref writeIfdData, m_fileIoManager);
                     LanveNorUtility.Log("before openUpdate", false);
                     retCode = fileRead.openUpdate(imageFileInfo.FileName);
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                    if (retCode != EmReturn.OK)
                     {
                         LanveNorUtility.Log("fileRead.openUpdate for MONO file:" + imageFileInfo.FileName +
                             " failed retCode:" + retCode.ToString(), false);
                         return retCode;
                     }
-                    retCode = fileIOHeaderExt.update(fileRead, imageFileInfo, writeIfdData, EProcessMode.EProcessModeMono);
-                    if (retCode != EmReturn.RETURN_SUCCESS)
+                    retCode = fileIOHeaderExt.update(fileRead, imageFileInfo, writeIfdData, EProcessMode.E_PROCESS_MODE_MONO);
+                    if (retCode != EmReturn.OK)
                     {
                         LanveNorUtility.Log("ext.update for MONO file:" + imageFileInfo.FileName +
                             " ProcessMode:COLOR failed retCode:" + retCode.ToString(), false);
@@ -532,7 +538,7 @@ namespace LanveNor.Main.MainProcess
             {
                 string strCamFWVersion = null;
                 // X3Iは取得方法が特殊(x3fDataList[0]から参照)の為分ける/ X3I acquisition method is special (refer to x3fDataList[0])
-                if (imageFileInfo.FileType == EmFileType.EmFileTypeX3I)
+                if (imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     checkX3FFileVersion(imageFileInfo.x3fDataList[0],
                                     ref str_c1frmae,

@@ -33,13 +33,13 @@ namespace LanveNor.Main.MainProcess
             // not from BatchParam. Every item missing from updataAdjust, and every item this
             // image's capability data rejects, keeps that baseline value. An empty list therefore
             // returns the baseline unchanged.
-            m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.AUTOTONEMODE, 0, "", IfParamTemp, ref createParameter);
+            m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.AUTO_MODE, 0, "", IfParamTemp, ref createParameter);
 
             foreach (var item in updataAdjust)
             {
                 switch (item)
                 {
-                    case EAdjustmentParameters.ExposureColor:
+                    case EAdjustmentParameters.E_FID_srExposureColor:
                         // A step count of zero means the image does not support this adjustment,
                         // so the batch value is not copied. The same test gates every step-based
                         // item below.
@@ -48,43 +48,43 @@ namespace LanveNor.Main.MainProcess
                             createParameter.srExposureColor = BatchParam.srExposureColor;
                         }
                         break;
-                    case EAdjustmentParameters.ContrastColor:
+                    case EAdjustmentParameters.E_FID_srContrastColor:
                         if (clsDllCapability.srContrastColorStep.slNum != 0)
                         {
                             createParameter.srContrastColor = BatchParam.srContrastColor;
                         }
                         break;
-                    case EAdjustmentParameters.ShadowColor:
+                    case EAdjustmentParameters.E_FID_srShadowColor:
                         if (clsDllCapability.srShadowColorStep.slNum != 0)
                         {
                             createParameter.srShadowColor = BatchParam.srShadowColor;
                         }
                         break;
-                    case EAdjustmentParameters.SaturationColor:
+                    case EAdjustmentParameters.E_FID_srSaturationColor:
                         if (clsDllCapability.srSaturationColorStep.slNum != 0)
                         {
                             createParameter.srSaturationColor = BatchParam.srSaturationColor;
                         }
                         break;
-                    case EAdjustmentParameters.SharpnessColor:
+                    case EAdjustmentParameters.E_FID_srSharpnessColor:
                         if (clsDllCapability.srSharpnessColorStep.slNum != 0)
                         {
                             createParameter.srSharpnessColor = BatchParam.srSharpnessColor;
                         }
                         break;
-                    case EAdjustmentParameters.HighlightColor:
+                    case EAdjustmentParameters.E_FID_srHighlightColor:
                         if (clsDllCapability.srHighlightColorStep.slNum != 0)
                         {
                             createParameter.srHighlightColor = BatchParam.srHighlightColor;
                         }
                         break;
-                    case EAdjustmentParameters.X3FillLightColor:
+                    case EAdjustmentParameters.E_FID_srX3FillLightColor:
                         if (clsDllCapability.srX3FillLightColorStep.slNum != 0)
                         {
                             createParameter.srX3FillLightColor = BatchParam.srX3FillLightColor;
                         }
                         break;
-                    case EAdjustmentParameters.ColorHPCorrectionSwitch:
+                    case EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch:
                         // For switch items, a false capability flag means the switch keeps its
                         // baseline state.
                         if (clsDllCapability.bColorHPCorrectionSwitch)
@@ -92,20 +92,20 @@ namespace LanveNor.Main.MainProcess
                             createParameter.bColorHPCorrectionSwitch = BatchParam.bColorHPCorrectionSwitch;
                         }
                         break;
-                    case EAdjustmentParameters.GCRemovalColor:
+                    case EAdjustmentParameters.E_FID_usGCRemovalColor:
                         // A zero maximum marks the item as unsupported for this image.
                         if (clsDllCapability.usGCRemovalColorMax != 0)
                         {
                             createParameter.usGCRemovalColor = BatchParam.usGCRemovalColor;
                         }
                         break;
-                    case EAdjustmentParameters.HighlightCorrection:
+                    case EAdjustmentParameters.E_FID_srHighlightCorrection:
                         if (clsDllCapability.srHighlightCorrectionStep.slNum != 0)
                         {
                             createParameter.srHighlightCorrection = BatchParam.srHighlightCorrection;
                         }
                         break;
-                    case EAdjustmentParameters.WhiteBalancePreset:
+                    case EAdjustmentParameters.E_FID_eWhiteBalancePreset:
                         // Bit (n - 1) of usWhiteBalancePreset marks preset value n as supported.
                         // For example, preset value 3 is tested against bit 2 (mask 0x0004). If
                         // the bit is clear, the baseline preset from line 32 is kept.
@@ -118,12 +118,12 @@ namespace LanveNor.Main.MainProcess
                         // baseline preset, so the batch temperature is skipped. If the baseline
                         // preset is already Temperature, the batch temperature is applied even
                         // though the requested preset was rejected.
-                        if (EWhiteBalancePreset.Temperature == createParameter.eWhiteBalancePreset)
+                        if (EWhiteBalancePreset.E_WB_COLOR_TEMP == createParameter.eWhiteBalancePreset)
                         {
                             createParameter.srWhiteBalanceTemperature = BatchParam.srWhiteBalanceTemperature;
                         }
                         break;
-                    case EAdjustmentParameters.ColorMode:
+                    case EAdjustmentParameters.E_FID_eColorMode:
                         // Two conditions must both hold: the capability bit (n - 1) is set for the
                         // requested mode, and the image's own process version falls in the range
                         // accepted by checkColorModeProcessVersion. The version is read from the
@@ -133,7 +133,7 @@ namespace LanveNor.Main.MainProcess
                             createParameter.eColorMode = BatchParam.eColorMode;
                         }
                         break;
-                    case EAdjustmentParameters.ColorAdjust:
+                    case EAdjustmentParameters.E_FID_usColorAdjustRed:
                         // Red, green and blue are gated one by one. A channel whose maximum is
                         // zero keeps its baseline value while the others change.
                         if (clsDllCapability.usColorAdjustRedMax != 0)
@@ -149,13 +149,13 @@ namespace LanveNor.Main.MainProcess
                             createParameter.usColorAdjustBlue = BatchParam.usColorAdjustBlue;
                         }
                         break;
-                    case EAdjustmentParameters.ChromaNoiseColor:
+                    case EAdjustmentParameters.E_FID_srChromaNoiseColor:
                         if (clsDllCapability.srChromaNoiseColorStep.slNum != 0)
                         {
                             // At process version VER400 and earlier, chroma noise is applied only
                             // when the image's ISO is 400 or more. Below ISO 400 the baseline
                             // value stays. Later versions take the batch value at any ISO.
-                            if (createParameter.eProcessVersion <= EProcessVersion.VER400)
+                            if (createParameter.eProcessVersion <= EProcessVersion.E_PROCESS_4000)
                             {
                                 if (createParameter.ulIsoSpeed >= 400)
                                 {
@@ -168,12 +168,12 @@ namespace LanveNor.Main.MainProcess
                             }
                         }
                         break;
-                    case EAdjustmentParameters.LumaNoiseColor:
+                    case EAdjustmentParameters.E_FID_srLumaNoiseColor:
                         if (clsDllCapability.srLumaNoiseColorStep.slNum != 0)
                         {
                             // Same ISO 400 rule as chroma noise: at VER400 and earlier, luma noise
                             // is copied only for ISO 400 or above.
-                            if (createParameter.eProcessVersion <= EProcessVersion.VER400)
+                            if (createParameter.eProcessVersion <= EProcessVersion.E_PROCESS_4000)
                             {
                                 if (createParameter.ulIsoSpeed >= 400)
                                 {
@@ -186,25 +186,25 @@ namespace LanveNor.Main.MainProcess
                             }
                         }
                         break;
-                    case EAdjustmentParameters.BandingNoiseColor:
+                    case EAdjustmentParameters.E_FID_srBandingNoiseColor:
                         if (clsDllCapability.srBandingNoiseColorStep.slNum != 0)
                         {
                             createParameter.srBandingNoiseColor = BatchParam.srBandingNoiseColor;
                         }
                         break;
-                    case EAdjustmentParameters.ResidualColor:
+                    case EAdjustmentParameters.E_FID_srResidualColor:
                         if (clsDllCapability.srResidualColorStep.slNum != 0)
                         {
                             createParameter.srResidualColor = BatchParam.srResidualColor;
                         }
                         break;
-                    case EAdjustmentParameters.ColorAberrationSwitch:
+                    case EAdjustmentParameters.E_FID_eColorAberrationSwitch:
                         // A usColorAberrationSwitch of zero means no aberration setting at all, so
                         // the switch, profile amount and red/blue amounts are all skipped
                         // together.
                         if (clsDllCapability.usColorAberrationSwitch != 0)
                         {
-                            if (BatchParam.eColorAberrationSwitch == EColorAberrationSwitch.CYALens)
+                            if (BatchParam.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_MANUAL)
                             {
                                 // Bit 0x0001 must be set before the CYALens mode is taken.
                                 if ((clsDllCapability.usColorAberrationSwitch & 0x0001) > 0)
@@ -212,7 +212,7 @@ namespace LanveNor.Main.MainProcess
                                     createParameter.eColorAberrationSwitch = BatchParam.eColorAberrationSwitch;
                                 }
                             }
-                            else if (BatchParam.eColorAberrationSwitch == EColorAberrationSwitch.LensProfile)
+                            else if (BatchParam.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_PROFILE)
                             {
                                 // LensProfile needs both bit 0x0002 and a lens profile present for
                                 // this file. Without either, the baseline switch stays.
@@ -250,7 +250,7 @@ namespace LanveNor.Main.MainProcess
                             }
                         }
                         break;
-                    case EAdjustmentParameters.Defringe:
+                    case EAdjustmentParameters.E_FID_eDefringeSwitch:
                         // The defringe switch and each hue, fuzziness and range value are gated
                         // separately. A sub-value can be copied while the switch keeps its
                         // baseline value, and the reverse.
@@ -285,49 +285,49 @@ namespace LanveNor.Main.MainProcess
                             createParameter.srDefringeMagentaRange = BatchParam.srDefringeMagentaRange;
                         }
                         break;
-                    case EAdjustmentParameters.ExposureMonochrome:
+                    case EAdjustmentParameters.E_FID_srExposureMonochrome:
                         if (clsDllCapability.srExposureMonochromeStep.slNum != 0)
                         {
                             createParameter.srExposureMonochrome = BatchParam.srExposureMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.ContrastMonochrome:
+                    case EAdjustmentParameters.E_FID_srContrastMonochrome:
                         if (clsDllCapability.srContrastMonochromeStep.slNum != 0)
                         {
                             createParameter.srContrastMonochrome = BatchParam.srContrastMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.ShadowMonochrome:
+                    case EAdjustmentParameters.E_FID_srShadowMonochrome:
                         if (clsDllCapability.srShadowMonochromeStep.slNum != 0)
                         {
                             createParameter.srShadowMonochrome = BatchParam.srShadowMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.SharpnessMonochrome:
+                    case EAdjustmentParameters.E_FID_srSharpnessMonochrome:
                         if (clsDllCapability.srSharpnessMonochromeStep.slNum != 0)
                         {
                             createParameter.srSharpnessMonochrome = BatchParam.srSharpnessMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.HighlightMonochrome:
+                    case EAdjustmentParameters.E_FID_srHighlightMonochrome:
                         if (clsDllCapability.srHighlightMonochromeStep.slNum != 0)
                         {
                             createParameter.srHighlightMonochrome = BatchParam.srHighlightMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.X3FillLightMonochrome:
+                    case EAdjustmentParameters.E_FID_srX3FillLightMonochrome:
                         if (clsDllCapability.srX3FillLightMonochromeStep.slNum != 0)
                         {
                             createParameter.srX3FillLightMonochrome = BatchParam.srX3FillLightMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.MonochromeHPCorrectionSwitch:
+                    case EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch:
                         if (clsDllCapability.bMonochromeHPCorrectionSwitch)
                         {
                             createParameter.bMonochromeHPCorrectionSwitch = BatchParam.bMonochromeHPCorrectionSwitch;
                         }
                         break;
-                    case EAdjustmentParameters.ColorMixing:
+                    case EAdjustmentParameters.E_FID_usColorMixingRed:
                         // Each mixing channel is gated by its own maximum, so a partial update is
                         // possible.
                         if (clsDllCapability.usColorMixingRedMax != 0)
@@ -343,61 +343,61 @@ namespace LanveNor.Main.MainProcess
                             createParameter.usColorMixingBlue = BatchParam.usColorMixingBlue;
                         }
                         break;
-                    case EAdjustmentParameters.FilmGrainSwitch:
+                    case EAdjustmentParameters.E_FID_bFilmGrainSwitch:
                         if (clsDllCapability.bFilmGrainSwitch)
                         {
                             createParameter.bFilmGrainSwitch = BatchParam.bFilmGrainSwitch;
                         }
                         break;
-                    case EAdjustmentParameters.FilmGrainSize:
+                    case EAdjustmentParameters.E_FID_srFilmGrainSize:
                         if (clsDllCapability.srFilmGrainSizeStep.slNum != 0)
                         {
                             createParameter.srFilmGrainSize = BatchParam.srFilmGrainSize;
                         }
                         break;
-                    case EAdjustmentParameters.FilmGrainRoughness:
+                    case EAdjustmentParameters.E_FID_srFilmGrainRoughness:
                         if (clsDllCapability.srFilmGrainRoughnessStep.slNum != 0)
                         {
                             createParameter.srFilmGrainRoughness = BatchParam.srFilmGrainRoughness;
                         }
                         break;
-                    case EAdjustmentParameters.LumaNoiseMonochrome:
+                    case EAdjustmentParameters.E_FID_srLumaNoiseMonochrome:
                         if (clsDllCapability.srLumaNoiseMonochromeStep.slNum != 0)
                         {
                             createParameter.srLumaNoiseMonochrome = BatchParam.srLumaNoiseMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.BandingNoiseMonochrome:
+                    case EAdjustmentParameters.E_FID_srBandingNoiseMonochrome:
                         if (clsDllCapability.srBandingNoiseMonochromeStep.slNum != 0)
                         {
                             createParameter.srBandingNoiseMonochrome = BatchParam.srBandingNoiseMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.ResidualMonochrome:
+                    case EAdjustmentParameters.E_FID_srResidualMonochrome:
                         if (clsDllCapability.srResidualMonochromeStep.slNum != 0)
                         {
                             createParameter.srResidualMonochrome = BatchParam.srResidualMonochrome;
                         }
                         break;
-                    case EAdjustmentParameters.VignettingEffectSwitch:
+                    case EAdjustmentParameters.E_FID_bVignettingEffectSwitch:
                         if (clsDllCapability.bVignettingEffectSwitch)
                         {
                             createParameter.bVignettingEffectSwitch = BatchParam.bVignettingEffectSwitch;
                         }
                         break;
-                    case EAdjustmentParameters.VignettingEffectAmount:
+                    case EAdjustmentParameters.E_FID_srVignettingEffectAmount:
                         if (clsDllCapability.srVignettingEffectAmountStep.slNum != 0)
                         {
                             createParameter.srVignettingEffectAmount = BatchParam.srVignettingEffectAmount;
                         }
                         break;
-                    case EAdjustmentParameters.VignettingEffectMidpoint:
+                    case EAdjustmentParameters.E_FID_srVignettingEffectMidpoint:
                         if (clsDllCapability.srVignettingEffectMidpointStep.slNum != 0)
                         {
                             createParameter.srVignettingEffectMidpoint = BatchParam.srVignettingEffectMidpoint;
                         }
                         break;
-                    case EAdjustmentParameters.MonochromeTone:
+                    case EAdjustmentParameters.E_FID_usMonochromeToneRed:
                         // Each tone channel is gated by its own maximum. Channels with a zero
                         // maximum keep the baseline value.
                         if (clsDllCapability.usMonochromeToneRedMax != 0)
@@ -413,7 +413,7 @@ namespace LanveNor.Main.MainProcess
                             createParameter.usMonochromeToneBlue = BatchParam.usMonochromeToneBlue;
                         }
                         break;
-                    case EAdjustmentParameters.TrimmingMode:
+                    case EAdjustmentParameters.E_FID_usTrimmingLeft:
                         if (clsDllCapability.usTrimmingMode != 0)
                         {
                             // The crop is recomputed only when the aspect ratio is below AR_SIZE
@@ -465,7 +465,7 @@ namespace LanveNor.Main.MainProcess
         {
             // The range is half-open: VER200 passes and DORTANEX6 fails, and so does every version
             // at or above DORTANEX6.
-            if ((value >= EProcessVersion.VER200) && (value < EProcessVersion.DORTANEX6))
+            if ((value >= EProcessVersion.E_PROCESS_2000) && (value < EProcessVersion.E_PROCESS_FFFE))
             {
                 return true;
             }
@@ -528,8 +528,8 @@ namespace LanveNor.Main.MainProcess
                 {
                     // X3F and X3I_x files use a fixed size and never read cpInputImage, so the
                     // pointer may be Zero for them.
-                    if (EmFileType.X3F == fileInfo.FileType ||
-                        EmFileType.X3I_x == fileInfo.FileType)
+                    if (EmFileType.FOVb == fileInfo.FileType ||
+                        EmFileType.FOVi == fileInfo.FileType)
                     {
                         bytePixceleSize = X3F_PIXCEL_BYTE_SIZE;
                     }
@@ -869,7 +869,7 @@ namespace LanveNor.Main.MainProcess
             // This overload has no auto-adjust output, so a local null is passed. Any result
             // written into prm for it never reaches the caller.
             ClassAdjustmentParameters clsAutoAdjustmentParameters = null;
-            return this.getEditImageMain(eRpEventId, clsAdjustmentParameters, fileInfo, progressBarCallBack, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, EmFilterMode.NONE, ref clsAutoAdjustmentParameters, oRevForm);
+            return this.getEditImageMain(eRpEventId, clsAdjustmentParameters, fileInfo, progressBarCallBack, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, EmFilterMode.NON_MODE, ref clsAutoAdjustmentParameters, oRevForm);
         }
 
         /// <summary>
@@ -928,10 +928,10 @@ namespace LanveNor.Main.MainProcess
                                 ushort usPositionY)
         {
             ClassAdjustmentParameters outParam = null;
-            // Picker requests always use EmFilterMode.NONE. The adjusted parameters stay in the
+            // Picker requests always use EmFilterMode.NON_MODE. The adjusted parameters stay in the
             // local outParam and are not returned.
             return this.getEditImageWithPicker(clsAdjustmentParameters, fileInfo, progressBarCallBack, imageEditEndCallBack, cpInputImage,
-                                               cpLensInfo, rcInputImagePixel, EmFilterMode.NONE, ref outParam, eType, usPositionX, usPositionY);
+                                               cpLensInfo, rcInputImagePixel, EmFilterMode.NON_MODE, ref outParam, eType, usPositionX, usPositionY);
         }
 
         /// <summary>
@@ -995,8 +995,8 @@ namespace LanveNor.Main.MainProcess
                     // The flag is instance state, set on the calling thread before the task
                     // starts. A later request can overwrite it while an earlier task is still
                     // running.
-                    if (E_RPEventID.SaveBMPImage == eRpEventId &&   // ファイル保存処理
-                        EmFileType.X3I_x == fileInfo.FileType)
+                    if (E_RPEventID.E_RP_EVENT_SAVE == eRpEventId &&   // ファイル保存処理
+                        EmFileType.FOVi == fileInfo.FileType)
                     {
                         isX3IPrint = true;
                     }
@@ -1020,7 +1020,7 @@ namespace LanveNor.Main.MainProcess
                     prm.RevForm = oRevForm;
 
                     // 要求イベントに対してプロセスが実行中かチェック
-                    if (EReturnStatus.SUCCESS != this.getRequestProcessExecute(eRpEventId, prm))
+                    if (EReturnStatus.E_RTS_NORMAL != this.getRequestProcessExecute(eRpEventId, prm))
                     { 
                         // 実行中ならば終了する
                         return returnValue;

@@ -72,7 +72,7 @@ namespace LanveNor.Main.MainProcess
                     ImgEditPram.cpLensInfo = cpLensInfo;
                     ImgEditPram.rcInputImagePixel = rcInputImagePixel;
                     ImgEditPram.clsAutoAdjustmentParameters = clsAutoAdjustmentParameters;
-                    ImgEditPram.filterMode = EmFilterMode.IMAGE_CREATE_MODE;//この機能はキャンセルされることがないので、どのモードで渡してもOK 2012.12.11 Menu-Copy MY2
+                    ImgEditPram.filterMode = EmFilterMode.NON_MODE;//この機能はキャンセルされることがないので、どのモードで渡してもOK 2012.12.11 Menu-Copy MY2
                     ImgEditPram.RevForm = oRevForm;
 
                     // Unlike the picker and retry paths, this edit runs synchronously on the
@@ -238,7 +238,7 @@ namespace LanveNor.Main.MainProcess
 
                     // When the request check does not answer OK, the method returns 0 without
                     // starting a task, so the caller cannot tell this case from a started edit.
-                    if (getRequestProcessExecute(E_RPEventID.eREEventID_TYPE_CHECK, ImgEditPram) != EReturnStatus.eREReturnCode_OK) return nReturn;
+                    if (getRequestProcessExecute(E_RPEventID.E_RP_EVENT_PICKER, ImgEditPram) != EReturnStatus.E_RTS_NORMAL) return nReturn;
                 
                     LanveNorUtility.Log("***RunFuncImageThread***");
                     // Runs on the thread pool. Completion and progress are reported only through
@@ -524,7 +524,7 @@ namespace LanveNor.Main.MainProcess
                     }
                 }
             }
-			if ((EmFileType.RAW_FILE == fileInfo.FileType))
+			if ((EmFileType.FOVb == fileInfo.FileType))
 			{
 				rawImageInfo = new RawImageInfo();
 				string sLensDatabasePath = getLensDBPath();
@@ -752,15 +752,15 @@ namespace LanveNor.Main.MainProcess
             iPreviewOrientation = 0;
             imageFileInfo.getTagValue( EmTagID.TAGID_ORIENTATION, ref iPreviewOrientation );
 
-            if ((EmFileType.RAW_FILE == imageFileInfo.FileType) || (EmFileType.JPEG_FILE == imageFileInfo.FileType)
-                || ((EmFileType.TIFF_FILE == imageFileInfo.FileType) && (0 != iPreviewOrientation)))
+            if ((EmFileType.FOVb == imageFileInfo.FileType) || (EmFileType.JPEG == imageFileInfo.FileType)
+                || ((EmFileType.TIFF == imageFileInfo.FileType) && (0 != iPreviewOrientation)))
             {
 
-                if (EmFileType.RAW_FILE == imageFileInfo.FileType || EmFileType.JPEG_FILE == imageFileInfo.FileType)
+                if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.JPEG == imageFileInfo.FileType)
                 {
                     // RAW and JPEG use the preview-orientation tag, which holds degrees. Any value
                     // other than 0, 90, 180 or 270 falls back to no rotation.
-                    if (EmReturn.RETURN_NORMAL == imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION_PREVIEW, ref iOrientation))
+                    if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION_PREVIEW, ref iOrientation))
                     {
 
                         // TAGID_ORIENTATION(0x0112(16進), 10進で274) & TAGID_ORIENTATION_PREVIEW(0x01000002(16進), 10進で16777218)
@@ -768,19 +768,19 @@ namespace LanveNor.Main.MainProcess
                         switch (iOrientation)
                         {
                             case 0:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_0;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                                 break;
                             case 90:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_90;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CW;
                                 break;
                             case 180:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_180;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_180;
                                 break;
                             case 270:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_270;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW;
                                 break;
                             default:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_0;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                                 break;
                         }
                         clsAdjustmentParameters.ulFieldPresents0 |= (uint)eAdjField.eAdjField_Rotate;
@@ -798,35 +798,35 @@ namespace LanveNor.Main.MainProcess
                     {
                         // なし
                         case 1:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_0;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                             break;
                         // 反時計回り90
                         case 6:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_90;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CW;
                             break;
                         // 反時計回り180
                         case 3:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_180;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_180;
                             break;
                         // 反時計回り270
                         case 8:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_270;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW;
                             break;
                         // 水平
                         case 2:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Hor;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0_MIRROR;
                             break;
                         // 垂直
                         case 7:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Ver;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CW_MIRROR;
                             break;
                         // 斜め
                         case 4:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Hv;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_180_MIRROR;
                             break;
                         // 転置
                         case 5:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Transpose;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW_MIRROR;
                             break;
                     }
                     clsAdjustmentParameters.ulFieldPresents0 |= (uint)eAdjField.eAdjField_Rotate;
@@ -881,7 +881,7 @@ namespace LanveNor.Main.MainProcess
             catch (Exception e)
             {
                 LanveNorUtility.Log("Exception occurred msg:" + e.Message);
-                LanveNorException x = new LanveNorException(E_ErrMsgID.eMsgID_N_16, E_ErrMsgID.eMsgID_N_16.ToString(), e);
+                LanveNorException x = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_17, E_ErrMsgID.E_ERRMSG_C_17.ToString(), e);
                 logOut(ERROR_CODE_C_17);
                 throw x;
             }

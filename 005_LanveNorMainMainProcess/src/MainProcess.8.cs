@@ -114,7 +114,7 @@ namespace LanveNor.Main.MainProcess
             catch (Exception ex)
             {
                 LanveNorUtility.Log("Exception occurred msg:" + ex.Message, false);
-                LanveNorException spex = new LanveNorException(E_ErrMsgID.E_146_2, E_ErrMsgID.E_146_2.ToString(), ex);
+                LanveNorException spex = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_17, E_ErrMsgID.E_ERRMSG_C_17.ToString(), ex);
                 // Any non-application exception is wrapped as E_146_2 after logging, so callers
                 // only ever see LanveNorException from this method.
                 logOut(ERROR_CODE_C_17);
@@ -185,7 +185,7 @@ namespace LanveNor.Main.MainProcess
                 // check of parameter existence 
                 if (null == param)
                 {
-                    returnStatus = (int)EIFReturnCode.ERROR_INVALID_PARAM_FUNC;
+                    returnStatus = (int)EIFReturnCode.Invalid_Parameter;
                 }
                 else
                 {
@@ -197,7 +197,7 @@ namespace LanveNor.Main.MainProcess
                     clsAdjustmentParameters = param.clsAdjustmentParameters;
 
                     // deployment of X3F file imformation.
-                    if (fileInfo.FileType == EmFileType.EM_FILE_TYPE_LL)
+                    if (fileInfo.FileType == EmFileType.FOVi)
                     {
                         // For LL files the version information comes from the first entry of
                         // x3fDataList, so that list must not be empty.
@@ -226,16 +226,15 @@ namespace LanveNor.Main.MainProcess
                             && lastDllCapabilityData.ulProcessVersion >= 0x0003000000000000UL
                             && lastDllCapabilityData.ulProcessVersion < 0xFFFE000000000000UL)
                         {
-                            finalizeEditImageMain(lastDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_NON);
+                            finalizeEditImageMain(lastDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                         }
                         // The DLL memory is freed under the newly selected capability data, while
                         // still tagged with the old window ID, before that ID is replaced below.
-                        finalizeEditImageMain(newDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL);
+                        finalizeEditImageMain(newDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_ALL);
 
                         // Marking the luminance mode and window update flag here makes the preset
                         // branch below force automatic adjustment for the new window.
-                        SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_LUMINANCE_MODE
-                                                                                        | EAdjustmentParameters.E_WINDOW_UPDATE_FLAG);
+                        SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace);
 
                         // This is updated only after both finalize calls, because they use the old
                         // ID.
@@ -250,14 +249,13 @@ namespace LanveNor.Main.MainProcess
                             || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE
                             || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
                         {
-                            SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_LUMINANCE_MODE
-                                                                                        | EAdjustmentParameters.E_WINDOW_UPDATE_FLAG);
+                            SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace);
                         }
                     }
 
 
                     // Judge OP or SG of Luminance mode 
-                    if (fileInfo.FileType == EmFileType.EM_FILE_TYPE_LL)
+                    if (fileInfo.FileType == EmFileType.FOVi)
                     {
                         clsAdjustmentParameters.eColorSpace = getColorSpacePhoto(fileInfo.x3fDataList[0], clsAdjustmentParameters);
                     }
@@ -280,7 +278,7 @@ namespace LanveNor.Main.MainProcess
                         LanveNorUtility.LogDebug("+++MakeInputImage Start");
                         // A RAPTOR file passed in fileInfoX3F takes priority as the input source
                         // over param.fileInfo.
-                        if (null != fileInfoX3F && fileInfoX3F.FileType == EmFileType.EM_FILE_TYPE_RAPTOR)
+                        if (null != fileInfoX3F && fileInfoX3F.FileType == EmFileType.FOVb)
                         {
                             getInputImage(fileInfoX3F, clsAdjustmentParameters.usWindowID,
                                            out pInputImage,
@@ -316,14 +314,14 @@ namespace LanveNor.Main.MainProcess
                         }
 
                         // decide not to copy pLensInfo from clsAdjustmentParameters in NormalRAW and LL file when pLensInfo is NULL.
-                        if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pLensInfo != IntPtr.Zero)) ||
-                            (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                        if ((fileInfo.FileType == EmFileType.FOVb && (pLensInfo != IntPtr.Zero)) ||
+                            (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                         {
                             clsAdjustmentParameters.pLensProfileData = pLensInfo; // data obtain according to the need - lense profile
                         }
                         // decide not to copy camfilepData from clsAdjustmentParameters in NormalRAW and LL file when camfilepData is NULL.
-                        if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pCamfileData != IntPtr.Zero)) ||
-                            (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                        if ((fileInfo.FileType == EmFileType.FOVb && (pCamfileData != IntPtr.Zero)) ||
+                            (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                         {
                             clsAdjustmentParameters.pCamfileData = pCamfileData;   // camera data obtain according to the need
                         }
@@ -331,8 +329,8 @@ namespace LanveNor.Main.MainProcess
                         // Automatic adjustment is chosen in this order: a default-all flag, then
                         // RAW or LL with no camera data, then the window-update preset. Saving the
                         // original turns it off last, so that rule wins.
-                        bool camparamind = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_DEFALUT_ALL_PARAM);
-                        if (fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW || fileInfo.FileType == EmFileType.EM_FILE_TYPE_LL)
+                        bool camparamind = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_usNumberOfFieldsCurrentMax);
+                        if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                         {
                             if (pCamfileData == IntPtr.Zero)
                             {
@@ -341,8 +339,7 @@ namespace LanveNor.Main.MainProcess
                             }
                         }
                          // setting preset parameter        
-                        if (SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_LUMINANCE_MODE
-                                                                                        | EAdjustmentParameters.E_WINDOW_UPDATE_FLAG))
+                        if ((SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType) || SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace)))
                         {
                            
                                 camparamind = true;
@@ -366,14 +363,14 @@ namespace LanveNor.Main.MainProcess
                             }
 
                             // decide not to copy pLensInfo from clsAdjustmentParameters in NormalRAW and LL file when pLensInfo is NULL.
-                            if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pLensInfo != IntPtr.Zero)) ||
-                                (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                            if ((fileInfo.FileType == EmFileType.FOVb && (pLensInfo != IntPtr.Zero)) ||
+                                (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                             {
                                 clsAdjustmentParameters.pLensProfileData = pLensInfo; // data obtain according to the need - lense profile
                             }
                             // decide not to copy camfilepData from clsAdjustmentParameters in NormalRAW and LL file when camfilepData is NULL.
-                            if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pCamfileData != IntPtr.Zero)) ||
-                                (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                            if ((fileInfo.FileType == EmFileType.FOVb && (pCamfileData != IntPtr.Zero)) ||
+                                (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                             {
                                 clsAdjustmentParameters.pCamfileData = pCamfileData;   // camera data obtain according to the need
                             }
@@ -400,12 +397,12 @@ namespace LanveNor.Main.MainProcess
                             param.m_clsAutoAdjustmentParameters.initAutoParam();
 
                             // getting WB coefficients from auto FW
-                            if (EmFilterMode.MODE_OUTPUT == param.filterMode)
+                            if (EmFilterMode.AUTO_MODE == param.filterMode)
                             {
                                 // getting WB coefficients from auto FW
                                 param.m_clsAutoAdjustmentParameters.copyAutoParam(ref clsAdjustmentParameters);
                             }
-                            else if (EmFilterMode.MODE_PREVIEW_AUTO_SAVEORIGIAL == param.filterMode)
+                            else if (EmFilterMode.CUSTOM_MODE == param.filterMode)
                             {
                                 // PhotoPro main value of ImageProcessingManager is changed returnback.
                                 clsAdjustmentParameters.eWhiteBalancePreset = orgWBPreset;
@@ -437,7 +434,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         // On the reuse path, picker modes recompute adjustments from the picked
                         // point before the existing input is taken over.
-                        if (param.pickerMode != E_SELF_ADJ.NORMAL)
+                        if (param.pickerMode != E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR)
                         {
                             checkPointerOfAdjustParam(fileInfo, ref clsAdjustmentParameters, ref param);
                             returnStatus = getPickerAdjustParam(fileInfo, ref param, ref clsAdjustmentParameters);
@@ -539,13 +536,13 @@ namespace LanveNor.Main.MainProcess
                     }
                     // For CRN file type "exposure field" of "edit param" does not need to invoke ExposureIndecise. Becuase it is did in auto param.
                     if (fileInfoX3F != null
-                        && fileInfoX3F.FileType != EmFileType.EM_FILE_TYPE_RAPTOR)
+                        && fileInfoX3F.FileType != EmFileType.FOVb)
                     {
                         // Substitutes the value of stAdjustmentParameters.srExposure
                         int[] nPEXIF_ExposureBiasIndecise = new int[2];
                         // This override runs only for non-RAPTOR files, because RAPTOR exposure is
                         // already applied during auto parameter handling.
-                        if (fileInfoX3F.IfdInfo.getTagValue(EmTagID.EXIF_EXPOSUREBIASVALUE, out nPEXIF_ExposureBiasIndecise) == EmReturn.EM_RSUCCESS)
+                        if (fileInfoX3F.IfdInfo.getTagValue(EmTagID.EXIF_EXPOSUREBIASVALUE, out nPEXIF_ExposureBiasIndecise) == EmReturn.OK)
                         {
                             //Convert to APEX and change back to exposure.
                             double dApex = (double)nPEXIF_ExposureBiasIndecise[0] / nPEXIF_ExposureBiasIndecise[1];

@@ -71,7 +71,7 @@ namespace LanveNor.Main.MainProcess
                 // Null Value Assertion
                 if (param == null)
                 {
-                    ret = (int)EIFReturnCode.GUI_ERR_PARAM;
+                    ret = (int)EIFReturnCode.Invalid_Parameter;
                     goto Returns;
                 }
                 LanveNorUtility.Log("***GetLock***");
@@ -84,7 +84,7 @@ namespace LanveNor.Main.MainProcess
                 ImageAdjParam = param.clsAdjustmentParameters;
 
                 // 入力ファイルタイプ X3F
-                if (fileInfo.FileType == EmFileType.EM_X3F)
+                if (fileInfo.FileType == EmFileType.FOVi)
                 {
                     // X3F version data is read from the first frame, because the container itself
                     // carries no sensor or lens information here.
@@ -96,7 +96,7 @@ namespace LanveNor.Main.MainProcess
                 }
 
                 // for Guidedmode & developtype4,6
-                if (fileInfo.FileType == EmFileType.EM_NEXF && fileInfo.DataFormat == 0)
+                if (fileInfo.FileType == EmFileType.FOVb && fileInfo.DataFormat == 0)
                 {
                     m_mainProcess.getInputImageDataformat(fileInfo);
                 }
@@ -118,32 +118,32 @@ namespace LanveNor.Main.MainProcess
                     ClassDllCapabilityData lastDLLCapa = getCapabilityClassFromWindowID(m_usLastProcessedWindowID);
                     if (lastDLLCapa != null && lastDLLCapa.ulProcessVersion >= 0x0003000000000000 && lastDLLCapa.ulProcessVersion < 0xFFFE000000000000)
                     {
-                        finalizeEditImageMain(lastDLLCapa, false, m_usLastProcessedWindowID, E_FREE_DLL.essentialInternalBufferX3I);
+                        finalizeEditImageMain(lastDLLCapa, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                     }
-                    finalizeEditImageMain(dllCapaData, false, m_usLastProcessedWindowID, E_FREE_DLL.essentialInternalBuffer);
+                    finalizeEditImageMain(dllCapaData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
 
-                    SetAdjustmentParameters.SetFieldPresents(ImageAdjParam, (ulong)(EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_DATA | EAdjustmentParameters.ADJ_PRM_PRSN_COLOR_SPACE));
+                    SetAdjustmentParameters.SetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.SetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eColorSpace);
                     m_usLastProcessedWindowID = ImageAdjParam.usWindowID;
 
                     // The sensor model follows the data format of the file. Formats not listed
                     // here leave eSensorModel unchanged.
-                    if (fileInfo.FileType == EmFileType.EM_NEXF || fileInfo.FileType == EmFileType.EM_X3F)
+                    if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                     {
                         switch ((fileInfo.DataFormat))
                         {
                             case (uint)EFileBytes.FW_VER2_BIT8_COMPRESS:
                             case (uint)EFileBytes.FW_VER2_BIT12_COMPRESS:
-                                ImageAdjParam.eSensorModel = ESensorModel.ESensorModel_Quattro;
+                                ImageAdjParam.eSensorModel = ESensorModel.E_SENSOR_F23;
                                 break;
                             case (uint)EFileBytes.FW_VER2_BIT8_NONCOMPRESS:
                             case (uint)EFileBytes.FW_VER2_BIT12_NONCOMPRESS:
-                                ImageAdjParam.eSensorModel = ESensorModel.ESensorModel_Standard;
+                                ImageAdjParam.eSensorModel = ESensorModel.E_SENSOR_F20;
                                 break;
                             case (uint)EFileBytes.FW_VER3_BIT8_COMPRESS:
                             case (uint)EFileBytes.FW_VER3_BIT12_COMPRESS:
                             case (uint)EFileBytes.FW_VER3_BIT12_COMPRESS_DP2Q:
                             case (uint)EFileBytes.FW_VER3_BIT12_NONCOMPRESS_DP2Q:
-                                ImageAdjParam.eSensorModel = ESensorModel.ESensorModel_Quattro_Hs;
+                                ImageAdjParam.eSensorModel = ESensorModel.E_SENSOR_DP23;
                                 break;
                         }
                     }
@@ -152,12 +152,12 @@ namespace LanveNor.Main.MainProcess
                 {
                     if (ImageAdjParam.uiDevelopingDesignation == 0x06 || ImageAdjParam.uiDevelopingDesignation == 0x07 || ImageAdjParam.uiDevelopingDesignation == 0x04 || ImageAdjParam.uiDevelopingDesignation == 0x05)
                     {
-                        SetAdjustmentParameters.ReSetFieldPresents(ImageAdjParam, EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_DATA | EAdjustmentParameters.ADJ_PRM_PRSN_COLOR_SPACE);
+                        SetAdjustmentParameters.ReSetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.ReSetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eColorSpace);
                     }
                 }
 
                 // ColorSpace
-                if (fileInfo.FileType == EmFileType.EM_X3F)
+                if (fileInfo.FileType == EmFileType.FOVi)
                 {
                     ImageAdjParam.eColorSpace = getColorSpacePhoto(fileInfo.x3fDataList[0], ImageAdjParam);
                 }
@@ -186,7 +186,7 @@ namespace LanveNor.Main.MainProcess
                     float shutterSpeed = 0.0f;
                     int fcnt = 1;
 
-                    if (fileInfo.FileType == EmFileType.EM_X3F && !isEditPrint) // Xmergeを実施
+                    if (fileInfo.FileType == EmFileType.FOVi && !isEditPrint) // Xmergeを実施
                     {
                         ClassAdjustmentParameters imageAdjParam_0;
 
@@ -288,7 +288,7 @@ namespace LanveNor.Main.MainProcess
                                 // it returns IF_ERR_ALREADY_DONE, which means the engine has
                                 // finished the merge. Any other result, including 0, breaks out of
                                 // the loop.
-                                if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.IF_ERR_ALREADY_DONE))
+                                if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.Compose_Complete))
                                 {
                                     break;
                                 }
@@ -299,14 +299,14 @@ namespace LanveNor.Main.MainProcess
                         // After the merge loop, IF_ERR_ALREADY_DONE is the only accepted outcome.
                         // Everything else is mapped to a request-process error and skips straight
                         // to cleanup.
-                        if ((int)EIFReturnCode.IF_ERR_ALREADY_DONE != ret)
+                        if ((int)EIFReturnCode.Compose_Complete != ret)
                         {
                             ret = getReqProErrReturnStatus((EIFReturnCode)ret);
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                             goto Returns;
                         }
                     }
-                    else if (fileInfo.FileType != EmFileType.EM_X3F)
+                    else if (fileInfo.FileType != EmFileType.FOVi)
                     {
                         getInputImage(fileInfo, ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
 
@@ -330,13 +330,13 @@ namespace LanveNor.Main.MainProcess
                     //
                     // for Pegasus/Dragonfly RAW
                     //
-                    if (((fileInfo.FileType == EmFileType.EM_NEXF) && (cpLensInfoEx != IntPtr.Zero)) ||
-                        ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                    if (((fileInfo.FileType == EmFileType.FOVb) && (cpLensInfoEx != IntPtr.Zero)) ||
+                        ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                     {
                         ImageAdjParam.pLensProfileData = cpLensInfoEx;
                     }
-                    if (((fileInfo.FileType == EmFileType.EM_NEXF) && (workBuf != IntPtr.Zero)) ||
-                        ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                    if (((fileInfo.FileType == EmFileType.FOVb) && (workBuf != IntPtr.Zero)) ||
+                        ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                     {
                         ImageAdjParam.pCamfileData = workBuf;
                     }
@@ -345,27 +345,27 @@ namespace LanveNor.Main.MainProcess
                     // NEXF or X3F file has no camfile, or when image data or color space is
                     // flagged. For designations 4 and 5 the decision is then overridden: always
                     // for X3F, never for other types.
-                    bool flgAutoParam = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters,
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_SENSOR |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_CAMERA_MODEL |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_CAMERA_SERIAL_NUMBER |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_LENES |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_MODEL |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_SERIAL_NUMBER |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_ISO |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_CALENDAR |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_SHUTTER_SPEED |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_APERTURE |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_ORIENTATION |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_SIZE |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_EXPOSURE_MODE |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_FOCUS);
+                    bool flgAutoParam = (
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eSensorModel) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eProcessVersion) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urFocalLength) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_ulIsoSpeed) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urObjectDistance) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urShutterSpeed) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urFNumber) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageSize) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_srExposureCamera) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eFocus));
 
                     //
                     //  for Dragonfly RAW
                     //  when there is no CamFile, auto parameter analyze
                     //
-                    if (fileInfo.FileType == EmFileType.EM_NEXF || fileInfo.FileType == EmFileType.EM_X3F)
+                    if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                     {
                         if (workBuf == IntPtr.Zero)
                         {
@@ -374,9 +374,9 @@ namespace LanveNor.Main.MainProcess
                     }
 
 
-                    if (SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters,
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_DATA |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_COLOR_SPACE))
+                    if ((
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace)))
                     {
                         flgAutoParam = true;
                     }
@@ -385,7 +385,7 @@ namespace LanveNor.Main.MainProcess
                     // overrides all of them for designations 4 and 5.
                     if (ImageAdjParam.uiDevelopingDesignation == 0x04 || ImageAdjParam.uiDevelopingDesignation == 0x05)
                     {
-                        if (fileInfo.FileType == EmFileType.EM_X3F)
+                        if (fileInfo.FileType == EmFileType.FOVi)
                         {
                             flgAutoParam = true;
                         }
@@ -405,13 +405,13 @@ namespace LanveNor.Main.MainProcess
                         //
                         // for Pegasus/Dragonfly RAW
                         //
-                        if (((fileInfo.FileType == EmFileType.EM_NEXF) && (cpLensInfoEx != IntPtr.Zero)) ||
-                            ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                        if (((fileInfo.FileType == EmFileType.FOVb) && (cpLensInfoEx != IntPtr.Zero)) ||
+                            ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                         {
                             ImageAdjParam.pLensProfileData = cpLensInfoEx;
                         }
-                        if (((fileInfo.FileType == EmFileType.EM_NEXF) && (workBuf != IntPtr.Zero)) ||
-                            ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                        if (((fileInfo.FileType == EmFileType.FOVb) && (workBuf != IntPtr.Zero)) ||
+                            ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
 
                         {
                             ImageAdjParam.pCamfileData = workBuf;
@@ -436,7 +436,7 @@ namespace LanveNor.Main.MainProcess
                         // aspect ratio. Example: user 6000x4000 gives xyRate 0.667; with an auto
                         // width of 3000 this yields 3000x2000, which is applied only if the user
                         // size exceeds the auto size.
-                        if ((param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.EBinningSettingOff) && (param.fileInfo.version >= 0x00040000u))
+                        if ((param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_ALWAYS_OFF) && (param.fileInfo.version >= 0x00040000u))
                         {
                             double xyRate;
                             ushort w, h;
@@ -499,11 +499,11 @@ namespace LanveNor.Main.MainProcess
 
 
                         // filterModeがOSHOKUならAutoパラメータ反映 それ以外は反映しない
-                        if (EmFilterMode.OSHOKU_ID == param.filterMode)
+                        if (EmFilterMode.AUTO_MODE == param.filterMode)
                         {
                             param.m_clsAutoAdjustmentParameters.copyAutoParam(ref ImageAdjParam);
                         }
-                        else if (EmFilterMode.ADJUST_ID == param.filterMode)
+                        else if (EmFilterMode.CUSTOM_MODE == param.filterMode)
                         {
                             ImageAdjParam.eWhiteBalancePreset = org_eWhiteBalancePreset;
                             ImageAdjParam.eColorMode = org_eColorMode;
@@ -525,7 +525,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         setSaveImageParam(inputImageDataType, fileInfo, ref ImageAdjParam, ref inputData);
                     }
-                    if (param.filterMode != EmFilterMode.NONE_ID && (m_mainProcess.isX3IPrint == false))
+                    if (param.filterMode != EmFilterMode.NON_MODE && (m_mainProcess.isX3IPrint == false))
                     {
                         m_preMode = param.filterMode;
                         m_pretAdjustParam = param.clsAdjustmentParameters.clone();
@@ -543,14 +543,14 @@ namespace LanveNor.Main.MainProcess
                         imageCRop.bottom = -1;
                     }
 
-                    if (param.pickerMode == E_SELF_ADJ.SelfSus || param.pickerMode == E_SELF_ADJ.SelfRes || param.pickerMode == E_SELF_ADJ.CalcOMG || param.pickerMode == E_SELF_ADJ.CalcQOMG)
+                    if (param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR || param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME || param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE || param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_DEFRINGE)
                     {
                         checkPointerOfAdjustParam(fileInfo, ref ImageAdjParam, ref param);
 
                         // With binning off, the picker calculation must not change the output
                         // size, so width and height are saved before the call and restored after
                         // it.
-                        if (ImageAdjParam.eBinningSetting == EBinningSettingParameters.EBinningSettingOff)
+                        if (ImageAdjParam.eBinningSetting == EBinningSettingParameters.E_BINNING_ALWAYS_OFF)
                         {
                             ushort w = ImageAdjParam.usWidth;
                             ushort h = ImageAdjParam.usHeight;
@@ -585,15 +585,15 @@ namespace LanveNor.Main.MainProcess
                     else
                     {
                         // オートモード
-                        if ((fileInfo.FileType == EmFileType.EM_X3F || fileInfo.FileType == EmFileType.EM_NEXF) && param.filterMode == EmFilterMode.OSHOKU_ID)
+                        if ((fileInfo.FileType == EmFileType.FOVi || fileInfo.FileType == EmFileType.FOVb) && param.filterMode == EmFilterMode.AUTO_MODE)
                         {
                             // Auto parameters are recomputed only when entering OSHOKU mode from
                             // another mode, or for X3I print. Staying in OSHOKU reuses the
                             // previous result. For print, the caller's width and height are put
                             // back afterwards.
-                            if (m_preMode != EmFilterMode.OSHOKU_ID || m_mainProcess.isX3IPrint)
+                            if (m_preMode != EmFilterMode.AUTO_MODE || m_mainProcess.isX3IPrint)
                             {
-                                m_preMode = EmFilterMode.OSHOKU_ID;
+                                m_preMode = EmFilterMode.AUTO_MODE;
 
                                 if (m_pretAdjustParam != null && m_mainProcess.isX3IPrint == false)
                                 {
@@ -634,9 +634,9 @@ namespace LanveNor.Main.MainProcess
                             {
                                 if (m_pretAdjustParam.eColorMode != ImageAdjParam.eColorMode || m_pretAdjustParam.eWhiteBalancePreset != ImageAdjParam.eWhiteBalancePreset)
                                 {
-                                    if (fileInfo.version >= 0x00040000u || fileInfo.FileType == EmFileType.EM_X3F)
+                                    if (fileInfo.version >= 0x00040000u || fileInfo.FileType == EmFileType.FOVi)
                                     {
-                                        if (ImageAdjParam.eProcessMode == EProcessMode.EImageNormalMode && m_pretAdjustParam.eProcessMode == ImageAdjParam.eProcessMode)
+                                        if (ImageAdjParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR && m_pretAdjustParam.eProcessMode == ImageAdjParam.eProcessMode)
                                         {
                                             ImageAdjParam.uiDevelopingDesignation = 9;
                                         }
@@ -652,7 +652,7 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     if (m_pretAdjustParam.eProcessMode == ImageAdjParam.eProcessMode)
                                     {
-                                        if (ImageAdjParam.eProcessMode == EProcessMode.EImageNormalMode)
+                                        if (ImageAdjParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                                         {
                                             uint dataformat = fileInfo.DataFormat;
                                             switch (dataformat)
@@ -670,7 +670,7 @@ namespace LanveNor.Main.MainProcess
                                 }
                             }
 
-                            if (param.filterMode != EmFilterMode.NONE_ID && (m_mainProcess.isX3IPrint == false))
+                            if (param.filterMode != EmFilterMode.NON_MODE && (m_mainProcess.isX3IPrint == false))
                             {
                                 m_preMode = param.filterMode;
                                 m_pretAdjustParam = ImageAdjParam.clone();
@@ -694,7 +694,7 @@ namespace LanveNor.Main.MainProcess
                 //
                 // for Guidedmode & developtype4,6
                 //
-                if (EmFileType.EM_X3F == fileInfo.FileType && fileInfo.DataFormat == 0)
+                if (EmFileType.FOVi == fileInfo.FileType && fileInfo.DataFormat == 0)
                 {
                     m_mainProcess.getInputImageDataformat(fileInfo);
                 }
@@ -788,7 +788,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         LanveNorUtility.Log("----- m_pLastCamFile:" + m_pLastCamFile.ToString() + " stAdjustmentParameters.pCamfileData:" + stAdjustmentParameters.pCamfileData.ToString());
                     }
-                    if (fileInfo.FileType == EmFileType.EM_X3F)
+                    if (fileInfo.FileType == EmFileType.FOVi)
                     {
 
 
@@ -831,7 +831,7 @@ namespace LanveNor.Main.MainProcess
                     // The engine can ask for a multi-frame merge even when a prebuilt input image
                     // was supplied. In that case the frames are composed exactly as in the first
                     // branch, and editImage is then run again on the merged result.
-                    if ((int)EIFReturnCode.IF_ERR_REQUEST_COMPOSE == ret)
+                    if ((int)EIFReturnCode.RequestCompose == ret)
                     {
                         //
                         // compose multi input images
@@ -844,7 +844,7 @@ namespace LanveNor.Main.MainProcess
                         float shutterSpeed = 0.0f;
                         int fcnt = 1;
 
-                        if (fileInfo.FileType == EmFileType.EM_X3F) // Xmergeを実施
+                        if (fileInfo.FileType == EmFileType.FOVi) // Xmergeを実施
                         {
                             ClassAdjustmentParameters imageAdjParam_0;
 
@@ -930,7 +930,7 @@ namespace LanveNor.Main.MainProcess
                                         }
                                     }
 
-                                    if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.IF_ERR_ALREADY_DONE))
+                                    if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.Compose_Complete))
                                     {
                                         break;
                                     }
@@ -938,7 +938,7 @@ namespace LanveNor.Main.MainProcess
                                     LanveNorUtility.garbageCollect();
                                 }
                             }
-                            if ((int)EIFReturnCode.IF_ERR_ALREADY_DONE != ret)
+                            if ((int)EIFReturnCode.Compose_Complete != ret)
                             {
                                 ret = getReqProErrReturnStatus((EIFReturnCode)ret);
                                 LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
@@ -966,7 +966,7 @@ namespace LanveNor.Main.MainProcess
 
                     // Memory shortage is left out of error handling here because it starts the
                     // split-output loop below.
-                    if (ret != 0 && (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH != ret)
+                    if (ret != 0 && (int)EIFReturnCode.Divided_Image != ret)
                     {
                         //RequestProcess Error
                         ExceptionMsgBoxShowIF(ret, "Occurrence of an DLL error ImageProcessingManager.editImage()");
@@ -1016,7 +1016,7 @@ namespace LanveNor.Main.MainProcess
                             isInputBufferAllocated = false;
                         }
                     }
-                    else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH)
+                    else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.Divided_Image)
                     {
                         int write_size = 0;
                         // The first chunk of a split output is deployed right away, and its
@@ -1041,7 +1041,7 @@ namespace LanveNor.Main.MainProcess
                         // writes the last chunk and ends the loop.
                         while (rest_size > 0)
                         {
-                            if (fileInfo.FileType == EmFileType.EM_X3F)
+                            if (fileInfo.FileType == EmFileType.FOVi)
                             {
                                 ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)DevelopingDesignation.Original, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[0]), surface_size);
                             }
@@ -1052,7 +1052,7 @@ namespace LanveNor.Main.MainProcess
                             }
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
 
-                            if (ret != 0 && (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH != ret)
+                            if (ret != 0 && (int)EIFReturnCode.Divided_Image != ret)
                             {
                                 // On a hard failure partway through a split output, the temporary
                                 // chunk file in m_tmpPath is deleted so that a half-written image
@@ -1079,7 +1079,7 @@ namespace LanveNor.Main.MainProcess
                                 DeployOutputImage(outputImg, isOutputImageSetDLL, ImageAdjParam, ref outBitmap, ref write_size, true, false, fileInfo);
                                 break;
                             }
-                            else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH)
+                            else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.Divided_Image)
                             {
                                 write_size = 0;
                                 DeployOutputImage(outputImg, isOutputImageSetDLL, ImageAdjParam, ref outBitmap, ref write_size, true, false, fileInfo);
@@ -1087,7 +1087,7 @@ namespace LanveNor.Main.MainProcess
                                 // Once every expected byte has been written, a trailing
                                 // IF_ERR_MEM_NOT_ENOUGH is turned into success, so the caller
                                 // receives the assembled bitmap rather than an error.
-                                if (rest_size <= 0 && (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH == ret)
+                                if (rest_size <= 0 && (int)EIFReturnCode.Divided_Image == ret)
                                 {
                                     ret = 0;
                                 }

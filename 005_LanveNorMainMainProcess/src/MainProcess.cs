@@ -231,6 +231,37 @@ namespace LanveNor.Main.MainProcess
         }
 
         /// <summary>
+        /// コンストラクタ: the managers, the working folders and the request-process state that
+        /// the members of this class work on.
+        /// </summary>
+        private MainProcess()
+        {
+            m_clsDllCapabilityDataList = new List<ClassDllCapabilityData>();
+            m_clsVersionCheckManager = new ClassVersionCheckManager();
+            m_clsParameterManager = new ClassParameterManager();
+            m_fileIoManager = new LanveNor.Manager.FileIOManager.FileIOManager();
+            m_clsImageProcessingManager = new ClassImageProcessingManager();
+            m_reviewWindowInfoManagement = new ReviewWindowInfoManagement();
+            m_frameCheckWindowInfoManagement = new FrameCheckWindowInfoManagement();
+            m_syncObject = new object();
+
+            m_localAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            m_brirerelPath = Path.Combine(m_localAppDataPath, LanveNorUtility.ExeProcessname.sExeProcessName);
+            m_tmpPath = m_brirerelPath + TMP_DIRECTORY;
+            Directory.CreateDirectory(m_tmpPath);
+            m_adjustmentParametersSettingFile = new AdjustmentParametersSettingFile(m_brirerelPath);
+
+            m_pretAdjustParam = new ClassAdjustmentParameters();
+            m_pretAdjustParam_quick = new ClassAdjustmentParameters();
+            m_clRetryAdjustParam = new ClassAdjustmentParameters();
+            m_nDisplayingPrintDialogNo = DisplayingPrintDialogNoDefault;
+
+            m_stRpOrder = new stRpOrder[(int)E_RPOrderNo.E_MAX];
+            initRequestProcessOrderCtrl();
+            m_eRpEventTable = createRpEventTable();
+        }
+
+        /// <summary>
         /// DLLのCapability情報を取得する
         /// </summary>
         /// <returns>0 : success</returns>
@@ -508,7 +539,7 @@ namespace LanveNor.Main.MainProcess
         /// <param name="fileInfo">画像情報</param>
         /// <param name="isDeleteTempFile">TMPフォルダを削除するか</param>
         /// <param name="eFreeType">リソース解放の種類</param>
-        public void finalizeEditImage(ImageFileInfo fileInfo, bool isDeleteTempFile, E_FREE_DLL eFreeType = E_FREE_DLL.NO_TOTAL_RESOURCE_FREE, int aWindowID = 0)
+        public void finalizeEditImage(ImageFileInfo fileInfo, bool isDeleteTempFile, E_FREE_DLL eFreeType = E_FREE_DLL.E_FREE_DLL_WINDOW, int aWindowID = 0)
         {
             string errCode = null;
 
@@ -552,7 +583,7 @@ namespace LanveNor.Main.MainProcess
         /// <param name="isDeleteTempFile">TMPフォルダを削除するか</param>
         /// <param name="iWindowNo">サムネイルID</param>
         /// <param name="eFreeType">リソース解放の種類</param>
-        public void finalizeEditImage(ImageFileInfo fileInfo, bool isDeleteTempFile, int iWindowNo, E_FREE_DLL eFreeType = E_FREE_DLL.NO_TOTAL_RESOURCE_FREE)
+        public void finalizeEditImage(ImageFileInfo fileInfo, bool isDeleteTempFile, int iWindowNo, E_FREE_DLL eFreeType = E_FREE_DLL.E_FREE_DLL_WINDOW)
         {
             string errCode = null;
 
@@ -663,7 +694,7 @@ namespace LanveNor.Main.MainProcess
 
             // X3I files are checked through their first X3F entry, so x3fDataList must not be
             // empty. A null fileInfo throws here, unlike getClassDllCapabilityData.
-            if (fileInfo.FileType == EmFileType.X3I)
+            if (fileInfo.FileType == EmFileType.FOVi)
             {
                 checkX3FFileVersion(fileInfo.x3fDataList[0], ref dllVersion, ref processVersion, ref x3fVersion);
                 strCamFirData = getCamFWVersion(fileInfo.x3fDataList[0]);
@@ -734,7 +765,7 @@ namespace LanveNor.Main.MainProcess
                     string strPCamFileData = "";
 
                     // x3ファイル情報チェック
-                    if (IfParam.cFileInfo.FileType == EmFileType.X3I)
+                    if (IfParam.cFileInfo.FileType == EmFileType.FOVi)
                     {
                         checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref dllVersion, ref processVersion, ref x3fVersion);
                         strPCamFileData = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
@@ -755,17 +786,17 @@ namespace LanveNor.Main.MainProcess
                     uint dwColorModeRecode = (uint)clsAdjustmentParameters.eImageData;
 
                     // LastSection -> Reviewへ変更
-                    if ((EmFilterMode.MODE_LAST_SECTION == filterMode) && (0 == reviewWindowNo))
+                    if ((EmFilterMode.AUTO_MODE == filterMode) && (0 == reviewWindowNo))
                     {
-                        filterMode = EmFilterMode.MODE_REVIEW;
+                        filterMode = EmFilterMode.X3F_MODE;
 
-                        if (clsAdjustmentParameters.eProcessMode == EProcessMode.COLOR)
+                        if (clsAdjustmentParameters.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                         {
-                            IfParam.eColorSec = getSppaLastSection(IfParam.cFileInfo, EProcessMode.COLOR);
+                            IfParam.eColorSec = getSppaLastSection(IfParam.cFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
                         }
                         else
                         {
-                            IfParam.eMonoSec = getSppaLastSection(IfParam.cFileInfo, EProcessMode.MONOCHROME);
+                            IfParam.eMonoSec = getSppaLastSection(IfParam.cFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
                         }
                     }
                     else
@@ -777,7 +808,7 @@ namespace LanveNor.Main.MainProcess
                     // Only a nonzero window number with MODE_LAST_SECTION reaches this branch, so
                     // reviewWindowNo is a valid 0-based index here only if the caller passed a
                     // number between 1 and the array length.
-                    if (EmFilterMode.MODE_LAST_SECTION == filterMode)
+                    if (EmFilterMode.AUTO_MODE == filterMode)
                     {
                         // ReviewWindowにあるデータを取得
                         fillAdjustParamFromFileInfo(IfParam.cFileInfo, dwColorModeRecode, ref clsAdjustmentParameters);
@@ -788,7 +819,7 @@ namespace LanveNor.Main.MainProcess
                         // For CFI and X3I files, trimming, aspect ratio, color mode, white
                         // balance, noise and defringe values recorded in the file replace the
                         // values taken from the review window.
-                        if (EmFileType.CFI == IfParam.cFileInfo.FileType || EmFileType.X3I == IfParam.cFileInfo.FileType)
+                        if (EmFileType.FOVb == IfParam.cFileInfo.FileType || EmFileType.FOVi == IfParam.cFileInfo.FileType)
                         {
                             // ファイルに記録された値で置き換え
                             StructAdjustmentParametersFloat clsFileParam = new StructAdjustmentParametersFloat();
@@ -818,11 +849,11 @@ namespace LanveNor.Main.MainProcess
                     }
                     else
                     {
-                        if (EmFileType.CFI == IfParam.cFileInfo.FileType || EmFileType.X3I == IfParam.cFileInfo.FileType)
+                        if (EmFileType.FOVb == IfParam.cFileInfo.FileType || EmFileType.FOVi == IfParam.cFileInfo.FileType)
                         {
                             // For CFI or X3I files, only MODE_REVIEW reads the stored values.
                             // Other modes keep the defaults set before the try block.
-                            if (EmFilterMode.MODE_REVIEW == filterMode)
+                            if (EmFilterMode.X3F_MODE == filterMode)
                             {
                                 SetAdjustmentParametersFileIO.AdjustmentParametersFileIOToStructFloatData(IfParam, ref clstempParam);
                             }
@@ -841,7 +872,7 @@ namespace LanveNor.Main.MainProcess
                         // Quick review layers three sources in order: the stored values, then
                         // header values, then the named custom setting. Each later source wins
                         // where it sets a field.
-                        if (filterMode == EmFilterMode.MODE_QUICK_REVIEW)
+                        if (filterMode == EmFilterMode.CUSTOM_MODE)
                         {
                             getAdjustmentParametersFromHeader(IfParam, ref clstempParam);
 
@@ -859,7 +890,7 @@ namespace LanveNor.Main.MainProcess
                             // white-balance tag second. If neither is read, tempJpegTag stays
                             // empty.
                             EmReturn emRet = IfParam.cFileInfo.getTagValue(EmTagID.TAG_ID_JPEG_GRAY_BALANCE, ref tempJpegTag);
-                            if (emRet != EmReturn.RESULT_EM_SUCCESS)
+                            if (emRet != EmReturn.OK)
                             {
                                 // 取得できない場合はインストール時の設定を流用
                                 emRet = IfParam.cFileInfo.getTagValue(EmTagID.TAG_ID_INSTALLED_WBP, ref tempJpegTag);
@@ -867,9 +898,9 @@ namespace LanveNor.Main.MainProcess
                             EWhiteBalancePreset WhiteBalancPresetValue = LanveNorUtility.getEnumFromString_WhiteBalancePreset(tempJpegTag);
                             // GrayKey is kept only when the camera's JPEG setting was also
                             // GrayKey. Otherwise the preset becomes TwilightBlue.
-                            if (clsAdjustmentParameters.eWhiteBalancePreset == EWhiteBalancePreset.GrayKey && WhiteBalancPresetValue != EWhiteBalancePreset.GrayKey)
+                            if (clsAdjustmentParameters.eWhiteBalancePreset == EWhiteBalancePreset.E_WB_CUSTOM && WhiteBalancPresetValue != EWhiteBalancePreset.E_WB_CUSTOM)
                             {
-                                clsAdjustmentParameters.eWhiteBalancePreset = EWhiteBalancePreset.TwilightBlue;
+                                clsAdjustmentParameters.eWhiteBalancePreset = EWhiteBalancePreset.E_WB_AUTO;
                             }
                         }
                     }
@@ -881,7 +912,7 @@ namespace LanveNor.Main.MainProcess
                     // flag is cleared so the rotation is not treated as an adjusted field.
                     if (ertRotatetemp == clsAdjustmentParameters.eRotate)
                     {
-                        SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.ePIP_FIELD_ROTATE);
+                        SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate);
                     }
 
                     // The process mode on entry always wins over any value loaded above.
@@ -892,9 +923,9 @@ namespace LanveNor.Main.MainProcess
                     // the file.
                     if (!MainProcess.getInstance().checkColorModeProcessVersion((EProcessVersion)processVersion))
                     {
-                        clsAdjustmentParameters.eColorMode = EColorMode.NTSC;
+                        clsAdjustmentParameters.eColorMode = EColorMode.E_COLOR_MODE_UNKNOWN;
                     }
-                    else if (EColorMode.NTSC == clsAdjustmentParameters.eColorMode)
+                    else if (EColorMode.E_COLOR_MODE_UNKNOWN == clsAdjustmentParameters.eColorMode)
                     {
                         // 最後にファイルから直接取得した値で置き換え
                         // ファイルに記録がない場合はdefaultを返してくるので大丈夫
@@ -972,7 +1003,7 @@ namespace LanveNor.Main.MainProcess
             if ((IfParam.cFileInfo != null) && (m_clsDllCapabilityDataList != null) && (0 != m_clsDllCapabilityDataList.Count))
             {
                 // X3FVerInfoの取得
-                if (IfParam.cFileInfo.FileType == EmFileType.X3I)
+                if (IfParam.cFileInfo.FileType == EmFileType.FOVi)
                 {
                     checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref dllVersion, ref processVersion, ref x3fVersion);
                     strPCamFileData = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);

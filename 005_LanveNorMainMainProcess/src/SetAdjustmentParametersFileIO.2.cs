@@ -39,7 +39,7 @@ namespace LanveNor.Main.MainProcess
                 switch (t)
                 {
                     /// データクラスにExposure設定
-                    case EAdjustmentParameters.EAP_EXPOSURE:
+                    case EAdjustmentParameters.E_FID_srExposureColor:
                         {
                             // A step count of zero marks the setting as unsupported by the camera,
                             // so the stored value is left as it is rather than reset.
@@ -47,49 +47,49 @@ namespace LanveNor.Main.MainProcess
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_COLOR, stAdjustment.srExposureColor, ref ifd);
                             break;
                         }
-                    case EAdjustmentParameters.EAP_CONTRAST:
+                    case EAdjustmentParameters.E_FID_srContrastColor:
                         {
                             if (0 != capability.srContrastColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_COLOR, stAdjustment.srContrastColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHADOW:
+                    case EAdjustmentParameters.E_FID_srShadowColor:
                         {
                             if (0 != capability.srShadowColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_COLOR, stAdjustment.srShadowColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SATURATION:
+                    case EAdjustmentParameters.E_FID_srSaturationColor:
                         {
                             if (0 != capability.srSaturationColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SATURATION_COLOR, stAdjustment.srSaturationColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHARPNESS:
+                    case EAdjustmentParameters.E_FID_srSharpnessColor:
                         {
                             if (0 != capability.srSharpnessColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_COLOR, stAdjustment.srSharpnessColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_HIGHLIGHT:
+                    case EAdjustmentParameters.E_FID_srHighlightColor:
                         {
                             if (0 != capability.srHighlightColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_COLOR, stAdjustment.srHighlightColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_X3FILLLIGHT:
+                    case EAdjustmentParameters.E_FID_srX3FillLightColor:
                         {
                             if (0 != capability.srX3FillLightColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_COLOR, stAdjustment.srX3FillLightColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_HIGHLIGHT_CORRECTION:
+                    case EAdjustmentParameters.E_FID_srHighlightCorrection:
                         {
                             if (0 != capability.srHighlightCorrectionStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_CORRECTION, stAdjustment.srHighlightCorrection, ref ifd);
@@ -97,7 +97,7 @@ namespace LanveNor.Main.MainProcess
                         }
 
                     /// AWB
-                    case EAdjustmentParameters.EAP_WB_PRESET:
+                    case EAdjustmentParameters.E_FID_eWhiteBalancePreset:
                         {
                             // Zero means the camera has no white balance presets, so the preset
                             // entry is not touched.
@@ -108,37 +108,37 @@ namespace LanveNor.Main.MainProcess
                                 // enum's integer values.
                                 switch ((EWhiteBalancePreset)(ushort)stAdjustment.eWhiteBalancePreset)
                                 {
-                                    case EWhiteBalancePreset.EWBP_SUNLIGHT:
+                                    case EWhiteBalancePreset.E_WB_DAYLIGHT:
                                         dtParam = "Sunlight";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_SHADE:
+                                    case EWhiteBalancePreset.E_WB_SHADE:
                                         dtParam = "Shade";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_OVERCAST:
+                                    case EWhiteBalancePreset.E_WB_OVERCAST:
                                         dtParam = "Overcast";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_INCANDESCENT:
+                                    case EWhiteBalancePreset.E_WB_INCANDESCENT:
                                         dtParam = "Incandescent";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_FLUORESCENT:
+                                    case EWhiteBalancePreset.E_WB_FLUORESCENT:
                                         dtParam = "Fluorescent";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_FLASH:
+                                    case EWhiteBalancePreset.E_WB_FLASH:
                                         dtParam = "Flash";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_AUTO:
+                                    case EWhiteBalancePreset.E_WB_AUTO:
                                         dtParam = "Auto";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_MONOCHROME:
+                                    case EWhiteBalancePreset.E_WB_MONOCHROME:
                                         dtParam = "Monochrome";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_CUSTOM:
+                                    case EWhiteBalancePreset.E_WB_CUSTOM:
                                         dtParam = "Custom";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_AUTO_NATURAL:
+                                    case EWhiteBalancePreset.E_WB_AUTO_LIGHT:
                                         dtParam = "Auto(Natural)";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_COLOR_TEMPERATURE:
+                                    case EWhiteBalancePreset.E_WB_COLOR_TEMP:
                                         // The colour temperature preset is stored only when the
                                         // camera also supports a temperature step. Otherwise
                                         // nothing is written, so an unusable preset is not
@@ -160,7 +160,7 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
                     //Color Mode
-                    case EAdjustmentParameters.EAP_COLOR_MODE:
+                    case EAdjustmentParameters.E_FID_eColorMode:
                         {
                             // Zero means the camera has no colour modes, so the colour mode entry
                             // is not touched.
@@ -169,37 +169,37 @@ namespace LanveNor.Main.MainProcess
                                 bool bsetParm = true;
                                 switch ((EColorMode)(ushort)stAdjustment.eColorMode)
                                 {
-                                    case EColorMode.ECM_STANDARD:
+                                    case EColorMode.E_COLOR_MODE_STANDARD:
                                         dtParam = "Standard";
                                         break;
-                                    case EColorMode.ECM_VIVID:
+                                    case EColorMode.E_COLOR_MODE_VIVID:
                                         dtParam = "Vivid";
                                         break;
-                                    case EColorMode.ECM_NEUTRAL:
+                                    case EColorMode.E_COLOR_MODE_NEUTRAL:
                                         dtParam = "Neutral";
                                         break;
-                                    case EColorMode.ECM_PORTRAIT:
+                                    case EColorMode.E_COLOR_MODE_PORTRAIT:
                                         dtParam = "Portrait";
                                         break;
-                                    case EColorMode.ECM_LANDSCAPE:
+                                    case EColorMode.E_COLOR_MODE_LANDSCAPE:
                                         dtParam = "Landscape";
                                         break;
-                                    case EColorMode.ECM_CINEMATIC:
+                                    case EColorMode.E_COLOR_MODE_CINEMA:
                                         dtParam = "Cinematic";
                                         break;
-                                    case EColorMode.ECM_SUNSETRED:
+                                    case EColorMode.E_COLOR_MODE_SUNSETRED:
                                         dtParam = "SunsetRed";
                                         break;
-                                    case EColorMode.ECM_FOREST_GREEN:
+                                    case EColorMode.E_COLOR_MODE_FCGREEN:
                                         dtParam = "FCGreen";
                                         break;
-                                    case EColorMode.ECM_AUTUMN_YELLOW:
+                                    case EColorMode.E_COLOR_MODE_FCYELLOW:
                                         dtParam = "FCYellow";
                                         break;
                                     // Royal blue needs its own capability bit (bit 7 of
                                     // usColorMode). The other modes only need the mode capability
                                     // to be nonzero.
-                                    case EColorMode.ECM_ROYAL_BLUE:
+                                    case EColorMode.E_COLOR_MODE_FCBLUE:
                                         if ((capability.usColorMode & (1 << 7)) > 0)
                                         {
                                             dtParam = "FCBlue";
@@ -222,7 +222,7 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_COLOR_ADJUSTMENT:
+                    case EAdjustmentParameters.E_FID_usColorAdjustRed:
                         {
                             // Each channel is gated on its own maximum, so a camera may accept
                             // some channels and not others.
@@ -237,7 +237,7 @@ namespace LanveNor.Main.MainProcess
 
                     // Chroma noise is written only when the camera has a step for it. Older
                     // process versions add an ISO condition on top of that.
-                    case EAdjustmentParameters.EAP_CHROMA_NOISE_REDUCTION:
+                    case EAdjustmentParameters.E_FID_srChromaNoiseColor:
                         {
                             if (0 != capability.srChromaNoiseColorStep.slNum)
                             {
@@ -260,7 +260,7 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_LUMA_NOISE_REDUCTION:
+                    case EAdjustmentParameters.E_FID_srLumaNoiseColor:
                         {
                             if (0 != capability.srLumaNoiseColorStep.slNum)
                             {
@@ -279,14 +279,14 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_BANDING_NOISE_REDUCTION_COLOR:
+                    case EAdjustmentParameters.E_FID_srBandingNoiseColor:
                         {
                             if (0 != capability.srBandingNoiseColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_COLOR, stAdjustment.srBandingNoiseColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_RESIDUAL_NOISE_REDUCTION_COLOR:
+                    case EAdjustmentParameters.E_FID_srResidualColor:
                         {
                             if (0 != capability.srResidualColorStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualColor, ref ifd);
@@ -295,7 +295,7 @@ namespace LanveNor.Main.MainProcess
 
 
                     /// Color収差用の画像クラスにデータ設定
-                    case EAdjustmentParameters.EAP_COLOR_ABERRATION_SWITCH:
+                    case EAdjustmentParameters.E_FID_eColorAberrationSwitch:
                         {
                             // The aberration switch has three states. 1 writes the manual red and
                             // blue strengths, 2 selects profile correction, and any other value
@@ -339,7 +339,7 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_DEFRINGE_SWITCH:     /// イメージファイルクラスにデータ設定
+                    case EAdjustmentParameters.E_FID_eDefringeSwitch:     /// イメージファイルクラスにデータ設定
                         {
                             // Defringe is gated on the aberration capability, not on a defringe
                             // capability of its own.
@@ -407,49 +407,49 @@ namespace LanveNor.Main.MainProcess
                         }
 
                     /// Monochrome
-                    case EAdjustmentParameters.EAP_EXPOSURE_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srExposureMonochrome:
                         {
                             if (0 != capability.srExposureMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_MONOCHROME, stAdjustment.srExposureMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_CONTRAST_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srContrastMonochrome:
                         {
                             if (0 != capability.srContrastMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_MONOCHROME, stAdjustment.srContrastMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHADOW_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srShadowMonochrome:
                         {
                             if (0 != capability.srShadowMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_MONOCHROME, stAdjustment.srShadowMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHARPNESS_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srSharpnessMonochrome:
                         {
                             if (0 != capability.srSharpnessMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_MONOCHROME, stAdjustment.srSharpnessMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_HIGHLIGHT_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srHighlightMonochrome:
                         {
                             if (0 != capability.srHighlightMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_MONOCHROME, stAdjustment.srHighlightMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_X3FILLLIGHT_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srX3FillLightMonochrome:
                         {
                             if (0 != capability.srX3FillLightMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_MONOCHROME, stAdjustment.srX3FillLightMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_COLOR_MIXRATIO:
+                    case EAdjustmentParameters.E_FID_usColorMixingRed:
                         {
                             if (0 != capability.usColorMixingRedMax)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_R, stAdjustment.usColorMixingRed, ref ifd);
@@ -460,7 +460,7 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_FILM_GRAIN_SWITCH:
+                    case EAdjustmentParameters.E_FID_bFilmGrainSwitch:
                         {
                             // The film grain switch is gated on a bool capability rather than a
                             // step count.
@@ -469,42 +469,42 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_FILM_GRAIN_SIZE:
+                    case EAdjustmentParameters.E_FID_srFilmGrainSize:
                         {
                             if (0 != capability.srFilmGrainSizeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_FILM_GRAIN_ROUGHNESS:
+                    case EAdjustmentParameters.E_FID_srFilmGrainRoughness:
                         {
                             if (0 != capability.srFilmGrainRoughnessStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_LUMA_NOISE_REDUCTION_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srLumaNoiseMonochrome:
                         {
                             if (0 != capability.srLumaNoiseMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_MONOCHROME, stAdjustment.srLumaNoiseMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_BANDING_NOISE_REDUCTION_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srBandingNoiseMonochrome:
                         {
                             if (0 != capability.srBandingNoiseMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_MONOCHROME, stAdjustment.srBandingNoiseMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_RESIDUAL_NOISE_REDUCTION_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srResidualMonochrome:
                         {
                             if (0 != capability.srResidualMonochromeStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_SWITCH:
+                    case EAdjustmentParameters.E_FID_bVignettingEffectSwitch:
                         {
                             // The vignetting switch is gated on a bool capability, like the film
                             // grain switch.
@@ -513,21 +513,21 @@ namespace LanveNor.Main.MainProcess
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_AMOUNT:
+                    case EAdjustmentParameters.E_FID_srVignettingEffectAmount:
                         {
                             if (0 != capability.srVignettingEffectMidpointStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_MIDPOINT, stAdjustment.srVignettingEffectAmount, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_MIDPOINT:
+                    case EAdjustmentParameters.E_FID_srVignettingEffectMidpoint:
                         {
                             if (0 != capability.srVignettingEffectAmountStep.slNum)
                                 setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_AMOUNT, stAdjustment.srVignettingEffectMidpoint, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_MONOCHROME_TONE:
+                    case EAdjustmentParameters.E_FID_usMonochromeToneRed:
                         {
                             // Each tone channel is gated on its own maximum, like colour
                             // adjustment and mixing.

@@ -20,7 +20,7 @@ namespace LanveNor.Main.MainProcess {
             // An empty list writes nothing.
             foreach (EAdjustmentParameters eTagStatusLane in updataAdjust) {
                 switch (eTagStatusLane) {
-					case EAdjustmentParameters.srExposureColor: {
+					case EAdjustmentParameters.E_FID_srExposureColor: {
 						// Each parameter is written only when the camera reports a nonzero step
 						// for it. A zero step means the camera does not support it, and the
 						// existing tag is left untouched.
@@ -33,42 +33,42 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srContrastColor: {
+                    case EAdjustmentParameters.E_FID_srContrastColor: {
 						if (capability.srContrastColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x4, 
 								clsAdjustParam.srContrastColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srShadowColor: {
+                    case EAdjustmentParameters.E_FID_srShadowColor: {
 						if (capability.srShadowColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x5, 
 								clsAdjustParam.srShadowColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srSaturationColor: {
+                    case EAdjustmentParameters.E_FID_srSaturationColor: {
 						if (capability.srSaturationColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x7, 
 								clsAdjustParam.srSaturationColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srSharpnessColor: {
+                    case EAdjustmentParameters.E_FID_srSharpnessColor: {
 						if (capability.srSharpnessColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x8, 
 								clsAdjustParam.srSharpnessColor, ref ifd);
 						}
 						break;
 					}   
-                    case EAdjustmentParameters.srHighlightColor: {
+                    case EAdjustmentParameters.E_FID_srHighlightColor: {
 						if (capability.srHighlightColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x6,
 								clsAdjustParam.srHighlightColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srX3FillLightColor: {
+                    case EAdjustmentParameters.E_FID_srX3FillLightColor: {
 						if (capability.srX3FillLightColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x9, 
                                 clsAdjustParam.srX3FillLightColor, ref ifd);
@@ -77,7 +77,7 @@ namespace LanveNor.Main.MainProcess {
 					}
                     // The bool is written as 1 or 0 because the integer overload is used for this
                     // tag.
-                    case EAdjustmentParameters.bColorHPCorrectionSwitch: {
+                    case EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch: {
 						if (capability.bColorHPCorrectionSwitch) {
 							if (clsAdjustParam.bColorHPCorrectionSwitch == true) {
 								setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x38, 1, ref ifd);
@@ -87,14 +87,14 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}    
-                    case EAdjustmentParameters.srHighlightCorrection: {
+                    case EAdjustmentParameters.E_FID_srHighlightCorrection: {
 						if (capability.srHighlightCorrectionStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x0A, 
 								clsAdjustParam.srHighlightCorrection, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.eWhiteBalancePreset_eWhiteBalanceTemperature: {
+                    case EAdjustmentParameters.E_FID_eWhiteBalancePreset: {
 						// Bit (preset - 1) of the capability mask must be set, so preset value 1
 						// tests bit 0 and value 3 tests bit 2. A preset of 0 gives a negative
 						// shift count, which C# masks to 31, so it tests bit 31 instead of being
@@ -105,7 +105,7 @@ namespace LanveNor.Main.MainProcess {
 							// The temperature tag is written only when the preset is KELVIN, and
 							// only when that preset passed the mask check above. Any other preset
 							// leaves the temperature tag as it was.
-							if (EWhiteBalancePreset.KELVIN == clsAdjustParam.eWhiteBalancePreset)
+							if (EWhiteBalancePreset.E_WB_COLOR_TEMP == clsAdjustParam.eWhiteBalancePreset)
 							{
 								// Only the numerator of the temperature rational is stored, as an
 								// integer. The denominator is dropped, so the value is assumed to
@@ -116,7 +116,7 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}                    
-                    case EAdjustmentParameters.eColorMode: {
+                    case EAdjustmentParameters.E_FID_eColorMode: {
 						// This uses the same one-based bit test as the white balance preset.
 						// Colour mode value 2 requires bit 1 of usColorMode.
 						if (capability.usColorMode != 0 && ( (capability.usColorMode & (1 << ((int)clsAdjustParam.eColorMode -1)) ) > 0) ) {
@@ -127,7 +127,7 @@ namespace LanveNor.Main.MainProcess {
 					}                    
                     // Red, green and blue are gated separately, so a camera supporting only some
                     // channels gets only those tags.
-                    case EAdjustmentParameters.usColorAdjustRed_Green_Blue: {
+                    case EAdjustmentParameters.E_FID_usColorAdjustRed: {
 						if (capability.usColorAdjustRedMax != 0) {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x0B, 
 								clsAdjustParam.usColorAdjustRed, ref ifd);
@@ -142,35 +142,35 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}    
-                    case EAdjustmentParameters.srChromaNoiseColor: {
+                    case EAdjustmentParameters.E_FID_srChromaNoiseColor: {
 						if (capability.srChromaNoiseColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x0E, 
 								clsAdjustParam.srChromaNoiseColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srLumaNoiseColor: {
+                    case EAdjustmentParameters.E_FID_srLumaNoiseColor: {
 						if (capability.srLumaNoiseColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x0F, 
 								clsAdjustParam.srLumaNoiseColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srBandingNoiseColor: {
+                    case EAdjustmentParameters.E_FID_srBandingNoiseColor: {
 						if (capability.srBandingNoiseColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x10, 
 								clsAdjustParam.srBandingNoiseColor, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srResidualColor: {
+                    case EAdjustmentParameters.E_FID_srResidualColor: {
 						if (capability.srResidualColorStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x3C, 
 								clsAdjustParam.srResidualColor, ref ifd);
 						}
 						break;
 					}                    
-                    case EAdjustmentParameters.eColorAberrationSwitch_srColorAberrationRed_srColorAberrationBlue: {
+                    case EAdjustmentParameters.E_FID_eColorAberrationSwitch: {
 						// The switch tag is always written when supported. Per-mode values are
 						// written only for the chosen mode, so values for other modes stay as they
 						// were in the file.
@@ -178,7 +178,7 @@ namespace LanveNor.Main.MainProcess {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x20, 
 								clsAdjustParam.eColorAberrationSwitch, ref ifd);
 							
-							if (EColorAberrationSwitch.ON == clsAdjustParam.eColorAberrationSwitch) {
+							if (EColorAberrationSwitch.E_ABERRATION_MANUAL == clsAdjustParam.eColorAberrationSwitch) {
 								if (capability.srColorAberrationRedStep.slNum != 0) {
 									setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x22, 
 										clsAdjustParam.srColorAberrationRed, ref ifd);
@@ -187,7 +187,7 @@ namespace LanveNor.Main.MainProcess {
 									setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x23, 
 										clsAdjustParam.srColorAberrationBlue, ref ifd);
 								}
-							} else if (EColorAberrationSwitch.PROFILE == clsAdjustParam.eColorAberrationSwitch) {
+							} else if (EColorAberrationSwitch.E_ABERRATION_PROFILE == clsAdjustParam.eColorAberrationSwitch) {
 								// The profile amount also needs a lens profile for this image. If
 								// there is none, only the switch is stored.
 								if (capability.srColorAberrationProfileStep.slNum != 0 && getLensProfileExistence(imageFileInfo)) {
@@ -198,14 +198,14 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}
-                    case EAdjustmentParameters.eDefringeSwitch_ssDefringeGreenHue_srDefringeGreenRange_srDefringeGreenFuzziness_ssDefringeMagentaHue_srDefringeMagentaRange_srDefringeMagentaFuzziness: {
+                    case EAdjustmentParameters.E_FID_eDefringeSwitch: {
 						if (capability.usDefringeSwitch != 0) {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x24, 
 								clsAdjustParam.eDefringeSwitch, ref ifd);
 
 							// BOTH writes exactly the union of the GREEN and MAGENTA tags, with
 							// the same offsets and gates.
-							if (EFringeCorrectionSwitch.GREEN == clsAdjustParam.eDefringeSwitch) {
+							if (EFringeCorrectionSwitch.E_DEFRINGE_G == clsAdjustParam.eDefringeSwitch) {
 								// Hue steps are plain integers, so they are gated with != 0 rather
 								// than through slNum.
 								if (capability.ssDefringeGreenHueStep != 0) {
@@ -220,7 +220,7 @@ namespace LanveNor.Main.MainProcess {
 									setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x27, 
 										clsAdjustParam.srDefringeGreenFuzziness, ref ifd);
 								}
-							} else if (EFringeCorrectionSwitch.MAGENTA == clsAdjustParam.eDefringeSwitch) {
+							} else if (EFringeCorrectionSwitch.E_DEFRINGE_M == clsAdjustParam.eDefringeSwitch) {
 								if (capability.ssDefringeMagentaHueStep != 0) {
 									setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x28, 
 										clsAdjustParam.ssDefringeMagentaHue, ref ifd);
@@ -233,7 +233,7 @@ namespace LanveNor.Main.MainProcess {
 									setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x2A, 
 										clsAdjustParam.srDefringeMagentaFuzziness, ref ifd);
 								}
-							} else if (EFringeCorrectionSwitch.BOTH == clsAdjustParam.eDefringeSwitch) {
+							} else if (EFringeCorrectionSwitch.E_DEFRINGE_GM == clsAdjustParam.eDefringeSwitch) {
 								if (capability.ssDefringeGreenHueStep != 0) {
 									setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x25, 
 										clsAdjustParam.ssDefringeGreenHue, ref ifd);
@@ -262,49 +262,49 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}  
-                    case EAdjustmentParameters.srExposureMonochrome: {
+                    case EAdjustmentParameters.E_FID_srExposureMonochrome: {
 						if (capability.srExposureMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x11, 
 								clsAdjustParam.srExposureMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srContrastMonochrome: {
+                    case EAdjustmentParameters.E_FID_srContrastMonochrome: {
 						if (capability.srContrastMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x12, 
 								clsAdjustParam.srContrastMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srShadowMonochrome: {
+                    case EAdjustmentParameters.E_FID_srShadowMonochrome: {
 						if (capability.srShadowMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x13, 
 								clsAdjustParam.srShadowMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srSharpnessMonochrome: {
+                    case EAdjustmentParameters.E_FID_srSharpnessMonochrome: {
 						if (capability.srSharpnessMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x15,
 								clsAdjustParam.srSharpnessMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srHighlightMonochrome: {
+                    case EAdjustmentParameters.E_FID_srHighlightMonochrome: {
 						if (capability.srHighlightMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x14, 
 								clsAdjustParam.srHighlightMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srX3FillLightMonochrome: {
+                    case EAdjustmentParameters.E_FID_srX3FillLightMonochrome: {
 						if (capability.srX3FillLightMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x16, 
 								clsAdjustParam.srX3FillLightMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.bMonochromeHPCorrectionSwitch: {
+                    case EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch: {
 						if (capability.bMonochromeHPCorrectionSwitch) {
 							if (clsAdjustParam.bMonochromeHPCorrectionSwitch == true) {
 								setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x3A, 1, ref ifd);
@@ -314,7 +314,7 @@ namespace LanveNor.Main.MainProcess {
 						}
 						break;
 					}
-                    case EAdjustmentParameters.usColorMixingRed_Green_Blue: {
+                    case EAdjustmentParameters.E_FID_usColorMixingRed: {
 						if (capability.usColorMixingRedMax != 0) {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x19, 
 								clsAdjustParam.usColorMixingRed, ref ifd);
@@ -331,70 +331,70 @@ namespace LanveNor.Main.MainProcess {
 					}
                     // The switch and its amounts are separate list entries. Turning grain off does
                     // not clear the size or roughness tags.
-                    case EAdjustmentParameters.bFilmGrainSwitch: {
+                    case EAdjustmentParameters.E_FID_bFilmGrainSwitch: {
 						if (capability.bFilmGrainSwitch) {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x2B, 
 								clsAdjustParam.bFilmGrainSwitch, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srFilmGrainSize: {
+                    case EAdjustmentParameters.E_FID_srFilmGrainSize: {
 						if (capability.srFilmGrainSizeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x2C, 
 								clsAdjustParam.srFilmGrainSize, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srFilmGrainRoughness: {
+                    case EAdjustmentParameters.E_FID_srFilmGrainRoughness: {
 						if (capability.srFilmGrainRoughnessStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x2D, 
 								clsAdjustParam.srFilmGrainRoughness, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srLumaNoiseMonochrome: {
+                    case EAdjustmentParameters.E_FID_srLumaNoiseMonochrome: {
 						if (capability.srLumaNoiseMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x17, 
 								clsAdjustParam.srLumaNoiseMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srBandingNoiseMonochrome: {
+                    case EAdjustmentParameters.E_FID_srBandingNoiseMonochrome: {
 						if (capability.srBandingNoiseMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x18, 
 								clsAdjustParam.srBandingNoiseMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srResidualMonochrome: {
+                    case EAdjustmentParameters.E_FID_srResidualMonochrome: {
 						if (capability.srResidualMonochromeStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x3D, 
 								clsAdjustParam.srResidualMonochrome, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.bVignettingEffectSwitch: {
+                    case EAdjustmentParameters.E_FID_bVignettingEffectSwitch: {
 						if (capability.bVignettingEffectSwitch) {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x2E, 
 								clsAdjustParam.bVignettingEffectSwitch, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srVignettingEffectAmount: {
+                    case EAdjustmentParameters.E_FID_srVignettingEffectAmount: {
 						if (capability.srVignettingEffectAmountStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x2F, 
 								clsAdjustParam.srVignettingEffectAmount, ref ifd);
 						}
 						break;
 					}
-                    case EAdjustmentParameters.srVignettingEffectMidpoint: {
+                    case EAdjustmentParameters.E_FID_srVignettingEffectMidpoint: {
 						if (capability.srVignettingEffectMidpointStep.slNum != 0) {
 							setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)tagKind | 0x30, 
 								clsAdjustParam.srVignettingEffectMidpoint, ref ifd);
 						}
 						break;
 					}
-					case EAdjustmentParameters.usMonochromeToneRed_Green_Blue: {
+					case EAdjustmentParameters.E_FID_usMonochromeToneRed: {
 						if (capability.usMonochromeToneRedMax != 0) {
 							setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)tagKind | 0x1C, 
 								clsAdjustParam.usMonochromeToneRed, ref ifd);
@@ -410,7 +410,7 @@ namespace LanveNor.Main.MainProcess {
 						break;
 					}
 
-                    case EAdjustmentParameters.usDCCroppingRaw: {                    
+                    case EAdjustmentParameters.E_FID_usDCCroppingRaw: {                    
                         // Crop is written only when the trimming mode capability is nonzero.
                         if (capability.usTrimmingMode != 0) {
                             ushort cropLeft = 0, cropTop = 0, cropWidth = 0, cropHeight = 0;
@@ -419,7 +419,7 @@ namespace LanveNor.Main.MainProcess {
                             // image dimensions directly.
                             int sizeTableIndex = 3;
                             // アスペクト比
-                            if (clsAdjustParam.eAspectRatio == E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_OFF)
+                            if (clsAdjustParam.eAspectRatio == E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL)
                             {                               
                                 // With the aspect ratio off, the crop comes from the trimming tags
                                 // already in the file. If a tag is missing, its ref variable keeps
@@ -520,7 +520,7 @@ namespace LanveNor.Main.MainProcess {
 			case EmFieldType.ASCII:
 			case EmFieldType.UNDEFINED:
 				string uTmpResultData = null;
-				if (EmReturn.RETURN_OK == imagefileinfo.getTagValue (tagId, ref uTmpResultData)) {
+				if (EmReturn.OK == imagefileinfo.getTagValue (tagId, ref uTmpResultData)) {
 					// A text value that does not parse leaves resultData as it is, assuming
 					// floatParse writes only on success.
 					LanveNorUtility.floatParse (uTmpResultData, ref resultData);
@@ -528,13 +528,13 @@ namespace LanveNor.Main.MainProcess {
 				break;
 			case EmFieldType.LONG:
 				uint lTmpResultData = 0;
-				if (EmReturn.RETURN_OK == imagefileinfo.getTagValue (tagId, ref lTmpResultData)) {
+				if (EmReturn.OK == imagefileinfo.getTagValue (tagId, ref lTmpResultData)) {
 					resultData = (float)lTmpResultData;
 				}
 				break;
 			case EmFieldType.FLOAT:
 				float fTmpResultData = 0;
-				if (EmReturn.RETURN_OK == imagefileinfo.getTagValue (tagId, ref fTmpResultData)) {
+				if (EmReturn.OK == imagefileinfo.getTagValue (tagId, ref fTmpResultData)) {
 					resultData = fTmpResultData;
 				}
 				break;
@@ -610,7 +610,7 @@ namespace LanveNor.Main.MainProcess {
 					break;
 				case EmFieldType.SLONG:
 					break;
-				case EmFieldType.RECT:
+				case EmFieldType.NON:
 					break;
 				default:
 					break;

@@ -36,7 +36,7 @@ namespace LanveNor.Main.MainProcess
                 // HIGH_RESOLUTION or RAW. If the mark can't be read, the mode stays 0.
                 if (0 != (wk & 0x02))
                 {
-                    if ((EmFileType.HIGH_RESOLUTION == IfParam.cFileInfo.FileType) || (EmFileType.RAW == IfParam.cFileInfo.FileType))
+                    if ((EmFileType.FOVb == IfParam.cFileInfo.FileType) || (EmFileType.FOVb == IfParam.cFileInfo.FileType))
                     {
                         stAdjustment.eProcessMode = 1;
                     }
@@ -53,7 +53,7 @@ namespace LanveNor.Main.MainProcess
             // A version of 0x00040000 or above, or any RAW file whatever its version, takes the
             // newer path. Common values are set first, then the first "SPPA" section wins over the
             // header, and both branches return so the V3 reader never runs for these files.
-            if ((0x00040000u <= stAdjustment.uiX3FileVersion) || (IfParam.cFileInfo.FileType == EmFileType.RAW))
+            if ((0x00040000u <= stAdjustment.uiX3FileVersion) || (IfParam.cFileInfo.FileType == EmFileType.FOVb))
             {
                 // Ver11以降
                 AdjustmentParametersFileIOToStructFloatDataV4Common(IfParam.cFileInfo, ref stAdjustment);

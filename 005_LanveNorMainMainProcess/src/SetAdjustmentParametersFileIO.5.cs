@@ -91,7 +91,7 @@ namespace LanveNor.Main.MainProcess
 
                     // カスタムWB XYZ設定値
                     EmFieldType fieldType = imageFileInfo.getTagType((EmTagID)DortanexTagId.DORTANEX_CCCC);
-                    if (fieldType == EmFieldType.IFD_ASCII)
+                    if (fieldType == EmFieldType.ASCII)
                     {
                         // CC文字列で取得
                         String ccString = "";
@@ -112,7 +112,7 @@ namespace LanveNor.Main.MainProcess
                             fBlue = (float)rgbGain.B;
                         }
                     }
-                    else if (fieldType == EmFieldType.IFD_SRATIONAL)
+                    else if (fieldType == EmFieldType.SRATIONAL)
                     {
                         //Ｒの分子／分母
                         //Ｇの分子／分母
@@ -397,7 +397,7 @@ namespace LanveNor.Main.MainProcess
                     if ((uiValue & 0x02) != 0)
                     {
                         // Other file types with the bit set are kept at 0.
-                        if (imageFileInfo.FileType == EmFileType.RAW_FILETYPE || imageFileInfo.FileType == EmFileType.SDR_FILETYPE)
+                        if (imageFileInfo.FileType == EmFileType.FOVb || imageFileInfo.FileType == EmFileType.FOVb)
                         {
                             stAdjustment.eProcessMode = 1;
                         }

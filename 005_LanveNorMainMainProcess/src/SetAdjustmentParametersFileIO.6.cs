@@ -24,21 +24,21 @@ namespace LanveNor.Main.MainProcess
 		{
 			// Both groups start as ADJUSTMENT, so a group value that no switch case matches reads
 			// the first setting group.
-			EmTagKind emColor = EmTagKind.ADJUSTMENT;
-			EmTagKind emMono = EmTagKind.ADJUSTMENT;
+			EmTagKind emColor = EmTagKind.TAG_KIND_BRIREREL1;
+			EmTagKind emMono = EmTagKind.TAG_KIND_BRIREREL1;
 
 			// The chosen EmTagKind is OR-ed into every base EmTagID below, so one base tag reaches
 			// the same setting in any of the three groups.
 			switch (IfParam.eColorSec)
 			{
-				case E_SPPA_SELECT_GROUP.INTENT_1:
-					emColor = EmTagKind.ADJUSTMENT;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
+					emColor = EmTagKind.TAG_KIND_BRIREREL1;
 					break;
-				case E_SPPA_SELECT_GROUP.INTENT_2:
-					emColor = EmTagKind.ADJUSTMENT_2ND;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
+					emColor = EmTagKind.TAG_KIND_BRIREREL2;
 					break;
-				case E_SPPA_SELECT_GROUP.INTENT_3:
-					emColor = EmTagKind.ADJUSTMENT_3RD;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
+					emColor = EmTagKind.TAG_KIND_BRIREREL3;
 					break;
 				default:
 					break;
@@ -48,14 +48,14 @@ namespace LanveNor.Main.MainProcess
             // come from different groups.
             switch (IfParam.eMonoSec)
 			{
-				case E_SPPA_SELECT_GROUP.INTENT_1:
-					emMono = EmTagKind.ADJUSTMENT;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
+					emMono = EmTagKind.TAG_KIND_BRIREREL1;
 					break;
-				case E_SPPA_SELECT_GROUP.INTENT_2:
-					emMono = EmTagKind.ADJUSTMENT_2ND;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
+					emMono = EmTagKind.TAG_KIND_BRIREREL2;
 					break;
-				case E_SPPA_SELECT_GROUP.INTENT_3:
-					emMono = EmTagKind.ADJUSTMENT_3RD;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
+					emMono = EmTagKind.TAG_KIND_BRIREREL3;
 					break;
 				default:
 					break;

@@ -250,7 +250,7 @@ namespace LanveNor.Main.MainProcess
             {
                 // Mode 1 needs both conditions: the CROP_RICOH_PROFILE bit set in the tag mark and
                 // a DNG file. Either alone gives 0.
-                if (((FileTagMarkValue & (UInt32)EmFileTagMark.CROP_RICOH_PROFILE) !=  0) && (imageFileInfo.FileType == EmFileType.CLASSIFICATION_DNG))
+                if (((FileTagMarkValue & (UInt32)EmFileTagMark.CROP_RICOH_PROFILE) !=  0) && (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     stAdjustment.eProcessMode = 1.0f;
                 }
@@ -380,59 +380,59 @@ namespace LanveNor.Main.MainProcess
             {
                 // The float preset goes through ushort, so the fraction is dropped. For example,
                 // 3.7 selects the same case as 3.
-                case EWhiteBalancePreset.Sunlight:
+                case EWhiteBalancePreset.E_WB_DAYLIGHT:
                     {
                         strValue = "Sunlight";
                         break;
                     }
-                case EWhiteBalancePreset.Shade:
+                case EWhiteBalancePreset.E_WB_SHADE:
                     {
                         strValue = "Shade";
                         break;
                     }
-                case EWhiteBalancePreset.Overcast:
+                case EWhiteBalancePreset.E_WB_OVERCAST:
                     {
                         strValue = "Overcast";
                         break;
                     }
-                case EWhiteBalancePreset.Incandecent:
+                case EWhiteBalancePreset.E_WB_INCANDESCENT:
                     {
                         // The text written is "Incandescent", which is spelled differently from
                         // the enum member. The text is what ends up in the file.
                         strValue = "Incandescent";
                         break;
                     }
-                case EWhiteBalancePreset.Fluorescent:
+                case EWhiteBalancePreset.E_WB_FLUORESCENT:
                     {
                         strValue = "Fluorescent";
                         break;
                     }
-                case EWhiteBalancePreset.Flash:
+                case EWhiteBalancePreset.E_WB_FLASH:
                     {
                         strValue = "Flash";
                         break;
                     }
-                case EWhiteBalancePreset.Auto:
+                case EWhiteBalancePreset.E_WB_AUTO:
                     {
                         strValue = "Auto";
                         break;
                     }
-                case EWhiteBalancePreset.Monochrome:
+                case EWhiteBalancePreset.E_WB_MONOCHROME:
                     {
                         strValue = "Monochrome";
                         break;
                     }
-                case EWhiteBalancePreset.Custom:
+                case EWhiteBalancePreset.E_WB_CUSTOM:
                     {
                         strValue = "Custom";
                         break;
                     }
-                case EWhiteBalancePreset.ColorTemp:
+                case EWhiteBalancePreset.E_WB_COLOR_TEMP:
                     {
                         strValue = "ColorTemp";
                         break;
                     }
-                case EWhiteBalancePreset.ACUW:
+                case EWhiteBalancePreset.E_WB_AUTO_LIGHT:
                     {
                         // ACUW is written as "Auto(Natural)", not as its member name.
                         strValue = "Auto(Natural)";
@@ -454,52 +454,52 @@ namespace LanveNor.Main.MainProcess
             //カラーモード
             switch ((EColorMode)(ushort)stAdjustment.eColorMode)
             {
-                case EColorMode.Standard:
+                case EColorMode.E_COLOR_MODE_STANDARD:
                     {
                         strValue = "Standard";
                         break;
                     }
-                case EColorMode.Vivid:
+                case EColorMode.E_COLOR_MODE_VIVID:
                     {
                         strValue = "Vivid";
                         break;
                     }
-                case EColorMode.Neutral:
+                case EColorMode.E_COLOR_MODE_NEUTRAL:
                     {
                         strValue = "Neutral";
                         break;
                     }
-                case EColorMode.Portrait:
+                case EColorMode.E_COLOR_MODE_PORTRAIT:
                     {
                         strValue = "Portrait";
                         break;
                     }
-                case EColorMode.Landscape:
+                case EColorMode.E_COLOR_MODE_LANDSCAPE:
                     {
                         strValue = "Landscape";
                         break;
                     }
-                case EColorMode.FCBlue:
+                case EColorMode.E_COLOR_MODE_FCBLUE:
                     {
                         strValue = "FCBlue";
                         break;
                     }
-                case EColorMode.Cinematic:
+                case EColorMode.E_COLOR_MODE_CINEMA:
                     {
                         strValue = "Cinematic";
                         break;
                     }
-                case EColorMode.SunsetRed:
+                case EColorMode.E_COLOR_MODE_SUNSETRED:
                     {
                         strValue = "SunsetRed";
                         break;
                     }
-                case EColorMode.FCGreen:
+                case EColorMode.E_COLOR_MODE_FCGREEN:
                     {
                         strValue = "FCGreen";
                         break;
                     }
-                case EColorMode.FCYellow:
+                case EColorMode.E_COLOR_MODE_FCYELLOW:
                     {
                         strValue = "FCYellow";
                         break;

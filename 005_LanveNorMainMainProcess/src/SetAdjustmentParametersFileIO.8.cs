@@ -22,8 +22,8 @@ namespace LanveNor.Main.MainProcess
             MainProcess mainProcess = MainProcess.getInstance();
             // These selections are captured before anything is written, because the duplicate path
             // changes the last section for both modes and must restore them afterwards.
-            E_SPPA_SELECT_GROUP originalGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_COLOR);
-            E_SPPA_SELECT_GROUP originalGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_MONO);
+            E_SPPA_SELECT_GROUP originalGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
+            E_SPPA_SELECT_GROUP originalGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
             // Each pass changes eProcessMode, so the original value is kept here for the passes
             // and for the final restore.
             EProcessMode originalProcessMode = clsAdjustment.eProcessMode;
@@ -33,7 +33,7 @@ namespace LanveNor.Main.MainProcess
             Ifd localIfd = new Ifd();
             localIfd.copyEntry(imageFileInfo.IfdInfo);
 
-            EmReturn retSetEntryToImageV4 = EmReturn.RET_SUCCESS;
+            EmReturn retSetEntryToImageV4 = EmReturn.OK;
             uint tagMarkValue = 0;
             if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
             {
@@ -44,7 +44,7 @@ namespace LanveNor.Main.MainProcess
                 tagMarkValue &= 0xfffd;
                 FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
             }
-            clsAdjustment.eProcessMode = EProcessMode.PROCESS_COLOR;
+            clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
             // The colour result is kept separately because retSetEntryToImageV4 is reused for the
             // mono pass. Both results are needed for the duplicate check.
             EmReturn retSetEntryToImageV4Color = AdjustmentParametersStructDataToClassDataSpecificV4Color(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
@@ -53,12 +53,12 @@ namespace LanveNor.Main.MainProcess
                 tagMarkValue |= 0x0002;
                 FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
             }
-            clsAdjustment.eProcessMode = EProcessMode.PROCESS_MONO;
+            clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
             retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Mono(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
 
             // SPPAタグが重複してる場合
-            if (EmReturn.RET_ERROR_DUPLICATE_SPPA_TAG == retSetEntryToImageV4Color ||
-                EmReturn.RET_ERROR_DUPLICATE_SPPA_TAG == retSetEntryToImageV4)
+            if (EmReturn.EXIST == retSetEntryToImageV4Color ||
+                EmReturn.EXIST == retSetEntryToImageV4)
             {
                 // 編集前に戻す
                 foreach (KeyValuePair<uint, IfdEntry> data in localIfd.list)
@@ -88,19 +88,19 @@ namespace LanveNor.Main.MainProcess
                 // The group must be selected before the builder runs, because the builder reads
                 // the last section to pick SPPA_1, 2 or 3. Swapping these two steps would write
                 // the previous group again.
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_1, EProcessMode.PROCESS_COLOR);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
                 // Each write covers one group only, built from the values currently in
                 // imageFileInfo, which the rollback above has just restored.
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_2, EProcessMode.PROCESS_COLOR);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_3, EProcessMode.PROCESS_COLOR);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
@@ -112,17 +112,17 @@ namespace LanveNor.Main.MainProcess
                 }
                 // The mark bit was set just above so that the three mono groups are written under
                 // the mono state.
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_1, EProcessMode.PROCESS_MONO);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1, EProcessMode.E_PROCESS_MODE_MONO);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_2, EProcessMode.PROCESS_MONO);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2, EProcessMode.E_PROCESS_MODE_MONO);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_3, EProcessMode.PROCESS_MONO);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3, EProcessMode.E_PROCESS_MODE_MONO);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
@@ -135,8 +135,8 @@ namespace LanveNor.Main.MainProcess
                 }
                 // The original groups are selected again before the settings are reapplied, so the
                 // user's values end up in the groups active on entry rather than in SPPA_3.
-                clsAdjustment.eProcessMode = EProcessMode.PROCESS_COLOR;
-                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupColor, EProcessMode.PROCESS_COLOR);
+                clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
+                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupColor, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Color(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
                 if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
@@ -144,8 +144,8 @@ namespace LanveNor.Main.MainProcess
                     tagMarkValue |= 0x0002;
                     FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
                 }
-                clsAdjustment.eProcessMode = EProcessMode.PROCESS_MONO;
-                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupMono, EProcessMode.PROCESS_MONO);
+                clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
+                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupMono, EProcessMode.E_PROCESS_MODE_MONO);
 
                 retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Mono(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
             }
@@ -156,7 +156,7 @@ namespace LanveNor.Main.MainProcess
             // keeps whatever state the last pass left.
             if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
             {
-                if (EProcessMode.PROCESS_COLOR == clsAdjustment.eProcessMode)
+                if (EProcessMode.E_PROCESS_MODE_COLOR == clsAdjustment.eProcessMode)
                 {
                     tagMarkValue &= 0xfffd;
                 }
@@ -175,23 +175,23 @@ namespace LanveNor.Main.MainProcess
             // are taken as they currently stand in imageFileInfo, ready for a single writeFileInfo
             // call.
             MainProcess mainProcess = MainProcess.getInstance();
-            E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_COLOR);
+            E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
 
             // カラー情報
-            EmTagKind emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_1;
+            EmTagKind emTagKindColor = EmTagKind.TAG_KIND_BRIREREL1;
             // Any group value other than 2 or 3 falls back to SPPA_1.
             switch (updateGroupColor)
 			{
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_2;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL2;
 				break;
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_3;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL3;
 				break;
-            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+            case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                break;
 			}
 
@@ -244,23 +244,23 @@ namespace LanveNor.Main.MainProcess
         private static void AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref ImageFileInfo imageFileInfo, ref Ifd ifd)
         {
             MainProcess mainProcess = MainProcess.getInstance();
-            E_SPPA_SELECT_GROUP updateGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_MONO);
+            E_SPPA_SELECT_GROUP updateGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
 
             // モノ情報
-            EmTagKind emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_1;
+            EmTagKind emTagKindMono = EmTagKind.TAG_KIND_BRIREREL1;
             // Any group value other than 2 or 3 falls back to SPPA_1.
             switch (updateGroupMono)
 			{
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
 
-				emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_2;
+				emTagKindMono = EmTagKind.TAG_KIND_BRIREREL2;
 				break;
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
 
-				emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_3;
+				emTagKindMono = EmTagKind.TAG_KIND_BRIREREL3;
 				break;
-            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+            case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                break;
 			}
 
@@ -312,24 +312,24 @@ namespace LanveNor.Main.MainProcess
             // colour values land.
             E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, clsAdjustment.eProcessMode);
 
-            EmTagKind emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_1;
-            EmReturn retSetEntryToImageV4 = EmReturn.RET_SUCCESS;
+            EmTagKind emTagKindColor = EmTagKind.TAG_KIND_BRIREREL1;
+            EmReturn retSetEntryToImageV4 = EmReturn.OK;
 
             // Any group value other than 2 or 3 falls back to SPPA_1.
             switch (updateGroupColor)
 			{
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_2;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL2;
 				break;
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_3;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL3;
 				break;
 
-            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+            case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                break;
 			}
 
@@ -385,7 +385,7 @@ namespace LanveNor.Main.MainProcess
 
             // For NEF files the caller's highlight correction is overwritten with 10/10, a ratio
             // of 1. The change stays on clsAdjustment after this method returns.
-            if (imageFileInfo.FileType == EmFileType.NEF)
+            if (imageFileInfo.FileType == EmFileType.NON)
             {
                 clsAdjustment.srHighlightCorrection.slDen = 10;
                 clsAdjustment.srHighlightCorrection.slNum = 10;
@@ -462,7 +462,7 @@ namespace LanveNor.Main.MainProcess
                 ref ifd);
 
             // 色収差補正スイッチ
-            if (EColorAberrationSwitch.COLOR_ABERRATION_SWITCH_NORMAL == clsAdjustment.eColorAberrationSwitch)
+            if (EColorAberrationSwitch.E_ABERRATION_MANUAL == clsAdjustment.eColorAberrationSwitch)
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
@@ -470,7 +470,7 @@ namespace LanveNor.Main.MainProcess
                     (float)Setting_Value_COLOR_ABERRATION_SWITCH.NORMAL,
                     ref ifd);
             }
-            else if (EColorAberrationSwitch.COLOR_ABERRATION_SWITCH_PROFILE == clsAdjustment.eColorAberrationSwitch)
+            else if (EColorAberrationSwitch.E_ABERRATION_PROFILE == clsAdjustment.eColorAberrationSwitch)
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
@@ -559,7 +559,7 @@ namespace LanveNor.Main.MainProcess
                  ref ifd);
 
             // 切り抜き
-            if (EProcessMode.PROCESS_COLOR == mode)
+            if (EProcessMode.E_PROCESS_MODE_COLOR == mode)
             {
                 // カラー設定の場合のみ設定する
                 stRECT TmClsAdjustmentRECT = new stRECT((int)(clsAdjustment.usTrimmingLeft),

@@ -31,17 +31,17 @@ namespace LanveNor.Main.MainProcess
 			E_SPPA_SELECT_GROUP lastSection = MainProcess.getInstance().getSppaLastSection(imageFileInfo, clsAdjustment.eProcessMode);
 			// Used as is for the WB section and any section not listed below; only COLOR and
 			// MONOCHROME pick a specific region.
-			EmTagKind region = (EmTagKind)(SPPA_REGION);
+			EmTagKind region = (EmTagKind)(EmTagKind.TAG_KIND_BRIREREL1);
 
 			switch (lastSection)
 			{
-				case E_SPPA_SELECT_GROUP.WB:
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
 					break;
-				case E_SPPA_SELECT_GROUP.COLOR:
-					region = EmTagKind.SPPA_REGION_PHOTO_COLOR;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
+					region = EmTagKind.TAG_KIND_BRIREREL2;
 					break;
-				case E_SPPA_SELECT_GROUP.MONOCHROME:
-					region =EmTagKind.SPPA_REGION_PHOTO_MONOCHROME;
+				case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
+					region =EmTagKind.TAG_KIND_BRIREREL3;
 					break;
 				default:
 					break;
@@ -73,7 +73,7 @@ namespace LanveNor.Main.MainProcess
 			stRECT stTrimmingInfo;
 			// The crop rectangle is written only in CROP mode. In other modes the crop tag is left
 			// as it is.
-			if (mode == EProcessMode.CROP)
+			if (mode == EProcessMode.E_PROCESS_MODE_MONO)
 			{
 				stTrimmingInfo = new stRECT((int)clsAdjustment.usTrimmingLeft, (int)clsAdjustment.usTrimmingTop, (int)clsAdjustment.usTrimmingRight, (int)clsAdjustment.usTrimmingBottom);
 				setAdjustmentParameterToImageFileInfoV4_RECT(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_CROP_INFO, stTrimmingInfo, ref ifd);
@@ -147,22 +147,22 @@ namespace LanveNor.Main.MainProcess
 			// throws.
 			EmFieldType type = fileIOSPP.FieldType(imageFileInfo)[((int)tagHead & 0xFFFF) - 1];
 
-			EmReturn retCode = EmReturn.RETURN_ERROR;
+			EmReturn retCode = EmReturn.NG;
 			try
 			{
 				switch (type)
 				{
-					case EmFieldType.FIELD_TYPE_BYTE:
+					case EmFieldType.BYTE:
 						{
 							retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToByte(value));
 						}
 						break;
-					case EmFieldType.FIELD_TYPE_SHORT:
+					case EmFieldType.SHORT:
 						{
 							retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToUInt16(value));
 						}
 						break;
-					case EmFieldType.FIELD_TYPE_SSHORT:
+					case EmFieldType.SSHORT:
 						{
 							retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToInt16(value));
 						}
@@ -175,14 +175,14 @@ namespace LanveNor.Main.MainProcess
 			}
 			finally
 			{
-				if (retCode != EmReturn.RETURN_SUCCESS)
+				if (retCode != EmReturn.OK)
 				{
 					LanveNorUtility.Log("return from imageFileInfo.setTagValue retCode:" + retCode.ToString(), false);
 				}
 			}
 			// Flushes the BRIREREL section to disk and closes the file before rereading it, so the
 			// reread sees the updated section.
-			if (retCode != EmReturn.RETURN_SUCCESS)
+			if (retCode != EmReturn.OK)
 			{
 				FileIOReadWrite fileIORead = new FileIOReadWrite();
 				retCode = fileIORead.openUpdate(imageFileInfo.FileName);
@@ -197,16 +197,16 @@ namespace LanveNor.Main.MainProcess
 				imageFileInfo = ifi;
 
 				// After the reread, only BYTE tags are written again.
-				if (type == EmFieldType.FIELD_TYPE_BYTE)
+				if (type == EmFieldType.BYTE)
 				{
 					retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToByte(value));
 				}
-				if (retCode == EmReturn.RETURN_SUCCESS)
+				if (retCode == EmReturn.OK)
 				{
 					ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 					// Tells the caller the tag was written into a reread file info, so anything
 					// still holding the old object is out of date.
-					return EmReturn.RETURN_ERROR_UPDATE_RECORD_NEEDS_REWRITE_FILE_INFO;
+					return EmReturn.FILE_SIZE_ORVER;
 				}
 			}
 			else
@@ -214,7 +214,7 @@ namespace LanveNor.Main.MainProcess
 				ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 			}
 
-			return EmReturn.RETURN_SUCCESS;
+			return EmReturn.OK;
 		}
 		/// <summary>
 		/// Writes one SHORT_RATIONAL tag as a two-int array: numerator, then denominator. It uses
@@ -225,10 +225,10 @@ namespace LanveNor.Main.MainProcess
 			FileIOSPP fileIOSPP = new FileIOSPP();
 			EmFieldType type = fileIOSPP.FieldType(imageFileInfo)[((int)tagHead & 0xFFFF) - 1];
 
-			EmReturn retCode = EmReturn.RETURN_ERROR;
+			EmReturn retCode = EmReturn.NG;
 			try
 			{
-				if (type == EmFieldType.FIELD_TYPE_SHORT_RATIONAL)
+				if (type == EmFieldType.SRATIONAL)
 				{
 					int[] temp = new int[2];
 					temp[0] = value.slNum;
@@ -242,13 +242,13 @@ namespace LanveNor.Main.MainProcess
 			}
 			finally
 			{
-				if (retCode != EmReturn.RETURN_SUCCESS)
+				if (retCode != EmReturn.OK)
 				{
 					LanveNorUtility.Log("return from imageFileInfo.setTagValue retCode:" + retCode.ToString(), false);
 				}
 			}
 
-			if (retCode != EmReturn.RETURN_SUCCESS)
+			if (retCode != EmReturn.OK)
 			{
 				FileIOReadWrite fileIORead = new FileIOReadWrite();
 				retCode = fileIORead.openUpdate(imageFileInfo.FileName);
@@ -260,17 +260,17 @@ namespace LanveNor.Main.MainProcess
 				retCode = fileIOMgr.readFileInfo(imageFileInfo.FileName, ifi);
 				imageFileInfo = ifi;
 
-				if (type == EmFieldType.FIELD_TYPE_SHORT_RATIONAL)
+				if (type == EmFieldType.SRATIONAL)
 				{
 					int[] temp = new int[2];
 					temp[0] = value.slNum;
 					temp[1] = value.slDen;
 					retCode = imageFileInfo.setTagValue((EmTagID)tagHead, temp);
 				}
-				if (retCode == EmReturn.RETURN_SUCCESS)
+				if (retCode == EmReturn.OK)
 				{
 					ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
-					return EmReturn.RETURN_ERROR_UPDATE_RECORD_NEEDS_REWRITE_FILE_INFO;
+					return EmReturn.FILE_SIZE_ORVER;
 				}
 			}
 			else
@@ -278,7 +278,7 @@ namespace LanveNor.Main.MainProcess
 				ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 			}
 
-			return EmReturn.RETURN_SUCCESS;
+			return EmReturn.OK;
 
 
 		}
@@ -291,10 +291,10 @@ namespace LanveNor.Main.MainProcess
 			FileIOSPP fileIOSPP = new FileIOSPP();
 			EmFieldType type = fileIOSPP.FieldType(imageFileInfo)[((int)tagHead & 0xFFFF) - 1];
 
-			EmReturn retCode = EmReturn.RETURN_ERROR;
+			EmReturn retCode = EmReturn.NG;
 			try
 			{
-				if (type == EmFieldType.FIELD_TYPE_RATIONAL)
+				if (type == EmFieldType.RATIONAL)
 				{
 					uint[] temp = new uint[2];
 					temp[0] = value.ulNum;
@@ -308,13 +308,13 @@ namespace LanveNor.Main.MainProcess
 			}
 			finally
 			{
-				if (retCode != EmReturn.RETURN_SUCCESS)
+				if (retCode != EmReturn.OK)
 				{
 					LanveNorUtility.Log("return from imageFileInfo.setTagValue retCode:" + retCode.ToString(), false);
 				}
 			}
 
-			if (retCode == EmReturn.RETURN_SUCCESS)
+			if (retCode == EmReturn.OK)
 			{
 				ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 			}
@@ -330,10 +330,10 @@ namespace LanveNor.Main.MainProcess
 			FileIOSPP fileIOSPP = new FileIOSPP();
 			EmFieldType type = fileIOSPP.FieldType(imageFileInfo)[((int)tagHead & 0xFFFF) - 1];
 
-			EmReturn retCode = EmReturn.RETURN_ERROR;
+			EmReturn retCode = EmReturn.NG;
 			try
 			{
-				if (type == EmFieldType.FIELD_TYPE_SHORT)
+				if (type == EmFieldType.SHORT)
 				{
 					ushort[] temp = new ushort[4];
 					temp[0] = (ushort)value.left;
@@ -349,13 +349,13 @@ namespace LanveNor.Main.MainProcess
 			}
 			finally
 			{
-				if (retCode != EmReturn.RETURN_SUCCESS)
+				if (retCode != EmReturn.OK)
 				{
 					LanveNorUtility.Log("return from imageFileInfo.setTagValue retCode:" + retCode.ToString(), false);
 				}
 			}
 
-			if (retCode == EmReturn.RETURN_SUCCESS)
+			if (retCode == EmReturn.OK)
 			{
 				ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 			}
@@ -385,15 +385,15 @@ namespace LanveNor.Main.MainProcess
 			EmFieldType tag_type = ifdEntry.fieldType;
 			switch (tag_type)
 			{
-				case (EmFieldType.FIELD_TYPE_ASCII):
-				case (EmFieldType.FIELD_TYPE_UTF8):
+				case (EmFieldType.ASCII):
+				case (EmFieldType.UNICODE):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref value);
 					@object = value;
 					break;
 
 				}
-				case (EmFieldType.FIELD_TYPE_BYTE):
+				case (EmFieldType.BYTE):
 				{
 					// A count above 1 gives a byte[] of that length; otherwise a single boxed
 					// byte.
@@ -411,51 +411,51 @@ namespace LanveNor.Main.MainProcess
 					}
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_DOUBLE):
+				case (EmFieldType.DFLOAT):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref dd);
 					@object = dd;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_FLOAT):
+				case (EmFieldType.FLOAT):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref ff);
 					@object = ff;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_LONG):
+				case (EmFieldType.LONG):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref ud);
 					@object = ud;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_SLONG):
+				case (EmFieldType.SLONG):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref ii);
 					@object = ii;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_RATIONAL):
+				case (EmFieldType.RATIONAL):
 				{
 					// Always a two-element UInt32 array, whatever the entry count.
 					clsImageFileInfo.getTagValue(uiId, ref r);
 					@object = r;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_SBYTE):
+				case (EmFieldType.SBYTE):
 				{
 					// SBYTE values come back as an unsigned byte.
 					clsImageFileInfo.getTagValue(uiId, ref pByte);
 					@object = pByte;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_SHORT):
+				case (EmFieldType.SHORT):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref d);
 					@object = d;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_SHORT_RATIONAL):
+				case (EmFieldType.SRATIONAL):
 				{
 					// Two ints per entry: numerator, then denominator.
 					int[] temp = new int[2 * ifdEntry.count];
@@ -463,13 +463,13 @@ namespace LanveNor.Main.MainProcess
 					@object = temp;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_SSHORT):
+				case (EmFieldType.SSHORT):
 				{
 					clsImageFileInfo.getTagValue(uiId, ref sd);
 					@object = sd;
 					break;
 				}
-				case (EmFieldType.FIELD_TYPE_UNKNOWN):
+				case (EmFieldType.UNDEFINED):
 				{
 					if (1 < ifdEntry.count)
 					{
@@ -484,7 +484,7 @@ namespace LanveNor.Main.MainProcess
 					}
 					break;
 				}
-				case EmFieldType.FIELD_TYPE_NONE:
+				case EmFieldType.NON:
 				{
 					break;
 				}
@@ -511,15 +511,15 @@ namespace LanveNor.Main.MainProcess
 		public static ClassAdjustmentParameters.RATIONAL getShutterValueRational(ImageFileInfo imageFileInfo)
 		{
 			EmTagID[] eTagID = new EmTagID[2];
-			if ((imageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG && SPPA_MAKERNOTE_VERSION <= imageFileInfo.version) ||
-				 imageFileInfo.FileType == EmFileType.FILE_TYPE_TIFF ||
-				 imageFileInfo.FileType == EmFileType.FILE_TYPE_TIFF_DP1 ||
-				 imageFileInfo.FileType == EmFileType.FILE_TYPE_X3F)
+			if ((imageFileInfo.FileType == EmFileType.JPEG && SPPA_MAKERNOTE_VERSION <= imageFileInfo.version) ||
+				 imageFileInfo.FileType == EmFileType.TIFF ||
+				 imageFileInfo.FileType == EmFileType.TIFF ||
+				 imageFileInfo.FileType == EmFileType.FOVb)
 			{
 				eTagID[0] = EmTagID.SPII_TAG_EXPTIME_CURRENT;
 				eTagID[1] = EmTagID.EXIF_TAG_EXPOSURE_TIME;
 			}
-			else if (imageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG)
+			else if (imageFileInfo.FileType == EmFileType.JPEG)
 			{
 				eTagID[0] = EmTagID.DORTANEX_RAW_TAG_SHUTTER_COUNT;
 				eTagID[1] = EmTagID.DORTANEX_RAW_TAG_ShutterSpeedValue;
@@ -655,7 +655,7 @@ namespace LanveNor.Main.MainProcess
 		public static bool getLensProfileExistence(ImageFileInfo _fileInfo)
 		{
 			ImageFileInfo fileInfo = _fileInfo;
-			if (_fileInfo.FileType == EmFileType.FILE_TYPE_X3F)
+			if (_fileInfo.FileType == EmFileType.FOVb)
 			{
 				// X3F files are read through their first sub-entry, so x3fDataList must not be
 				// empty.
@@ -663,17 +663,17 @@ namespace LanveNor.Main.MainProcess
 			}
 			// 1.ファイル名を作成
 			string filePath = MainProcess.getInstance().getLensDBPath();
-			EmReturn retCode = EmReturn.RETURN_SUCCESS;
+			EmReturn retCode = EmReturn.OK;
 
 			string lensProfileFilename = null;
 			// The current lens profile name is tried first. If it is unreadable, the unique camera
 			// model is used as the file name.
 			retCode = (fileInfo.getTagValue(EmTagID.DORTANEX_RAW_TAG_LENS_PROFILE_NAME_CURRENT, ref lensProfileFilename));
-			if (retCode != EmReturn.RETURN_SUCCESS)
+			if (retCode != EmReturn.OK)
 			{
 				retCode = (fileInfo.getTagValue(EmTagID.DORTANEX_RAW_TAG_UNIQUE_CAMERA_MODEL, ref lensProfileFilename));
 			}
-			if (retCode != EmReturn.RETURN_SUCCESS)
+			if (retCode != EmReturn.OK)
 			{
 				return false;
 			}

@@ -31,7 +31,7 @@ namespace LanveNor.Main.MainProcess
             //
             // 画像情報にタグIDとパラメーターが存在するか
             //
-            if (imageFileInfo.setTagValue((EmTagID)tagHead, value) == EmReturn.RETURN_OK)
+            if (imageFileInfo.setTagValue((EmTagID)tagHead, value) == EmReturn.OK)
             {
                 //
                 // 書き込み用IfdにIfdEntry追加
@@ -45,7 +45,7 @@ namespace LanveNor.Main.MainProcess
                 //
                 IfdEntry ifdEntry = new IfdEntry();
                 ifdEntry.count = 1;
-                ifdEntry.fieldType = EmFieldType.TYPE_FLOAT;
+                ifdEntry.fieldType = EmFieldType.FLOAT;
                 ifdEntry.tagId = tagHead;
                 // リストに値格納
                 ifdEntry.Value.Add(value);
@@ -69,7 +69,7 @@ namespace LanveNor.Main.MainProcess
             //
             // 画像情報にタグIDとパラメーターが存在するか
             //
-            if (imageFileInfo.setTagValue((EmTagID)tagHead, value) == EmReturn.RETURN_OK)
+            if (imageFileInfo.setTagValue((EmTagID)tagHead, value) == EmReturn.OK)
             {
                 //
                 // 書き込み用IfdにIfdEntry追加
@@ -83,7 +83,7 @@ namespace LanveNor.Main.MainProcess
                 //
                 IfdEntry ifdEntry = new IfdEntry();
                 ifdEntry.count = 1;
-                ifdEntry.fieldType = EmFieldType.TYPE_LONG;
+                ifdEntry.fieldType = EmFieldType.LONG;
                 ifdEntry.tagId = tagHead;
                 // リストに値格納
                 ifdEntry.Value.Add(value);
@@ -106,7 +106,7 @@ namespace LanveNor.Main.MainProcess
             //
             // 画像情報にタグIDとパラメーターが存在するか
             //
-            if (imageFileInfo.setTagValue((EmTagID)tagHead, value) == EmReturn.RETURN_OK)
+            if (imageFileInfo.setTagValue((EmTagID)tagHead, value) == EmReturn.OK)
             {
                 //
                 // 書き込み用IfdにIfdEntry追加
@@ -122,7 +122,7 @@ namespace LanveNor.Main.MainProcess
                 // Count is the character count with no terminating NUL. The preset names passed
                 // here are plain ASCII, so characters and bytes agree.
                 ifdEntry.count = value.Length;
-                ifdEntry.fieldType = EmFieldType.TYPE_ASCII;
+                ifdEntry.fieldType = EmFieldType.ASCII;
                 ifdEntry.tagId = tagHead;
                 // リストに値格納
                 ifdEntry.Value.Add(value);
@@ -189,27 +189,27 @@ namespace LanveNor.Main.MainProcess
             {
                 // The preset is narrowed to UInt16 before the enum cast. A value with no case
                 // leaves tmp null, and the white balance tag is then neither updated nor added.
-                case EWhiteBalancePreset.SUNLIGHT:
+                case EWhiteBalancePreset.E_WB_DAYLIGHT:
                     tmp = "Sunlight"; break;
-                case EWhiteBalancePreset.SHADE:
+                case EWhiteBalancePreset.E_WB_SHADE:
                     tmp = "Shade"; break;
-                case EWhiteBalancePreset.OVERCAST:
+                case EWhiteBalancePreset.E_WB_OVERCAST:
                     tmp = "Overcast"; break;
-                case EWhiteBalancePreset.INCANDESCENT:
+                case EWhiteBalancePreset.E_WB_INCANDESCENT:
                     tmp = "Incandescent"; break;
-                case EWhiteBalancePreset.FLUORESCENT:
+                case EWhiteBalancePreset.E_WB_FLUORESCENT:
                     tmp = "Fluorescent"; break;
-                case EWhiteBalancePreset.FLASH:
+                case EWhiteBalancePreset.E_WB_FLASH:
                     tmp = "Flash"; break;
-                case EWhiteBalancePreset.AUTO:
+                case EWhiteBalancePreset.E_WB_AUTO:
                     tmp = "Auto"; break;
-                case EWhiteBalancePreset.MONOCHROME:
+                case EWhiteBalancePreset.E_WB_MONOCHROME:
                     tmp = "Monochrome"; break;
-                case EWhiteBalancePreset.CUSTOM:
+                case EWhiteBalancePreset.E_WB_CUSTOM:
                     tmp = "Custom"; break;
-                case EWhiteBalancePreset.COLOR_TEMP:
+                case EWhiteBalancePreset.E_WB_COLOR_TEMP:
                     tmp = "ColorTemp"; break;
-                case EWhiteBalancePreset.AUTO_NATURAL:
+                case EWhiteBalancePreset.E_WB_AUTO_LIGHT:
                     tmp = "Auto(Natural)"; break;
                 default:
                     tmp = null; break;
@@ -225,25 +225,25 @@ namespace LanveNor.Main.MainProcess
             {
                 // As with white balance, an unmatched colour mode leaves tmp null and tag
                 // 0x01000004 is skipped.
-                case EColorMode.STANDARD:
+                case EColorMode.E_COLOR_MODE_STANDARD:
                     tmp = "Standard"; break;
-                case EColorMode.VIVID:
+                case EColorMode.E_COLOR_MODE_VIVID:
                     tmp = "Vivid"; break;
-                case EColorMode.NEUTRAL:
+                case EColorMode.E_COLOR_MODE_NEUTRAL:
                     tmp = "Neutral"; break;
-                case EColorMode.PORTRAIT:
+                case EColorMode.E_COLOR_MODE_PORTRAIT:
                     tmp = "Portrait"; break;
-                case EColorMode.LANDSCAPE:
+                case EColorMode.E_COLOR_MODE_LANDSCAPE:
                     tmp = "Landscape"; break;
-                case EColorMode.FOREST_CAMOUFLAGE_BLUE:
+                case EColorMode.E_COLOR_MODE_FCBLUE:
                     tmp = "FCBlue"; break;
-                case EColorMode.CINEMATIC:
+                case EColorMode.E_COLOR_MODE_CINEMA:
                     tmp = "Cinematic"; break;
-                case EColorMode.SUNSET_RED:
+                case EColorMode.E_COLOR_MODE_SUNSETRED:
                     tmp = "SunsetRed"; break;
-                case EColorMode.FOREST_CAMOUFLAGE_GREEN:
+                case EColorMode.E_COLOR_MODE_FCGREEN:
                     tmp = "FCGreen"; break;
-                case EColorMode.FOREST_CAMOUFLAGE_YELLOW:
+                case EColorMode.E_COLOR_MODE_FCYELLOW:
                     tmp = "FCYellow"; break;
                 default:
                     tmp = null; break;

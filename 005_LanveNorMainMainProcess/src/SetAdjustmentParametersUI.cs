@@ -28,17 +28,17 @@ namespace LanveNor.Main.MainProcess
                 //初期値(0)だった場合は上書きする
                 if (clAdjustment.eRotate == SCCommon.ERotate.E_ROTATE_0)
                 {
-                    clAdjustment.eRotate = SCCommon.ERotate.E_ROTATE_90L;
+                    clAdjustment.eRotate = SCCommon.ERotate.E_ROTATE_90CW;
                 }
                 // The struct's rotation value always ends up in the class, whatever the branch
                 // above did.
                 clAdjustment.eRotate = (SCCommon.ERotate)(ushort)(stAdjustment.eRotate);
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.ROTATE);     // １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eRotate);     // １ビットのセット
             }
             if ((ushort)clAdjustment.eSensorModel != (ushort)stAdjustment.eSensorModel)
             {
                 clAdjustment.eSensorModel = (SCCommon.ESensorModel)(ushort)(stAdjustment.eSensorModel);
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SENSOR_MODEL);     // １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eSensorModel);     // １ビットのセット
             }
             // The process version is compared as a 64-bit value. It feeds both CheckIsoSpeed and
             // checkColorModeProcessVersion later in this method, so it must be updated before they
@@ -46,14 +46,14 @@ namespace LanveNor.Main.MainProcess
             if ((ulong)clAdjustment.eProcessVersion != stAdjustment.eProcessVersion)
             {
                 clAdjustment.eProcessVersion = (SCCommon.EProcessVersion)(ulong)(stAdjustment.eProcessVersion);
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.PROCESS_VERSION);     // １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eProcessVersion);     // １ビットのセット
             }
             // A fractional ISO in the struct is truncated by the uint cast, so 399.9 becomes 399.
             // That result then decides the noise-reduction gate below.
             if (clAdjustment.ulIsoSpeed != (uint)stAdjustment.ulIsoSpeed)
             {
                 clAdjustment.ulIsoSpeed = (uint)stAdjustment.ulIsoSpeed;
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.ISO_SPEED);     // １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ulIsoSpeed);     // １ビットのセット
             }
             // The struct stores the flash as 1 or 0. Any other number counts as a change and ends
             // up as false.
@@ -69,7 +69,7 @@ namespace LanveNor.Main.MainProcess
                 {
                     clAdjustment.bFlash = false;
                 }
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FLASH);     // １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bFlash);     // １ビットのセット
             }
             // Process mode is written only when the engine reports a non-zero capability for it.
             if (clsDllCapability.usProcessMode != 0)
@@ -77,7 +77,7 @@ namespace LanveNor.Main.MainProcess
                 if ((ushort)clAdjustment.eProcessMode != (ushort)stAdjustment.eProcessMode)
                 {
                     clAdjustment.eProcessMode = (SCCommon.EProcessMode)(ushort)(stAdjustment.eProcessMode);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.PROCESS_MODE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eProcessMode);     // １ビットのセット
                 }
             }
             IPManager.ClassAdjustmentParameters.SRATIONAL calSRATIONAL;
@@ -92,7 +92,7 @@ namespace LanveNor.Main.MainProcess
                 {
                     // Recomputed with the same inputs as calSRATIONAL, so it equals that value.
                     clAdjustment.srExposureColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srExposureColor, clsDllCapability.srExposureColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srContrastColorStep.slNum != 0)
@@ -102,7 +102,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srContrastColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srContrastColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srContrastColor, clsDllCapability.srContrastColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CONTRAST_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srContrastColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srShadowColorStep.slNum != 0)
@@ -112,7 +112,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srShadowColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srShadowColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srShadowColor, clsDllCapability.srShadowColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHADOW_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srShadowColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srHighlightColorStep.slNum != 0)
@@ -122,7 +122,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srHighlightColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srHighlightColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srHighlightColor, clsDllCapability.srHighlightColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srSaturationColorStep.slNum != 0)
@@ -132,7 +132,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srSaturationColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srSaturationColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srSaturationColor, clsDllCapability.srSaturationColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SATURATION);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSaturationColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srSharpnessColorStep.slNum != 0)
@@ -142,7 +142,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srSharpnessColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srSharpnessColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srSharpnessColor, clsDllCapability.srSharpnessColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHARPNESS_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSharpnessColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srX3FillLightColorStep.slNum != 0)
@@ -152,7 +152,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srX3FillLightColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srX3FillLightColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srX3FillLightColor, clsDllCapability.srX3FillLightColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.X3FILLLIGHT_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srX3FillLightColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srExposureMonochromeStep.slNum != 0)
@@ -162,7 +162,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srExposureMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srExposureMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srExposureMonochrome, clsDllCapability.srExposureMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srContrastMonochromeStep.slNum != 0)
@@ -172,7 +172,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srContrastMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srContrastMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srContrastMonochrome, clsDllCapability.srContrastMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CONTRAST_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srContrastMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srShadowMonochromeStep.slNum != 0)
@@ -182,7 +182,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srShadowMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srShadowMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srShadowMonochrome, clsDllCapability.srShadowMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHADOW_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srShadowMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srHighlightMonochromeStep.slNum != 0)
@@ -192,7 +192,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srHighlightMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srHighlightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srHighlightMonochrome, clsDllCapability.srHighlightMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srSharpnessMonochromeStep.slNum != 0)
@@ -202,7 +202,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srSharpnessMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srSharpnessMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srSharpnessMonochrome, clsDllCapability.srSharpnessMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHARPNESS_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSharpnessMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srX3FillLightMonochromeStep.slNum != 0)
@@ -212,7 +212,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srX3FillLightMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srX3FillLightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srX3FillLightMonochrome, clsDllCapability.srX3FillLightMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.X3FILLLIGHT_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srX3FillLightMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srHighlightCorrectionStep.slNum != 0)
@@ -222,7 +222,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srHighlightCorrection.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srHighlightCorrection = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srHighlightCorrection, clsDllCapability.srHighlightCorrectionStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_CORRECTION);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightCorrection);     // １ビットのセット
                 }
             }
             // Max equal to Min means the engine exposes no range for this channel, so the value is
@@ -235,7 +235,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorAdjustRed != (ushort)(stAdjustment.usColorAdjustRed * 32768))
                 {
                     clAdjustment.usColorAdjustRed = (ushort)(stAdjustment.usColorAdjustRed * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorAdjustGreenMax != clsDllCapability.usColorAdjustGreenMin)
@@ -243,7 +243,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorAdjustGreen != (ushort)(stAdjustment.usColorAdjustGreen * 32768))
                 {
                     clAdjustment.usColorAdjustGreen = (ushort)(stAdjustment.usColorAdjustGreen * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_GREEN);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustGreen);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorAdjustBlueMax != clsDllCapability.usColorAdjustBlueMin)
@@ -251,7 +251,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorAdjustBlue != (ushort)(stAdjustment.usColorAdjustBlue * 32768))
                 {
                     clAdjustment.usColorAdjustBlue = (ushort)(stAdjustment.usColorAdjustBlue * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usWhiteBalancePreset != 0)
@@ -267,11 +267,11 @@ namespace LanveNor.Main.MainProcess
                          & (1 << ((ushort)(clAdjustment.eWhiteBalancePreset) - 1))) <= 0)
                     {
                         // 非対応ならオートに
-                        clAdjustment.eWhiteBalancePreset = SCCommon.EWhiteBalancePreset.EWBP_AUTO;
+                        clAdjustment.eWhiteBalancePreset = SCCommon.EWhiteBalancePreset.E_WB_AUTO;
                     }
                     // The bit is set even when the preset was forced to AUTO. The caller therefore
                     // always sees a change once the struct value differed.
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WHITEBALANCE_PRESET);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eWhiteBalancePreset);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorMode != 0)
@@ -284,13 +284,13 @@ namespace LanveNor.Main.MainProcess
                     if (!MainProcess.getInstance().checkColorModeProcessVersion(clAdjustment.eProcessVersion))
                     {
                         // 使用不可だった場合はメイン値を使用する
-                        clAdjustment.eColorMode = SCCommon.EColorMode.EMODE_MAIN;
+                        clAdjustment.eColorMode = SCCommon.EColorMode.E_COLOR_MODE_UNKNOWN;
                     }
                     else
                     {
                         // カラーモードを刷新して代入する
                         clAdjustment.eColorMode = (SCCommon.EColorMode)(ushort)(stAdjustment.eColorMode);
-                        if (clAdjustment.eColorMode != SCCommon.EColorMode.EMODE_MAIN)
+                        if (clAdjustment.eColorMode != SCCommon.EColorMode.E_COLOR_MODE_UNKNOWN)
                         {
                             // Colour mode n is checked against bit n-1 of usColorMode, the same
                             // way as the white balance preset. MAIN skips the check and also skips
@@ -299,9 +299,9 @@ namespace LanveNor.Main.MainProcess
                                  & (1 << ((ushort)(clAdjustment.eColorMode) - 1))) <= 0)
                             {
                                 // はみ出してきた場合はNORMALに
-                                clAdjustment.eColorMode = SCCommon.EColorMode.EMODE_NORMAL;
+                                clAdjustment.eColorMode = SCCommon.EColorMode.E_COLOR_MODE_STANDARD;
                             }
-                            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MODE);     // １ビットのセット
+                            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorMode);     // １ビットのセット
                         }
                     }
                 }
@@ -319,7 +319,7 @@ namespace LanveNor.Main.MainProcess
                     if (true == CheckIsoSpeed(clAdjustment))
                     {
                         clAdjustment.srChromaNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srChromaNoiseColor, clsDllCapability.srChromaNoiseColorStep);
-                        IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CHROMA_NOISE_COLOR);     // １ビットのセット
+                        IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srChromaNoiseColor);     // １ビットのセット
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace LanveNor.Main.MainProcess
                     if (true == CheckIsoSpeed(clAdjustment))
                     {
                         clAdjustment.srLumaNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srLumaNoiseColor, clsDllCapability.srLumaNoiseColorStep);
-                        IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LUMA_NOISE_COLOR);     // １ビットのセット
+                        IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srLumaNoiseColor);     // １ビットのセット
                     }
                 }
             }
@@ -347,7 +347,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srBandingNoiseColor.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srBandingNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srBandingNoiseColor, clsDllCapability.srBandingNoiseColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BANDING_NOISE_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srBandingNoiseColor);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -358,7 +358,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srResidualColor.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srResidualColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srResidualColor, clsDllCapability.srResidualColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RESIDUAL_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srResidualColor);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -373,7 +373,7 @@ namespace LanveNor.Main.MainProcess
                     if (true == CheckIsoSpeed(clAdjustment))
                     {
                         clAdjustment.srLumaNoiseMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srLumaNoiseMonochrome, clsDllCapability.srLumaNoiseMonochromeStep);
-                        IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LUMA_NOISE_MONOCHROME);     // １ビットのセット
+                        IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srLumaNoiseMonochrome);     // １ビットのセット
                     }
                 }
             }
@@ -385,7 +385,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srBandingNoiseMonochrome.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srBandingNoiseMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srBandingNoiseMonochrome, clsDllCapability.srBandingNoiseMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BANDING_NOISE_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srBandingNoiseMonochrome);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -396,7 +396,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srResidualMonochrome.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srResidualMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srResidualMonochrome, clsDllCapability.srResidualMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RESIDUAL_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srResidualMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorAberrationSwitch != 0)
@@ -404,7 +404,7 @@ namespace LanveNor.Main.MainProcess
                 if ((ushort)clAdjustment.eColorAberrationSwitch != (ushort)stAdjustment.eColorAberrationSwitch)
                 {
                     clAdjustment.eColorAberrationSwitch = (SCCommon.EColorAberrationSwitch)(ushort)(stAdjustment.eColorAberrationSwitch);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorAberrationSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srColorAberrationProfileStep.slNum != 0)
@@ -414,7 +414,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srColorAberrationProfile.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srColorAberrationProfile = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srColorAberrationProfile, clsDllCapability.srColorAberrationProfileStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_PROFILE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationProfile);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srColorAberrationRedStep.slNum != 0)
@@ -424,7 +424,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srColorAberrationRed.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srColorAberrationRed = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srColorAberrationRed, clsDllCapability.srColorAberrationRedStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srColorAberrationBlueStep.slNum != 0)
@@ -434,7 +434,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srColorAberrationBlue.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srColorAberrationBlue = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srColorAberrationBlue, clsDllCapability.srColorAberrationBlueStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usDefringeSwitch != 0)
@@ -442,7 +442,7 @@ namespace LanveNor.Main.MainProcess
                 if ((ushort)clAdjustment.eDefringeSwitch != (ushort)stAdjustment.eDefringeSwitch)
                 {
                     clAdjustment.eDefringeSwitch = (SCCommon.EFringeCorrectionSwitch)(ushort)(stAdjustment.eDefringeSwitch);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eDefringeSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.ssDefringeGreenHueStep != 0)
@@ -450,7 +450,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.ssDefringeGreenHue != (short)(stAdjustment.ssDefringeGreenHue))
                 {
                     clAdjustment.ssDefringeGreenHue = (short)(stAdjustment.ssDefringeGreenHue);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_HUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ssDefringeGreenHue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeGreenRangeStep.slNum != 0)
@@ -460,7 +460,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeGreenRange.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeGreenRange = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeGreenRange, clsDllCapability.srDefringeGreenRangeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_RANGE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeGreenRange);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeGreenFuzzinessStep.slNum != 0)
@@ -470,7 +470,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeGreenFuzziness.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeGreenFuzziness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeGreenFuzziness, clsDllCapability.srDefringeGreenFuzzinessStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_FUZZINESS);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);     // １ビットのセット
                 }
             }
             if (clsDllCapability.ssDefringeMagentaHueStep != 0)
@@ -478,7 +478,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.ssDefringeMagentaHue != (short)(stAdjustment.ssDefringeMagentaHue))
                 {
                     clAdjustment.ssDefringeMagentaHue = (short)(stAdjustment.ssDefringeMagentaHue);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_HUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeMagentaRangeStep.slNum != 0)
@@ -488,7 +488,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeMagentaRange.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeMagentaRange = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeMagentaRange, clsDllCapability.srDefringeMagentaRangeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_RANGE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeMagentaRange);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeMagentaFuzzinessStep.slNum != 0)
@@ -498,7 +498,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeMagentaFuzziness.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeMagentaFuzziness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeMagentaFuzziness, clsDllCapability.srDefringeMagentaFuzzinessStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_FUZZINESS);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorMixingRedMax != clsDllCapability.usColorMixingRedMin)
@@ -506,7 +506,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorMixingRed != (ushort)(stAdjustment.usColorMixingRed * 32768))
                 {
                     clAdjustment.usColorMixingRed = (ushort)(stAdjustment.usColorMixingRed * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorMixingGreenMax != clsDllCapability.usColorMixingGreenMin)
@@ -514,7 +514,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorMixingGreen != (ushort)(stAdjustment.usColorMixingGreen * 32768))
                 {
                     clAdjustment.usColorMixingGreen = (ushort)(stAdjustment.usColorMixingGreen * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_GREEN);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingGreen);     // １ビットのセット
                 }
             }
 
@@ -530,7 +530,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorMixingBlue != usColorMixingBlue)
                 {
                     clAdjustment.usColorMixingBlue = usColorMixingBlue;
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.bFilmGrainSwitch == true)
@@ -547,7 +547,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bFilmGrainSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bFilmGrainSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srFilmGrainSizeStep.slNum != 0)
@@ -557,7 +557,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srFilmGrainSize.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srFilmGrainSize = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srFilmGrainSize, clsDllCapability.srFilmGrainSizeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_SIZE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFilmGrainSize);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srFilmGrainRoughnessStep.slNum != 0)
@@ -567,7 +567,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srFilmGrainRoughness.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srFilmGrainRoughness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srFilmGrainRoughness, clsDllCapability.srFilmGrainRoughnessStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_ROUGHNESS);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFilmGrainRoughness);     // １ビットのセット
                 }
             }
             if (clsDllCapability.bVignettingEffectSwitch == true)
@@ -583,7 +583,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bVignettingEffectSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bVignettingEffectSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srVignettingEffectMidpointStep.slNum != 0)
@@ -593,7 +593,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srVignettingEffectMidpoint.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srVignettingEffectMidpoint = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srVignettingEffectMidpoint, clsDllCapability.srVignettingEffectMidpointStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_MIDPOINT);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srVignettingEffectMidpoint);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srVignettingEffectAmountStep.slNum != 0)
@@ -603,7 +603,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srVignettingEffectAmount.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srVignettingEffectAmount = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srVignettingEffectAmount, clsDllCapability.srVignettingEffectAmountStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_AMOUNT);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srVignettingEffectAmount);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usMonochromeToneRedMax != clsDllCapability.usMonochromeToneRedMin)
@@ -611,7 +611,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usMonochromeToneRed != (ushort)(stAdjustment.usMonochromeToneRed * 32768))
                 {
                     clAdjustment.usMonochromeToneRed = (ushort)(stAdjustment.usMonochromeToneRed * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usMonochromeToneGreenMax != clsDllCapability.usMonochromeToneGreenMin)
@@ -619,7 +619,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usMonochromeToneGreen != (ushort)(stAdjustment.usMonochromeToneGreen * 32768))
                 {
                     clAdjustment.usMonochromeToneGreen = (ushort)(stAdjustment.usMonochromeToneGreen * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_GREEN);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneGreen);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usMonochromeToneBlueMax != clsDllCapability.usMonochromeToneBlueMin)
@@ -627,7 +627,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usMonochromeToneBlue != (ushort)(stAdjustment.usMonochromeToneBlue * 32768))
                 {
                     clAdjustment.usMonochromeToneBlue = (ushort)(stAdjustment.usMonochromeToneBlue * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srWhiteBalanceTemperatureStep.slNum != 0)
@@ -639,7 +639,7 @@ namespace LanveNor.Main.MainProcess
                 {
                     clAdjustment.srWhiteBalanceTemperature = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srWhiteBalanceTemperature, clsDllCapability.srWhiteBalanceTemperatureStep);
                     // ホワイトバランスの色温度の読み込み
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_NORMAL); // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureColor); // １ビットのセット
                 }
             }
             // トリミングの変更
@@ -659,10 +659,10 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.usTrimmingBottom = (ushort)Math.Round(stAdjustment.usTrimmingBottom);
                     // All four edge bits are set together whenever any one edge changes, so the
                     // engine always receives a complete rectangle.
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_LEFT);// １ビットのセット
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_TOP);// １ビットのセット
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_RIGHT);// １ビットのセット
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_BOTTOM);// １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingLeft);// １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingTop);// １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingRight);// １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingBottom);// １ビットのセット
                     // The aspect ratio is taken from the struct only when the rectangle changed.
                     // An aspect-only change with the same edges is not stored.
                     clAdjustment.eAspectRatio = (SCCommon.E_ASPECT_RATIO_SETTING)(int)(stAdjustment.eAspectRatioEnum);
@@ -683,7 +683,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bColorHPCorrectionSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_HP_CORRECTION_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.bMonochromeHPCorrectionSwitch == true)
@@ -699,7 +699,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bMonochromeHPCorrectionSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_HP_CORRECTION_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch);     // １ビットのセット
                 }
             }
             // The stored value is copied only when the class holds exactly 0 or 1. If it holds any
@@ -712,7 +712,7 @@ namespace LanveNor.Main.MainProcess
                     // The value is copied as is, so the struct may introduce values other than 0
                     // or 1.
                     clAdjustment.usGCRemovalColor = (ushort)stAdjustment.usGCRemovalColor;
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.GC_REMOVAL_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usGCRemovalColor);     // １ビットのセット
                 }
             }
         }
@@ -740,7 +740,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srExposureColor.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srExposureColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srExposureColor, clsDllCapability.srExposureColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srContrastColorStep.slNum != 0)
@@ -750,7 +750,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srContrastColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srContrastColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srContrastColor, clsDllCapability.srContrastColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CONTRAST_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srContrastColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srShadowColorStep.slNum != 0)
@@ -760,7 +760,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srShadowColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srShadowColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srShadowColor, clsDllCapability.srShadowColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHADOW_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srShadowColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srHighlightColorStep.slNum != 0)
@@ -770,7 +770,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srHighlightColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srHighlightColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srHighlightColor, clsDllCapability.srHighlightColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srSaturationColorStep.slNum != 0)
@@ -780,7 +780,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srSaturationColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srSaturationColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srSaturationColor, clsDllCapability.srSaturationColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SATURATION);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSaturationColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srSharpnessColorStep.slNum != 0)
@@ -790,7 +790,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srSharpnessColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srSharpnessColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srSharpnessColor, clsDllCapability.srSharpnessColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHARPNESS_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSharpnessColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srX3FillLightColorStep.slNum != 0)
@@ -800,7 +800,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srX3FillLightColor.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srX3FillLightColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srX3FillLightColor, clsDllCapability.srX3FillLightColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.X3FILLLIGHT_NORMAL);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srX3FillLightColor);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srExposureMonochromeStep.slNum != 0)
@@ -810,7 +810,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srExposureMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srExposureMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srExposureMonochrome, clsDllCapability.srExposureMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srContrastMonochromeStep.slNum != 0)
@@ -820,7 +820,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srContrastMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srContrastMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srContrastMonochrome, clsDllCapability.srContrastMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CONTRAST_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srContrastMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srShadowMonochromeStep.slNum != 0)
@@ -830,7 +830,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srShadowMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srShadowMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srShadowMonochrome, clsDllCapability.srShadowMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHADOW_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srShadowMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srHighlightMonochromeStep.slNum != 0)
@@ -840,7 +840,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srHighlightMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srHighlightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srHighlightMonochrome, clsDllCapability.srHighlightMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srSharpnessMonochromeStep.slNum != 0)
@@ -850,7 +850,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srSharpnessMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srSharpnessMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srSharpnessMonochrome, clsDllCapability.srSharpnessMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHARPNESS_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSharpnessMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srX3FillLightMonochromeStep.slNum != 0)
@@ -860,7 +860,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srX3FillLightMonochrome.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srX3FillLightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srX3FillLightMonochrome, clsDllCapability.srX3FillLightMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.X3FILLLIGHT_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srX3FillLightMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srHighlightCorrectionStep.slNum != 0)
@@ -870,7 +870,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srHighlightCorrection.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srHighlightCorrection = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srHighlightCorrection, clsDllCapability.srHighlightCorrectionStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_CORRECTION);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightCorrection);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorAdjustRedMax != clsDllCapability.usColorAdjustRedMin)
@@ -878,7 +878,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorAdjustRed != (ushort)(stAdjustment.usColorAdjustRed * 32768))
                 {
                     clAdjustment.usColorAdjustRed = (ushort)(stAdjustment.usColorAdjustRed * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorAdjustGreenMax != clsDllCapability.usColorAdjustGreenMin)
@@ -886,7 +886,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorAdjustGreen != (ushort)(stAdjustment.usColorAdjustGreen * 32768))
                 {
                     clAdjustment.usColorAdjustGreen = (ushort)(stAdjustment.usColorAdjustGreen * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_GREEN);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustGreen);     // １ビットのセット
 
                 }
             }
@@ -895,7 +895,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorAdjustBlue != (ushort)(stAdjustment.usColorAdjustBlue * 32768))
                 {
                     clAdjustment.usColorAdjustBlue = (ushort)(stAdjustment.usColorAdjustBlue * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usWhiteBalancePreset != 0)
@@ -905,7 +905,7 @@ namespace LanveNor.Main.MainProcess
                     // No support-mask check is applied here, so any preset number from the struct
                     // is stored as is.
                     clAdjustment.eWhiteBalancePreset = (SCCommon.EWhiteBalancePreset)(ushort)(stAdjustment.eWhiteBalancePreset);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WHITEBALANCE_PRESET);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eWhiteBalancePreset);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorMode != 0)
@@ -915,7 +915,7 @@ namespace LanveNor.Main.MainProcess
                     // No process-version or mask check is applied here. The mode is stored and
                     // flagged even when it is MAIN.
                     clAdjustment.eColorMode = (SCCommon.EColorMode)(ushort)(stAdjustment.eColorMode);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MODE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorMode);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -928,7 +928,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srChromaNoiseColor =
                             AdjustmentParametersItemChange.FLOATtoSRATIONAL(
                             stAdjustment.srChromaNoiseColor, clsDllCapability.srChromaNoiseColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CHROMA_NOISE_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srChromaNoiseColor);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -939,7 +939,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srLumaNoiseColor.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srLumaNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srLumaNoiseColor, clsDllCapability.srLumaNoiseColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LUMA_NOISE_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srLumaNoiseColor);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -950,7 +950,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srBandingNoiseColor.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srBandingNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srBandingNoiseColor, clsDllCapability.srBandingNoiseColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BANDING_NOISE_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srBandingNoiseColor);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -961,7 +961,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srResidualColor.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srResidualColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srResidualColor, clsDllCapability.srResidualColorStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RESIDUAL_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srResidualColor);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -972,7 +972,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srLumaNoiseMonochrome.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srLumaNoiseMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srLumaNoiseMonochrome, clsDllCapability.srLumaNoiseMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LUMA_NOISE_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srLumaNoiseMonochrome);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -983,7 +983,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srBandingNoiseMonochrome.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srBandingNoiseMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srBandingNoiseMonochrome, clsDllCapability.srBandingNoiseMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BANDING_NOISE_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srBandingNoiseMonochrome);     // １ビットのセット
                 }
             }
             // クラスに入れる前に正しい値にする
@@ -994,7 +994,7 @@ namespace LanveNor.Main.MainProcess
                         (clAdjustment.srResidualMonochrome.slNum != calSRATIONAL.slNum))
                 {
                     clAdjustment.srResidualMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srResidualMonochrome, clsDllCapability.srResidualMonochromeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RESIDUAL_MONOCHROME);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srResidualMonochrome);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorAberrationSwitch != 0)
@@ -1002,7 +1002,7 @@ namespace LanveNor.Main.MainProcess
                 if ((ushort)clAdjustment.eColorAberrationSwitch != (ushort)stAdjustment.eColorAberrationSwitch)
                 {
                     clAdjustment.eColorAberrationSwitch = (SCCommon.EColorAberrationSwitch)(ushort)(stAdjustment.eColorAberrationSwitch);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorAberrationSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srColorAberrationProfileStep.slNum != 0)
@@ -1012,7 +1012,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srColorAberrationProfile.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srColorAberrationProfile = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srColorAberrationProfile, clsDllCapability.srColorAberrationProfileStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_PROFILE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationProfile);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srColorAberrationRedStep.slNum != 0)
@@ -1022,7 +1022,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srColorAberrationRed.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srColorAberrationRed = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srColorAberrationRed, clsDllCapability.srColorAberrationRedStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srColorAberrationBlueStep.slNum != 0)
@@ -1032,7 +1032,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srColorAberrationBlue.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srColorAberrationBlue = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srColorAberrationBlue, clsDllCapability.srColorAberrationBlueStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usDefringeSwitch != 0)
@@ -1040,7 +1040,7 @@ namespace LanveNor.Main.MainProcess
                 if ((ushort)clAdjustment.eDefringeSwitch != (ushort)stAdjustment.eDefringeSwitch)
                 {
                     clAdjustment.eDefringeSwitch = (SCCommon.EFringeCorrectionSwitch)(ushort)(stAdjustment.eDefringeSwitch);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eDefringeSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.ssDefringeGreenHueStep != 0)
@@ -1048,7 +1048,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.ssDefringeGreenHue != (short)(stAdjustment.ssDefringeGreenHue))
                 {
                     clAdjustment.ssDefringeGreenHue = (short)(stAdjustment.ssDefringeGreenHue);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_HUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ssDefringeGreenHue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeGreenRangeStep.slNum != 0)
@@ -1058,7 +1058,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeGreenRange.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeGreenRange = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeGreenRange, clsDllCapability.srDefringeGreenRangeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_RANGE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeGreenRange);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeGreenFuzzinessStep.slNum != 0)
@@ -1068,7 +1068,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeGreenFuzziness.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeGreenFuzziness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeGreenFuzziness, clsDllCapability.srDefringeGreenFuzzinessStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_FUZZINESS);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);     // １ビットのセット
                 }
             }
             if (clsDllCapability.ssDefringeMagentaHueStep != 0)
@@ -1076,7 +1076,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.ssDefringeMagentaHue != (short)(stAdjustment.ssDefringeMagentaHue))
                 {
                     clAdjustment.ssDefringeMagentaHue = (short)(stAdjustment.ssDefringeMagentaHue);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_HUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeMagentaRangeStep.slNum != 0)
@@ -1086,7 +1086,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeMagentaRange.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeMagentaRange = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeMagentaRange, clsDllCapability.srDefringeMagentaRangeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_RANGE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeMagentaRange);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srDefringeMagentaFuzzinessStep.slNum != 0)
@@ -1096,7 +1096,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srDefringeMagentaFuzziness.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srDefringeMagentaFuzziness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srDefringeMagentaFuzziness, clsDllCapability.srDefringeMagentaFuzzinessStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_FUZZINESS);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usColorMixingRedMax != clsDllCapability.usColorMixingRedMin)
@@ -1104,7 +1104,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorMixingRed != (ushort)(stAdjustment.usColorMixingRed * 32768))
                 {
                     clAdjustment.usColorMixingRed = (ushort)(stAdjustment.usColorMixingRed * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_RED);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingRed);
                     // １ビットのセット
                 }
             }
@@ -1113,7 +1113,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorMixingGreen != (ushort)(stAdjustment.usColorMixingGreen * 32768))
                 {
                     clAdjustment.usColorMixingGreen = (ushort)(stAdjustment.usColorMixingGreen * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_GREEN);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingGreen);
                     // １ビットのセット
                 }
             }
@@ -1124,7 +1124,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usColorMixingBlue != (ushort)(stAdjustment.usColorMixingBlue * 32768))
                 {
                     clAdjustment.usColorMixingBlue = (ushort)(stAdjustment.usColorMixingBlue * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_BLUE);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingBlue);
                     // １ビットのセット
                 }
             }
@@ -1141,7 +1141,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bFilmGrainSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_SWITCH);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bFilmGrainSwitch);
                     // １ビットのセット
                 }
             }
@@ -1152,7 +1152,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srFilmGrainSize.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srFilmGrainSize = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srFilmGrainSize, clsDllCapability.srFilmGrainSizeStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_SIZE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFilmGrainSize);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srFilmGrainRoughnessStep.slNum != 0)
@@ -1162,7 +1162,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srFilmGrainRoughness.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srFilmGrainRoughness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srFilmGrainRoughness, clsDllCapability.srFilmGrainRoughnessStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_ROUGHNESS);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFilmGrainRoughness);     // １ビットのセット
                 }
             }
             if (clsDllCapability.bVignettingEffectSwitch == true)
@@ -1178,7 +1178,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bVignettingEffectSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_SWITCH);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bVignettingEffectSwitch);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srVignettingEffectMidpointStep.slNum != 0)
@@ -1188,7 +1188,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srVignettingEffectMidpoint.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srVignettingEffectMidpoint = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srVignettingEffectMidpoint, clsDllCapability.srVignettingEffectMidpointStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_MIDPOINT);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srVignettingEffectMidpoint);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srVignettingEffectAmountStep.slNum != 0)
@@ -1198,7 +1198,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srVignettingEffectAmount.slNum != calSRATIONAL.slNum)
                 {
                     clAdjustment.srVignettingEffectAmount = AdjustmentParametersItemChange.FLOATtoSRATIONAL(stAdjustment.srVignettingEffectAmount, clsDllCapability.srVignettingEffectAmountStep);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_AMOUNT);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srVignettingEffectAmount);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usMonochromeToneRedMax != clsDllCapability.usMonochromeToneRedMin)
@@ -1206,7 +1206,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usMonochromeToneRed != (ushort)(stAdjustment.usMonochromeToneRed * 32768))
                 {
                     clAdjustment.usMonochromeToneRed = (ushort)(stAdjustment.usMonochromeToneRed * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_RED);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneRed);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usMonochromeToneGreenMax != clsDllCapability.usMonochromeToneGreenMin)
@@ -1214,7 +1214,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usMonochromeToneGreen != (ushort)(stAdjustment.usMonochromeToneGreen * 32768))
                 {
                     clAdjustment.usMonochromeToneGreen = (ushort)(stAdjustment.usMonochromeToneGreen * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_GREEN);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneGreen);     // １ビットのセット
                 }
             }
             if (clsDllCapability.usMonochromeToneBlueMax != clsDllCapability.usMonochromeToneBlueMin)
@@ -1222,7 +1222,7 @@ namespace LanveNor.Main.MainProcess
                 if (clAdjustment.usMonochromeToneBlue != (ushort)(stAdjustment.usMonochromeToneBlue * 32768))
                 {
                     clAdjustment.usMonochromeToneBlue = (ushort)(stAdjustment.usMonochromeToneBlue * 32768);
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_BLUE);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue);     // １ビットのセット
                 }
             }
             if (clsDllCapability.srWhiteBalanceTemperatureStep.slNum != 0)
@@ -1235,7 +1235,7 @@ namespace LanveNor.Main.MainProcess
                     clAdjustment.srWhiteBalanceTemperature = AdjustmentParametersItemChange.FLOATtoSRATIONAL(
                             stAdjustment.srWhiteBalanceTemperature, clsDllCapability.srWhiteBalanceTemperatureStep);
                     // ホワイトバランスの色温度の読み込み
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WHITEBALANCE_TEMPERATURE);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srWhiteBalanceTemperature);
                     // １ビットのセット
                 }
             }
@@ -1252,10 +1252,10 @@ namespace LanveNor.Main.MainProcess
                 // 変更時にアスペクト比を刷新する
                 clAdjustment.eAspectRatio = (SCCommon.E_ASPECT_RATIO_SETTING)(int)stAdjustment.eAspectRatioEnum;
 
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_LEFT);// １ビットのセット
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_TOP);// １ビットのセット
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_RIGHT);// １ビットのセット
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_BOTTOM);// １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingLeft);// １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingTop);// １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingRight);// １ビットのセット
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingBottom);// １ビットのセット
             }
 
             if (clsDllCapability.bColorHPCorrectionSwitch == true)
@@ -1271,7 +1271,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bColorHPCorrectionSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_HP_CORRECTION_SWITCH);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch);
                     // １ビットのセット
                 }
             }
@@ -1279,7 +1279,7 @@ namespace LanveNor.Main.MainProcess
             // change. The level value itself is not copied here.
             if (clsDllCapability.srColorHPCorrectionLevelStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_HP_CORRECTION_LEVEL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorHPCorrectionLevel);
                 // １ビットのセット
             }
             if (clsDllCapability.bMonochromeHPCorrectionSwitch == true)
@@ -1295,14 +1295,14 @@ namespace LanveNor.Main.MainProcess
                     {
                         clAdjustment.bMonochromeHPCorrectionSwitch = false;
                     }
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_HP_CORRECTION_SWITCH);
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch);
                     // １ビットのセット
                 }
             }
             // Same as the colour level: the bit is set on capability alone.
             if (clsDllCapability.srMonochromeHPCorrectionLevelStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_HP_CORRECTION_LEVEL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srMonochromeHPCorrectionLevel);
                 // １ビットのセット
             }
             if (clsDllCapability.usGCRemovalColorMax != 0)
@@ -1311,7 +1311,7 @@ namespace LanveNor.Main.MainProcess
                     (clAdjustment.usGCRemovalColor == 0 && stAdjustment.usGCRemovalColor != 0))
                 {
                     clAdjustment.usGCRemovalColor = (ushort)stAdjustment.usGCRemovalColor;
-                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.GC_REMOVAL_COLOR);     // １ビットのセット
+                    IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usGCRemovalColor);     // １ビットのセット
                 }
             }
         }
@@ -1351,473 +1351,473 @@ namespace LanveNor.Main.MainProcess
 
             // These bits are set unconditionally. The engine always receives these header-type
             // fields, whatever its capabilities.
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LIGHTSOURCE);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RGB_OR_CMYK);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.ROTATE);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SENSOR_MODEL);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.PROCESS_VERSION);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_SPACE);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.ISO_SPEED);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TOOL_SET_VERSION);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FERNWARE_VERSION);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.PHOTO_PRO);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MANAGED_IMAGE);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.PROCESSED);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FLASH);        // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FLASH_ENERGY);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usWidth);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usHeight);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eRotate);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eSensorModel);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eProcessVersion);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_pCamfileData);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ulIsoSpeed);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_urFocalLength);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_urFNumber);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_urShutterSpeed);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_urObjectDistance);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureCamera);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bFlash);        // １ビットのセット
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_pLensProfileData);        // １ビットのセット
             // From here on, each item is flagged only when the engine advertises it. The tests
             // mirror those used when copying values, so a value is never flagged unless it can
             // also be written.
             if (clsDllCapability.usProcessMode != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.PROCESS_MODE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eProcessMode);
                 // １ビットのセット
             }
             if (clsDllCapability.srExposureColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_NORMAL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srContrastColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CONTRAST_NORMAL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srContrastColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srShadowColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHADOW_NORMAL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srShadowColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srHighlightColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_NORMAL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srSaturationColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SATURATION);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSaturationColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srSharpnessColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHARPNESS_NORMAL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSharpnessColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srX3FillLightColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.X3FILLLIGHT_NORMAL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srX3FillLightColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srExposureMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.EXPOSURE_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExposureMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srContrastMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CONTRAST_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srContrastMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srShadowMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHADOW_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srShadowMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srHighlightMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srSharpnessMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SHARPNESS_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srSharpnessMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srX3FillLightMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.X3FILLLIGHT_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srX3FillLightMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srHighlightCorrectionStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.HIGHLIGHT_CORRECTION);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srHighlightCorrection);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorAdjustRedMax != clsDllCapability.usColorAdjustRedMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_RED);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustRed);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorAdjustGreenMax != clsDllCapability.usColorAdjustGreenMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_GREEN);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustGreen);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorAdjustBlueMax != clsDllCapability.usColorAdjustBlueMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ADJUST_BLUE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorAdjustBlue);
                 // １ビットのセット
             }
             if (clsDllCapability.usWhiteBalancePreset != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WHITEBALANCE_PRESET);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eWhiteBalancePreset);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorMode != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MODE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorMode);
                 // １ビットのセット
             }
             if (clsDllCapability.srChromaNoiseColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.CHROMA_NOISE_COLOR);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srChromaNoiseColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srLumaNoiseColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LUMA_NOISE_COLOR);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srLumaNoiseColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srBandingNoiseColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BANDING_NOISE_COLOR);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srBandingNoiseColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srLumaNoiseMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.LUMA_NOISE_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srLumaNoiseMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srBandingNoiseMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BANDING_NOISE_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srBandingNoiseMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorAberrationSwitch != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_SWITCH);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorAberrationSwitch);
                 // １ビットのセット
             }
             if (clsDllCapability.srColorAberrationProfileStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_PROFILE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationProfile);
                 // １ビットのセット
             }
             if (clsDllCapability.srColorAberrationRedStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_RED);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationRed);
                 // １ビットのセット
             }
             if (clsDllCapability.srColorAberrationBlueStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_ABERRATION_BLUE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorAberrationBlue);
                 // １ビットのセット
             }
             if (clsDllCapability.usDefringeSwitch != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_SWITCH);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eDefringeSwitch);
                 // １ビットのセット
             }
             if (clsDllCapability.ssDefringeGreenHueStep != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_HUE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ssDefringeGreenHue);
                 // １ビットのセット
             }
             if (clsDllCapability.srDefringeGreenRangeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_RANGE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeGreenRange);
                 // １ビットのセット
             }
             if (clsDllCapability.srDefringeGreenFuzzinessStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_GREEN_FUZZINESS);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
                 // １ビットのセット
             }
             if (clsDllCapability.ssDefringeMagentaHueStep != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_HUE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
                 // １ビットのセット
             }
             if (clsDllCapability.srDefringeMagentaRangeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_RANGE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
                 // １ビットのセット
             }
             if (clsDllCapability.srDefringeMagentaFuzzinessStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEFRINGE_MAGENTA_FUZZINESS);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorMixingRedMax != clsDllCapability.usColorMixingRedMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_RED);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingRed);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorMixingGreenMax != clsDllCapability.usColorMixingGreenMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_GREEN);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingGreen);
                 // １ビットのセット
             }
             if (clsDllCapability.usColorMixingBlueMax != clsDllCapability.usColorMixingBlueMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_MIXING_BLUE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usColorMixingBlue);
                 // １ビットのセット
             }
             if (clsDllCapability.bFilmGrainSwitch == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_SWITCH);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bFilmGrainSwitch);
                 // １ビットのセット
             }
             if (clsDllCapability.srFilmGrainSizeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_SIZE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFilmGrainSize);
                 // １ビットのセット
             }
             if (clsDllCapability.srFilmGrainRoughnessStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.FILM_GRAIN_ROUGHNESS);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFilmGrainRoughness);
                 // １ビットのセット
             }
             if (clsDllCapability.bVignettingEffectSwitch == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_SWITCH);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bVignettingEffectSwitch);
                 // １ビットのセット
             }
             if (clsDllCapability.srVignettingEffectMidpointStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_MIDPOINT);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srVignettingEffectMidpoint);
                 // １ビットのセット
             }
             if (clsDllCapability.srVignettingEffectAmountStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.VIGNETTING_EFFECT_AMOUNT);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srVignettingEffectAmount);
                 // １ビットのセット
             }
             if (clsDllCapability.usMonochromeToneRedMax != clsDllCapability.usMonochromeToneRedMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_RED);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneRed);
                 // １ビットのセット
             }
             if (clsDllCapability.usMonochromeToneGreenMax != clsDllCapability.usMonochromeToneGreenMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_GREEN);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneGreen);
                 // １ビットのセット
             }
             if (clsDllCapability.usMonochromeToneBlueMax != clsDllCapability.usMonochromeToneBlueMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_TONE_BLUE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue);
                 // １ビットのセット
             }
             // White balance chromaticity fields are always flagged. None of them has a capability
             // test here.
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WB_CHROMATICITY_PLANE);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eImageSize);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WB_CHROMATICITY_PLANEX);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eColorSpace);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WB_CHROMATICITY_PLANEY);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srFlashExposure);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WB_CHROMATICITY_X);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_pImageUniqueID);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WB_CHROMATICITY_Y);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eImageDataType);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WB_CHROMATICITY_Z);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usWindowID);
             // １ビットのセット
             if (clsDllCapability.srWhiteBalanceTemperatureStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.WHITEBALANCE_TEMPERATURE);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srWhiteBalanceTemperature);
                 // １ビットのセット
             }
             if (0 < clsDllCapability.usTrimmingMode)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_LEFT);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingLeft);
                 // １ビットのセット
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_TOP);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingTop);
                 // １ビットのセット
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_RIGHT);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingRight);
                 // １ビットのセット
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.TRIMMING_BOTTOM);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usTrimmingBottom);
                 // １ビットのセット
             }
             if (clsDllCapability.bColorHPCorrectionSwitch == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_HP_CORRECTION_SWITCH);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch);
                 // １ビットのセット
             }
             if (clsDllCapability.srColorHPCorrectionLevelStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.COLOR_HP_CORRECTION_LEVEL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srColorHPCorrectionLevel);
                 // １ビットのセット
             }
             if (clsDllCapability.bMonochromeHPCorrectionSwitch == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_HP_CORRECTION_SWITCH);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch);
                 // １ビットのセット
             }
             if (clsDllCapability.srMonochromeHPCorrectionLevelStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.MONOCHROME_HP_CORRECTION_LEVEL);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srMonochromeHPCorrectionLevel);
                 // １ビットのセット
             }
             // Average hot-pixel fields and DEBUG0 to DEBUG2 are also flagged unconditionally.
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.AVERAGE_COLOR_HP_CORRECTION_SWITCH);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usBracket);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.AVERAGE_COLOR_HP_CORRECTION_LEVEL);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usBurst);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.AVERAGE_MONOCHROME_HP_CORRECTION_SWITCH);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eWB_Desc);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.AVERAGE_MONOCHROME_HP_CORRECTION_LEVEL);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eCM_Desc);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG0);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExpnet);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG1);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srExptime);
             // １ビットのセット
-            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG2);
+            IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eFocus);
             // １ビットのセット
             if (clsDllCapability.eBinningSetting != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BINNING_SETTING);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eBinningSetting);
                 // １ビットのセット
             }
             if (clsDllCapability.srResidualColorStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RESIDUAL_COLOR);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srResidualColor);
                 // １ビットのセット
             }
             if (clsDllCapability.srResidualMonochromeStep.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.RESIDUAL_MONOCHROME);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srResidualMonochrome);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug3Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG3);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug3);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug4Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG4);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug4);
                 // １ビットのセット
             }
             // Here GC removal is enabled by Max differing from Min. The copy methods instead test
             // Max against 0.
             if (clsDllCapability.usGCRemovalColorMax != clsDllCapability.usGCRemovalColorMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.GC_REMOVAL_COLOR);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usGCRemovalColor);
                 // １ビットのセット
             }
             if (clsDllCapability.usDCCroppingRawMax != clsDllCapability.usDCCroppingRawMin)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DC_CROPPING_RAW);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDCCroppingRaw);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug7Max != clsDllCapability.usDebug7Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG7);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug7);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug8Max != clsDllCapability.usDebug8Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG8);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug8);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug9 != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG9);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eDebug9);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug10 != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.DEBUG10);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_eDebug10);
                 // １ビットのセット
             }
             if (clsDllCapability.bGPUProcessing == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.GPU_PROCESSING);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bGPUProcessing);
                 // １ビットのセット
             }
             if (clsDllCapability.bstSavedGPUCard == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.STR_SAVED_GPUCARD);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_stSavedGPUCard);
                 // １ビットのセット
             }
             if (clsDllCapability.bDebug13 == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BOL_DEBUG13);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_pDebug13);
                 // １ビットのセット
             }
             if (clsDllCapability.bDebug14 == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BOL_DEBUG14);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_pDebug14);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug15Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SR_DEBUG15);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug15);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug16Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SR_DEBUG16);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug16);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug17Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SR_DEBUG17);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug17);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug18Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SR_DEBUG18);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug18);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug19Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SR_DEBUG19);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug19);
                 // １ビットのセット
             }
             if (clsDllCapability.srDebug20Step.slNum != 0)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.SR_DEBUG20);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_srDebug20);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug21Max != clsDllCapability.usDebug21Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.USED_DEBUG21);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug21);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug22Max != clsDllCapability.usDebug22Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.USED_DEBUG22);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug22);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug23Max != clsDllCapability.usDebug23Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.USED_DEBUG23);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug23);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug24Max != clsDllCapability.usDebug24Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.USED_DEBUG24);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug24);
                 // １ビットのセット
             }
             if (clsDllCapability.usDebug25Max != clsDllCapability.usDebug25Min)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.USED_DEBUG25);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_usDebug25);
                 // １ビットのセット
             }
             if (clsDllCapability.bDebug26 == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BOL_DEBUG26);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bDebug26);
                 // １ビットのセット
             }
             if (clsDllCapability.bDebug27 == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BOL_DEBUG27);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bDebug27);
                 // １ビットのセット
             }
             if (clsDllCapability.bDebug28 == true)
             {
-                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)ADJUSTMENT_BIT.BOL_DEBUG28);
+                IPManager.SetAdjustmentParameters.SetFieldPresents(clAdjustment, (uint)SCCommon.EAdjustmentParameters.E_FID_bDebug28);
                 // １ビットのセット
             }
             // Org側に変更を反映
@@ -2034,47 +2034,47 @@ namespace LanveNor.Main.MainProcess
             if (bHasAdjustTag)
             {
                 // カラーの調整値
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_EXPOSURE_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_EXPOSURE_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srExposureColor.slNum = rationalValue[0];
                     param.srExposureColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CONTRAST_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CONTRAST_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srContrastColor.slNum = rationalValue[0];
                     param.srContrastColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHADOW_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHADOW_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srShadowColor.slNum = rationalValue[0];
                     param.srShadowColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srHighlightColor.slNum = rationalValue[0];
                     param.srHighlightColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SATURATION_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SATURATION_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srSaturationColor.slNum = rationalValue[0];
                     param.srSaturationColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHARPNESS_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHARPNESS_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srSharpnessColor.slNum = rationalValue[0];
                     param.srSharpnessColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_X3FILLLIGHT_COLOR, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_X3FILLLIGHT_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srX3FillLightColor.slNum = rationalValue[0];
                     param.srX3FillLightColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_HP_CORRECTION_SWITCH, ref byteValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_HP_CORRECTION_SWITCH, ref byteValue) == FPManager.EmReturn.OK)
                 {
                     // Any non-zero byte converts to true.
                     param.bColorHPCorrectionSwitch = Convert.ToBoolean(byteValue);
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_GC_REMOVAL_COLOR, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_GC_REMOVAL_COLOR, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usGCRemovalColor = usValue;
                 }
@@ -2085,37 +2085,37 @@ namespace LanveNor.Main.MainProcess
                 }
 
                 // モノクロの調整値
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_EXPOSURE_MONOCHROME, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_EXPOSURE_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srExposureMonochrome.slNum = rationalValue[0];
                     param.srExposureMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CONTRAST_MONOCHROME, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CONTRAST_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srContrastMonochrome.slNum = rationalValue[0];
                     param.srContrastMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHADOW_MONOCHROME, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHADOW_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srShadowMonochrome.slNum = rationalValue[0];
                     param.srShadowMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_MONOCHROME, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srHighlightMonochrome.slNum = rationalValue[0];
                     param.srHighlightMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHARPNESS_MONOCHROME, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHARPNESS_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srSharpnessMonochrome.slNum = rationalValue[0];
                     param.srSharpnessMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_X3FILLLIGHT_MONOCHROME, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_X3FILLLIGHT_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srX3FillLightMonochrome.slNum = rationalValue[0];
                     param.srX3FillLightMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_HP_CORRECTION_SWITCH, ref byteValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_HP_CORRECTION_SWITCH, ref byteValue) == FPManager.EmReturn.OK)
                 {
                     param.bMonochromeHPCorrectionSwitch = Convert.ToBoolean(byteValue);
                 }
@@ -2134,7 +2134,7 @@ namespace LanveNor.Main.MainProcess
                 info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_WHITE_BALANCE_PRESET, ref byteValue);
                 param.eWhiteBalancePreset = (SCCommon.EWhiteBalancePreset)byteValue;
                 ushort usTemperature = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_WHITE_BALANCE_TEMPERATURE, ref usTemperature) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_WHITE_BALANCE_TEMPERATURE, ref usTemperature) == FPManager.EmReturn.OK)
                 {
                     // The temperature tag is an integer, stored as n/1. For example, 5500 becomes
                     // 5500/1.
@@ -2210,7 +2210,7 @@ namespace LanveNor.Main.MainProcess
             // カラー調整 (0の場合は既定値)
             if (bHasAdjustTag)
             {
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_RED, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_RED, ref usValue) == FPManager.EmReturn.OK)
                 {
                     // A stored 0 means default, and is replaced by 32768, which is 1.0 in the
                     // ×32768 scale.
@@ -2220,7 +2220,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     param.usColorAdjustRed = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_GREEN, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_GREEN, ref usValue) == FPManager.EmReturn.OK)
                 {
                     if (usValue == 0)
                     {
@@ -2228,7 +2228,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     param.usColorAdjustGreen = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_BLUE, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_BLUE, ref usValue) == FPManager.EmReturn.OK)
                 {
                     if (usValue == 0)
                     {
@@ -2241,34 +2241,34 @@ namespace LanveNor.Main.MainProcess
             // フリンジ補正
             if (bHasExtendedAdjustTag)
             {
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_SWITCH, ref byteValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_SWITCH, ref byteValue) == FPManager.EmReturn.OK)
                 {
                     param.eDefringeSwitch = (SCCommon.EFringeCorrectionSwitch)byteValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_HUE, ref ssValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_HUE, ref ssValue) == FPManager.EmReturn.OK)
                 {
                     param.ssDefringeGreenHue = ssValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_RANGE, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_RANGE, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeGreenRange.slNum = rationalValue[0];
                     param.srDefringeGreenRange.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_FUZZINESS, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_FUZZINESS, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeGreenFuzziness.slNum = rationalValue[0];
                     param.srDefringeGreenFuzziness.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_HUE, ref ssValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_HUE, ref ssValue) == FPManager.EmReturn.OK)
                 {
                     param.ssDefringeMagentaHue = ssValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_RANGE, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_RANGE, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeMagentaRange.slNum = rationalValue[0];
                     param.srDefringeMagentaRange.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_FUZZINESS, ref rationalValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_FUZZINESS, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeMagentaFuzziness.slNum = rationalValue[0];
                     param.srDefringeMagentaFuzziness.slDen = rationalValue[1];
@@ -2278,34 +2278,34 @@ namespace LanveNor.Main.MainProcess
             if (bHasAdjustTag)
             {
                 // カラーミキシング
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_RED, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_RED, ref usValue) == FPManager.EmReturn.OK)
                 {
                     // Mixing weights are taken raw. Unlike the colour adjust values, 0 is kept as
                     // is.
                     param.usColorMixingRed = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_GREEN, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_GREEN, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usColorMixingGreen = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_BLUE, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_BLUE, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usColorMixingBlue = usValue;
                 }
 
                 // モノクロトーン (0の場合は設定しない)
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_RED, ref usValue) == FPManager.EmReturn.SUCCESS && usValue != 0)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_RED, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
                 {
                     param.usMonochromeToneRed = usValue;
                 }
                 // Cleared before each read so a stale value cannot pass the non-zero test.
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_GREEN, ref usValue) == FPManager.EmReturn.SUCCESS && usValue != 0)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_GREEN, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
                 {
                     param.usMonochromeToneGreen = usValue;
                 }
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_BLUE, ref usValue) == FPManager.EmReturn.SUCCESS && usValue != 0)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_BLUE, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
                 {
                     param.usMonochromeToneBlue = usValue;
                 }
@@ -2316,23 +2316,23 @@ namespace LanveNor.Main.MainProcess
             // トリミング
             if (bHasAdjustTag)
             {
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_LEFT, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_LEFT, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingLeft = usValue;
                 }
                 // Cleared between edges. A failed read would not assign the edge anyway.
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_TOP, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_TOP, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingTop = usValue;
                 }
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_RIGHT, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_RIGHT, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingRight = usValue;
                 }
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_BOTTOM, ref usValue) == FPManager.EmReturn.SUCCESS)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_BOTTOM, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingBottom = usValue;
                 }

@@ -196,8 +196,8 @@ namespace LanveNor.Main.MainProcess
             // RAWフォーマット
             string rawDataFormat = "0";
 
-            if ((EmFileType.X3F == imageFileInfo.FileType)
-                || (EmFileType.RAW == imageFileInfo.FileType))
+            if ((EmFileType.FOVb == imageFileInfo.FileType)
+                || (EmFileType.FOVb == imageFileInfo.FileType))
             {
                 // カラー
                 if ((float)EmAdjustProcessMode.COLOR == stAdjustment.eProcessMode)
@@ -434,8 +434,8 @@ namespace LanveNor.Main.MainProcess
         /// <param name="stAdjustment">調整パラメータ構造体データ</param>
         public static void AdjustmentParametersBrirerelXmlToStructFloatData(ImageFileInfo imageFileInfo, ref StructAdjustmentParametersFloat stAdjustment)
         {
-            if ((EmFileType.X3F == imageFileInfo.FileType)
-                || (EmFileType.RAW == imageFileInfo.FileType))
+            if ((EmFileType.FOVb == imageFileInfo.FileType)
+                || (EmFileType.FOVb == imageFileInfo.FileType))
             {
                 // Reading treats every mode other than BW as color, while writing skips unknown
                 // modes. An unknown mode therefore loads color keys that may never have been
@@ -535,12 +535,12 @@ namespace LanveNor.Main.MainProcess
                             {
                                 case (uint)EmDataFormat.DF_X3F_00043C1E:
                                 case (uint)EmDataFormat.DF_X3F_00043C32:
-                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                                     break;
 
                                 case (uint)EmDataFormat.DF_DPP_PREVIEW_RAW_000B0058:
                                 case (uint)EmDataFormat.DF_RAW_OHP_3_24p_3_2p:
-                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_9;
+                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9;
                                     break;
 
                                 // Only in this branch (the saved format was one of the two X3F
@@ -548,7 +548,7 @@ namespace LanveNor.Main.MainProcess
                                 // the outer default branch, an unlisted format keeps whatever was
                                 // parsed from the XML.
                                 default:
-                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                                     break;
                             }
                         }
@@ -562,12 +562,12 @@ namespace LanveNor.Main.MainProcess
                             {
                                 case (uint)EmDataFormat.DF_X3F_00043C1E:
                                 case (uint)EmDataFormat.DF_X3F_00043C32:
-                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                                     break;
 
                                 case (uint)EmDataFormat.DF_DPP_PREVIEW_RAW_000B0058:
                                 case (uint)EmDataFormat.DF_RAW_OHP_3_24p_3_2p:
-                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_9;
+                                    eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9;
                                     break;
                             }
                         }
@@ -647,7 +647,7 @@ namespace LanveNor.Main.MainProcess
             E_ASPECT_RATIO_SETTING eAspectRatio = (E_ASPECT_RATIO_SETTING)colorEntry.AspectRatioEnum;
             // 「前回」設定を選択時は、現行のアスペクト比設定を維持する(これにより、プリセット切替時にアスペクト比が切り替わるのを回避)
             // stAdjustmentに格納されているアスペクト比を使用するようにする。
-            if (E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_PREVIOUS == eAspectRatio)
+            if (E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN == eAspectRatio)
             {
                 eAspectRatio = (E_ASPECT_RATIO_SETTING)stAdjustment.eAspectRatioEnum;
             }
