@@ -427,19 +427,19 @@ namespace LanveNor.Main.MainProcess{
 		/// </summary>
 		public object oProcessingFrom {
 			get {
-				return m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam.RevForm;
+				return m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam.RevForm;
 			}
 		}
 
 		public E_RPEventID eOldRpOrder {
 			get {
-				return m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder;
+				return m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder;
 			}
 		}
 
 		public E_RPEventID eNewRpOrder {
 			get {
-				return m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder;
+				return m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder;
 			}
 
 		}
@@ -462,12 +462,50 @@ namespace LanveNor.Main.MainProcess{
 		private void initRequestProcessOrderCtrl() {
 			// Old holds the request being processed and New holds the latest arrival. Both
 			// parameter objects are created here, so Copy calls elsewhere have a target.
-			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
-			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam = new FuncImagePram();
-			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
-			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam = new FuncImagePram();
+			m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_OrderParam = new FuncImagePram();
+			m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam = new FuncImagePram();
 			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 			bNewEditImage = false;
+		}
+
+		/// <summary>
+		/// 処理イベントテーブルを作成する: for each new request [new, old] against the request being
+		/// processed, how the running work is handled.
+		/// </summary>
+		private E_RPEventProcessID[,] createRpEventTable() {
+			int count = (int)E_RPEventID.E_RP_EVENT_NONE + 1;
+			E_RPEventProcessID[,] table = new E_RPEventProcessID[count, count];
+			for (int iNew = 0; iNew < count; iNew++) {
+				for (int iOld = 0; iOld < count; iOld++) {
+					E_RPEventID eNew = (E_RPEventID)iNew;
+					E_RPEventID eOld = (E_RPEventID)iOld;
+					if (eOld == E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW) {
+						// 終了処理中の要求は受け付けない
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NONE;
+					} else if (eNew == E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW) {
+						// ウィンドウを閉じる: 実行中の処理をキャンセルして終了を待つ
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_CANCEL_END_WAITE;
+					} else if (eNew == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
+						// 再読込: 実行中の処理をキャンセルして読込を追加する
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_LEFT_NEW_ADD;
+					} else if (eNew == eOld) {
+						// 同じ要求: 最初の要求の完了を待つ
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE;
+					} else if (eOld == E_RPEventID.E_RP_EVENT_SAVE || eOld == E_RPEventID.E_RP_EVENT_PRINT
+						|| eNew == E_RPEventID.E_RP_EVENT_SAVE || eNew == E_RPEventID.E_RP_EVENT_PRINT) {
+						// 保存・印刷はキャンセルせず、終わってから次の要求を実行する
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ;
+					} else if (eOld == E_RPEventID.E_RP_EVENT_NONE) {
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_END_WAITE;
+					} else {
+						// 調整の変更: 実行中の現像をキャンセルし、調整値をまとめて再現像する
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_DEL_NEW_RETRY;
+					}
+				}
+			}
+			return table;
 		}
 
 		/// <summary>
@@ -481,35 +519,35 @@ namespace LanveNor.Main.MainProcess{
 			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 
 			//処理中判断
-			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+			if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
 				&& m_lockTaken) {
 				//もし最初に、ロックされている場合
 				if (order == E_RPEventID.E_RP_EVENT_ZOOM || order == E_RPEventID.E_RP_EVENT_LOUPE) {
 					m_eRpFirstRetryDlgOrder = order;
 					return;
 				}
-				m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = order;
+				m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder = order;
 				if (sourceParam != null
-					&& m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam != null) {
-					m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam
+					&& m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam != null) {
+					m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam
 						.Copy(sourceParam);
 				}
 			} else {
 				//過去入力データをNewからOldに移す
-				m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder;
-				if (m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE
-					&& m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam != null
-					&& m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam != null
+				m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder = m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder;
+				if (m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE
+					&& m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_OrderParam != null
+					&& m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam != null
 				) {
-					m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam
-                        .Copy(m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam);
+					m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_OrderParam
+                        .Copy(m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam);
 				}
                 		//現在入力データをNewにセット
-                		m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder = order;
+                		m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder = order;
                 if (sourceParam != null
-                    && m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam != null
+                    && m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam != null
                 ) {
-                    m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam.Copy(sourceParam);
+                    m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam.Copy(sourceParam);
                 }
 			}
 		}
@@ -520,14 +558,14 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="sourceParam">処理のパラメータ</param>
 		public EReturnStatus getRequestProcessExecute(E_RPEventID order, FuncImagePram sourceParam){
 			//１つ前の編集情報を保持しておきたい
-			stRpOrder stOldOrder = m_stRpOrder[(int)EmProcessOrder.eEventFromNew];
+			stRpOrder stOldOrder = m_stRpOrder[(int)E_RPOrderNo.E_NEW];
 
 			LanveNorUtility.Log(
 				"Cancel Logic : New Order[" + order.ToString() + "]", false);
 			LanveNorUtility.Log(
-				"Cancel Logic : Order Stac New[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder.ToString() + "]", false);
+				"Cancel Logic : Order Stac New[" + m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder.ToString() + "]", false);
 			LanveNorUtility.Log(
-				"Cancel Logic : Order Stac Old[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder.ToString() + "]", false);
+				"Cancel Logic : Order Stac Old[" + m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder.ToString() + "]", false);
 	
 			//ロック獲得していない場かつ再リクエスト処理中ではない場合
 			if (!m_lockTaken && !m_bReRequestProcess) {
@@ -544,9 +582,9 @@ namespace LanveNor.Main.MainProcess{
 				// A FirstRetz still running, followed by anything other than another FirstRetz or
 				// CloseAfterSave, is handled on a private copy. The shared slots are left as
 				// setNewOrder arranged them.
-				if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
-					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
-					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
+				if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
 					// A print or save cancel parked during the first retry blocks further
 					// requests, and the caller gets QueuingError.
 					if (m_eRpFirstRetryDlgOrder != E_RPEventID.E_RP_EVENT_NONE) {
@@ -560,8 +598,8 @@ namespace LanveNor.Main.MainProcess{
 						new_stRpOrder.m_OrderParam.Copy(sourceParam);
 					}
 				} else {
-					stOldOrder = m_stRpOrder[(int)EmProcessOrder.eEventFromOld];
-					new_stRpOrder = m_stRpOrder[(int)EmProcessOrder.eEventFromNew];
+					stOldOrder = m_stRpOrder[(int)E_RPOrderNo.E_OLD];
+					new_stRpOrder = m_stRpOrder[(int)E_RPOrderNo.E_NEW];
 				}
 
 				LanveNorUtility.Log(
@@ -727,10 +765,10 @@ namespace LanveNor.Main.MainProcess{
 				LanveNorUtility.Log("+Loupe+CancelRetry", false);
 				// Promoting New to Old first makes the dispatched request count as the running
 				// one, so requests arriving during the retry compare against it.
-				m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder = m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder;
-				m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam.Copy(m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam);
-				LanveNorUtility.Log("+Loupe+CancelRetryOrder[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder.ToString() + "]", false); 
-				switch (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder) {
+				m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder;
+				m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam.Copy(m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam);
+				LanveNorUtility.Log("+Loupe+CancelRetryOrder[" + m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder.ToString() + "]", false); 
+				switch (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder) {
 					case E_RPEventID.E_RP_EVENT_MODE:
 					case E_RPEventID.E_RP_EVENT_PALETTE:
 					case E_RPEventID.E_RP_EVENT_NEW_PREVIEW:
@@ -740,8 +778,8 @@ namespace LanveNor.Main.MainProcess{
 					case E_RPEventID.E_RP_EVENT_SAVE:
 						// These orders re-run the edit with the merged parameters. The flag is
 						// cleared only after the call returns.
-						getEditImageMainRetry(m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam.clsAdjustmentParameters,
-						                      m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam); 
+						getEditImageMainRetry(m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam.clsAdjustmentParameters,
+						                      m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam); 
 						m_bReRequestProcess = false;
 						break;
                     case E_RPEventID.E_RP_EVENT_RESIZE:
@@ -788,14 +826,14 @@ namespace LanveNor.Main.MainProcess{
 		/// 処理中情報の初期化
 		/// </summary>
 		public void delRequestProcessExecuteInfo() {
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
 			// The parameter objects are replaced, not cleared, so references held elsewhere keep
 			// their old contents.
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam = null;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam = null;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam = new FuncImagePram();
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam = new FuncImagePram();
+			m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam = null;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam = null;
+			m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam = new FuncImagePram();
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam = new FuncImagePram();
 			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 			m_bReRequestProcess = false;
 		}
@@ -830,10 +868,10 @@ namespace LanveNor.Main.MainProcess{
 			
 			// Old is checked before New, so a running FirstRetz takes the new adjustments ahead of
 			// a queued one. A clone is stored so later edits by the caller do not affect it.
-			if (m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
-				sourceParam = m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam;
-			} else if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
-				sourceParam = m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam;
+			if (m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
+				sourceParam = m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam;
+			} else if (m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
+				sourceParam = m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam;
 			}
 
 			if (sourceParam != null) {
@@ -860,28 +898,28 @@ namespace LanveNor.Main.MainProcess{
 			// 初めの要求として退避しておく
 	        //20140328
 			m_bReRequestProcess = true;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.fileInfo = fileInfo;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.progressBarCallBack = progressBarCallBack;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.imageEditEndCallBack = imageEditEndCallBack;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.clsAdjustmentParameters = clsAdjustmentParameters;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.cpInputImage = cpInputImage;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.cpLensInfo = cpLensInfo;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.rcInputImagePixel = rcInputImagePixel;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.clsAutoAdjustmentParameters = clsAutoAdjustmentParameters;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.filterMode = filterMode;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.RevForm = oRevForm;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.fileInfo = fileInfo;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.progressBarCallBack = progressBarCallBack;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.imageEditEndCallBack = imageEditEndCallBack;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.clsAdjustmentParameters = clsAdjustmentParameters;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.cpInputImage = cpInputImage;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.cpLensInfo = cpLensInfo;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.rcInputImagePixel = rcInputImagePixel;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.clsAutoAdjustmentParameters = clsAutoAdjustmentParameters;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.filterMode = filterMode;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.RevForm = oRevForm;
 			// Stores the first request as Running in New. It becomes Old when the next order
 			// arrives or when endRequestProcess promotes it.
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.E_RP_EVENT_PALETTE; 
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder = E_RPEventID.E_RP_EVENT_PALETTE; 
 		}
 
 		private bool chkCancelFirstRetry() {
 			bool bRet = true; 
 			// Returns false in exactly the case where getRequestProcessExecute handles the request
 			// on a private copy.
-			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
-				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
-				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
+			if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
 				bRet = false;
 			}
 			return bRet;
@@ -901,8 +939,8 @@ namespace LanveNor.Main.MainProcess{
 			//ここに来る時は、絶対にFirstRetryか、画像再編集.
 			setNewOrder(order, sourceParam);
 
-			stRpOrder old_stRpOrder = m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)];
-			stRpOrder new_stRpOrder = m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)];
+			stRpOrder old_stRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_OLD)];
+			stRpOrder new_stRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_NEW)];
 			uRet = getRequestProcessExecuteMain(old_stRpOrder, new_stRpOrder);
 			return uRet;
 		}
@@ -917,17 +955,17 @@ namespace LanveNor.Main.MainProcess{
 		private bool checkDevelopingDesignation(FuncImagePram newOrder, E_RPEventID eNewOrderEventId) {
 			//現像設計書を作るのに情報がない時は、飛ばす。
 			if (newOrder == null ||
-				(m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam == null
-				&& m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam == null)) {
+				(m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam == null
+				&& m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam == null)) {
 				return true;
 			}
 
 			E_RPEventID evtForFromCheck = E_RPEventID.E_RP_EVENT_NONE;
 			// The New slot is compared when it has parameters; otherwise Old is used.
-			if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam != null) {
-				evtForFromCheck = m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder;
+			if (m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam != null) {
+				evtForFromCheck = m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder;
 			} else {
-				evtForFromCheck = m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder;
+				evtForFromCheck = m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_eRpOrder;
 			}
 
 			// A close request is held back unless the request being compared is also a close.

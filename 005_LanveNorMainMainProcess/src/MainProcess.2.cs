@@ -296,7 +296,7 @@ namespace LanveNor.Main.MainProcess
                     classDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, firmversion, strModelID, ulSerialId, camFWVersion, fileInfo.getImageLimitStatus());
 
                     // スポイト適用
-                    funcPtrPercentage pfunc = new funcPtrPercentage(progressBarCallBack);
+                    funcPtrPercentage pfunc = new funcPtrPercentage((iPercentage, objData) => progressBarCallBack(iPercentage));
                     // This shares the auto-adjust entry point. The eyedropper type and pixel
                     // position take the place of the self-adjust mode and the two zero info
                     // values, and the developing designation comes from the parameters object

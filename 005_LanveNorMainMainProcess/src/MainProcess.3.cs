@@ -96,7 +96,7 @@ namespace LanveNor.Main.MainProcess
                                     // If the mark value cannot be read, the colour stays UNKNOWN.
                                     // When the TM_B bit is set the colour is BW; otherwise it is
                                     // COLOR.
-                                    if (FileIOUtility.getFileTagMarkValue(fileInfo, out ulMarkValue))
+                                    if (FileIOUtility.getFileTagMarkValue(fileInfo, ref ulMarkValue))
                                     {
                                         if ((ulMarkValue & (UInt32)(LanveNorMain.EmX3FTagMarking.TM_B)) != 0)
                                         {
@@ -144,7 +144,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         uint ulMarkValue = 0;
                         EmColor color = EmColor.NON;
-                        if (FileIOUtility.getFileTagMarkValue(fileInfo, out ulMarkValue))
+                        if (FileIOUtility.getFileTagMarkValue(fileInfo, ref ulMarkValue))
                         {
                             if ((ulMarkValue & (UInt32)(LanveNorMain.EmX3FTagMarking.TM_B)) != 0)
                             {
@@ -185,7 +185,7 @@ namespace LanveNor.Main.MainProcess
                         {
                             // A write failure sets PS_NG, but the thumbnail steps below still run
                             // on the returned image.
-                            EmReturn ret = m_fileIoManager.writeFile_Tiff16(fileInfo, outFileName, outImage, param, out image);
+                            EmReturn ret = m_fileIoManager.writeFile_Tiff16(fileInfo, outFileName, outImage, param, ref image);
                             if (ret != EmReturn.OK)
                             {
                                 iRet = LanveNorMain.PS_NG;
@@ -196,9 +196,9 @@ namespace LanveNor.Main.MainProcess
                             // image returned by the writer, after the file has been written.
                             if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                             {
-                                uint ulMarkValue;
+                                uint ulMarkValue = 0;
                                 EmColor color = EmColor.NON;
-                                if (FileIOUtility.getFileTagMarkValue(fileInfo, out ulMarkValue))
+                                if (FileIOUtility.getFileTagMarkValue(fileInfo, ref ulMarkValue))
                                 {
                                     if ((ulMarkValue & (UInt32)(LanveNorMain.EmX3FTagMarking.TM_B)) != 0)
                                     {
@@ -314,7 +314,7 @@ namespace LanveNor.Main.MainProcess
             // If the source file has no white-balance tag, this stays 0, assuming getTagValue
             // leaves the ref unchanged in that case.
             UInt16 value = 0;
-            fileinfo.getTagValue(EmTagID.TAGID_WHITEBALANCE, ref value);
+            fileinfo.getTagValue(EmTagID.TAG_WHITEBALANCE, ref value);
             return value;
         }
 
@@ -383,7 +383,7 @@ namespace LanveNor.Main.MainProcess
                     if (uiX3FileVersion < 0x00040000u)
                     {
                         //カメラモデル名
-                        fileInfo.getTagValue(EmTagID.TAGID_CAMMODEL, ref sCammodel);
+                        fileInfo.getTagValue(EmTagID.TAG_PROP_CAMMODEL, ref sCammodel);
                         // If the model tag is absent, the property section's CAMMODEL entry is
                         // used. If neither exists, the model becomes an empty string, so the
                         // lookup below never receives null.
@@ -452,7 +452,7 @@ namespace LanveNor.Main.MainProcess
                     // TIFFの場合
                     // プロセスバージョン
                     UInt16 bitPsample = 0;
-                    fileInfo.getTagValue(EmTagID.TAGID_BITS, ref bitPsample);
+                    fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref bitPsample);
                     // Only 8- and 16-bit TIFFs get a process version. Any other bit depth leaves
                     // ulProcessVersion as the caller passed it in.
                     if (8 == bitPsample)
@@ -496,14 +496,14 @@ namespace LanveNor.Main.MainProcess
                     {
                         // 古いZライタの調整値を書き込む
                         // 構造体(調整設定値)→クラス(調整設定値)に変換
-                        SetAdjustmentParametersUI.AdjustmentParametersStrucClassDataTotFloatData(clsAdjustmentParameters, out strAdjustmentParametersF);
+                        SetAdjustmentParametersUI.AdjustmentParametersStrucClassDataTotFloatData(clsAdjustmentParameters, ref strAdjustmentParametersF);
                         // 構造体(調整設定値)→クラス(IFD)に変換
-                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecific(fileInfo, strAdjustmentParametersF, out targetTag);
+                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecific(fileInfo, strAdjustmentParametersF, ref targetTag);
                     }
                     else
                     {
                         // 構造体(調整設定値)→クラス(IFD)に変換
-                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(ref fileInfo, clsAdjustmentParameters, out targetTag, m_fileIoManager);
+                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(ref fileInfo, clsAdjustmentParameters, ref targetTag, m_fileIoManager);
                     }
                     //X3Fへ書き出し
                     if (m_fileIoManager.writeFileInfo(fileInfo, targetTag) != EmReturn.OK)
@@ -593,14 +593,14 @@ namespace LanveNor.Main.MainProcess
                     {
                         // 古いZライタの調整値を書き込む
                         // 構造体(調整設定値)→クラス(調整設定値)に変換
-                        SetAdjustmentParametersUI.AdjustmentParametersStrucClassDataTotFloatData(clsAdjustmentParameters, out strAdjustmentParametersF);
+                        SetAdjustmentParametersUI.AdjustmentParametersStrucClassDataTotFloatData(clsAdjustmentParameters, ref strAdjustmentParametersF);
                         // 構造体(調整設定値)→クラス(IFD)に変換
-                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecific(fileInfo, strAdjustmentParametersF, out targetTag);
+                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecific(fileInfo, strAdjustmentParametersF, ref targetTag);
                     }
                     else
                     {
                         // 構造体(調整設定値)→クラス(IFD)に変換
-                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(ref fileInfo, clsAdjustmentParameters, out targetTag, m_fileIoManager);
+                        SetAdjustmentParametersFileIO.AdjustmentParametersStructDataToClassDataSpecificV4(ref fileInfo, clsAdjustmentParameters, ref targetTag, m_fileIoManager);
                     }
 
                     // The conversion above has already run before this check. A read-only file is

@@ -41,7 +41,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 焦点距離
 			uint[] aui = new uint[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FOCALLENGTH, ref aui);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FOCALLENGTH, ref aui);
 
 			//　分母がなければ文字列タグの値から計算
 			if (aui[1] != 0)
@@ -52,7 +52,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strtagfocallength = "0";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FOCALLENGTH_RESULT, ref strtagfocallength);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FLENGTH, ref strtagfocallength);
 				//0.52, 52/100, 52
 
 				if (!string.IsNullOrEmpty(strtagfocallength))
@@ -60,7 +60,7 @@ namespace LanveNor.Main.MainProcess
 					if (strtagfocallength.IndexOf('.') >= 0)
 					{
 						// 数値文字列を実数に変換
-						LanveNorUtility.floatParse(strtagfocallength, ref fwork);
+						LanveNorUtility.floatParse(strtagfocallength, out fwork);
 						clAdjustParam.urFocalLength.ulDen = 10;
 
 						// One decimal place is kept, with rounding, so "52.37" becomes 524/10.
@@ -93,7 +93,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 絞り値
 			aui = new uint[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FNUMBER, ref aui);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FNUMBER, ref aui);
 
 			//　分母がなければ文字列タグの値から計算
 			if (aui[1] != 0)
@@ -104,7 +104,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strApertureValue = "0";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FNUMBER_RESULT, ref strApertureValue);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_APERTURE, ref strApertureValue);
 
 				//0.52, 52/100, 52
 				if (!string.IsNullOrEmpty(strApertureValue))
@@ -112,7 +112,7 @@ namespace LanveNor.Main.MainProcess
 					if (strApertureValue.IndexOf('.') >= 0)
 					{
 						// 数値文字列を実数に変換
-						LanveNorUtility.floatParse(strApertureValue, ref faperture);
+						LanveNorUtility.floatParse(strApertureValue, out faperture);
 						clAdjustParam.urFNumber.ulDen = 100000;
 						// Aperture keeps five decimal places: "2.8" becomes 280000/100000, and "4"
 						// in the integer branch below becomes 400000/100000.
@@ -141,7 +141,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 被写体からレンズまでの距離
 			aui = new uint[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SUBJECT_DISTANCE, ref aui);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_SUBJECTDISTANCE, ref aui);
 			if (aui[1] != 0)
 			{
 				clAdjustParam.urObjectDistance.ulNum = aui[0];
@@ -155,7 +155,7 @@ namespace LanveNor.Main.MainProcess
 
 			// Exposure Comp
 			int[] alexp = new int[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURE_COMP, ref alexp);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_EXPOSUREBIASVALUE, ref alexp);
 			if (alexp[1] != 0)
 			{
 				clAdjustParam.srExposureCamera.slNum = alexp[0];
@@ -164,12 +164,12 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strtagexpo = "";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURE_COMP_RESULT, ref strtagexpo);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_EXPCOMP, ref strtagexpo);
 				if (!string.IsNullOrEmpty(strtagexpo))
 				{
 					// 数値文字列を実数に変換
 					float fexp = 0;
-					LanveNorUtility.floatParse(strtagexpo, ref fexp);
+					LanveNorUtility.floatParse(strtagexpo, out fexp);
 					clAdjustParam.srExposureCamera.slDen = 10;
 					// The cast truncates toward zero instead of rounding, so "-1.25" becomes
 					// -12/10.
@@ -186,7 +186,7 @@ namespace LanveNor.Main.MainProcess
 
 			// ISO感度
 			string isospeed = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_ISOSPEED, ref isospeed);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PHOTOGRAPICSENSITIVITY, ref isospeed);
 			// 00000032のように8ケタでアドレスされているので、uint変換
 			if (isospeed != "")
 			{
@@ -208,7 +208,7 @@ namespace LanveNor.Main.MainProcess
 			{
 				//0で0度回転、90で左90度回転、180で180度回転、270で右90度回転
 				uint rotateFilp = 0;
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_ROTATE_FLIP, ref rotateFilp);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotateFilp);
 				switch (rotateFilp)
 				{
 					case 0:
@@ -232,7 +232,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				UInt16 usRotFlip = 0;
-				if (EmReturn.OK == targetInfo.getTagValue(ExifDefine.EXIFTAG_ORIENTATION, ref usRotFlip))
+				if (EmReturn.OK == targetInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref usRotFlip))
 				{
 					// The orientation value is cast straight to ERotate, so the enum numbering
 					// must match the tag values. If the tag is not found, eRotate keeps whatever
@@ -294,7 +294,7 @@ namespace LanveNor.Main.MainProcess
 			// carry maker byte or rational tags.
 			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SENSORMODEL, ref strCamModel);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref strCamModel);
 				if (strCamModel != "")
 				{
 					// Only a model string starting with "F" is used, so "F13" becomes 13 cast to
@@ -343,7 +343,7 @@ namespace LanveNor.Main.MainProcess
 
 			Int16 usFlash = 0;
 			// フラッシュ
-			if (EmReturn.OK == targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FLASH, ref usFlash))
+			if (EmReturn.OK == targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FLASH, ref usFlash))
 			{
 				// Any non-zero flash value counts as fired.
 				clAdjustParam.bFlash = (0 != usFlash);
@@ -351,7 +351,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strFlash = "";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FLASH_RESULT, ref strFlash);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FLASH, ref strFlash);
 				if (!string.IsNullOrEmpty(strFlash))
 				{
 					// Only the exact text "OFF" means no flash. Any other non-empty text counts as
@@ -373,10 +373,10 @@ namespace LanveNor.Main.MainProcess
 
 			// 画素数
 			string strImageWidth = "";
-			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH, ref strImageWidth) != EmReturn.OK)
+			if (targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref strImageWidth) != EmReturn.OK)
 			{
 				// The TIFF width tag is tried only when the EXIF lookup does not return normal.
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH_TIFF, ref strImageWidth);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_IMAGEWIDTH, ref strImageWidth);
 			}
 			if (strImageWidth != "")
 			{
@@ -464,7 +464,7 @@ namespace LanveNor.Main.MainProcess
 
 			// フラッシュ
 			int[] aiFlash = new int[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURE_COMP_FLASH, ref aiFlash);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FLASHEXPCOMP, ref aiFlash);
 			if (aiFlash[1] != 0)
 			{
 				clAdjustParam.srFlashExposure.slNum = aiFlash[0];
@@ -473,11 +473,11 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strFlash = "";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EXPOSURE_COMP_FLASH, ref strFlash);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FLASHEXPCOMP, ref strFlash);
 				if (!string.IsNullOrEmpty(strFlash))
 				{
 					float fFlash = 0;
-					LanveNorUtility.floatParse(strFlash, ref fFlash);
+					LanveNorUtility.floatParse(strFlash, out fFlash);
 					clAdjustParam.srFlashExposure.slDen = 10;
 					// This truncates the same way as exposure compensation, so "-0.5" becomes
 					// -5/10.
@@ -491,10 +491,10 @@ namespace LanveNor.Main.MainProcess
 			}
 			// 画像固有ID
 			string strBuff = "";
-			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEUNIQUEID, ref strBuff) != EmReturn.OK)
+			if (targetInfo.IfdInfo.getTagValue(EmTagID.TAG_IMAGEUNIQUEID, ref strBuff) != EmReturn.OK)
 			{
 				// みつからなかったらTIFFタグから。
-				object data = SetAdjustmentParametersFileIO.getTagValueCustom(targetInfo, ExifDefine.TIFFTAG_IMAGEUNIQUEID);
+				object data = SetAdjustmentParametersFileIO.getTagValueCustom(targetInfo, EmTagID.TAG_HEAD_UNIQUE_ID);
 				if (null != data && typeof(byte[]) == data.GetType())
 				{
 					for (int i = 0; i < ((byte[])data).Length; i++)
@@ -515,12 +515,12 @@ namespace LanveNor.Main.MainProcess
 
 			// バースト/ブラケットスレショルド値
 			strBuff = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_BRACKET_RECORDING, ref strBuff);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_BRACKET, ref strBuff);
 			// The TIFF tag takes precedence, and the EXIF tag is read only when it yields nothing.
 			if (strBuff == "")
 			{
 				// みつからなかったらEXIFタグから。
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_BRACKET_RECORDING, ref strBuff);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_AUTOBRACKETINGMODE, ref strBuff);
 			}
 			if (strBuff != "")
 			{
@@ -560,11 +560,11 @@ namespace LanveNor.Main.MainProcess
 
 			// バースト
 			strBuff = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_BURSTRECORDING, ref strBuff);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_BURST, ref strBuff);
 			if (strBuff == "")
 			{
 				// みつからなかったらEXIFタグから。
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_BURSTRECORDING, ref strBuff);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_NUMOFBURST, ref strBuff);
 			}
 			if (strBuff != "")
 			{
@@ -586,7 +586,7 @@ namespace LanveNor.Main.MainProcess
 			string strWB = "";
 			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_WB, ref strWB);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_WB_DESC, ref strWB);
 				if (strWB != "")
 				{
 					// Several camera terms share one preset: Daylight goes with Sunlight, Cloudy
@@ -646,7 +646,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				Byte data = 0;
-				targetInfo.IfdInfo.getTagValue(ExifDefine.MAKERTAG_WB, ref data);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_WHITEBALANCEDESC, ref data);
 				// The maker byte is cast directly to the preset enum, so its numbering must match.
 				// No field is cleared on this path.
 				clAdjustParam.eWB_Desc = (EWhiteBalancePreset)data;
@@ -655,7 +655,7 @@ namespace LanveNor.Main.MainProcess
 			string strColorMode = "";
 			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_COLORMODE, ref strColorMode);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_CM_DESC, ref strColorMode);
 				if (strColorMode != "")
 				{
 					switch (strColorMode)
@@ -699,7 +699,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				Byte data = 0;
-				targetInfo.IfdInfo.getTagValue(ExifDefine.MAKERTAG_COLORMODE, ref data);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_COLORMODEDESC, ref data);
 				// This is the same direct cast as white balance, and again no field is cleared.
 				clAdjustParam.eCM_Desc = (EColorMode)data;
 			}
@@ -709,12 +709,12 @@ namespace LanveNor.Main.MainProcess
 			int[] expnow = new int[] { 0, 0 };
 			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EVCOMPENTATION, ref strExpnow);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_EXPNET, ref strExpnow);
 
 				if (strExpnow != "")
 				{
 					float fExpnow = 0;
-					if (LanveNorUtility.floatParse(strExpnow, ref fExpnow))
+					if (LanveNorUtility.floatParse(strExpnow, out fExpnow))
 					{
 						// Two decimals are kept by truncation, so "0.5" becomes 50/100.
 						expnow[0] = (int)(fExpnow * 100);
@@ -724,7 +724,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			else
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EVCOMPENTATION, ref expnow);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_EXPNET, ref expnow);
 			}
 			// A zero denominator, whether from a missing tag or a failed parse, marks Exp&Now as
 			// absent with -1/-1 and clears its field.
@@ -745,7 +745,7 @@ namespace LanveNor.Main.MainProcess
 			UInt32[] exposuretime = new UInt32[2];
 			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EXPOSURETIME, ref strExptime);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_EXPTIME, ref strExptime);
 				if (strExptime != "")
 				{
 					Int32 value = 0;
@@ -760,7 +760,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			else
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURETIME, ref exposuretime);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_EXPOSURETIME, ref exposuretime);
 				if (exposuretime[1] != 0)
 				{
 					// Newer files store the ratio times 1000, truncated, with denominator 1, so
@@ -783,11 +783,11 @@ namespace LanveNor.Main.MainProcess
 
 			// Focus
 			string strFocus = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FOCUS, ref strFocus);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FOCUS, ref strFocus);
 			if (strFocus == "")
 			{
 				// Shoot mode 2 is tried only when the focus tag gives nothing.
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SHOOTMODE2, ref strFocus);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FOCUSMODE, ref strFocus);
 			}
 			if (strFocus != "")
 			{
@@ -860,7 +860,7 @@ namespace LanveNor.Main.MainProcess
 			string strVersion = "";
 
 			// カメラバージョンの取得
-			fileInfo.getTagValue(ExifDefine.EXIFTAG_CAMERAVERSION, ref strVersion);
+			fileInfo.getTagValue(EmTagID.TAG_CAMERAFIRMWAREVERSION, ref strVersion);
 			if (strVersion != "")
 			{
 				// 1番目のドットを検索

@@ -24,7 +24,7 @@ namespace LanveNor.Main.MainProcess
             string colorSpaceString = "";
             E_COLOR_SPACE retColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN;
 
-            fileInfo.IfdInfo.getTagValue(EmTagID.TAG_Exif_ColorSpace, ref colorSpaceString);
+            fileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKERCOLORSPACE, ref colorSpaceString);
             // A missing or empty ColorSpace tag is treated as sRGB, the same as an unrecognised
             // name.
             if (!(colorSpaceString.Equals("")))
@@ -137,7 +137,7 @@ namespace LanveNor.Main.MainProcess
             }
             else
             {
-                fileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKER_REF_SETTINGS_OF_APPLIED_CORRECTION, ref strCorrection);
+                fileInfo.IfdInfo.getTagValue(EmTagID.TAG_LENSCHARCORRECTION, ref strCorrection);
                 if (!(strCorrection.Equals("")))
                 {
                     int iCorrection = 0;
@@ -178,7 +178,7 @@ namespace LanveNor.Main.MainProcess
             }
 
             // SPPA未対応ファイルの場合はエラーを返す
-            if (intVersion < (uint)EmCommonValue.VERSION_40_0)
+            if (intVersion < (uint)0x00040000u)
             {
                 retCode = EmReturn.NOT_SUPPORT;
                 return retCode;
@@ -250,7 +250,7 @@ namespace LanveNor.Main.MainProcess
         {
             EmReturn retCode = EmReturn.OK;
             // 4.0 and later/Version4.0以降
-            if ((uint)EmCommonValue.VERSION_40_0 > imageFileInfo.version && imageFileInfo.FileType != EmFileType.FOVi)
+            if ((uint)0x00040000u > imageFileInfo.version && imageFileInfo.FileType != EmFileType.FOVi)
             {
                 // Pre-4.0 files return success without writing, so the retry loop treats them as
                 // done.

@@ -421,7 +421,7 @@ namespace LanveNor.Main.MainProcess
                             // trimming stays. The box is built from this image's own rows and
                             // columns, so images of different sizes get different pixel edges for
                             // the same ratio.
-                            if ((BatchParam.eAspectRatio < EAspectRatio.AR_SIZE) || (IfParamTemp.cFileInfo.DataFormat >= 0x27))
+                            if ((BatchParam.eAspectRatio < E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL) || (IfParamTemp.cFileInfo.DataFormat >= 0x27))
                             {
                                 ushort usLeft = 0;
                                 ushort usTop = 0;

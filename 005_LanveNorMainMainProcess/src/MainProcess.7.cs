@@ -105,7 +105,7 @@ namespace LanveNor.Main.MainProcess
 			{
                 // Any non-OK result, including rejected arguments, writes the error code to the
                 // log.
-                if(nReturn != ((int)LanveNorClass.C_N_OK))
+                if(nReturn != ((int)LanveNorMain.ExitCode.EC_SUCCESS))
 				{
 					logOut(sErCD);
 				}
@@ -174,7 +174,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			finally
 			{
-                if(nReturn != ((int)LanveNorClass.C_N_OK))
+                if(nReturn != ((int)LanveNorMain.ExitCode.EC_SUCCESS))
 				{
 					logOut(sErCD);
 				}
@@ -267,7 +267,7 @@ namespace LanveNor.Main.MainProcess
             }
             finally
             {
-                if(nReturn != ((int)LanveNorClass.C_N_OK))
+                if(nReturn != ((int)LanveNorMain.ExitCode.EC_SUCCESS))
                 {
                     logOut(sErCD);
                 }
@@ -287,6 +287,7 @@ namespace LanveNor.Main.MainProcess
 			return m_fileIoManager.readRawImageDataFormat(fileInfo);
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// 機能 Shutter Speed of EXIF
 		/// </summary>
@@ -298,6 +299,7 @@ namespace LanveNor.Main.MainProcess
         {
             return (m_fileIoManager.getShutterSpeed(camFile));
         }
+#endif
 		
 		/// <summary>
 		/// 機能 作製対象比較イメージのイメージを取得
@@ -324,7 +326,7 @@ namespace LanveNor.Main.MainProcess
             string sErCD = null;
             if (null == fileInfo)
             {
-                return ((int)LanveNorClass.C_N_NG);
+                return ((int)LanveNorMain.PS_NG);
             }
             RawImageInfo rawImageInfo = null;
 
@@ -468,7 +470,7 @@ namespace LanveNor.Main.MainProcess
                         logOut(sErCD);
                     }
                 }
-                return ((int)LanveNorClass.C_N_OK);
+                return ((int)LanveNorMain.ExitCode.EC_SUCCESS);
             }
 
             
@@ -488,7 +490,7 @@ namespace LanveNor.Main.MainProcess
             {
                 try
                 {
-                    if (((int)LanveNorClass.C_N_OK) == m_clsImageProcessingManager.getSurface((Int32)ClassImageProcessingManager.stNumberOfSurface.sizeSurface3, pHandle, pHeight))
+                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) == m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface3, pHandle, pHeight))
                     {
                         m_InputSurface = (IntPtr)Marshal.PtrToStructure(pHandle, typeof(IntPtr));
                     }
@@ -543,7 +545,7 @@ namespace LanveNor.Main.MainProcess
 
                 try
                 {
-                    if (((int)LanveNorClass.C_N_OK) !=  m_clsImageProcessingManager.getSurface((Int32)ClassImageProcessingManager.stNumberOfSurface.sizeSurface6, pHandle2, pHeight2))
+                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) !=  m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface6, pHandle2, pHeight2))
                     {
                         Marshal.FreeHGlobal(pHandle2);
                         Marshal.FreeHGlobal(pHeight2);
@@ -621,7 +623,7 @@ namespace LanveNor.Main.MainProcess
 					{
 						// When getPreviewImage returns a non-OK code, the code only collects
 						// garbage and goes on. Only an exception from that call stops the load.
-						if((int)LanveNorClass.C_N_OK != m_mainProcess.getPreviewImage(fileInfo, ref image))
+						if((int)LanveNorMain.ExitCode.EC_SUCCESS != m_mainProcess.getPreviewImage(fileInfo, ref image))
 						{	
 							LanveNorUtility.garbageCollect();
 						}
@@ -736,7 +738,7 @@ namespace LanveNor.Main.MainProcess
 
 			}
 			LanveNorUtility.Log("End");//@@@@log@@@@
-			return ((int)LanveNorClass.C_N_OK);
+			return ((int)LanveNorMain.ExitCode.EC_SUCCESS);
 		}
 
         /// <summary>
@@ -750,7 +752,7 @@ namespace LanveNor.Main.MainProcess
             ushort iPreviewOrientation = 0;
 
             iPreviewOrientation = 0;
-            imageFileInfo.getTagValue( EmTagID.TAGID_ORIENTATION, ref iPreviewOrientation );
+            imageFileInfo.getTagValue( EmTagID.TAG_ORIENTATION, ref iPreviewOrientation );
 
             if ((EmFileType.FOVb == imageFileInfo.FileType) || (EmFileType.JPEG == imageFileInfo.FileType)
                 || ((EmFileType.TIFF == imageFileInfo.FileType) && (0 != iPreviewOrientation)))
@@ -760,7 +762,7 @@ namespace LanveNor.Main.MainProcess
                 {
                     // RAW and JPEG use the preview-orientation tag, which holds degrees. Any value
                     // other than 0, 90, 180 or 270 falls back to no rotation.
-                    if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION_PREVIEW, ref iOrientation))
+                    if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref iOrientation))
                     {
 
                         // TAGID_ORIENTATION(0x0112(16進), 10進で274) & TAGID_ORIENTATION_PREVIEW(0x01000002(16進), 10進で16777218)
@@ -783,7 +785,7 @@ namespace LanveNor.Main.MainProcess
                                 clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                                 break;
                         }
-                        clsAdjustmentParameters.ulFieldPresents0 |= (uint)eAdjField.eAdjField_Rotate;
+                        SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate);
                     }
                     else
                     {
@@ -829,7 +831,7 @@ namespace LanveNor.Main.MainProcess
                             clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW_MIRROR;
                             break;
                     }
-                    clsAdjustmentParameters.ulFieldPresents0 |= (uint)eAdjField.eAdjField_Rotate;
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate);
                 }
 
                 return 0;

@@ -172,13 +172,14 @@ namespace LanveNor.Main.MainProcess
 
             // make progressBarCallback funcPtrPercentage.
             // model is "unsafe class struct"
-            funcPtrPercentage fcptr = new funcPtrPercentage(param.progressBarCallBack);
+            funcPtrPercentage fcptr = new funcPtrPercentage((iPercentage, objData) => param.progressBarCallBack(iPercentage));
 
             IntPtr apalyPtrSurface = IntPtr.Zero;
             IntPtr apalylenSurface = IntPtr.Zero;
             GCHandle arrySurfacehandle = new System.Runtime.InteropServices.GCHandle();
             Boolean bailHGlobal = false;
             Boolean isOutLL = false;
+            Boolean SaveOutLL = false;
             #endregion aribale define
             try
             {
@@ -201,11 +202,11 @@ namespace LanveNor.Main.MainProcess
                     {
                         // For LL files the version information comes from the first entry of
                         // x3fDataList, so that list must not be empty.
-                        checkX3FFileVersion(fileInfo.x3fDataList[0], out pixelSizeX3fFileName, out ulTime, out uiDataType);
+                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref pixelSizeX3fFileName, ref ulTime, ref uiDataType);
                     }
                     else
                     {
-                        checkX3FFileVersion(fileInfo, out pixelSizeX3fFileName, out ulTime, out uiDataType);
+                        checkX3FFileVersion(fileInfo, ref pixelSizeX3fFileName, ref ulTime, ref uiDataType);
                     }
 
                     // Window ID 0 never triggers a switch; only a nonzero ID that differs from the
@@ -244,10 +245,10 @@ namespace LanveNor.Main.MainProcess
                     {
                         // Save modes on the same window clear the flags again, so a save does not
                         // redo the window-change preset handling.
-                        if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEPREVIEW
-                            || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL
-                            || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE
-                            || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                        if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE
+                            || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
+                            || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE
+                            || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
                             SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace);
                         }
@@ -281,20 +282,20 @@ namespace LanveNor.Main.MainProcess
                         if (null != fileInfoX3F && fileInfoX3F.FileType == EmFileType.FOVb)
                         {
                             getInputImage(fileInfoX3F, clsAdjustmentParameters.usWindowID,
-                                           out pInputImage,
-                                           out pLensInfo,
-                                           out rcInputImagePixel,
-                                           out pCamfileData,
-                                           out isNeedToReleaseSurface);
+                                           ref pInputImage,
+                                           ref pLensInfo,
+                                           ref rcInputImagePixel,
+                                           ref pCamfileData,
+                                           ref isNeedToReleaseSurface);
                         }
                         else
                         {
                             getInputImage(fileInfo, clsAdjustmentParameters.usWindowID,
-                                           out pInputImage,
-                                           out pLensInfo,
-                                           out rcInputImagePixel,
-                                           out pCamfileData,
-                                           out isNeedToReleaseSurface);
+                                           ref pInputImage,
+                                           ref pLensInfo,
+                                           ref rcInputImagePixel,
+                                           ref pCamfileData,
+                                           ref isNeedToReleaseSurface);
                         }
                         LanveNorUtility.LogDebug("+++MakeInputImage End");
                         #region PostInputImage make
@@ -303,10 +304,10 @@ namespace LanveNor.Main.MainProcess
                         // UInt16, so sizes above 65535 wrap.
                         if (clsAdjustmentParameters.usWidth == 0 || clsAdjustmentParameters.usHeight == 0)
                         {
-                            if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEPREVIEW
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                            if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                             {
                                 clsAdjustmentParameters.usWidth = (UInt16)rcInputImagePixel.right;
                                 clsAdjustmentParameters.usHeight = (UInt16)rcInputImagePixel.bottom;
@@ -347,7 +348,7 @@ namespace LanveNor.Main.MainProcess
                         }
                         
                         // no automatic adjustment when saving the original
-                        if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                        if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
                            camparamind = false;
                         }
@@ -386,7 +387,7 @@ namespace LanveNor.Main.MainProcess
                                                             ref param,
                                                             fcptr);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if (RETURN_CODE_SUCCEEDED != returnStatus)
+                            if ((int)EIFReturnCode.Success != returnStatus)
                             {
                                 // Error Check 
                                 returnStatus = getReqProErrReturnStatus((EIFReturnCode)returnStatus);
@@ -416,15 +417,15 @@ namespace LanveNor.Main.MainProcess
                             clsAdjustmentParameters.ulFieldPresents1 = clsAdjustmentParameters.ulFieldPresents1Org;
                             clsAdjustmentParameters.ulFieldPresents2 = clsAdjustmentParameters.ulFieldPresents2Org;
                             clsAdjustmentParameters.ulFieldPresents3 = clsAdjustmentParameters.ulFieldPresents3Org;
-                            if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.PREVIEW
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.ORIGINAL)
+                            if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_PREVIEW_DEVELOPING
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT)
                             {
                                 //  calculating output image edit size according to image rotate angle 
                                 calcOutputWidthAndHeight(rcInputImagePixel.right, rcInputImagePixel.bottom, ref clsAdjustmentParameters);
                             }
                         }
-                        else if (param.clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL
-                                || param.clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                        else if (param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
+                                || param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
                             setSaveImageParam(isNeedToReleaseSurface, fileInfo, ref clsAdjustmentParameters, ref pInputImage);
                         }
@@ -439,7 +440,7 @@ namespace LanveNor.Main.MainProcess
                             checkPointerOfAdjustParam(fileInfo, ref clsAdjustmentParameters, ref param);
                             returnStatus = getPickerAdjustParam(fileInfo, ref param, ref clsAdjustmentParameters);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if (RETURN_CODE_SUCCEEDED != returnStatus)
+                            if ((int)EIFReturnCode.Success != returnStatus)
                             {
                                 returnStatus = getReqProErrReturnStatus((EIFReturnCode)returnStatus);
                                 LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -451,8 +452,8 @@ namespace LanveNor.Main.MainProcess
                         pCamfileData = param.clsAdjustmentParameters.pCamfileData;
                     }
                     // Arguments replacement
-                    if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMA
-                        || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE)
+                    if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_LOUPE_LOCK
+                        || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE)
                     {
                         // Croma modes restrict the engine request to the loupe-lock rectangle
                         // instead of the whole image, which the -1 rectangle requests.
@@ -465,7 +466,7 @@ namespace LanveNor.Main.MainProcess
                     StructAdjustmentParameters stAdjustmentParameters = new StructAdjustmentParameters();
 
 
-                    getPreparationRequestProcess(fileInfo, ref clsAdjustmentParameters, ref param, out stAdjustmentParameters);
+                    getPreparationRequestProcess(fileInfo, ref clsAdjustmentParameters, ref param, ref stAdjustmentParameters);
 
                     // GetOutputImageSize argument division request
                     int outSurface = 0;
@@ -480,9 +481,9 @@ namespace LanveNor.Main.MainProcess
                                                                                     getPixcelByteSize(fileInfo, pInputImage),
                                                                                     clsAdjustmentParameters.uiDevelopingDesignation,
                                                                                     getCamFWVersion(fileInfo),
-                                                                                    out outSurface);
+                                                                                    ref outSurface);
                     LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                    if (RETURN_CODE_SUCCEEDED != returnStatus)
+                    if ((int)EIFReturnCode.Success != returnStatus)
                     {
                         returnStatus = getReqProErrReturnStatus((EIFReturnCode)returnStatus);
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -490,7 +491,7 @@ namespace LanveNor.Main.MainProcess
                     }
 
                     // Acquisition of output images memory
-                    if (outSurface < ClassImageProcessingConst.NEED_TO_USE_SURFACE_SIZE && IntPtr.Size != ClassImageProcessingConst.POINTER_32_BIT_SIGN)
+                    if (outSurface < ClassImageProcessingConst.NEED_TO_USE_SURFACE_SIZE && IntPtr.Size != 4)
                     {
                         arrySurfacehandle = GCHandle.Alloc(new byte[outSurface], GCHandleType.Pinned);
                         pOutputImage = arrySurfacehandle.AddrOfPinnedObject();
@@ -507,7 +508,7 @@ namespace LanveNor.Main.MainProcess
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
                         usOutSurfaceWidth5 = (UInt16)(m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5);
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                        if (RETURN_CODE_SUCCEEDED != returnStatus)
+                        if ((int)EIFReturnCode.Success != returnStatus)
                         {
                             returnStatus = getSurfaceErrReturnStatus((EIFSurfaceReturnCode)returnStatus);
                             goto Exit;
@@ -542,7 +543,7 @@ namespace LanveNor.Main.MainProcess
                         int[] nPEXIF_ExposureBiasIndecise = new int[2];
                         // This override runs only for non-RAPTOR files, because RAPTOR exposure is
                         // already applied during auto parameter handling.
-                        if (fileInfoX3F.IfdInfo.getTagValue(EmTagID.EXIF_EXPOSUREBIASVALUE, out nPEXIF_ExposureBiasIndecise) == EmReturn.OK)
+                        if (fileInfoX3F.IfdInfo.getTagValue(EmTagID.TAG_EXPOSUREBIASVALUE, ref nPEXIF_ExposureBiasIndecise) == EmReturn.OK)
                         {
                             //Convert to APEX and change back to exposure.
                             double dApex = (double)nPEXIF_ExposureBiasIndecise[0] / nPEXIF_ExposureBiasIndecise[1];
@@ -573,7 +574,7 @@ namespace LanveNor.Main.MainProcess
                     LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
                     // Out-of-memory is not treated as an error; it means only part of the output
                     // was produced and the rest must be requested in later calls.
-                    if (RETURN_CODE_SUCCEEDED != returnStatus && RETURN_CODE_OUT_OF_MEMORY != returnStatus)
+                    if ((int)EIFReturnCode.Success != returnStatus && (int)EIFReturnCode.Divided_Image != returnStatus)
                     {
                         // Occurrence error display
                         ExceptionMsgBoxShowIF(returnStatus, "Occurrence of an DLL error ImageProcessingManager.editImage()");
@@ -582,14 +583,14 @@ namespace LanveNor.Main.MainProcess
                     }
                     LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
 
-                    if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_SUCCEEDED))
+                    if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Success))
                     {
                         Int32 allByteSize = 0;
                         Boolean isOriginalOval = false;
-                        if (((clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL)
-                                || (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL))
-                            || ((clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEPREVIEW)
-                                || (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE)))
+                        if (((clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE)
+                                || (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE))
+                            || ((clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE)
+                                || (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE)))
                         {
                             isOriginalOval = true;
                         }
@@ -618,8 +619,8 @@ namespace LanveNor.Main.MainProcess
                         DeployOutputImage(pOutputImage, 
                                           isOutLL, 
                                           clsAdjustmentParameters, 
-                                          out bitmap, 
-                                          out allByteSize,
+                                          ref bitmap, 
+                                          ref allByteSize,
                                           SaveOutLL,
                                           true,
                                           fileInfo);
@@ -628,7 +629,7 @@ namespace LanveNor.Main.MainProcess
                             SaveOutLL = false;
                         }
                     }
-                    else if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_OUT_OF_MEMORY)) //The memory was insufficient.
+                    else if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Divided_Image)) //The memory was insufficient.
                     {
                         Int32 allByteSize = 0;
 
@@ -636,20 +637,20 @@ namespace LanveNor.Main.MainProcess
                         DeployOutputImage(pOutputImage,
                                           isOutLL,
                                           clsAdjustmentParameters,
-                                          out bitmap,
-                                          out allByteSize,
+                                          ref bitmap,
+                                          ref allByteSize,
                                           SaveOutLL,
                                           true,
                                           fileInfo);
 
                         // execute Image Process Manager editImage() method for the second time.
-                        // When the RETURN_CODE_OUT_OF_MEMORY, return value is handled in the second editting methond.
+                        // When the (int)EIFReturnCode.Divided_Image, return value is handled in the second editting methond.
 
                         // In the case of third or later editting call. call editImage() next substant data of output red divison data.
-                        if (outSurface % ClassImageProcessingConst.NUM_4 != 0)
+                        if (outSurface % 4 != 0)
                         {
-                            outSurface = ((outSurface + ClassImageProcessingConst.NUM_3) / ClassImageProcessingConst.NUM_4);
-                            outSurface *= ClassImageProcessingConst.NUM_4;
+                            outSurface = ((outSurface + 3) / 4);
+                            outSurface *= 4;
                         }
                         Int32 nextCallInFuncParamAndArray = outSurface;
                         nextCallInFuncParamAndArray -= allByteSize;
@@ -674,7 +675,7 @@ namespace LanveNor.Main.MainProcess
                                                                                     getCamFWVersion(fileInfo),
                                                                                     usOutSurfaceWidth5);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if (RETURN_CODE_SUCCEEDED != returnStatus && RETURN_CODE_OUT_OF_MEMORY != returnStatus)
+                            if ((int)EIFReturnCode.Success != returnStatus && (int)EIFReturnCode.Divided_Image != returnStatus)
                             {
                                 //Deletion of a temporary file
                                 String path = m_tmpPath + "/temp.bin";
@@ -689,7 +690,7 @@ namespace LanveNor.Main.MainProcess
                                 break;
                             }
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_SUCCEEDED))
+                            if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Success))
                             {
                                 allByteSize = 0;
 
@@ -697,22 +698,22 @@ namespace LanveNor.Main.MainProcess
                                 DeployOutputImage(pOutputImage,
                                                   isOutLL,
                                                   clsAdjustmentParameters,
-                                                  out bitmap,
-                                                  out allByteSize,
+                                                  ref bitmap,
+                                                  ref allByteSize,
                                                   true,
                                                   false,
                                                   fileInfo);
                                 break;
                             }
-                            else if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_OUT_OF_MEMORY)) //The memory was insufficient.
+                            else if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Divided_Image)) //The memory was insufficient.
                             {
                                 allByteSize = 0;
                                 // Deployment of all sections
                                 DeployOutputImage(pOutputImage, 
                                                   isOutLL, 
                                                   clsAdjustmentParameters, 
-                                                  out bitmap,
-                                                  out allByteSize,
+                                                  ref bitmap,
+                                                  ref allByteSize,
                                                   true,
                                                   false,
                                                   fileInfo);
@@ -721,9 +722,9 @@ namespace LanveNor.Main.MainProcess
                                 // status counts as success, so the result is delivered.
                                 if (nextCallInFuncParamAndArray <= 0)
                                 {
-                                    if (RETURN_CODE_OUT_OF_MEMORY == returnStatus)
+                                    if ((int)EIFReturnCode.Divided_Image == returnStatus)
                                     {
-                                        returnStatus = (int)RETURN_CODE_SUCCEEDED;
+                                        returnStatus = (int)(int)EIFReturnCode.Success;
                                     }
                                 }
                                 LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -761,7 +762,7 @@ namespace LanveNor.Main.MainProcess
 
                 if (param != null)
                 {
-                    if (returnStatus == RETURN_CODE_SUCCEEDED)
+                    if (returnStatus == (int)EIFReturnCode.Success)
                     {
                         // A bitmap is returned only on success; every failure path leaves image
                         // null.
@@ -786,7 +787,7 @@ namespace LanveNor.Main.MainProcess
                 if (param != null)
                 {
                     EReturnStatus eRet = LanveNorException.getReturnStatusFromExp(ex);
-                    if (returnStatus == RETURN_CODE_SUCCEEDED)
+                    if (returnStatus == (int)EIFReturnCode.Success)
                     {
                         returnStatus = (int)eRet;
                     }
@@ -798,7 +799,7 @@ namespace LanveNor.Main.MainProcess
                 if (param != null)
                 {
                     EReturnStatus eRet = LanveNorException.getReturnStatusFromMsgId(LanveNorException.getErrMsgId(ex));
-                    if (returnStatus == RETURN_CODE_SUCCEEDED)
+                    if (returnStatus == (int)EIFReturnCode.Success)
                     {
                         returnStatus = (int)eRet;
                     }

@@ -53,7 +53,7 @@ namespace LanveNor.Main.MainProcess
             ImageProcessingManager.stRECT imageCRop = new ImageProcessingManager.stRECT(-1, -1, -1, -1);
 	        
 			bool isOutputImageSetDLL = false;
-			ImageProcessingManager.funcPtrPercentage CallBackFunc = new ImageProcessingManager.funcPtrPercentage(param.progressBarCallBack);
+			ImageProcessingManager.funcPtrPercentage CallBackFunc = new ImageProcessingManager.funcPtrPercentage((iPercentage, objData) => param.progressBarCallBack(iPercentage));
 			IntPtr igrOutputImage = IntPtr.Zero;
             IntPtr igrParamStAdjustmentParameters = IntPtr.Zero;
 
@@ -88,11 +88,11 @@ namespace LanveNor.Main.MainProcess
                 {
                     // X3F version data is read from the first frame, because the container itself
                     // carries no sensor or lens information here.
-                    checkX3FFileVersion(fileInfo.x3fDataList[0], out version, out sensor, out lensNumber);
+                    checkX3FFileVersion(fileInfo.x3fDataList[0], ref version, ref sensor, ref lensNumber);
                 }
                 else
                 {
-                    checkX3FFileVersion(fileInfo, out version, out sensor, out lensNumber);
+                    checkX3FFileVersion(fileInfo, ref version, ref sensor, ref lensNumber);
                 }
 
                 // for Guidedmode & developtype4,6
@@ -205,8 +205,12 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     imageAdjParam_0 = new ClassAdjustmentParameters();
                                     fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
-                                    getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
+                                    getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
+#if __MACOS__
                                     shutterSpeed = m_mainProcess.getShutterSpeed(workBuf);
+#else
+                                    shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
+#endif
 
                                     ImageAdjParam.eImageSize = imageAdjParam_0.eImageSize;
                                     ImageAdjParam.eFocus = imageAdjParam_0.eFocus;
@@ -233,7 +237,7 @@ namespace LanveNor.Main.MainProcess
 
                                 compose_parm.clsAdjustmentParameters = ImageAdjParam.clone();
 
-                                getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, out compose_parm.cpInputImage, out compose_parm.cpLensInfo, out compose_parm.rcInputImagePixel, out compose_parm.cpCamFile, out compose_parm.uiImageDataType);
+                                getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, ref compose_parm.cpInputImage, ref compose_parm.cpLensInfo, ref compose_parm.rcInputImagePixel, ref compose_parm.cpCamFile, ref compose_parm.uiImageDataType);
                                 // The first frame fed becomes the primary frame. Its DataFormat is
                                 // copied onto fileInfo, so later size and format lookups follow
                                 // that frame.
@@ -260,10 +264,10 @@ namespace LanveNor.Main.MainProcess
 
                                 ImageProcessingManager.StructAdjustmentParameters stAdjustmentParameters_2;
                                 stAdjustmentParameters_2 = new ImageProcessingManager.StructAdjustmentParameters();
-                                getPreparationRequestProcess(fileInfo.x3fDataList[i], out compose_parm.clsAdjustmentParameters, ref param, out stAdjustmentParameters_2);
+                                getPreparationRequestProcess(fileInfo.x3fDataList[i], ref compose_parm.clsAdjustmentParameters, ref param, ref stAdjustmentParameters_2);
 
                                 ClassDllCapabilityData CapabilityData_2 = getCapabilityDataClass(fileInfo.x3fDataList[i]);
-                                ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, out isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
+                                ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
 
                                 // Only the first frame's lens and camfile buffers are kept,
                                 // because ImageAdjParam and the callback still refer to them. The
@@ -308,7 +312,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     else if (fileInfo.FileType != EmFileType.FOVi)
                     {
-                        getInputImage(fileInfo, ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
+                        getInputImage(fileInfo, ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
 
                         Console.WriteLine("cpInputImage:" + inputData.ToString());
                     }
@@ -706,13 +710,13 @@ namespace LanveNor.Main.MainProcess
 
                 // The final engine structure is built from fileInfo after all of the adjustments
                 // above; this call replaces ImageAdjParam.
-                getPreparationRequestProcess(fileInfo, out ImageAdjParam, ref param, out stAdjustmentParameters);
+                getPreparationRequestProcess(fileInfo, ref ImageAdjParam, ref param, ref stAdjustmentParameters);
 
                 int available_size = 0;
                 ushort surface_size = 0;
 
                 ClassDllCapabilityData DLLCapabilityClass = getCapabilityDataClass(param.fileInfo);
-                ret = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters, DLLCapabilityClass, lensNumber, version, sensor, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), ImageAdjParam.uiDevelopingDesignation, getCamFWVersion(fileInfo), out available_size);
+                ret = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters, DLLCapabilityClass, lensNumber, version, sensor, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), ImageAdjParam.uiDevelopingDesignation, getCamFWVersion(fileInfo), ref available_size);
                 LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                 if (ret != 0)
                 {
@@ -858,11 +862,15 @@ namespace LanveNor.Main.MainProcess
                                     {
                                         imageAdjParam_0 = new ClassAdjustmentParameters();
                                         fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
-                                        getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
+                                        getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
                                         // Unlike the first merge pass, the shutter speed here is
                                         // read from the camfile pointer of the reference
                                         // parameters and not from workBuf.
+#if __MACOS__
                                         shutterSpeed = m_mainProcess.getShutterSpeed(imageAdjParam_0.pCamfileData);
+#else
+                                        shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
+#endif
 
                                         ImageAdjParam.eImageSize = imageAdjParam_0.eImageSize;
                                         ImageAdjParam.eFocus = imageAdjParam_0.eFocus;
@@ -889,7 +897,7 @@ namespace LanveNor.Main.MainProcess
 
                                     compose_parm.clsAdjustmentParameters = ImageAdjParam.clone();
 
-                                    getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, out compose_parm.cpInputImage, out compose_parm.cpLensInfo, out compose_parm.rcInputImagePixel, out compose_parm.cpCamFile, out compose_parm.uiImageDataType);
+                                    getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, ref compose_parm.cpInputImage, ref compose_parm.cpLensInfo, ref compose_parm.rcInputImagePixel, ref compose_parm.cpCamFile, ref compose_parm.uiImageDataType);
                                     if (fcnt == 1)
                                     {
                                         lst_StructComposeFrame.Add(compose_parm);
@@ -911,10 +919,10 @@ namespace LanveNor.Main.MainProcess
 
                                     ImageProcessingManager.StructAdjustmentParameters stAdjustmentParameters_2;
                                     stAdjustmentParameters_2 = new ImageProcessingManager.StructAdjustmentParameters();
-                                    getPreparationRequestProcess(fileInfo.x3fDataList[i], out compose_parm.clsAdjustmentParameters, ref param, out stAdjustmentParameters_2);
+                                    getPreparationRequestProcess(fileInfo.x3fDataList[i], ref compose_parm.clsAdjustmentParameters, ref param, ref stAdjustmentParameters_2);
 
                                     ClassDllCapabilityData CapabilityData_2 = getCapabilityDataClass(fileInfo.x3fDataList[i]);
-                                    ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, out isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
+                                    ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
 
                                     if (fcnt > 1)
                                     {
@@ -1043,12 +1051,12 @@ namespace LanveNor.Main.MainProcess
                         {
                             if (fileInfo.FileType == EmFileType.FOVi)
                             {
-                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)DevelopingDesignation.Original, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[0]), surface_size);
+                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[0]), surface_size);
                             }
                             else
                             {
                                 LanveNorUtility.Log("Try Next image requestProcess:");
-                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)DevelopingDesignation.Original, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo), surface_size);
+                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo), surface_size);
                             }
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
 

@@ -889,11 +889,11 @@ namespace LanveNor.Main.MainProcess
                             // The JPEG gray-balance tag is tried first and the installed
                             // white-balance tag second. If neither is read, tempJpegTag stays
                             // empty.
-                            EmReturn emRet = IfParam.cFileInfo.getTagValue(EmTagID.TAG_ID_JPEG_GRAY_BALANCE, ref tempJpegTag);
+                            EmReturn emRet = IfParam.cFileInfo.getTagValue(EmTagID.TAG_WHITEBALANCEMODE, ref tempJpegTag);
                             if (emRet != EmReturn.OK)
                             {
                                 // 取得できない場合はインストール時の設定を流用
-                                emRet = IfParam.cFileInfo.getTagValue(EmTagID.TAG_ID_INSTALLED_WBP, ref tempJpegTag);
+                                emRet = IfParam.cFileInfo.getTagValue(EmTagID.TAG_WHITEBALANCEDESC, ref tempJpegTag);
                             }
                             EWhiteBalancePreset WhiteBalancPresetValue = LanveNorUtility.getEnumFromString_WhiteBalancePreset(tempJpegTag);
                             // GrayKey is kept only when the camera's JPEG setting was also
@@ -1016,15 +1016,15 @@ namespace LanveNor.Main.MainProcess
 
                 // An unknown data format is fetched again here. The result is not checked in this
                 // method.
-                if (IfParam.cFileInfo.DataFormat == (UInt32)FileViewerRawType.EM_FIRM_VIEWER_RAW_TYPE_UNKOWN)
+                if (IfParam.cFileInfo.DataFormat == (UInt32)0)
                 {
                     //DataFormatが不明だった場合、改めて取得（※ここではこれ以上処理しない。）
                     m_mainProcess.getInputImageDataformat(IfParam.cFileInfo);
                 }
 
                 //downSample情報保持
-                if ((UInt32)FileViewerRawType.EM_FIRM_VIEWER_RAW_TYPE_JPEG_6_DNG == IfParam.cFileInfo.DataFormat ||
-                    (UInt32)FileViewerRawType.EM_FIRM_VIEWER_RAW_TYPE_TIFF_16_DNG == IfParam.cFileInfo.DataFormat)
+                if ((UInt32)DataFormat.TIFF_1_CROP_ON == IfParam.cFileInfo.DataFormat ||
+                    (UInt32)DataFormat.TIFF_2_CROP_ON == IfParam.cFileInfo.DataFormat)
                 {
                     clsAdjustmentParameters.usDCCroppingRaw = (UInt16)EDCCroppingRAW.ON;
                 }

@@ -44,55 +44,55 @@ namespace LanveNor.Main.MainProcess
                             // A step count of zero marks the setting as unsupported by the camera,
                             // so the stored value is left as it is rather than reset.
                             if (0 != capability.srExposureColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_COLOR, stAdjustment.srExposureColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_EXPOSURE_ADJUST, stAdjustment.srExposureColor, ref ifd);
                             break;
                         }
                     case EAdjustmentParameters.E_FID_srContrastColor:
                         {
                             if (0 != capability.srContrastColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_COLOR, stAdjustment.srContrastColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CONTRAST_ADJUST, stAdjustment.srContrastColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srShadowColor:
                         {
                             if (0 != capability.srShadowColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_COLOR, stAdjustment.srShadowColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SHADOW_ADJUST, stAdjustment.srShadowColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srSaturationColor:
                         {
                             if (0 != capability.srSaturationColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SATURATION_COLOR, stAdjustment.srSaturationColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SATURATION_ADJUST, stAdjustment.srSaturationColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srSharpnessColor:
                         {
                             if (0 != capability.srSharpnessColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_COLOR, stAdjustment.srSharpnessColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SHARPNESS_ADJUST, stAdjustment.srSharpnessColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srHighlightColor:
                         {
                             if (0 != capability.srHighlightColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_COLOR, stAdjustment.srHighlightColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_HIGHLIGHT_ADJUST, stAdjustment.srHighlightColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srX3FillLightColor:
                         {
                             if (0 != capability.srX3FillLightColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_COLOR, stAdjustment.srX3FillLightColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srHighlightCorrection:
                         {
                             if (0 != capability.srHighlightCorrectionStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_CORRECTION, stAdjustment.srHighlightCorrection, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_HIGHLIGHT_BLEND_LVL, stAdjustment.srHighlightCorrection, ref ifd);
                             break;
                         }
 
@@ -155,7 +155,7 @@ namespace LanveNor.Main.MainProcess
                                         break;
                                 }
                                 if (true == bsetParm)
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_WB_PRESET, dtParam, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_WHITEBALANCE, dtParam, ref ifd);
                             }
                             break;
                         }
@@ -217,7 +217,7 @@ namespace LanveNor.Main.MainProcess
                                         break;
                                 }
                                 if (true == bsetParm)
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MODE, dtParam, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_MODE, dtParam, ref ifd);
                             }
                             break;
                         }
@@ -227,11 +227,11 @@ namespace LanveNor.Main.MainProcess
                             // Each channel is gated on its own maximum, so a camera may accept
                             // some channels and not others.
                             if (0 != capability.usColorAdjustRedMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_R, stAdjustment.usColorAdjustRed, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_RED, stAdjustment.usColorAdjustRed, ref ifd);
                             if (0 != capability.usColorAdjustGreenMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_G, stAdjustment.usColorAdjustGreen, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_GREEN, stAdjustment.usColorAdjustGreen, ref ifd);
                             if (0 != capability.usColorAdjustBlueMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_B, stAdjustment.usColorAdjustBlue, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_BLUE, stAdjustment.usColorAdjustBlue, ref ifd);
                             break;
                         }
 
@@ -249,12 +249,12 @@ namespace LanveNor.Main.MainProcess
                                     // more; below that, the stored value is left unchanged and
                                     // nothing is reset.
                                     if (400f <= stAdjustment.ulIsoSpeed)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CHROMA_NOISE_REDUCTION_COLOR, stAdjustment.srChromaNoiseColor, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor, ref ifd);
                                 }
                                 else
                                 {
                                     // Newer process versions write the value at any ISO.
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CHROMA_NOISE_REDUCTION_COLOR, stAdjustment.srChromaNoiseColor, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor, ref ifd);
                                 }
                             }
                             break;
@@ -269,11 +269,11 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     // The ISO 400 rule works the same way as for chroma noise.
                                     if (400f <= stAdjustment.ulIsoSpeed)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_COLOR, stAdjustment.srLumaNoiseColor, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor, ref ifd);
                                 }
                                 else
                                 {
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_COLOR, stAdjustment.srLumaNoiseColor, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor, ref ifd);
                                 }
                             }
                             break;
@@ -282,14 +282,14 @@ namespace LanveNor.Main.MainProcess
                     case EAdjustmentParameters.E_FID_srBandingNoiseColor:
                         {
                             if (0 != capability.srBandingNoiseColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_COLOR, stAdjustment.srBandingNoiseColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseColor, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srResidualColor:
                         {
                             if (0 != capability.srResidualColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualColor, ref ifd);
                             break;
                         }
 
@@ -306,34 +306,34 @@ namespace LanveNor.Main.MainProcess
                                 // strength stays stored when the switch is set to 2 or 0.
                                 if (1.0f == stAdjustment.eColorAberrationSwitch)
                                 {
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 1.0f, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 1.0f, ref ifd);
 
                                     // データクラスに補正強度設定
                                     if (0 != capability.srColorAberrationRedStep.slNum)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_REDSTRENGTH, stAdjustment.srColorAberrationRed, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_RED, stAdjustment.srColorAberrationRed, ref ifd);
                                     if (0 != capability.srColorAberrationBlueStep.slNum)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_BLUESTRENGTH, stAdjustment.srColorAberrationBlue, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_BLUE, stAdjustment.srColorAberrationBlue, ref ifd);
                                 }
                                 else if (2.0f == stAdjustment.eColorAberrationSwitch)
                                 {
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 2.0f, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 2.0f, ref ifd);
 
                                     // Bit 1 of usColorAberrationSwitch gates profile correction.
                                     // Without it the switch is stored as 2, but neither the
                                     // profile flag nor its value is written.
                                     if ((capability.usColorAberrationSwitch & 2) > 0)
                                     {
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_PROFILE_SWITCH, 1.0f, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LENS_SW, 1.0f, ref ifd);
 
                                         // データクラスにプロファイル補正経由を設定
                                         if (0 != capability.srColorAberrationProfileStep.slNum)
-                                            setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_PROFILE_CORRECTION, stAdjustment.srColorAberrationProfile, ref ifd);
+                                            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LVL, stAdjustment.srColorAberrationProfile, ref ifd);
                                     }
                                 }
                                 else
                                 {
                                     // Any value other than 1 or 2 stores 0.
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 0.0f, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 0.0f, ref ifd);
                                 }
                             }
                             break;
@@ -385,7 +385,7 @@ namespace LanveNor.Main.MainProcess
                                 defringedata = defringedata | (gimage << 1);
                                 // float型にUInt32のBitをそのまま入れ込む
                                 defringedata = BitConverter.ToUInt32(BitConverter.GetBytes((float)defringedata), 0);
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_DEFRINGE_GREEND, defringedata, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_DEFRINGE_GREEN, defringedata, ref ifd);
 
                                 // Magentaパラメータセット
                                 defringedata = 0;
@@ -400,7 +400,7 @@ namespace LanveNor.Main.MainProcess
                                 defringedata = defringedata | (mimage << 1);
                                 // float型にUInt32のBitをそのまま入れ込む
                                 defringedata = BitConverter.ToUInt32(BitConverter.GetBytes((float)defringedata), 0);
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_DEFRINGE_MAGENTA, defringedata, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_DEFRINGE_MAGENTA, defringedata, ref ifd);
 
                             }
                             break;
@@ -410,53 +410,53 @@ namespace LanveNor.Main.MainProcess
                     case EAdjustmentParameters.E_FID_srExposureMonochrome:
                         {
                             if (0 != capability.srExposureMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_MONOCHROME, stAdjustment.srExposureMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_EXPOSURE_ADJUST, stAdjustment.srExposureMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srContrastMonochrome:
                         {
                             if (0 != capability.srContrastMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_MONOCHROME, stAdjustment.srContrastMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_CONTRAST_ADJUST, stAdjustment.srContrastMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srShadowMonochrome:
                         {
                             if (0 != capability.srShadowMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_MONOCHROME, stAdjustment.srShadowMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_SHADOW_ADJUST, stAdjustment.srShadowMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srSharpnessMonochrome:
                         {
                             if (0 != capability.srSharpnessMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_MONOCHROME, stAdjustment.srSharpnessMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_SHARPNESS_ADJUST, stAdjustment.srSharpnessMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srHighlightMonochrome:
                         {
                             if (0 != capability.srHighlightMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_MONOCHROME, stAdjustment.srHighlightMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_HIGHLIGHT_ADJUST, stAdjustment.srHighlightMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srX3FillLightMonochrome:
                         {
                             if (0 != capability.srX3FillLightMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_MONOCHROME, stAdjustment.srX3FillLightMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_usColorMixingRed:
                         {
                             if (0 != capability.usColorMixingRedMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_R, stAdjustment.usColorMixingRed, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_RED, stAdjustment.usColorMixingRed, ref ifd);
                             if (0 != capability.usColorMixingGreenMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_G, stAdjustment.usColorMixingGreen, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_GREEN, stAdjustment.usColorMixingGreen, ref ifd);
                             if (0 != capability.usColorMixingBlueMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_B, stAdjustment.usColorMixingBlue, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_BLUE, stAdjustment.usColorMixingBlue, ref ifd);
                             break;
                         }
 
@@ -465,42 +465,42 @@ namespace LanveNor.Main.MainProcess
                             // The film grain switch is gated on a bool capability rather than a
                             // step count.
                             if (capability.bFilmGrainSwitch)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SWITCH, stAdjustment.usFilmGrainSwitch, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_ONOFF_SW, stAdjustment.usFilmGrainSwitch, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srFilmGrainSize:
                         {
                             if (0 != capability.srFilmGrainSizeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srFilmGrainRoughness:
                         {
                             if (0 != capability.srFilmGrainRoughnessStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srLumaNoiseMonochrome:
                         {
                             if (0 != capability.srLumaNoiseMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_MONOCHROME, stAdjustment.srLumaNoiseMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_LUMA_NOISE_REDUC_LVL, stAdjustment.srLumaNoiseMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srBandingNoiseMonochrome:
                         {
                             if (0 != capability.srBandingNoiseMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_MONOCHROME, stAdjustment.srBandingNoiseMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseMonochrome, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srResidualMonochrome:
                         {
                             if (0 != capability.srResidualMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualMonochrome, ref ifd);
                             break;
                         }
 
@@ -509,21 +509,21 @@ namespace LanveNor.Main.MainProcess
                             // The vignetting switch is gated on a bool capability, like the film
                             // grain switch.
                             if (capability.bVignettingEffectSwitch)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_SWITCH, stAdjustment.usVignettingEffectSwitch, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_SW, stAdjustment.usVignettingEffectSwitch, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srVignettingEffectAmount:
                         {
                             if (0 != capability.srVignettingEffectMidpointStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_MIDPOINT, stAdjustment.srVignettingEffectAmount, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_POSITION, stAdjustment.srVignettingEffectAmount, ref ifd);
                             break;
                         }
 
                     case EAdjustmentParameters.E_FID_srVignettingEffectMidpoint:
                         {
                             if (0 != capability.srVignettingEffectAmountStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_AMOUNT, stAdjustment.srVignettingEffectMidpoint, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_ADJUST, stAdjustment.srVignettingEffectMidpoint, ref ifd);
                             break;
                         }
 
@@ -532,11 +532,11 @@ namespace LanveNor.Main.MainProcess
                             // Each tone channel is gated on its own maximum, like colour
                             // adjustment and mixing.
                             if (0 != capability.usMonochromeToneRedMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_R, stAdjustment.usMonochromeToneRed, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_RED, stAdjustment.usMonochromeToneRed, ref ifd);
                             if (0 != capability.usMonochromeToneGreenMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_G, stAdjustment.usMonochromeToneGreen, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_GREEN, stAdjustment.usMonochromeToneGreen, ref ifd);
                             if (0 != capability.usMonochromeToneBlueMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_B, stAdjustment.usMonochromeToneBlue, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_BLUE, stAdjustment.usMonochromeToneBlue, ref ifd);
                             break;
                         }
 

@@ -424,10 +424,10 @@ namespace LanveNor.Main.MainProcess {
                                 // With the aspect ratio off, the crop comes from the trimming tags
                                 // already in the file. If a tag is missing, its ref variable keeps
                                 // 0.
-                                imageFileInfo.getTagValue(EmTagID.TRIMMING_LEFT_POS, ref cropLeft);
-                                imageFileInfo.getTagValue(EmTagID.TRIMMING_TOP_POS, ref cropTop);
-                                imageFileInfo.getTagValue(EmTagID.TRIMMING_WIDTH, ref cropWidth);
-                                imageFileInfo.getTagValue(EmTagID.TRIMMING_HEIGHT, ref cropHeight);
+                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_START_POSITION_X, ref cropLeft);
+                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_START_POSITION_Y, ref cropTop);
+                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_END_POSITION_X, ref cropWidth);
+                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_END_POSITION_Y, ref cropHeight);
                                 // The aspect ratio is derived back from usDCCroppingRaw and
                                 // written into clsAdjustParam. This changes the caller's object,
                                 // not just the tag being written.
@@ -523,7 +523,7 @@ namespace LanveNor.Main.MainProcess {
 				if (EmReturn.OK == imagefileinfo.getTagValue (tagId, ref uTmpResultData)) {
 					// A text value that does not parse leaves resultData as it is, assuming
 					// floatParse writes only on success.
-					LanveNorUtility.floatParse (uTmpResultData, ref resultData);
+					LanveNorUtility.floatParse (uTmpResultData, out resultData);
 				}
 				break;
 			case EmFieldType.LONG:

@@ -22,7 +22,7 @@ namespace LanveNor.Main.MainProcess
             stAdjustment.usWidth = 0;
             stAdjustment.usHeight = 0;
             // 回転
-            IfParam.cFileInfo.getTagValue(EmTagID.ROTATION_INFORMATION, ref wk);
+            IfParam.cFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref wk);
             // The raw tag value is stored as it is. If the tag is missing, wk is still 0 from its
             // declaration.
             stAdjustment.eRotate = wk;
@@ -36,7 +36,7 @@ namespace LanveNor.Main.MainProcess
                 // HIGH_RESOLUTION or RAW. If the mark can't be read, the mode stays 0.
                 if (0 != (wk & 0x02))
                 {
-                    if ((EmFileType.FOVb == IfParam.cFileInfo.FileType) || (EmFileType.FOVb == IfParam.cFileInfo.FileType))
+                    if ((EmFileType.FOVb == IfParam.cFileInfo.FileType) || (EmFileType.DNG == IfParam.cFileInfo.FileType))
                     {
                         stAdjustment.eProcessMode = 1;
                     }
@@ -53,7 +53,7 @@ namespace LanveNor.Main.MainProcess
             // A version of 0x00040000 or above, or any RAW file whatever its version, takes the
             // newer path. Common values are set first, then the first "SPPA" section wins over the
             // header, and both branches return so the V3 reader never runs for these files.
-            if ((0x00040000u <= stAdjustment.uiX3FileVersion) || (IfParam.cFileInfo.FileType == EmFileType.FOVb))
+            if ((0x00040000u <= stAdjustment.uiX3FileVersion) || (IfParam.cFileInfo.FileType == EmFileType.DNG))
             {
                 // Ver11以降
                 AdjustmentParametersFileIOToStructFloatDataV4Common(IfParam.cFileInfo, ref stAdjustment);
@@ -91,15 +91,15 @@ namespace LanveNor.Main.MainProcess
             stAdjustment.usWidth = 0;
             stAdjustment.usHeight = 0;
             // 回転
-            imageFileInfo.getTagValue(EmTagID.ROTATION_INFORMATION, ref wk);
+            imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref wk);
             stAdjustment.eRotate = wk;
 
             /** カメラファイル名のセット　*/
-            imageFileInfo.getTagValue(EmTagID.AUTO_COLOR_CORRECTION_PARAMETERS, ref stAdjustment.pCamfileData);
+            imageFileInfo.getTagValue(EmTagID.TAG_PROP_CAMNAME, ref stAdjustment.pCamfileData);
 
             /** センサーモデルの取得 */
             wks = null;
-            imageFileInfo.getTagValue(EmTagID.MODEL_ID, ref wks);
+            imageFileInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref wks);
             // A null or unknown model id falls to the default branch and gives 0. C# switch on a
             // null string matches no case.
             switch (wks)
@@ -120,16 +120,16 @@ namespace LanveNor.Main.MainProcess
                     stAdjustment.eSensorModel = 0;
                     break;
             }
-            stAdjustment.ulIsoSpeed = FileIOToStructFloatData(imageFileInfo, EmTagID.ISO_SPEED, stAdjustment.ulIsoSpeed);
-            stAdjustment.urFocalLength = FileIOToStructFloatData(imageFileInfo, EmTagID.FOCAL_LENGTH, stAdjustment.urFocalLength);
-            stAdjustment.urFNumber = FileIOToStructFloatData(imageFileInfo, EmTagID.F_VALUE, stAdjustment.urFNumber);
+            stAdjustment.ulIsoSpeed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_PROP_ISO, stAdjustment.ulIsoSpeed);
+            stAdjustment.urFocalLength = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_PROP_FLENGTH, stAdjustment.urFocalLength);
+            stAdjustment.urFNumber = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_PROP_APERTURE, stAdjustment.urFNumber);
             // Shutter speed goes through its own helper instead of the generic tag reader used for
             // the other shooting values.
             stAdjustment.urShutterSpeed = getShutterValueFloat(imageFileInfo);
-            stAdjustment.urObjectDistance = FileIOToStructFloatData(imageFileInfo, EmTagID.OBJECT_DISTANE, stAdjustment.urObjectDistance);
-            stAdjustment.srExposureCamera = FileIOToStructFloatData(imageFileInfo, EmTagID.EXPOSURE_COMPENSATION_IN_CAMERA, stAdjustment.srExposureCamera);
+            stAdjustment.urObjectDistance = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_SUBJECTDISTANCE, stAdjustment.urObjectDistance);
+            stAdjustment.srExposureCamera = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_PROP_EXPCOMP, stAdjustment.srExposureCamera);
             wks = null;
-            imageFileInfo.getTagValue(EmTagID.STROBE_FIRED, ref wks);
+            imageFileInfo.getTagValue(EmTagID.TAG_PROP_FLASH, ref wks);
             // Only the exact, case-sensitive string "OFF" means no flash. A missing tag leaves wks
             // null, and any other text also counts as fired.
             if ("OFF" == wks)
@@ -142,43 +142,43 @@ namespace LanveNor.Main.MainProcess
             }
 
             /** 通常 */
-            stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, EmTagID.EXPOSURE, stAdjustment.srExposureColor);
-            stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CONTRAST, stAdjustment.srContrastColor);
-            stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, EmTagID.SHADOW, stAdjustment.srShadowColor);
-            stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.HIGH_LIGHT, stAdjustment.srHighlightColor);
-            stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, EmTagID.SATURATION, stAdjustment.srSaturationColor);
-            stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, EmTagID.SHARPNESS, stAdjustment.srSharpnessColor);
-            stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_FILL_LIGHT, stAdjustment.srX3FillLightColor);
-            IfdEntry ifdWk1 = imageFileInfo.fineIfdEntry(EmTagID.X3_CURVE_HIGHLIGHT_CORRECT);
+            stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_EXPOSURE_ADJUST, stAdjustment.srExposureColor);
+            stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_CONTRAST_ADJUST, stAdjustment.srContrastColor);
+            stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_SHADOW_ADJUST, stAdjustment.srShadowColor);
+            stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_HIGHLIGHT_ADJUST, stAdjustment.srHighlightColor);
+            stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_SATURATION_ADJUST, stAdjustment.srSaturationColor);
+            stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_SHARPNESS_ADJUST, stAdjustment.srSharpnessColor);
+            stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightColor);
+            IfdEntry ifdWk1 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_HIGHLIGHT_BLEND_LVL);
             if (null != ifdWk1)
             {
                 // Written only when the tag exists. Otherwise the field keeps its incoming value.
-                stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_CURVE_HIGHLIGHT_CORRECT, stAdjustment.srHighlightCorrection);
+                stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_HIGHLIGHT_BLEND_LVL, stAdjustment.srHighlightCorrection);
             }
             /** モノクローム */
-            stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_EXPOSURE, stAdjustment.srExposureMonochrome);
-            stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_CONTRAST, stAdjustment.srContrastMonochrome);
-            stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_SHADOW, stAdjustment.srShadowMonochrome);
-            stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_HIGH_LIGHT, stAdjustment.srHighlightMonochrome);
-            stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_SHARPNESS, stAdjustment.srSharpnessMonochrome);
-            stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_X3_FILL_LIGHT, stAdjustment.srX3FillLightMonochrome);
+            stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_EXPOSURE_ADJUST, stAdjustment.srExposureMonochrome);
+            stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_CONTRAST_ADJUST, stAdjustment.srContrastMonochrome);
+            stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_SHADOW_ADJUST, stAdjustment.srShadowMonochrome);
+            stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_HIGHLIGHT_ADJUST, stAdjustment.srHighlightMonochrome);
+            stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_SHARPNESS_ADJUST, stAdjustment.srSharpnessMonochrome);
+            stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightMonochrome);
 
             /** カラー調整 */
-            stAdjustment.usColorAdjustRed = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_ADJUST_RED, stAdjustment.usColorAdjustRed);
+            stAdjustment.usColorAdjustRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_COLOR_ADJUST_RED, stAdjustment.usColorAdjustRed);
             // 初期値が0だったら1にする
             if (0 == stAdjustment.usColorAdjustRed)
             {
                 stAdjustment.usColorAdjustRed = 1;
             }
 
-            stAdjustment.usColorAdjustGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_ADJUST_GREEN, stAdjustment.usColorAdjustGreen);
+            stAdjustment.usColorAdjustGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_COLOR_ADJUST_GREEN, stAdjustment.usColorAdjustGreen);
             // 初期値が0だったら1にする
             if (0 == stAdjustment.usColorAdjustGreen)
             {
                 stAdjustment.usColorAdjustGreen = 1;
             }
 
-            stAdjustment.usColorAdjustBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_ADJUST_BLUE, stAdjustment.usColorAdjustBlue);
+            stAdjustment.usColorAdjustBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_COLOR_ADJUST_BLUE, stAdjustment.usColorAdjustBlue);
             // 初期値が0だったら1にする
             if (0 == stAdjustment.usColorAdjustBlue)
             {
@@ -187,7 +187,7 @@ namespace LanveNor.Main.MainProcess
 
             /** ホワイトバランスプリセット*/
             wks = null;
-            imageFileInfo.getTagValue(EmTagID.WB_PRESET, ref wks);
+            imageFileInfo.getTagValue(EmTagID.TAG_HEAD_WHITEBALANCE, ref wks);
             // Codes don't follow the listing order, and "Daylight" and "Sunlight" share 2. Null or
             // unrecognised text gives 0.
             switch (wks)
@@ -234,7 +234,7 @@ namespace LanveNor.Main.MainProcess
 
             /** カラーモード*/
             wks = null;
-            imageFileInfo.getTagValue(EmTagID.COLOR_MODE, ref wks);
+            imageFileInfo.getTagValue(EmTagID.TAG_HEAD_COLOR_MODE, ref wks);
             // "FCGreen" and "ForestGreen" share 10, and "Cinematic" is 12 although it sits between
             // 8 and 9. Null or unrecognised text gives 0.
             switch (wks)
@@ -276,75 +276,75 @@ namespace LanveNor.Main.MainProcess
             }
 
             //null値の場合は、NR係数を0.5にする
-            IfdEntry ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.X3_CURVE_CHROMA_NOISE);
+            IfdEntry ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
                 // A present tag overwrites the field. A missing one sets 0.5, not the value passed
                 // in.
-                stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_CURVE_CHROMA_NOISE, stAdjustment.srChromaNoiseColor);
+                stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor);
             }
             else
             {
                 stAdjustment.srChromaNoiseColor = 0.5f;
             }
-            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.X3_CURVE_LUMA_NOISE);
+            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
-                stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_CURVE_LUMA_NOISE, stAdjustment.srLumaNoiseColor);
+                stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor);
             }
             else
             {
                 stAdjustment.srLumaNoiseColor = 0.5f;
             }
-            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.X3_CURVE_BANDING_NOISE);
+            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BANDING_NOISE_REDUC_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
-                stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_CURVE_BANDING_NOISE, stAdjustment.srBandingNoiseColor);
+                stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseColor);
             }
             else
             {
                 stAdjustment.srBandingNoiseColor = 0.5f;
             }
-            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.X3_CURVE_RESIDUAL);
+            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
-                stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_CURVE_RESIDUAL, stAdjustment.srResidualColor);
+                stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualColor);
             }
             else
             {
                 stAdjustment.srResidualColor = 0.5f;
             }
-            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.MONO_X3_CURVE_LUMA_NOISE);
+            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_LUMA_NOISE_REDUC_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
-                stAdjustment.srLumaNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_X3_CURVE_LUMA_NOISE, stAdjustment.srLumaNoiseMonochrome);
+                stAdjustment.srLumaNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_LUMA_NOISE_REDUC_LVL, stAdjustment.srLumaNoiseMonochrome);
             }
             else
             {
                 stAdjustment.srLumaNoiseMonochrome = 0.5f;
             }
-            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.MONO_X3_CURVE_BANDING_NOISE);
+            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_BANDING_NOISE_REDUC_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
-                stAdjustment.srBandingNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.MONO_X3_CURVE_BANDING_NOISE, stAdjustment.srBandingNoiseMonochrome);
+                stAdjustment.srBandingNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseMonochrome);
             }
             else
             {
                 stAdjustment.srBandingNoiseMonochrome = 0.5f;
             }
-            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.X3_CURVE_RESIDUAL);
+            ifdWk2 = imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL);
             //ファイル側のUI値を取得
             if (null != ifdWk2)
             {
                 // This reads the same tag as the colour residual value, so the two fields end up
                 // equal.
-                stAdjustment.srResidualMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.X3_CURVE_RESIDUAL, stAdjustment.srResidualMonochrome);
+                stAdjustment.srResidualMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualMonochrome);
             }
             else
             {
@@ -354,7 +354,7 @@ namespace LanveNor.Main.MainProcess
             /** 色収差*/
             // スイッチが0だったらOFF
             float wkf = 0f;
-            imageFileInfo.getTagValue(EmTagID.CORRECT_COLOR_ABERRATION_EXECUTE, ref wkf);
+            imageFileInfo.getTagValue(EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, ref wkf);
             // Any non-zero value, negative included, counts as on. -0.0 compares equal to 0 and
             // counts as off.
             if (0 == wkf)
@@ -365,7 +365,7 @@ namespace LanveNor.Main.MainProcess
             {
                 // プロファイルの種類が0だったらユーザー設定値
                 float mode = 0;
-                imageFileInfo.getTagValue(EmTagID.CORRECT_COLOR_ABERRATION_MODE, ref mode);
+                imageFileInfo.getTagValue(EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LENS_SW, ref mode);
                 // ユーザー設定値
                 if (0 == mode)
                 {
@@ -379,13 +379,13 @@ namespace LanveNor.Main.MainProcess
             }
             // Profile and levels are read whatever the switch value, so they are filled in even
             // when correction is off.
-            stAdjustment.srColorAberrationProfile = FileIOToStructFloatData(imageFileInfo, EmTagID.CORRECT_COLOR_ABERRATION_PROFILE, stAdjustment.srColorAberrationProfile);
-            stAdjustment.srColorAberrationRed = FileIOToStructFloatData(imageFileInfo, EmTagID.CORRECT_COLOR_ABERRATION_LEVEL_R, stAdjustment.srColorAberrationRed);
-            stAdjustment.srColorAberrationBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.CORRECT_COLOR_ABERRATION_LEVEL_B, stAdjustment.srColorAberrationBlue);
+            stAdjustment.srColorAberrationProfile = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LVL, stAdjustment.srColorAberrationProfile);
+            stAdjustment.srColorAberrationRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_COLOR_ABER_CORREC_RED, stAdjustment.srColorAberrationRed);
+            stAdjustment.srColorAberrationBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_COLOR_ABER_CORREC_BLUE, stAdjustment.srColorAberrationBlue);
 
             /** 偽色低減*/
             uint wkSwD = 0;
-            imageFileInfo.getTagValue(EmTagID.DEFRING, ref wkSwD);
+            imageFileInfo.getTagValue(EmTagID.TAG_HEAD_DEFRINGE_GREEN, ref wkSwD);
             // All defringe fields, eDefringeSwitch included, are written only when the green word
             // is non-zero. The magenta word is never read on its own, so a file with magenta alone
             // keeps the values passed in.
@@ -400,7 +400,7 @@ namespace LanveNor.Main.MainProcess
 
                 //Magenta
                 uint wkwMg = 0;
-                imageFileInfo.getTagValue(EmTagID.DEFRING_MAGENTA, ref wkwMg);
+                imageFileInfo.getTagValue(EmTagID.TAG_HEAD_DEFRINGE_MAGENTA, ref wkwMg);
                 //float形式の値をuintに変換
                 wkwMg = (uint)BitConverter.ToSingle(BitConverter.GetBytes(wkwMg), 0);
                 uint backMegentaGo = (wkwMg >> 24) & 0x0F;
@@ -432,25 +432,25 @@ namespace LanveNor.Main.MainProcess
             }
 
             /** カラーミキシングパラメータ */
-            if (imageFileInfo.fineIfdEntry(EmTagID.COLOR_MIXING_RED) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_COLOR_MIXING_RED) != null)
             {
-                stAdjustment.usColorMixingRed = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_MIXING_RED, stAdjustment.usColorMixingRed);
+                stAdjustment.usColorMixingRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_COLOR_MIXING_RED, stAdjustment.usColorMixingRed);
             }
-            if (imageFileInfo.fineIfdEntry(EmTagID.COLOR_MIXING_GREEN) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_COLOR_MIXING_GREEN) != null)
             {
-                stAdjustment.usColorMixingGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_MIXING_GREEN, stAdjustment.usColorMixingGreen);
+                stAdjustment.usColorMixingGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_COLOR_MIXING_GREEN, stAdjustment.usColorMixingGreen);
             }
-            if (imageFileInfo.fineIfdEntry(EmTagID.COLOR_MIXING_BLUE) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_COLOR_MIXING_BLUE) != null)
             {
-                stAdjustment.usColorMixingBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_MIXING_BLUE, stAdjustment.usColorMixingBlue);
+                stAdjustment.usColorMixingBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_COLOR_MIXING_BLUE, stAdjustment.usColorMixingBlue);
             }
 
             /** フィルムフレイン */
-            stAdjustment.usFilmGrainSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.FILM_GRAIN, stAdjustment.usFilmGrainSwitch);
+            stAdjustment.usFilmGrainSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_FILM_GRAIN_ONOFF_SW, stAdjustment.usFilmGrainSwitch);
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.FILM_GRAIN_GrainSize) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_FILM_GRAIN_SIZE) != null)
             {
-                float rGrainSize = FileIOToStructFloatData(imageFileInfo, EmTagID.FILM_GRAIN_GrainSize, 0);
+                float rGrainSize = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_FILM_GRAIN_SIZE, 0);
                 // Only a positive size is taken. Zero or negative keeps the incoming value, and
                 // the 0 passed as the third argument makes a zero read the same as a failed one.
                 if (rGrainSize > 0.0)
@@ -458,9 +458,9 @@ namespace LanveNor.Main.MainProcess
                     stAdjustment.srFilmGrainSize = rGrainSize;
                 }
             }
-            if (imageFileInfo.fineIfdEntry(EmTagID.FILM_GRAIN_GrainRoughness) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_HEAD_BW_FILM_GRAIN_ROUGHNESS) != null)
             {
-                float rGrainRoughness = FileIOToStructFloatData(imageFileInfo, EmTagID.FILM_GRAIN_GrainRoughness, 0);
+                float rGrainRoughness = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_FILM_GRAIN_ROUGHNESS, 0);
                 // Same rule as grain size: only a value above 0 replaces the field.
                 if (rGrainRoughness > 0.0)
                 {
@@ -469,23 +469,23 @@ namespace LanveNor.Main.MainProcess
             }
 
             /** 口径食低減 */
-            stAdjustment.usVignettingEffectSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.VIGNETTING_EFFECT, stAdjustment.usVignettingEffectSwitch);
-            stAdjustment.srVignettingEffectMidpoint = FileIOToStructFloatData(imageFileInfo, EmTagID.VIGNETTING_EFFECT_MIDPOINT, stAdjustment.srVignettingEffectMidpoint);
-            stAdjustment.srVignettingEffectAmount = FileIOToStructFloatData(imageFileInfo, EmTagID.VIGNETTING_EFFECT_AMOUNT, stAdjustment.srVignettingEffectAmount);
+            stAdjustment.usVignettingEffectSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_VIGNETTING_SW, stAdjustment.usVignettingEffectSwitch);
+            stAdjustment.srVignettingEffectMidpoint = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_VIGNETTING_POSITION, stAdjustment.srVignettingEffectMidpoint);
+            stAdjustment.srVignettingEffectAmount = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_VIGNETTING_ADJUST, stAdjustment.srVignettingEffectAmount);
 
             /** モノクロフィルター */
-            stAdjustment.usMonochromeToneRed = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_TONE_RED, stAdjustment.usMonochromeToneRed);
+            stAdjustment.usMonochromeToneRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_TONING_COLORS_RED, stAdjustment.usMonochromeToneRed);
             // Same rule as the colour adjust fields: a 0 becomes 1.0.
             if (0 == stAdjustment.usMonochromeToneRed)
             {
                 stAdjustment.usMonochromeToneRed = 1.0f;
             }
-            stAdjustment.usMonochromeToneGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_TONE_GREEN, stAdjustment.usMonochromeToneGreen);
+            stAdjustment.usMonochromeToneGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_TONING_COLORS_GREEN, stAdjustment.usMonochromeToneGreen);
             if (0 == stAdjustment.usMonochromeToneGreen)
             {
                 stAdjustment.usMonochromeToneGreen = 1.0f;
             }
-            stAdjustment.usMonochromeToneBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.COLOR_TONE_BLUE, stAdjustment.usMonochromeToneBlue);
+            stAdjustment.usMonochromeToneBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HEAD_BW_TONING_COLORS_BLUE, stAdjustment.usMonochromeToneBlue);
             if (0 == stAdjustment.usMonochromeToneBlue)
             {
                 stAdjustment.usMonochromeToneBlue = 1.0f;

@@ -24,61 +24,61 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srExposureColor = float.NaN;
                 // The NaN preset is what the field keeps if the read does not assign it. Every
                 // adjustment below follows the same pattern.
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_EXPOSURE, ref stAdjustment.srExposureColor);
+                stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_EXPOSUREADJUSTMENT, stAdjustment.srExposureColor);
 
                 //color Contrast
                 stAdjustment.srContrastColor = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_CONTRAST, ref stAdjustment.srContrastColor);
+                stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_CONTRAST, stAdjustment.srContrastColor);
 
                 //color Shadow
                 stAdjustment.srShadowColor = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_SHADOW, ref stAdjustment.srShadowColor);
+                stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_SHADOW, stAdjustment.srShadowColor);
 
                 //color Highlight
                 stAdjustment.srHighlightColor = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_HIGHLIGHT, ref stAdjustment.srHighlightColor);
+                stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_HIGHLIGHT, stAdjustment.srHighlightColor);
 
                 //color Saturation
                 stAdjustment.srSaturationColor = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_SATURATION, ref stAdjustment.srSaturationColor);
+                stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_SATURATION, stAdjustment.srSaturationColor);
 
                 //color Sharpness
                 stAdjustment.srSharpnessColor = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_SHARPNESS, ref stAdjustment.srSharpnessColor);
+                stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_SHARPNESS, stAdjustment.srSharpnessColor);
 
                 //color X3Fill
                 stAdjustment.srX3FillLightColor = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_X3FILL, ref stAdjustment.srX3FillLightColor);
+                stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FILLLIGHT, stAdjustment.srX3FillLightColor);
 
                 //HighlightCorrection
                 stAdjustment.srHighlightCorrection = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_HIGHLIGHT_CORRECTION, ref stAdjustment.srHighlightCorrection);
+                stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_HIGHLIGHTBLENDLEVEL, stAdjustment.srHighlightCorrection);
 
                 //mono Exposure
                 stAdjustment.srExposureMonochrome = float.NaN;
                 // The monochrome fields read the same tags as the colour fields above, so each one
                 // ends up equal to its colour counterpart.
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_EXPOSURE, ref stAdjustment.srExposureMonochrome);
+                stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_EXPOSUREADJUSTMENT, stAdjustment.srExposureMonochrome);
 
                 //mono Contrast
                 stAdjustment.srContrastMonochrome = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_CONTRAST, ref stAdjustment.srContrastMonochrome);
+                stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_CONTRAST, stAdjustment.srContrastMonochrome);
 
                 //mono Shadow
                 stAdjustment.srShadowMonochrome = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_SHADOW, ref stAdjustment.srShadowMonochrome);
+                stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_SHADOW, stAdjustment.srShadowMonochrome);
 
                 //mono Highlight
                 stAdjustment.srHighlightMonochrome = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_HIGHLIGHT, ref stAdjustment.srHighlightMonochrome);
+                stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_HIGHLIGHT, stAdjustment.srHighlightMonochrome);
 
                 //mono Sharpness
                 stAdjustment.srSharpnessMonochrome = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_SHARPNESS, ref stAdjustment.srSharpnessMonochrome);
+                stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_SHARPNESS, stAdjustment.srSharpnessMonochrome);
 
                 //mono X3Fill
                 stAdjustment.srX3FillLightMonochrome = float.NaN;
-                imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_CM_X3FILL, ref stAdjustment.srX3FillLightMonochrome);
+                stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FILLLIGHT, stAdjustment.srX3FillLightMonochrome);
 
                 // ホワイトバランス設定 ※Jpeg/Tiffは常にカスタムWB
                 {
@@ -90,12 +90,12 @@ namespace LanveNor.Main.MainProcess
                     float fBlue = float.NaN;
 
                     // カスタムWB XYZ設定値
-                    EmFieldType fieldType = imageFileInfo.getTagType((EmTagID)DortanexTagId.DORTANEX_CCCC);
+                    EmFieldType fieldType = imageFileInfo.getTagType((EmTagID)EmTagID.TAG_COLORADJUSTMENT);
                     if (fieldType == EmFieldType.ASCII)
                     {
                         // CC文字列で取得
                         String ccString = "";
-                        imageFileInfo.getTagValue((EmTagID)DortanexTagId.DORTANEX_CCCC, ref ccString);
+                        imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_COLORADJUSTMENT, ref ccString);
 
                         FColorFloat fCMY = new FColorFloat();
 
@@ -118,7 +118,7 @@ namespace LanveNor.Main.MainProcess
                         //Ｇの分子／分母
                         //Ｂの分子／分母
                         Int32[] value = new Int32[6];
-                        imageFileInfo.getTagValue((EmTagID)DortanexTagId.DORTANEX_CCCC, ref value);
+                        imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_COLORADJUSTMENT, ref value);
                         // The gains are set only when six values come back. Otherwise they keep
                         // the NaN preset.
                         if (value.Count() == 6)
@@ -160,11 +160,11 @@ namespace LanveNor.Main.MainProcess
                 {
                     // The value is read only when the entry exists. Otherwise the field is left as
                     // NaN.
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)DortanexTagId.DORTANEX_COLOREVO_ChromaNoiseColor);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONCHROMA);
                     stAdjustment.srChromaNoiseColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_COLOREVO_ChromaNoiseColor, ref stAdjustment.srChromaNoiseColor);
+                        stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONCHROMA, stAdjustment.srChromaNoiseColor);
                     }
                     else
                     {
@@ -174,11 +174,11 @@ namespace LanveNor.Main.MainProcess
 
                 // ColorLuma Noise Reduction
                 {
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)DortanexTagId.DORTANEX_COLOREVO_LumaNoiseColor);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONLUMA);
                     stAdjustment.srLumaNoiseColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_COLOREVO_LumaNoiseColor, ref stAdjustment.srLumaNoiseColor);
+                        stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONLUMA, stAdjustment.srLumaNoiseColor);
                     }
                     else
                     {
@@ -188,11 +188,11 @@ namespace LanveNor.Main.MainProcess
 
                 // ColorBanding Noise Reduction
                 {
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)DortanexTagId.DORTANEX_BandingReduction_Color);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONBANDING);
                     stAdjustment.srBandingNoiseColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_BandingReduction_Color, ref stAdjustment.srBandingNoiseColor);
+                        stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONBANDING, stAdjustment.srBandingNoiseColor);
                     }
                     else
                     {
@@ -202,11 +202,11 @@ namespace LanveNor.Main.MainProcess
 
                 // ColorResidual Noise Reduction
                 {
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)DortanexTagId.DORTANEX_ResidualNoiseReduction_Color);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONRESIDUAL);
                     stAdjustment.srResidualColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_ResidualNoiseReduction_Color, ref stAdjustment.srResidualColor);
+                        stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONRESIDUAL, stAdjustment.srResidualColor);
                     }
                     else
                     {
@@ -222,43 +222,43 @@ namespace LanveNor.Main.MainProcess
                 // LensSettings
                 {
                     stAdjustment.eColorAberrationSwitch = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_ENABLE_LENS_PERIPHERALILLUMINATIONCOLORSHADING, ref stAdjustment.eColorAberrationSwitch);
+                    stAdjustment.eColorAberrationSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONSWITCH, stAdjustment.eColorAberrationSwitch);
 
                     stAdjustment.srColorAberrationProfile = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_PERIPHERALILLUMINATIONCOLORSHADING_PROFILLENSCORRECTION, ref stAdjustment.srColorAberrationProfile);
+                    stAdjustment.srColorAberrationProfile = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONPROFILE, stAdjustment.srColorAberrationProfile);
 
                     stAdjustment.srColorAberrationRed = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_PERIPHERALILLUMINATIONCOLORSHADING_RED, ref stAdjustment.srColorAberrationRed);
+                    stAdjustment.srColorAberrationRed = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONMANUALRED, stAdjustment.srColorAberrationRed);
 
                     stAdjustment.srColorAberrationBlue = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_PERIPHERALILLUMINATIONCOLORSHADING_BLUE, ref stAdjustment.srColorAberrationBlue);
+                    stAdjustment.srColorAberrationBlue = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONMANUALBLUE, stAdjustment.srColorAberrationBlue);
 
                     stAdjustment.eDefringeSwitch = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_ENABLE_LENS_DEFRINGE, ref stAdjustment.eDefringeSwitch);
+                    stAdjustment.eDefringeSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGECOLLECTIONSWITCH, stAdjustment.eDefringeSwitch);
 
                     stAdjustment.ssDefringeGreenHue = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_DEFRINGE_GREEN_HUE, ref stAdjustment.ssDefringeGreenHue);
+                    stAdjustment.ssDefringeGreenHue = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEGREENHUE, stAdjustment.ssDefringeGreenHue);
 
                     stAdjustment.srDefringeGreenRange = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_DEFRINGE_GREEN_RANGE, ref stAdjustment.srDefringeGreenRange);
+                    stAdjustment.srDefringeGreenRange = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEGREENRANGE, stAdjustment.srDefringeGreenRange);
 
                     stAdjustment.srDefringeGreenFuzziness = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_DEFRINGE_GREEN_FUZZINESS, ref stAdjustment.srDefringeGreenFuzziness);
+                    stAdjustment.srDefringeGreenFuzziness = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEGREENAMOUNT, stAdjustment.srDefringeGreenFuzziness);
 
                     stAdjustment.ssDefringeMagentaHue = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_DEFRINGE_MAGENTA_HUE, ref stAdjustment.ssDefringeMagentaHue);
+                    stAdjustment.ssDefringeMagentaHue = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEMAGENTAHUE, stAdjustment.ssDefringeMagentaHue);
 
                     stAdjustment.srDefringeMagentaRange = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_DEFRINGE_MAGENTA_RANGE, ref stAdjustment.srDefringeMagentaRange);
+                    stAdjustment.srDefringeMagentaRange = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEMAGENTARANGE, stAdjustment.srDefringeMagentaRange);
 
                     stAdjustment.srDefringeMagentaFuzziness = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LENS_DEFRINGE_MAGENTA_FUZZINESS, ref stAdjustment.srDefringeMagentaFuzziness);
+                    stAdjustment.srDefringeMagentaFuzziness = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEMAGENTAAMOUNT, stAdjustment.srDefringeMagentaFuzziness);
                 }
 
                 // Color Mixing
                 {
                     ushort[] colorMixing = new ushort[3];
-                    imageFileInfo.getTagValue((EmTagID)DortanexTagId.DORTANEX_APPLY_COLORMIX_MATRIX, ref colorMixing);
+                    imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_BWCOLORMIXING, ref colorMixing);
 
                     // Each value is scaled so that 0x8000 maps to 1.0. For example, 16384 gives
                     // 0.5. Elements the read leaves unset stay at 0 and give 0.0.
@@ -270,31 +270,31 @@ namespace LanveNor.Main.MainProcess
                 // Film Grain
                 {
                     stAdjustment.usFilmGrainSwitch = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_FILMGRAIN_CONTROL, ref stAdjustment.usFilmGrainSwitch);
+                    stAdjustment.usFilmGrainSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWFILMGRAINSWITCH, stAdjustment.usFilmGrainSwitch);
 
                     stAdjustment.srFilmGrainSize = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_FILMGRAIN_SIZE, ref stAdjustment.srFilmGrainSize);
+                    stAdjustment.srFilmGrainSize = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWFILMGRAINSIZE, stAdjustment.srFilmGrainSize);
 
                     stAdjustment.srFilmGrainRoughness = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_FILMGRAIN_ROUGHNESS, ref stAdjustment.srFilmGrainRoughness);
+                    stAdjustment.srFilmGrainRoughness = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWFILMGRAINROUGHNESS, stAdjustment.srFilmGrainRoughness);
                 }
 
                 // Vignetting Effect
                 {
                     stAdjustment.usVignettingEffectSwitch = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_ENABLE_LUT_VIGNETTING_DIFFUSION_EFFECT, ref stAdjustment.usVignettingEffectSwitch);
+                    stAdjustment.usVignettingEffectSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWVIGNETTINGSWITCH, stAdjustment.usVignettingEffectSwitch);
 
                     stAdjustment.srVignettingEffectMidpoint = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LUT_VIGNETTING_DIFFUSION_MIDPOINT, ref stAdjustment.srVignettingEffectMidpoint);
+                    stAdjustment.srVignettingEffectMidpoint = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWVIGNETTINGPOSITION, stAdjustment.srVignettingEffectMidpoint);
 
                     stAdjustment.srVignettingEffectAmount = float.NaN;
-                    imageFileInfo.getTagValueCustomFloat(imageFileInfo, (EmTagID)DortanexTagId.DORTANEX_LUT_VIGNETTING_DIFFUSION_AMOUNT, ref stAdjustment.srVignettingEffectAmount);
+                    stAdjustment.srVignettingEffectAmount = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWVIGNETTINGADJUST, stAdjustment.srVignettingEffectAmount);
                 }
 
                 // Monochrome Tone
                 {
                     ushort[] monoTone = new ushort[3];
-                    imageFileInfo.getTagValue((EmTagID)DortanexTagId.DORTANEX_MONO_RGB, ref monoTone);
+                    imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_BWTORNING, ref monoTone);
 
                     // Same scaling as the colour mixing: 0x8000 gives 1.0 and 49152 gives 1.5.
                     stAdjustment.usMonochromeToneRed = monoTone[0] / (float)0x8000;
@@ -356,26 +356,26 @@ namespace LanveNor.Main.MainProcess
                     }
                 }
                 //ISO感度
-                stAdjustment.ulIsoSpeed = FileIOToStructFloatData(imageFileInfo, (EmTagID)EXIF_TAG_ID.EXIFT_ISOSPEED, stAdjustment.ulIsoSpeed);
+                stAdjustment.ulIsoSpeed = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_PHOTOGRAPICSENSITIVITY, stAdjustment.ulIsoSpeed);
 
                 //焦点距離取得
-                stAdjustment.urFocalLength = FileIOToStructFloatData(imageFileInfo, (EmTagID)EXIF_TAG_ID.EXIFT_FOCALLENGTH, stAdjustment.urFocalLength);
+                stAdjustment.urFocalLength = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FOCALLENGTH, stAdjustment.urFocalLength);
 
                 //F値取得
-                stAdjustment.urFNumber = FileIOToStructFloatData(imageFileInfo, (EmTagID)EXIF_TAG_ID.EXIFT_FNUMBER, stAdjustment.urFNumber);
+                stAdjustment.urFNumber = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FNUMBER, stAdjustment.urFNumber);
 
                 //シャッタースピード取得
                 stAdjustment.urShutterSpeed = getShutterValueFloat(imageFileInfo);
 
                 //被写体距離取得
-                stAdjustment.urObjectDistance = FileIOToStructFloatData(imageFileInfo, (EmTagID)EXIF_TAG_ID.EXIFT_SUBJECTDISTANCE, stAdjustment.urObjectDistance);
+                stAdjustment.urObjectDistance = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_SUBJECTDISTANCE, stAdjustment.urObjectDistance);
 
                 //撮影時露出補正値取得
-                stAdjustment.srExposureCamera = FileIOToStructFloatData(imageFileInfo, (EmTagID)EXIF_TAG_ID.EXIFT_EXPOSUREBIAS, stAdjustment.srExposureCamera);
+                stAdjustment.srExposureCamera = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_EXPOSUREBIASVALUE, stAdjustment.srExposureCamera);
 
                 //赤目（light）
                 UInt16 light = 0;
-                imageFileInfo.getTagValue((EmTagID)EXIF_TAG_ID.EXIFT_FLASH, ref light);
+                imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_FLASH, ref light);
                 // Any nonzero Flash value maps to 1, so the EXIF mode bits count as well as the
                 // fired bit. If the tag is not read, light stays 0 and so does usFlash.
                 if (light == 0)

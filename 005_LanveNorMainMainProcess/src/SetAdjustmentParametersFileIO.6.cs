@@ -63,57 +63,57 @@ namespace LanveNor.Main.MainProcess
 
             // 画質パラメーターからstruct画像調整データに反映
 			stAdjustment.srExposureColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_EXPOSURE_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST | (EmTagID)emColor,
                 stAdjustment.srExposureColor);
 			stAdjustment.srContrastColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_CONTRAST_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_CONTRAST_ADJUST | (EmTagID)emColor,
                 stAdjustment.srContrastColor);
 			stAdjustment.srShadowColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_SHADOW_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_SHADOW_ADJUST | (EmTagID)emColor,
                 stAdjustment.srShadowColor);
 			stAdjustment.srHighlightColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_HIGHLIGHT_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_HIGHLIGHT_ADJUST | (EmTagID)emColor,
                 stAdjustment.srHighlightColor);
 			stAdjustment.srSaturationColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_SATURATION_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_SATURATION_ADJUST | (EmTagID)emColor,
                 stAdjustment.srSaturationColor);
 			stAdjustment.srSharpnessColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_SHARPNESS_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_SHARPNESS_ADJUST | (EmTagID)emColor,
                 stAdjustment.srSharpnessColor);
             stAdjustment.srX3FillLightColor = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_X3FILLLIGHT_COLOR | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_X3_FILL_LIGHT_ADJUST | (EmTagID)emColor,
                 stAdjustment.srX3FillLightColor);
 
 			// Highlight correction is read only from the colour group. There is no monochrome
 			// counterpart in this method.
 			stAdjustment.srHighlightCorrection = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUSTMENT_HIGHLIGHT_CORRCTION | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_HIGHLIGHT_BLEND_LVL | (EmTagID)emColor,
 				stAdjustment.srHighlightCorrection);
 
 			// The monochrome tone controls use emMono, so they can differ from the colour group
 			// chosen above.
 			stAdjustment.srExposureMonochrome = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUST_EXPOSURE_MONOCHROME | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_EXPOSURE_ADJUST | (EmTagID)emMono,
 				stAdjustment.srExposureMonochrome);
 			stAdjustment.srContrastMonochrome = FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUST_CONTRAST_MONOCHROME | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_CONTRAST_ADJUST | (EmTagID)emMono,
 				stAdjustment.srContrastMonochrome);
 			stAdjustment.srShadowMonochrome = FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUST_SHADOW_MONOCHROME | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_SHADOW_ADJUST | (EmTagID)emMono,
 				stAdjustment.srShadowMonochrome);
 			stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUST_HIGHLIGHT_MONOCHROME | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_HIGHLIGHT_ADJUST | (EmTagID)emMono,
 				stAdjustment.srHighlightMonochrome);
 			stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUST_SHARPNESS_MONOCHROME | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_SHARPNESS_ADJUST | (EmTagID)emMono,
 				stAdjustment.srSharpnessMonochrome);
 			stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_ADJUST_X3FILLLIGHT_MONOCHROME | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_X3_FILL_LIGHT_ADJUST | (EmTagID)emMono,
 				stAdjustment.srX3FillLightMonochrome);
 
 			//実値(0～100)へ変換
             stAdjustment.usColorAdjustRed = (float)(FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ADJUST_RED | (EmTagID)emColor,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ADJUST_RED | (EmTagID)emColor,
                 stAdjustment.usColorAdjustRed) / 32768.0f);
             // The stored value is scaled by 1/32768, so 32768 reads as 1.0 and 16384 as 0.5. A
             // result of exactly zero becomes 1.0 so that later code never divides by it.
@@ -122,7 +122,7 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.usColorAdjustRed = 1.0f;
             }
             stAdjustment.usColorAdjustGreen = (float)(FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ADJUST_GREEN | (EmTagID)emColor,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ADJUST_GREEN | (EmTagID)emColor,
                 stAdjustment.usColorAdjustGreen) / 32768.0f);
             // A zero green factor becomes 1.0, the same as red.
             if (stAdjustment.usColorAdjustGreen == 0)
@@ -130,7 +130,7 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.usColorAdjustGreen = 1.0f;
             }
             stAdjustment.usColorAdjustBlue = (float)(FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ADJUST_BLUE | (EmTagID)emColor,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ADJUST_BLUE | (EmTagID)emColor,
                 stAdjustment.usColorAdjustBlue) / 32768.0f);
             // A zero blue factor becomes 1.0, the same as red.
             if (stAdjustment.usColorAdjustBlue == 0)
@@ -141,26 +141,26 @@ namespace LanveNor.Main.MainProcess
 			// Preset and colour-mode values are enumerations, but they are stored in float fields
 			// and read through the same float path as the sliders.
 			stAdjustment.eWhiteBalancePreset = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_WHITE_BALANCE_PRESET | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_WHITEBALANCE | (EmTagID)emColor,
 				stAdjustment.eWhiteBalancePreset);
 
 			stAdjustment.srWhiteBalanceTemperature = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_WHITE_BALANCE_COLORTEMPERATURE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_TEMPARTURE | (EmTagID)emColor,
 				stAdjustment.srWhiteBalanceTemperature);
 
 			stAdjustment.eColorMode = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_MODE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_MODE | (EmTagID)emColor,
 				stAdjustment.eColorMode);
 
 
             // DP2Qはエラーにしない
-            IfdEntry ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_CHROMA_NOISE_COLOR | (EmTagID)emColor);
+            IfdEntry ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_CHROMA_NOISE_REDUC_LVL | (EmTagID)emColor);
             // Files may lack the noise tags. The entry is checked before reading, and a missing
             // tag gives the neutral 0.5 instead of an error.
             if (ifdEntry != null)
             {
                 stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_CHROMA_NOISE_COLOR | (EmTagID)emColor,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_CHROMA_NOISE_REDUC_LVL | (EmTagID)emColor,
                     stAdjustment.srChromaNoiseColor);
             }
             else
@@ -168,11 +168,11 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srChromaNoiseColor = 0.5f;
             }
 
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_LUMA_NOISE_COLOR | (EmTagID)emColor);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_LUMA_NOISE_REDUCTION_LVL | (EmTagID)emColor);
             if (ifdEntry != null)
             {
                 stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_LUMA_NOISE_COLOR | (EmTagID)emColor,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_LUMA_NOISE_REDUCTION_LVL | (EmTagID)emColor,
                     stAdjustment.srLumaNoiseColor);
             }
             else
@@ -180,11 +180,11 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srLumaNoiseColor = 0.5f;
             }
 
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_BANDING_NOISE_COLOR | (EmTagID)emColor);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_BANDING_NOISE_REDUC_LVL | (EmTagID)emColor);
             if (ifdEntry != null)
             {
                 stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_BANDING_NOISE_COLOR | (EmTagID)emColor,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BANDING_NOISE_REDUC_LVL | (EmTagID)emColor,
                     stAdjustment.srBandingNoiseColor);
             }
             else
@@ -192,11 +192,11 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srBandingNoiseColor = 0.5f;
             }
 
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_RESIDUAL_NOISE_COLOR | (EmTagID)emColor);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_COLOR | (EmTagID)emColor);
             if (ifdEntry != null)
             {
                 stAdjustment.srResidualColor = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_RESIDUAL_NOISE_COLOR | (EmTagID)emColor,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_COLOR | (EmTagID)emColor,
                     stAdjustment.srResidualColor);
             }
             else
@@ -206,11 +206,11 @@ namespace LanveNor.Main.MainProcess
 
             // The monochrome noise values look up the monochrome group and fall back to 0.5 in the
             // same way. No chroma value is read for monochrome.
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_LUMA_NOISE_MONOCHROME | (EmTagID)emMono);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_BW_LUMA_NOISE_REDUC_LVL | (EmTagID)emMono);
             if (ifdEntry != null)
             {
                 stAdjustment.srLumaNoiseMonochrome = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_LUMA_NOISE_MONOCHROME | (EmTagID)emMono,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_LUMA_NOISE_REDUC_LVL | (EmTagID)emMono,
                     stAdjustment.srLumaNoiseMonochrome);
             }
             else
@@ -218,11 +218,11 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srLumaNoiseMonochrome = 0.5f;
             }
 
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_BANDING_NOISE_MONOCHROME | (EmTagID)emMono);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_BW_BANDING_NOISE_REDUC_LVL | (EmTagID)emMono);
             if (ifdEntry != null)
             {
                 stAdjustment.srBandingNoiseMonochrome = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_BANDING_NOISE_MONOCHROME | (EmTagID)emMono,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_BANDING_NOISE_REDUC_LVL | (EmTagID)emMono,
                     stAdjustment.srBandingNoiseMonochrome);
             }
             else
@@ -230,11 +230,11 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srBandingNoiseMonochrome = 0.5f;
             }
 
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_RESIDUAL_NOISE_MONOCHROME | (EmTagID)emMono);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_MONO | (EmTagID)emMono);
             if (ifdEntry != null)
             {
                 stAdjustment.srResidualMonochrome = FileIOToStructFloatData(
-                    IfParam.cFileInfo, EmTagID.SP5_TAG_RESIDUAL_NOISE_MONOCHROME | (EmTagID)emMono,
+                    IfParam.cFileInfo, EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_MONO | (EmTagID)emMono,
                     stAdjustment.srResidualMonochrome);
             }
             else
@@ -244,85 +244,85 @@ namespace LanveNor.Main.MainProcess
 
 			// Ver2.9 色収差補正のスイッチ
 			stAdjustment.eColorAberrationSwitch = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ABERRATION_SWITCH | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW | (EmTagID)emColor,
 				stAdjustment.eColorAberrationSwitch);
 			// The aberration profile and the red and blue amounts are read whatever value the
 			// switch above holds.
 			stAdjustment.srColorAberrationProfile = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ABERRATION_PROFILE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW | (EmTagID)emColor,
 				stAdjustment.srColorAberrationProfile);
 			stAdjustment.srColorAberrationRed = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ABERRATION_RED | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_RED | (EmTagID)emColor,
 				stAdjustment.srColorAberrationRed);
 			stAdjustment.srColorAberrationBlue = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_ABERRATION_BLUE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_BLUE | (EmTagID)emColor,
 				stAdjustment.srColorAberrationBlue);
 
 			
 			// 色収差補正(Defring)のスイッチ
 			stAdjustment.eDefringeSwitch = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_SWITCH | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_CORREC_SW | (EmTagID)emColor,
 				stAdjustment.eDefringeSwitch);
 			// The defringe hue, range and fuzziness values are read from the colour group for both
 			// the green and magenta sides.
 			stAdjustment.ssDefringeGreenHue = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_GREEN_HUE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE | (EmTagID)emColor,
 				stAdjustment.ssDefringeGreenHue);
 			stAdjustment.srDefringeGreenRange = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_GREEN_RANGE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE_RANGE | (EmTagID)emColor,
 				stAdjustment.srDefringeGreenRange);
 			stAdjustment.srDefringeGreenFuzziness = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_GREEN_FUZZINESS | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_FUZZINESS | (EmTagID)emColor,
 				stAdjustment.srDefringeGreenFuzziness);
 			stAdjustment.ssDefringeMagentaHue = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_MAGENTA_HUE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE | (EmTagID)emColor,
 				stAdjustment.ssDefringeMagentaHue);
 			stAdjustment.srDefringeMagentaRange = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_MAGENTA_RANGE | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE_RANGE | (EmTagID)emColor,
 				stAdjustment.srDefringeMagentaRange);
 			stAdjustment.srDefringeMagentaFuzziness = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_DEFRINGE_MAGENTA_FUZZINESS | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_FUZZINESS | (EmTagID)emColor,
 				stAdjustment.srDefringeMagentaFuzziness);
 			// カラーミキシング
 			stAdjustment.usColorMixingRed = (float)(FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_MIXING_RED | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_RED | (EmTagID)emMono,
 				stAdjustment.usColorMixingRed) / 32768.0f);
 			// Colour mixing is scaled by 1/32768 like the tone factors but is keyed by the
 			// monochrome group. A zero result here stays zero and is not replaced by 1.0.
 			stAdjustment.usColorMixingGreen = (float)(FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_MIXING_GREEN | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_GREEN | (EmTagID)emMono,
 				stAdjustment.usColorMixingGreen) / 32768.0f);
 			stAdjustment.usColorMixingBlue = (float)(FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_MIXING_BLUE | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_BLUE | (EmTagID)emMono,
 				stAdjustment.usColorMixingBlue) / 32768.0f);
 			// フィルムグレイン
 			stAdjustment.usFilmGrainSwitch = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_FILM_GRAIN_SWITCH | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ONOFF_SW | (EmTagID)emMono,
 				stAdjustment.usFilmGrainSwitch);
 			// Film grain and vignette values are keyed by the monochrome group, not the colour
 			// group.
 			stAdjustment.srFilmGrainSize = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_FILM_GRAIN_SIZE | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_SIZE | (EmTagID)emMono,
 				stAdjustment.srFilmGrainSize);
 			stAdjustment.srFilmGrainRoughness = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_FILM_GRAIN_ROUGHNESS | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ROUGHNESS | (EmTagID)emMono,
 				stAdjustment.srFilmGrainRoughness);
 			//ビネット
 			stAdjustment.usVignettingEffectSwitch = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_VIGNETTING_EFFECT_SWITCH | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_VIGNETTING_SW | (EmTagID)emMono,
 				stAdjustment.usVignettingEffectSwitch);
 			// The vignette midpoint and amount come from the same monochrome group as the vignette
 			// switch.
 			stAdjustment.srVignettingEffectMidpoint = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_VIGNETTING_EFFECT_MIDPOINT | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_VIGNETTING_POSITION | (EmTagID)emMono,
 				stAdjustment.srVignettingEffectMidpoint);
 			stAdjustment.srVignettingEffectAmount = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_VIGNETTING_EFFECT_AMOUNT | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_VIGNETTING_ADJUST | (EmTagID)emMono,
 				stAdjustment.srVignettingEffectAmount);
 
 			// モノクロトーン
 			stAdjustment.usMonochromeToneRed = (float)(FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_MONOCHROME_TONE_RED | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_TONING_COLORS_RED | (EmTagID)emMono,
 				stAdjustment.usMonochromeToneRed) / 32768.0f);
 
             // ゼロを割る計算が発生しないようにする
@@ -333,7 +333,7 @@ namespace LanveNor.Main.MainProcess
 
             // Scaled by 1/32768 the same way as red. Zero becomes 1.0.
             stAdjustment.usMonochromeToneGreen = (float)(FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_MONOCHROME_TONE_GREEN | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_TONING_COLORS_GREEN | (EmTagID)emMono,
                 stAdjustment.usMonochromeToneGreen) / 32768.0f);
 
             // ゼロを割る計算が発生しないようにする
@@ -344,7 +344,7 @@ namespace LanveNor.Main.MainProcess
 
             // Scaled by 1/32768 the same way as red. Zero becomes 1.0.
             stAdjustment.usMonochromeToneBlue = (float)(FileIOToStructFloatData(
-                IfParam.cFileInfo, EmTagID.SP5_TAG_MONOCHROME_TONE_BLUE | (EmTagID)emMono,
+                IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_TONING_COLORS_BLUE | (EmTagID)emMono,
                 stAdjustment.usMonochromeToneBlue) / 32768.0f);
 
             // ゼロを割る計算が発生しないようにする
@@ -357,7 +357,7 @@ namespace LanveNor.Main.MainProcess
 			// VER2.8 モノトロ時もモード毎の設定を読むように
 			UInt32 uiTagID;
 			// サービスマンモードのトリミング枠判定方法を変更
-			if (stAdjustment.eProcessMode == (float)ePROCESSMODE.PROCESSMODE_MONOCHROME)
+			if (stAdjustment.eProcessMode == (float)EProcessMode.E_PROCESS_MODE_MONO)
 			{
 				uiTagID = (uint)emMono;
 			}
@@ -368,7 +368,7 @@ namespace LanveNor.Main.MainProcess
 			// The crop window follows the process mode rather than a fixed group. In monochrome
 			// mode it comes from the monochrome group and in every other mode from the colour
 			// group. eProcessMode must therefore be loaded before this call.
-			stRECT stRect = FileIOToStructRectData(IfParam.cFileInfo, EmTagID.SP5_TAG_TRIMMING_WINDOW | (EmTagID)uiTagID);
+			stRECT stRect = FileIOToStructRectData(IfParam.cFileInfo, EmTagID.TAG_BRIREREL_CROP_AREA | (EmTagID)uiTagID);
             // The trimming edges are copied as they are. The aspect setting below is computed from
             // these copied fields.
             stAdjustment.usTrimmingLeft = stRect.left;
@@ -393,21 +393,21 @@ namespace LanveNor.Main.MainProcess
 
 			// Skinカラーホワイトバランス補正スイッチ取得
 			stAdjustment.bColorHPCorrectionSwitch = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_COLOR_HIGHLIGHT_CORRECTION_SWITCH | (EmTagID)emColor,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_HPC_SW | (EmTagID)emColor,
 				stAdjustment.bColorHPCorrectionSwitch);
 
 			// Skinモノクロレベル補正スイッチ取得
 			stAdjustment.bMonochromeHPCorrectionSwitch = FileIOToStructFloatData(
-				IfParam.cFileInfo, EmTagID.SP5_TAG_MONOCHROME_HIGHLIGHT_CORRECTION_SWITCH | (EmTagID)emMono,
+				IfParam.cFileInfo, EmTagID.TAG_BRIREREL_BW_HPC_SW | (EmTagID)emMono,
 				stAdjustment.bMonochromeHPCorrectionSwitch);
 
 			// Skin GC除去レベル取得
-            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.SP5_TAG_GC_REMOVAL | (EmTagID)emColor);
+            ifdEntry = IfParam.cFileInfo.fineIfdEntry(EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR | (EmTagID)emColor);
 			// A missing GC removal tag defaults to 1.0, unlike the 0.5 used for the noise values.
 			if (ifdEntry != null)
 			{
                 stAdjustment.usGCRemovalColor = FileIOToStructFloatData(
-					IfParam.cFileInfo, EmTagID.SP5_TAG_GC_REMOVAL | (EmTagID)emColor,
+					IfParam.cFileInfo, EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR | (EmTagID)emColor,
 					stAdjustment.usGCRemovalColor);
 			}
 			else

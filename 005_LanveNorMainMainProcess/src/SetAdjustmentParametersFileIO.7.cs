@@ -20,121 +20,121 @@ namespace LanveNor.Main.MainProcess
         {
 
             //露出
-            stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_Exposure, stAdjustment.srExposureColor);
+            stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_EXPOSURE_ADJUST, stAdjustment.srExposureColor);
             //コントラスト
-            stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_Contrast, stAdjustment.srContrastColor);
+            stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_CONTRAST_ADJUST, stAdjustment.srContrastColor);
             //シャドー
-            stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_Shadow, stAdjustment.srShadowColor);
+            stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_SHADOW_ADJUST, stAdjustment.srShadowColor);
             //ハイライト
-            stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_Highlight, stAdjustment.srHighlightColor);
+            stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_HIGHLIGHT_ADJUST, stAdjustment.srHighlightColor);
             //彩度
-            stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_Saturation, stAdjustment.srSaturationColor);
+            stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_SATURATION_ADJUST, stAdjustment.srSaturationColor);
             //シャープネス
-            stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_Sharpness, stAdjustment.srSharpnessColor);
+            stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_SHARPNESS_ADJUST, stAdjustment.srSharpnessColor);
             //X3フィルライト
-            stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_X3FillLight, stAdjustment.srX3FillLightColor);
+            stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightColor);
             //ハイライト補正
-            stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_HighlightCorrection, stAdjustment.srHighlightCorrection);
+            stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_HIGHLIGHT_BLEND_LVL, stAdjustment.srHighlightCorrection);
             //露出(モノクロ)
-            stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ExposureMonochrome, stAdjustment.srExposureMonochrome);
+            stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_EXPOSURE_ADJUST, stAdjustment.srExposureMonochrome);
             //コントラスト(モノクロ)
-            stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ContrastMonochrome, stAdjustment.srContrastMonochrome);
+            stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_CONTRAST_ADJUST, stAdjustment.srContrastMonochrome);
             //シャドー(モノクロ)
-            stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ShadowMonochrome, stAdjustment.srShadowMonochrome);
+            stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_SHADOW_ADJUST, stAdjustment.srShadowMonochrome);
             //ハイライト(モノクロ)
-            stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_HighlightMonochrome, stAdjustment.srHighlightMonochrome);
+            stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_HIGHLIGHT_ADJUST, stAdjustment.srHighlightMonochrome);
             //シャープネス(モノクロ)
-            stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_SharpnessMonochrome, stAdjustment.srSharpnessMonochrome);
+            stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_SHARPNESS_ADJUST, stAdjustment.srSharpnessMonochrome);
             //X3フィルライト(モノクロ)
-            stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_X3FillLightMonochrome, stAdjustment.srX3FillLightMonochrome);
+            stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightMonochrome);
             //Color Adjust R
-            stAdjustment.usColorAdjustRed = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorAdjustRed, stAdjustment.usColorAdjustRed)/32768;
+            stAdjustment.usColorAdjustRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_COLOR_ADJUST_RED, stAdjustment.usColorAdjustRed)/32768;
             // The stored value is divided by 32768, so 32768 reads as 1.0 and 16384 as 0.5. A
             // result of exactly 0 is replaced by 1, so the red factor never ends up zero.
             if (stAdjustment.usColorAdjustRed == 0) stAdjustment.usColorAdjustRed = 1;
             //Color Adjust G
-            stAdjustment.usColorAdjustGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorAdjustGreen, stAdjustment.usColorAdjustGreen)/32768;
+            stAdjustment.usColorAdjustGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_COLOR_ADJUST_GREEN, stAdjustment.usColorAdjustGreen)/32768;
             // The green factor uses the same scaling by 32768, and zero is forced to 1.
             if (stAdjustment.usColorAdjustGreen == 0) stAdjustment.usColorAdjustGreen = 1;
             //Color Adjust B
-            stAdjustment.usColorAdjustBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorAdjustBlue, stAdjustment.usColorAdjustBlue)/32768;
+            stAdjustment.usColorAdjustBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_COLOR_ADJUST_BLUE, stAdjustment.usColorAdjustBlue)/32768;
             // The blue factor uses the same scaling by 32768, and zero is forced to 1.
             if (stAdjustment.usColorAdjustBlue == 0) stAdjustment.usColorAdjustBlue = 1;
 
             //ホワイトバランス
-            stAdjustment.eWhiteBalancePreset = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_WhiteBalance, stAdjustment.eWhiteBalancePreset);
+            stAdjustment.eWhiteBalancePreset = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_WHITEBALANCE, stAdjustment.eWhiteBalancePreset);
             //ホワイトバランスColor Temp
-            stAdjustment.srWhiteBalanceTemperature = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_TemperatureTuning, stAdjustment.srWhiteBalanceTemperature);
+            stAdjustment.srWhiteBalanceTemperature = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_COLOR_TEMPARTURE, stAdjustment.srWhiteBalanceTemperature);
 
             //カラーモード
-            stAdjustment.eColorMode = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorMode, stAdjustment.eColorMode);
+            stAdjustment.eColorMode = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_COLOR_MODE, stAdjustment.eColorMode);
 
             // When the chroma noise entry is absent, the field is set to 50 rather than left at
             // its incoming value. The same applies to every noise and residual field below.
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_ChromaNoiseColor) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_CHROMA_NOISE_REDUC_LVL) != null)
             {
                 //クロマノイズ
-                stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ChromaNoiseColor, stAdjustment.srChromaNoiseColor);
+                stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor);
             }
             else
             {
                 stAdjustment.srChromaNoiseColor = 50.0f;
             }
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_LumaNoiseColor) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_LUMA_NOISE_REDUCTION_LVL) != null)
             {
                 //ルミナンスノイズ
-                stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_LumaNoiseColor, stAdjustment.srLumaNoiseColor);
+                stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor);
             }
             else
             {
                 stAdjustment.srLumaNoiseColor = 50.0f;
             }
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_BandingNoiseColor) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_BANDING_NOISE_REDUC_LVL) != null)
             {
                 //バンディングノイズリデュース
-                stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_BandingNoiseColor, stAdjustment.srBandingNoiseColor);
+                stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseColor);
             }
             else
             {
                 stAdjustment.srBandingNoiseColor = 50.0f;
             }
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_ResidualColor) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_RESIDUAL_NOISE_REDUC_LVL_COLOR) != null)
             {
                 //ノイズ
-                stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ResidualColor, stAdjustment.srResidualColor);
+                stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_RESIDUAL_NOISE_REDUC_LVL_COLOR, stAdjustment.srResidualColor);
             }
             else
             {
                 stAdjustment.srResidualColor = 50.0f;
             }
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_LumaNoiseMonochrome) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_BW_LUMA_NOISE_REDUC_LVL) != null)
             {
                 //ルミナンスノイズ(モノクロ)
-                stAdjustment.srLumaNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_LumaNoiseMonochrome, stAdjustment.srLumaNoiseMonochrome);
+                stAdjustment.srLumaNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_LUMA_NOISE_REDUC_LVL, stAdjustment.srLumaNoiseMonochrome);
             }
             else
             {
                 stAdjustment.srLumaNoiseMonochrome = 50.0f;
             }
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_BandingNoiseMonochrome) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_BW_BANDING_NOISE_REDUC_LVL) != null)
             {
                 //バンディングノイズリデュース(モノクロ)
-                stAdjustment.srBandingNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_BandingNoiseMonochrome, stAdjustment.srBandingNoiseMonochrome);
+                stAdjustment.srBandingNoiseMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseMonochrome);
             }
             else
             {
                 stAdjustment.srBandingNoiseMonochrome = 50.0f;
             }
 
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_ResidualMonochrome) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_RESIDUAL_NOISE_REDUC_LVL_MONO) != null)
             {
                 //ノイズ(モノクロ)
-                stAdjustment.srResidualMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ResidualMonochrome, stAdjustment.srResidualMonochrome);
+                stAdjustment.srResidualMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_RESIDUAL_NOISE_REDUC_LVL_MONO, stAdjustment.srResidualMonochrome);
             }
             else
             {
@@ -142,72 +142,72 @@ namespace LanveNor.Main.MainProcess
             }
 
             //Defringe switch
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeSwitch) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_CORREC_SW) != null)
             {
                 // The defringe fields are assigned only when their entry exists. When it is
                 // missing, whatever the caller put in stAdjustment is kept, with no fixed default.
-                stAdjustment.eDefringeSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeSwitch, stAdjustment.eDefringeSwitch);
+                stAdjustment.eDefringeSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_CORREC_SW, stAdjustment.eDefringeSwitch);
             }
             //DefringeGreenHue
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeGreenHue) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_GREEN_HUE) != null)
             {
-                stAdjustment.ssDefringeGreenHue = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeGreenHue, stAdjustment.ssDefringeGreenHue);
+                stAdjustment.ssDefringeGreenHue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_GREEN_HUE, stAdjustment.ssDefringeGreenHue);
             }
             //DefringeGreenRange
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeGreenRange) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_GREEN_HUE_RANGE) != null)
             {
-                stAdjustment.srDefringeGreenRange = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeGreenRange, stAdjustment.srDefringeGreenRange);
+                stAdjustment.srDefringeGreenRange = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_GREEN_HUE_RANGE, stAdjustment.srDefringeGreenRange);
             }
             //DefringeGreenFuzziness
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeGreenFuzziness) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_GREEN_FUZZINESS) != null)
             {
-                stAdjustment.srDefringeGreenFuzziness = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeGreenFuzziness, stAdjustment.srDefringeGreenFuzziness);
+                stAdjustment.srDefringeGreenFuzziness = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_GREEN_FUZZINESS, stAdjustment.srDefringeGreenFuzziness);
             }
             //DefringeMagentaHue
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeMagentaHue) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_MAGENT_HUE) != null)
             {
-                stAdjustment.ssDefringeMagentaHue = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeMagentaHue, stAdjustment.ssDefringeMagentaHue);
+                stAdjustment.ssDefringeMagentaHue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_MAGENT_HUE, stAdjustment.ssDefringeMagentaHue);
             }
             //DefringeMagentaRange
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeMagentaRange) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_MAGENT_HUE_RANGE) != null)
             {
-                stAdjustment.srDefringeMagentaRange = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeMagentaRange, stAdjustment.srDefringeMagentaRange);
+                stAdjustment.srDefringeMagentaRange = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_MAGENT_HUE_RANGE, stAdjustment.srDefringeMagentaRange);
             }
             //DefringeMagentaFuzziness
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_DefringeMagentaFuzziness) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_DEFRINGE_MAGENT_FUZZINESS) != null)
             {
-                stAdjustment.srDefringeMagentaFuzziness = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_DefringeMagentaFuzziness, stAdjustment.srDefringeMagentaFuzziness);
+                stAdjustment.srDefringeMagentaFuzziness = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_DEFRINGE_MAGENT_FUZZINESS, stAdjustment.srDefringeMagentaFuzziness);
             }
 
             //ColorMixingRed
-            stAdjustment.usColorMixingRed = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorMixingRed, stAdjustment.usColorMixingRed)/32768;
+            stAdjustment.usColorMixingRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_COLOR_MIXING_RED, stAdjustment.usColorMixingRed)/32768;
             //ColorMixingGreen
-            stAdjustment.usColorMixingGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorMixingGreen, stAdjustment.usColorMixingGreen)/32768;
+            stAdjustment.usColorMixingGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_COLOR_MIXING_GREEN, stAdjustment.usColorMixingGreen)/32768;
             //ColorMixingBlue
-            stAdjustment.usColorMixingBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorMixingBlue, stAdjustment.usColorMixingBlue)/32768;
+            stAdjustment.usColorMixingBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_COLOR_MIXING_BLUE, stAdjustment.usColorMixingBlue)/32768;
 
             //MonochromeRed            
-            stAdjustment.usMonochromeToneRed = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_MonochromeToneRed, stAdjustment.usMonochromeToneRed) / 32768;
+            stAdjustment.usMonochromeToneRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_TONING_COLORS_RED, stAdjustment.usMonochromeToneRed) / 32768;
             // Monochrome tone uses the same scaling by 32768 and the same rule that zero becomes
             // 1. The colour mixing values just above are scaled but keep a zero.
             if(stAdjustment.usMonochromeToneRed == 0)stAdjustment.usMonochromeToneRed = 1;
             //MonochromeGreen
-            stAdjustment.usMonochromeToneGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_MonochromeToneGreen, stAdjustment.usMonochromeToneGreen) / 32768;
+            stAdjustment.usMonochromeToneGreen = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_TONING_COLORS_GREEN, stAdjustment.usMonochromeToneGreen) / 32768;
             if(stAdjustment.usMonochromeToneGreen == 0)stAdjustment.usMonochromeToneGreen = 1;
             //MonochromeBlue
-            stAdjustment.usMonochromeToneBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_MonochromeToneBlue, stAdjustment.usMonochromeToneBlue) / 32768;
+            stAdjustment.usMonochromeToneBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_TONING_COLORS_BLUE, stAdjustment.usMonochromeToneBlue) / 32768;
             if(stAdjustment.usMonochromeToneBlue == 0)stAdjustment.usMonochromeToneBlue = 1;
 
             //クロッピング情報取得
-            stAdjustment.usTrimmingLeft = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_TrimmingLeft, stAdjustment.usTrimmingLeft);
-            stAdjustment.usTrimmingTop = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_TrimmingTop, stAdjustment.usTrimmingTop);
-            stAdjustment.usTrimmingRight = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_TrimmingRight, stAdjustment.usTrimmingRight);
+            stAdjustment.usTrimmingLeft = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_START_POSITION_X, stAdjustment.usTrimmingLeft);
+            stAdjustment.usTrimmingTop = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_START_POSITION_Y, stAdjustment.usTrimmingTop);
+            stAdjustment.usTrimmingRight = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_END_POSITION_X, stAdjustment.usTrimmingRight);
             // Bottom is the last edge read, and the aspect ratio below uses all four edges, so it
             // must come after this line. Math.Abs gives a positive width and height even when the
             // edges are reversed. For example, left 100, right 4100, top 50 and bottom 3050 give
             // 4000 × 3000. usDCCroppingRaw is not read in this method, so it is whatever the
             // caller set.
-            stAdjustment.usTrimmingBottom = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_TrimmingBottom, stAdjustment.usTrimmingBottom);
+            stAdjustment.usTrimmingBottom = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_END_POSITION_Y, stAdjustment.usTrimmingBottom);
 
             //アスペクト比
             stAdjustment.eAspectRatioEnum = (int) LanveNorUtility.getAspectRateFromCropPos(
@@ -217,13 +217,13 @@ namespace LanveNor.Main.MainProcess
                 
 
             //色収差
-            stAdjustment.bColorHPCorrectionSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_ColorHPCorrectionSwitch, stAdjustment.bColorHPCorrectionSwitch);
-            stAdjustment.bMonochromeHPCorrectionSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_MonochromeHPCorrectionSwitch, stAdjustment.bMonochromeHPCorrectionSwitch);
+            stAdjustment.bColorHPCorrectionSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_HPC_SW, stAdjustment.bColorHPCorrectionSwitch);
+            stAdjustment.bMonochromeHPCorrectionSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_BW_HPC_SW, stAdjustment.bMonochromeHPCorrectionSwitch);
             // When the GC removal entry is absent, the field is set to 1.0. Its two switches above
             // have no such presence test.
-            if (imageFileInfo.fineIfdEntry(EmTagID.CROP_230_GCRemovalColor) != null)
+            if (imageFileInfo.fineIfdEntry(EmTagID.TAG_V4HEAD_GHOST_CRRECTION_COLOR) != null)
             {
-                stAdjustment.usGCRemovalColor = FileIOToStructFloatData(imageFileInfo, EmTagID.CROP_230_GCRemovalColor, stAdjustment.usGCRemovalColor);
+                stAdjustment.usGCRemovalColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_V4HEAD_GHOST_CRRECTION_COLOR, stAdjustment.usGCRemovalColor);
             }
             else
             {
@@ -250,7 +250,7 @@ namespace LanveNor.Main.MainProcess
             {
                 // Mode 1 needs both conditions: the CROP_RICOH_PROFILE bit set in the tag mark and
                 // a DNG file. Either alone gives 0.
-                if (((FileTagMarkValue & (UInt32)EmFileTagMark.CROP_RICOH_PROFILE) !=  0) && (imageFileInfo.FileType == EmFileType.DNG))
+                if (((FileTagMarkValue & (UInt32)0x0002u) !=  0) && (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     stAdjustment.eProcessMode = 1.0f;
                 }
@@ -283,97 +283,97 @@ namespace LanveNor.Main.MainProcess
             // same test, so changing the threshold means changing every copy.
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.Exposure, stAdjustment.srExposureColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_EXPOSURE_ADJUST, stAdjustment.srExposureColor, ref ifd);
             }
 
             //コントラスト
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.Contrast, stAdjustment.srContrastColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CONTRAST_ADJUST, stAdjustment.srContrastColor, ref ifd);
             }
             //シャドー
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.Shadow, stAdjustment.srShadowColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SHADOW_ADJUST, stAdjustment.srShadowColor, ref ifd);
             }
             //ハイライト
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.Highlight, stAdjustment.srHighlightColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_HIGHLIGHT_ADJUST, stAdjustment.srHighlightColor, ref ifd);
             }
             //彩度
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.Saturation, stAdjustment.srSaturationColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SATURATION_ADJUST, stAdjustment.srSaturationColor, ref ifd);
             }
             //シャープネス
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.Sharpness, stAdjustment.srSharpnessColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SHARPNESS_ADJUST, stAdjustment.srSharpnessColor, ref ifd);
             }
             //X3フィルライト
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.X3FillLight, stAdjustment.srX3FillLightColor, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightColor, ref ifd);
             }
             //ハイライト補正
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.HighlightCorrection, stAdjustment.srHighlightCorrection, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_HIGHLIGHT_BLEND_LVL, stAdjustment.srHighlightCorrection, ref ifd);
             }
 
             //露出(モノクロ)
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ExposureMonochrome, stAdjustment.srExposureMonochrome, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_EXPOSURE_ADJUST, stAdjustment.srExposureMonochrome, ref ifd);
             }
             //コントラスト(モノクロ)
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ContrastMonochrome, stAdjustment.srContrastMonochrome, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_CONTRAST_ADJUST, stAdjustment.srContrastMonochrome, ref ifd);
             }
             //シャドー(モノクロ)
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ShadowMonochrome, stAdjustment.srShadowMonochrome, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_SHADOW_ADJUST, stAdjustment.srShadowMonochrome, ref ifd);
             }
             //ハイライト(モノクロ)
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.HighlightMonochrome, stAdjustment.srHighlightMonochrome, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_HIGHLIGHT_ADJUST, stAdjustment.srHighlightMonochrome, ref ifd);
             }
             //シャープネス(モノクロ)
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.SharpnessMonochrome, stAdjustment.srSharpnessMonochrome, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_SHARPNESS_ADJUST, stAdjustment.srSharpnessMonochrome, ref ifd);
             }
             //X3フィルライト(モノクロ)
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.X3FillLightMonochrome, stAdjustment.srX3FillLightMonochrome, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightMonochrome, ref ifd);
             }
 
             //Color Adjust
             if (stAdjustment.uiX3FileVersion < 0x00040000u)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAdjustRed, stAdjustment.usColorAdjustRed, ref ifd);
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAdjustGreen, stAdjustment.usColorAdjustGreen, ref ifd);
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAdjustBlue, stAdjustment.usColorAdjustBlue, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_RED, stAdjustment.usColorAdjustRed, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_GREEN, stAdjustment.usColorAdjustGreen, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_BLUE, stAdjustment.usColorAdjustBlue, ref ifd);
             }
 
             //ColorMixingRed
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorMixingRed, stAdjustment.usColorMixingRed, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_RED, stAdjustment.usColorMixingRed, ref ifd);
             //ColorMixingGreen
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorMixingGreen, stAdjustment.usColorMixingGreen, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_GREEN, stAdjustment.usColorMixingGreen, ref ifd);
             //ColorMixingBlue
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorMixingBlue, stAdjustment.usColorMixingBlue, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_BLUE, stAdjustment.usColorMixingBlue, ref ifd);
 
             //FilmGrain
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.FilmGrain, stAdjustment.usFilmGrainSwitch, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_ONOFF_SW, stAdjustment.usFilmGrainSwitch, ref ifd);
             //FilmGrainSize
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.FilmGrainSize, stAdjustment.srFilmGrainSize, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
             //FilmGrainRoughness
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.FilmGrainRoughness, stAdjustment.srFilmGrainRoughness, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
 
             //ホワイトバランス
             switch ((EWhiteBalancePreset)(ushort)stAdjustment.eWhiteBalancePreset)
@@ -448,7 +448,7 @@ namespace LanveNor.Main.MainProcess
             // For a preset with no name, no WhiteBalance tag is written by this method.
             if (null != strValue)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.WhiteBalance, strValue, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_WHITEBALANCE, strValue, ref ifd);
             }
 
             //カラーモード
@@ -516,51 +516,51 @@ namespace LanveNor.Main.MainProcess
             // For a colour mode with no name, no ColorMode tag is written.
             if (null != strValue)
             {
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorMode, strValue, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_MODE, strValue, ref ifd);
             }
 
             //クロマノイズノイズリデュース
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ChromaNoiseColor, stAdjustment.srChromaNoiseColor, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor, ref ifd);
             //ルミナンスノイズノイズリデュース
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.LumaNoiseColor, stAdjustment.srLumaNoiseColor, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor, ref ifd);
             //バンディングノイズリデュース
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.BandingNoiseColor, stAdjustment.srBandingNoiseColor, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseColor, ref ifd);
             //ノイズ
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ResidualColor, stAdjustment.srResidualColor, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualColor, ref ifd);
             //ルミナンスノイズノイズリデュース(モノクロ）
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.LumaNoiseMonochrome, stAdjustment.srLumaNoiseMonochrome, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_LUMA_NOISE_REDUC_LVL, stAdjustment.srLumaNoiseMonochrome, ref ifd);
             // バンディングノイズリデュース(モノクロ）
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.BandingNoiseMonochrome, stAdjustment.srBandingNoiseMonochrome, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseMonochrome, ref ifd);
             // ノイズ(モノクロ）
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ResidualColor, stAdjustment.srResidualMonochrome, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualMonochrome, ref ifd);
 
             //色収差補正のON/OFFの設定
             if (1.0f == stAdjustment.eColorAberrationSwitch)
             {
                 // eColorAberrationSwitch is matched by exact float equality. Value 1 turns
                 // aberration correction on and defringe off.
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAberrationSwitch, 1.0f, ref ifd);
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.DefringeSwitch, (float)0, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 1.0f, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LENS_SW, (float)0, ref ifd);
             }
             else if (2.0f == stAdjustment.eColorAberrationSwitch)
             {
                 // Value 2 turns both aberration correction and defringe on.
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAberrationSwitch, 1.0f, ref ifd);
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.DefringeSwitch, 1.0f, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 1.0f, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LENS_SW, 1.0f, ref ifd);
             }
             else
             {
                 // Any value other than exactly 1 or 2, including fractions such as 1.5, turns both
                 // off.
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAberrationSwitch, (float)0, ref ifd);
-                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.DefringeSwitch, (float)0, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, (float)0, ref ifd);
+                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LENS_SW, (float)0, ref ifd);
             }
             //色収差補正プロファイルの設定
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAberrationProfile, stAdjustment.srColorAberrationProfile, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LVL, stAdjustment.srColorAberrationProfile, ref ifd);
             //色収差の赤パラメータ
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAberrationRed, stAdjustment.srColorAberrationRed, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_RED, stAdjustment.srColorAberrationRed, ref ifd);
             //色収差青パラメータ
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.ColorAberrationBlue, stAdjustment.srColorAberrationBlue, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_BLUE, stAdjustment.srColorAberrationBlue, ref ifd);
             //パープルフリンジ
             UInt32 tmpValue = 0;
             // Both flags start at 0, so an eDefringeSwitch other than 1, 2 or 3 packs both words
@@ -621,7 +621,7 @@ namespace LanveNor.Main.MainProcess
             // becomes the bits 0x4B851914. Without the float step the raw integer would be stored
             // instead.
             tmpValue = BitConverter.ToUInt32(BitConverter.GetBytes((float)tmpValue), 0);
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.DefringeGreenHue, tmpValue, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_DEFRINGE_GREEN, tmpValue, ref ifd);
 
             // マゼンダ処理
 
@@ -646,20 +646,20 @@ namespace LanveNor.Main.MainProcess
             // The same float bit reinterpretation as the green word applies here. Both words must
             // be produced the same way, since only the bit layout carries the values.
             tmpValue = BitConverter.ToUInt32(BitConverter.GetBytes((float)tmpValue), 0);
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.DefringeMagentaHue, tmpValue, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_DEFRINGE_MAGENTA, tmpValue, ref ifd);
 
             // ビネットエフェクト
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.VignettingEffectSwitch, stAdjustment.usVignettingEffectSwitch, ref ifd);
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.VignettingEffectMidpoint, stAdjustment.srVignettingEffectMidpoint, ref ifd);
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.VignettingEffectAmount, stAdjustment.srVignettingEffectAmount, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_SW, stAdjustment.usVignettingEffectSwitch, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_POSITION, stAdjustment.srVignettingEffectMidpoint, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_ADJUST, stAdjustment.srVignettingEffectAmount, ref ifd);
 
             //モノクロトーン
             //MonochromeRed
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.MonochromeToneRed, stAdjustment.usMonochromeToneRed, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_RED, stAdjustment.usMonochromeToneRed, ref ifd);
             //MonochromeGreen
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.MonochromeToneGreen, stAdjustment.usMonochromeToneGreen, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_GREEN, stAdjustment.usMonochromeToneGreen, ref ifd);
             //MonochromeBlue
-            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.MonochromeToneBlue, stAdjustment.usMonochromeToneBlue, ref ifd);
+            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_BLUE, stAdjustment.usMonochromeToneBlue, ref ifd);
         }
     }
 }

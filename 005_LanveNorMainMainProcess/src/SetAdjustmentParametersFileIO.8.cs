@@ -198,42 +198,42 @@ namespace LanveNor.Main.MainProcess
             // The buffer is cleared first, so the same Ifd can be passed in again for every group.
             ifd.clear();
             // カラー
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CONTRAST));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHADOW));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SATURATION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHARPNESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.X3_FILL_LIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT_CORRECTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_RED));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_GREEN));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_BLUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_PRESET));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_TEMPERATURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_MODE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CHROMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.LUMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.BANDING_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.RESIDUAL_SETTING_COLOR));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_RED));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_BLUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENHUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENRANGE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENFUZZINESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAHUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTARANGE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAFUZZINESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CONTRAST_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHADOW_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SATURATION_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHARPNESS_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_X3_FILL_LIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_BLEND_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_WHITEBALANCE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_TEMPARTURE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_MODE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CHROMA_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_LUMA_NOISE_REDUCTION_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_BANDING_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_COLOR));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_CORREC_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE_RANGE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_FUZZINESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE_RANGE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_FUZZINESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR));
         }
 
         #region AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd
@@ -267,31 +267,31 @@ namespace LanveNor.Main.MainProcess
             // The buffer is cleared first, so the same Ifd can be reused across groups.
             ifd.clear();
             // モノ
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SETTING_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_EXPOSURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_CONTRAST));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SHADOW));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_HIGHLIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SATURATION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SHARPNESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_X3_FILL_LIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_CHROMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_BANDING_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_HIGHLIGHT_CORRECTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_VIGNETTING_COMP));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_PICTURE_TONE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_EFFECT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_COLOR_SATURATION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SPLIT_TONING));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SPLIT_TONING_BALANCE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_RESIDUAL_SETTING_RAW));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_RESIDUAL_SETTING_RGB));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_GC_REMOVAL));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_COLOR_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_EFFECT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_EXPOSURE_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_CONTRAST_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_SHADOW_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_HIGHLIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_SHARPNESS_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_X3_FILL_LIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_SIZE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_LUMA_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_BANDING_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_HPC_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_MONO));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_HPC_VALUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ROUGHNESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_POSITION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_POSITION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_RED));
         }
         #endregion
 
@@ -337,49 +337,49 @@ namespace LanveNor.Main.MainProcess
             // 露出補正
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST,
                 clsAdjustment.srExposureColor,
                 ref ifd);
 
             // コントラスト
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CONTRAST,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CONTRAST_ADJUST,
                 clsAdjustment.srContrastColor,
                 ref ifd);
 
             // シャドウ調整
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHADOW,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHADOW_ADJUST,
                 clsAdjustment.srShadowColor,
                 ref ifd);
 
             // ハイライト調整
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_ADJUST,
                 clsAdjustment.srHighlightColor,
                 ref ifd);
 
             // 彩度
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SATURATION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SATURATION_ADJUST,
                 clsAdjustment.srSaturationColor,
                 ref ifd);
 
             // シャープネス
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHARPNESS,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHARPNESS_ADJUST,
                 clsAdjustment.srSharpnessColor,
                 ref ifd);
 
             // X3フィルライト
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.X3_FILL_LIGHT,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_X3_FILL_LIGHT_ADJUST,
                 clsAdjustment.srX3FillLightColor,
                 ref ifd);
 
@@ -394,70 +394,70 @@ namespace LanveNor.Main.MainProcess
             // ハイライト補正
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT_CORRECTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_BLEND_LVL,
                 clsAdjustment.srHighlightCorrection,
                 ref ifd);
 
             // 色調整赤
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_RED,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_RED,
                 clsAdjustment.usColorAdjustRed,
                 ref ifd);
 
             // 色調整緑
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_GREEN,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_GREEN,
                 clsAdjustment.usColorAdjustGreen,
                 ref ifd);
 
             // 色調整青
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_BLUE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_BLUE,
                 clsAdjustment.usColorAdjustBlue,
                 ref ifd);
 
             // プリセットホワイトバランス
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_PRESET,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_WHITEBALANCE,
                 clsAdjustment.eWhiteBalancePreset,
                 ref ifd);
 
             // ホワイトバランス色温度
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_TEMPERATURE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_TEMPARTURE,
                 (ushort)clsAdjustment.srWhiteBalanceTemperature.slNum,
                 ref ifd);
 
             // カラーモード
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_MODE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_MODE,
                 clsAdjustment.eColorMode,
                 ref ifd);
 
             // クロマノイズリダクション
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CHROMA_NOISE_REDUCTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CHROMA_NOISE_REDUC_LVL,
                 clsAdjustment.srChromaNoiseColor,
                 ref ifd);
 
             // ルマノイズリダクション
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.LUMA_NOISE_REDUCTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_LUMA_NOISE_REDUCTION_LVL,
                 clsAdjustment.srLumaNoiseColor,
                 ref ifd);
 
             // バンディングノイズリダクション
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.BANDING_NOISE_REDUCTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_BANDING_NOISE_REDUC_LVL,
                 clsAdjustment.srBandingNoiseColor,
                 ref ifd);
 
@@ -466,16 +466,16 @@ namespace LanveNor.Main.MainProcess
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
-                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.NORMAL,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW,
+                    (float)EColorAberrationSwitch.E_ABERRATION_MANUAL,
                     ref ifd);
             }
             else if (EColorAberrationSwitch.E_ABERRATION_PROFILE == clsAdjustment.eColorAberrationSwitch)
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
-                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.PROFILE,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW,
+                    (float)EColorAberrationSwitch.E_ABERRATION_PROFILE,
                     ref ifd);
             }
             else
@@ -483,78 +483,78 @@ namespace LanveNor.Main.MainProcess
                 // Any switch value other than NORMAL or PROFILE is stored as AUTO.
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
-                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.AUTO,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW,
+                    (float)EColorAberrationSwitch.E_ABERRATION_OFF,
                     ref ifd);
             }
 
             // 色収差補正：プロファイル
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW,
                 clsAdjustment.srColorAberrationProfile,
                 ref ifd);
 
             // 色収差補正：赤
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_RED,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_RED,
                  clsAdjustment.srColorAberrationRed,
                  ref ifd);
 
             // 色収差補正：青
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_BLUE,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_BLUE,
                  clsAdjustment.srColorAberrationBlue,
                  ref ifd);
 
             // デフリンジスイッチ
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_SWITCH,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_CORREC_SW,
                 clsAdjustment.eDefringeSwitch,
                 ref ifd);
 
             // デフリンジ色相：緑
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENHUE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE,
                 clsAdjustment.ssDefringeGreenHue,
                 ref ifd);
 
             // デフリンジ範囲：緑
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENRANGE,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE_RANGE,
                  clsAdjustment.srDefringeGreenRange,
                  ref ifd);
 
             // デフリンジあいまいさ：緑
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENFUZZINESS,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_FUZZINESS,
                  clsAdjustment.srDefringeGreenFuzziness,
                  ref ifd);
 
             // デフリンジ色相：マゼンタ
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAHUE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE,
                 clsAdjustment.ssDefringeMagentaHue,
                 ref ifd);
 
             // デフリンジ範囲：マゼンタ
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTARANGE,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE_RANGE,
                  clsAdjustment.srDefringeMagentaRange,
                  ref ifd);
 
             // デフリンジあいまいさ：マゼンタ
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAFUZZINESS,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_FUZZINESS,
                  clsAdjustment.srDefringeMagentaFuzziness,
                  ref ifd);
 
@@ -570,7 +570,7 @@ namespace LanveNor.Main.MainProcess
                 // passes the same original mode, so it never writes trimming.
                 setAdjustmentParameterToImageFileInfoV4_RECT(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.TRIMMING,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CROP_AREA,
                     TmClsAdjustmentRECT,
                     ref ifd);
             }
@@ -601,7 +601,7 @@ namespace LanveNor.Main.MainProcess
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_HP_CORRECTION_SWITCH,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HPC_SW,
                     1,
                     ref ifd);
             }
@@ -609,7 +609,7 @@ namespace LanveNor.Main.MainProcess
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_HP_CORRECTION_SWITCH,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HPC_SW,
                     0,
                     ref ifd);
             }
@@ -617,7 +617,7 @@ namespace LanveNor.Main.MainProcess
             // カラー：残留収差設定
             retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                                    ref imageFileInfo,
-                                   (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.RESIDUAL_SETTING_COLOR,
+                                   (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_COLOR,
                                    clsAdjustment.srResidualColor,
                                    ref ifd);
 
@@ -647,7 +647,7 @@ namespace LanveNor.Main.MainProcess
             {
                 retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4(
                                        ref imageFileInfo,
-                                       (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR,
+                                       (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR,
                                        1,
                                        ref ifd);
             }
@@ -655,7 +655,7 @@ namespace LanveNor.Main.MainProcess
             {
                 retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4(
                                        ref imageFileInfo,
-                                       (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR,
+                                       (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR,
                                        0,
                                        ref ifd);
             }

@@ -49,26 +49,26 @@ namespace LanveNor.Main.MainProcess
 
 			// Each tag ID is the region ORed with a tag offset. The low 16 bits, minus one, index
 			// the field type table, so an offset of 1 reads entry 0.
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_EXPOSURE, clsAdjustment.srExposureMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_CONTRAST, clsAdjustment.srContrastMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_SHADOW, clsAdjustment.srShadowMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_HIGHLIGHT, clsAdjustment.srHighlightMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_SHARPNESS, clsAdjustment.srSharpnessMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_X3_FILLLIGHT, clsAdjustment.srX3FillLightMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_MIX_RED, clsAdjustment.usColorMixingRed, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_MIX_GREEN, clsAdjustment.usColorMixingGreen, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_MIX_BLUE, clsAdjustment.usColorMixingBlue, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_FILM_GRAIN_SWITCH, clsAdjustment.bFilmGrainSwitch, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_FILM_GRAIN_SIZE, clsAdjustment.srFilmGrainSize, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_FILM_GRAIN_ROUGHNESS, clsAdjustment.srFilmGrainRoughness, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_X3_LUMANOISE, clsAdjustment.srLumaNoiseMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_BANDING_NOISE, clsAdjustment.srBandingNoiseMonochrome, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_VIGNETTING_EFFECT_SWITCH, clsAdjustment.bVignettingEffectSwitch, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_VIGNETTING_EFFECT_MIDPOINT, clsAdjustment.srVignettingEffectMidpoint, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_VIGNETTING_EFFECT_AMOUNT, clsAdjustment.srVignettingEffectAmount, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_TONE_RED, clsAdjustment.usMonochromeToneRed, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_TONE_GREEN, clsAdjustment.usMonochromeToneGreen, ref ifd);
-			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_TONE_BLUE, clsAdjustment.usMonochromeToneBlue, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_EXPOSURE_ADJUST, clsAdjustment.srExposureMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_CONTRAST_ADJUST, clsAdjustment.srContrastMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_SHADOW_ADJUST, clsAdjustment.srShadowMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_HIGHLIGHT_ADJUST, clsAdjustment.srHighlightMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_SHARPNESS_ADJUST, clsAdjustment.srSharpnessMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_X3_FILL_LIGHT_ADJUST, clsAdjustment.srX3FillLightMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_RED, clsAdjustment.usColorMixingRed, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_GREEN, clsAdjustment.usColorMixingGreen, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_BLUE, clsAdjustment.usColorMixingBlue, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ONOFF_SW, clsAdjustment.bFilmGrainSwitch, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_SIZE, clsAdjustment.srFilmGrainSize, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ROUGHNESS, clsAdjustment.srFilmGrainRoughness, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_LUMA_NOISE_REDUC_LVL, clsAdjustment.srLumaNoiseMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_BANDING_NOISE_REDUC_LVL, clsAdjustment.srBandingNoiseMonochrome, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_SW, clsAdjustment.bVignettingEffectSwitch, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_POSITION, clsAdjustment.srVignettingEffectMidpoint, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_ADJUST, clsAdjustment.srVignettingEffectAmount, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_RED, clsAdjustment.usMonochromeToneRed, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_GREEN, clsAdjustment.usMonochromeToneGreen, ref ifd);
+			setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_BLUE, clsAdjustment.usMonochromeToneBlue, ref ifd);
 
 			stRECT stTrimmingInfo;
 			// The crop rectangle is written only in CROP mode. In other modes the crop tag is left
@@ -76,7 +76,7 @@ namespace LanveNor.Main.MainProcess
 			if (mode == EProcessMode.E_PROCESS_MODE_MONO)
 			{
 				stTrimmingInfo = new stRECT((int)clsAdjustment.usTrimmingLeft, (int)clsAdjustment.usTrimmingTop, (int)clsAdjustment.usTrimmingRight, (int)clsAdjustment.usTrimmingBottom);
-				setAdjustmentParameterToImageFileInfoV4_RECT(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_CROP_INFO, stTrimmingInfo, ref ifd);
+				setAdjustmentParameterToImageFileInfoV4_RECT(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_CROP_AREA, stTrimmingInfo, ref ifd);
 			}
 
 			// DataFormat 0 triggers getInputImageDataformat before the Bayer check reads the
@@ -90,26 +90,26 @@ namespace LanveNor.Main.MainProcess
 			// object keeps the false value after this returns.
 			switch (imageFileInfo.DataFormat)
 			{
-				case (uint)EmConvertMode.RGB_MODE_BAYER:
-				case (uint)EmConvertMode.RGB_MODE_BAYER_WITHOUT_INTERPOLATION:
-				case (uint)EmConvertMode.RGB_MODE_LINEAR_BAYER:
-				case (uint)EmConvertMode.RGB_MODE_LINEAR_BAYER_WITHOUT_INTERPOLATION:
-				case (uint)EmConvertMode.RGB_MODE_BAYER_WITH_PSEUDO_COLOR:
-				case (uint)EmConvertMode.RGB_MODE_LINEAR_BAYER_WITH_PSEUDO_COLOR:
+				case (uint)EFileBytes.FW_VER2_BIT8_COMPRESS:
+				case (uint)EFileBytes.FW_VER2_BIT12_COMPRESS:
+				case (uint)EFileBytes.FW_VER2_BIT8_NONCOMPRESS:
+				case (uint)EFileBytes.FW_VER2_BIT12_NONCOMPRESS:
+				case (uint)EFileBytes.FW_VER3_BIT8_COMPRESS:
+				case (uint)EFileBytes.FW_VER3_BIT12_COMPRESS:
 					clsAdjustment.bMonochromeHPCorrectionSwitch = false;
 					break;
 			}
 
 			if (clsAdjustment.bMonochromeHPCorrectionSwitch)
 			{
-				setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_HIGHPASS_CORRECTION_SWITCH, 1, ref ifd);
+				setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_HPC_SW, 1, ref ifd);
 			}
 			else
 			{
-				setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_HIGHPASS_CORRECTION_SWITCH, 0, ref ifd);
+				setAdjustmentParameterToImageFileInfoV4(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_BW_HPC_SW, 0, ref ifd);
 			}
 
-			return setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.SPPA_TAG_OFFSET_PHOTO_MONO_RESIDUAL_NOISE_REDUCTION, clsAdjustment.srResidualMonochrome, ref ifd);
+			return setAdjustmentParameterToImageFileInfoV4_SRATIONAL(ref imageFileInfo, (uint)region | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_MONO, clsAdjustment.srResidualMonochrome, ref ifd);
 
 		}
 
@@ -504,25 +504,25 @@ namespace LanveNor.Main.MainProcess
 		}
 
 		/// <summary>
-		/// JPEG from SPPA_MAKERNOTE_VERSION on, TIFF, TIFF_DP1 and X3F read the SPII current
+		/// JPEG from 0x00040000u on, TIFF, TIFF_DP1 and X3F read the SPII current
 		/// exposure and then EXIF exposure time. Older JPEG reads the two maker tags. Any other
 		/// type leaves both entries at the enum default.
 		/// </summary>
 		public static ClassAdjustmentParameters.RATIONAL getShutterValueRational(ImageFileInfo imageFileInfo)
 		{
 			EmTagID[] eTagID = new EmTagID[2];
-			if ((imageFileInfo.FileType == EmFileType.JPEG && SPPA_MAKERNOTE_VERSION <= imageFileInfo.version) ||
+			if ((imageFileInfo.FileType == EmFileType.JPEG && 0x00040000u <= imageFileInfo.version) ||
 				 imageFileInfo.FileType == EmFileType.TIFF ||
 				 imageFileInfo.FileType == EmFileType.TIFF ||
 				 imageFileInfo.FileType == EmFileType.FOVb)
 			{
-				eTagID[0] = EmTagID.SPII_TAG_EXPTIME_CURRENT;
-				eTagID[1] = EmTagID.EXIF_TAG_EXPOSURE_TIME;
+				eTagID[0] = EmTagID.TAG_PROP_EXPTIME;
+				eTagID[1] = EmTagID.TAG_EXPOSURETIME;
 			}
 			else if (imageFileInfo.FileType == EmFileType.JPEG)
 			{
-				eTagID[0] = EmTagID.DORTANEX_RAW_TAG_SHUTTER_COUNT;
-				eTagID[1] = EmTagID.DORTANEX_RAW_TAG_ShutterSpeedValue;
+				eTagID[0] = EmTagID.TAG_PROP_SHUTTER;
+				eTagID[1] = EmTagID.TAG_SHUTTERSPEEDVALUE;
 			}
 			return getShutterValueSub(imageFileInfo, eTagID);
 		}
@@ -668,10 +668,10 @@ namespace LanveNor.Main.MainProcess
 			string lensProfileFilename = null;
 			// The current lens profile name is tried first. If it is unreadable, the unique camera
 			// model is used as the file name.
-			retCode = (fileInfo.getTagValue(EmTagID.DORTANEX_RAW_TAG_LENS_PROFILE_NAME_CURRENT, ref lensProfileFilename));
+			retCode = (fileInfo.getTagValue(EmTagID.TAG_LENSMODEL, ref lensProfileFilename));
 			if (retCode != EmReturn.OK)
 			{
-				retCode = (fileInfo.getTagValue(EmTagID.DORTANEX_RAW_TAG_UNIQUE_CAMERA_MODEL, ref lensProfileFilename));
+				retCode = (fileInfo.getTagValue(EmTagID.TAG_MODEL, ref lensProfileFilename));
 			}
 			if (retCode != EmReturn.OK)
 			{

@@ -2034,47 +2034,47 @@ namespace LanveNor.Main.MainProcess
             if (bHasAdjustTag)
             {
                 // カラーの調整値
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_EXPOSURE_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_EXPOSUREADJUSTMENT, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srExposureColor.slNum = rationalValue[0];
                     param.srExposureColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CONTRAST_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_MAKE_CONTRAST, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srContrastColor.slNum = rationalValue[0];
                     param.srContrastColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHADOW_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_SHADOW, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srShadowColor.slNum = rationalValue[0];
                     param.srShadowColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_HIGHLIGHT, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srHighlightColor.slNum = rationalValue[0];
                     param.srHighlightColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SATURATION_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_MAKE_SATURATION, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srSaturationColor.slNum = rationalValue[0];
                     param.srSaturationColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHARPNESS_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_MAKE_SHARPNESS, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srSharpnessColor.slNum = rationalValue[0];
                     param.srSharpnessColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_X3FILLLIGHT_COLOR, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_FILLLIGHT, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srX3FillLightColor.slNum = rationalValue[0];
                     param.srX3FillLightColor.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_HP_CORRECTION_SWITCH, ref byteValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_HIGHLIGHTPIXCELSWITCH, ref byteValue) == FPManager.EmReturn.OK)
                 {
                     // Any non-zero byte converts to true.
                     param.bColorHPCorrectionSwitch = Convert.ToBoolean(byteValue);
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_GC_REMOVAL_COLOR, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_GHOSTCOLORREMOV, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usGCRemovalColor = usValue;
                 }
@@ -2085,43 +2085,43 @@ namespace LanveNor.Main.MainProcess
                 }
 
                 // モノクロの調整値
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_EXPOSURE_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST1, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srExposureMonochrome.slNum = rationalValue[0];
                     param.srExposureMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CONTRAST_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST2, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srContrastMonochrome.slNum = rationalValue[0];
                     param.srContrastMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHADOW_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST3, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srShadowMonochrome.slNum = rationalValue[0];
                     param.srShadowMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST4, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srHighlightMonochrome.slNum = rationalValue[0];
                     param.srHighlightMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_SHARPNESS_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST5, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srSharpnessMonochrome.slNum = rationalValue[0];
                     param.srSharpnessMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_X3FILLLIGHT_MONOCHROME, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST6, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srX3FillLightMonochrome.slNum = rationalValue[0];
                     param.srX3FillLightMonochrome.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_HP_CORRECTION_SWITCH, ref byteValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST7, ref byteValue) == FPManager.EmReturn.OK)
                 {
                     param.bMonochromeHPCorrectionSwitch = Convert.ToBoolean(byteValue);
                 }
 
                 // ハイライト補正
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_HIGHLIGHT_CORRECTION, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_HIGHLIGHTBLENDLEVEL, ref rationalValue);
                 // This read is not checked for success. The buffer contents are copied regardless.
                 param.srHighlightCorrection.slNum = rationalValue[0];
                 param.srHighlightCorrection.slDen = rationalValue[1];
@@ -2131,10 +2131,10 @@ namespace LanveNor.Main.MainProcess
             if (bHasAdjustTag)
             {
                 // The preset byte is cast directly to the enum, with no range check.
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_WHITE_BALANCE_PRESET, ref byteValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_WHITEBALANCEMODE, ref byteValue);
                 param.eWhiteBalancePreset = (SCCommon.EWhiteBalancePreset)byteValue;
                 ushort usTemperature = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_WHITE_BALANCE_TEMPERATURE, ref usTemperature) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST8, ref usTemperature) == FPManager.EmReturn.OK)
                 {
                     // The temperature tag is an integer, stored as n/1. For example, 5500 becomes
                     // 5500/1.
@@ -2146,7 +2146,7 @@ namespace LanveNor.Main.MainProcess
             {
                 // Files without adjustment tags carry only a text property. It is mapped to the
                 // enum by name.
-                info.IfdInfo.getTagValue(FPManager.EmTagID.PROP_WHITE_BALANCE, ref strValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_PROP_WB_DESC, ref strValue);
                 param.eWhiteBalancePreset = SCCommon.LanveNorUtility.getEnumFromString_WhiteBalancePreset(strValue);
             }
             // Reset so the next text and byte reads do not inherit values from white balance.
@@ -2156,12 +2156,12 @@ namespace LanveNor.Main.MainProcess
             // カラーモード
             if (bHasAdjustTag)
             {
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MODE, ref byteValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_COLORMODE, ref byteValue);
                 param.eColorMode = (SCCommon.EColorMode)byteValue;
             }
             else
             {
-                info.IfdInfo.getTagValue(FPManager.EmTagID.PROP_COLOR_MODE, ref strValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_PROP_CM_DESC, ref strValue);
                 param.eColorMode = SCCommon.LanveNorUtility.getEnumFromString_ColorMode(strValue);
             }
 
@@ -2170,37 +2170,37 @@ namespace LanveNor.Main.MainProcess
             {
                 // The noise tags are read without checking for success, so each is stored whatever
                 // the read returned.
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_CHROMA_NOISE_COLOR, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_NOISEREDUCTIONCHROMA, ref rationalValue);
                 param.srChromaNoiseColor.slNum = rationalValue[0];
                 param.srChromaNoiseColor.slDen = rationalValue[1];
 
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_LUMA_NOISE_COLOR, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_NOISEREDUCTIONLUMA, ref rationalValue);
                 param.srLumaNoiseColor.slNum = rationalValue[0];
                 param.srLumaNoiseColor.slDen = rationalValue[1];
 
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_BANDING_NOISE_COLOR, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_NOISEREDUCTIONBANDING, ref rationalValue);
                 param.srBandingNoiseColor.slNum = rationalValue[0];
                 param.srBandingNoiseColor.slDen = rationalValue[1];
             }
             if (bHasExtendedAdjustTag)
             {
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_RESIDUAL_COLOR, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_NOISEREDUCTIONRESIDUAL, ref rationalValue);
                 param.srResidualColor.slNum = rationalValue[0];
                 param.srResidualColor.slDen = rationalValue[1];
             }
             if (bHasAdjustTag)
             {
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_LUMA_NOISE_MONOCHROME, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST9, ref rationalValue);
                 param.srLumaNoiseMonochrome.slNum = rationalValue[0];
                 param.srLumaNoiseMonochrome.slDen = rationalValue[1];
 
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_BANDING_NOISE_MONOCHROME, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST10, ref rationalValue);
                 param.srBandingNoiseMonochrome.slNum = rationalValue[0];
                 param.srBandingNoiseMonochrome.slDen = rationalValue[1];
             }
             if (bHasExtendedAdjustTag)
             {
-                info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_RESIDUAL_MONOCHROME, ref rationalValue);
+                info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST3, ref rationalValue);
                 param.srResidualMonochrome.slNum = rationalValue[0];
                 param.srResidualMonochrome.slDen = rationalValue[1];
             }
@@ -2210,7 +2210,7 @@ namespace LanveNor.Main.MainProcess
             // カラー調整 (0の場合は既定値)
             if (bHasAdjustTag)
             {
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_RED, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_COLORADJUSTMENT, ref usValue) == FPManager.EmReturn.OK)
                 {
                     // A stored 0 means default, and is replaced by 32768, which is 1.0 in the
                     // ×32768 scale.
@@ -2220,7 +2220,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     param.usColorAdjustRed = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_GREEN, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST5, ref usValue) == FPManager.EmReturn.OK)
                 {
                     if (usValue == 0)
                     {
@@ -2228,7 +2228,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     param.usColorAdjustGreen = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_ADJUST_BLUE, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST6, ref usValue) == FPManager.EmReturn.OK)
                 {
                     if (usValue == 0)
                     {
@@ -2241,34 +2241,34 @@ namespace LanveNor.Main.MainProcess
             // フリンジ補正
             if (bHasExtendedAdjustTag)
             {
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_SWITCH, ref byteValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGECOLLECTIONSWITCH, ref byteValue) == FPManager.EmReturn.OK)
                 {
                     param.eDefringeSwitch = (SCCommon.EFringeCorrectionSwitch)byteValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_HUE, ref ssValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGEGREENHUE, ref ssValue) == FPManager.EmReturn.OK)
                 {
                     param.ssDefringeGreenHue = ssValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_RANGE, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGEGREENRANGE, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeGreenRange.slNum = rationalValue[0];
                     param.srDefringeGreenRange.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_GREEN_FUZZINESS, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGEGREENAMOUNT, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeGreenFuzziness.slNum = rationalValue[0];
                     param.srDefringeGreenFuzziness.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_HUE, ref ssValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGEMAGENTAHUE, ref ssValue) == FPManager.EmReturn.OK)
                 {
                     param.ssDefringeMagentaHue = ssValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_RANGE, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGEMAGENTARANGE, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeMagentaRange.slNum = rationalValue[0];
                     param.srDefringeMagentaRange.slDen = rationalValue[1];
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_DEFRINGE_MAGENTA_FUZZINESS, ref rationalValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_DEFRINGEMAGENTAAMOUNT, ref rationalValue) == FPManager.EmReturn.OK)
                 {
                     param.srDefringeMagentaFuzziness.slNum = rationalValue[0];
                     param.srDefringeMagentaFuzziness.slDen = rationalValue[1];
@@ -2278,34 +2278,34 @@ namespace LanveNor.Main.MainProcess
             if (bHasAdjustTag)
             {
                 // カラーミキシング
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_RED, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_BWCOLORMIXING, ref usValue) == FPManager.EmReturn.OK)
                 {
                     // Mixing weights are taken raw. Unlike the colour adjust values, 0 is kept as
                     // is.
                     param.usColorMixingRed = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_GREEN, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST1, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usColorMixingGreen = usValue;
                 }
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_COLOR_MIXING_BLUE, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST2, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usColorMixingBlue = usValue;
                 }
 
                 // モノクロトーン (0の場合は設定しない)
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_RED, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_BWTORNING, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
                 {
                     param.usMonochromeToneRed = usValue;
                 }
                 // Cleared before each read so a stale value cannot pass the non-zero test.
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_GREEN, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST4, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
                 {
                     param.usMonochromeToneGreen = usValue;
                 }
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_MONOCHROME_TONE_BLUE, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST7, ref usValue) == FPManager.EmReturn.OK && usValue != 0)
                 {
                     param.usMonochromeToneBlue = usValue;
                 }
@@ -2316,23 +2316,23 @@ namespace LanveNor.Main.MainProcess
             // トリミング
             if (bHasAdjustTag)
             {
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_LEFT, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_ASPECTRATIO, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingLeft = usValue;
                 }
                 // Cleared between edges. A failed read would not assign the edge anyway.
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_TOP, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST8, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingTop = usValue;
                 }
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_RIGHT, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST9, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingRight = usValue;
                 }
                 usValue = 0;
-                if (info.IfdInfo.getTagValue(FPManager.EmTagID.ADJ_TRIMMING_BOTTOM, ref usValue) == FPManager.EmReturn.OK)
+                if (info.IfdInfo.getTagValue(FPManager.EmTagID.TAG_CAMERAADJUST10, ref usValue) == FPManager.EmReturn.OK)
                 {
                     param.usTrimmingBottom = usValue;
                 }

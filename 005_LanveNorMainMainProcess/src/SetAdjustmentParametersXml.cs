@@ -197,10 +197,10 @@ namespace LanveNor.Main.MainProcess
             string rawDataFormat = "0";
 
             if ((EmFileType.FOVb == imageFileInfo.FileType)
-                || (EmFileType.FOVb == imageFileInfo.FileType))
+                || (EmFileType.DNG == imageFileInfo.FileType))
             {
                 // カラー
-                if ((float)EmAdjustProcessMode.COLOR == stAdjustment.eProcessMode)
+                if ((float)EProcessMode.E_PROCESS_MODE_COLOR == stAdjustment.eProcessMode)
                 {
                     strWork = stAdjustment.srExposureColor.ToString();
                     // The final argument is true on every call in this class. The meaning of that
@@ -304,7 +304,7 @@ namespace LanveNor.Main.MainProcess
                     PreferenceManager.PreferenceManager.setSPhotoproXMLFileValue(conststag_X3F_Ghost, ghostremoval, true);
                 }
                 // モノクロ
-                else if ((float)EmAdjustProcessMode.BW == stAdjustment.eProcessMode)
+                else if ((float)EProcessMode.E_PROCESS_MODE_MONO == stAdjustment.eProcessMode)
                 {
                     strVal8 = stAdjustment.srExposureMonochrome.ToString();
                     PreferenceManager.PreferenceManager.setSPhotoproXMLFileValue(conststag_X3F_BrightnessBW, strVal8, true);
@@ -435,81 +435,81 @@ namespace LanveNor.Main.MainProcess
         public static void AdjustmentParametersBrirerelXmlToStructFloatData(ImageFileInfo imageFileInfo, ref StructAdjustmentParametersFloat stAdjustment)
         {
             if ((EmFileType.FOVb == imageFileInfo.FileType)
-                || (EmFileType.FOVb == imageFileInfo.FileType))
+                || (EmFileType.DNG == imageFileInfo.FileType))
             {
                 // Reading treats every mode other than BW as color, while writing skips unknown
                 // modes. An unknown mode therefore loads color keys that may never have been
                 // written for it.
-                if ((float)EmAdjustProcessMode.BW == stAdjustment.eProcessMode)
+                if ((float)EProcessMode.E_PROCESS_MODE_MONO == stAdjustment.eProcessMode)
                 {
                     // モノクロ
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_BrightnessBW), ref stAdjustment.srExposureMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ContrasBWt), ref stAdjustment.srContrastMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ShadowBW), ref stAdjustment.srShadowMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_HilightBW), ref stAdjustment.srHighlightMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_SharpnessBW), ref stAdjustment.srSharpnessMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_FillLightBW), ref stAdjustment.srX3FillLightMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorBW_R), ref stAdjustment.usColorMixingRed);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorBW_G), ref stAdjustment.usColorMixingGreen);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorBW_B), ref stAdjustment.usColorMixingBlue);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_GrainState), ref stAdjustment.usFilmGrainSwitch);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_GrainSize), ref stAdjustment.srFilmGrainSize);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_GrainRoughness), ref stAdjustment.srFilmGrainRoughness);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_LumaNoiseMonochrome), ref stAdjustment.srLumaNoiseMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_BandingNoiseMonochrome), ref stAdjustment.srBandingNoiseMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ResidualNoiseMonochrome), ref stAdjustment.srResidualMonochrome);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_VignettingEffectSwitch), ref stAdjustment.usVignettingEffectSwitch);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_VignettingEffectAmount), ref stAdjustment.srVignettingEffectAmount);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_VignettingEffectMidpoint), ref stAdjustment.srVignettingEffectMidpoint);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_MonochromeToneRed), ref stAdjustment.usMonochromeToneRed);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_MonochromeToneGreen), ref stAdjustment.usMonochromeToneGreen);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_MonochromeToneBlue), ref stAdjustment.usMonochromeToneBlue);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_HpcBW), ref stAdjustment.bMonochromeHPCorrectionSwitch);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_BrightnessBW), out stAdjustment.srExposureMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ContrasBWt), out stAdjustment.srContrastMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ShadowBW), out stAdjustment.srShadowMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_HilightBW), out stAdjustment.srHighlightMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_SharpnessBW), out stAdjustment.srSharpnessMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_FillLightBW), out stAdjustment.srX3FillLightMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorBW_R), out stAdjustment.usColorMixingRed);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorBW_G), out stAdjustment.usColorMixingGreen);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorBW_B), out stAdjustment.usColorMixingBlue);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_GrainState), out stAdjustment.usFilmGrainSwitch);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_GrainSize), out stAdjustment.srFilmGrainSize);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_GrainRoughness), out stAdjustment.srFilmGrainRoughness);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_LumaNoiseMonochrome), out stAdjustment.srLumaNoiseMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_BandingNoiseMonochrome), out stAdjustment.srBandingNoiseMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ResidualNoiseMonochrome), out stAdjustment.srResidualMonochrome);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_VignettingEffectSwitch), out stAdjustment.usVignettingEffectSwitch);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_VignettingEffectAmount), out stAdjustment.srVignettingEffectAmount);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_VignettingEffectMidpoint), out stAdjustment.srVignettingEffectMidpoint);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_MonochromeToneRed), out stAdjustment.usMonochromeToneRed);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_MonochromeToneGreen), out stAdjustment.usMonochromeToneGreen);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_MonochromeToneBlue), out stAdjustment.usMonochromeToneBlue);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_HpcBW), out stAdjustment.bMonochromeHPCorrectionSwitch);
                 }
                 else
                 {
 
                     // カラー
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Brightness), ref stAdjustment.srExposureColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Contrast), ref stAdjustment.srContrastColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Shadow), ref stAdjustment.srShadowColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Hilight), ref stAdjustment.srHighlightColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Saturation), ref stAdjustment.srSaturationColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Sharpness), ref stAdjustment.srSharpnessColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_FillLight), ref stAdjustment.srX3FillLightColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorR), ref stAdjustment.usColorAdjustRed);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorG), ref stAdjustment.usColorAdjustGreen);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorB), ref stAdjustment.usColorAdjustBlue);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Brightness), out stAdjustment.srExposureColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Contrast), out stAdjustment.srContrastColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Shadow), out stAdjustment.srShadowColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Hilight), out stAdjustment.srHighlightColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Saturation), out stAdjustment.srSaturationColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Sharpness), out stAdjustment.srSharpnessColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_FillLight), out stAdjustment.srX3FillLightColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorR), out stAdjustment.usColorAdjustRed);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorG), out stAdjustment.usColorAdjustGreen);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorB), out stAdjustment.usColorAdjustBlue);
 
                     // DP0905 用追加
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_WhiteBalanceTemp), ref stAdjustment.srWhiteBalanceTemperature);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_WhiteBalanceTemp), out stAdjustment.srWhiteBalanceTemperature);
                     // Temperature is read before the preset here, which is the reverse of the
                     // write order. Order does not matter, because each key is independent.
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_WhiteBalancePreset), ref stAdjustment.eWhiteBalancePreset);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_WhiteBalancePreset), out stAdjustment.eWhiteBalancePreset);
 
                     // DP0828
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorMode), ref stAdjustment.eColorMode);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_HilightCorrection), ref stAdjustment.srHighlightCorrection);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ChromaNoiseColor), ref stAdjustment.srChromaNoiseColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_LumaNoiseColor), ref stAdjustment.srLumaNoiseColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_BandingNoiseColor), ref stAdjustment.srBandingNoiseColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ResidualNoiseColor), ref stAdjustment.srResidualColor);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationSwitch), ref stAdjustment.eColorAberrationSwitch);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationProfile), ref stAdjustment.srColorAberrationProfile);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationRed), ref stAdjustment.srColorAberrationRed);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationBlue), ref stAdjustment.srColorAberrationBlue);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeSwitch), ref stAdjustment.eDefringeSwitch);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeGreenHue), ref stAdjustment.ssDefringeGreenHue);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeGreenRange), ref stAdjustment.srDefringeGreenRange);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeGreenFuzziness), ref stAdjustment.srDefringeGreenFuzziness);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeMagentaHue), ref stAdjustment.ssDefringeMagentaHue);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeMagentaRange), ref stAdjustment.srDefringeMagentaRange);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeMagentaFuzziness), ref stAdjustment.srDefringeMagentaFuzziness);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorMode), out stAdjustment.eColorMode);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_HilightCorrection), out stAdjustment.srHighlightCorrection);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ChromaNoiseColor), out stAdjustment.srChromaNoiseColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_LumaNoiseColor), out stAdjustment.srLumaNoiseColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_BandingNoiseColor), out stAdjustment.srBandingNoiseColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ResidualNoiseColor), out stAdjustment.srResidualColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationSwitch), out stAdjustment.eColorAberrationSwitch);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationProfile), out stAdjustment.srColorAberrationProfile);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationRed), out stAdjustment.srColorAberrationRed);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_ColorAberrationBlue), out stAdjustment.srColorAberrationBlue);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeSwitch), out stAdjustment.eDefringeSwitch);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeGreenHue), out stAdjustment.ssDefringeGreenHue);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeGreenRange), out stAdjustment.srDefringeGreenRange);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeGreenFuzziness), out stAdjustment.srDefringeGreenFuzziness);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeMagentaHue), out stAdjustment.ssDefringeMagentaHue);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeMagentaRange), out stAdjustment.srDefringeMagentaRange);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_DefringeMagentaFuzziness), out stAdjustment.srDefringeMagentaFuzziness);
 
                     // Color-only fields are read only in color mode, which matches the write side
                     // where they are saved only for COLOR.
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Hpc), ref stAdjustment.bColorHPCorrectionSwitch);
-                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Ghost), ref stAdjustment.usGCRemovalColor);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Hpc), out stAdjustment.bColorHPCorrectionSwitch);
+                    LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_X3F_Ghost), out stAdjustment.usGCRemovalColor);
                 }
 
                 // If the key is absent or not an integer, TryParse leaves 0, and the cast gives
@@ -528,18 +528,18 @@ namespace LanveNor.Main.MainProcess
                 // of the two listed X3F formats.
                 switch (iWork1)
                 {
-                    case (int)EmDataFormat.DF_X3F_00043C1E:
-                    case (int)EmDataFormat.DF_X3F_00043C32:
+                    case (int)DataFormat.MERRILL:
+                    case (int)DataFormat.DP:
                         {
                             switch (imageFileInfo.DataFormat)
                             {
-                                case (uint)EmDataFormat.DF_X3F_00043C1E:
-                                case (uint)EmDataFormat.DF_X3F_00043C32:
+                                case (uint)DataFormat.MERRILL:
+                                case (uint)DataFormat.DP:
                                     eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                                     break;
 
-                                case (uint)EmDataFormat.DF_DPP_PREVIEW_RAW_000B0058:
-                                case (uint)EmDataFormat.DF_RAW_OHP_3_24p_3_2p:
+                                case (uint)DataFormat.TIFF_1_CROP_ON:
+                                case (uint)DataFormat.TIFF_2_CROP_ON:
                                     eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9;
                                     break;
 
@@ -560,13 +560,13 @@ namespace LanveNor.Main.MainProcess
                         {
                             switch (imageFileInfo.DataFormat)
                             {
-                                case (uint)EmDataFormat.DF_X3F_00043C1E:
-                                case (uint)EmDataFormat.DF_X3F_00043C32:
+                                case (uint)DataFormat.MERRILL:
+                                case (uint)DataFormat.DP:
                                     eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                                     break;
 
-                                case (uint)EmDataFormat.DF_DPP_PREVIEW_RAW_000B0058:
-                                case (uint)EmDataFormat.DF_RAW_OHP_3_24p_3_2p:
+                                case (uint)DataFormat.TIFF_1_CROP_ON:
+                                case (uint)DataFormat.TIFF_2_CROP_ON:
                                     eAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9;
                                     break;
                             }
@@ -579,7 +579,7 @@ namespace LanveNor.Main.MainProcess
                 ushort usTrimmingRight = 0;
                 ushort usTrimmingBottom = 0;
                 // アスペクト比指定からトリミング範囲決定
-                LanveNorUtility.getCropPosFromAspectRate((int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, eAspectRatio, out usTrimmingLeft, out usTrimmingTop, out usTrimmingRight, out usTrimmingBottom);
+                LanveNorUtility.getCropPosFromAspectRate((int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, eAspectRatio, ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
                 stAdjustment.usTrimmingLeft = usTrimmingLeft;
                 stAdjustment.usTrimmingTop = usTrimmingTop;
                 stAdjustment.usTrimmingRight = usTrimmingRight;
@@ -591,15 +591,15 @@ namespace LanveNor.Main.MainProcess
             else
             {
                 // カラー  
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Brightness), ref stAdjustment.srExposureColor);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Contrast), ref stAdjustment.srContrastColor);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Shadow), ref stAdjustment.srShadowColor);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Hilight), ref stAdjustment.srHighlightColor);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Saturation), ref stAdjustment.srSaturationColor);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Sharpness), ref stAdjustment.srSharpnessColor);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_ColorR), ref stAdjustment.usColorAdjustRed);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_ColorG), ref stAdjustment.usColorAdjustGreen);
-                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_ColorB), ref stAdjustment.usColorAdjustBlue);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Brightness), out stAdjustment.srExposureColor);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Contrast), out stAdjustment.srContrastColor);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Shadow), out stAdjustment.srShadowColor);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Hilight), out stAdjustment.srHighlightColor);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Saturation), out stAdjustment.srSaturationColor);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_Sharpness), out stAdjustment.srSharpnessColor);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_ColorR), out stAdjustment.usColorAdjustRed);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_ColorG), out stAdjustment.usColorAdjustGreen);
+                LanveNorUtility.floatParse(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(conststag_JT_ColorB), out stAdjustment.usColorAdjustBlue);
             }
         }
 
@@ -656,7 +656,7 @@ namespace LanveNor.Main.MainProcess
             ushort usTrimmingRight = 0;
             ushort usTrimmingBottom = 0;
             // アスペクト比指定からトリミング範囲決定
-            LanveNorUtility.getCropPosFromAspectRate((int)fileInfo.FileHeader.imageRows, (int)fileInfo.FileHeader.imageColumns, eAspectRatio, out usTrimmingLeft, out usTrimmingTop, out usTrimmingRight, out usTrimmingBottom);
+            LanveNorUtility.getCropPosFromAspectRate((int)fileInfo.FileHeader.imageRows, (int)fileInfo.FileHeader.imageColumns, eAspectRatio, ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
             stAdjustment.usTrimmingLeft = usTrimmingLeft;
             stAdjustment.usTrimmingTop = usTrimmingTop;
             stAdjustment.usTrimmingRight = usTrimmingRight;
@@ -715,7 +715,7 @@ namespace LanveNor.Main.MainProcess
             ushort usTrimmingRight = 0;
             ushort usTrimmingBottom = 0;
             // アスペクト比指定からトリミング範囲決定
-            LanveNorUtility.getCropPosFromAspectRate((int)fileInfo.FileHeader.imageRows, (int)fileInfo.FileHeader.imageColumns, eAspectRatio, out usTrimmingLeft, out usTrimmingTop, out usTrimmingRight, out usTrimmingBottom);
+            LanveNorUtility.getCropPosFromAspectRate((int)fileInfo.FileHeader.imageRows, (int)fileInfo.FileHeader.imageColumns, eAspectRatio, ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
             stAdjustment.usTrimmingLeft = usTrimmingLeft;
             stAdjustment.usTrimmingTop = usTrimmingTop;
             stAdjustment.usTrimmingRight = usTrimmingRight;
