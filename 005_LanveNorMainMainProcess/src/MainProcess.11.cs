@@ -4,14 +4,15 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+#if __MACOS__
 using Foundation;
+#endif
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.ParameterManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.VersionCheckManager;
-using LanveNor.Manager.VersionCheckManager.Common;
 
 namespace LanveNor.Main.MainProcess{
 	/// <summary>
@@ -172,7 +173,7 @@ namespace LanveNor.Main.MainProcess{
 			// A stored preference of 0 means high-speed priority. Any other value means
 			// image-quality priority.
 			bool bFlag = PreferenceManager.getSPhotoproXMLFileIntValue("Preference/Binning") == 0;
-			return (bFlag ? EBinningSettingParameters.HighSpeedPriority : EBinningSettingParameters.ImageQualityPriority);
+			return (bFlag ? EBinningSettingParameters.E_BINNING_ALWAYS_ON : EBinningSettingParameters.E_BINNING_ALWAYS_OFF);
 		}
 
 		//ログアウト処理
@@ -196,8 +197,13 @@ namespace LanveNor.Main.MainProcess{
 			string DllInfo = null;
 			string StackTrace;
 
+#if __MACOS__
 			NSObject version2 = NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString");
 			sAppVersion = (version2 != null) ? version2.ToString() : "";
+#else
+			Assembly entryAssembly = Assembly.GetEntryAssembly();
+			sAppVersion = (entryAssembly != null) ? entryAssembly.GetName().Version.ToString() : "";
+#endif
 
 			//20140819
 			Process selfProc = System.Diagnostics.Process.GetCurrentProcess();
@@ -421,19 +427,19 @@ namespace LanveNor.Main.MainProcess{
 		/// </summary>
 		public object oProcessingFrom {
 			get {
-				return m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam.RevForm;
+				return m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam.RevForm;
 			}
 		}
 
 		public E_RPEventID eOldRpOrder {
 			get {
-				return m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder;
+				return m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder;
 			}
 		}
 
 		public E_RPEventID eNewRpOrder {
 			get {
-				return m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder;
+				return m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder;
 			}
 
 		}
@@ -456,12 +462,50 @@ namespace LanveNor.Main.MainProcess{
 		private void initRequestProcessOrderCtrl() {
 			// Old holds the request being processed and New holds the latest arrival. Both
 			// parameter objects are created here, so Copy calls elsewhere have a target.
-			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.None;
-			m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam = new FuncImagePram();
-			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.None;
-			m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam = new FuncImagePram();
-			m_eRpFirstRetryDlgOrder = E_RPEventID.None;
+			m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_OrderParam = new FuncImagePram();
+			m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam = new FuncImagePram();
+			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 			bNewEditImage = false;
+		}
+
+		/// <summary>
+		/// 処理イベントテーブルを作成する: for each new request [new, old] against the request being
+		/// processed, how the running work is handled.
+		/// </summary>
+		private E_RPEventProcessID[,] createRpEventTable() {
+			int count = (int)E_RPEventID.E_RP_EVENT_NONE + 1;
+			E_RPEventProcessID[,] table = new E_RPEventProcessID[count, count];
+			for (int iNew = 0; iNew < count; iNew++) {
+				for (int iOld = 0; iOld < count; iOld++) {
+					E_RPEventID eNew = (E_RPEventID)iNew;
+					E_RPEventID eOld = (E_RPEventID)iOld;
+					if (eOld == E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW) {
+						// 終了処理中の要求は受け付けない
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NONE;
+					} else if (eNew == E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW) {
+						// ウィンドウを閉じる: 実行中の処理をキャンセルして終了を待つ
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_CANCEL_END_WAITE;
+					} else if (eNew == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
+						// 再読込: 実行中の処理をキャンセルして読込を追加する
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_LEFT_NEW_ADD;
+					} else if (eNew == eOld) {
+						// 同じ要求: 最初の要求の完了を待つ
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE;
+					} else if (eOld == E_RPEventID.E_RP_EVENT_SAVE || eOld == E_RPEventID.E_RP_EVENT_PRINT
+						|| eNew == E_RPEventID.E_RP_EVENT_SAVE || eNew == E_RPEventID.E_RP_EVENT_PRINT) {
+						// 保存・印刷はキャンセルせず、終わってから次の要求を実行する
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ;
+					} else if (eOld == E_RPEventID.E_RP_EVENT_NONE) {
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_END_WAITE;
+					} else {
+						// 調整の変更: 実行中の現像をキャンセルし、調整値をまとめて再現像する
+						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_DEL_NEW_RETRY;
+					}
+				}
+			}
+			return table;
 		}
 
 		/// <summary>
@@ -472,38 +516,38 @@ namespace LanveNor.Main.MainProcess{
 		private void setNewOrder(E_RPEventID order, FuncImagePram sourceParam) {
 			// The pending cancel from a retry dialog is cleared on every new order. It survives
 			// only when this call sets it again below.
-			m_eRpFirstRetryDlgOrder = E_RPEventID.None;
+			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 
 			//処理中判断
-			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.FirstRetz
+			if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
 				&& m_lockTaken) {
 				//もし最初に、ロックされている場合
-				if (order == E_RPEventID.PrintCancel || order == E_RPEventID.SaveCancel) {
+				if (order == E_RPEventID.E_RP_EVENT_ZOOM || order == E_RPEventID.E_RP_EVENT_LOUPE) {
 					m_eRpFirstRetryDlgOrder = order;
 					return;
 				}
-				m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = order;
+				m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder = order;
 				if (sourceParam != null
-					&& m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam != null) {
-					m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam
+					&& m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam != null) {
+					m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam
 						.Copy(sourceParam);
 				}
 			} else {
 				//過去入力データをNewからOldに移す
-				m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder = m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder;
-				if (m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_eRpOrder != E_RPEventID.None
-					&& m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam != null
-					&& m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam != null
+				m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder = m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder;
+				if (m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE
+					&& m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_OrderParam != null
+					&& m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam != null
 				) {
-					m_stRpOrder[(int) EmProcessOrder.eEventFromOld].m_OrderParam
-                        .Copy(m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam);
+					m_stRpOrder[(int) E_RPOrderNo.E_OLD].m_OrderParam
+                        .Copy(m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam);
 				}
                 		//現在入力データをNewにセット
-                		m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_eRpOrder = order;
+                		m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_eRpOrder = order;
                 if (sourceParam != null
-                    && m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam != null
+                    && m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam != null
                 ) {
-                    m_stRpOrder[(int) EmProcessOrder.eEventFromNew].m_OrderParam.Copy(sourceParam);
+                    m_stRpOrder[(int) E_RPOrderNo.E_NEW].m_OrderParam.Copy(sourceParam);
                 }
 			}
 		}
@@ -514,19 +558,19 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="sourceParam">処理のパラメータ</param>
 		public EReturnStatus getRequestProcessExecute(E_RPEventID order, FuncImagePram sourceParam){
 			//１つ前の編集情報を保持しておきたい
-			stRpOrder stOldOrder = m_stRpOrder[(int)EmProcessOrder.eEventFromNew];
+			stRpOrder stOldOrder = m_stRpOrder[(int)E_RPOrderNo.E_NEW];
 
 			LanveNorUtility.Log(
 				"Cancel Logic : New Order[" + order.ToString() + "]", false);
 			LanveNorUtility.Log(
-				"Cancel Logic : Order Stac New[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder.ToString() + "]", false);
+				"Cancel Logic : Order Stac New[" + m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder.ToString() + "]", false);
 			LanveNorUtility.Log(
-				"Cancel Logic : Order Stac Old[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder.ToString() + "]", false);
+				"Cancel Logic : Order Stac Old[" + m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder.ToString() + "]", false);
 	
 			//ロック獲得していない場かつ再リクエスト処理中ではない場合
 			if (!m_lockTaken && !m_bReRequestProcess) {
 				setNewOrder(order, sourceParam);
-				return EReturnStatus.NormalEnd;
+				return EReturnStatus.E_RTS_NORMAL;
 			}
 
 			//現像設計書を作れるのかチェックする
@@ -538,13 +582,13 @@ namespace LanveNor.Main.MainProcess{
 				// A FirstRetz still running, followed by anything other than another FirstRetz or
 				// CloseAfterSave, is handled on a private copy. The shared slots are left as
 				// setNewOrder arranged them.
-				if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.FirstRetz
-					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.FirstRetz
-					&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.CloseAfterSave) {
+				if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
 					// A print or save cancel parked during the first retry blocks further
 					// requests, and the caller gets QueuingError.
-					if (m_eRpFirstRetryDlgOrder != E_RPEventID.None) {
-						return EReturnStatus.QueuingError;
+					if (m_eRpFirstRetryDlgOrder != E_RPEventID.E_RP_EVENT_NONE) {
+						return EReturnStatus.E_RTS_BUSY_ERROR;
 					}
 					//データを一時保存しないといけない。
 					new_stRpOrder = new stRpOrder();
@@ -554,8 +598,8 @@ namespace LanveNor.Main.MainProcess{
 						new_stRpOrder.m_OrderParam.Copy(sourceParam);
 					}
 				} else {
-					stOldOrder = m_stRpOrder[(int)EmProcessOrder.eEventFromOld];
-					new_stRpOrder = m_stRpOrder[(int)EmProcessOrder.eEventFromNew];
+					stOldOrder = m_stRpOrder[(int)E_RPOrderNo.E_OLD];
+					new_stRpOrder = m_stRpOrder[(int)E_RPOrderNo.E_NEW];
 				}
 
 				LanveNorUtility.Log(
@@ -564,7 +608,7 @@ namespace LanveNor.Main.MainProcess{
 					+ " new_stRpOrder.m_eRpOrder = [" + new_stRpOrder.m_eRpOrder.ToString() + "]", false);
 				return getRequestProcessExecuteMain(stOldOrder, new_stRpOrder);
 			} else {
-				return EReturnStatus.QueuingError;
+				return EReturnStatus.E_RTS_BUSY_ERROR;
 			}
 	
 		}
@@ -576,7 +620,7 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="old_stRpOrder">処理中の要求</param>
 		/// <param name="new_stRpOrder">新しい処理要求</param>
 		private EReturnStatus getRequestProcessExecuteMain(stRpOrder old_stRpOrder, stRpOrder new_stRpOrder) {
-			EReturnStatus eEvtRet = EReturnStatus.QueuingError; //実処理を呼んだかどうか
+			EReturnStatus eEvtRet = EReturnStatus.E_RTS_BUSY_ERROR; //実処理を呼んだかどうか
 			// Both order IDs are cast to byte to index the cancel table as [new, old]. Every
 			// E_RPEventID value must fit in a byte and lie within the table's bounds.
 			int iOldOrder = (byte) old_stRpOrder.m_eRpOrder;
@@ -601,16 +645,16 @@ namespace LanveNor.Main.MainProcess{
 				// Cancels the running work, then queues a retry whose adjustments merge the old
 				// request with the new one. Trimming and output size come only from the new
 				// request.
-				case E_RPEventProcessID.NewPriorityOver:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_DEL_NEW_RETRY:
 					if (CancelManager.funcCancelCallBack != null)
 					{
-						CancelManager.funcCancelCallBack(E_AppCtrlID.ReviewWindow);
+						CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
 					}
 					m_bReRequestProcess = true;
 
 					ClassAdjustmentParameters clWorkAdjustParam = new ClassAdjustmentParameters();
 					// With no old request, merging starts from default parameters.
-					if (old_stRpOrder.m_eRpOrder != E_RPEventID.None) {
+					if (old_stRpOrder.m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE) {
 						old_stRpOrder.m_OrderParam.m_clsAdjustmentParameters.copy(ref clWorkAdjustParam);
 					}
 					clWorkAdjustParam.Synthesize( new_stRpOrder.m_OrderParam.m_clsAdjustmentParameters );
@@ -624,37 +668,37 @@ namespace LanveNor.Main.MainProcess{
 					// is what the retry later runs.
 					new_stRpOrder.m_OrderParam.clsAdjustmentParameters = clWorkAdjustParam;
 					break;
-				case E_RPEventProcessID.CancelProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_END_WAITE:
 					LanveNorUtility.Log( "+++MainProcess : Review Window Close wait set", false );
 					if (CancelManager.funcCancelCallBack != null)
 					{
-						CancelManager.funcCancelCallBack(E_AppCtrlID.ReviewWindow);
+						CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
 					}
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NewOrder:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.CancelAddProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_LEFT_NEW_ADD:
 					if (CancelManager.funcCancelCallBack != null)
 					{
-						CancelManager.funcCancelCallBack(E_AppCtrlID.ReviewWindow);
+						CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
 					}
 					m_bReRequestProcess = true;
                     // A reload that cancels running work marks the next edit as being for a
                     // freshly loaded image.
-                    if (new_stRpOrder.m_eRpOrder == E_RPEventID.FirstRetz) {
+                    if (new_stRpOrder.m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
                         bNewEditImage = true;
                     }
 					break;
-				case E_RPEventProcessID.Duplicate:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NoneProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_END_WAITE:
 					m_bReRequestProcess = true;
 					break;
 				// A display error sets no retry flag, so nothing is re-run for it.
-				case E_RPEventProcessID.DuspError:
+				case E_RPEventProcessID.E_RP_PROCESS_NONE:
 					break;
 				default:
 					break;
@@ -668,31 +712,31 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="new_stRpOrder">処理要求</param>
 		private void caseFirstRetryCancelProcessEvent(stRpOrder old_stRpOrder, stRpOrder new_stRpOrder) {
 			switch (m_eProcessID) {
-				case E_RPEventProcessID.NewPriorityOver:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_DEL_NEW_RETRY:
 					m_bReRequestProcess = true;
-					if (old_stRpOrder.m_eRpOrder != E_RPEventID.None) {
+					if (old_stRpOrder.m_eRpOrder != E_RPEventID.E_RP_EVENT_NONE) {
 						old_stRpOrder.m_OrderParam.m_clsAdjustmentParameters.copy(ref m_clRetryAdjustParam);
 					}
 					m_clRetryAdjustParam.Synthesize( new_stRpOrder.m_OrderParam.m_clsAdjustmentParameters );
 					break;
-				case E_RPEventProcessID.CancelProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_END_WAITE:
 					LanveNorUtility.Log( "+++MainProcess : Review Window Close wait set", false );
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NewOrder:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.CancelAddProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_CANCEL_OLD_LEFT_NEW_ADD:
 					new_stRpOrder.m_OrderParam.m_clsAdjustmentParameters.copy(ref m_clRetryAdjustParam);
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.Duplicate:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.NoneProcess:
+				case E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_END_WAITE:
 					m_bReRequestProcess = true;
 					break;
-				case E_RPEventProcessID.DuspError:
+				case E_RPEventProcessID.E_RP_PROCESS_NONE:
 					break;
 				default:
 					break;
@@ -715,56 +759,56 @@ namespace LanveNor.Main.MainProcess{
 				{
 					//２回以上実行した場合は、ボタン制御はファイル取込(reload)で行われる。
 					//ここでは、保存ボタンで実行した場合の制御を行う(CancelDeveloping()だけコールされる。)
-					CancelManager.funcCancelCallBack(E_AppCtrlID.SaveButton);
+					CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_SAVE_ID);
 				}
 			} else {
 				LanveNorUtility.Log("+Loupe+CancelRetry", false);
 				// Promoting New to Old first makes the dispatched request count as the running
 				// one, so requests arriving during the retry compare against it.
-				m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder = m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder;
-				m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam.Copy(m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam);
-				LanveNorUtility.Log("+Loupe+CancelRetryOrder[" + m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder.ToString() + "]", false); 
-				switch (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder) {
-					case E_RPEventID.Dll2AppCancel:
-					case E_RPEventID.Running:
-					case E_RPEventID.Renew:
-					case E_RPEventID.Closeproc:
-					case E_RPEventID.ReloadFile:
-					case E_RPEventID.PrintOrder:
-					case E_RPEventID.SaveOrder:
+				m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder;
+				m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam.Copy(m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam);
+				LanveNorUtility.Log("+Loupe+CancelRetryOrder[" + m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder.ToString() + "]", false); 
+				switch (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder) {
+					case E_RPEventID.E_RP_EVENT_MODE:
+					case E_RPEventID.E_RP_EVENT_PALETTE:
+					case E_RPEventID.E_RP_EVENT_NEW_PREVIEW:
+					case E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW:
+					case E_RPEventID.E_RP_EVENT_SETTING:
+					case E_RPEventID.E_RP_EVENT_PRINT:
+					case E_RPEventID.E_RP_EVENT_SAVE:
 						// These orders re-run the edit with the merged parameters. The flag is
 						// cleared only after the call returns.
-						getEditImageMainRetry(m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam.clsAdjustmentParameters,
-						                      m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_OrderParam); 
+						getEditImageMainRetry(m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam.clsAdjustmentParameters,
+						                      m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam); 
 						m_bReRequestProcess = false;
 						break;
-                    case E_RPEventID.CloseAfterSave:
+                    case E_RPEventID.E_RP_EVENT_RESIZE:
                         m_bReRequestProcess = false;
                         LanveNorUtility.Log( "+++MainProcess : Review Window Close Run", false );
                         if (CancelManager.funcCancelCallBack != null) {
-                            CancelManager.funcCancelCallBack(E_AppCtrlID.CLOSE_AFTER_SAVE);
+                            CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CLOSE_ID);
                         }
                         break;
-					case E_RPEventID.FirstRetz:
+					case E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW:
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log( "+++MainProcess : Review Window Reload Run", false );
 						if (CancelManager.funcCancelCallBack != null) {
-							CancelManager.funcCancelCallBack(E_AppCtrlID.REVIEW_WINDOW_RELOAD);
+							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_RELOAD_ID);
 						}
 						break;
-					case E_RPEventID.PrintCancel:
+					case E_RPEventID.E_RP_EVENT_ZOOM:
 						// 印刷実行時
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log("+++MainProcess : Review Window Print Run", false);
 						if (CancelManager.funcCancelCallBack != null) {
-							CancelManager.funcCancelCallBack(E_AppCtrlID.REVIEW_WINDOW_PRINT);
+							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_PRINT_ID);
 						}
 						break;
-					case E_RPEventID.SaveCancel:
+					case E_RPEventID.E_RP_EVENT_LOUPE:
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log( "+++MainProcess : Review Window Save Run", false );
 						if (CancelManager.funcCancelCallBack != null) {
-							CancelManager.funcCancelCallBack(E_AppCtrlID.SaveButton);
+							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_SAVE_ID);
 						}
 
 						break;
@@ -782,15 +826,15 @@ namespace LanveNor.Main.MainProcess{
 		/// 処理中情報の初期化
 		/// </summary>
 		public void delRequestProcessExecuteInfo() {
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder = E_RPEventID.None;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.None;
+			m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder = E_RPEventID.E_RP_EVENT_NONE;
 			// The parameter objects are replaced, not cleared, so references held elsewhere keep
 			// their old contents.
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam = null;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam = null;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam = new FuncImagePram();
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam = new FuncImagePram();
-			m_eRpFirstRetryDlgOrder = E_RPEventID.None;
+			m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam = null;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam = null;
+			m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam = new FuncImagePram();
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam = new FuncImagePram();
+			m_eRpFirstRetryDlgOrder = E_RPEventID.E_RP_EVENT_NONE;
 			m_bReRequestProcess = false;
 		}
 
@@ -824,10 +868,10 @@ namespace LanveNor.Main.MainProcess{
 			
 			// Old is checked before New, so a running FirstRetz takes the new adjustments ahead of
 			// a queued one. A clone is stored so later edits by the caller do not affect it.
-			if (m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder == E_RPEventID.FirstRetz) {
-				sourceParam = m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam;
-			} else if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder == E_RPEventID.FirstRetz) {
-				sourceParam = m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam;
+			if (m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
+				sourceParam = m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam;
+			} else if (m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW) {
+				sourceParam = m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam;
 			}
 
 			if (sourceParam != null) {
@@ -854,28 +898,28 @@ namespace LanveNor.Main.MainProcess{
 			// 初めの要求として退避しておく
 	        //20140328
 			m_bReRequestProcess = true;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.fileInfo = fileInfo;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.progressBarCallBack = progressBarCallBack;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.imageEditEndCallBack = imageEditEndCallBack;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.clsAdjustmentParameters = clsAdjustmentParameters;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.cpInputImage = cpInputImage;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.cpLensInfo = cpLensInfo;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.rcInputImagePixel = rcInputImagePixel;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.clsAutoAdjustmentParameters = clsAutoAdjustmentParameters;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.filterMode = filterMode;
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam.RevForm = oRevForm;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.fileInfo = fileInfo;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.progressBarCallBack = progressBarCallBack;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.imageEditEndCallBack = imageEditEndCallBack;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.clsAdjustmentParameters = clsAdjustmentParameters;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.cpInputImage = cpInputImage;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.cpLensInfo = cpLensInfo;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.rcInputImagePixel = rcInputImagePixel;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.clsAutoAdjustmentParameters = clsAutoAdjustmentParameters;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.filterMode = filterMode;
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam.RevForm = oRevForm;
 			// Stores the first request as Running in New. It becomes Old when the next order
 			// arrives or when endRequestProcess promotes it.
-			m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder = E_RPEventID.Running; 
+			m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder = E_RPEventID.E_RP_EVENT_PALETTE; 
 		}
 
 		private bool chkCancelFirstRetry() {
 			bool bRet = true; 
 			// Returns false in exactly the case where getRequestProcessExecute handles the request
 			// on a private copy.
-			if (m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)].m_eRpOrder == E_RPEventID.FirstRetz
-				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.FirstRetz
-				&& m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)].m_eRpOrder != E_RPEventID.CloseAfterSave) {
+			if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
+				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
 				bRet = false;
 			}
 			return bRet;
@@ -890,13 +934,13 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="order">処理要求</param>
 		/// <param name="sourceParam">処理要求パラメータ</param>
 		public EReturnStatus getRequestProcessExecuteDlgFirstRetry(E_RPEventID order, FuncImagePram sourceParam) {
-			EReturnStatus uRet = EReturnStatus.NormalEnd;
+			EReturnStatus uRet = EReturnStatus.E_RTS_NORMAL;
 
 			//ここに来る時は、絶対にFirstRetryか、画像再編集.
 			setNewOrder(order, sourceParam);
 
-			stRpOrder old_stRpOrder = m_stRpOrder[(int)(EmProcessOrder.eEventFromOld)];
-			stRpOrder new_stRpOrder = m_stRpOrder[(int)(EmProcessOrder.eEventFromNew)];
+			stRpOrder old_stRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_OLD)];
+			stRpOrder new_stRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_NEW)];
 			uRet = getRequestProcessExecuteMain(old_stRpOrder, new_stRpOrder);
 			return uRet;
 		}
@@ -911,21 +955,21 @@ namespace LanveNor.Main.MainProcess{
 		private bool checkDevelopingDesignation(FuncImagePram newOrder, E_RPEventID eNewOrderEventId) {
 			//現像設計書を作るのに情報がない時は、飛ばす。
 			if (newOrder == null ||
-				(m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam == null
-				&& m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_OrderParam == null)) {
+				(m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam == null
+				&& m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_OrderParam == null)) {
 				return true;
 			}
 
-			E_RPEventID evtForFromCheck = E_RPEventID.None;
+			E_RPEventID evtForFromCheck = E_RPEventID.E_RP_EVENT_NONE;
 			// The New slot is compared when it has parameters; otherwise Old is used.
-			if (m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_OrderParam != null) {
-				evtForFromCheck = m_stRpOrder[(int)EmProcessOrder.eEventFromNew].m_eRpOrder;
+			if (m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_OrderParam != null) {
+				evtForFromCheck = m_stRpOrder[(int)E_RPOrderNo.E_NEW].m_eRpOrder;
 			} else {
-				evtForFromCheck = m_stRpOrder[(int)EmProcessOrder.eEventFromOld].m_eRpOrder;
+				evtForFromCheck = m_stRpOrder[(int)E_RPOrderNo.E_OLD].m_eRpOrder;
 			}
 
 			// A close request is held back unless the request being compared is also a close.
-			if (eNewOrderEventId == E_RPEventID.Closeproc && evtForFromCheck != E_RPEventID.Closeproc) {
+			if (eNewOrderEventId == E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW && evtForFromCheck != E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW) {
 
 				//処理保留
 				return false;
@@ -984,11 +1028,11 @@ namespace LanveNor.Main.MainProcess{
 		#region 削除データ\対応
 		public int getThumbnailImage(string fileName, ref System.Drawing.Image img, ImageFileInfo fileInfo) {
 			// These overloads always request the colour thumbnail.
-			return (getThumbnailImage(fileName, EmColor.Color, ref img, fileInfo));
+			return (getThumbnailImage(fileName, EmColor.COLOR, ref img, fileInfo));
 		}
 
 		public int getThumbnailImage(string fileName, ref System.Drawing.Image img, ImageFileInfo fileInfo, int targetIndex) {
-			return (getThumbnailImage(fileName, EmColor.Color, ref img, fileInfo, targetIndex));
+			return (getThumbnailImage(fileName, EmColor.COLOR, ref img, fileInfo, targetIndex));
 		}
 		#endregion
 	}

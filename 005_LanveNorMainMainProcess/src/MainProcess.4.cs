@@ -21,7 +21,7 @@ namespace LanveNor.Main.MainProcess
 			float faperture = 0;
 			ImageFileInfo targetInfo;
 
-			if (_fileInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (_fileInfo.FileType == EmFileType.FOVi)
 			{
 				// A concatenated file is described by its first part, so every tag below comes
 				// from x3fDataList[0]. An empty list throws here.
@@ -41,7 +41,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 焦点距離
 			uint[] aui = new uint[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FOCALLENGTH, ref aui);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FOCALLENGTH, ref aui);
 
 			//　分母がなければ文字列タグの値から計算
 			if (aui[1] != 0)
@@ -52,7 +52,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strtagfocallength = "0";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FOCALLENGTH_RESULT, ref strtagfocallength);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FLENGTH, ref strtagfocallength);
 				//0.52, 52/100, 52
 
 				if (!string.IsNullOrEmpty(strtagfocallength))
@@ -60,7 +60,7 @@ namespace LanveNor.Main.MainProcess
 					if (strtagfocallength.IndexOf('.') >= 0)
 					{
 						// 数値文字列を実数に変換
-						LanveNorUtility.floatParse(strtagfocallength, ref fwork);
+						LanveNorUtility.floatParse(strtagfocallength, out fwork);
 						clAdjustParam.urFocalLength.ulDen = 10;
 
 						// One decimal place is kept, with rounding, so "52.37" becomes 524/10.
@@ -93,7 +93,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 絞り値
 			aui = new uint[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FNUMBER, ref aui);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FNUMBER, ref aui);
 
 			//　分母がなければ文字列タグの値から計算
 			if (aui[1] != 0)
@@ -104,7 +104,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strApertureValue = "0";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FNUMBER_RESULT, ref strApertureValue);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_APERTURE, ref strApertureValue);
 
 				//0.52, 52/100, 52
 				if (!string.IsNullOrEmpty(strApertureValue))
@@ -112,7 +112,7 @@ namespace LanveNor.Main.MainProcess
 					if (strApertureValue.IndexOf('.') >= 0)
 					{
 						// 数値文字列を実数に変換
-						LanveNorUtility.floatParse(strApertureValue, ref faperture);
+						LanveNorUtility.floatParse(strApertureValue, out faperture);
 						clAdjustParam.urFNumber.ulDen = 100000;
 						// Aperture keeps five decimal places: "2.8" becomes 280000/100000, and "4"
 						// in the integer branch below becomes 400000/100000.
@@ -141,7 +141,7 @@ namespace LanveNor.Main.MainProcess
 
 			// 被写体からレンズまでの距離
 			aui = new uint[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SUBJECT_DISTANCE, ref aui);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_SUBJECTDISTANCE, ref aui);
 			if (aui[1] != 0)
 			{
 				clAdjustParam.urObjectDistance.ulNum = aui[0];
@@ -155,7 +155,7 @@ namespace LanveNor.Main.MainProcess
 
 			// Exposure Comp
 			int[] alexp = new int[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURE_COMP, ref alexp);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_EXPOSUREBIASVALUE, ref alexp);
 			if (alexp[1] != 0)
 			{
 				clAdjustParam.srExposureCamera.slNum = alexp[0];
@@ -164,12 +164,12 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strtagexpo = "";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURE_COMP_RESULT, ref strtagexpo);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_EXPCOMP, ref strtagexpo);
 				if (!string.IsNullOrEmpty(strtagexpo))
 				{
 					// 数値文字列を実数に変換
 					float fexp = 0;
-					LanveNorUtility.floatParse(strtagexpo, ref fexp);
+					LanveNorUtility.floatParse(strtagexpo, out fexp);
 					clAdjustParam.srExposureCamera.slDen = 10;
 					// The cast truncates toward zero instead of rounding, so "-1.25" becomes
 					// -12/10.
@@ -186,7 +186,7 @@ namespace LanveNor.Main.MainProcess
 
 			// ISO感度
 			string isospeed = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_ISOSPEED, ref isospeed);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PHOTOGRAPICSENSITIVITY, ref isospeed);
 			// 00000032のように8ケタでアドレスされているので、uint変換
 			if (isospeed != "")
 			{
@@ -203,36 +203,36 @@ namespace LanveNor.Main.MainProcess
 			}
 
 			// 回転
-			if (EmFileType.esI_FILE_TYPE_DORTANEX_X3F == targetInfo.FileType ||
-				EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED == targetInfo.FileType)
+			if (EmFileType.FOVb == targetInfo.FileType ||
+				EmFileType.FOVi == targetInfo.FileType)
 			{
 				//0で0度回転、90で左90度回転、180で180度回転、270で右90度回転
 				uint rotateFilp = 0;
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_ROTATE_FLIP, ref rotateFilp);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotateFilp);
 				switch (rotateFilp)
 				{
 					case 0:
-						clAdjustParam.eRotate = ERotate.eROTATE_RIGHT_0_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_0;
 						break;
 					case 90:
-						clAdjustParam.eRotate = ERotate.eROTATE_LEFT_90_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_90CW;
 						break;
 					case 180:
-						clAdjustParam.eRotate = ERotate.eROTATE_RIGHT_180_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_180;
 						break;
 					case 270:
-						clAdjustParam.eRotate = ERotate.eROTATE_RIGHT_90_DEG;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_90CCW;
 						break;
 					default:
 						// Any angle other than the four listed leaves the rotation unknown.
-						clAdjustParam.eRotate = ERotate.eROTATE_UNKNOWN;
+						clAdjustParam.eRotate = ERotate.E_ROTATE_UNKNOWN;
 						break;
 				}
 			}
 			else
 			{
 				UInt16 usRotFlip = 0;
-				if (EmReturn.EMRET_NORMAL == targetInfo.getTagValue(ExifDefine.EXIFTAG_ORIENTATION, ref usRotFlip))
+				if (EmReturn.OK == targetInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref usRotFlip))
 				{
 					// The orientation value is cast straight to ERotate, so the enum numbering
 					// must match the tag values. If the tag is not found, eRotate keeps whatever
@@ -246,7 +246,7 @@ namespace LanveNor.Main.MainProcess
 			string strProcessVersion = "";
 			UInt64 ul64Work = 0;
 			UInt32 uiMajor = 0;
-			if (targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.FileType == EmFileType.FOVi)
 			{
 				checkX3FFileVersion(targetInfo.x3fDataList[0], ref strProcessVersion, ref ul64Work, ref uiMajor);
 			}
@@ -263,25 +263,25 @@ namespace LanveNor.Main.MainProcess
 			uint uiFileMark = 0;
 			// Photo is the default. Only an X3F file whose mark has bit value 2 set becomes video,
 			// and a failed mark read keeps photo.
-			clAdjustParam.eProcessMode = EProcessMode.eProcessMode_PHOTO;
-			if (targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F || targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
+			if (targetInfo.FileType == EmFileType.FOVb || targetInfo.FileType == EmFileType.FOVi)
 			{
 				if (FileIOUtility.getFileTagMarkValue(targetInfo, ref uiFileMark))
 				{
 					if (0 != (uiFileMark & 2u))
 					{
-						if (targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F || targetInfo.FileType == EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+						if (targetInfo.FileType == EmFileType.FOVb || targetInfo.FileType == EmFileType.FOVi)
 						{
-							clAdjustParam.eProcessMode = EProcessMode.eProcessMode_VIDEO;
+							clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_NONE;
 						}
 						else
 						{
-							clAdjustParam.eProcessMode = EProcessMode.eProcessMode_PHOTO;
+							clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 						}
 					}
 					else
 					{
-						clAdjustParam.eProcessMode = EProcessMode.eProcessMode_PHOTO;
+						clAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 					}
 				}
 			}
@@ -292,9 +292,9 @@ namespace LanveNor.Main.MainProcess
 			// This version and type test recurs for white balance, colour mode, Exp&Now and
 			// exposure time. Older single files carry text tags, while newer or concatenated files
 			// carry maker byte or rational tags.
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SENSORMODEL, ref strCamModel);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref strCamModel);
 				if (strCamModel != "")
 				{
 					// Only a model string starting with "F" is used, so "F13" becomes 13 cast to
@@ -312,17 +312,17 @@ namespace LanveNor.Main.MainProcess
 					//プロセスバージョンからモデルチェック
 					if (ClassImageProcessingConst.ulMajorVersionF13 == (ul64Work & ClassImageProcessingConst.ulMajorVersionMask))
 					{
-						clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_13;
+						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F13;
 
 					}
 					else if (ClassImageProcessingConst.ulMajorVersionF7 == (ul64Work & ClassImageProcessingConst.ulMajorVersionMask))
 					{
-						clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_07;
+						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F7;
 
 					}
 					else
 					{
-						clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_00;
+						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_UNKNOWN;
 					}
 
 				}
@@ -332,18 +332,18 @@ namespace LanveNor.Main.MainProcess
 				//プロセスバージョンがQuattroならセンサーモデルを固定する
 				if (0x3000000000000L == (long)clAdjustParam.eProcessVersion)
 				{
-					clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_23;
+					clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F23;
 				}
 				else
 				{
-					clAdjustParam.eSensorModel = ESensorModel.eSENSOR_MODEL_00;
+					clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_UNKNOWN;
 				}
 			}
 
 
 			Int16 usFlash = 0;
 			// フラッシュ
-			if (EmReturn.EMRET_NORMAL == targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FLASH, ref usFlash))
+			if (EmReturn.OK == targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FLASH, ref usFlash))
 			{
 				// Any non-zero flash value counts as fired.
 				clAdjustParam.bFlash = (0 != usFlash);
@@ -351,7 +351,7 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strFlash = "";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FLASH_RESULT, ref strFlash);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FLASH, ref strFlash);
 				if (!string.IsNullOrEmpty(strFlash))
 				{
 					// Only the exact text "OFF" means no flash. Any other non-empty text counts as
@@ -373,10 +373,10 @@ namespace LanveNor.Main.MainProcess
 
 			// 画素数
 			string strImageWidth = "";
-			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH, ref strImageWidth) != EmReturn.EMRET_NORMAL)
+			if (targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref strImageWidth) != EmReturn.OK)
 			{
 				// The TIFF width tag is tried only when the EXIF lookup does not return normal.
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEWIDTH_TIFF, ref strImageWidth);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_IMAGEWIDTH, ref strImageWidth);
 			}
 			if (strImageWidth != "")
 			{
@@ -423,8 +423,8 @@ namespace LanveNor.Main.MainProcess
 					iCheck = 0;
 				}
 
-				if (EmFileType.esI_FILE_TYPE_DORTANEX_X3F == targetInfo.FileType ||
-					EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED == targetInfo.FileType)
+				if (EmFileType.FOVb == targetInfo.FileType ||
+					EmFileType.FOVi == targetInfo.FileType)
 				{
 					//X3Fのカラースペースを見る
 					switch (iCheck)
@@ -433,19 +433,19 @@ namespace LanveNor.Main.MainProcess
 							clAdjustParam.eColorSpace = getMakerColorSpaceFromTag(targetInfo);
 							break;
 						case 1 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_CINEMA_REC709;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
 							break;
 						case 2 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_CINEON;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO;
 							break;
 						case 3 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_LAB;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO;
 							break;
 						case 4 :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_SRGB;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
 							break;
 						default :
-							clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_CINEMA_REC709;
+							clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
 							break;
 					}
 					// getColorSpacePhoto receives clAdjustParam with the switch result already
@@ -456,7 +456,7 @@ namespace LanveNor.Main.MainProcess
 				else
 				{
 					// X3Fでなければ不明とします
-					clAdjustParam.eColorSpace = E_COLOR_SPACE.eCOLOR_SPACE_UNKNOWN;
+					clAdjustParam.eColorSpace = E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN;
 
 				}
 
@@ -464,7 +464,7 @@ namespace LanveNor.Main.MainProcess
 
 			// フラッシュ
 			int[] aiFlash = new int[] { 0, 0 };
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURE_COMP_FLASH, ref aiFlash);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FLASHEXPCOMP, ref aiFlash);
 			if (aiFlash[1] != 0)
 			{
 				clAdjustParam.srFlashExposure.slNum = aiFlash[0];
@@ -473,11 +473,11 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				string strFlash = "";
-				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EXPOSURE_COMP_FLASH, ref strFlash);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FLASHEXPCOMP, ref strFlash);
 				if (!string.IsNullOrEmpty(strFlash))
 				{
 					float fFlash = 0;
-					LanveNorUtility.floatParse(strFlash, ref fFlash);
+					LanveNorUtility.floatParse(strFlash, out fFlash);
 					clAdjustParam.srFlashExposure.slDen = 10;
 					// This truncates the same way as exposure compensation, so "-0.5" becomes
 					// -5/10.
@@ -491,10 +491,10 @@ namespace LanveNor.Main.MainProcess
 			}
 			// 画像固有ID
 			string strBuff = "";
-			if (targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_IMAGEUNIQUEID, ref strBuff) != EmReturn.EMRET_NORMAL)
+			if (targetInfo.IfdInfo.getTagValue(EmTagID.TAG_IMAGEUNIQUEID, ref strBuff) != EmReturn.OK)
 			{
 				// みつからなかったらTIFFタグから。
-				object data = SetAdjustmentParametersFileIO.getTagValueCustom(targetInfo, ExifDefine.TIFFTAG_IMAGEUNIQUEID);
+				object data = SetAdjustmentParametersFileIO.getTagValueCustom(targetInfo, EmTagID.TAG_HEAD_UNIQUE_ID);
 				if (null != data && typeof(byte[]) == data.GetType())
 				{
 					for (int i = 0; i < ((byte[])data).Length; i++)
@@ -515,12 +515,12 @@ namespace LanveNor.Main.MainProcess
 
 			// バースト/ブラケットスレショルド値
 			strBuff = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_BRACKET_RECORDING, ref strBuff);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_BRACKET, ref strBuff);
 			// The TIFF tag takes precedence, and the EXIF tag is read only when it yields nothing.
 			if (strBuff == "")
 			{
 				// みつからなかったらEXIFタグから。
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_BRACKET_RECORDING, ref strBuff);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_AUTOBRACKETINGMODE, ref strBuff);
 			}
 			if (strBuff != "")
 			{
@@ -530,7 +530,7 @@ namespace LanveNor.Main.MainProcess
 				if (strnum.Length != 3)
 				{
 					clAdjustParam.usBracket = 65535;
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BRACKET);
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBracket);
 				}
 				else
 				{
@@ -555,16 +555,16 @@ namespace LanveNor.Main.MainProcess
 			else
 			{
 				clAdjustParam.usBracket = 65535;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BRACKET);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBracket);
 			}
 
 			// バースト
 			strBuff = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_BURSTRECORDING, ref strBuff);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_BURST, ref strBuff);
 			if (strBuff == "")
 			{
 				// みつからなかったらEXIFタグから。
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_BURSTRECORDING, ref strBuff);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_NUMOFBURST, ref strBuff);
 			}
 			if (strBuff != "")
 			{
@@ -575,18 +575,18 @@ namespace LanveNor.Main.MainProcess
 				clAdjustParam.usBurst = value;
 				if (clAdjustParam.usBurst == 65535)
 				{
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BURST);
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBurst);
 				}
 			}
 			else
 			{
 				clAdjustParam.usBurst = 65535;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_BURST);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_usBurst);
 			}
 			string strWB = "";
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_WB, ref strWB);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_WB_DESC, ref strWB);
 				if (strWB != "")
 				{
 					// Several camera terms share one preset: Daylight goes with Sunlight, Cloudy
@@ -594,112 +594,112 @@ namespace LanveNor.Main.MainProcess
 					switch (strWB)
 					{
 						case "Auto":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_AUTO;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_AUTO;
 							break;
 						case "Sunlight":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_SUNLIGHT;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_DAYLIGHT;
 							break;
 						case "Daylight":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_SUNLIGHT;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_DAYLIGHT;
 							break;
 						case "Shade":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_SHADE;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_SHADE;
 							break;
 						case "Overcast":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_OVERCAST;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_OVERCAST;
 							break;
 						case "Cloudy":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_OVERCAST;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_OVERCAST;
 							break;
 						case "Incandescent":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_TUNGSTEN;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_INCANDESCENT;
 							break;
 						case "Tungsten":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_TUNGSTEN;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_INCANDESCENT;
 							break;
 						case "Fluorescent":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_FLUORESCENT;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_FLUORESCENT;
 							break;
 						case "Flash":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_FLASH;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_FLASH;
 							break;
 						case "Custom":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_CUSTOM;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_CUSTOM;
 							break;
 						case "Monochrome":
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_MONOCHROME;
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_MONOCHROME;
 							break;
 						default:
 							// Unrecognised text clears the white-balance field as well as setting
 							// unknown.
-							clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_UNKNOWN;
-							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_WB);
+							clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_UNKNOWN;
+							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eWB_Desc);
 							break;
 					}
 				}
 				else
 				{
-					clAdjustParam.eWB_Desc = EWhiteBalancePreset.eWHITE_BALANCE_UNKNOWN;
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_WB);
+					clAdjustParam.eWB_Desc = EWhiteBalancePreset.E_WB_UNKNOWN;
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eWB_Desc);
 				}
 			}
 			else
 			{
 				Byte data = 0;
-				targetInfo.IfdInfo.getTagValue(ExifDefine.MAKERTAG_WB, ref data);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_WHITEBALANCEDESC, ref data);
 				// The maker byte is cast directly to the preset enum, so its numbering must match.
 				// No field is cleared on this path.
 				clAdjustParam.eWB_Desc = (EWhiteBalancePreset)data;
 			}
 
 			string strColorMode = "";
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_COLORMODE, ref strColorMode);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_CM_DESC, ref strColorMode);
 				if (strColorMode != "")
 				{
 					switch (strColorMode)
 					{
 						case "Standard":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_STANDARD;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_STANDARD;
 							break;
 						case "Vivid":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_VIVID;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_VIVID;
 							break;
 						case "Neutral":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_NEUTRAL;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_NEUTRAL;
 							break;
 						case "Portrait":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_PORTRAIT;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_PORTRAIT;
 							break;
 						case "Landscape":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_LANDSCAPE;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_LANDSCAPE;
 							break;
 						case "FCBlue":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_FCBLUE;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_FCBLUE;
 							break;
 						case "Sepia":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_SEPIA;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_SEPIA;
 							break;
 						case "Monochrome":
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_MONOCHROME;
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_MONOCHROME;
 							break;
 						default:
-							clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_UNKNOWN;
-							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_CM);
+							clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_UNKNOWN;
+							SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eCM_Desc);
 							break;
 					}
 				}
 				else
 				{
-					clAdjustParam.eCM_Desc = EColorMode.eCOLOR_MODE_UNKNOWN;
-					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_CM);
+					clAdjustParam.eCM_Desc = EColorMode.E_COLOR_MODE_UNKNOWN;
+					SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eCM_Desc);
 				}
 			}
 			else
 			{
 				Byte data = 0;
-				targetInfo.IfdInfo.getTagValue(ExifDefine.MAKERTAG_COLORMODE, ref data);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_COLORMODEDESC, ref data);
 				// This is the same direct cast as white balance, and again no field is cleared.
 				clAdjustParam.eCM_Desc = (EColorMode)data;
 			}
@@ -707,14 +707,14 @@ namespace LanveNor.Main.MainProcess
 			// Exp&Now
 			string strExpnow = "";
 			int[] expnow = new int[] { 0, 0 };
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EVCOMPENTATION, ref strExpnow);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_EXPNET, ref strExpnow);
 
 				if (strExpnow != "")
 				{
 					float fExpnow = 0;
-					if (LanveNorUtility.floatParse(strExpnow, ref fExpnow))
+					if (LanveNorUtility.floatParse(strExpnow, out fExpnow))
 					{
 						// Two decimals are kept by truncation, so "0.5" becomes 50/100.
 						expnow[0] = (int)(fExpnow * 100);
@@ -724,7 +724,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			else
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EVCOMPENTATION, ref expnow);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_EXPNET, ref expnow);
 			}
 			// A zero denominator, whether from a missing tag or a failed parse, marks Exp&Now as
 			// absent with -1/-1 and clears its field.
@@ -737,15 +737,15 @@ namespace LanveNor.Main.MainProcess
 			{
 				clAdjustParam.srExpnet.slNum = -1;
 				clAdjustParam.srExpnet.slDen = -1;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_EV);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_srExpnet);
 			}
 
 			// 露出時間
 			string strExptime = "";
 			UInt32[] exposuretime = new UInt32[2];
-			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.esI_FILE_TYPE_DORTANEX_X3F_CONCATENATED)
+			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.TIFFTAG_EXPOSURETIME, ref strExptime);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_EXPTIME, ref strExptime);
 				if (strExptime != "")
 				{
 					Int32 value = 0;
@@ -760,7 +760,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			else
 			{
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_EXPOSURETIME, ref exposuretime);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_EXPOSURETIME, ref exposuretime);
 				if (exposuretime[1] != 0)
 				{
 					// Newer files store the ratio times 1000, truncated, with denominator 1, so
@@ -778,43 +778,43 @@ namespace LanveNor.Main.MainProcess
 			{
 				clAdjustParam.srExptime.slNum = -1;
 				clAdjustParam.srExptime.slDen = -1;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_EXPTIME);
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_srExptime);
 			}
 
 			// Focus
 			string strFocus = "";
-			targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_FOCUS, ref strFocus);
+			targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_FOCUS, ref strFocus);
 			if (strFocus == "")
 			{
 				// Shoot mode 2 is tried only when the focus tag gives nothing.
-				targetInfo.IfdInfo.getTagValue(ExifDefine.EXIFTAG_SHOOTMODE2, ref strFocus);
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_FOCUSMODE, ref strFocus);
 			}
 			if (strFocus != "")
 			{
 				switch (strFocus)
 				{
 					case "AF":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_AFS;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_AF;
 						break;
 					case "NO LOCK":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_AFC;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_NO_LOCK;
 						break;
 					case "M":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_MF;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_M;
 						break;
 					case "AUTOSELECT":
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_AUTOSELECT;
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_AUTOSELECT;
 						break;
 					default:
-						clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_UNKNOWN;
-						SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_FOCUS);
+						clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_UNKOWN;
+						SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eFocus);
 						break;
 				}
 			}
 			else
 			{
-				clAdjustParam.eFocus = E_FOCUS_MODE.eFOCUS_MODE_UNKNOWN;
-				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.eADJPARAM_FOCUS);
+				clAdjustParam.eFocus = E_FOCUS_MODE.E_FOCUS_UNKOWN;
+				SetAdjustmentParameters.ReSetFieldPresents(clAdjustParam, EAdjustmentParameters.E_FID_eFocus);
 			}
 
 			// 将来拡張デバッグ用フィールドのセット(サマリ情報だけ)
@@ -824,8 +824,8 @@ namespace LanveNor.Main.MainProcess
 			clAdjustParam.srDebug4.slDen = 10;
 			clAdjustParam.usDebug7 = 0;
 			clAdjustParam.usDebug8 = 0;
-			clAdjustParam.eDebug9 = EWhiteBalancePreset.eWHITE_BALANCE_AUTO;
-			clAdjustParam.eDebug10 = EColorMode.eCOLOR_MODE_STANDARD;
+			clAdjustParam.eDebug9 = EWhiteBalancePreset.E_WB_AUTO;
+			clAdjustParam.eDebug10 = EColorMode.E_COLOR_MODE_STANDARD;
 			clAdjustParam.pDebug13 = System.IntPtr.Zero;
 			clAdjustParam.pDebug14 = System.IntPtr.Zero;
 			clAdjustParam.srDebug15.slNum = (int)0;
@@ -860,7 +860,7 @@ namespace LanveNor.Main.MainProcess
 			string strVersion = "";
 
 			// カメラバージョンの取得
-			fileInfo.getTagValue(ExifDefine.EXIFTAG_CAMERAVERSION, ref strVersion);
+			fileInfo.getTagValue(EmTagID.TAG_CAMERAFIRMWAREVERSION, ref strVersion);
 			if (strVersion != "")
 			{
 				// 1番目のドットを検索
@@ -911,7 +911,7 @@ namespace LanveNor.Main.MainProcess
 			{
 				if (null != fileInfo)
 				{
-					if (m_fileIoManager.extractMainImage(fileInfo, outFileName) != EmReturn.EMRET_NORMAL)
+					if (m_fileIoManager.extractMainImage(fileInfo, outFileName) != EmReturn.OK)
 					{
 						iResult = -1;
 					}

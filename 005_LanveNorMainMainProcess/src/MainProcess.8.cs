@@ -5,19 +5,14 @@ using System.IO;
 using System.Drawing.Imaging;
 
 using LanveNor.Common;
-using LanveNor.Preference.PhotoProPreference;
 using LanveNor.Manager.FileIOManager;
-using LanveNor.Common.Catalog;
 using LanveNor.Manager.VersionCheckManager;
 using LanveNor.Manager.ImageProcessingManager;
 
 using LanveNor.Manager.ParameterManager;
 
-using LanveNor.Common.Catalog.Tool;
 using System.Runtime.InteropServices;
-using LanveNor.Common.Catalog.Config;
 using System.Linq;
-using LanveNor.Manager.ParameterManager.Extend;
 
 namespace LanveNor.Main.MainProcess
 {
@@ -119,7 +114,7 @@ namespace LanveNor.Main.MainProcess
             catch (Exception ex)
             {
                 LanveNorUtility.Log("Exception occurred msg:" + ex.Message, false);
-                LanveNorException spex = new LanveNorException(E_ErrMsgID.E_146_2, E_ErrMsgID.E_146_2.ToString(), ex);
+                LanveNorException spex = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_17, E_ErrMsgID.E_ERRMSG_C_17.ToString(), ex);
                 // Any non-application exception is wrapped as E_146_2 after logging, so callers
                 // only ever see LanveNorException from this method.
                 logOut(ERROR_CODE_C_17);
@@ -177,20 +172,21 @@ namespace LanveNor.Main.MainProcess
 
             // make progressBarCallback funcPtrPercentage.
             // model is "unsafe class struct"
-            funcPtrPercentage fcptr = new funcPtrPercentage(param.progressBarCallBack);
+            funcPtrPercentage fcptr = new funcPtrPercentage((iPercentage, objData) => param.progressBarCallBack(iPercentage));
 
             IntPtr apalyPtrSurface = IntPtr.Zero;
             IntPtr apalylenSurface = IntPtr.Zero;
             GCHandle arrySurfacehandle = new System.Runtime.InteropServices.GCHandle();
             Boolean bailHGlobal = false;
             Boolean isOutLL = false;
+            Boolean SaveOutLL = false;
             #endregion aribale define
             try
             {
                 // check of parameter existence 
                 if (null == param)
                 {
-                    returnStatus = (int)EIFReturnCode.ERROR_INVALID_PARAM_FUNC;
+                    returnStatus = (int)EIFReturnCode.Invalid_Parameter;
                 }
                 else
                 {
@@ -202,15 +198,15 @@ namespace LanveNor.Main.MainProcess
                     clsAdjustmentParameters = param.clsAdjustmentParameters;
 
                     // deployment of X3F file imformation.
-                    if (fileInfo.FileType == EmFileType.EM_FILE_TYPE_LL)
+                    if (fileInfo.FileType == EmFileType.FOVi)
                     {
                         // For LL files the version information comes from the first entry of
                         // x3fDataList, so that list must not be empty.
-                        checkX3FFileVersion(fileInfo.x3fDataList[0], out pixelSizeX3fFileName, out ulTime, out uiDataType);
+                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref pixelSizeX3fFileName, ref ulTime, ref uiDataType);
                     }
                     else
                     {
-                        checkX3FFileVersion(fileInfo, out pixelSizeX3fFileName, out ulTime, out uiDataType);
+                        checkX3FFileVersion(fileInfo, ref pixelSizeX3fFileName, ref ulTime, ref uiDataType);
                     }
 
                     // Window ID 0 never triggers a switch; only a nonzero ID that differs from the
@@ -231,16 +227,15 @@ namespace LanveNor.Main.MainProcess
                             && lastDllCapabilityData.ulProcessVersion >= 0x0003000000000000UL
                             && lastDllCapabilityData.ulProcessVersion < 0xFFFE000000000000UL)
                         {
-                            finalizeEditImageMain(lastDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_NON);
+                            finalizeEditImageMain(lastDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                         }
                         // The DLL memory is freed under the newly selected capability data, while
                         // still tagged with the old window ID, before that ID is replaced below.
-                        finalizeEditImageMain(newDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL);
+                        finalizeEditImageMain(newDllCapabilityData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_ALL);
 
                         // Marking the luminance mode and window update flag here makes the preset
                         // branch below force automatic adjustment for the new window.
-                        SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_LUMINANCE_MODE
-                                                                                        | EAdjustmentParameters.E_WINDOW_UPDATE_FLAG);
+                        SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace);
 
                         // This is updated only after both finalize calls, because they use the old
                         // ID.
@@ -250,19 +245,18 @@ namespace LanveNor.Main.MainProcess
                     {
                         // Save modes on the same window clear the flags again, so a save does not
                         // redo the window-change preset handling.
-                        if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEPREVIEW
-                            || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL
-                            || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE
-                            || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                        if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE
+                            || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
+                            || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE
+                            || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
-                            SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_LUMINANCE_MODE
-                                                                                        | EAdjustmentParameters.E_WINDOW_UPDATE_FLAG);
+                            SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.ReSetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace);
                         }
                     }
 
 
                     // Judge OP or SG of Luminance mode 
-                    if (fileInfo.FileType == EmFileType.EM_FILE_TYPE_LL)
+                    if (fileInfo.FileType == EmFileType.FOVi)
                     {
                         clsAdjustmentParameters.eColorSpace = getColorSpacePhoto(fileInfo.x3fDataList[0], clsAdjustmentParameters);
                     }
@@ -285,23 +279,23 @@ namespace LanveNor.Main.MainProcess
                         LanveNorUtility.LogDebug("+++MakeInputImage Start");
                         // A RAPTOR file passed in fileInfoX3F takes priority as the input source
                         // over param.fileInfo.
-                        if (null != fileInfoX3F && fileInfoX3F.FileType == EmFileType.EM_FILE_TYPE_RAPTOR)
+                        if (null != fileInfoX3F && fileInfoX3F.FileType == EmFileType.FOVb)
                         {
                             getInputImage(fileInfoX3F, clsAdjustmentParameters.usWindowID,
-                                           out pInputImage,
-                                           out pLensInfo,
-                                           out rcInputImagePixel,
-                                           out pCamfileData,
-                                           out isNeedToReleaseSurface);
+                                           ref pInputImage,
+                                           ref pLensInfo,
+                                           ref rcInputImagePixel,
+                                           ref pCamfileData,
+                                           ref isNeedToReleaseSurface);
                         }
                         else
                         {
                             getInputImage(fileInfo, clsAdjustmentParameters.usWindowID,
-                                           out pInputImage,
-                                           out pLensInfo,
-                                           out rcInputImagePixel,
-                                           out pCamfileData,
-                                           out isNeedToReleaseSurface);
+                                           ref pInputImage,
+                                           ref pLensInfo,
+                                           ref rcInputImagePixel,
+                                           ref pCamfileData,
+                                           ref isNeedToReleaseSurface);
                         }
                         LanveNorUtility.LogDebug("+++MakeInputImage End");
                         #region PostInputImage make
@@ -310,10 +304,10 @@ namespace LanveNor.Main.MainProcess
                         // UInt16, so sizes above 65535 wrap.
                         if (clsAdjustmentParameters.usWidth == 0 || clsAdjustmentParameters.usHeight == 0)
                         {
-                            if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEPREVIEW
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                            if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                             {
                                 clsAdjustmentParameters.usWidth = (UInt16)rcInputImagePixel.right;
                                 clsAdjustmentParameters.usHeight = (UInt16)rcInputImagePixel.bottom;
@@ -321,14 +315,14 @@ namespace LanveNor.Main.MainProcess
                         }
 
                         // decide not to copy pLensInfo from clsAdjustmentParameters in NormalRAW and LL file when pLensInfo is NULL.
-                        if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pLensInfo != IntPtr.Zero)) ||
-                            (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                        if ((fileInfo.FileType == EmFileType.FOVb && (pLensInfo != IntPtr.Zero)) ||
+                            (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                         {
                             clsAdjustmentParameters.pLensProfileData = pLensInfo; // data obtain according to the need - lense profile
                         }
                         // decide not to copy camfilepData from clsAdjustmentParameters in NormalRAW and LL file when camfilepData is NULL.
-                        if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pCamfileData != IntPtr.Zero)) ||
-                            (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                        if ((fileInfo.FileType == EmFileType.FOVb && (pCamfileData != IntPtr.Zero)) ||
+                            (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                         {
                             clsAdjustmentParameters.pCamfileData = pCamfileData;   // camera data obtain according to the need
                         }
@@ -336,8 +330,8 @@ namespace LanveNor.Main.MainProcess
                         // Automatic adjustment is chosen in this order: a default-all flag, then
                         // RAW or LL with no camera data, then the window-update preset. Saving the
                         // original turns it off last, so that rule wins.
-                        bool camparamind = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_DEFALUT_ALL_PARAM);
-                        if (fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW || fileInfo.FileType == EmFileType.EM_FILE_TYPE_LL)
+                        bool camparamind = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_usNumberOfFieldsCurrentMax);
+                        if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                         {
                             if (pCamfileData == IntPtr.Zero)
                             {
@@ -346,8 +340,7 @@ namespace LanveNor.Main.MainProcess
                             }
                         }
                          // setting preset parameter        
-                        if (SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_LUMINANCE_MODE
-                                                                                        | EAdjustmentParameters.E_WINDOW_UPDATE_FLAG))
+                        if ((SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType) || SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace)))
                         {
                            
                                 camparamind = true;
@@ -355,7 +348,7 @@ namespace LanveNor.Main.MainProcess
                         }
                         
                         // no automatic adjustment when saving the original
-                        if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                        if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
                            camparamind = false;
                         }
@@ -371,14 +364,14 @@ namespace LanveNor.Main.MainProcess
                             }
 
                             // decide not to copy pLensInfo from clsAdjustmentParameters in NormalRAW and LL file when pLensInfo is NULL.
-                            if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pLensInfo != IntPtr.Zero)) ||
-                                (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                            if ((fileInfo.FileType == EmFileType.FOVb && (pLensInfo != IntPtr.Zero)) ||
+                                (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                             {
                                 clsAdjustmentParameters.pLensProfileData = pLensInfo; // data obtain according to the need - lense profile
                             }
                             // decide not to copy camfilepData from clsAdjustmentParameters in NormalRAW and LL file when camfilepData is NULL.
-                            if ((fileInfo.FileType == EmFileType.EM_FILE_TYPE_RAW && (pCamfileData != IntPtr.Zero)) ||
-                                (fileInfo.FileType != EmFileType.EM_FILE_TYPE_RAW && (fileInfo.FileType != EmFileType.EM_FILE_TYPE_LL)))
+                            if ((fileInfo.FileType == EmFileType.FOVb && (pCamfileData != IntPtr.Zero)) ||
+                                (fileInfo.FileType != EmFileType.FOVb && (fileInfo.FileType != EmFileType.FOVi)))
                             {
                                 clsAdjustmentParameters.pCamfileData = pCamfileData;   // camera data obtain according to the need
                             }
@@ -394,7 +387,7 @@ namespace LanveNor.Main.MainProcess
                                                             ref param,
                                                             fcptr);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if (RETURN_CODE_SUCCEEDED != returnStatus)
+                            if ((int)EIFReturnCode.Success != returnStatus)
                             {
                                 // Error Check 
                                 returnStatus = getReqProErrReturnStatus((EIFReturnCode)returnStatus);
@@ -405,12 +398,12 @@ namespace LanveNor.Main.MainProcess
                             param.m_clsAutoAdjustmentParameters.initAutoParam();
 
                             // getting WB coefficients from auto FW
-                            if (EmFilterMode.MODE_OUTPUT == param.filterMode)
+                            if (EmFilterMode.AUTO_MODE == param.filterMode)
                             {
                                 // getting WB coefficients from auto FW
                                 param.m_clsAutoAdjustmentParameters.copyAutoParam(ref clsAdjustmentParameters);
                             }
-                            else if (EmFilterMode.MODE_PREVIEW_AUTO_SAVEORIGIAL == param.filterMode)
+                            else if (EmFilterMode.CUSTOM_MODE == param.filterMode)
                             {
                                 // PhotoPro main value of ImageProcessingManager is changed returnback.
                                 clsAdjustmentParameters.eWhiteBalancePreset = orgWBPreset;
@@ -424,15 +417,15 @@ namespace LanveNor.Main.MainProcess
                             clsAdjustmentParameters.ulFieldPresents1 = clsAdjustmentParameters.ulFieldPresents1Org;
                             clsAdjustmentParameters.ulFieldPresents2 = clsAdjustmentParameters.ulFieldPresents2Org;
                             clsAdjustmentParameters.ulFieldPresents3 = clsAdjustmentParameters.ulFieldPresents3Org;
-                            if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.PREVIEW
-                                || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.ORIGINAL)
+                            if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_PREVIEW_DEVELOPING
+                                || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT)
                             {
                                 //  calculating output image edit size according to image rotate angle 
                                 calcOutputWidthAndHeight(rcInputImagePixel.right, rcInputImagePixel.bottom, ref clsAdjustmentParameters);
                             }
                         }
-                        else if (param.clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL
-                                || param.clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL)
+                        else if (param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
+                                || param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
                             setSaveImageParam(isNeedToReleaseSurface, fileInfo, ref clsAdjustmentParameters, ref pInputImage);
                         }
@@ -442,12 +435,12 @@ namespace LanveNor.Main.MainProcess
                     {
                         // On the reuse path, picker modes recompute adjustments from the picked
                         // point before the existing input is taken over.
-                        if (param.pickerMode != E_SELF_ADJ.NORMAL)
+                        if (param.pickerMode != E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR)
                         {
                             checkPointerOfAdjustParam(fileInfo, ref clsAdjustmentParameters, ref param);
                             returnStatus = getPickerAdjustParam(fileInfo, ref param, ref clsAdjustmentParameters);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if (RETURN_CODE_SUCCEEDED != returnStatus)
+                            if ((int)EIFReturnCode.Success != returnStatus)
                             {
                                 returnStatus = getReqProErrReturnStatus((EIFReturnCode)returnStatus);
                                 LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -459,8 +452,8 @@ namespace LanveNor.Main.MainProcess
                         pCamfileData = param.clsAdjustmentParameters.pCamfileData;
                     }
                     // Arguments replacement
-                    if (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMA
-                        || clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE)
+                    if (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_LOUPE_LOCK
+                        || clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE)
                     {
                         // Croma modes restrict the engine request to the loupe-lock rectangle
                         // instead of the whole image, which the -1 rectangle requests.
@@ -473,7 +466,7 @@ namespace LanveNor.Main.MainProcess
                     StructAdjustmentParameters stAdjustmentParameters = new StructAdjustmentParameters();
 
 
-                    getPreparationRequestProcess(fileInfo, ref clsAdjustmentParameters, ref param, out stAdjustmentParameters);
+                    getPreparationRequestProcess(fileInfo, ref clsAdjustmentParameters, ref param, ref stAdjustmentParameters);
 
                     // GetOutputImageSize argument division request
                     int outSurface = 0;
@@ -488,9 +481,9 @@ namespace LanveNor.Main.MainProcess
                                                                                     getPixcelByteSize(fileInfo, pInputImage),
                                                                                     clsAdjustmentParameters.uiDevelopingDesignation,
                                                                                     getCamFWVersion(fileInfo),
-                                                                                    out outSurface);
+                                                                                    ref outSurface);
                     LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                    if (RETURN_CODE_SUCCEEDED != returnStatus)
+                    if ((int)EIFReturnCode.Success != returnStatus)
                     {
                         returnStatus = getReqProErrReturnStatus((EIFReturnCode)returnStatus);
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -498,7 +491,7 @@ namespace LanveNor.Main.MainProcess
                     }
 
                     // Acquisition of output images memory
-                    if (outSurface < ClassImageProcessingConst.NEED_TO_USE_SURFACE_SIZE && IntPtr.Size != ClassImageProcessingConst.POINTER_32_BIT_SIGN)
+                    if (outSurface < ClassImageProcessingConst.NEED_TO_USE_SURFACE_SIZE && IntPtr.Size != 4)
                     {
                         arrySurfacehandle = GCHandle.Alloc(new byte[outSurface], GCHandleType.Pinned);
                         pOutputImage = arrySurfacehandle.AddrOfPinnedObject();
@@ -515,7 +508,7 @@ namespace LanveNor.Main.MainProcess
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
                         usOutSurfaceWidth5 = (UInt16)(m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5);
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                        if (RETURN_CODE_SUCCEEDED != returnStatus)
+                        if ((int)EIFReturnCode.Success != returnStatus)
                         {
                             returnStatus = getSurfaceErrReturnStatus((EIFSurfaceReturnCode)returnStatus);
                             goto Exit;
@@ -544,13 +537,13 @@ namespace LanveNor.Main.MainProcess
                     }
                     // For CRN file type "exposure field" of "edit param" does not need to invoke ExposureIndecise. Becuase it is did in auto param.
                     if (fileInfoX3F != null
-                        && fileInfoX3F.FileType != EmFileType.EM_FILE_TYPE_RAPTOR)
+                        && fileInfoX3F.FileType != EmFileType.FOVb)
                     {
                         // Substitutes the value of stAdjustmentParameters.srExposure
                         int[] nPEXIF_ExposureBiasIndecise = new int[2];
                         // This override runs only for non-RAPTOR files, because RAPTOR exposure is
                         // already applied during auto parameter handling.
-                        if (fileInfoX3F.IfdInfo.getTagValue(EmTagID.EXIF_EXPOSUREBIASVALUE, out nPEXIF_ExposureBiasIndecise) == EmReturn.EM_RSUCCESS)
+                        if (fileInfoX3F.IfdInfo.getTagValue(EmTagID.TAG_EXPOSUREBIASVALUE, ref nPEXIF_ExposureBiasIndecise) == EmReturn.OK)
                         {
                             //Convert to APEX and change back to exposure.
                             double dApex = (double)nPEXIF_ExposureBiasIndecise[0] / nPEXIF_ExposureBiasIndecise[1];
@@ -581,7 +574,7 @@ namespace LanveNor.Main.MainProcess
                     LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
                     // Out-of-memory is not treated as an error; it means only part of the output
                     // was produced and the rest must be requested in later calls.
-                    if (RETURN_CODE_SUCCEEDED != returnStatus && RETURN_CODE_OUT_OF_MEMORY != returnStatus)
+                    if ((int)EIFReturnCode.Success != returnStatus && (int)EIFReturnCode.Divided_Image != returnStatus)
                     {
                         // Occurrence error display
                         ExceptionMsgBoxShowIF(returnStatus, "Occurrence of an DLL error ImageProcessingManager.editImage()");
@@ -590,14 +583,14 @@ namespace LanveNor.Main.MainProcess
                     }
                     LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
 
-                    if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_SUCCEEDED))
+                    if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Success))
                     {
                         Int32 allByteSize = 0;
                         Boolean isOriginalOval = false;
-                        if (((clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEORIGINAL)
-                                || (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVEORIGINAL))
-                            || ((clsAdjustmentParameters.uiDevelopingDesignation == EditMode.SAVEPREVIEW)
-                                || (clsAdjustmentParameters.uiDevelopingDesignation == EditMode.CROMASAVE)))
+                        if (((clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE)
+                                || (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE))
+                            || ((clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE)
+                                || (clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE)))
                         {
                             isOriginalOval = true;
                         }
@@ -626,8 +619,8 @@ namespace LanveNor.Main.MainProcess
                         DeployOutputImage(pOutputImage, 
                                           isOutLL, 
                                           clsAdjustmentParameters, 
-                                          out bitmap, 
-                                          out allByteSize,
+                                          ref bitmap, 
+                                          ref allByteSize,
                                           SaveOutLL,
                                           true,
                                           fileInfo);
@@ -636,7 +629,7 @@ namespace LanveNor.Main.MainProcess
                             SaveOutLL = false;
                         }
                     }
-                    else if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_OUT_OF_MEMORY)) //The memory was insufficient.
+                    else if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Divided_Image)) //The memory was insufficient.
                     {
                         Int32 allByteSize = 0;
 
@@ -644,20 +637,20 @@ namespace LanveNor.Main.MainProcess
                         DeployOutputImage(pOutputImage,
                                           isOutLL,
                                           clsAdjustmentParameters,
-                                          out bitmap,
-                                          out allByteSize,
+                                          ref bitmap,
+                                          ref allByteSize,
                                           SaveOutLL,
                                           true,
                                           fileInfo);
 
                         // execute Image Process Manager editImage() method for the second time.
-                        // When the RETURN_CODE_OUT_OF_MEMORY, return value is handled in the second editting methond.
+                        // When the (int)EIFReturnCode.Divided_Image, return value is handled in the second editting methond.
 
                         // In the case of third or later editting call. call editImage() next substant data of output red divison data.
-                        if (outSurface % ClassImageProcessingConst.NUM_4 != 0)
+                        if (outSurface % 4 != 0)
                         {
-                            outSurface = ((outSurface + ClassImageProcessingConst.NUM_3) / ClassImageProcessingConst.NUM_4);
-                            outSurface *= ClassImageProcessingConst.NUM_4;
+                            outSurface = ((outSurface + 3) / 4);
+                            outSurface *= 4;
                         }
                         Int32 nextCallInFuncParamAndArray = outSurface;
                         nextCallInFuncParamAndArray -= allByteSize;
@@ -682,7 +675,7 @@ namespace LanveNor.Main.MainProcess
                                                                                     getCamFWVersion(fileInfo),
                                                                                     usOutSurfaceWidth5);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if (RETURN_CODE_SUCCEEDED != returnStatus && RETURN_CODE_OUT_OF_MEMORY != returnStatus)
+                            if ((int)EIFReturnCode.Success != returnStatus && (int)EIFReturnCode.Divided_Image != returnStatus)
                             {
                                 //Deletion of a temporary file
                                 String path = m_tmpPath + "/temp.bin";
@@ -697,7 +690,7 @@ namespace LanveNor.Main.MainProcess
                                 break;
                             }
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
-                            if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_SUCCEEDED))
+                            if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Success))
                             {
                                 allByteSize = 0;
 
@@ -705,22 +698,22 @@ namespace LanveNor.Main.MainProcess
                                 DeployOutputImage(pOutputImage,
                                                   isOutLL,
                                                   clsAdjustmentParameters,
-                                                  out bitmap,
-                                                  out allByteSize,
+                                                  ref bitmap,
+                                                  ref allByteSize,
                                                   true,
                                                   false,
                                                   fileInfo);
                                 break;
                             }
-                            else if ((IntPtr.Zero != pOutputImage) && (returnStatus == RETURN_CODE_OUT_OF_MEMORY)) //The memory was insufficient.
+                            else if ((IntPtr.Zero != pOutputImage) && (returnStatus == (int)EIFReturnCode.Divided_Image)) //The memory was insufficient.
                             {
                                 allByteSize = 0;
                                 // Deployment of all sections
                                 DeployOutputImage(pOutputImage, 
                                                   isOutLL, 
                                                   clsAdjustmentParameters, 
-                                                  out bitmap,
-                                                  out allByteSize,
+                                                  ref bitmap,
+                                                  ref allByteSize,
                                                   true,
                                                   false,
                                                   fileInfo);
@@ -729,9 +722,9 @@ namespace LanveNor.Main.MainProcess
                                 // status counts as success, so the result is delivered.
                                 if (nextCallInFuncParamAndArray <= 0)
                                 {
-                                    if (RETURN_CODE_OUT_OF_MEMORY == returnStatus)
+                                    if ((int)EIFReturnCode.Divided_Image == returnStatus)
                                     {
-                                        returnStatus = (int)RETURN_CODE_SUCCEEDED;
+                                        returnStatus = (int)(int)EIFReturnCode.Success;
                                     }
                                 }
                                 LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -769,7 +762,7 @@ namespace LanveNor.Main.MainProcess
 
                 if (param != null)
                 {
-                    if (returnStatus == RETURN_CODE_SUCCEEDED)
+                    if (returnStatus == (int)EIFReturnCode.Success)
                     {
                         // A bitmap is returned only on success; every failure path leaves image
                         // null.
@@ -794,7 +787,7 @@ namespace LanveNor.Main.MainProcess
                 if (param != null)
                 {
                     EReturnStatus eRet = LanveNorException.getReturnStatusFromExp(ex);
-                    if (returnStatus == RETURN_CODE_SUCCEEDED)
+                    if (returnStatus == (int)EIFReturnCode.Success)
                     {
                         returnStatus = (int)eRet;
                     }
@@ -806,7 +799,7 @@ namespace LanveNor.Main.MainProcess
                 if (param != null)
                 {
                     EReturnStatus eRet = LanveNorException.getReturnStatusFromMsgId(LanveNorException.getErrMsgId(ex));
-                    if (returnStatus == RETURN_CODE_SUCCEEDED)
+                    if (returnStatus == (int)EIFReturnCode.Success)
                     {
                         returnStatus = (int)eRet;
                     }

@@ -5,7 +5,6 @@ using System.Text;
 using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Manager.ImageProcessingManager.Constants;
 using LanveNor.Common;
 
 namespace LanveNor.Main.MainProcess
@@ -40,65 +39,65 @@ namespace LanveNor.Main.MainProcess
                 switch (t)
                 {
                     /// データクラスにExposure設定
-                    case EAdjustmentParameters.EAP_EXPOSURE:
+                    case EAdjustmentParameters.E_FID_srExposureColor:
                         {
                             // A step count of zero marks the setting as unsupported by the camera,
                             // so the stored value is left as it is rather than reset.
                             if (0 != capability.srExposureColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_COLOR, stAdjustment.srExposureColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_EXPOSURE_ADJUST, stAdjustment.srExposureColor, ref ifd);
                             break;
                         }
-                    case EAdjustmentParameters.EAP_CONTRAST:
+                    case EAdjustmentParameters.E_FID_srContrastColor:
                         {
                             if (0 != capability.srContrastColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_COLOR, stAdjustment.srContrastColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CONTRAST_ADJUST, stAdjustment.srContrastColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHADOW:
+                    case EAdjustmentParameters.E_FID_srShadowColor:
                         {
                             if (0 != capability.srShadowColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_COLOR, stAdjustment.srShadowColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SHADOW_ADJUST, stAdjustment.srShadowColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SATURATION:
+                    case EAdjustmentParameters.E_FID_srSaturationColor:
                         {
                             if (0 != capability.srSaturationColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SATURATION_COLOR, stAdjustment.srSaturationColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SATURATION_ADJUST, stAdjustment.srSaturationColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHARPNESS:
+                    case EAdjustmentParameters.E_FID_srSharpnessColor:
                         {
                             if (0 != capability.srSharpnessColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_COLOR, stAdjustment.srSharpnessColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_SHARPNESS_ADJUST, stAdjustment.srSharpnessColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_HIGHLIGHT:
+                    case EAdjustmentParameters.E_FID_srHighlightColor:
                         {
                             if (0 != capability.srHighlightColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_COLOR, stAdjustment.srHighlightColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_HIGHLIGHT_ADJUST, stAdjustment.srHighlightColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_X3FILLLIGHT:
+                    case EAdjustmentParameters.E_FID_srX3FillLightColor:
                         {
                             if (0 != capability.srX3FillLightColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_COLOR, stAdjustment.srX3FillLightColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_HIGHLIGHT_CORRECTION:
+                    case EAdjustmentParameters.E_FID_srHighlightCorrection:
                         {
                             if (0 != capability.srHighlightCorrectionStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_CORRECTION, stAdjustment.srHighlightCorrection, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_HIGHLIGHT_BLEND_LVL, stAdjustment.srHighlightCorrection, ref ifd);
                             break;
                         }
 
                     /// AWB
-                    case EAdjustmentParameters.EAP_WB_PRESET:
+                    case EAdjustmentParameters.E_FID_eWhiteBalancePreset:
                         {
                             // Zero means the camera has no white balance presets, so the preset
                             // entry is not touched.
@@ -109,37 +108,37 @@ namespace LanveNor.Main.MainProcess
                                 // enum's integer values.
                                 switch ((EWhiteBalancePreset)(ushort)stAdjustment.eWhiteBalancePreset)
                                 {
-                                    case EWhiteBalancePreset.EWBP_SUNLIGHT:
+                                    case EWhiteBalancePreset.E_WB_DAYLIGHT:
                                         dtParam = "Sunlight";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_SHADE:
+                                    case EWhiteBalancePreset.E_WB_SHADE:
                                         dtParam = "Shade";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_OVERCAST:
+                                    case EWhiteBalancePreset.E_WB_OVERCAST:
                                         dtParam = "Overcast";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_INCANDESCENT:
+                                    case EWhiteBalancePreset.E_WB_INCANDESCENT:
                                         dtParam = "Incandescent";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_FLUORESCENT:
+                                    case EWhiteBalancePreset.E_WB_FLUORESCENT:
                                         dtParam = "Fluorescent";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_FLASH:
+                                    case EWhiteBalancePreset.E_WB_FLASH:
                                         dtParam = "Flash";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_AUTO:
+                                    case EWhiteBalancePreset.E_WB_AUTO:
                                         dtParam = "Auto";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_MONOCHROME:
+                                    case EWhiteBalancePreset.E_WB_MONOCHROME:
                                         dtParam = "Monochrome";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_CUSTOM:
+                                    case EWhiteBalancePreset.E_WB_CUSTOM:
                                         dtParam = "Custom";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_AUTO_NATURAL:
+                                    case EWhiteBalancePreset.E_WB_AUTO_LIGHT:
                                         dtParam = "Auto(Natural)";
                                         break;
-                                    case EWhiteBalancePreset.EWBP_COLOR_TEMPERATURE:
+                                    case EWhiteBalancePreset.E_WB_COLOR_TEMP:
                                         // The colour temperature preset is stored only when the
                                         // camera also supports a temperature step. Otherwise
                                         // nothing is written, so an unusable preset is not
@@ -156,12 +155,12 @@ namespace LanveNor.Main.MainProcess
                                         break;
                                 }
                                 if (true == bsetParm)
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_WB_PRESET, dtParam, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_WHITEBALANCE, dtParam, ref ifd);
                             }
                             break;
                         }
                     //Color Mode
-                    case EAdjustmentParameters.EAP_COLOR_MODE:
+                    case EAdjustmentParameters.E_FID_eColorMode:
                         {
                             // Zero means the camera has no colour modes, so the colour mode entry
                             // is not touched.
@@ -170,37 +169,37 @@ namespace LanveNor.Main.MainProcess
                                 bool bsetParm = true;
                                 switch ((EColorMode)(ushort)stAdjustment.eColorMode)
                                 {
-                                    case EColorMode.ECM_STANDARD:
+                                    case EColorMode.E_COLOR_MODE_STANDARD:
                                         dtParam = "Standard";
                                         break;
-                                    case EColorMode.ECM_VIVID:
+                                    case EColorMode.E_COLOR_MODE_VIVID:
                                         dtParam = "Vivid";
                                         break;
-                                    case EColorMode.ECM_NEUTRAL:
+                                    case EColorMode.E_COLOR_MODE_NEUTRAL:
                                         dtParam = "Neutral";
                                         break;
-                                    case EColorMode.ECM_PORTRAIT:
+                                    case EColorMode.E_COLOR_MODE_PORTRAIT:
                                         dtParam = "Portrait";
                                         break;
-                                    case EColorMode.ECM_LANDSCAPE:
+                                    case EColorMode.E_COLOR_MODE_LANDSCAPE:
                                         dtParam = "Landscape";
                                         break;
-                                    case EColorMode.ECM_CINEMATIC:
+                                    case EColorMode.E_COLOR_MODE_CINEMA:
                                         dtParam = "Cinematic";
                                         break;
-                                    case EColorMode.ECM_SUNSETRED:
+                                    case EColorMode.E_COLOR_MODE_SUNSETRED:
                                         dtParam = "SunsetRed";
                                         break;
-                                    case EColorMode.ECM_FOREST_GREEN:
+                                    case EColorMode.E_COLOR_MODE_FCGREEN:
                                         dtParam = "FCGreen";
                                         break;
-                                    case EColorMode.ECM_AUTUMN_YELLOW:
+                                    case EColorMode.E_COLOR_MODE_FCYELLOW:
                                         dtParam = "FCYellow";
                                         break;
                                     // Royal blue needs its own capability bit (bit 7 of
                                     // usColorMode). The other modes only need the mode capability
                                     // to be nonzero.
-                                    case EColorMode.ECM_ROYAL_BLUE:
+                                    case EColorMode.E_COLOR_MODE_FCBLUE:
                                         if ((capability.usColorMode & (1 << 7)) > 0)
                                         {
                                             dtParam = "FCBlue";
@@ -218,27 +217,27 @@ namespace LanveNor.Main.MainProcess
                                         break;
                                 }
                                 if (true == bsetParm)
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MODE, dtParam, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_MODE, dtParam, ref ifd);
                             }
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_COLOR_ADJUSTMENT:
+                    case EAdjustmentParameters.E_FID_usColorAdjustRed:
                         {
                             // Each channel is gated on its own maximum, so a camera may accept
                             // some channels and not others.
                             if (0 != capability.usColorAdjustRedMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_R, stAdjustment.usColorAdjustRed, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_RED, stAdjustment.usColorAdjustRed, ref ifd);
                             if (0 != capability.usColorAdjustGreenMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_G, stAdjustment.usColorAdjustGreen, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_GREEN, stAdjustment.usColorAdjustGreen, ref ifd);
                             if (0 != capability.usColorAdjustBlueMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ADJUSTMENT_B, stAdjustment.usColorAdjustBlue, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ADJUST_BLUE, stAdjustment.usColorAdjustBlue, ref ifd);
                             break;
                         }
 
                     // Chroma noise is written only when the camera has a step for it. Older
                     // process versions add an ISO condition on top of that.
-                    case EAdjustmentParameters.EAP_CHROMA_NOISE_REDUCTION:
+                    case EAdjustmentParameters.E_FID_srChromaNoiseColor:
                         {
                             if (0 != capability.srChromaNoiseColorStep.slNum)
                             {
@@ -250,18 +249,18 @@ namespace LanveNor.Main.MainProcess
                                     // more; below that, the stored value is left unchanged and
                                     // nothing is reset.
                                     if (400f <= stAdjustment.ulIsoSpeed)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CHROMA_NOISE_REDUCTION_COLOR, stAdjustment.srChromaNoiseColor, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor, ref ifd);
                                 }
                                 else
                                 {
                                     // Newer process versions write the value at any ISO.
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CHROMA_NOISE_REDUCTION_COLOR, stAdjustment.srChromaNoiseColor, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_CHROMA_NOISE_REDUC_LVL, stAdjustment.srChromaNoiseColor, ref ifd);
                                 }
                             }
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_LUMA_NOISE_REDUCTION:
+                    case EAdjustmentParameters.E_FID_srLumaNoiseColor:
                         {
                             if (0 != capability.srLumaNoiseColorStep.slNum)
                             {
@@ -270,33 +269,33 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     // The ISO 400 rule works the same way as for chroma noise.
                                     if (400f <= stAdjustment.ulIsoSpeed)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_COLOR, stAdjustment.srLumaNoiseColor, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor, ref ifd);
                                 }
                                 else
                                 {
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_COLOR, stAdjustment.srLumaNoiseColor, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_LUMA_NOISE_REDUCTION_LVL, stAdjustment.srLumaNoiseColor, ref ifd);
                                 }
                             }
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_BANDING_NOISE_REDUCTION_COLOR:
+                    case EAdjustmentParameters.E_FID_srBandingNoiseColor:
                         {
                             if (0 != capability.srBandingNoiseColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_COLOR, stAdjustment.srBandingNoiseColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseColor, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_RESIDUAL_NOISE_REDUCTION_COLOR:
+                    case EAdjustmentParameters.E_FID_srResidualColor:
                         {
                             if (0 != capability.srResidualColorStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualColor, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualColor, ref ifd);
                             break;
                         }
 
 
                     /// Color収差用の画像クラスにデータ設定
-                    case EAdjustmentParameters.EAP_COLOR_ABERRATION_SWITCH:
+                    case EAdjustmentParameters.E_FID_eColorAberrationSwitch:
                         {
                             // The aberration switch has three states. 1 writes the manual red and
                             // blue strengths, 2 selects profile correction, and any other value
@@ -307,40 +306,40 @@ namespace LanveNor.Main.MainProcess
                                 // strength stays stored when the switch is set to 2 or 0.
                                 if (1.0f == stAdjustment.eColorAberrationSwitch)
                                 {
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 1.0f, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 1.0f, ref ifd);
 
                                     // データクラスに補正強度設定
                                     if (0 != capability.srColorAberrationRedStep.slNum)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_REDSTRENGTH, stAdjustment.srColorAberrationRed, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_RED, stAdjustment.srColorAberrationRed, ref ifd);
                                     if (0 != capability.srColorAberrationBlueStep.slNum)
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_BLUESTRENGTH, stAdjustment.srColorAberrationBlue, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_BLUE, stAdjustment.srColorAberrationBlue, ref ifd);
                                 }
                                 else if (2.0f == stAdjustment.eColorAberrationSwitch)
                                 {
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 2.0f, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 2.0f, ref ifd);
 
                                     // Bit 1 of usColorAberrationSwitch gates profile correction.
                                     // Without it the switch is stored as 2, but neither the
                                     // profile flag nor its value is written.
                                     if ((capability.usColorAberrationSwitch & 2) > 0)
                                     {
-                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_PROFILE_SWITCH, 1.0f, ref ifd);
+                                        setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LENS_SW, 1.0f, ref ifd);
 
                                         // データクラスにプロファイル補正経由を設定
                                         if (0 != capability.srColorAberrationProfileStep.slNum)
-                                            setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_PROFILE_CORRECTION, stAdjustment.srColorAberrationProfile, ref ifd);
+                                            setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_LVL, stAdjustment.srColorAberrationProfile, ref ifd);
                                     }
                                 }
                                 else
                                 {
                                     // Any value other than 1 or 2 stores 0.
-                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_ABERRATION_SWITCH, 0.0f, ref ifd);
+                                    setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_COLOR_ABER_CORREC_ONOFF_SW, 0.0f, ref ifd);
                                 }
                             }
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_DEFRINGE_SWITCH:     /// イメージファイルクラスにデータ設定
+                    case EAdjustmentParameters.E_FID_eDefringeSwitch:     /// イメージファイルクラスにデータ設定
                         {
                             // Defringe is gated on the aberration capability, not on a defringe
                             // capability of its own.
@@ -386,7 +385,7 @@ namespace LanveNor.Main.MainProcess
                                 defringedata = defringedata | (gimage << 1);
                                 // float型にUInt32のBitをそのまま入れ込む
                                 defringedata = BitConverter.ToUInt32(BitConverter.GetBytes((float)defringedata), 0);
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_DEFRINGE_GREEND, defringedata, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_DEFRINGE_GREEN, defringedata, ref ifd);
 
                                 // Magentaパラメータセット
                                 defringedata = 0;
@@ -401,143 +400,143 @@ namespace LanveNor.Main.MainProcess
                                 defringedata = defringedata | (mimage << 1);
                                 // float型にUInt32のBitをそのまま入れ込む
                                 defringedata = BitConverter.ToUInt32(BitConverter.GetBytes((float)defringedata), 0);
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_DEFRINGE_MAGENTA, defringedata, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_DEFRINGE_MAGENTA, defringedata, ref ifd);
 
                             }
                             break;
                         }
 
                     /// Monochrome
-                    case EAdjustmentParameters.EAP_EXPOSURE_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srExposureMonochrome:
                         {
                             if (0 != capability.srExposureMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_EXPOSURE_MONOCHROME, stAdjustment.srExposureMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_EXPOSURE_ADJUST, stAdjustment.srExposureMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_CONTRAST_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srContrastMonochrome:
                         {
                             if (0 != capability.srContrastMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_CONTRAST_MONOCHROME, stAdjustment.srContrastMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_CONTRAST_ADJUST, stAdjustment.srContrastMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHADOW_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srShadowMonochrome:
                         {
                             if (0 != capability.srShadowMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHADOW_MONOCHROME, stAdjustment.srShadowMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_SHADOW_ADJUST, stAdjustment.srShadowMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_SHARPNESS_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srSharpnessMonochrome:
                         {
                             if (0 != capability.srSharpnessMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_SHARPNESS_MONOCHROME, stAdjustment.srSharpnessMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_SHARPNESS_ADJUST, stAdjustment.srSharpnessMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_HIGHLIGHT_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srHighlightMonochrome:
                         {
                             if (0 != capability.srHighlightMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_HIGHLIGHT_MONOCHROME, stAdjustment.srHighlightMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_HIGHLIGHT_ADJUST, stAdjustment.srHighlightMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_X3FILLLIGHT_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srX3FillLightMonochrome:
                         {
                             if (0 != capability.srX3FillLightMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_X3FILLLIGHT_MONOCHROME, stAdjustment.srX3FillLightMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_X3_FILL_LIGHT_ADJUST, stAdjustment.srX3FillLightMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_COLOR_MIXRATIO:
+                    case EAdjustmentParameters.E_FID_usColorMixingRed:
                         {
                             if (0 != capability.usColorMixingRedMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_R, stAdjustment.usColorMixingRed, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_RED, stAdjustment.usColorMixingRed, ref ifd);
                             if (0 != capability.usColorMixingGreenMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_G, stAdjustment.usColorMixingGreen, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_GREEN, stAdjustment.usColorMixingGreen, ref ifd);
                             if (0 != capability.usColorMixingBlueMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_COLOR_MIXRATIO_B, stAdjustment.usColorMixingBlue, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_COLOR_MIXING_BLUE, stAdjustment.usColorMixingBlue, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_FILM_GRAIN_SWITCH:
+                    case EAdjustmentParameters.E_FID_bFilmGrainSwitch:
                         {
                             // The film grain switch is gated on a bool capability rather than a
                             // step count.
                             if (capability.bFilmGrainSwitch)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SWITCH, stAdjustment.usFilmGrainSwitch, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_ONOFF_SW, stAdjustment.usFilmGrainSwitch, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_FILM_GRAIN_SIZE:
+                    case EAdjustmentParameters.E_FID_srFilmGrainSize:
                         {
                             if (0 != capability.srFilmGrainSizeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_SIZE, stAdjustment.srFilmGrainSize, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_FILM_GRAIN_ROUGHNESS:
+                    case EAdjustmentParameters.E_FID_srFilmGrainRoughness:
                         {
                             if (0 != capability.srFilmGrainRoughnessStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_FILM_GRAIN_ROUGHNESS, stAdjustment.srFilmGrainRoughness, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_LUMA_NOISE_REDUCTION_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srLumaNoiseMonochrome:
                         {
                             if (0 != capability.srLumaNoiseMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_LUMA_NOISE_REDUCTION_MONOCHROME, stAdjustment.srLumaNoiseMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_LUMA_NOISE_REDUC_LVL, stAdjustment.srLumaNoiseMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_BANDING_NOISE_REDUCTION_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srBandingNoiseMonochrome:
                         {
                             if (0 != capability.srBandingNoiseMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_BANDING_NOISE_REDUCTION_MONOCHROME, stAdjustment.srBandingNoiseMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_BANDING_NOISE_REDUC_LVL, stAdjustment.srBandingNoiseMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_RESIDUAL_NOISE_REDUCTION_MONOCHROME:
+                    case EAdjustmentParameters.E_FID_srResidualMonochrome:
                         {
                             if (0 != capability.srResidualMonochromeStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_RESIDUAL_NOISE_REDUCTION, stAdjustment.srResidualMonochrome, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_RESIDUAL_NOISE_REDUC_LVL, stAdjustment.srResidualMonochrome, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_SWITCH:
+                    case EAdjustmentParameters.E_FID_bVignettingEffectSwitch:
                         {
                             // The vignetting switch is gated on a bool capability, like the film
                             // grain switch.
                             if (capability.bVignettingEffectSwitch)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_SWITCH, stAdjustment.usVignettingEffectSwitch, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_SW, stAdjustment.usVignettingEffectSwitch, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_AMOUNT:
+                    case EAdjustmentParameters.E_FID_srVignettingEffectAmount:
                         {
                             if (0 != capability.srVignettingEffectMidpointStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_MIDPOINT, stAdjustment.srVignettingEffectAmount, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_POSITION, stAdjustment.srVignettingEffectAmount, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_VIGNETTING_EFFECT_MIDPOINT:
+                    case EAdjustmentParameters.E_FID_srVignettingEffectMidpoint:
                         {
                             if (0 != capability.srVignettingEffectAmountStep.slNum)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_VIGNETTING_EFFECT_AMOUNT, stAdjustment.srVignettingEffectMidpoint, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_VIGNETTING_ADJUST, stAdjustment.srVignettingEffectMidpoint, ref ifd);
                             break;
                         }
 
-                    case EAdjustmentParameters.EAP_MONOCHROME_TONE:
+                    case EAdjustmentParameters.E_FID_usMonochromeToneRed:
                         {
                             // Each tone channel is gated on its own maximum, like colour
                             // adjustment and mixing.
                             if (0 != capability.usMonochromeToneRedMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_R, stAdjustment.usMonochromeToneRed, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_RED, stAdjustment.usMonochromeToneRed, ref ifd);
                             if (0 != capability.usMonochromeToneGreenMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_G, stAdjustment.usMonochromeToneGreen, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_GREEN, stAdjustment.usMonochromeToneGreen, ref ifd);
                             if (0 != capability.usMonochromeToneBlueMax)
-                                setAdjustmentParameterToImageFileInfo(imageFileInfo, ImageFileInfo.APF_MONOCHROME_TONE_B, stAdjustment.usMonochromeToneBlue, ref ifd);
+                                setAdjustmentParameterToImageFileInfo(imageFileInfo, (UInt32)EmTagID.TAG_HEAD_BW_TONING_COLORS_BLUE, stAdjustment.usMonochromeToneBlue, ref ifd);
                             break;
                         }
 
