@@ -143,7 +143,11 @@ namespace LanveNor.Main.MainProcess{
 		/// <returns> アプリケーション情報クラスの参照値</returns>
 		private ClassDllCapabilityData getCapabilityClassFromWindowID(UInt16 usWindowID){
 
-			// Window IDs are 1-based. An ID of 0 indexes -1 and throws.
+			// Window IDs are 1-based; 0 means no window has been processed yet.
+			if (usWindowID == 0)
+			{
+				return null;
+			}
 			ImageFileInfo clsImageFileInfo = reviewWindowInfoManagement.reviewWindowInfoItemArray[usWindowID - 1].imageFileInfo;
 
 			//ファイル情報

@@ -282,9 +282,9 @@ namespace LanveNor.Main.MainProcess
                     FileIOManager fileIo2 = new FileIOManager();
                     ImageFileInfo fileInfo2 = new ImageFileInfo();
                     retCode = fileIo2.readFileInfo(tempFile, fileInfo2);
-                    // RETURN_ERROR_CODE_SPPA_NOT_EXIST is expected here because the copy has no
+                    // UNDEINED_TAG (no SPPA entry) is expected here because the copy has no
                     // section yet, so it is allowed through to the creation step.
-                    if (retCode != EmReturn.OK && retCode != EmReturn.NOT_EXIST)
+                    if (retCode != EmReturn.OK && retCode != EmReturn.UNDEINED_TAG)
                     {
                         LanveNorUtility.Log("readFileInfo file:" + imageFileInfo.FileName +
                             " failed retCode:" + retCode.ToString(), false);

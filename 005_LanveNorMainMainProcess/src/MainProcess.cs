@@ -314,6 +314,9 @@ namespace LanveNor.Main.MainProcess
                 LanveNorUtility.InitLog("---startup dir---:" + PreferenceManager.getSPhotoproXMLFileStringValue("Thumb/ThumbDir"), false);
 
                 m_adjustmentParametersSettingFile.initialize();
+
+                // 現像処理用サーフェイスの初期化
+                m_clsImageProcessingManager.initSurface();
             }
             catch (LanveNorException e)
             {
