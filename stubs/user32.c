@@ -1,16 +1,12 @@
 /*
- * Stand-in for the user32.dll calls of 001's controls. Mono's dllmap points "user32.dll" here.
- *
- * GetDC and ReleaseDC (FuncDrawIcm, the picture view that draws its image onto its window):
- * under Mono's Windows Forms a window handle is an X window, and the program's device contexts
+ * Stand-in for the user32.dll calls GetDC and ReleaseDC of 001's FuncDrawIcm, through which the
+ * picture view draws its image onto its window. Mono's dllmap points "user32.dll" here.
+ * Under Mono's Windows Forms a window handle is an X window, and the program's device contexts
  * are libgdiplus graphics (Graphics.FromHdc, GetHdc). GetDC gives a libgdiplus graphics on the
  * window, drawn through a display connection of its own; ReleaseDC deletes it and sends what
  * was drawn to the X server. GetDC gives NULL when there is no display or no such window.
- *
- * SendMessage, GetScrollInfo and SetScrollInfo (the custom scroll bars over the folder tree):
- * the handles are not Win32 windows and carry no Win32 scroll bar, so these answer as Win32
- * does for a window without one: GetScrollInfo fails and leaves the structure as it is,
- * SetScrollInfo and SendMessage do nothing and give 0. The tree keeps Mono's own scrolling.
+ * (The controls' SendMessage, GetScrollInfo and SetScrollInfo are reached by no job: the
+ * custom scroll bars are given no control to scroll, so they are not here.)
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -22,17 +18,6 @@ extern Display *XOpenDisplay(const char *name);
 extern int XFlush(Display *display);
 extern int GdipCreateFromXDrawable_linux(unsigned long drawable, Display *display, void **graphics);
 extern int GdipDeleteGraphics(void *graphics);
-
-/* SCROLLINFO as CtmTreeViewWnd.SCROLLINFO and CtmScrollBarCoverControl.SCROLLINFO marshal it */
-typedef struct {
-    uint32_t cbSize;
-    uint32_t fMask;
-    int32_t nMin;
-    int32_t nMax;
-    uint32_t nPage;
-    int32_t nPos;
-    int32_t nTrackPos;
-} SCROLLINFO;
 
 static Display *display;
 static pthread_once_t displayOnce = PTHREAD_ONCE_INIT;
@@ -62,30 +47,4 @@ int ReleaseDC(void *hWnd, void *hDC)
     GdipDeleteGraphics(hDC);
     XFlush(display);
     return 1;
-}
-
-int SendMessage(void *hWnd, int msg, int wParam, int lParam)
-{
-    (void)hWnd;
-    (void)msg;
-    (void)wParam;
-    (void)lParam;
-    return 0;
-}
-
-int GetScrollInfo(void *hWnd, int bar, SCROLLINFO *info)
-{
-    (void)hWnd;
-    (void)bar;
-    (void)info;
-    return 0;
-}
-
-int SetScrollInfo(void *hWnd, int bar, SCROLLINFO *info, int redraw)
-{
-    (void)hWnd;
-    (void)bar;
-    (void)info;
-    (void)redraw;
-    return 0;
 }
