@@ -5,9 +5,10 @@ namespace LanveNor.Manager.FileIOManager
 {
     /// <summary>
     /// X3F/X3Iファイルヘッダ入出力クラス
-    /// 共通: 識別子(4) バージョン(4) 固有ID(16)。
-    /// バージョン4.0未満: 24 マークビット、28 幅、32 高さ、36 回転、40以降 拡張ヘッダ。
-    /// バージョン4.0以降とX3I: 36 マークビット、40 幅、44 高さ、48 回転、
+    /// 共通: 識別子(4) バージョン(4)。
+    /// バージョン4.0未満: 8 固有ID(16)、24 マークビット、28 幅、32 高さ、36 回転、40以降 拡張ヘッダ。
+    /// バージョン4.0以降とX3I（Headerのフィールド順）: 8 エンディアン(4)、12 処理バージョン
+    /// （メジャー、マイナー、リビジョン、ビルド 各2）、20 固有ID(16)、36 マークビット、40 幅、44 高さ、48 回転、
     /// X3Iは52 フレーム数(1) 53 並び順(15)、拡張ヘッダのエントリ数はFOVbが52、FOViが68。
     /// 幅はimageRows、高さはimageColumnsに入る（呼び出し側はその順で幅、高さとして読む）。
     /// マークビットと回転はタグ(TAG_HEAD_MARK_BITS/TAG_HEAD_ROTATION)としてもIFD情報に入る。
@@ -34,6 +35,11 @@ namespace LanveNor.Manager.FileIOManager
             }
 
             bool isV4 = Constant.DIRECTORY_V4 <= fileInfo.version;
+            ret = readIdentifier(fileRead, fileInfo, isV4);
+            if (ret != EmReturn.OK)
+            {
+                return ret;
+            }
             ret = readImageFields(fileRead, fileInfo, offset + (isV4 ? (uint)EmOffset.V4_MARK_BITS : (uint)EmOffset.MARK_BITS));
             if (ret != EmReturn.OK)
             {
@@ -55,6 +61,10 @@ namespace LanveNor.Manager.FileIOManager
         public EmReturn readX3iHeader(FileIOReadWrite fileRead, ImageFileInfo fileInfo)
         {
             EmReturn ret = readCommon(fileRead, fileInfo, 0, "FOVi");
+            if (ret == EmReturn.OK)
+            {
+                ret = readIdentifier(fileRead, fileInfo, true);
+            }
             if (ret != EmReturn.OK)
             {
                 return ret;
@@ -81,7 +91,7 @@ namespace LanveNor.Manager.FileIOManager
         }
 
         /// <summary>
-        /// 識別子、バージョン、固有IDを読む
+        /// 識別子、バージョンを読む
         /// </summary>
         private EmReturn readCommon(FileIOReadWrite fileRead, ImageFileInfo fileInfo, uint offset, string identifier)
         {
@@ -108,6 +118,34 @@ namespace LanveNor.Manager.FileIOManager
                 return ret;
             }
             fileInfo.FileHeader.version = version;
+            return EmReturn.OK;
+        }
+
+        /// <summary>
+        /// バージョンの直後から、(4.0以降とX3Iは)エンディアンと処理バージョン、固有IDを読む
+        /// </summary>
+        private EmReturn readIdentifier(FileIOReadWrite fileRead, ImageFileInfo fileInfo, bool isV4)
+        {
+            EmReturn ret = EmReturn.OK;
+            if (isV4)
+            {
+                uint endianness = 0;
+                ushort major = 0, minor = 0, revision = 0, build = 0;
+                fileRead.readValue(ref endianness);
+                fileRead.readValue(ref major);
+                fileRead.readValue(ref minor);
+                fileRead.readValue(ref revision);
+                ret = fileRead.readValue(ref build);
+                if (ret != EmReturn.OK)
+                {
+                    return ret;
+                }
+                fileInfo.FileHeader.endiannessType = endianness;
+                fileInfo.FileHeader.processMajorVersion = major;
+                fileInfo.FileHeader.processMinorVersion = minor;
+                fileInfo.FileHeader.processRevision = revision;
+                fileInfo.FileHeader.processBuildVersion = build;
+            }
 
             byte[] uniqueIdentifier = new byte[16];
             ret = fileRead.readBytes(ref uniqueIdentifier);
