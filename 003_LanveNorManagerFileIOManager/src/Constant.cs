@@ -15,7 +15,7 @@ namespace LanveNor.Manager.FileIOManager
         /// </summary>
         public enum EM_IMAGE_TYPE : uint
         {
-            // 非圧縮24ビットBGR
+            // 非圧縮24ビットRGB（上の行から、各行4バイト境界）
             IMAGE_TYPE_BITMAP = 0x03,
 
             // カメラ内現像JPEG

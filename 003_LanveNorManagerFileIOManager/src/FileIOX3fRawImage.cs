@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using LanveNor.Manager.ImageProcessingManager;
 
 namespace LanveNor.Manager.FileIOManager
@@ -8,6 +9,9 @@ namespace LanveNor.Manager.FileIOManager
     /// X3FのRAW画像入力クラス
     /// RAW画像は画像タイプ（セクション先頭から8バイト目）が2（プレビュー）以外の画像セクション。
     /// オフセットはフレームの先頭(HeadOffset)から。
+    /// 現像エンジンへの入力は、セクションのヘッダ(28バイト: 識別子、版、タイプ、データ形式、幅、高さ、
+    /// データ長)と、その後ろに展開した画素データ。エンジンの要求には入力画像の大きさが渡らないため、
+    /// JPEG/TIFFのビットマップヘッダと同じく入力自身が大きさと形式を持つ。
     /// </summary>
     public class FileIOX3fRawImage
     {
@@ -28,7 +32,8 @@ namespace LanveNor.Manager.FileIOManager
             {
                 DirectorySectionEntry entry = null;
                 uint format = 0;
-                ret = findRawEntry(fileRead, fileInfo, fileInfo.HeadOffset, ref entry, ref format);
+                uint type = 0;
+                ret = findRawEntry(fileRead, fileInfo, fileInfo.HeadOffset, ref entry, ref format, ref type);
                 if (ret == EmReturn.OK)
                 {
                     fileInfo.DataFormat = format;
@@ -47,8 +52,9 @@ namespace LanveNor.Manager.FileIOManager
         }
 
         /// <summary>
-        /// RAW画像を読み込む。圧縮データをsurfHuffmanに読み、ハフマンライブラリで
-        /// rawImageInfo.rawImageに展開する。CAMFセクションとレンズ情報ファイルの内容も取り出す。
+        /// RAW画像を読み込む。セクションのヘッダをrawImageInfo.rawImageの先頭に写し、圧縮データを
+        /// surfHuffmanに読み、ハフマンライブラリでヘッダの後ろに展開する。rawImageInfo.typeImageDataは
+        /// セクションの画像タイプ(E_IMAGE_DATA)。CAMFセクションとレンズ情報ファイルの内容も取り出す。
         /// </summary>
         public EmReturn readX3fRawImage(UnManagedDll hdlDortanexHuffmanDll, ImageFileInfo fileInfo, string lensFilePath, RawImageInfo rawImageInfo, IntPtr surfHuffman, ref Int32 iUnCompSize, uint headOffset)
         {
@@ -62,19 +68,21 @@ namespace LanveNor.Manager.FileIOManager
             {
                 DirectorySectionEntry entry = null;
                 uint format = 0;
-                ret = findRawEntry(fileRead, fileInfo, headOffset, ref entry, ref format);
+                uint type = 0;
+                ret = findRawEntry(fileRead, fileInfo, headOffset, ref entry, ref format, ref type);
                 if (ret != EmReturn.OK)
                 {
                     return ret;
                 }
-                int width = 0;
-                int height = 0;
-                fileRead.readValue(headOffset + entry.Offset + 16, ref width);
-                ret = fileRead.readValue(ref height);
+                byte[] sectionHeader = new byte[(int)EmX3fSize.IMAGE_HEADER];
+                ret = fileRead.readBytes(headOffset + entry.Offset, ref sectionHeader);
                 if (ret != EmReturn.OK)
                 {
                     return ret;
                 }
+                int width = BitConverter.ToInt32(sectionHeader, 16);
+                int height = BitConverter.ToInt32(sectionHeader, 20);
+                Marshal.Copy(sectionHeader, 0, rawImageInfo.rawImage, sectionHeader.Length);
 
                 int dataSize = (int)entry.Length - (int)EmX3fSize.IMAGE_HEADER;
                 ret = fileRead.seek(headOffset + entry.Offset + (uint)EmX3fSize.IMAGE_HEADER);
@@ -88,13 +96,13 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 int decodedSize = 0;
-                int status = DynamicProgramLoadDecodeRawImage.dllExecuteDecodeRawImage(hdlDortanexHuffmanDll, surfHuffman, dataSize, rawImageInfo.rawImage, width, height, format, ref decodedSize);
+                int status = DynamicProgramLoadDecodeRawImage.dllExecuteDecodeRawImage(hdlDortanexHuffmanDll, surfHuffman, dataSize, rawImageInfo.rawImage + sectionHeader.Length, width, height, format, ref decodedSize);
                 if (status != 0)
                 {
                     return EmReturn.NG;
                 }
-                iUnCompSize = decodedSize;
-                rawImageInfo.typeImageData = format;
+                iUnCompSize = sectionHeader.Length + decodedSize;
+                rawImageInfo.typeImageData = type;
 
                 foreach (DirectorySectionEntry camf in fileInfo.Directory.entry)
                 {
@@ -123,9 +131,9 @@ namespace LanveNor.Manager.FileIOManager
         }
 
         /// <summary>
-        /// 最初のRAW画像セクションとそのデータ形式を探す
+        /// 最初のRAW画像セクションとそのデータ形式、画像タイプを探す
         /// </summary>
-        private EmReturn findRawEntry(FileIOReadWrite fileRead, ImageFileInfo fileInfo, uint headOffset, ref DirectorySectionEntry rawEntry, ref uint format)
+        private EmReturn findRawEntry(FileIOReadWrite fileRead, ImageFileInfo fileInfo, uint headOffset, ref DirectorySectionEntry rawEntry, ref uint format, ref uint type)
         {
             fileRead.byteOrder = fileInfo.x3fByteOrder;
             foreach (DirectorySectionEntry entry in fileInfo.Directory.entry)
@@ -134,7 +142,6 @@ namespace LanveNor.Manager.FileIOManager
                 {
                     continue;
                 }
-                uint type = 0;
                 EmReturn ret = fileRead.readValue(headOffset + entry.Offset + 8, ref type);
                 if (ret == EmReturn.OK)
                 {

@@ -8,7 +8,7 @@ namespace LanveNor.Manager.FileIOManager
     public class RawImageInfo
     {
         /// <summary>
-        /// 展開したRAWデータを書き込むサーフェス（呼び出し側が用意する）
+        /// RAW画像セクションのヘッダと展開したRAWデータを書き込むサーフェス（呼び出し側が用意する）
         /// </summary>
         public IntPtr rawImage { get; set; }
 
@@ -23,7 +23,7 @@ namespace LanveNor.Manager.FileIOManager
         public byte[] camFile { get; set; }
 
         /// <summary>
-        /// RAW画像セクションのデータ形式
+        /// RAW画像セクションの画像タイプ(E_IMAGE_DATA)
         /// </summary>
         public uint typeImageData { get; set; }
     }
