@@ -11,7 +11,8 @@ namespace LanveNor.Manager.FileIOManager
     {
         /// <summary>
         /// Exif IFDを作成する。
-        /// 元画像のExifタグ（ポインタとMakerNoteを除く）を写し、撮影日時がなければstrTimeを入れ、
+        /// 元画像のExifタグ（ポインタとMakerNoteを除く）と、paramにあるExifタグ（ホワイトバランス等、
+        /// 元画像の値より優先）を写し、撮影日時がなければstrTimeを入れ、
         /// 色空間、画像サイズ、MakerNote（位置とサイズは呼び出し側が後で設定）を設定する。
         /// </summary>
         public void makeIfdExif(ImageFileInfo fileInfo, string strTime, string colorSpace, uint width, uint height, Ifd ifd, Ifd param)
@@ -27,6 +28,7 @@ namespace LanveNor.Manager.FileIOManager
                 }
                 ifd.addEntry(new IfdEntry(src));
             }
+            copyEntries(param, EmTagKind.TAG_KIND_EXIF, ifd);
 
             if (ifd.findIfdEntry(EmTagID.TAG_EXIFVERSION) == null)
             {
@@ -63,19 +65,29 @@ namespace LanveNor.Manager.FileIOManager
 
         /// <summary>
         /// MakerNote IFDを作成する。
-        /// 元画像のMakerNoteタグを写し、現像したアプリケーションのバージョンと色空間を設定する。
+        /// 元画像のMakerNoteタグと、paramにあるMakerNoteタグ（現像に使った調整値、元画像の値より優先）を
+        /// 写し、現像したアプリケーションのバージョンと色空間を設定する。
         /// </summary>
         public void makeIfdNote(ImageFileInfo fileInfo, string photoProVersion, string colorSpace, Ifd ifd, Ifd param, ImageFileInfo inFileInfo)
         {
-            foreach (IfdEntry src in fileInfo.IfdInfo.list.Values)
-            {
-                if ((src.tagId & (uint)EmTagKind.TAG_KIND_MASK) == (uint)EmTagKind.TAG_KIND_NOTE && src.Value.Count != 0)
-                {
-                    ifd.addEntry(new IfdEntry(src));
-                }
-            }
+            copyEntries(fileInfo.IfdInfo, EmTagKind.TAG_KIND_NOTE, ifd);
+            copyEntries(param, EmTagKind.TAG_KIND_NOTE, ifd);
             ifd.addEntry(makeAscii(EmTagID.TAG_PHOTOPROVERSION, photoProVersion));
             ifd.addEntry(makeAscii(EmTagID.TAG_MAKERCOLORSPACE, colorSpace));
+        }
+
+        /// <summary>
+        /// srcにある指定種別の値のあるタグをdstに写す
+        /// </summary>
+        private void copyEntries(Ifd src, EmTagKind kind, Ifd dst)
+        {
+            foreach (IfdEntry entry in src.list.Values)
+            {
+                if ((entry.tagId & (uint)EmTagKind.TAG_KIND_MASK) == (uint)kind && entry.Value.Count != 0)
+                {
+                    dst.addEntry(new IfdEntry(entry));
+                }
+            }
         }
 
         private IfdEntry makeEntry(EmTagID tagId, EmFieldType type, int count)
