@@ -815,7 +815,8 @@ namespace LanveNor.Manager.FileIOManager
 		 */
 		public EmReturn writeFile(ImageFileInfo fileInfo, string outFileName, Image image, Ifd param)
 		{
-			// The output format comes from the extension of outFileName alone; only JPEG and TIFF
+			// The output format comes from the extension of outFileName alone; only JPEG, TIFF
+			// and DNG (the same TIFF structure, told apart by its extension as the reader does)
 			// are written, and anything else returns NOT_IMAGE.
 			EmFileType OutFileType = getOutFileType(outFileName);
 			EmReturn ret = EmReturn.OK;
@@ -829,6 +830,7 @@ namespace LanveNor.Manager.FileIOManager
 					ret = jpgFileSave.saveJpgFile(hdlDortanexHuffmanDll, fileInfo, outFileName, image, param);
 
 					break;
+				case EmFileType.DNG:
 				case EmFileType.TIFF:
                     FileIOSaveDngFile tifFileSave = new FileIOSaveDngFile();
                     ret = tifFileSave.saveDngFile(fileInfo, outFileName, image, param);

@@ -17,7 +17,7 @@ using LanveNor.Common;
 
 namespace LanveNor.Manager.FileIOManager {
     ///<summary>
-    ///TIFFファイルを保存する
+    ///TIFFファイル（と同じ構造のDNGファイル）を保存する
     ///</summary>
     public class FileIOSaveDngFile {
         const int SIZE_BITMAPHEADER = 54; // BMPヘッダーサイズ
@@ -88,6 +88,27 @@ namespace LanveNor.Manager.FileIOManager {
             param.getTagValue( EmTagID.TAG_PRM_SAVE_COPYRIGHT, ref usCopyrightSave );
             makeIfd0th( inFileInfo, strTime, (UInt16)image.Width, (UInt16)image.Height, usTiffBit, byteCounts, colorSpace, usExifRotate, usCopyrightSave, ifd0th );
             LanveNorUtility.InitLog("complete makeIfd0th:", true);
+
+            // DNG: 0th IFDに2つのサブIFD（DNGの読み込み(FileIODngInfo/FileIODngImage)が取る形:
+            // 現像画像(0th IFDのストリップ)とそのJPEGプレビュー）を持たせる
+            bool bDng = string.Compare( Path.GetExtension( outFileName ), ".dng", true ) == 0;
+            Ifd ifdSubRaw = new Ifd();
+            Ifd ifdSubPreview = new Ifd();
+            byte[] previewBuf = null;
+            if (bDng) {
+                IfdEntry subIfds = new IfdEntry();
+                subIfds.Value.Add( 0u );
+                subIfds.Value.Add( 0u );
+                subIfds.count = 2;
+                subIfds.valueSize = 8;
+                subIfds.fieldType = EmFieldType.LONG;
+                subIfds.tagId = (UInt32)EmTagID.TAG_SUBIFD1;
+                ifd0th.addEntry( subIfds );
+                using (MemoryStream ms = new MemoryStream()) {
+                    image.Save( ms, ImageFormat.Jpeg );
+                    previewBuf = ms.ToArray();
+                }
+            }
             FileIOComMakeMaker maker = new FileIOComMakeMaker();
             maker.makeIfdExif( inFileInfo, strTime, colorSpace, (UInt16)image.Width, (UInt16)image.Height, ifdExif, param );
             LanveNorUtility.InitLog("complete makeIfdExif:", true);
@@ -205,6 +226,27 @@ namespace LanveNor.Manager.FileIOManager {
             UInt32 offMainImage = offIfd1thData + (UInt32)thumbBuf.Length;
             retVal = ifd0th.setTagValue( EmTagID.TAG_STRIPOFFSETS, offMainImage );
 
+            // DNGのサブIFDはメインイメージの後ろ、プレビューのJPEGはその後ろ
+            if (bDng) {
+                EmTagID[] imageTags = { EmTagID.TAG_IMAGEWIDTH, EmTagID.TAG_IMAGEHEIGHT, EmTagID.TAG_BITSPERSAMPLE, EmTagID.TAG_COMPRESSION,
+                                        EmTagID.TAG_PHOTOMETRICINTERPRETATION, EmTagID.TAG_STRIPOFFSETS, EmTagID.TAG_SAMPLESPERPIXEL,
+                                        EmTagID.TAG_ROWSPERSTRIP, EmTagID.TAG_STRIPBYTECOUNTS };
+                foreach (EmTagID tag in imageTags) {
+                    ifdSubRaw.addEntry( new IfdEntry( ifd0th.findIfdEntry( tag ) ) );
+                    ifdSubPreview.addEntry( new IfdEntry( ifd0th.findIfdEntry( tag ) ) );
+                }
+                UInt32 offSubRaw = offMainImage + (UInt32)(image.Width * 3 * image.Height);
+                UInt32 offSubPreview = offSubRaw + (UInt32)(ifdSubRaw.Count * 12 + 2 + 4);
+                jpg.chgValueOffset( ifdSubRaw, ref offSubPreview );
+                UInt32 offPreviewData = offSubPreview + (UInt32)(ifdSubPreview.Count * 12 + 2 + 4);
+                jpg.chgValueOffset( ifdSubPreview, ref offPreviewData );
+                ifdSubPreview.setTagValue( EmTagID.TAG_COMPRESSION, (UInt16)7 );
+                ifdSubPreview.setTagValue( EmTagID.TAG_PHOTOMETRICINTERPRETATION, (UInt16)6 );
+                ifdSubPreview.setTagValue( EmTagID.TAG_STRIPOFFSETS, offPreviewData );
+                ifdSubPreview.setTagValue( EmTagID.TAG_STRIPBYTECOUNTS, (UInt32)previewBuf.Length );
+                ifd0th.setTagValue( EmTagID.TAG_SUBIFD1, new UInt32[] { offSubRaw, offSubPreview } );
+            }
+
             // 0th IFD
             LanveNorUtility.InitLog("0thIFD write pos:" + fileWrite.getPresentPosition().ToString(), true);
             retVal = jpg.writeIfd( fileWrite, ifd0th );
@@ -277,6 +319,16 @@ namespace LanveNor.Manager.FileIOManager {
             ((Bitmap)image).UnlockBits( mainData );
             mainData = null;
             LanveNorUtility.InitLog("compete fileWrite.writeBytes mainBuf", true);
+
+            if (bDng) {
+                retVal = jpg.writeIfd( fileWrite, ifdSubRaw );
+                retVal = fileWrite.writeValue( nextIfdOffset );
+                retVal = jpg.writeIfdData( fileWrite, ifdSubRaw );
+                retVal = jpg.writeIfd( fileWrite, ifdSubPreview );
+                retVal = fileWrite.writeValue( nextIfdOffset );
+                retVal = jpg.writeIfdData( fileWrite, ifdSubPreview );
+                retVal = fileWrite.writeBytes( previewBuf );
+            }
 
             image.Dispose();
             image = null;
