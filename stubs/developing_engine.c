@@ -7,7 +7,11 @@
  * requestCompose, freeDllMemory. Return values are EIFReturnCode's (002).
  *
  * Built once per process version that 005 selects an engine by (PROCESS_VERSION, see Makefile).
- * The input image is a bitmap in memory ("BM", 24, 32 or 48 bits a pixel), as 005 prepares it.
+ * The input image is a bitmap in memory ("BM", 24, 32 or 48 bits a pixel), as 005 prepares it
+ * from a JPEG or TIFF, or the RAW image section of an X3F as 003's RAW read path hands it: the
+ * 28-byte section header ("SECi", version, image type, data format, columns, rows, data length)
+ * and the expanded pixels after it; the uncompressed data format 3 holds 8-bit R, G, B, top row
+ * first, each row padded to 4 bytes (as 003's section reader shows it).
  * The output is a bitmap ("BM", 24 bits, or 48 for the 16-bit saves) of the size that
  * queryAllocationSize reports, computed from the input pixels: source area, scaling, rotation
  * (EXIF orientation values of ERotate), then exposure, white balance, colour adjustment,
@@ -65,10 +69,14 @@ typedef int (*funcPtrReturnSurface)(void *uipMemoryAddress, uint32_t ulIndex);
 
 static funcPtrPercentage defaultProgress = NULL;
 
+/* Data format of an uncompressed RAW image section */
+#define SECTION_FORMAT_UNCOMPRESSED 3
+
 /* ---- input bitmap ---- */
 typedef struct {
     const uint8_t *pixels;   /* first stored row */
     int width, height, bpp, stride, topDown;
+    int rgb;                 /* samples in R, G, B order (RAW section) instead of B, G, R */
 } Image;
 
 static int rd16(const uint8_t *p) { return p[0] | (p[1] << 8); }
@@ -81,8 +89,19 @@ static int openImage(const void *data, Image *im)
     const uint8_t *p = data;
     int32_t h;
 
+    if (p != NULL && memcmp(p, "SECi", 4) == 0) {
+        im->width = rd32(p + 16);
+        im->height = rd32(p + 20);
+        im->bpp = 24;
+        im->topDown = 1;
+        im->rgb = 1;
+        im->stride = ((im->width * 3) + 3) & ~3;
+        im->pixels = p + 28;
+        return (uint32_t)rd32(p + 12) == SECTION_FORMAT_UNCOMPRESSED && im->width > 0 && im->height > 0;
+    }
     if (p == NULL || p[0] != 'B' || p[1] != 'M')
         return 0;
+    im->rgb = 0;
     im->width = rd32(p + 18);
     h = rd32(p + 22);
     im->bpp = rd16(p + 28);
@@ -104,7 +123,7 @@ static void getPixel(const Image *im, int x, int y, float *rgb)
         rgb[0] = rd16(q + 4) / 65535.0f; rgb[1] = rd16(q + 2) / 65535.0f; rgb[2] = rd16(q) / 65535.0f;
     } else {
         q += (size_t)x * (im->bpp / 8);
-        rgb[0] = q[2] / 255.0f; rgb[1] = q[1] / 255.0f; rgb[2] = q[0] / 255.0f;
+        rgb[0] = q[im->rgb ? 0 : 2] / 255.0f; rgb[1] = q[1] / 255.0f; rgb[2] = q[im->rgb ? 2 : 0] / 255.0f;
     }
 }
 
@@ -612,7 +631,7 @@ intptr_t requestCompose(StructAdjustmentParameters stSAPD, stRECT rcLoupeLockIma
                 if (im.bpp == 48)
                     wr16(q + x * 6 + (2 - c) * 2, (int)v);
                 else
-                    q[x * (im.bpp / 8) + (2 - c)] = (uint8_t)((v + 128) / 257);
+                    q[x * (im.bpp / 8) + (im.rgb ? c : 2 - c)] = (uint8_t)((v + 128) / 257);
             }
         }
     }
