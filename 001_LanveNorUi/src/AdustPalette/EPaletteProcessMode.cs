@@ -1,7 +1,4 @@
 using LanveNor.Common;
-using LanveNor.Common.AdjExchange;
-using Dortanex.Common.Util;
-using LanveNor.Common.Configure;
 
 namespace LanveNor.Ui.AdustPalette
 {

@@ -11,8 +11,6 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.DownloadManager;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.GlobalSetting;
-using LanveNor.Ui.Util;
 using LanveNor.Ui.View;
 using LanveNor.Ui.Utilities;
 using LanveNor.Main.MainProcess;

@@ -3,18 +3,12 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using LanveNor.Common;
-using LanveNor.FileIOManager;
 using LanveNor.Main.MainProcess;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.Ui.TextManager;
-using LanveNor.Ui.Ui.UiControl.UTL;
-using LanveNor.Ui.Ui.UiControl;
 using LanveNor.Manager.DownloadManager;
-using LanveNor.Ui.Sub;
 using LanveNor.Manager.FileIOManager;
 using System.Windows;
-using CtmListView;
 using System.Linq.Expressions;
 
 namespace LanveNor.Ui.Common

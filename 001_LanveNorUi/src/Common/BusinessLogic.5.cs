@@ -3,8 +3,6 @@ using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.View;
-using LanveNor.Ui.ViewModel;
-using LanveNor.UmcReferenceLibrary;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

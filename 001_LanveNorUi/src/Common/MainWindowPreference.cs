@@ -1,6 +1,5 @@
 using LanveNor.Common;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.SystemManager;
 using LanveNor.Ui.Utilities;
 using System;
 using System.Collections;

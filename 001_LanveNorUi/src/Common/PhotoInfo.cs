@@ -4,8 +4,6 @@ using LanveNor.Main.MainProcess;
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Preference.PreferenceManager;
-using PhotoPro;
 
 namespace LanveNor.Ui.Common
 {

@@ -1,4 +1,3 @@
-using Dortanex;
 using LanveNor;
 using LanveNor.Common;
 using LanveNor.Main.MainProcess;

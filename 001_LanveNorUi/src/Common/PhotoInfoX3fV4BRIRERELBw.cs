@@ -2,8 +2,6 @@ using Microsoft.VisualBasic;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Common;
-using LanveNor.Manager.MessageIDManager;
-using LanveNor.Manager.ErrorMessage;
 using LanveNor.Main.MainProcess;
 
 

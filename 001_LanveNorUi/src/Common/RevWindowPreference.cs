@@ -1,6 +1,5 @@
 using System;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.Ui.WindowForm;
 
 namespace LanveNor.Ui.Common
 {

@@ -1,6 +1,4 @@
 using System;
-using LanveNor.Manager.Property;
-using LanveNor.Common.Configure;
 
 namespace LanveNor.Ui.Common
 {

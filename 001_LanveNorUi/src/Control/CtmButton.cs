@@ -9,8 +9,6 @@ using System.Diagnostics;
 using LanveNor.Common;
 using LanveNor;
 using LanveNor.Ui.Utilities;
-using LanveNor.Platform.Base;
-using LanveNor.Ui.Form;
 
 #endregion
 

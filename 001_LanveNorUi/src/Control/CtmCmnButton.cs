@@ -5,8 +5,6 @@ using System.Drawing.Imaging;
 using LanveNor.Common;
 using LanveNor;
 using LanveNor.Ui.Utilities;
-using LanveNor.Platform.Base;
-using LanveNor.Ui.Form;
 
 namespace LanveNor.Ui.Control
 {

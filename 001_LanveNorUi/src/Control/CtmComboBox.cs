@@ -8,7 +8,6 @@ namespace LanveNor.Ui.Control
     using Manager;
     using LanveNor;
     using Utilities;
-    using PhotoPro.Common;
     using Common;
     using Forms;
 

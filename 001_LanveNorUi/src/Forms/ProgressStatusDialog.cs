@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LanveNor.Common;
-using LanveNor.FileIOManager;
 using LanveNor.Ui.Control;
 
 namespace LanveNor.Ui.Forms

@@ -13,8 +13,6 @@ using LanveNor.Ui.AdustPalette;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.View;
 using LanveNor.Ui.UiParts;
-using LanveNor.Ui.MainProcess;
-using LanveNor.Ui.UiUtil;
 
 namespace LanveNor.Ui.Forms {
     /// <summary>

@@ -11,10 +11,7 @@ using LanveNor.Ui.Utilities;
 using LanveNor;
 using LanveNor.PaletteDialog.Logic;
 using LanveNor.UiParts;
-using LanveNor.UiParts.ToneCurve;
-using LanveNor.Common.Const;
 using LanveNor.Main.MainProcess;
-using LanveNor.UiParts.ToneCurve.Logics;
 
 namespace LanveNor.Ui.Forms
 {

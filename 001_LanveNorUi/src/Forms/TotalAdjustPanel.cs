@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LanveNor.Common;
-using LanveNor.Manager.FileIoManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.ImageProcessingManager;
 
@@ -9,11 +8,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using LanveNor.Main.MainProcess;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.ContextMenu;
 
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.AdustPalette;
-using LanveNor.Manager.Color;
 
 
 

@@ -6,13 +6,11 @@ using System.Windows.Forms;
 
 using LanveNor.Ui.Control;
 using LanveNor.Ui.UiParts;
-using LanveNor.Ui.Frame;
 using LanveNor.Ui.AdustPalette;
 using LanveNor.Ui.Common;
 using LanveNor.Common;
 
 using LanveNor;
-using LanveNor.Manager.MainProcessManager;
 namespace LanveNor.Ui.Forms
 {
     /// <summary>

@@ -1,20 +1,11 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Dortanex.Common.Util;
 using LanveNor.Common;
-using LanveNor.Common.Configure;
-using LanveNor.Control;
-using LanveNor.Control.Thumb;
 using LanveNor.Properties;
-using LanveNor.Tools;
 using LanveNor.Ui.AdustPalette;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Guide;
-using Dortanex.Common.Graphics;
 using LanveNor.Ui.Common;
-using LanveNor.Ui.SavedlgUI;
-using LanveNor.Ui.FlickeringTemperatureTool;
-using LanveNor.Ui.X3fReConstUI;
 
 namespace LanveNor.Ui.Forms
 {

@@ -1,29 +1,7 @@
 using System.Resources;
 using System.Runtime.Versioning;
 using System.Windows.Forms;
-
-using Dortanex.Common.Util;
 using LanveNor.Common;
-using LanveNor.Common.Configure;
-using LanveNor.Control;
-using LanveNor.Control.Thumb;
-using LanveNor.Control.ProgressBar;
-using LanveNor.Control.MessageBox;
-using LanveNor.Control.AboutDialog;
-using LanveNor.Control.AutoAdjust;
-using LanveNor.Control.Info;
-using LanveNor.Control.ColorPicker;
-using LanveNor.Control.AdujPalette;
-using LanveNor.Manager.Command;
-using LanveNor.Manager.Configure;
-using LanveNor.Manager.FileSystem;
-using LanveNor.Manager.ImageProcess;
-using LanveNor.Manager.ImageProcess.X3f;
-using LanveNor.Manager.ICCProfile;
-using LanveNor.Manager.Print;
-using LanveNor.Manager.FirmWareUpdate;
-using LanveNor.Manager.HotPlug;
-using LanveNor.Manager.Log;
 
 namespace LanveNor
 {

@@ -14,9 +14,7 @@ using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
 using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
-using LanveNor.Plugin;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.Ui.Base;
 
 namespace LanveNor
 {

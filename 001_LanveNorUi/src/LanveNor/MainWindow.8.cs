@@ -15,7 +15,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.Windows.Forms;
 using LanveNor.Manager.PreferenceManager;
 

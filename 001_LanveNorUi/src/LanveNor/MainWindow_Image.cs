@@ -6,19 +6,11 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 using LanveNor.Common;
-using LanveNor.Manager.MessageManager;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Resources;
-using LanveNor.Ui.Resources.String;
 using LanveNor.Ui.View;
-using LanveNor.Ui.Resources.Image;
-using LanveNor.Ui.Resources.Icon;
 using LanveNor.Manager.FileIOManager;
-using LanveNor.Manager.ExiftoolManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.PreferenceManager;
-using LanveNor.PreferenceManager.UserPrefManager;
 using static LanveNor.Manager.FileIOManager.FileIOComDefine;
 
 namespace LanveNor

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using LanveNor.Common;
-using LanveNor.FileIO;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Mw;
 using LanveNor.Ui.Utilities;
 using LanveNor.Properties;
 namespace LanveNor.Ui.UiParts

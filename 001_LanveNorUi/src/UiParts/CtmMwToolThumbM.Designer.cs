@@ -1,10 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LanveNor.Ui.Button;
 using LanveNor.Ui.Common;
-using LanveNor.Ui.Resources;
-using LanveNor.Ui.Utils;
 
 namespace LanveNor.Ui.UiParts
 {

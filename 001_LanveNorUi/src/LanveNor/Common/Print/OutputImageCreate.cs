@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using LanveNor.PreferenceManager;
-using LanveNor.ImageProcessingManager;
 using LanveNor.Ui.UiParts;
 using LanveNor.Ui.Forms;
-using CommonWork;
 
 namespace LanveNor.Common.Print
 {

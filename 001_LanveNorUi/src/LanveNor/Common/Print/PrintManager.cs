@@ -1,6 +1,5 @@
 using LanveNor.Common;
 using LanveNor.Common.Print;
-using LanveNor.Common.Utility;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Forms;

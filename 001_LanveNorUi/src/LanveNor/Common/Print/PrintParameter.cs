@@ -1,5 +1,4 @@
 using System;
-using LanveNor.Common.Configure;
 using System.Drawing.Printing;
 
 namespace LanveNor.Common.Print

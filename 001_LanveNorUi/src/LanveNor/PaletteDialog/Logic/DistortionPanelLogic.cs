@@ -1,5 +1,4 @@
 using LanveNor.Common;
-using LanveNor.FrameWork;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.AdustPalette;
 using System;
