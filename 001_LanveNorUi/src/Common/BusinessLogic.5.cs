@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace LanveNor.Ui.Common
 {
-    public class BusinessLogic
+    public partial class BusinessLogic
     {
         /// <summary>
         /// X3F形式ファイルかどうかを判定します。

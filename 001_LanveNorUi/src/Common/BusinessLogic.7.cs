@@ -1,5 +1,5 @@
 using LanveNor.Manager;
-using static LanveNor.Manager.ImageProcessingManager;
+using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
 
 namespace LanveNor.Ui.Common
 {

@@ -10,7 +10,7 @@ namespace LanveNor.Ui.Common
     /// Static helpers shared by the UI layer for comparing adjustment settings, selecting pictures
     /// by file type, and writing camera-reset colour defaults.
     /// </summary>
-    public class BusinessLogic
+    public partial class BusinessLogic
     {
         #region adjust module api
 

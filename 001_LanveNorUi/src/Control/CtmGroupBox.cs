@@ -37,7 +37,7 @@ namespace LanveNor.Ui.Control
 		}
 
 		// 親の絵を描く（背景を透過色にする）
-		private void DrawParentControl(Control c, PaintEventArgs pevent)
+		private void DrawParentControl(System.Windows.Forms.Control c, PaintEventArgs pevent)
 		{
 			// 親の絵を描く
 			using ( Bitmap bitmap = new Bitmap( c.Width, c.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb ) )

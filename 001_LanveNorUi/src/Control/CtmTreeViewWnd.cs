@@ -1584,11 +1584,11 @@ namespace LanveNor.Ui.Control
         private SCROLLINFO m_SCInfoH;
         private SCROLLINFO m_SCInfoV;
 
-        DialogResult messageBoxDialogWarningSingularDisplay(MessageBoxDialogWarningSingular messageBoxDialogWarningSingular)
+        System.Windows.Forms.DialogResult messageBoxDialogWarningSingularDisplay(MessageBoxDialogWarningSingular messageBoxDialogWarningSingular)
         {
             return messageBoxDialogWarningSingular.ShowDialog();
         }
 
-        delegate DialogResult messageBoxDialogWarningSingularDelegate(MessageBoxDialogWarningSingular messageBoxDialogWarningSingular);
+        delegate System.Windows.Forms.DialogResult messageBoxDialogWarningSingularDelegate(MessageBoxDialogWarningSingular messageBoxDialogWarningSingular);
     }
 }

@@ -622,7 +622,7 @@ namespace LanveNor.Ui.Control
             }
         }
 
-        private Control scrollControl = null;
+        private System.Windows.Forms.Control scrollControl = null;
         /// <summary>
         /// A click on the track pages by one thumb length: upward, clamped at 0, when above the
         /// thumb, otherwise downward.
@@ -666,7 +666,7 @@ namespace LanveNor.Ui.Control
             }
         }
 
-        public Control ScrollControl
+        public System.Windows.Forms.Control ScrollControl
         {
             get
             {

@@ -482,7 +482,7 @@ namespace LanveNor.Ui.Forms
         /// <summary>
         /// ブランクシーンキャプチャ前のスライダー設定
         /// </summary>
-        private SRATIONAL m_srOriginalSliderValue;
+        private ClassAdjustmentParameters.SRATIONAL m_srOriginalSliderValue;
 
         /// <summary>
         /// 機能情報取得

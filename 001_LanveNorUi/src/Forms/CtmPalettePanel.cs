@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using LanveNor.Common;
 using LanveNor.Manager;
+using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.AdustPalette;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.UiParts;
@@ -275,8 +276,8 @@ namespace LanveNor.Ui.Forms
       }
     }
 
-    public virtual Control HeadControl { get { return BtnPaletteOpen; } }
-    public virtual Control TailControl { get { return null; } }
+    public virtual System.Windows.Forms.Control HeadControl { get { return BtnPaletteOpen; } }
+    public virtual System.Windows.Forms.Control TailControl { get { return null; } }
 
     private void BtnPaletteOpen_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
     {

@@ -51,11 +51,9 @@ namespace LanveNor
         }
         // フラグ
         private bool m_initialized = false;
-        public bool m_bComboActive { get; set; }
         private bool m_bCloseCancel = false;
         public bool isStop = false;
         public bool isAppAndLensUpdate_1st = false;
-        public DownloadManager.UPDATE_APP m_updateAndLens;
 
         // UI定義
         /* メインウィンドウで使用するコントロールの宣言 */
@@ -72,8 +70,6 @@ namespace LanveNor
         private CtmPictureBox pictBox;
         private ProgressStatusDialogNormal progressStatusDialogNormal;
 
-        private float[] m_fDisplayMagnificationStepMw;
-        private E_DISP_THUMB_STATUS m_DispStatus;
 
         // メソッド
         protected override void OnShown(EventArgs e)

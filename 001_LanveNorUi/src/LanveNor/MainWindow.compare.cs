@@ -9,6 +9,7 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Main;
+using MainProcess = LanveNor.Main.MainProcess;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.View;
