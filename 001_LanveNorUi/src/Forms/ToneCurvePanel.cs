@@ -11,6 +11,7 @@ using LanveNor.Ui.Utilities;
 using LanveNor;
 using LanveNor.PaletteDialog.Logic;
 using LanveNor.UiParts;
+using static LanveNor.Common.Const;
 using LanveNor.Main.MainProcess;
 
 namespace LanveNor.Ui.Forms
