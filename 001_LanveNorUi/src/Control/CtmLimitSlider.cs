@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using System.Security.Permissions;
-using CtmListView;
 using LanveNor.Ui.Common;
 using LanveNor;
 using LanveNor.Ui.Forms;

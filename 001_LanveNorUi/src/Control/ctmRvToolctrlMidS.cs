@@ -1,7 +1,7 @@
 namespace LanveNor.Ui.Control
 {
-    using PhotoPro.Ui.Common;
-    using PhotoPro.Ui.UiParts;
+    using LanveNor.Ui.Common;
+    using LanveNor.Ui.UiParts;
     using LanveNor.Properties;
     using System;
     using System.ComponentModel;

@@ -3,13 +3,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LanveNor;
-using LanveNor.Manager.MainProcessManager;
 
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Guide;
-
-using LanveNor.Ui.Frame;
 
 using LanveNor.Common;
 

@@ -16,7 +16,6 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using Bitmap=System.Drawing.Bitmap;
-using LanveNor.Ui.Common.ExtensionMethods;
 
 namespace LanveNor.Ui.Forms
 {

@@ -17,7 +17,7 @@ namespace LanveNor.Ui.Forms
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ToneCurvePanel));
             this.cmbCurveMode = new Ui.UiParts.CtmCmbCurveMode();
-            this.ctmToneCurve = new LanveNor.UiParts.ToneCurve.CtmToneCurve();
+            this.ctmToneCurve = new LanveNor.Ui.Forms.CtmToneCurve();
             this.mltSliderHighlight = new Ui.UiParts.CtmAdjustSlider();
             this.mltSliderLight = new Ui.UiParts.CtmAdjustSlider();
             this.mltSliderDark = new Ui.UiParts.CtmAdjustSlider();
@@ -192,6 +192,6 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private Ui.Control.CtmCmnButton btnReset;
         private Ui.UiParts.CtmCmbCurveMode cmbCurveMode;
-        private LanveNor.UiParts.ToneCurve.CtmToneCurve ctmToneCurve;
+        private LanveNor.Ui.Forms.CtmToneCurve ctmToneCurve;
     }
 }

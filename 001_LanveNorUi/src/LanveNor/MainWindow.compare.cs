@@ -772,7 +772,7 @@ namespace LanveNor
                 }
                 else
                 {
-                    imageFileInfoOrg.getTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, ref ImageOrientation);
+                    imageFileInfoOrg.getTagValue(EmTagID.TAG_ORIENTATION, ref ImageOrientation);
                     lOrientation = ImageOrientation;
                 }
 
@@ -784,7 +784,7 @@ namespace LanveNor
                     case 6:
                     case 7:
                     case 90:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90);
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90;
                         adjParams.eRotate = ERotate.E_ROTATE_90;
                         // For 90 and 270, the output width is the shorter side. For example,
@@ -805,7 +805,7 @@ namespace LanveNor
                     case 3:
                     case 4:
                     case 180:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_180);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_180);
                         adjParams.eRotate = ERotate.E_ROTATE_180;
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_180;
                         if (stImageFrame.right > stImageFrame.bottom)
@@ -822,7 +822,7 @@ namespace LanveNor
                     case 5:
                     case 8:
                     case 270:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270);
                         adjParams.eRotate = ERotate.E_ROTATE_270;
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270;
                         if (stImageFrame.right > stImageFrame.bottom)
@@ -837,7 +837,7 @@ namespace LanveNor
                         }
                         break;
                     default:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_0);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_0);
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_0;
                         adjParams.eRotate = ERotate.E_ROTATE_0;
                         if (stImageFrame.right > stImageFrame.bottom)
@@ -882,15 +882,15 @@ namespace LanveNor
                 }
                 // The same orientation value is written into a separate IFD, which is passed as
                 // header info for the edit.
-                Ifd imageHeaderInfo = setIfdTagHead((uint)EmTagID.EMTIFF_TAGID_ORIENTATION, ImageOrientation);
+                Ifd imageHeaderInfo = setIfdTagHead((uint)EmTagID.TAG_ORIENTATION, ImageOrientation);
 
                 //X3Fの場合、Orientation情報が存在しないため、対処処理
                 if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_X3I)
                 {
                     // IFDにOrientationを追加
-                    imageFileInfo.IfdInfo.addEntry(imageHeaderInfo.findIfdEntry(EmTagID.EMTIFF_TAGID_ORIENTATION));
+                    imageFileInfo.IfdInfo.addEntry(imageHeaderInfo.findIfdEntry(EmTagID.TAG_ORIENTATION));
                     // IFDに情報を書き込む
-                    imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, ImageOrientation);
+                    imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, ImageOrientation);
                 }
 
                 m_mainProcess.setImageHeaderInfo(imageFileInfo, imageHeaderInfo);

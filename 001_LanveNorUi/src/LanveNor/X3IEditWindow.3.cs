@@ -8,11 +8,9 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Main.MainProcess;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Management;
 using LanveNor.Ui.UiParts;
 using LanveNor.Ui.View;
 using LanveNor;
-using LanveNor.Manager.FileIOManager.FileIOComDefine;
 
 namespace LanveNor
 {

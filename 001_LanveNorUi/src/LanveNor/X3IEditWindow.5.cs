@@ -1,5 +1,3 @@
-using IPManagerConnect;
-using MainProcess;
 using Microsoft.VisualBasic.ApplicationServices;
 using LanveNor.Common;
 using LanveNor.Ui.Common;

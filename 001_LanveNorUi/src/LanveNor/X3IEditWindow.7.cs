@@ -15,8 +15,6 @@ using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Common;
-using LanveNor.Logic;
-using LanveNor.Logic.BrirerelLsWrapper;
 
 namespace LanveNor
 {
