@@ -109,7 +109,7 @@ namespace LanveNor.Ui.Common
 
                         // X3I and DNG files carry their own aspect ratio tag, which overrides any
                         // ratio derived from the trimming box.
-                        if (imageFileInfo.FileType == EmFileType.X3I || imageFileInfo.FileType == EmFileType.DNG)
+                        if (imageFileInfo.FileType == EmFileType.FOVi || imageFileInfo.FileType == EmFileType.DNG)
                         {
                             // ファイル内にアスペクト比情報が入っているため、必ずこれを使用する！！
                             ushort AspectRatio = 0;
@@ -125,7 +125,7 @@ namespace LanveNor.Ui.Common
 
                         // Outside the main-window branch too, an X3I file is always forced to
                         // 16:9, so this overrides even the ratio read from its tag.
-                        if ( imageFileInfo.FileType == EmFileType.X3I )
+                        if ( imageFileInfo.FileType == EmFileType.FOVi )
                         {
                         AdjustParam.eAspectRatio = E_ASPECT_RATIO_SETTING . ASPECT_RATIO_16v9 ;
                         }

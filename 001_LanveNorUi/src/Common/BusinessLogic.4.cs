@@ -228,8 +228,8 @@ namespace LanveNor.Ui.Common
             // CutSourceSizeTextLF can later show them as an upper and a lower line.
             formatText += "\n";
 
-            if (EmFileType.EM_FILETYPE_X3F == imageFileInfo.FileType ||
-                EmFileType.X3I_PACKAGEFILE == imageFileInfo.FileType)
+            if (EmFileType.FOVb == imageFileInfo.FileType ||
+                EmFileType.FOVi == imageFileInfo.FileType)
             {
                 // X3F images count three values per pixel position, so megapixels are width x
                 // height x 3; for example, 6000 x 4000 gives 72.0 MP here but 24.0 MP for other
@@ -838,7 +838,7 @@ namespace LanveNor.Ui.Common
         {
             // The file must both be of type X3F and be flagged as a Dortanex image. isX3FInX3I
             // checks the file type only.
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_X3F &&
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb &&
                 item.imageFileInfoItem.imageFileInfo.IsDortanexImage)
 
             {
@@ -857,7 +857,7 @@ namespace LanveNor.Ui.Common
         /// <returns>true: X3Iファイル false: その他</returns>
         public static bool isX3I(CtmListViewItem item)
         {
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I_PACKAGEFILE)
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
             {
                 return true;
             }
@@ -876,12 +876,12 @@ namespace LanveNor.Ui.Common
         {
             // A plain DNG is always accepted. A DNG frame is accepted only when
             // bAcceptableDngProcess6Frame is true.
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_DNG)
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
             {
                 return true;
             }
             else if (bAcceptableDngProcess6Frame &&
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_DNG_FRAME)
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
             {
                 return true;
             }
@@ -911,10 +911,10 @@ namespace LanveNor.Ui.Common
         public static bool isAllOfDNGP(CtmListViewItem item)
         {
             // This covers the DNG_P, DNG frame, plain DNG and DNG_XR file types.
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_DNG_P ||
-                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_DNG_FRAME ||
-                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_DNG ||
-                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_DNG_XR)
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
             {
                 return true;
             }
@@ -931,7 +931,7 @@ namespace LanveNor.Ui.Common
         public static bool isX3FInX3I(CtmListViewItem item)
         {
             // Unlike isX3F, this check does not look at IsDortanexImage.
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EM_FILETYPE_X3F)
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
             {
                 return true;
             }

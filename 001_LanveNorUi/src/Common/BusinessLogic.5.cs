@@ -22,7 +22,7 @@ namespace LanveNor.Ui.Common
         /// <returns></returns>
         public static bool isX3F(ImageFileInfo fileinfo)
         {
-            if (fileinfo.FileType == EmFileType.X3f && fileinfo.IsDortanexImage)
+            if (fileinfo.FileType == EmFileType.FOVb && fileinfo.IsDortanexImage)
             {
                 return true;
             }
@@ -31,7 +31,7 @@ namespace LanveNor.Ui.Common
         }
         public static bool isX3I(ImageFileInfo fileinfo)
         {
-            if (fileinfo.FileType == EmFileType.X3i)
+            if (fileinfo.FileType == EmFileType.FOVi)
             {
                 return true;
             }
@@ -229,9 +229,9 @@ namespace LanveNor.Ui.Common
                 }
             }
 
-            if ((rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f ||
-                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng) && X3FChk)
+            if ((rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON) && X3FChk)
             {
                 // This is equivalent to skipping the refresh only when the save went into the
                 // shown folder as a file that is not yet listed.
@@ -448,8 +448,8 @@ namespace LanveNor.Ui.Common
             {
                 // X3F/X3I store orientation as degrees in Orientation, while the other formats use
                 // the Exif 1–8 code in Orientationexif. The two paths must not be mixed.
-                if (EmFileType.X3f == imageFileInfo.FileType ||
-                    EmFileType.X3i == imageFileInfo.FileType)
+                if (EmFileType.FOVb == imageFileInfo.FileType ||
+                    EmFileType.FOVi == imageFileInfo.FileType)
                 {
                     uint rotateValue = 0;
                     EmReturn ret = imageFileInfo.getTagValue(EmTagID.Orientation, ref rotateValue);
@@ -470,11 +470,11 @@ namespace LanveNor.Ui.Common
                         }
                     }
                 }
-                else if (EmFileType.Tiff == imageFileInfo.FileType ||
-                    EmFileType.TIFF32 == imageFileInfo.FileType ||
-                    EmFileType.Jpeg == imageFileInfo.FileType ||
-                    EmFileType.Dng == imageFileInfo.FileType ||
-                    EmFileType.CDng == imageFileInfo.FileType)
+                else if (EmFileType.TIFF == imageFileInfo.FileType ||
+                    EmFileType.TIFF == imageFileInfo.FileType ||
+                    EmFileType.JPEG == imageFileInfo.FileType ||
+                    EmFileType.DNG == imageFileInfo.FileType ||
+                    EmFileType.NON == imageFileInfo.FileType)
                 {
                     ushort rotateValue = 0;
                     // The return code is ignored. A missing tag leaves rotateValue at 0, and the
@@ -574,8 +574,8 @@ namespace LanveNor.Ui.Common
         public static uint GetRotateConstValue(ImageFileInfo imageFileInfo)
         {
             uint constValue = 0;
-            if (EmFileType.X3f == imageFileInfo.FileType ||
-                  EmFileType.X3i == imageFileInfo.FileType)
+            if (EmFileType.FOVb == imageFileInfo.FileType ||
+                  EmFileType.FOVi == imageFileInfo.FileType)
             {
                 uint rotateValue = 0;
                 EmReturn ret = imageFileInfo.getTagValue(EmTagID.Orientation, ref rotateValue);
@@ -592,12 +592,12 @@ namespace LanveNor.Ui.Common
                     }
                 }
             }
-            else if (EmFileType.Tiff == imageFileInfo.FileType ||
-                     EmFileType.TIFF32 == imageFileInfo.FileType ||
-                     EmFileType.Jpeg == imageFileInfo.FileType ||
-                     EmFileType.Dng == imageFileInfo.FileType ||
-                     EmFileType.CDng == imageFileInfo.FileType ||
-                     EmFileType.LinearDng == imageFileInfo.FileType)
+            else if (EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.JPEG == imageFileInfo.FileType ||
+                     EmFileType.DNG == imageFileInfo.FileType ||
+                     EmFileType.NON == imageFileInfo.FileType ||
+                     EmFileType.DNG == imageFileInfo.FileType)
             {
                 ushort rotateValue = 0;
                 imageFileInfo.getTagValue(EmTagID.Orientationexif, ref rotateValue);
@@ -775,22 +775,22 @@ namespace LanveNor.Ui.Common
                 {
                     // Without bMode, only the app's own images and X3I files are counted, so
                     // JPEG/TIFF from other sources are ignored.
-                    if (bMode || lvItem.imageFileInfoItem.imageFileInfo.IsDortanexImage || lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i)
+                    if (bMode || lvItem.imageFileInfoItem.imageFileInfo.IsDortanexImage || lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                     {
-                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Avi)
+                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                         {
                             iAviCount = iAviCount + 1;
                         }
-                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f)
+                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                         {
                             iX3fCount = iX3fCount + 1;
                         }
-                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i)
+                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                         {
                             iX3iCount = iX3iCount + 1;
                         }
-                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng || 
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || 
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                         {
                             iDngProcess6Count = iDngProcess6Count + 1;
                         }
@@ -808,10 +808,10 @@ namespace LanveNor.Ui.Common
                         {
                             // Mono counts only for formats that can be monochrome, so a Mono flag
                             // on JPEG/TIFF or AVI does not count.
-                            if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                            if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                             {
                                 iMonoCount = iMonoCount + 1;
                             }
@@ -866,26 +866,26 @@ namespace LanveNor.Ui.Common
                     // Unlike GetCountSelectItemStatus, there is no IsDortanexImage filter here.
                     // X3F/X3I are counted only when CanMonochrome holds, but DNG is counted
                     // unconditionally.
-                    if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Avi)
+                    if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                     {
                         iAviCount = iAviCount + 1;
                     }
-                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f)
+                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         if (BusinessLogicMenu.CanMonochrome(lvItem))
                         {
                             iX3fCount = iX3fCount + 1;
                         }
                     }
-                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i)
+                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                     {
                         if (BusinessLogicMenu.CanMonochrome(lvItem))
                         {
                             iX3iCount = iX3iCount + 1;
                         }
                     }
-                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                            lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         iDngProcess6Count = iDngProcess6Count + 1;
                     }
@@ -901,10 +901,10 @@ namespace LanveNor.Ui.Common
 
                     if (lvItem.Mono)
                     {
-                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                         {
                             iMonoCount = iMonoCount + 1;
                         }

@@ -821,21 +821,21 @@ namespace LanveNor.Ui.Common
             {
                 return false;
             }
-            if (imageFileInfo.FileType != EmFileType.EmFileType_JPEG
-                && imageFileInfo.FileType != EmFileType.EmFileType_RAW
-                && imageFileInfo.FileType != EmFileType.EmFileType_DNG
-                && imageFileInfo.FileType != EmFileType.EmFileType_Layered)
+            if (imageFileInfo.FileType != EmFileType.JPEG
+                && imageFileInfo.FileType != EmFileType.FOVb
+                && imageFileInfo.FileType != EmFileType.DNG
+                && imageFileInfo.FileType != EmFileType.NON)
             {
                 return false;
             }
-            if (imageFileInfo.FileType == EmFileType.EmFileType_JPEG)
+            if (imageFileInfo.FileType == EmFileType.JPEG)
             {
                 // JPEG画像は無条件でカウント対象とする
                 return true;
             }
 
             // バージョン情報が262144未満はカウントしない
-            if (imageFileInfo.FileType == EmFileType.EmFileType_RAW
+            if (imageFileInfo.FileType == EmFileType.FOVb
                 && imageFileInfo.version < 0x40000)
             {
                 return false;
@@ -858,7 +858,7 @@ namespace LanveNor.Ui.Common
             SetAdjustmentParametersUI.AdjustmentParametersStrucClassDataTotFloatData(clsAdjustParamForCaptReset, ref structAdjustParamactReset);
             // The version is checked here for every file type except JPEG. This differs from
             // CanSppaSelect, where only RAW files are checked against the version.
-            if (imageFileInfo.version < 0x40000 && imageFileInfo.FileType != EmFileType.EmFileType_JPEG)
+            if (imageFileInfo.version < 0x40000 && imageFileInfo.FileType != EmFileType.JPEG)
             {
                 // 旧フォーマットデータを読み込みの場合
                 // カメラリセットの初期値XMLの書き込み処理

@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Common
                 clsAdjustParamForCaptReset, ref clsAdjustParam);
 
 
-            if (imageFileInfo.version < 0x40000 && EmFileType.FILE_TYPE_X3III != imageFileInfo.FileType)
+            if (imageFileInfo.version < 0x40000 && EmFileType.FOVi != imageFileInfo.FileType)
             {
                 MainProcess.SetAdjustmentParametersXml.AdjustmentParametersStructDataToSettingXmlBWData(
                         clsAdjustParam, ref colorEntry);
@@ -57,7 +57,7 @@ namespace LanveNor.Ui.Common
             UInt16 uOrientation = 0;
             imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION, ref uOrientation);
 
-            if (imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG || imageFileInfo.FileType == EmFileType.FILE_TYPE_X3III)
+            if (imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.FOVi)
             {
                 // For DNG and X3III files the rotation comes from this tag as a degree value, not
                 // from the orientation tag. Only 90 and 270 swap width and height. Any other
@@ -75,11 +75,11 @@ namespace LanveNor.Ui.Common
                     }
                 }
             }
-            else if (EmFileType.FILE_TYPE_JPG == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_X3FPICTURE == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_NORMAL == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_NIKON == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_CANON == imageFileInfo.FileType)
+            else if (EmFileType.JPEG == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType)
             {
                 // The size is swapped only when the orientation tag holds 5 to 8. Those values are
                 // the rotated orientations, so a 6000x4000 image becomes 4000x6000. The values 1
@@ -101,7 +101,7 @@ namespace LanveNor.Ui.Common
             ImageFileInfo getMarkFileData = _imageFileInfo;
             if (FileIOUtility.getFileTagMarkValue(getMarkFileData, ref uMarkValue) == true)
             {
-                if (EmFileType.FILE_TYPE_X3III == getMarkFileData.FileType)
+                if (EmFileType.FOVi == getMarkFileData.FileType)
                 {
                     // X3III files keep the five star bits in 0x00020000 to 0x00200000. Every one
                     // of them is cleared first, so after this block at most one star bit is set.
@@ -219,7 +219,7 @@ namespace LanveNor.Ui.Common
             ImageFileInfo getMarkFileData = _imageFileInfo;
             if (FileIOUtility.getFileTagMarkValue(getMarkFileData, ref uMarkValue) == true)
             {
-                if (EmFileType.FILE_TYPE_X3III == getMarkFileData.FileType)
+                if (EmFileType.FOVi == getMarkFileData.FileType)
                 {
                     // X3III colour labels use bits 0x00400000 to 0x04000000, above the star bits,
                     // so changing a colour leaves the rating as it was.
@@ -683,7 +683,7 @@ namespace LanveNor.Ui.Common
         {
             bool b16Bit = false;
 
-            if (EmFileType.FILE_TYPE_TIFF_NORMAL == fileInfo.FileType)
+            if (EmFileType.TIFF == fileInfo.FileType)
             {
                 UInt16 val = 0;
 
@@ -698,7 +698,7 @@ namespace LanveNor.Ui.Common
 
             // X3III counts as true whatever its bit depth. A TIFF needs a readable BitsPerSample
             // of exactly 16.
-            if (EmFileType.FILE_TYPE_X3III == fileInfo.FileType)
+            if (EmFileType.FOVi == fileInfo.FileType)
             {
                 b16Bit = true;
             }
@@ -742,7 +742,7 @@ namespace LanveNor.Ui.Common
         public static bool IsTiff16bit(ImageFileInfo fileInfo)
         {
             bool b16Bit = false;
-            if (EmFileType.FILE_TYPE_TIFF_NORMAL == fileInfo.FileType)
+            if (EmFileType.TIFF == fileInfo.FileType)
             {
                 UInt16 val = 0;
 

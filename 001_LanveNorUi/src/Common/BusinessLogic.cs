@@ -152,7 +152,7 @@ namespace LanveNor.Ui.Common
             string xml = "Preference/";
             string stDisplayAdjust = PreferenceManager.getSPhotoproXMLFileStringValue(xml + "DisplayAdjust");
 
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3IFILE)
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
             {
                 stDisplayAdjust = PreferenceManager.getSPhotoproXMLFileStringValue(xml + "DisplayAdjustX3I");
             }
@@ -273,8 +273,8 @@ namespace LanveNor.Ui.Common
 
                         // X3F, DNG and SD1 proprietary files use the X3F preference, and all other
                         // types use the JPEG/TIFF one.
-                        if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3FILE || item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGFILE
-                            || item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SD1PROPRIETARY)
+                        if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb || item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG
+                            || item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                             selectFilterMode = AdjustPreference.eX3F_FilterMode;
                         else
                             selectFilterMode = AdjustPreference.eJT_FilterMode;

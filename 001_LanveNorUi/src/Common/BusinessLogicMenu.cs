@@ -76,7 +76,7 @@ namespace LanveNor.Ui.Common
                     // DNGProcess6. The first group that yields true ends the method, so later
                     // groups are only reached when earlier ones are absent or fail the capability
                     // check.
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_JPEG).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG).ToList();
                     // If there are X3F files and sensor DLL functions are not possible, exit operation processing.
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -101,7 +101,7 @@ namespace LanveNor.Ui.Common
                         }
                     }
 
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_X3I).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi).ToList();
                     // If there are X3FI files and sensor DLL functions are not possible, exit operation processing.
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -122,8 +122,8 @@ namespace LanveNor.Ui.Common
                     }
 
                     //　Select the JPEG, TIFF files
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_JPEG
-                                                                || emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_TIFF).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG
+                                                                || emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF).ToList();
                     // If there are JPEG/TIFF files and sensor DLL functions are not possible, exit operation processing.
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -143,7 +143,7 @@ namespace LanveNor.Ui.Common
                     }
 
                     //　Select the AVI files
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_AVI).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI).ToList();
                     // If there are AVI files operation processing
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -152,8 +152,8 @@ namespace LanveNor.Ui.Common
                     }
 
                     //　Select the DNGProcess6 files
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGPROCESS6_X3FV
-                                                                || emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGPROCESS6_FOOC).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG
+                                                                || emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG).ToList();
                     // If there are DNGProcess6 files operation processing
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -249,13 +249,13 @@ namespace LanveNor.Ui.Common
                     // This looks at the first selected item even when bAllCheck chose the whole
                     // list. If that item is not X3I, the method returns false without scanning the
                     // rest.
-                    if (ctmListView.SelectedItems[0].imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3F_IMA_X3I)
+                    if (ctmListView.SelectedItems[0].imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
                     {
                         return false;
                     }
 
                     List<CtmListViewItem> checkedFileList = null;
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_X3I).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi).ToList();
                     // If there are X3FI files and sensor DLL functions are not possible, exit operation processing.
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -308,30 +308,30 @@ namespace LanveNor.Ui.Common
             if (item != null)
             {
 
-                if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_JPEG ||
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_X3I ||
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_JPEG ||
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_TIFF ||
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_AVI ||
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGPROCESS6_X3FV ||
-                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGPROCESS6_FOOC)
+                if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi ||
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF ||
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI ||
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                    item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                 {
                     // Without sensor capability, any type in the list above is accepted. With it,
                     // each type must also yield capability data.
                     if (bSensorDllCapability)
                     {
-                        if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_JPEG ||
-                            item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_X3I)
+                        if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                            item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                         {
                             return IsX3FExistAndCapability(item, bSensorDllCapability);
                         }
-                        else if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_JPEG ||
-                                 item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_TIFF)
+                        else if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                                 item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             return IsJPEG_TIFFExistAndCapability(item, bSensorDllCapability);
                         }
-                        else if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGPROCESS6_X3FV ||
-                            item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGPROCESS6_FOOC)
+                        else if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                         {
                                return IsDNGProcess6ExistAndCapability(item, bSensorDllCapability, true); 
                         }
@@ -707,8 +707,8 @@ namespace LanveNor.Ui.Common
 
             // Unlike the other helpers, item is not checked for null here, so callers must pass a
             // non-null item.
-            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_JPEG ||
-                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_TIFF)
+            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
             {
                 ClassDllCapabilityData dllCapabilityData = null;
                 if (bSensorDllCapability)
@@ -780,7 +780,7 @@ namespace LanveNor.Ui.Common
                     MainProcess mainObj = MainProcess.getInstance();
                     // Only X3F_IMA_JPEG is queried with its own info. Other X3F or X3I kinds use
                     // x3fDataList[0].
-                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F_IMA_JPEG)
+                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)
                     {
                         dllCapabilityData = mainObj.getClassDllCapabilityData(item.imageFileInfoItem.imageFileInfo);
                     }
@@ -812,10 +812,10 @@ namespace LanveNor.Ui.Common
 
             // X3F made after Ver 3.0 and X3I, DNGProcess6 is possible to monochrome
             uint version_3_0 = 196608;
-            if ((fileInfo.FileType == EmFileType.X3F_IMA_JPEG && version_3_0 < fileInfo.version) ||
-                   fileInfo.FileType == EmFileType.X3F_IMA_X3I ||
-                   fileInfo.FileType == EmFileType.DNGPROCESS6_X3FV ||
-                   fileInfo.FileType == EmFileType.DNGPROCESS6_FOOC)
+            if ((fileInfo.FileType == EmFileType.JPEG && version_3_0 < fileInfo.version) ||
+                   fileInfo.FileType == EmFileType.FOVi ||
+                   fileInfo.FileType == EmFileType.DNG ||
+                   fileInfo.FileType == EmFileType.DNG)
             {
                 return true;
             }
@@ -1103,7 +1103,7 @@ namespace LanveNor.Ui.Common
 
                 for (int i = 0; i < ctmListView.SelectedItems.Count; i++)
                 {
-                    if (ctmListView.SelectedItems[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_AVI)
+                    if (ctmListView.SelectedItems[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                     {
                         cntFileTypeNone++;
                     }
@@ -1135,7 +1135,7 @@ namespace LanveNor.Ui.Common
 
                 for (int i = 0; i < ctmListView.SelectedItems.Count; i++)
                 {
-                    if (ctmListView.SelectedItems[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_AVI)
+                    if (ctmListView.SelectedItems[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                     {
                         cntFileTypeNone++;
                     }
@@ -1226,8 +1226,8 @@ namespace LanveNor.Ui.Common
                     switch (item.imageFileInfoItem.imageFileInfo.FileType)
                     {
                         // Incompatible print type
-                        case EmFileType.SFF_UNKNOWN:
-                        case EmFileType.SFF_AVI:
+                        case EmFileType.NON:
+                        case EmFileType.AVI:
                             continue;
                         default:
                             break;
@@ -1260,9 +1260,9 @@ namespace LanveNor.Ui.Common
                 switch (item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     // Incompatible print type
-                    case EmFileType.SFF_UNKNOWN:
-                    case EmFileType.SFF_AVI:
-                    case EmFileType.X3F_RAW:
+                    case EmFileType.NON:
+                    case EmFileType.AVI:
+                    case EmFileType.FOVb:
                         continue;
                     default:
                         break;
@@ -1301,7 +1301,7 @@ namespace LanveNor.Ui.Common
             //Rename the judgment of the case
             Func<CtmListViewItem, bool> judgmentRename = data =>
             {
-                return (data.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_HEIF);
+                return (data.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON);
             };
 
 
@@ -1323,7 +1323,7 @@ namespace LanveNor.Ui.Common
             //Rename the judgment of the case
             Func<CtmListViewItem, bool> judgmentRename = data =>
             {
-                return (data.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SFF_HEIF);
+                return (data.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON);
             };
 
             // The same HEIF rule applied to the selection only. For example, 2 selected, both
@@ -1474,11 +1474,11 @@ namespace LanveNor.Ui.Common
         /// </summary>
         public static readonly List<EmFileType> IncompatiblePrintTypes = new List<EmFileType>()
         {
-            EmFileType.SFF_UNKNOWN,
-            EmFileType.SFF_AVI,
-            EmFileType.X3F_RAW,
-            EmFileType.X3F_IMA_X3I,
-            EmFileType.SFF_HEIF
+            EmFileType.NON,
+            EmFileType.AVI,
+            EmFileType.FOVb,
+            EmFileType.FOVi,
+            EmFileType.NON
         };
     }
 }

@@ -90,10 +90,10 @@ namespace LanveNor.Ui.Common
             if (itemCur == null) { return false; }
 
             // LockItem以外は判定できない
-            if ((Manager.FileIOManager.EmFileType.SFF != itemCur.imageFileInfoItem.imageFileInfo.FileType) &&
-                (Manager.FileIOManager.EmFileType.Tiff16bit != itemCur.imageFileInfoItem.imageFileInfo.FileType) &&
-                (Manager.FileIOManager.EmFileType.DNGProcess6 != itemCur.imageFileInfoItem.imageFileInfo.FileType) && 
-                (Manager.FileIOManager.EmFileType.DNGProcess6_v68 != itemCur.imageFileInfoItem.imageFileInfo.FileType))
+            if ((Manager.FileIOManager.EmFileType.NON != itemCur.imageFileInfoItem.imageFileInfo.FileType) &&
+                (Manager.FileIOManager.EmFileType.TIFF != itemCur.imageFileInfoItem.imageFileInfo.FileType) &&
+                (Manager.FileIOManager.EmFileType.DNG != itemCur.imageFileInfoItem.imageFileInfo.FileType) && 
+                (Manager.FileIOManager.EmFileType.DNG != itemCur.imageFileInfoItem.imageFileInfo.FileType))
             {
                 // Types outside the lockable set carry no colour lock, so they never block either
                 // menu.
@@ -172,7 +172,7 @@ namespace LanveNor.Ui.Common
                             CtmListViewItem item = ctmListView.SelectedItems[iCount];
 
                             // Tiffなら
-                            if (item.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.Tiff16bit)
+                            if (item.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.TIFF)
                             {
                                 iTiffCount++;
                             }
@@ -193,7 +193,7 @@ namespace LanveNor.Ui.Common
                             CtmListViewItem item = ctmListView.Items[iCount];
 
                             // Tiffなら
-                            if (item.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.Tiff16bit)
+                            if (item.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.TIFF)
                             {
                                 iTiffCount++;
                             }
@@ -805,7 +805,7 @@ namespace LanveNor.Ui.Common
             }
 
             // Tiffならば
-            if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.Tiff16bit)
+            if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.TIFF)
             {
                 bReturn = false;
             }
@@ -1225,7 +1225,7 @@ namespace LanveNor.Ui.Common
             // RV-X3I capabilityが未設定時はOFF
             bool bReturn = ((capability != null) && capability.IsSpecialUiFullRes());
 
-            if(ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.Tiff16bit)
+            if(ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == Manager.FileIOManager.EmFileType.TIFF)
             {
                 bReturn = false;
             }

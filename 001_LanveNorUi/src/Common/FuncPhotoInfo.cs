@@ -108,12 +108,12 @@ namespace LanveNor.Ui.Common
 				string extension = Path.GetExtension(item.imageFileInfoItem.imageFileInfo.FileName);
 				// X3I containers show neither shutter speed nor ISO. The "---" placeholders keep
 				// the slot filled so the list stays ten entries long.
-				if (imageFileInfo.FileType == EmFileType.X3I_File)
+				if (imageFileInfo.FileType == EmFileType.FOVi)
 				{
 					shutterSpeed = "---";
 					isoSensi = "---";
 				}
-				else if (imageFileInfo.FileType == EmFileType.X3F_File)
+				else if (imageFileInfo.FileType == EmFileType.FOVb)
 				{
 					// An X3F typed file with an .x3i extension hides ISO and file size. The
 					// comparison is case-sensitive, so only these two spellings match; ".X3i"
@@ -213,7 +213,7 @@ namespace LanveNor.Ui.Common
 				string wbMode = getInfoString(tempPhotoInfoList, EnumWhiteBalance);
 
 				// X3Iファイルの表示対象外項目
-				if (imageFileInfo.FileType == EmFileType.X3I_File)
+				if (imageFileInfo.FileType == EmFileType.FOVi)
 				{
 					shutterSpeed = "---";
 					isoSensi = "---";
@@ -494,7 +494,7 @@ namespace LanveNor.Ui.Common
 
 				// X3I containers omit shutter speed and ISO from the tip entirely, rather than
 				// showing "---".
-				if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3I_File)
+				if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
 				{
 
 					// シャッタースピード
@@ -560,7 +560,7 @@ namespace LanveNor.Ui.Common
 				}
 
 				// ファイルサイズ
-				if (((item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3F_File) || (!extension.Equals(".x3i") && !extension.Equals(".X3I"))))
+				if (((item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVb) || (!extension.Equals(".x3i") && !extension.Equals(".X3I"))))
 				{
 					tempStr = getFileSize(imageFileInfo);
 					if (!string.IsNullOrEmpty(tempStr))
@@ -649,7 +649,7 @@ namespace LanveNor.Ui.Common
 				itemStr += " " + tempStr;
 			}
 
-			if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3I_File)
+			if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
 			{
 				// シャッタースピード
 				tempStr = getInfoString(photoInfoList, EnumShutterSpeed);
@@ -888,7 +888,7 @@ namespace LanveNor.Ui.Common
 			bool isMonoPhotoInfo;
 			int isSPPADNGPhotoInfo;
 
-			if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I_File)
+			if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
 			{
 				// サムネイル表示用撮影情報セット・・・最終撮影画像の場合
 				// 最終撮影画像ファイルを取得する
@@ -918,7 +918,7 @@ namespace LanveNor.Ui.Common
 			// X3F and X3I files choose the formatter in two steps. First, whether SPPA selection
 			// applies. Then, whether the SPPA section check returns OK. Colour and monochrome
 			// variants exist for each branch.
-			if ((imageFileInfo.FileType == EmFileType.X3F_File) || (imageFileInfo.FileType == EmFileType.X3I_File))
+			if ((imageFileInfo.FileType == EmFileType.FOVb) || (imageFileInfo.FileType == EmFileType.FOVi))
 			{
 				if (!BusinessLogic.CanSppaSelect(imageFileInfo))
 				{
@@ -990,9 +990,9 @@ namespace LanveNor.Ui.Common
 				// types. Such files fall through to the still-DNG or unsupported formatter.
 				if (isSPPADNGPhotoInfo == 0)
 				{
-					if (((imageFileInfo.FileType == EmFileType.JPEG_File
-								|| imageFileInfo.FileType == EmFileType.TIFF_File
-								|| imageFileInfo.FileType == EmFileType.DNG_FileV0)))
+					if (((imageFileInfo.FileType == EmFileType.JPEG
+								|| imageFileInfo.FileType == EmFileType.TIFF
+								|| imageFileInfo.FileType == EmFileType.DNG)))
 					{
 						if (!isMonoPhotoInfo)
 						{
@@ -1013,9 +1013,9 @@ namespace LanveNor.Ui.Common
 				}
 				// Still DNG variants get their own formatter here. In the index overload they go
 				// to the JPEG/TIFF formatter instead.
-				if (((imageFileInfo.FileType == EmFileType.DNG_StillFileReshaped)
-							|| (imageFileInfo.FileType == EmFileType.DNG_StillFileRaw)
-							|| (imageFileInfo.FileType == EmFileType.DNG_StillFileJpeg)))
+				if (((imageFileInfo.FileType == EmFileType.DNG)
+							|| (imageFileInfo.FileType == EmFileType.DNG)
+							|| (imageFileInfo.FileType == EmFileType.DNG)))
 				{
 					if (!isMonoPhotoInfo)
 					{
@@ -1058,7 +1058,7 @@ namespace LanveNor.Ui.Common
 
 			// Only X3I items get a second list. Every other type returns null, and callers treat
 			// null as "keep the values from the primary list".
-			if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I_File)
+			if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
 			{
 				// サムネイル表示用撮影情報セット・・・最終撮影画像の場合
 				// 元画像ファイルを取得する
@@ -1075,7 +1075,7 @@ namespace LanveNor.Ui.Common
 			isSPPADNGPhotoInfo = 0;
 			imageFileInfo.getTagValue(EmTagID.TAGID_SPPADNG, ref isSPPADNGPhotoInfo);
 
-			if ((imageFileInfo.FileType == EmFileType.X3F_File) || (imageFileInfo.FileType == EmFileType.X3I_File))
+			if ((imageFileInfo.FileType == EmFileType.FOVb) || (imageFileInfo.FileType == EmFileType.FOVi))
 			{
 				if (!BusinessLogic.CanSppaSelect(imageFileInfo))
 				{
@@ -1143,9 +1143,9 @@ namespace LanveNor.Ui.Common
 			{
 				if (isSPPADNGPhotoInfo == 0)
 				{
-					if (((imageFileInfo.FileType == EmFileType.JPEG_File
-								|| imageFileInfo.FileType == EmFileType.TIFF_File
-								|| imageFileInfo.FileType == EmFileType.DNG_FileV0)))
+					if (((imageFileInfo.FileType == EmFileType.JPEG
+								|| imageFileInfo.FileType == EmFileType.TIFF
+								|| imageFileInfo.FileType == EmFileType.DNG)))
 					{
 						if (!isMonoPhotoInfo)
 						{
@@ -1183,7 +1183,7 @@ namespace LanveNor.Ui.Common
 			List<PhotoInfoData> photoInfoList = null;
 
 			ImageFileInfo imageFileInfo = null;
-			if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I_File)
+			if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
 			{
 				// サムネイル表示用撮影情報セット・・・最終撮影画像の場合
 				// 元画像ファイルを取得する
@@ -1199,7 +1199,7 @@ namespace LanveNor.Ui.Common
 			int isSPPADNGPhotoInfo = 0;
 			imageFileInfo.getTagValue(EmTagID.TAGID_SPPADNG, ref isSPPADNGPhotoInfo);
 
-			if ((imageFileInfo.FileType == EmFileType.X3F_File) || (imageFileInfo.FileType == EmFileType.X3I_File))
+			if ((imageFileInfo.FileType == EmFileType.FOVb) || (imageFileInfo.FileType == EmFileType.FOVi))
 			{
 				if (!BusinessLogic.CanSppaSelect(imageFileInfo))
 				{
@@ -1269,12 +1269,12 @@ namespace LanveNor.Ui.Common
 				if (isSPPADNGPhotoInfo == 0)
 				{
 					// In this overload the still DNG variants share the JPEG/TIFF formatter.
-					if (((imageFileInfo.FileType == EmFileType.JPEG_File
-								|| imageFileInfo.FileType == EmFileType.TIFF_File
-								|| imageFileInfo.FileType == EmFileType.DNG_FileV0
-								|| imageFileInfo.FileType == EmFileType.DNG_StillFileReshaped
-								|| imageFileInfo.FileType == EmFileType.DNG_StillFileRaw
-								|| imageFileInfo.FileType == EmFileType.DNG_StillFileJpeg
+					if (((imageFileInfo.FileType == EmFileType.JPEG
+								|| imageFileInfo.FileType == EmFileType.TIFF
+								|| imageFileInfo.FileType == EmFileType.DNG
+								|| imageFileInfo.FileType == EmFileType.DNG
+								|| imageFileInfo.FileType == EmFileType.DNG
+								|| imageFileInfo.FileType == EmFileType.DNG
 						)))
 					{
 						if (!isMonoPhotoInfo)
@@ -1363,30 +1363,27 @@ namespace LanveNor.Ui.Common
 			// Returns null for any file type not listed here.
 			switch (imageFileInfo.FileType)
 			{
-				case EmFileType.X3F_File:
+				case EmFileType.FOVb:
 					retType = "X3F";
 					break;
 
-				case EmFileType.X3I_File:
+				case EmFileType.FOVi:
 					retType = "X3I";
 					break;
 
-				case EmFileType.JPEG_File:
+				case EmFileType.JPEG:
 					retType = "JPEG";
 					break;
 
-				case EmFileType.TIFF_File:
+				case EmFileType.TIFF:
 					retType = "TIFF";
 					break;
 
-				case EmFileType.DNG_FileV0:
-				case EmFileType.DNG_StillFileReshaped:
-				case EmFileType.DNG_StillFileRaw:
-				case EmFileType.DNG_StillFileJpeg:
+				case EmFileType.DNG:
 					retType = "DNG";
 					break;
 
-				case EmFileType.AVI_File:
+				case EmFileType.AVI:
 					retType = "AVI";
 					break;
 			}

@@ -716,8 +716,8 @@ namespace LanveNor.Ui.Common
 				// STEP1による情報を再度
 				if (Row.DisplayItem.oData == null)
 				{
-					if ((m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_X3F) ||
-                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_DP23Q))
+					if ((m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG) ||
+                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG))
 					{
 						// temporaluser取得する
 						String sLocALData_path = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
@@ -758,11 +758,11 @@ namespace LanveNor.Ui.Common
 
 						}
 					}
-					else if ((m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG) ||
-						(m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.SPPA) ||
-                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_SDQ) ||
-                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_F23Q) ||
-                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_SDQH))
+					else if ((m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG) ||
+						(m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.NON) ||
+                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG) ||
+                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG) ||
+                        (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG))
 					{
 						string value = null;
 						m_ImageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.LENS_MODEL_NAME_IFD0, ref value);
@@ -2169,8 +2169,8 @@ namespace LanveNor.Ui.Common
 			// the two listed JPEG types. Older files show only the adjustment without an "
 			// (ex-...)" part.
 			if (262145 <= stAdjust.uiX3FileVersion ||       //存在チェック
-				m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_F23Q ||
-                m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_SDQ)
+				m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG ||
+                m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG)
 			{
 				if (shootingAdjust != null)
 				{
@@ -2211,8 +2211,8 @@ namespace LanveNor.Ui.Common
 			float? value3 = null;
 			float? value4 = null;
 			if (262145 <= stAdjust.uiX3FileVersion ||           //存在チェック
-				m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_F23Q ||
-                m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_SDQ)
+				m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG ||
+                m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG)
 			{
 				if (shootingAdjust != null)
 				{
@@ -2249,8 +2249,8 @@ namespace LanveNor.Ui.Common
 			float? value4 = null;
 
 			if (262145 <= stAdjust.uiX3FileVersion ||           //存在チェック
-				m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_F23Q ||
-                m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPG_SDQ)
+				m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG ||
+                m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG)
 			{
 				if (shootingAdjust != null)
 				{

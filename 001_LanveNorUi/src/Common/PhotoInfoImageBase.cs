@@ -485,7 +485,7 @@ namespace LanveNor.Ui.Common
             // non-matching tag gives true.
             if (m_clsImageFileInfo != null)
             {
-                if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG || m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_SPPJPEG)
+                if (m_clsImageFileInfo.FileType == EmFileType.JPEG || m_clsImageFileInfo.FileType == EmFileType.JPEG)
                 {
                     string sTagValue = string.Empty;
                     m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_SOFTWARE, ref sTagValue);
@@ -938,7 +938,7 @@ namespace LanveNor.Ui.Common
             }
 
             // カスタム調整を含まないファイルは表示しない
-            if ((m_clsImageFileInfo.FileType != EmFileType.FILE_TYPE_RAW) && (m_clsImageFileInfo.FileType != EmFileType.FILE_TYPE_SPPY))
+            if ((m_clsImageFileInfo.FileType != EmFileType.FOVb) && (m_clsImageFileInfo.FileType != EmFileType.NON))
             {
                 if (m_clsImageFileInfo.IfdInfo.findIfdEntry(EmTagID.INFO_TAG_ID_X3I_CO_CUSTOM) == null)
                 {
@@ -1034,9 +1034,9 @@ namespace LanveNor.Ui.Common
                     case StringTextEnums.INFO_LABEL_X3IX_SPU_ADVANCED:
                         // Only JPEG, TIFF and editor-written JPEG read the APD tag. Any value
                         // other than ADVANCED_ON shows OFF, and a failed read shows "-".
-                        if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_TIFF ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_SPPJPEG)
+                        if (m_clsImageFileInfo.FileType == EmFileType.JPEG ||
+                            m_clsImageFileInfo.FileType == EmFileType.TIFF ||
+                            m_clsImageFileInfo.FileType == EmFileType.JPEG)
                         {
 
                             ushort usValue = 0;
@@ -1059,9 +1059,9 @@ namespace LanveNor.Ui.Common
                                 RowData.DisplayItem.oData = "-";
                             }
                         }
-                        else if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_DNG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_MRW ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_X3I)
+                        else if (m_clsImageFileInfo.FileType == EmFileType.DNG ||
+                            m_clsImageFileInfo.FileType == EmFileType.NON ||
+                            m_clsImageFileInfo.FileType == EmFileType.FOVi)
                         {
                             RowData.DisplayItem.oData = "-";
                         }
@@ -1125,9 +1125,9 @@ namespace LanveNor.Ui.Common
                     //      tdq12          OFF		
                     //      tdq11          OFF
                     case StringTextEnums.INFO_LABEL_X3IX_CUSTOM_CONTRAST:
-                        if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_TIFF ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_SPPJPEG)
+                        if (m_clsImageFileInfo.FileType == EmFileType.JPEG ||
+                            m_clsImageFileInfo.FileType == EmFileType.TIFF ||
+                            m_clsImageFileInfo.FileType == EmFileType.JPEG)
                         {
 
                             ushort usValue = 0;
@@ -1150,9 +1150,9 @@ namespace LanveNor.Ui.Common
                                 RowData.DisplayItem.oData = "-";
                             }
                         }
-                        else if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_DNG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_MRW ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_X3I)
+                        else if (m_clsImageFileInfo.FileType == EmFileType.DNG ||
+                            m_clsImageFileInfo.FileType == EmFileType.NON ||
+                            m_clsImageFileInfo.FileType == EmFileType.FOVi)
                         {
                             RowData.DisplayItem.oData = "-";
                         }

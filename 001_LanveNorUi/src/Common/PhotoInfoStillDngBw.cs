@@ -206,7 +206,7 @@ namespace LanveNor.Ui.Common
 			// Drive mode value 7 on a DNG swaps the Resolution formatter for the V7 variant. The
 			// slot is located by delegate equality, so this relies on the base array still holding
 			// a createDisplayValue_Resolution delegate bound to the same m_dispConv instance.
-			if (array6[0] == 7 && clsImageFileInfo.FileType == EmFileType.FILE_TYPE_DNG)
+			if (array6[0] == 7 && clsImageFileInfo.FileType == EmFileType.DNG)
 			{
 				// Array.IndexOf compares delegates by target and method, so a freshly built
 				// delegate finds the existing entry. It returns -1 when the Resolution formatter

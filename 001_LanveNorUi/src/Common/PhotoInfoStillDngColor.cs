@@ -201,7 +201,7 @@ namespace LanveNor.Ui.Common {
 			// is QUATTRO_5 and the file type is ST_DNG_WITH_IA. Every other image keeps the
 			// standard resolution entry.
 			if (cfaLayout[0] == (ushort)EnumLayout.DORTANEX_CFA_LAYOUT_QUATTRO_5 &&
-				 clsImageFileInfo.FileType == EmFileType.ST_DNG_WITH_IA) {
+				 clsImageFileInfo.FileType == EmFileType.DNG) {
 				// Vの場合の解像度表示に入れ替える。V用はV6のと同じなので、V6のを置き換え
 				int index = Array.IndexOf(m_cbPhotoInfoArray_base, new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_Resolution));
 				// Delegate equality compares the target and the method, so a newly built delegate

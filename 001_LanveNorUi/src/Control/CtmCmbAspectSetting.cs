@@ -401,7 +401,7 @@ namespace LanveNor.Ui.Control
                             {
                                 PhotoProUtility.getCropPosFromAspectRateFixedHi(selectValue, ref m_usCropLeft, ref m_usCropTop, ref m_usCropRight, ref m_usCropBottom); //HIp[
                             }
-                            else if (this.fileType == EmFileType.FILETYPE_DNG30)
+                            else if (this.fileType == EmFileType.DNG)
                             {
                                 // The masked process version picks the table. DNG30_BF_VER uses
                                 // the BF table, DNG30_CROP_ZOOM_VER the crop zoom table, and any
@@ -493,7 +493,7 @@ namespace LanveNor.Ui.Control
             int cmbIndex;
             // The DNG tables are matched on the size of their first entry (Value[0]), which must
             // equal InputBaseSize exactly.
-            if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.FILETYPE_DNG30)
+            if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.DNG)
             {
                 // DNG
                 ReadOnlyCollection<Const.ASPECT_CROP_VALUE> cropData = Const.BAYER_IMAGE_NOMAL_DATAS
@@ -526,7 +526,7 @@ namespace LanveNor.Ui.Control
                 return new Size(m_usCropRight - m_usCropLeft, m_usCropBottom - m_usCropTop);
 
             }
-            else if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.FILETYPE_DNG22)
+            else if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.DNG)
             {
                 // DNGi摜f[^ł͂ȂAł͓אʒuϕԂ悤ɂ
                 ReadOnlyCollection<Const.ASPECT_CROP_VALUE> cropData = Const.BAYER_FRAME_NOMAL_DATAS

@@ -472,7 +472,7 @@ namespace LanveNor.Ui.Control
             // For this RAW type the shooting date comes from the first entry of x3fDataList, which
             // must therefore hold at least one element.
             if (srcChangeFileListViewItem.imageFileInfoItem.imageFileInfo.FileType ==
-                FileIOManager.EmFileType.FORVEON_RAW)
+                FileIOManager.EmFileType.FOVb)
             {
                 shootingDate =
                     FileIOManager.FileIOPhotoInfo.GetPhotoInfoShootingDate(
@@ -667,7 +667,7 @@ namespace LanveNor.Ui.Control
 
                     case EListViewSortMode.E_DATE:
                         if (ctmDstListView.Items[j].imageFileInfoItem.imageFileInfo.FileType ==
-                            FileIOManager.EmFileType.FORVEON_RAW)
+                            FileIOManager.EmFileType.FOVb)
                         {
                             dstDate = FileIOManager.FileIOPhotoInfo.GetPhotoInfoShootingDate(ctmDstListView.Items[j]
                                 .imageFileInfoItem.imageFileInfo.x3fDataList[0]);
@@ -700,7 +700,7 @@ namespace LanveNor.Ui.Control
                             else
                             {
                                 if (ctmDstListView.Items[j + 1].imageFileInfoItem.imageFileInfo.FileType ==
-                                    FileIOManager.EmFileType.FORVEON_RAW)
+                                    FileIOManager.EmFileType.FOVb)
                                 {
                                     dstDate = FileIOManager.FileIOPhotoInfo.GetPhotoInfoShootingDate(ctmDstListView
                                         .Items[j + 1].imageFileInfoItem.imageFileInfo.x3fDataList[0]);

@@ -15,7 +15,7 @@ namespace LanveNor.Ui.Control
     /// </summary>
     public class ctmRvToolctrlMidS : UserControl
     {
-        private LanveNor.Manager.FileIOManager.EmFileType m_Extension = LanveNor.Manager.FileIOManager.EmFileType.X3f;
+        private LanveNor.Manager.FileIOManager.EmFileType m_Extension = LanveNor.Manager.FileIOManager.EmFileType.FOVb;
 
         private ECharIconSize m_eIconSize;
 
@@ -101,9 +101,9 @@ namespace LanveNor.Ui.Control
                 // hides it. The test reads m_Extension as it is now, so set Extension before
                 // uiFileVer. Changing Extension later does not re-evaluate visibility.
                 if (0x40000 <= value ||
-                    m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Dng ||
-                    m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3i ||
-                    m_Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG_FOV
+                    m_Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                    m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVi ||
+                    m_Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG
                     )
                 {
                     this.ctmSppaSelector.Visible = true;
@@ -154,14 +154,14 @@ namespace LanveNor.Ui.Control
                 ToolTip1 = null;
             }
 
-            if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ||
-                m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Dng ||
-                m_Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG_FOV
+            if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ||
+                m_Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                m_Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG
                 )
             {
                 btnPltSave.ToolTipText = LanveNor.Common.StringTextEnums.STRING_PLT_SAVE_X3F.ToString();
             }
-            else if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3i)
+            else if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVi)
             {
                 // X3i uses the same raw-save text as X3F.
                 btnPltSave.ToolTipText = LanveNor.Common.StringTextEnums.STRING_PLT_SAVE_X3F.ToString();
@@ -247,10 +247,10 @@ namespace LanveNor.Ui.Control
                     // later changeX3FLabelImage call, which reads it back.
                     cmbSetting.changeIconSize();
                     changeFilterModeView(eIconSize);
-                    if (Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.X3i ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.Dng ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG_FOV
+                    if (Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVi ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG
                         )
                         rdButtonLeft.SelectImage = Resources.X125_select_X3F;
                     else
@@ -266,10 +266,10 @@ namespace LanveNor.Ui.Control
                     cmbSetting.eIconSize = ECharIconSize.E_CHARICON_SIZE_LARGE;
                     cmbSetting.changeIconSize();
                     changeFilterModeView(eIconSize);
-                    if (Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.X3i ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.Dng ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG_FOV
+                    if (Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVi ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG
                     )
                         rdButtonLeft.SelectImage = Resources.X150_select_X3F;
                     else
@@ -295,17 +295,17 @@ namespace LanveNor.Ui.Control
                         cmbSetting.eIconSize = ECharIconSize.E_CHARICON_SIZE_NORMAL;
                     }
                     cmbSetting.changeIconSize();
-                    if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.X3i ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.Dng ||
-                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG_FOV
+                    if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVi ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                        Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG
                     )
                     {
                         iconX3F.BackgroundImage = m_ImgX3F_S;
                     }
                     else
                     {
-                        iconX3F.BackgroundImage = (Extension == LanveNor.Manager.FileIOManager.EmFileType.Jpeg) ? m_ImgJPEG_S : m_ImgTIFF_S;
+                        iconX3F.BackgroundImage = (Extension == LanveNor.Manager.FileIOManager.EmFileType.JPEG) ? m_ImgJPEG_S : m_ImgTIFF_S;
                         // The size is cleared and then set again from the image on the next line.
                         // The final size therefore always equals the JPEG or TIFF label image.
                         iconX3F.Size = new Size();
@@ -432,10 +432,10 @@ namespace LanveNor.Ui.Control
 
         private void changeX3FLabelImage()
         {
-            if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ||
-                Extension == LanveNor.Manager.FileIOManager.EmFileType.X3i ||
-                Extension == LanveNor.Manager.FileIOManager.EmFileType.Dng ||
-                Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG_FOV
+            if (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ||
+                Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVi ||
+                Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                Extension == LanveNor.Manager.FileIOManager.EmFileType.DNG
                 )
             {
                 // This switches on the combo box's icon size, not on this control's eIconSize.
@@ -448,8 +448,8 @@ namespace LanveNor.Ui.Control
                         // X3f gets the X3F label, Dng and DNG_FOV share the DNG label, and X3i
                         // gets its own label. The chosen image is cached in the per-size field, so
                         // later size changes reuse the latest label.
-                        if (m_Extension != LanveNor.Manager.FileIOManager.EmFileType.X3i)
-                            m_ImgX3F_L = m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ? Resources.X150_X3F_Str : Resources.x150_DNG_Str;    // DNG-V1-0対応
+                        if (m_Extension != LanveNor.Manager.FileIOManager.EmFileType.FOVi)
+                            m_ImgX3F_L = m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ? Resources.X150_X3F_Str : Resources.x150_DNG_Str;    // DNG-V1-0対応
                         else
                             m_ImgX3F_L = Resources.X150_X3I_Str;
                         iconX3F.BackgroundImage = m_ImgX3F_L;
@@ -462,8 +462,8 @@ namespace LanveNor.Ui.Control
                         break;
 
                     case Common.ECharIconSize.E_CHARICON_SIZE_MID:
-                        if (m_Extension != LanveNor.Manager.FileIOManager.EmFileType.X3i)
-                            m_ImgX3F_M = m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ? Resources.X125_X3F_Str : Resources.x125_DNG_Str;    // DNG-V1-0対応
+                        if (m_Extension != LanveNor.Manager.FileIOManager.EmFileType.FOVi)
+                            m_ImgX3F_M = m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ? Resources.X125_X3F_Str : Resources.x125_DNG_Str;    // DNG-V1-0対応
                         else
                             m_ImgX3F_M = Resources.X125_X3I_Str;
                         iconX3F.BackgroundImage = m_ImgX3F_M;
@@ -477,8 +477,8 @@ namespace LanveNor.Ui.Control
 
                     case Common.ECharIconSize.E_CHARICON_SIZE_NORMAL:
                     default:
-                        if (m_Extension != LanveNor.Manager.FileIOManager.EmFileType.X3i)
-                            m_ImgX3F_S = m_Extension == LanveNor.Manager.FileIOManager.EmFileType.X3f ? Resources.X3F_Str : Resources.DNG_Str;    // DNG-V1-0対応
+                        if (m_Extension != LanveNor.Manager.FileIOManager.EmFileType.FOVi)
+                            m_ImgX3F_S = m_Extension == LanveNor.Manager.FileIOManager.EmFileType.FOVb ? Resources.X3F_Str : Resources.DNG_Str;    // DNG-V1-0対応
                         else
                             m_ImgX3F_S = Resources.X3I_Str;
                         iconX3F.BackgroundImage = m_ImgX3F_S;
@@ -496,18 +496,18 @@ namespace LanveNor.Ui.Control
                 switch (cmbSetting.eIconSize)
                 {
                     case Common.ECharIconSize.E_CHARICON_SIZE_LARGE:
-                        iconX3F.BackgroundImage = ((m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Jpeg) ? m_ImgJPEG_L : m_ImgTIFF_L);
+                        iconX3F.BackgroundImage = ((m_Extension == LanveNor.Manager.FileIOManager.EmFileType.JPEG) ? m_ImgJPEG_L : m_ImgTIFF_L);
                         rdButtonLeft.SelectImage = Resources.X150_select_File;
                         break;
 
                     case Common.ECharIconSize.E_CHARICON_SIZE_MID:
-                        iconX3F.BackgroundImage = ((m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Jpeg) ? m_ImgJPEG_M : m_ImgTIFF_M);
+                        iconX3F.BackgroundImage = ((m_Extension == LanveNor.Manager.FileIOManager.EmFileType.JPEG) ? m_ImgJPEG_M : m_ImgTIFF_M);
                         rdButtonLeft.SelectImage = Resources.X125_select_File;
                         break;
 
                     case Common.ECharIconSize.E_CHARICON_SIZE_NORMAL:
                     default:
-                        iconX3F.BackgroundImage = (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Jpeg) ? m_ImgJPEG_S : m_ImgTIFF_S;
+                        iconX3F.BackgroundImage = (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.JPEG) ? m_ImgJPEG_S : m_ImgTIFF_S;
                         rdButtonLeft.SelectImage = Resources.select_File;
                         break;
                 }
@@ -521,8 +521,8 @@ namespace LanveNor.Ui.Control
                 // In palette mode, Jpeg and Tiff shift the control to x = -34 and shrink it to 3 +
                 // 39 = 42 px high. Raw types sit at x = 5 and are 30 + 39 = 69 px high, which
                 // leaves room for the save button. Y is kept in both cases.
-                this.Location = (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Jpeg || m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Tiff) ? new Point(-34, this.Location.Y) : new Point(5, this.Location.Y);
-                this.Size = (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Jpeg || m_Extension == LanveNor.Manager.FileIOManager.EmFileType.Tiff) ? new Size(this.Size.Width, 3 + 39) : new Size(this.Size.Width, 30 + 39);
+                this.Location = (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.JPEG || m_Extension == LanveNor.Manager.FileIOManager.EmFileType.TIFF) ? new Point(-34, this.Location.Y) : new Point(5, this.Location.Y);
+                this.Size = (m_Extension == LanveNor.Manager.FileIOManager.EmFileType.JPEG || m_Extension == LanveNor.Manager.FileIOManager.EmFileType.TIFF) ? new Size(this.Size.Width, 3 + 39) : new Size(this.Size.Width, 30 + 39);
             }
 
             // This resets the icon to its image's own size, because a new label image can differ

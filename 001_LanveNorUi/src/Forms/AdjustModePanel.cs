@@ -487,7 +487,7 @@ namespace LanveNor.Ui.Forms
             // The save and delete buttons are detached for JPEG and DNG files. Both buttons are
             // added or removed only when they are both present or both absent, which keeps them
             // paired.
-            if (ctrl.Extension == EmFileType.FILE_TYPE_JPEG || ctrl.Extension == EmFileType.FILE_TYPE_DNG)
+            if (ctrl.Extension == EmFileType.JPEG || ctrl.Extension == EmFileType.DNG)
             {
                 if (this.Controls.Contains(btnSaveSetting) && this.Controls.Contains(btnDeleteSetting))
                 {
@@ -613,7 +613,7 @@ namespace LanveNor.Ui.Forms
             this.ctmRvToolctrlMid1.bPaletteMode = true;
             this.ctmRvToolctrlMid1.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
             this.ctmRvToolctrlMid1.eSelectedSection = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_UNKNOWN;
-            this.ctmRvToolctrlMid1.Extension = LanveNor.Manager.FileIOManager.EmFileType.FILE_TYPE_X3F_ERR_CORRECTED;
+            this.ctmRvToolctrlMid1.Extension = LanveNor.Manager.FileIOManager.EmFileType.FOVb;
             this.ctmRvToolctrlMid1.FilterMode = LanveNor.Common.EmFilterMode.E_FILTER_MODE_ADJUST_X3F;
             this.ctmRvToolctrlMid1.IconSizeFix = true;
             this.ctmRvToolctrlMid1.Location = new System.Drawing.Point(5, 28);

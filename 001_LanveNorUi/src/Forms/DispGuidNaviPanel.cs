@@ -146,7 +146,7 @@ namespace LanveNor.Ui.Forms
 
 		public void setImageFileInfo()
 		{
-			if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.RAW || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.JPEG)
+			if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.JPEG)
 			{
 				// RAW files get the colour preview toggle only at a version of 0x30000 or above.
 				// JPEG, HEIF and X3F always get it.
@@ -156,7 +156,7 @@ namespace LanveNor.Ui.Forms
 					return;
 				}
 			}
-			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.HEIF || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.X3F)
+			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.HEIF || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb)
 			{
 				chkProcessMode.Enabled = true;
 				return;

@@ -315,10 +315,10 @@ namespace LanveNor.Ui.Forms
 					}
 				}
 				// Owner and its item must be set before this setter runs.
-				if (Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_COLOR ||
-					Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_MONO ||
-					Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_CROSS ||
-					Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_FOVEON
+				if (Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+					Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+					Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+					Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
 				)
 				{
 					m_Palette2.setShowStatus(value);
@@ -513,10 +513,10 @@ namespace LanveNor.Ui.Forms
                     // than the palette's own flags.
                     toggleAdjustPalette1Dock(RevWindowPreference.bDockingAdjustPalette1,
                                              RevWindowPreference.bDockingAdjustPalette1Pos, false);
-                    if (Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_COLOR
-                        || Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_MONO
-                        || Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_CROSS
-                        || Owner.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_FOVEON
+                    if (Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                        || Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                        || Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                        || Owner.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
                     )
                     {
                         toggleAdjustPalette2Dock(RevWindowPreference.bDockingAdjustPalette2,
@@ -1171,10 +1171,10 @@ namespace LanveNor.Ui.Forms
 					{	// 調整パレット２
 						// Palette2 is shown only for colour, mono, cross and Foveon files; for any
 						// other file type it is moved to the new owner but kept hidden.
-						if (newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_COLOR ||
-							newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_MONO ||
-							newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_CROSS ||
-							newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_FOVEON
+						if (newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+							newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+							newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+							newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
 						)
 						{
 							isRight = m_Palette2.IsDockRight;
@@ -1254,10 +1254,10 @@ namespace LanveNor.Ui.Forms
 				dialog.Owner = newOwnerForm;
 				if (dialog is PaletteDialog2)
                 {	// 調整パレット２
-					if (newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_COLOR ||
-						newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_MONO ||
-						newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_CROSS ||
-						newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FILETYPE_FOVEON
+					if (newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+						newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+						newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+						newOwnerForm.Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
 					)
 					{
 						m_Palette2.Visible = bNowVisible;

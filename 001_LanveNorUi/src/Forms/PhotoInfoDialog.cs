@@ -522,7 +522,7 @@ namespace LanveNor.Ui.Forms
             // integrated viewer files are handled only when the XAxisDPIMode tag is 0. The three
             // DNG kinds have their own classes, and every other type gets the NoSupport
             // placeholder.
-            if (imageFileInfo.FileType == EmFileType.X3FById)
+            if (imageFileInfo.FileType == EmFileType.FOVb)
             {
                 uint version = (uint)0;
                 // Unlike setPhotoInfoFIleX3I, the version here comes from the file info itself.
@@ -567,8 +567,8 @@ namespace LanveNor.Ui.Forms
                     }
                 }
             }
-            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JpegFile) ||
-                (imageFileInfo.FileType == EmFileType.TiffFile) || (imageFileInfo.FileType == EmFileType.IntegratedViewerFile)))
+            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JPEG) ||
+                (imageFileInfo.FileType == EmFileType.TIFF) || (imageFileInfo.FileType == EmFileType.NON)))
             {
                 if (item.Mono)
                 {
@@ -579,9 +579,9 @@ namespace LanveNor.Ui.Forms
                     imageInfo = new PhotoInfoJpegTiffColor(imageFileInfo,PhotoInfoDisplayFormat.enumInfoKind.Kind_PotoDialog);
                 }
             }
-            else if ((imageFileInfo.FileType == EmFileType.STILL_DNG) ||
-                (imageFileInfo.FileType == EmFileType.PROCESS_DNG23) ||
-                (imageFileInfo.FileType == EmFileType.PROCESS_DNG))
+            else if ((imageFileInfo.FileType == EmFileType.DNG) ||
+                (imageFileInfo.FileType == EmFileType.DNG) ||
+                (imageFileInfo.FileType == EmFileType.DNG))
             {
                 if (item.Mono)
                 {
@@ -701,7 +701,7 @@ namespace LanveNor.Ui.Forms
 
             int iXAxisDPIMode = 0;
             imageFileInfo.getTagValue(EmTagID.XAxisDPIMode, ref iXAxisDPIMode);
-            if (imageFileInfo.FileType == EmFileType.X3FById)
+            if (imageFileInfo.FileType == EmFileType.FOVb)
             {
                 uint version = (uint)0;
                 version = imageFileInfo.version;
@@ -745,8 +745,8 @@ namespace LanveNor.Ui.Forms
                     }
                 }
             }
-            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JpegFile) ||
-                (imageFileInfo.FileType == EmFileType.TiffFile) || (imageFileInfo.FileType == EmFileType.IntegratedViewerFile)))
+            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JPEG) ||
+                (imageFileInfo.FileType == EmFileType.TIFF) || (imageFileInfo.FileType == EmFileType.NON)))
             {
                 if (item.Mono)
                 {

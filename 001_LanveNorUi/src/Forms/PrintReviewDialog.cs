@@ -199,8 +199,8 @@ namespace LanveNor.Ui.Forms
                 // and select lists are built from the filtered list, so they can't contain them
                 // either.
                 if ((Ui.Common.BusinessLogic.IsTiff16bit(item.imageFileInfoItem.imageFileInfo) == false) && 
-                    (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FILE_X3I) &&
-                    (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FILE_TMP_X3I))
+                    (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi) &&
+                    (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi))
                 {
                     m_saveAllItemList.Add(item);
                 }
@@ -2266,9 +2266,9 @@ namespace LanveNor.Ui.Forms
                 for (int i = 0; i < ctmListViewList.Count; i++)
                 {
                     if (ctmListViewList[i].imageFileInfoItem.imageFileInfo.version >= (UInt32)EmImageFileVersion.TIFF_DEVELOP_VERSION_UPDATE50
-                        || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_X3I
-                        || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_X3C
-                        || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_EIP
+                        || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi
+                        || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                        || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON
                         )
                     {
                         this.ctmSppaSelectorH1.Enabled = true;

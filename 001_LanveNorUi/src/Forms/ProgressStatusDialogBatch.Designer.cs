@@ -145,12 +145,12 @@ namespace LanveNor.Ui.Forms
             lblPage.Text = string.Format("{0} of {1}", iPage, iMax);
 
             // file type icon
-            if (imageFileInfo.FileType == LanveNor.Manager.FileIOManager.EmFileType.DNG_SR ||
-                imageFileInfo.FileType == LanveNor.Manager.FileIOManager.EmFileType.DNG_QTOP)
+            if (imageFileInfo.FileType == LanveNor.Manager.FileIOManager.EmFileType.DNG ||
+                imageFileInfo.FileType == LanveNor.Manager.FileIOManager.EmFileType.DNG)
             {
                 ctmPictureBoxExtensionImageProgressStatusDialog.Image = LanveNor.Properties.Resources.file_DNG;
             }
-            else if (imageFileInfo.FileType == LanveNor.Manager.FileIOManager.EmFileType.X3I)
+            else if (imageFileInfo.FileType == LanveNor.Manager.FileIOManager.EmFileType.FOVi)
             {
                 ctmPictureBoxExtensionImageProgressStatusDialog.Image = LanveNor.Properties.Resources.X3I_ico1;
             }
@@ -245,8 +245,8 @@ namespace LanveNor.Ui.Forms
 
             LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters defaultAdjust = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters();
 
-            if (LanveNor.Manager.FileIOManager.EmFileType.DNG_QTOP == imageFileInfo.FileType ||
-                LanveNor.Manager.FileIOManager.EmFileType.DNG_SR == imageFileInfo.FileType)
+            if (LanveNor.Manager.FileIOManager.EmFileType.DNG == imageFileInfo.FileType ||
+                LanveNor.Manager.FileIOManager.EmFileType.DNG == imageFileInfo.FileType)
             {
                 LanveNor.Manager.ImageProcessingManager.StructAdjustmentParametersFloat stStructAdjustmentParametersOriginal = new LanveNor.Manager.ImageProcessingManager.StructAdjustmentParametersFloat();
                 stStructAdjustmentParametersOriginal.eProcessMode = (m_mono == LanveNor.Manager.FileIOManager.EmColor.MONO) ? 1f : 0f;
@@ -325,7 +325,7 @@ namespace LanveNor.Ui.Forms
                 //trim
                 if (generationData.eAspectRatio != m_AdjustBatch.eAspectRatio)
                 {
-                    if (LanveNor.Manager.FileIOManager.EmFileType.DNG_QTOP == imageFileInfo.FileType || LanveNor.Manager.FileIOManager.EmFileType.DNG_SR == imageFileInfo.FileType)
+                    if (LanveNor.Manager.FileIOManager.EmFileType.DNG == imageFileInfo.FileType || LanveNor.Manager.FileIOManager.EmFileType.DNG == imageFileInfo.FileType)
                     {
                         generationData.eAspectRatio = m_AdjustBatch.eAspectRatio;
                     }

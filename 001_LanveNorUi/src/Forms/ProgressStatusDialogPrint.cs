@@ -175,8 +175,8 @@ namespace LanveNor.Ui.Forms
             {
                 bRet = false;
             }
-            if (imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate
-            ||  imageFileInfo.FileType == EmFileType.FileTypeX3fRaw)
+            if (imageFileInfo.FileType == EmFileType.FOVb
+            ||  imageFileInfo.FileType == EmFileType.FOVb)
             {
                 bRet = false;
 
@@ -476,7 +476,7 @@ namespace LanveNor.Ui.Forms
                             // are kept in fields, and later getEditImage calls reuse m_lensinfo
                             // and m_caminfo. While m_inputImage is non-zero, the lens and camera
                             // buffers below are not freed and finalizeEditImage is skipped.
-                            if (m_inputImage == IntPtr.Zero && param.fileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                            if (m_inputImage == IntPtr.Zero && param.fileInfo.FileType == EmFileType.FOVb)
                             {
                                 m_inputImage = cpInputImage;
                                 m_lensinfo = param.clsAdjustmentParameters.pLensProfileData;
@@ -640,10 +640,10 @@ namespace LanveNor.Ui.Forms
                     }
                     // Only RAW and X3F-type files follow the item's Mono flag. All other types are
                     // always developed in color.
-                    if (m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeX3fComplement
-                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeRaw
-                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate
-                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeX3fRaw)
+                    if (m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         if (m_printItemList[offset].Mono)
                         {
@@ -667,7 +667,7 @@ namespace LanveNor.Ui.Forms
                     // developed in Normal mode, whatever filter mode was chosen.
                     if (clsAdjustParam.usWindowID == 0)
                     {
-                        if (imageFileInfo.FileType == EmFileType.FileTypeJpeg || imageFileInfo.FileType == EmFileType.FileTypeTiff)
+                        if (imageFileInfo.FileType == EmFileType.JPEG || imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             modeArg = EmFilterMode.Normal;
                         }
@@ -678,7 +678,7 @@ namespace LanveNor.Ui.Forms
                         m_mainProcess.finalizeEditImage(imageFileInfo, true, clsAdjustParam.usWindowID, E_FREE_DLL.don);
                     }
                     //ビットマップの場合、m_funcImageEditEndCallBackを呼ぶ
-                    if (imageFileInfo.FileType == EmFileType.FileTypeBmp)
+                    if (imageFileInfo.FileType == EmFileType.NON)
                     {
                         Image bmp = null;
                         m_mainProcess.getPreviewImage(imageFileInfo, ref bmp);
@@ -847,23 +847,23 @@ namespace LanveNor.Ui.Forms
                                 clsAdjustParam.ulFieldPresents5 = m_clsAdjustParam.ulFieldPresents5Org;
                             }
                             LanveNor.Ui.Common.BusinessLogic.checkAspectRatio(m_printItemList[offset], capData, imageFileInfo, clsAdjustParam, modeArg, m_bIsMainWindow, scale);
-                            if (imageFileInfo.FileType == EmFileType.FileTypeRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                            if (imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb)
                             {
                                 // RAW-type files are developed at full size (1) when printing,
                                 // when the capability does not report special full resolution, or
                                 // for X3F complement files. Otherwise they take the caller's
                                 // designation, or 0 when there are no caller parameters.
-                                if (bDoPrint || capData.IsSpecialUiFullRes() == false || imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                                if (bDoPrint || capData.IsSpecialUiFullRes() == false || imageFileInfo.FileType == EmFileType.FOVb)
                                 {
                                     //$$ DEFECT-FIX 2013.08.12 Print画面のサムネイル表示の戻り値 Start
                                     //20130728 For bug#29551 Output of 1.5 version after E_STR_PRINT_MAIN_QUALITY is fixed [S]
                                     clsAdjustParam.uiDevelopingDesignation = 1U;//フルサイズ
                                     //20130728 For bug#29551 Output of 1.5 version after E_STR_PRINT_MAIN_QUALITY is fixed [E]
 
-                                    if (imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                                    if (imageFileInfo.FileType == EmFileType.FOVb)
                                     {
                                         // X3F complement files are always developed under window
                                         // ID 1, reusing the held unique ID when there is one.
@@ -930,15 +930,15 @@ namespace LanveNor.Ui.Forms
                                 clsAdjustParam.usTrimmingRight = m_clsAdjustParam.usTrimmingRight;
                             }
                             LanveNor.Ui.Common.BusinessLogic.checkAspectRatio(m_printItemList[offset], capData, imageFileInfo, clsAdjustParam, modeArg, m_bIsMainWindow, scale);
-                            if (imageFileInfo.FileType == EmFileType.FileTypeRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                            if (imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb)
                             {
                                 // In Custom mode, RAW-type files are always developed at full
                                 // size, whatever bDoPrint is.
                                 clsAdjustParam.uiDevelopingDesignation = 1U;
-                                if (imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                                if (imageFileInfo.FileType == EmFileType.FOVb)
                                 {
                                     clsAdjustParam.usWindowID = 1;
                                     if (m_uniqueID != System.IntPtr.Zero)

@@ -118,7 +118,7 @@ namespace LanveNor.Ui.Forms
                             tmpName = imageFileInfo.FileName;
 
                             // Locked items and THUMB entries never get their tag changed.
-                            if (imageFileInfo.FileType != EmFileType.THUMB)
+                            if (imageFileInfo.FileType != EmFileType.NON)
                             {
                                 // all select on mark flag
                                 if ((bAllSelect && ctmListViewItem.Mark) || (!bAllSelect && !ctmListViewItem.Mark))
@@ -224,10 +224,10 @@ namespace LanveNor.Ui.Forms
                             tmpName = imageFileInfo.FileName;
                             // Only RAW and the TIFF variants listed here carry the mono bit. Every
                             // other type is skipped even when CanMonochrome allows it.
-                            if ((imageFileInfo.FileType == EmFileType.RAW) ||
+                            if ((imageFileInfo.FileType == EmFileType.FOVb) ||
                                 (imageFileInfo.FileType == EmFileType.TIFF) ||
-                                (imageFileInfo.FileType == EmFileType.TIFF_FUSION) ||
-                                (imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) )
+                                (imageFileInfo.FileType == EmFileType.TIFF) ||
+                                (imageFileInfo.FileType == EmFileType.TIFF) )
                             {
                                 // get file mark
                                 if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
@@ -753,7 +753,7 @@ namespace LanveNor.Ui.Forms
 
                         lockInf = ctmListViewItem.Lock;
                         getTmpName = ctmListViewItem.FileName;
-                        if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DIRECTORY)
+                        if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                         {
                             // For a DIRECTORY entry, the directory part of FileName is what goes
                             // to the Recycle Bin, not FileName itself.
@@ -942,7 +942,7 @@ namespace LanveNor.Ui.Forms
                             // THUMB entries and locked items are skipped. For every other item the
                             // file is toggled first, and then the list item's RatingNo is set to
                             // rateno on the UI thread.
-                            if (imageFileInfo.FileType != EmFileType.THUMB)
+                            if (imageFileInfo.FileType != EmFileType.NON)
                             {
                                 // toggle rate of file
                                 BusinessLogic.ToggleRate(imageFileInfo, rateno);
@@ -1013,7 +1013,7 @@ namespace LanveNor.Ui.Forms
                             // THUMB entries and locked items are skipped. For every other item the
                             // file's colour is toggled first, and then LabeleColorNo is set to
                             // labelno on the UI thread.
-                            if (imageFileInfo.FileType != EmFileType.THUMB)
+                            if (imageFileInfo.FileType != EmFileType.NON)
                             {
                                 // toggle label color of file
                                 BusinessLogic.ToggleColor(imageFileInfo, labelno);
@@ -1151,7 +1151,7 @@ namespace LanveNor.Ui.Forms
 
                         // 16-bit TIFFs, locked items and THUMB entries are skipped entirely. Their
                         // thumbnail is not reset and the preview is not reloaded.
-                        if ((imageFileInfo.FileType != EmFileType.THUMB) && 
+                        if ((imageFileInfo.FileType != EmFileType.NON) && 
                             (false == m_ctmListView.SelectedItems[i].Lock) &&
                             (false == BusinessLogic.IsTiff16bit(imageFileInfo)) 
                            )
@@ -1167,14 +1167,14 @@ namespace LanveNor.Ui.Forms
                             // types take it only when a nonzero orientation was read. Every other
                             // case, including a listed type with orientation 0, goes to the review
                             // dialog in the else branch instead of changing a tag.
-                            if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) ||
-                                (EmFileType.RAW == imageFileInfo.FileType) ||
+                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
+                                (EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
-                                  (EmFileType.PROXY == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_CANON == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_FUSION == imageFileInfo.FileType) ||
-                                  (EmFileType.DIRECTORY == imageFileInfo.FileType)) &&
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType)) &&
                                  (rotateValue != 0))
                                 )
                             {
@@ -1182,7 +1182,7 @@ namespace LanveNor.Ui.Forms
                                 // RAW and TIFF_DORTANEX files record the turn as a ROTATION_ANGLE
                                 // in degrees. All other types that reach this branch record it in
                                 // the SHORT274 orientation tag instead.
-                                if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) || (EmFileType.RAW == imageFileInfo.FileType))
+                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                         // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
                                         if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
@@ -1283,7 +1283,7 @@ namespace LanveNor.Ui.Forms
                             }
                             else
                             {
-                                if ((imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) && (true != imageFileInfo.IsDortanexImage))
+                                if ((imageFileInfo.FileType == EmFileType.TIFF) && (true != imageFileInfo.IsDortanexImage))
                                 {
                                     continue;   // non-dortanex select file
                                 }
@@ -1398,7 +1398,7 @@ namespace LanveNor.Ui.Forms
                     {
                         tmpName = imageFileInfo.FileName;
 
-                        if ((imageFileInfo.FileType != EmFileType.THUMB) &&
+                        if ((imageFileInfo.FileType != EmFileType.NON) &&
                             (false == m_ctmListView.Items[i].Lock) &&
                             (false == BusinessLogic.IsTiff16bit(imageFileInfo)) 
                             )
@@ -1408,19 +1408,19 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
 
-                            if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) ||
-                                (EmFileType.RAW == imageFileInfo.FileType) ||
+                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
+                                (EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
-                                  (EmFileType.PROXY == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_CANON == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_FUSION == imageFileInfo.FileType) ||
-                                  (EmFileType.DIRECTORY == imageFileInfo.FileType)) &&
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType)) &&
                                  (rotateValue != 0))
                                 )
                             {
 
-                                if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) || (EmFileType.RAW == imageFileInfo.FileType))
+                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
@@ -1509,7 +1509,7 @@ namespace LanveNor.Ui.Forms
                             }
                             else
                             {
-                                if ((imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) && (imageFileInfo.IsDortanexImage != true))
+                                if ((imageFileInfo.FileType == EmFileType.TIFF) && (imageFileInfo.IsDortanexImage != true))
                                 {
                                     continue;   // Non-dortanex image file is not subject to
                                 }
@@ -1617,7 +1617,7 @@ namespace LanveNor.Ui.Forms
                     {
                         tmpName = imageFileInfo.FileName;
 
-                        if ((imageFileInfo.FileType != EmFileType.THUMB) &&
+                        if ((imageFileInfo.FileType != EmFileType.NON) &&
                             (false == m_ctmListView.Items[iFocusIndex].Lock) &&
                             (false == BusinessLogic.IsTiff16bit(imageFileInfo))
                            )
@@ -1629,18 +1629,18 @@ namespace LanveNor.Ui.Forms
                             
                             // DIRECTORY is not listed here, unlike in the non-sync versions, so a
                             // directory entry goes to the review dialog instead.
-                            if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) ||
-                                (EmFileType.RAW == imageFileInfo.FileType) ||
+                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
+                                (EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
-                                  (EmFileType.PROXY == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_CANON == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_FUSION == imageFileInfo.FileType)) &&
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.TIFF == imageFileInfo.FileType)) &&
                                  (rotateValue != 0))
                               )
                             {
 
-                                if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) || (EmFileType.RAW == imageFileInfo.FileType))
+                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
@@ -1726,7 +1726,7 @@ namespace LanveNor.Ui.Forms
                             }
                             else
                             {
-                                if ((imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) && (imageFileInfo.IsDortanexImage != true))
+                                if ((imageFileInfo.FileType == EmFileType.TIFF) && (imageFileInfo.IsDortanexImage != true))
                                 {
                                     continue;   // Non-dortanex image file is not subject to
                                 }
@@ -1824,7 +1824,7 @@ namespace LanveNor.Ui.Forms
                     {
                         tmpName = imageFileInfo.FileName;
 
-                        if ((imageFileInfo.FileType != EmFileType.THUMB) &&
+                        if ((imageFileInfo.FileType != EmFileType.NON) &&
                             (false == m_ctmListView.SelectedItems[i].Lock) &&
                             (false == BusinessLogic.IsTiff16bit(imageFileInfo))
                            )
@@ -1834,18 +1834,18 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
 
-                            if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) ||
-                                (EmFileType.RAW == imageFileInfo.FileType) ||
+                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
+                                (EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
-                                  (EmFileType.PROXY == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_CANON == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_FUSION == imageFileInfo.FileType) ||
-                                  (EmFileType.DIRECTORY == imageFileInfo.FileType)) &&
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType)) &&
                                  (rotateValue != 0))
                                 )
                             {
-                                if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) || (EmFileType.RAW == imageFileInfo.FileType))
+                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                         // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
                                         if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
@@ -1942,7 +1942,7 @@ namespace LanveNor.Ui.Forms
                             }
                             else
                             {
-                                if ((imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) && (true != imageFileInfo.IsDortanexImage))
+                                if ((imageFileInfo.FileType == EmFileType.TIFF) && (true != imageFileInfo.IsDortanexImage))
                                 {
                                     continue;   // non-dortanex select file
                                 }
@@ -2037,7 +2037,7 @@ namespace LanveNor.Ui.Forms
                     {
                         tmpName = imageFileInfo.FileName;
 
-                        if ((imageFileInfo.FileType != EmFileType.THUMB) &&
+                        if ((imageFileInfo.FileType != EmFileType.NON) &&
                             (false == m_ctmListView.Items[i].Lock) &&
                             (false == BusinessLogic.IsTiff16bit(imageFileInfo)) 
                             )
@@ -2047,18 +2047,18 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
 
-                            if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) ||
-                                (EmFileType.RAW == imageFileInfo.FileType) ||
+                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
+                                (EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
-                                  (EmFileType.PROXY == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_CANON == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_FUSION == imageFileInfo.FileType) ||
-                                  (EmFileType.DIRECTORY == imageFileInfo.FileType)) &&
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType)) &&
                                  (rotateValue != 0))
                                  )
                             {
-                                if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) || (EmFileType.RAW == imageFileInfo.FileType))
+                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
@@ -2144,7 +2144,7 @@ namespace LanveNor.Ui.Forms
                             }
                             else
                             {
-                                if ((imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) && (imageFileInfo.IsDortanexImage != true))
+                                if ((imageFileInfo.FileType == EmFileType.TIFF) && (imageFileInfo.IsDortanexImage != true))
                                 {
                                     continue;   // Non-dortanex image file is not subject to
                                 }
@@ -2254,7 +2254,7 @@ namespace LanveNor.Ui.Forms
                     {
                         tmpName = imageFileInfo.FileName;
 
-                        if ((imageFileInfo.FileType != EmFileType.THUMB) &&
+                        if ((imageFileInfo.FileType != EmFileType.NON) &&
                             (false == m_ctmListView.Items[iFocusIndex].Lock) &&
                             (false == BusinessLogic.IsTiff16bit(imageFileInfo))
                            )
@@ -2264,18 +2264,18 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
 
-                            if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) ||
-                                (EmFileType.RAW == imageFileInfo.FileType) ||
+                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
+                                (EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
-                                  (EmFileType.PROXY == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_CANON == imageFileInfo.FileType) ||
+                                  (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
-                                  (EmFileType.TIFF_FUSION == imageFileInfo.FileType)) &&
+                                  (EmFileType.TIFF == imageFileInfo.FileType) ||
+                                  (EmFileType.TIFF == imageFileInfo.FileType)) &&
                                  (rotateValue != 0))
                                 )
                             {
 
-                                if ((EmFileType.TIFF_DORTANEX == imageFileInfo.FileType) || (EmFileType.RAW == imageFileInfo.FileType))
+                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
@@ -2358,7 +2358,7 @@ namespace LanveNor.Ui.Forms
                             }
                             else
                             {
-                                if ((imageFileInfo.FileType == EmFileType.TIFF_DORTANEX) && (imageFileInfo.IsDortanexImage != true))
+                                if ((imageFileInfo.FileType == EmFileType.TIFF) && (imageFileInfo.IsDortanexImage != true))
                                 {
                                     continue;   // Non-dortanex image file is not subject to
                                 }

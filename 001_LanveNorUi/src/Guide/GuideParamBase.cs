@@ -511,10 +511,10 @@ namespace LanveNor.Ui.Guide
             Image img = null;
 
             //JPEG、NORMALJPEG以外はナビ用画像を作らない
-            if (EmFileType.FTYPE_DORTANEX_JPG == clFileInfo.FileType ||
-                EmFileType.FTYPE_DORTANEX_JPG_CHKMOIRE == clFileInfo.FileType ||
-                EmFileType.FTYPE_JPG == clFileInfo.FileType ||
-                EmFileType.FTYPE_JPG_CHKMOIRE == clFileInfo.FileType)
+            if (EmFileType.JPEG == clFileInfo.FileType ||
+                EmFileType.JPEG == clFileInfo.FileType ||
+                EmFileType.JPEG == clFileInfo.FileType ||
+                EmFileType.JPEG == clFileInfo.FileType)
             {
 
 
@@ -524,9 +524,9 @@ namespace LanveNor.Ui.Guide
                 // monochrome thumbnail by mode. A plain FTYPE_DORTANEX_JPG below that version reads
                 // the default thumbnail for both modes.
                 if (196608u <= clFileInfo.version ||
-                    EmFileType.FTYPE_JPG == clFileInfo.FileType ||
-                    EmFileType.FTYPE_JPG_CHKMOIRE == clFileInfo.FileType ||
-                    EmFileType.FTYPE_DORTANEX_JPG_CHKMOIRE == clFileInfo.FileType)
+                    EmFileType.JPEG == clFileInfo.FileType ||
+                    EmFileType.JPEG == clFileInfo.FileType ||
+                    EmFileType.JPEG == clFileInfo.FileType)
                 {
                     if (eProcMode == EProcessMode.COLOR)
                     {
@@ -598,7 +598,7 @@ namespace LanveNor.Ui.Guide
             info.getTagValue(EmTagID.DNGTAG_Orientation, ref iOrientation);
 
             //回転補正を行う
-            if (info.FileType == EmFileType.FTYPE_DORTANEX_JPG || info.FileType == EmFileType.FTYPE_DORTANEX_JPG_CHKMOIRE)
+            if (info.FileType == EmFileType.JPEG || info.FileType == EmFileType.JPEG)
             {
                 // Here the EXIF value is in degrees. A failed read, or any value other than 90,
                 // 180 or 270, leaves the image unrotated.
@@ -620,8 +620,8 @@ namespace LanveNor.Ui.Guide
                     }
                 }
             }
-            else if (info.FileType == EmFileType.FTYPE_DNG ||
-                     info.FileType == EmFileType.FTYPE_JPG || info.FileType == EmFileType.FTYPE_JPG_CHKMOIRE)
+            else if (info.FileType == EmFileType.DNG ||
+                     info.FileType == EmFileType.JPEG || info.FileType == EmFileType.JPEG)
             {
                 //PX引き上げ回転(なしの場合は、回転しない)
                 switch (iOrientation)

@@ -914,14 +914,14 @@ namespace LanveNor
                         // are not added.
                         foreach (var item in ctmListView.SafeItems)
                         {
-                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_X3F_PHOTO)
+                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                             {
                                 fileNames.Add(item.FileName);
                             }
                         }
                         foreach (var item in ctmListView.SafeItems)
                         {
-                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_X3I)
+                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                             {
                                 fileNames.Add(item.FileName);
                             }

@@ -34,11 +34,11 @@ namespace LanveNor
                     // MP4 items are always included; CinemaDNG items are never included; every
                     // other item is included only if its file name also appears in SafeItems. The
                     // inner scan makes this quadratic in the item count.
-                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.MP4_ORIGIN)
+                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                     {
                         items.Add(item);
                     }
-                    else if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.CINEMADNG)
+                    else if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.NON)
                     {
                         foreach (CtmListViewItem tmp in this.ctmListView.SafeItems)
                         {

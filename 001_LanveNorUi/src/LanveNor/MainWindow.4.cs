@@ -418,7 +418,7 @@ namespace LanveNor
             {
                 if (ctmListView.Items.FocusedItem != null)
                 {
-                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != FileIOManager.EmFileType.EMFILETYPE_AVI)
+                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != FileIOManager.EmFileType.AVI)
                     {
                         return true;
                     }
@@ -429,7 +429,7 @@ namespace LanveNor
                     for (int i = 0; i < ctmListView.SelectedItems.Count; i++)
                     {
                         if (ctmListView.SelectedItems[i].imageFileInfoItem.imageFileInfo.FileType ==
-                            FileIOManager.EmFileType.EMFILETYPE_AVI)
+                            FileIOManager.EmFileType.AVI)
                         {
                             iCtmIsSFFFileOfCount++;
                         }
@@ -459,7 +459,7 @@ namespace LanveNor
                 if (ctmListView.Items.FocusedItem != null)
                 {
                     if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType !=
-                        FileIOManager.EmFileType.EMFILETYPE_AVI)
+                        FileIOManager.EmFileType.AVI)
                     {
                         FileIOManager.ImageFileInfo imageFileInfo = ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo;
                         uint tagMarkValue = 0;
@@ -476,7 +476,7 @@ namespace LanveNor
                     for (int i = 0; i < ctmListView.SelectedItems.Count; i++)
                     {
                         if (ctmListView.SelectedItems[i].imageFileInfoItem.imageFileInfo.FileType ==
-                            FileIOManager.EmFileType.EMFILETYPE_AVI)
+                            FileIOManager.EmFileType.AVI)
                         {
                             iCtmIsSFFFileOfCount++;
                         }
@@ -648,7 +648,7 @@ namespace LanveNor
                             if (3 == mode)
                             {
                                 // Keeps windows that show an ARW file, the original image.
-                                if (reviewWindowInfoItems[i].imageFileInfo.FileType == FileIOManager.EmFileType.EMFILETYPE_ARW)
+                                if (reviewWindowInfoItems[i].imageFileInfo.FileType == FileIOManager.EmFileType.NON)
                                 {
                                     isClosed = false;
                                     i++;

@@ -652,12 +652,12 @@ namespace LanveNor
                     {
                         // Only these capture file types qualify as the default target. The first
                         // match in list order is taken, whether or not its tag could be read.
-                        if (tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_0 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_X3F_2_3 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_2 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_3 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_5DP3Q ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_OTHER)
+                        if (tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                         {
                             // カラー表示優先に合わせて、除外条件は、必ず[tgtFocusItem.Mono]を設定する
                             if (FileIOUtility.getFileTagMarkValue(tgtFocusItem.imageFileInfoItem.imageFileInfo, ref marksWrt))
@@ -759,12 +759,12 @@ namespace LanveNor
                     {
                         // The same file type list as the colour handler picks the default target.
                         // Keep both lists in step when a type is added.
-                        if (tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_0 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_X3F_2_3 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_2 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_3 ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_1_5DP3Q ||
-                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_DNG_OTHER)
+                        if (tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                         {
                             // モノクロ表示優先に合わせて、除外条件は、必ず[!tgtFocusItem.Mono]を設定する
                             if (FileIOUtility.getFileTagMarkValue(tgtFocusItem.imageFileInfoItem.imageFileInfo, ref marksWrt))
@@ -828,7 +828,7 @@ namespace LanveNor
                 // item had its mono mark set.
                 if (null != ctmListView.Items.FocusedItem)
                 {
-                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_X3F_2_3)
+                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         // X3F(2.3)の場合は、Dispose(2)に加え、
                         // Review起動
@@ -899,7 +899,7 @@ namespace LanveNor
                     // 何も選択されていない場合、一番最初のX3Fファイルを対象とする
                     foreach (CtmListViewItem tgtFocusItem in ctmListView.Items)
                     {
-                        if (tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CAPTURE_X3F_2_3)
+                        if (tgtFocusItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                         {
                             Xitem = tgtFocusItem;
                             break;

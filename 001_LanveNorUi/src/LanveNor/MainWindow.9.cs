@@ -122,7 +122,7 @@ namespace LanveNor
             try
             {
                 // X3Iレビューウインドウのオブジェクトを破棄
-                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     runReviewWindowDisposed(2);
                 }
@@ -144,7 +144,7 @@ namespace LanveNor
             try
             {
                 // X3Iレビューウインドウのオブジェクトを破棄
-                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     runReviewWindowDisposed(2);
                 }
@@ -402,7 +402,7 @@ namespace LanveNor
                             // it; any open review window is closed and disposed first, and the new
                             // window is stored in slot 0 of the frame check window list.
                             if (ctmListView.Items.FocusedItem != null &&
-                                ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I &&
+                                ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi &&
                                 MainWindowPreference.bOpenX3IWindow)
                             {
                                 // プレビューウィンドウが開いている場合
@@ -427,7 +427,7 @@ namespace LanveNor
                             {
                                 // X3Iレビューウインドウのオブジェクトを破棄
                                 if (ctmListView.Items.FocusedItem != null &&
-                                    ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                                    ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                                 {
                                     runReviewWindowDisposed(3);
                                 }
@@ -441,19 +441,19 @@ namespace LanveNor
 
                     }
                     else if (ctmListView.Items.FocusedItem != null
-                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW
+                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
                           && !ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.IsDortanexImage)
                     {
                         LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.RAW_IS_NOT_DORTANEX_IMAGE, null, null, null);
                     }
                     else if (ctmListView.Items.FocusedItem != null
-                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.ORF)
+                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         // 閲覧不可メッセージを表示する
                         LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.ORF_IS_NOT_VIEWER, null, null, null);
                     }
                     else if (ctmListView.Items.FocusedItem != null
-                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F)
+                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         string item_en_name = ctmListView.Items.FocusedItem != null ? ctmListView.Items.FocusedItem.FileName : "";
                         System.Exception notUseExceptionMsg = null;

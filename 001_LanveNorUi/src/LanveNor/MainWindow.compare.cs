@@ -766,7 +766,7 @@ namespace LanveNor
                 // 16-bit TIFF tag. Both are handled as one uint.
                 uint lOrientation = 0;
                 ushort ImageOrientation = 0;
-                if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_JPG || imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_TIFF)
+                if (imageFileInfoOrg.FileType == EmFileType.JPEG || imageFileInfoOrg.FileType == EmFileType.TIFF)
                 {
                     imageFileInfoOrg.getTagValue(EmTagID.EMEXIF_TAGID_ORIENTATION_JPEG_TIFF, ref lOrientation);
                 }
@@ -885,7 +885,7 @@ namespace LanveNor
                 Ifd imageHeaderInfo = setIfdTagHead((uint)EmTagID.TAG_ORIENTATION, ImageOrientation);
 
                 //X3Fの場合、Orientation情報が存在しないため、対処処理
-                if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_X3I)
+                if (imageFileInfoOrg.FileType == EmFileType.FOVi)
                 {
                     // IFDにOrientationを追加
                     imageFileInfo.IfdInfo.addEntry(imageHeaderInfo.findIfdEntry(EmTagID.TAG_ORIENTATION));
@@ -900,7 +900,7 @@ namespace LanveNor
                 // parameters already marked present.
                 adjParams.ulFieldPresents0 |= 4u;
 
-                if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_X3I)
+                if (imageFileInfoOrg.FileType == EmFileType.FOVi)
                 {
                     m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENTID_CREATE_THUMB, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image, imageFileInfoOrg);
                 }

@@ -549,8 +549,8 @@ namespace LanveNor {
             //file typeのｱｲﾃﾑが無いかチェック
             for (int sint_Count = 0; sint_Count < this.ctmListView.Items.Count; sint_Count++)
             {
-                if( ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_DNGP6 ) ||
-                    ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_OTHERP6 ) )
+                if( ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ) ||
+                    ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON ) )
                 {
                     return true;
                 }
@@ -716,7 +716,7 @@ namespace LanveNor {
                     {
                         blResult = true;
                     }
-                    if (m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iWindowNoCount].imageFileInfo.FileType == EmFileType.E_FILE_X3I)
+                    if (m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iWindowNoCount].imageFileInfo.FileType == EmFileType.FOVi)
                     {
                         iReviewX3IOpenCount++;
                     }
@@ -788,7 +788,7 @@ namespace LanveNor {
                     for (int iCount = 0; iCount < ctmListView.SelectedItems.Count; iCount++)
                     {
                         CtmListViewItem itemCheck = ctmListView.SelectedItems[iCount];
-                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.E_FILE_X3I)
+                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
                         {
                             clsTempItem = ctmListView.SelectedItems[iCount];
                             break;
@@ -818,7 +818,7 @@ namespace LanveNor {
                     for (int iCount = 0; iCount < ctmListView.Items.Count; iCount++)
                     {
                         CtmListViewItem itemCheck = ctmListView.Items[iCount];
-                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.E_FILE_X3I)
+                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
                         {
                             clsTempItem = ctmListView.Items[iCount];
                             break;
@@ -837,12 +837,12 @@ namespace LanveNor {
             }
 
             // ファイル形式がX3-F channel imageの場合、Reviewで表示できないので、処理を抜ける
-            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_X3FCI)
+            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
             {
                 return;
             }
             // ファイル形式がFoveon-BASIC画像の場合は起動アプリケーションを使用してみる。[RLV-0807]
-            else if (EmFileType.E_FILE_BASIC_IMAGE == clsTempItem.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.NON == clsTempItem.imageFileInfoItem.imageFileInfo.FileType)
             {
                 executeAnimationAppl();
                 return;
@@ -864,7 +864,7 @@ namespace LanveNor {
                     if (iSrcSize > 77000000)
                     {
                         string stParam = "";
-                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_TIFF)
+                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             // The file name is quoted so that paths with spaces reach the shell as
                             // a single argument.
@@ -882,7 +882,7 @@ namespace LanveNor {
                     if (iSrcSize > 192000000)
                     {
                         string stParam = "";
-                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_TIFF)
+                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             stParam = "\"" + clsTempItem.imageFileInfoItem.imageFileInfo.FileName + "\"";
                             System.Diagnostics.Process.Start(stParam);
@@ -895,7 +895,7 @@ namespace LanveNor {
                 if (clsTempItem.Mono)
                 {
                     //それぞれカスタムのDLLを使う
-                    if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_JPG7 || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_X3I || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_DNGP6 || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_OTHERP6)
+                    if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         //DESCRIPTION: (#1) OTHERp6をMono画像施策
                         eProcMode = EProcessMode.EPM_USECUSTOMFOREVIEWANDRUNMODE;

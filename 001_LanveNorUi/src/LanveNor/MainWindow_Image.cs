@@ -421,8 +421,8 @@ namespace LanveNor
             {
                 thumbTmp = ctmListView.Items[thumbIndex];
             }
-            if ((EmFileType.RAW == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-            (EmFileType.RAW_for_SAI == thumbTmp.imageFileInfoItem.imageFileInfo.FileType))
+            if ((EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
+            (EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType))
             {
                 // Preview extraction for these types runs only in a 64-bit process. In a 32-bit
                 // process, resultImage stays null here and is filled by the 32-bit block further
@@ -433,14 +433,14 @@ namespace LanveNor
                 }
             }
 
-            else if (EmFileType.RAW_DNG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.DNG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
             {
                 if (IntPtr.Size != 4)
                 {
                     m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
                 }
             }
-            else if (EmFileType.RAW_EMPTY == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
             {
                 if (IntPtr.Size != 4)
                 {
@@ -448,9 +448,9 @@ namespace LanveNor
                 }
             }
             else if ((EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-                (EmFileType.JPEG_after_SAI == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-                (EmFileType.JPEG_decode_only == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-                (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NONE))
+                (EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
+                (EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
+                (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON))
             {
                 resultImage = null;
             }
@@ -502,9 +502,9 @@ namespace LanveNor
             if (IntPtr.Size == 4)
             {
                 //32bitの場合はプレビュー表示を読み込まずに、メインイメージ（表示イメージ）を表示させる
-                if (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW ||
-                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW_for_SAI ||
-                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW_DNG)
+                if (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                 {
                     string temp = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                     // The folder path is built by plain concatenation, not Path.Combine, so

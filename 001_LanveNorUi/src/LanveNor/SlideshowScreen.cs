@@ -1082,7 +1082,7 @@ namespace LanveNor
 
             // For JPEG and FPD the rotation comes from the JPEG_INTERCHANGE_FORMAT tag; other
             // types use the orientation tag.
-            if ((EmFileType.JPEG == fileInfo.FileType) || (EmFileType.FPD == fileInfo.FileType))
+            if ((EmFileType.JPEG == fileInfo.FileType) || (EmFileType.NON == fileInfo.FileType))
             {
                 fileInfo.getTagValue(EmTagID.JPEG_INTERCHANGE_FORMAT, ref detail);
             }

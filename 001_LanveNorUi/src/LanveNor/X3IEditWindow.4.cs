@@ -247,12 +247,6 @@ namespace LanveNor {
 
 		private float[] m_fDisplayMagnificationStepMw = { 0.06f, 0.125f, 0.25f, 0.5f, 1.0f, 2.0f, 3.0f, 4.0f, 8.0f, 16.0f };
 
-		private enum MouseState {
-			Stay,
-			Pinch,
-			DragStart,
-			Dragging
-		}
 
 		private Point DraggingOldPos = Point.Empty;
 		private MouseState m_mouseSts = MouseState.Stay;

@@ -146,13 +146,5 @@ namespace LanveNor
 			return num;
 		}
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }

@@ -919,7 +919,7 @@ namespace LanveNor
                 // items are selected.
                 if (ctmListView.Items.FocusedItem != null)
                 {
-                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FILE_TYPE_AVI)
+                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.AVI)
                     {
                         return true;
                     }
@@ -929,7 +929,7 @@ namespace LanveNor
                     int dnpCount = 0;
                     for (int lp = 0; lp < ctmListView.SelectedItems.Count; lp++)
                     {
-                        if(ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_AVI)
+                        if(ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                         {
                             dnpCount++;
                         }
@@ -958,7 +958,7 @@ namespace LanveNor
             {
                 if (ctmListView.Items.FocusedItem != null)
                 {
-                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FILE_TYPE_AVI)
+                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.AVI)
                     {
                         ImageFileInfo info = ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo;
                         uint markValue = 0;
@@ -976,7 +976,7 @@ namespace LanveNor
                     int dnpCount = 0;
                     for (int lp = 0; lp < ctmListView.SelectedItems.Count; lp++)
                     {
-                        if (ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_AVI)
+                        if (ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                         {
                             dnpCount++;
                             continue;
