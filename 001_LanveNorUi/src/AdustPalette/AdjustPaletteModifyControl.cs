@@ -70,14 +70,14 @@ namespace LanveNor.Ui.AdustPalette
                     // All three colour-mixing ids are handled by one case that rewrites red, green
                     // and blue at once. Only the blue id adds extra bits here, so a change sent
                     // under the red or green id marks just its own bit.
-                    if( id == PpCommon.EAdjustmentParameters.COLOR_MIXING_CHROMA_BLUE )
+                    if( id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingBlue )
                     {
                         // 0x40000 is bit 18 and 0x80000 is bit 19 of group 1, which are the bits
                         // of ids 50 and 51.
                         AdjustParam.ulFieldPresents1 |= 0x40000;
                         AdjustParam.ulFieldPresents1 |= 0x80000;
                     }
-                    else if (id == PpCommon.EAdjustmentParameters.MONOCHROME_TONE_MIX_BLUE)
+                    else if (id == PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue)
                     {
                         // 0x8000000 is bit 27 and 0x10000000 is bit 28 of group 1, which are the
                         // bits of ids 59 and 60.
@@ -169,7 +169,7 @@ namespace LanveNor.Ui.AdustPalette
 
             switch ( id )
             {
-                case    PpCommon.EAdjustmentParameters.COLOR_PROCESS_MODE:
+                case    PpCommon.EAdjustmentParameters.E_FID_eProcessMode:
                     // The process mode arrives in usValue and is cast straight to the enum, so no
                     // range check is applied to it.
                     if ( AdjustParam.eProcessMode != (PpCommon.EProcessMode)param.usValue )
@@ -178,7 +178,7 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_EVALUE:
+                case    PpCommon.EAdjustmentParameters.E_FID_srExposureColor:
                     // For the rational-style fields only slNum is written; any other part of the
                     // stored value is left as it was.
                     if ( AdjustParam.srExposureColor.slNum != param.iValue )
@@ -187,91 +187,91 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_CONTRAST:
+                case    PpCommon.EAdjustmentParameters.E_FID_srContrastColor:
                     if ( AdjustParam.srContrastColor.slNum != param.iValue )
                     {
                         AdjustParam.srContrastColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_SHADOW:
+                case    PpCommon.EAdjustmentParameters.E_FID_srShadowColor:
                     if ( AdjustParam.srShadowColor.slNum != param.iValue )
                     {
                         AdjustParam.srShadowColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_HIGHLIGHT:
+                case    PpCommon.EAdjustmentParameters.E_FID_srHighlightColor:
                     if ( AdjustParam.srHighlightColor.slNum != param.iValue )
                     {
                         AdjustParam.srHighlightColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_SATURATION:
+                case    PpCommon.EAdjustmentParameters.E_FID_srSaturationColor:
                     if ( AdjustParam.srSaturationColor.slNum != param.iValue )
                     {
                         AdjustParam.srSaturationColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_SHARPNESS:
+                case    PpCommon.EAdjustmentParameters.E_FID_srSharpnessColor:
                     if ( AdjustParam.srSharpnessColor.slNum != param.iValue )
                     {
                         AdjustParam.srSharpnessColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_X3FILLLIGHT:
+                case    PpCommon.EAdjustmentParameters.E_FID_srX3FillLightColor:
                     if ( AdjustParam.srX3FillLightColor.slNum != param.iValue )
                     {
                         AdjustParam.srX3FillLightColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_EVALUE:
+                case    PpCommon.EAdjustmentParameters.E_FID_srExposureMonochrome:
                     if ( AdjustParam.srExposureMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srExposureMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_CONTRAST:
+                case    PpCommon.EAdjustmentParameters.E_FID_srContrastMonochrome:
                     if ( AdjustParam.srContrastMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srContrastMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_SHADOW:
+                case    PpCommon.EAdjustmentParameters.E_FID_srShadowMonochrome:
                     if ( AdjustParam.srShadowMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srShadowMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_HIGHLIGHT:
+                case    PpCommon.EAdjustmentParameters.E_FID_srHighlightMonochrome:
                     if ( AdjustParam.srHighlightMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srHighlightMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_SHARPNESS:
+                case    PpCommon.EAdjustmentParameters.E_FID_srSharpnessMonochrome:
                     if ( AdjustParam.srSharpnessMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srSharpnessMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_X3FILLLIGHT:
+                case    PpCommon.EAdjustmentParameters.E_FID_srX3FillLightMonochrome:
                     if ( AdjustParam.srX3FillLightMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srX3FillLightMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.HIGHLIGHT_CORRECTION:
+                case PpCommon.EAdjustmentParameters.E_FID_srHighlightCorrection:
                     if ( AdjustParam.srHighlightCorrection.slNum != param.iValue )
                     {
                         AdjustParam.srHighlightCorrection.slNum = param.iValue;
@@ -317,7 +317,7 @@ namespace LanveNor.Ui.AdustPalette
 
             switch ( id )
             {
-                case PpCommon.EAdjustmentParameters.WHITE_BALANCE_PRESET:
+                case PpCommon.EAdjustmentParameters.E_FID_eWhiteBalancePreset:
                     // The int value is truncated to 16 bits before the enum cast. A negative or
                     // oversized iValue therefore wraps rather than being rejected.
                     if ( AdjustParam.eWhiteBalancePreset != (PpCommon.EWhiteBalancePreset)(UInt16)param.iValue )
@@ -326,14 +326,14 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_MODE:
+                case PpCommon.EAdjustmentParameters.E_FID_eColorMode:
                     if ( AdjustParam.eColorMode != (PpCommon.EColorMode)(UInt16)param.iValue )
                     {
                         AdjustParam.eColorMode = (PpCommon.EColorMode)(UInt16)param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_NOISE_CHROMA:
+                case PpCommon.EAdjustmentParameters.E_FID_srChromaNoiseColor:
                     // Noise sliders arrive unsigned in usValue and are widened to Int32, so the
                     // stored slNum is always in the range 0 to 65535.
                     if ( AdjustParam.srChromaNoiseColor.slNum != (Int32)param.usValue )
@@ -342,70 +342,70 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_NOISE_LUMA:
+                case PpCommon.EAdjustmentParameters.E_FID_srLumaNoiseColor:
                     if ( AdjustParam.srLumaNoiseColor.slNum != (Int32)param.usValue )
                     {
                         AdjustParam.srLumaNoiseColor.slNum = (Int32)param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_NOISE_BANDING:
+                case PpCommon.EAdjustmentParameters.E_FID_srBandingNoiseColor:
                     if ( AdjustParam.srBandingNoiseColor.slNum != (Int32)param.usValue )
                     {
                         AdjustParam.srBandingNoiseColor.slNum = (Int32)param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.MONOCHROME_NOISE_LUMA:
+                case PpCommon.EAdjustmentParameters.E_FID_srLumaNoiseMonochrome:
                     if ( AdjustParam.srLumaNoiseMonochrome.slNum != (Int32)param.usValue )
                     {
                         AdjustParam.srLumaNoiseMonochrome.slNum = (Int32)param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.MONOCHROME_NOISE_BANDING:
+                case PpCommon.EAdjustmentParameters.E_FID_srBandingNoiseMonochrome:
                     if ( AdjustParam.srBandingNoiseMonochrome.slNum != (Int32)param.usValue )
                     {
                         AdjustParam.srBandingNoiseMonochrome.slNum = (Int32)param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_ABERRATION:
+                case PpCommon.EAdjustmentParameters.E_FID_eColorAberrationSwitch:
                     if ( AdjustParam.eColorAberrationSwitch != (PpCommon.EColorAberrationSwitch)param.usValue )
                     {
                         AdjustParam.eColorAberrationSwitch = (PpCommon.EColorAberrationSwitch)param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_ABERRATION_PROFILE:
+                case PpCommon.EAdjustmentParameters.E_FID_srColorAberrationProfile:
                     if ( AdjustParam.srColorAberrationProfile.slNum != param.iValue )
                     {
                         AdjustParam.srColorAberrationProfile.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_ABERRATION_RED:
+                case PpCommon.EAdjustmentParameters.E_FID_srColorAberrationRed:
                     if ( AdjustParam.srColorAberrationRed.slNum != param.iValue )
                     {
                         AdjustParam.srColorAberrationRed.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_ABERRATION_BLUE:
+                case PpCommon.EAdjustmentParameters.E_FID_srColorAberrationBlue:
                     if ( AdjustParam.srColorAberrationBlue.slNum != param.iValue )
                     {
                         AdjustParam.srColorAberrationBlue.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.FRINGE_CORRECTION:
+                case PpCommon.EAdjustmentParameters.E_FID_eDefringeSwitch:
                     if ( AdjustParam.eDefringeSwitch != (PpCommon.EFringeCorrectionSwitch)param.usValue )
                     {
                         AdjustParam.eDefringeSwitch = (PpCommon.EFringeCorrectionSwitch)param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.PURPLE_FRINGE_CORRECTION_HUE:
+                case PpCommon.EAdjustmentParameters.E_FID_ssDefringeMagentaHue:
                     // Hue values are 16-bit signed and are compared directly against sValue
                     // without any widening.
                     if ( AdjustParam.ssDefringeGreenHue != param.sValue )
@@ -414,35 +414,35 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.PURPLE_FRINGE_CORRECTION_RANGE:
+                case PpCommon.EAdjustmentParameters.E_FID_srDefringeMagentaRange:
                     if ( AdjustParam.srDefringeGreenRange.slNum != param.iValue )
                     {
                         AdjustParam.srDefringeGreenRange.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.PURPLE_FRINGE_CORRECTION_FUZZINESS:
+                case PpCommon.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness:
                     if ( AdjustParam.srDefringeGreenFuzziness.slNum != param.iValue )
                     {
                         AdjustParam.srDefringeGreenFuzziness.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.GREEN_FRINGE_CORRECTION_HUE:
+                case PpCommon.EAdjustmentParameters.E_FID_ssDefringeGreenHue:
                     if ( AdjustParam.ssDefringeMagentaHue != param.sValue )
                     {
                         AdjustParam.ssDefringeMagentaHue = param.sValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.GREEN_FRINGE_CORRECTION_RANGE:
+                case PpCommon.EAdjustmentParameters.E_FID_srDefringeGreenRange:
                     if ( AdjustParam.srDefringeMagentaRange.slNum != param.iValue )
                     {
                         AdjustParam.srDefringeMagentaRange.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.GREEN_FRINGE_CORRECTION_FUZZINESS:
+                case PpCommon.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness:
                     if ( AdjustParam.srDefringeMagentaFuzziness.slNum != param.iValue )
                     {
                         AdjustParam.srDefringeMagentaFuzziness.slNum = param.iValue;
@@ -451,9 +451,9 @@ namespace LanveNor.Ui.AdustPalette
                     break;
                 // All three ids share one handler, so any one of the sliders resends the full red,
                 // green and blue triple.
-                case PpCommon.EAdjustmentParameters.COLOR_MIXING_CHROMA_RED:
-                case PpCommon.EAdjustmentParameters.COLOR_MIXING_CHROMA_GREEN:
-                case PpCommon.EAdjustmentParameters.COLOR_MIXING_CHROMA_BLUE:
+                case PpCommon.EAdjustmentParameters.E_FID_usColorMixingRed:
+                case PpCommon.EAdjustmentParameters.E_FID_usColorMixingGreen:
+                case PpCommon.EAdjustmentParameters.E_FID_usColorMixingBlue:
                     // convertFloatToUint16 scales each float against the capability maximum for
                     // its channel. It runs once for the comparison and again for the assignment,
                     // so it must give the same result for the same input.
@@ -475,42 +475,42 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.FILM_GRAIN:
+                case PpCommon.EAdjustmentParameters.E_FID_bFilmGrainSwitch:
                     if ( AdjustParam.bFilmGrainSwitch != param.bValue )
                     {
                         AdjustParam.bFilmGrainSwitch = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.FILM_GRAIN_SIZE:
+                case PpCommon.EAdjustmentParameters.E_FID_srFilmGrainSize:
                     if ( AdjustParam.srFilmGrainSize.slNum != param.iValue )
                     {
                         AdjustParam.srFilmGrainSize.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.FILM_GRAIN_ROUGHNESS:
+                case PpCommon.EAdjustmentParameters.E_FID_srFilmGrainRoughness:
                     if ( AdjustParam.srFilmGrainRoughness.slNum != param.iValue )
                     {
                         AdjustParam.srFilmGrainRoughness.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_EFFECT:
+                case PpCommon.EAdjustmentParameters.E_FID_bVignettingEffectSwitch:
                     if ( AdjustParam.bVignettingEffectSwitch != param.bValue )
                     {
                         AdjustParam.bVignettingEffectSwitch = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_EFFECT_MIDPOINT:
+                case PpCommon.EAdjustmentParameters.E_FID_srVignettingEffectMidpoint:
                     if ( AdjustParam.srVignettingEffectMidpoint.slNum != param.iValue )
                     {
                         AdjustParam.srVignettingEffectMidpoint.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_EFFECT_AMOUNT:
+                case PpCommon.EAdjustmentParameters.E_FID_srVignettingEffectAmount:
                     if ( AdjustParam.srVignettingEffectAmount.slNum != param.iValue )
                     {
                         AdjustParam.srVignettingEffectAmount.slNum = param.iValue;
@@ -519,9 +519,9 @@ namespace LanveNor.Ui.AdustPalette
                     break;
                 // Works like the colour-mixing case, but scales against the monochrome tone
                 // maxima.
-                case PpCommon.EAdjustmentParameters.MONOCHROME_TONE_MIX_RED:
-                case PpCommon.EAdjustmentParameters.MONOCHROME_TONE_MIX_GREEN:
-                case PpCommon.EAdjustmentParameters.MONOCHROME_TONE_MIX_BLUE:
+                case PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneRed:
+                case PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneGreen:
+                case PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue:
                     if (AdjustParam.usMonochromeToneRed != param.convertFloatToUint16(param.floatR, Capability.usMonochromeToneRedMax))
                     {
                         AdjustParam.usMonochromeToneRed = param.convertFloatToUint16(param.floatR, Capability.usMonochromeToneRedMax);
@@ -556,7 +556,7 @@ namespace LanveNor.Ui.AdustPalette
 
             switch( id )
             {
-                case    PpCommon.EAdjustmentParameters.WHITE_BALANCE_TEMPERATURE:
+                case    PpCommon.EAdjustmentParameters.E_FID_srWhiteBalanceTemperature:
                     // The comparison uses the 16-bit truncation of iValue, while the assignment
                     // stores the full iValue.
                     if ( AdjustParam.srWhiteBalanceTemperature.slNum != (Int32)(UInt16)param.iValue )
@@ -567,9 +567,9 @@ namespace LanveNor.Ui.AdustPalette
                     break;
                 // All four crop ids share one handler that writes the whole rectangle.
                 case    PpCommon.EAdjustmentParameters.TRIMMING_ROUND_IMAGE:
-                case    PpCommon.EAdjustmentParameters.TRIMMING_LEFT_BIT:
-                case    PpCommon.EAdjustmentParameters.TRIMMING_TOP_BIT:
-                case    PpCommon.EAdjustmentParameters.TRIMMING_RIGHT_BIT:
+                case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingLeft:
+                case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingTop:
+                case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingRight:
                     // When bValue is true the rectangle edges are applied. When it is false only
                     // the aspect ratio is set, and that branch always reports a change, even if
                     // the ratio is unchanged.
@@ -604,49 +604,49 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_HPCORRECTION_SWITCH:
+                case    PpCommon.EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch:
                     if ( param.bValue != AdjustParam.bColorHPCorrectionSwitch )
                     {
                         AdjustParam.bColorHPCorrectionSwitch = param.bValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_HPCORRECTION_SWITCH:
+                case    PpCommon.EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch:
                     if ( param.bValue != AdjustParam.bMonochromeHPCorrectionSwitch )
                     {
                         AdjustParam.bMonochromeHPCorrectionSwitch = param.bValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.COLOR_RESIDUAL:
+                case    PpCommon.EAdjustmentParameters.E_FID_srResidualColor:
                     if ( AdjustParam.srResidualColor.slNum != (Int32)param.usValue )
                     {
                         AdjustParam.srResidualColor.slNum = (Int32)param.usValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_RESIDUAL:
+                case    PpCommon.EAdjustmentParameters.E_FID_srResidualMonochrome:
                     if ( AdjustParam.srResidualMonochrome.slNum != (Int32)param.usValue )
                     {
                         AdjustParam.srResidualMonochrome.slNum = (Int32)param.usValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.GC_REMOVAL_COLOR:
+                case    PpCommon.EAdjustmentParameters.E_FID_usGCRemovalColor:
                     if ( param.usValue != AdjustParam.usGCRemovalColor )
                     {
                         AdjustParam.usGCRemovalColor = param.usValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.LIGHT_CURVE:
+                case    PpCommon.EAdjustmentParameters.E_FID_srLightCurve:
                     if ( AdjustParam.srLightCurve.slNum != param.iValue )
                     {
                         AdjustParam.srLightCurve.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case    PpCommon.EAdjustmentParameters.HIGHLIGHT_CURVE:
+                case    PpCommon.EAdjustmentParameters.E_FID_srHighlightCurve:
                     if ( AdjustParam.srHighlightCurve.slNum != param.iValue )
                     {
                         AdjustParam.srHighlightCurve.slNum = param.iValue;
@@ -678,126 +678,126 @@ namespace LanveNor.Ui.AdustPalette
 
             switch ( id )
             {
-                case    PpCommon.EAdjustmentParameters.DK_CURVE:
+                case    PpCommon.EAdjustmentParameters.E_FID_srDarkCurve:
                     if ( AdjustParam.srDarkCurve.slNum != param.iValue )
                     {
                         AdjustParam.srDarkCurve.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SD_CURVE:
+                case PpCommon.EAdjustmentParameters.E_FID_srShadowCurve:
                     if ( AdjustParam.srShadowCurve.slNum != param.iValue )
                     {
                         AdjustParam.srShadowCurve.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_HIGHLIGHT_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome:
                     if ( AdjustParam.srToneCurveEditorHighlightMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srToneCurveEditorHighlightMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_LIGHT_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome:
                     if ( AdjustParam.srToneCurveEditorLightMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srToneCurveEditorLightMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_DK_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome:
                     if ( AdjustParam.srToneCurveEditorDarkMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srToneCurveEditorDarkMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_1ST:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider1st )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider1st = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SHADING_CORRECTION_COLOR_SWITCH:
+                case PpCommon.EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor:
                     if ( param.bValue != AdjustParam.bShadingCorrectionSwitchColor )
                     {
                         AdjustParam.bShadingCorrectionSwitchColor = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SHADING_CORRECTION_MONOCHROME_SWITCH:
+                case PpCommon.EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome:
                     if ( param.bValue != AdjustParam.bShadingCorrectionSwitchMonochrome )
                     {
                         AdjustParam.bShadingCorrectionSwitchMonochrome = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SHADING_CORRECTION_RGB_VALUE_COLOR_RED:
+                case PpCommon.EAdjustmentParameters.E_FID_srShadingCorrectionRedColor:
                     if ( AdjustParam.srShadingCorrectionRedColor.slNum != param.iValue )
                     {
                         AdjustParam.srShadingCorrectionRedColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SHADING_CORRECTION_RGB_VALUE_COLOR_BLUE:
+                case PpCommon.EAdjustmentParameters.E_FID_srShadingCorrectionBlueColor:
                     if ( AdjustParam.srShadingCorrectionBlueColor.slNum != param.iValue )
                     {
                         AdjustParam.srShadingCorrectionBlueColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SHADING_CORRECTION_RGB_VALUE_MONOCHROME_RED:
+                case PpCommon.EAdjustmentParameters.E_FID_srShadingCorrectionRedMonochrome:
                     if ( AdjustParam.srShadingCorrectionRedMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srShadingCorrectionRedMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.SHADING_CORRECTION_RGB_VALUE_MONOCHROME_BLUE:
+                case PpCommon.EAdjustmentParameters.E_FID_srShadingCorrectionBlueMonochrome:
                     if ( AdjustParam.srShadingCorrectionBlueMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srShadingCorrectionBlueMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_SHADOW_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome:
                     if ( AdjustParam.srToneCurveEditorShadowMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srToneCurveEditorShadowMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_2ND:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider2nd )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider2nd = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_3RD:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider3rd )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider3rd = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_4TH:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider4th )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider4th = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_5TH:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider5th )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider5th = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.IN_CAMERA_TONE_CONTROL:
+                case PpCommon.EAdjustmentParameters.E_FID_usInCameraToneControl:
                     if ( param.usValue != AdjustParam.usInCameraToneControl )
                     {
                         AdjustParam.usInCameraToneControl = param.usValue;
@@ -822,140 +822,140 @@ namespace LanveNor.Ui.AdustPalette
 
             switch ( id )
             {
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_1ST_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider1stMonochrome )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider1stMonochrome = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_2ND_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider2ndMonochrome )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider2ndMonochrome = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_3RD_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider3rdMonochrome )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider3rdMonochrome = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_4TH_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider4thMonochrome )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider4thMonochrome = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_RANGE_SLIDER_5TH_MONO:
+                case PpCommon.EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome:
                     if ( param.usValue != AdjustParam.usToneCurveEditorRangeSlider5thMonochrome )
                     {
                         AdjustParam.usToneCurveEditorRangeSlider5thMonochrome = param.usValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_MODE_EFFECT_SLIDER:
+                case PpCommon.EAdjustmentParameters.E_FID_srColorModeEffectSlider:
                     if ( AdjustParam.srColorModeEffectSlider.slNum != param.iValue )
                     {
                         AdjustParam.srColorModeEffectSlider.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.MONOCHROME_TONE_EFFECT_SLIDER:
+                case PpCommon.EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider:
                     if ( AdjustParam.srMonochromeToneEffectSlider.slNum != param.iValue )
                     {
                         AdjustParam.srMonochromeToneEffectSlider.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.COLOR_ABERRATION_CONTROL:
+                case PpCommon.EAdjustmentParameters.E_FID_srColorAberrationControl:
                     if ( AdjustParam.srColorAberrationControl.slNum != param.iValue )
                     {
                         AdjustParam.srColorAberrationControl.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_PROFILE_SWITCH_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_bVignettingProfileSwitchColor:
                     if ( param.bValue != AdjustParam.bVignettingProfileSwitchColor )
                     {
                         AdjustParam.bVignettingProfileSwitchColor = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_MANUAL_RADIUS_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_srVignettingManualRadiusColor:
                     if ( AdjustParam.srVignettingManualRadiusColor.slNum != param.iValue )
                     {
                         AdjustParam.srVignettingManualRadiusColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_MANUAL_AMOUNT_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_srVignettingManualAmountColor:
                     if ( AdjustParam.srVignettingManualAmountColor.slNum != param.iValue )
                     {
                         AdjustParam.srVignettingManualAmountColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_PROFILE_SWITCH_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_bVignettingProfileSwitchMonochrome:
                     if ( param.bValue != AdjustParam.bVignettingProfileSwitchMonochrome )
                     {
                         AdjustParam.bVignettingProfileSwitchMonochrome = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_MANUAL_RADIUS_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_srVignettingManualRadiusMonochrome:
                     if ( AdjustParam.srVignettingManualRadiusMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srVignettingManualRadiusMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.VIGNETTING_MANUAL_AMOUNT_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_srVignettingManualAmountMonochrome:
                     if ( AdjustParam.srVignettingManualAmountMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srVignettingManualAmountMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.DISTORTION_PROFILE_SWITCH_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_bDistortionProfileSwitchColor:
                     if ( param.bValue != AdjustParam.bDistortionProfileSwitchColor )
                     {
                         AdjustParam.bDistortionProfileSwitchColor = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.DISTORTION_PROFILE_CONTROL_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_srDistortionProfileControlColor:
                     if ( AdjustParam.srDistortionProfileControlColor.slNum != param.iValue )
                     {
                         AdjustParam.srDistortionProfileControlColor.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.DISTORTION_PROFILE_SWITCH_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_bDistortionProfileSwitchMonochrome:
                     if ( param.bValue != AdjustParam.bDistortionProfileSwitchMonochrome )
                     {
                         AdjustParam.bDistortionProfileSwitchMonochrome = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.DISTORTION_PROFILE_CONTROL_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_srDistortionProfileControlMonochrome:
                     if ( AdjustParam.srDistortionProfileControlMonochrome.slNum != param.iValue )
                     {
                         AdjustParam.srDistortionProfileControlMonochrome.slNum = param.iValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.DIFFRACTION_SWITCH_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_bDiffractionSwitchColor:
                     if ( param.bValue != AdjustParam.bDiffractionSwitchColor )
                     {
                         AdjustParam.bDiffractionSwitchColor = param.bValue;
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.DIFFRACTION_SWITCH_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_bDiffractionSwitchMonochrome:
                     if ( param.bValue != AdjustParam.bDiffractionSwitchMonochrome )
                     {
                         AdjustParam.bDiffractionSwitchMonochrome = param.bValue;

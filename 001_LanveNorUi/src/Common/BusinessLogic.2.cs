@@ -122,40 +122,40 @@ namespace LanveNor.Ui.Common
       if (entry != null && capability != null)
       {
         // Exposure   
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.EXPOSURE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srExposureColor))
         {
           // Each rational item is converted with the camera's own step for that item, so the same
           // preset can produce different numerators on different bodies.
           adjustParam.srExposureColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Exposure, capability.srExposureColorStep);
         }
         // Contrast  
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.CONTRAST))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srContrastColor))
         {
           adjustParam.srContrastColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Contrast, capability.srContrastColorStep);
         }
         // Blackness
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SHADOW))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadowColor))
         {
           // srShadowColor is not in the reset list above, so when SHADOW is unsupported it keeps
           // whatever value the image already had.
           adjustParam.srShadowColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Blackness, capability.srShadowColorStep);
         }
         // Saturation
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SATURATION))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srSaturationColor))
         {
           adjustParam.srSaturationColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Saturation, capability.srSaturationColorStep);
         }
         // Sharpness
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SHARPNESS))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srSharpnessColor))
         {
           adjustParam.srSharpnessColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Sharpness, capability.srSharpnessColorStep);
         }
         // Highlight
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.HIGHLIGHT))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightColor))
         {
           adjustParam.srHighlightColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Highlight, capability.srHighlightColorStep);
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.X3FILLLIGHT))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srX3FillLightColor))
         {
           adjustParam.srX3FillLightColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.FillLight, capability.srX3FillLightColorStep);
           // The clamp compares numerators only, so it holds only while the value, Max and Min
@@ -166,9 +166,9 @@ namespace LanveNor.Ui.Common
         }
         // All three channels must be supported or none is set. This keeps red, green and blue from
         // being mixed between the preset and the defaults.
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORADJUSTRED) &&
-            SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORADJUSTGREEN) &&
-            SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORADJUSTBLUE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorAdjustRed) &&
+            SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorAdjustGreen) &&
+            SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorAdjustBlue))
         {
           // The preset holds a fraction that is scaled by the camera's maximum, and the ushort
           // cast truncates. For example, 0.5 × 200 = 100, and 0.333 × 200 = 66.6 becomes 66.
@@ -177,12 +177,12 @@ namespace LanveNor.Ui.Common
           adjustParam.usColorAdjustBlue = (ushort)((float)entry.ColorAdjustB * (float)capability.usColorAdjustBlueMax);
         }
         // Highlight Correction
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.HIGHLIGHTCORRECTION))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightCorrection))
         {
           adjustParam.srHighlightCorrection = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.HilightCorrection, capability.srHighlightCorrectionStep);
         }
         // White Balance（White Balanceを有効にするときは色温度を設定した後に行う事！）
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.WHITEBALANCEPRESET))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eWhiteBalancePreset))
         {
           // Each supported preset has one bit in the capability mask, and preset value n maps to
           // bit n-1. For example, WhiteBalance 3 tests 0x0004. Values below EWB_AUTO, or presets
@@ -193,11 +193,11 @@ namespace LanveNor.Ui.Common
           }
         }
         // White Balance　色温度
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.WHITEBALANCETEMPERATURE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srWhiteBalanceTemperature))
         {
           adjustParam.srWhiteBalanceTemperature = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorTemp, capability.srWhiteBalanceTemperatureStep);
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORMODE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eColorMode))
         {
           // ColorMode　カラーモード
           if (entry.ColorMode >= (int)EColorMode.EC_BLACK_WHITE && (capability.usColorMode & (0x01 << (entry.ColorMode - 1))) > 0)
@@ -218,7 +218,7 @@ namespace LanveNor.Ui.Common
           }
         }
         // ColorMode　画質変更度
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORMODEEFFECTSLIDER))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srColorModeEffectSlider))
         {
           adjustParam.srColorModeEffectSlider = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorModeEffetSlider, capability.srColorModeEffectSliderStep);
           // A step numerator of 0 means the camera offers no slider range, so the numerator is
@@ -234,25 +234,25 @@ namespace LanveNor.Ui.Common
           }
         }
         // NoiseReduction
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.CHROMANOISE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srChromaNoiseColor))
         {
           adjustParam.srChromaNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ChromaNoise, capability.srChromaNoiseColorStep);
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.LUMANOISE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srLumaNoiseColor))
         {
           adjustParam.srLumaNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.LumaNoise, capability.srLumaNoiseColorStep);
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.BANDINGNOISE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srBandingNoiseColor))
         {
           adjustParam.srBandingNoiseColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.BandingNoise, capability.srBandingNoiseColorStep);
         }
         // NoiseReductionResidual
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.RESIDUAL))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srResidualColor))
         {
           adjustParam.srResidualColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ResidualNoise, capability.srResidualColorStep);
         }
         // ColorAberrationSW
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORABERRATIONSWITCH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eColorAberrationSwitch))
         {
           // Preset value 3 is not cast directly. The switch is instead derived from the camera's
           // aberration capability. Any other value is taken as the enum value itself.
@@ -274,7 +274,7 @@ namespace LanveNor.Ui.Common
           }
         }
         // ColorAberrationIntensity
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORABERRATION))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eColorAberrationSwitch))
         {
           // dp0s/dp1m/dp2m/dp3(Merrill)/dpxQ/dp1qのケースでColorAberrationProfileを設定しない
           // そのため、兄弟機種の場合にデフォルトを送りつけないようにする
@@ -290,53 +290,53 @@ namespace LanveNor.Ui.Common
           }
         }
         // ColorAberrationProfileIntensityRed
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORABERRATIONRED))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed))
         {
           adjustParam.srColorAberrationRed = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorAberrationRed, capability.srColorAberrationRedStep);
         }
         // ColorAberrationProfileIntensityBlue
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORABERRATIONBLUE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srColorAberrationBlue))
         {
           adjustParam.srColorAberrationBlue = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorAberrationBlue, capability.srColorAberrationBlueStep);
         }
         // ColorAberrationControl
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORABERRATIONCONTROL))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srColorAberrationControl))
         {
           adjustParam.srColorAberrationControl = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorAberrationControl, capability.srColorAberrationControlStep);
         }
         // DefringeSW
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGESWITCH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eDefringeSwitch))
         {
           adjustParam.eDefringeSwitch = (EFringeCorrectionSwitch)(UInt16)entry.DefringeSW;
         }
         // DefringeGreenHue
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGEGREENHUE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_ssDefringeGreenHue))
         {
           // The hue is narrowed to Int16, so only values in that range carry over unchanged.
           adjustParam.ssDefringeGreenHue = (Int16)entry.DefringeGreenHue;
         }
         // DefringeGreenRange
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGEGREENRANGE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDefringeGreenRange))
         {
           adjustParam.srDefringeGreenRange = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.DefringeGreenRange, capability.srDefringeGreenRangeStep);
         }
         // DefringeGreenFuzziness
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGEGREENFUZZINESS))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness))
         {
           adjustParam.srDefringeGreenFuzziness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.DefringeGreenFuzziness, capability.srDefringeGreenFuzzinessStep);
         }
         // DefringeMagentaHue
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGEMAGENTAHUE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_ssDefringeMagentaHue))
         {
           adjustParam.ssDefringeMagentaHue = (Int16)entry.DefringeMagentaHue;
         }
         // DefringeMagentaRange
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGEMAGENTARANGE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDefringeMagentaRange))
         {
           adjustParam.srDefringeMagentaRange = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.DefringeMagentaRange, capability.srDefringeMagentaRangeStep);
         }
         // DefringeMagentaFuzziness
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DEFRINGEMAGENTAFUZZIENSS))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness))
         {
           adjustParam.srDefringeMagentaFuzziness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.DefringeMagentaFuzziness, capability.srDefringeMagentaFuzzinessStep);
         }
@@ -347,7 +347,7 @@ namespace LanveNor.Ui.Common
           adjustParam.eAspectRatio = (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum;
         }
         // Color Highlight Correction
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.COLORHIGHLIGHTCORRECTION))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightCorrection))
         {
           // Any nonzero value turns the switch on, negative values included. Only exactly 0.0
           // turns it off.
@@ -362,7 +362,7 @@ namespace LanveNor.Ui.Common
         }
 
         // GCRemoval
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.GRAYCOMPONENTREMOVAL))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usGCRemovalColor))
         {
           // Stored as a flag: any nonzero preset value gives 1, and exactly 0.0 gives 0.
           if (0.0 != entry.GCRemovalColor)
@@ -376,45 +376,45 @@ namespace LanveNor.Ui.Common
         }
 
         // ShadowCurve
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SHADOWCURVE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadowCurve))
         {
           adjustParam.srShadowCurve = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ShadowCurve, capability.srShadowCurveStep);
         }
         // DarkCurve
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DARKCURVE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDarkCurve))
         {
           adjustParam.srDarkCurve = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.DarkCurve, capability.srDarkCurveStep);
         }
         // LightCurve
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.LIGHTCURVE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srLightCurve))
         {
           adjustParam.srLightCurve = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.LightCurve, capability.srLightCurveStep);
         }
         // HighlightCurve
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.HIGHLIGHTCURVE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightCurve))
         {
           adjustParam.srHighlightCurve = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.HighlightCurve, capability.srHighlightCurveStep);
         }
         // ToneCurve
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.TONECURVERANGE_1ST))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st))
         {
           // Each tone-curve range value is narrowed to UInt16 separately, and each slider is set
           // only if it is supported on its own.
           adjustParam.usToneCurveEditorRangeSlider1st = (UInt16)entry.range1;
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.TONECURVERANGE_2ND))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd))
         {
           adjustParam.usToneCurveEditorRangeSlider2nd = (UInt16)entry.range2;
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.TONECURVERANGE_3RD))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd))
         {
           adjustParam.usToneCurveEditorRangeSlider3rd = (UInt16)entry.range3;
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.TONECURVERANGE_4TH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th))
         {
           adjustParam.usToneCurveEditorRangeSlider4th = (UInt16)entry.range4;
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.TONECURVERANGE_5TH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th))
         {
           adjustParam.usToneCurveEditorRangeSlider5th = (UInt16)entry.range5;
         }
@@ -426,39 +426,39 @@ namespace LanveNor.Ui.Common
           adjustParam.eToneCurveEditorStringColor = (0 == entry.ColorTornCurvPreset && 0 < capability.usToneCurveEditorStringColor) ? enTornCurveEditorPreset.GRAYSCALEPRESET : (enTornCurveEditorPreset)(UInt16)entry.ColorTornCurvPreset;
         }
         // ColorShadingCorrectionSwitch
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SHADINGCORRECTIONSWITCH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor))
         {
           // Only exactly 1 means on. Every other value, such as 2, gives false.
           adjustParam.bShadingCorrectionSwitchColor = (1 == entry.ColorShadingCorrectSW) ? true : false;
         }
         // ColorShadingCorrectionRed
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SHADINGCORRECTIONRED))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadingCorrectionRedColor))
         {
           adjustParam.srShadingCorrectionRedColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorShadingCorrectRed, capability.srShadingCorrectionRedColorStep);
         }
         // ColorShadingCorrectionBlue
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.SHADINGCORRECTIONBLUE))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadingCorrectionBlueColor))
         {
           adjustParam.srShadingCorrectionBlueColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorShadingCorrectBlue, capability.srShadingCorrectionBlueColorStep);
         }
         // ColorVignettingCorrectionSwitch
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.VIGNETTINGPROFILESWITCH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bVignettingProfileSwitchColor))
         {
           // Only exactly 1 means on, and every other value is off.
           adjustParam.bVignettingProfileSwitchColor = (1 == entry.ColorVignettingProfileSW) ? true : false;
         }
         // ColorVignettingRadius
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.VIGNETTINGMANUALRADIUS))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srVignettingManualRadiusColor))
         {
           adjustParam.srVignettingManualRadiusColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorVignettingRadius, capability.srVignettingManualRadiusColorStep);
         }
         // ColorVignettingAmount
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.VIGNETTINGMANUALAMOUNT))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srVignettingManualAmountColor))
         {
           adjustParam.srVignettingManualAmountColor = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ColorVignettingAmount, capability.srVignettingManualAmountColorStep);
         }
         // ColorDistortionCorrectionSwitch
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DISTORTIONCORRECTIONSWITCH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bDistortionProfileSwitchColor))
         {
           // dp0s/dp1m/dp2m/dp3/dpxQ/dp1qのケースではDistortionCorrectionSwitchは強制ON
           if (adjustParam.bDistortionAllowedOFF == false
@@ -478,7 +478,7 @@ namespace LanveNor.Ui.Common
           }
         }
         // ColorDistortionCorrectionControl
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DISTORTIONCORRECTIONCONTROL))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDistortionProfileControlColor))
         {
           // dp0s/dp1m/dp2m/dp3/dpxQ/dp1qのケースではCorrectorの値を設定しない
           if (adjustParam.bDistortionAllowedOFF == true
@@ -493,7 +493,7 @@ namespace LanveNor.Ui.Common
           }
         }
         // Diffraction
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DIFFRACTIONSWITCH))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bDiffractionSwitchColor))
         {
           // Only exactly 1 means on.
           adjustParam.bDiffractionSwitchColor = (1 == entry.ColorDiffractionSW) ? true : false;

@@ -106,17 +106,17 @@ namespace LanveNor.Ui.Common
             {
                 // Each step value from capability sets the precision of the rational that
                 // FLOATtoSRATIONAL builds from the float in the entry.
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srExposureMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srExposureMonochrome))
                     adjustParam.srExposureMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Exposure, capability.srExposureMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srContrastMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srContrastMonochrome))
                     adjustParam.srContrastMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Contrast, capability.srContrastMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srShadowMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadowMonochrome))
                     adjustParam.srShadowMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Blackness, capability.srShadowMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srHighlightMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightMonochrome))
                     adjustParam.srHighlightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Highlight, capability.srHighlightMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srSharpnessMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srSharpnessMonochrome))
                     adjustParam.srSharpnessMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Sharpness, capability.srSharpnessMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srFillLightMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srX3FillLightMonochrome))
                 {
                     adjustParam.srX3FillLightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.FillLight, capability.srX3FillLightMonochromeStep);
                     // Fill light is the only rational clamped to capability limits here. The clamp
@@ -129,7 +129,7 @@ namespace LanveNor.Ui.Common
                 // The three mixing channels are written only when all three are present. Otherwise
                 // all three keep their defaults, so the channels are never set partly from the
                 // preset.
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.eCOLLECTION_usColorMixingRed) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.eCOLLECTION_usColorMixingGreen) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.eCOLLECTION_usColorMixingBlue))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorMixingRed) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorMixingGreen) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorMixingBlue))
                 {
                     // Each channel is the entry fraction scaled by the channel maximum. The cast
                     // truncates toward zero, so 0.5 × 200 gives 100 and 0.999 × 100 gives 99.
@@ -137,33 +137,33 @@ namespace LanveNor.Ui.Common
                     adjustParam.usColorMixingGreen = (ushort)((double)entry.ColorAdjustG * (double)capability.usColorMixingGreenMax);
                     adjustParam.usColorMixingBlue = (ushort)((double)entry.ColorAdjustB * (double)capability.usColorMixingBlueMax);
                 }
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bFilmGrainSwitch))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bFilmGrainSwitch))
                     adjustParam.bFilmGrainSwitch = entry.State;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srFilmGrainSize))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srFilmGrainSize))
                     adjustParam.srFilmGrainSize = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Size, capability.srFilmGrainSizeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srFilmGrainRoughness))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srFilmGrainRoughness))
                     adjustParam.srFilmGrainRoughness = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.Roughness, capability.srFilmGrainRoughnessStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srLumaNoiseMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srLumaNoiseMonochrome))
                     adjustParam.srLumaNoiseMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.LumaNoiseBW, capability.srLumaNoiseMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srBandingNoiseMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srBandingNoiseMonochrome))
                     adjustParam.srBandingNoiseMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.BandingNoiseBW, capability.srBandingNoiseMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srResidualMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srResidualMonochrome))
                     adjustParam.srResidualMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ResidualNoiseBW, capability.srResidualMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bVignettingEffectSwitch))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bVignettingEffectSwitch))
                     adjustParam.bVignettingEffectSwitch = entry.VignettingSwitch == (short)1;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srVignettingEffectMidpoint))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srVignettingEffectMidpoint))
                     adjustParam.srVignettingEffectMidpoint = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.VignettingMidPoint, capability.srVignettingEffectMidpointStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srVignettingEffectAmount))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srVignettingEffectAmount))
                     adjustParam.srVignettingEffectAmount = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.VignettingAmount, capability.srVignettingEffectAmountStep);
                 // The tone channels follow the same all-three rule and truncating scale as the
                 // mixing channels. The preset step further down may overwrite them.
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.eCOLLECTION_usMonochromeToneRed) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.eCOLLECTION_usMonochromeToneGreen) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.eCOLLECTION_usMonochromeToneBlue))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usMonochromeToneRed) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usMonochromeToneGreen) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usMonochromeToneBlue))
                 {
                     adjustParam.usMonochromeToneRed = (ushort)((double)entry.ToneR * (double)capability.usMonochromeToneRedMax);
                     adjustParam.usMonochromeToneGreen = (ushort)((double)entry.ToneG * (double)capability.usMonochromeToneGreenMax);
                     adjustParam.usMonochromeToneBlue = (ushort)((double)entry.ToneB * (double)capability.usMonochromeToneBlueMax);
                 }
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srMonochromeToneEffectSlider))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider))
                 {
                     adjustParam.srMonochromeToneEffectSlider = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.ToneEffectSlider, capability.srMonochromeToneEffectSliderStep);
                     // If the engine's slider step numerator is not positive, the slider numerator
@@ -200,7 +200,7 @@ namespace LanveNor.Ui.Common
                 // The enum value from the entry is cast without a range check.
                 if (0 < (int)capability.usTrimmingMode)
                     adjustParam.eAspectRatio = (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bMonochromeHPCorrectionSwitch))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch))
                 {
                     // Any nonzero value turns correction on, negative values included. Only
                     // exactly 0.0 turns it off.
@@ -209,25 +209,25 @@ namespace LanveNor.Ui.Common
                     else
                         adjustParam.bMonochromeHPCorrectionSwitch = false;
                 }
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srToneCurveEditorShadowMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome))
                     adjustParam.srToneCurveEditorShadowMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoShadowCurve, capability.srToneCurveEditorShadowMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srToneCurveEditorDarkMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome))
                     adjustParam.srToneCurveEditorDarkMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoDarkCurve, capability.srToneCurveEditorDarkMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srToneCurveEditorLightMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome))
                     adjustParam.srToneCurveEditorLightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoLightCurve, capability.srToneCurveEditorLightMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srToneCurveEditorHighlightMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome))
                     adjustParam.srToneCurveEditorHighlightMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoHighlightCurve, capability.srToneCurveEditorHighlightMonochromeStep);
                 // Range slider values are cast straight to ushort with no clamp against capability
                 // limits.
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_usToneCurveEditorRangeSlider1stMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome))
                     adjustParam.usToneCurveEditorRangeSlider1stMonochrome = (ushort)entry.MonoRange1;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_usToneCurveEditorRangeSlider2ndMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome))
                     adjustParam.usToneCurveEditorRangeSlider2ndMonochrome = (ushort)entry.MonoRange2;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_usToneCurveEditorRangeSlider3rdMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome))
                     adjustParam.usToneCurveEditorRangeSlider3rdMonochrome = (ushort)entry.MonoRange3;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_usToneCurveEditorRangeSlider4thMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome))
                     adjustParam.usToneCurveEditorRangeSlider4thMonochrome = (ushort)entry.MonoRange4;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_usToneCurveEditorRangeSlider5thMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome))
                     adjustParam.usToneCurveEditorRangeSlider5thMonochrome = (ushort)entry.MonoRange5;
                 if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_eToneurveEditorStringMonochrome))
                 {
@@ -237,19 +237,19 @@ namespace LanveNor.Ui.Common
                     int num = entry.MonoTornCurvPreset != (ushort)0 || 0 >= capability.usToneurveEditorStringMonochrome ? (int)(ushort)entry.MonoTornCurvPreset : 1;
                     adjustmentParameters.eToneurveEditorStringMonochrome = (enTornCurveEditorPreset)num;
                 }
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bShadingCorrectionSwitchMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome))
                     adjustParam.bShadingCorrectionSwitchMonochrome = entry.MonoShadingCorrectSW == (short)1;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srShadingCorrectionRedMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadingCorrectionRedMonochrome))
                     adjustParam.srShadingCorrectionRedMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoShadingCorrectRed, capability.srShadingCorrectionRedMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srShadingCorrectionBlueMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srShadingCorrectionBlueMonochrome))
                     adjustParam.srShadingCorrectionBlueMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoShadingCorrectBlue, capability.srShadingCorrectionBlueMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bVignettingProfileSwitchMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bVignettingProfileSwitchMonochrome))
                     adjustParam.bVignettingProfileSwitchMonochrome = entry.MonoVignettingProfileSW == (short)1;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srVignettingManualRadiusMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srVignettingManualRadiusMonochrome))
                     adjustParam.srVignettingManualRadiusMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoVignettingRadius, capability.srVignettingManualRadiusMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srVignettingManualAmountMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srVignettingManualAmountMonochrome))
                     adjustParam.srVignettingManualAmountMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoVignettingAmount, capability.srVignettingManualAmountMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bDistortionProfileSwitchMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bDistortionProfileSwitchMonochrome))
                 {
                     // If bDistortionAllowedOFF is false and the masked process version equals
                     // either listed constant, the switch is forced on regardless of the entry. In
@@ -261,9 +261,9 @@ namespace LanveNor.Ui.Common
                 }
                 // This uses the same condition as the switch above. In the forced-on case the
                 // control keeps the default from the reset block, not the entry value.
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_srDistortionProfileControlMonochrome) && (adjustParam.bDistortionAllowedOFF || (long)LanveNorUtility.GetMaskedProcessVarsion(adjustParam.eProcessVersion, 18446462598732840960UL) != 1688849860263936L && (long)LanveNorUtility.GetMaskedProcessVarsion(adjustParam.eProcessVersion, 18446462598732840960UL) != 1970324836974592L))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srDistortionProfileControlMonochrome) && (adjustParam.bDistortionAllowedOFF || (long)LanveNorUtility.GetMaskedProcessVarsion(adjustParam.eProcessVersion, 18446462598732840960UL) != 1688849860263936L && (long)LanveNorUtility.GetMaskedProcessVarsion(adjustParam.eProcessVersion, 18446462598732840960UL) != 1970324836974592L))
                     adjustParam.srDistortionProfileControlMonochrome = AdjustmentParametersItemChange.FLOATtoSRATIONAL(entry.MonoDistortionProfileControl, capability.srDistortionProfileControlMonochromeStep);
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_bDiffractionSwitchMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bDiffractionSwitchMonochrome))
                     adjustParam.bDiffractionSwitchMonochrome = entry.MonoDiffractionSW == (short)1;
             }
             // The pre-reset snapshot is passed here so presence flags are recomputed against the

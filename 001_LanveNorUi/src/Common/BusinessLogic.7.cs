@@ -397,27 +397,27 @@ namespace LanveNor.Ui.Common
                 {
                     // When the switch is Both, all six green and magenta hue, range and fuzziness
                     // flags are cleared. A switch value not named in this chain clears nothing.
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenFuzziness);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 }
                 else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.GreenOnly)
                 {
                     // When the switch is GreenOnly, only the magenta flags are cleared, so the
                     // green settings stay present.
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 }
                 else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.MageentaOnly)
                 {
                     // When the switch is MageentaOnly, only the green flags are cleared.
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
                 }
             }
             // Trimming (Left)                

@@ -46,7 +46,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_Exposure_Monochrome);
+                                                             .E_FID_srExposureMonochrome);
                 bIsModify = true;
             }
             if (destAdjustParam.srContrastMonochrome.slNum != srcAdjustParam.srContrastMonochrome.slNum)
@@ -59,7 +59,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_Contrast_Monochrome);
+                                                             .E_FID_srContrastMonochrome);
 
                 bIsModify = true;
             }
@@ -73,7 +73,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_Shadow_Monochrome);
+                                                             .E_FID_srShadowMonochrome);
                 bIsModify = true;
             }
             if (destAdjustParam.srHighlightMonochrome.slNum != srcAdjustParam.srHighlightMonochrome.slNum)
@@ -86,7 +86,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_Highlight_Monochrome);
+                                                             .E_FID_srHighlightMonochrome);
                 bIsModify = true;
             }
             if (destAdjustParam.srSharpnessMonochrome.slNum != srcAdjustParam.srSharpnessMonochrome.slNum)
@@ -99,7 +99,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_Sharpness_Monochrome);
+                                                             .E_FID_srSharpnessMonochrome);
                 bIsModify = true;
             }
             if (destAdjustParam.srX3FillLightMonochrome.slNum != srcAdjustParam.srX3FillLightMonochrome.slNum)
@@ -112,7 +112,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_X3FillLightMonochrome);
+                                                             .E_FID_srX3FillLightMonochrome);
                 bIsModify = true;
             }
             // Colour mixing, monochrome tone, tone curve slider, enum and switch settings are
@@ -126,7 +126,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ColorMixingRed);
+                                                             .E_FID_usColorMixingRed);
                 bIsModify = true;
             }
             if (destAdjustParam.usColorMixingGreen != srcAdjustParam.usColorMixingGreen)
@@ -138,7 +138,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ColorMixingGreen);
+                                                             .E_FID_usColorMixingGreen);
                 bIsModify = true;
             }
             if (destAdjustParam.usColorMixingBlue != srcAdjustParam.usColorMixingBlue)
@@ -150,7 +150,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ColorMixingBlue);
+                                                             .E_FID_usColorMixingBlue);
                 bIsModify = true;
             }
             if (destAdjustParam.srFilmGrainSize.slNum != srcAdjustParam.srFilmGrainSize.slNum)
@@ -163,7 +163,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_FilmGrainSize);
+                                                             .E_FID_srFilmGrainSize);
                 bIsModify = true;
             }
             if (destAdjustParam.srFilmGrainRoughness.slNum != srcAdjustParam.srFilmGrainRoughness.slNum)
@@ -176,7 +176,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_FilmGrainRoughness);
+                                                             .E_FID_srFilmGrainRoughness);
                 bIsModify = true;
             }
             // The switch is compared and copied before the partial reset below reads it, so that
@@ -190,7 +190,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_FilmGrainSwitch);
+                                                             .E_FID_bFilmGrainSwitch);
                 bIsModify = true;
             }
 
@@ -203,10 +203,10 @@ namespace LanveNor.Ui.Common
             {
                 SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam,
                                                            EAdjustmentParameters
-                                                               .eAdjustmentParams_Adjustment_FilmGrainSize);
+                                                               .E_FID_srFilmGrainSize);
                 SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam,
                                                            EAdjustmentParameters
-                                                               .eAdjustmentParams_Adjustment_FilmGrainRoughness);
+                                                               .E_FID_srFilmGrainRoughness);
             }
 
             if (destAdjustParam.srVignettingEffectAmount.slNum != srcAdjustParam.srVignettingEffectAmount.slNum)
@@ -219,7 +219,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_VignettingEffectAmount);
+                                                             .E_FID_srVignettingEffectAmount);
 
                 bIsModify = true;
             }
@@ -233,7 +233,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_VignettingEffectMidpoint);
+                                                             .E_FID_srVignettingEffectMidpoint);
                 bIsModify = true;
             }
             if (destAdjustParam.bVignettingEffectSwitch != srcAdjustParam.bVignettingEffectSwitch)
@@ -245,7 +245,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_VignettingEffectSwitch);
+                                                             .E_FID_bVignettingEffectSwitch);
                 bIsModify = true;
             }
 
@@ -257,10 +257,10 @@ namespace LanveNor.Ui.Common
             {
                 SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam,
                                                            EAdjustmentParameters
-                                                               .eAdjustmentParams_Adjustment_VignettingEffectAmount);
+                                                               .E_FID_srVignettingEffectAmount);
                 SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam,
                                                            EAdjustmentParameters
-                                                               .eAdjustmentParams_Adjustment_VignettingEffectMidpoint);
+                                                               .E_FID_srVignettingEffectMidpoint);
             }
 
             if (destAdjustParam.srBandingNoiseMonochrome.slNum != srcAdjustParam.srBandingNoiseMonochrome.slNum)
@@ -273,7 +273,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_BandingnoiseMonochrome);
+                                                             .E_FID_srBandingNoiseMonochrome);
                 bIsModify = true;
             }
             if (destAdjustParam.srLumaNoiseMonochrome.slNum != srcAdjustParam.srLumaNoiseMonochrome.slNum)
@@ -286,7 +286,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_LuminanceNoiseMonochrome);
+                                                             .E_FID_srLumaNoiseMonochrome);
                 bIsModify = true;
             }
             if (destAdjustParam.srResidualMonochrome.slNum != srcAdjustParam.srResidualMonochrome.slNum)
@@ -299,7 +299,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ResidualMonochrome);
+                                                             .E_FID_srResidualMonochrome);
                 bIsModify = true;
             }
 
@@ -312,7 +312,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_MonochromeToneRed);
+                                                             .E_FID_usMonochromeToneRed);
                 bIsModify = true;
             }
             if (destAdjustParam.usMonochromeToneGreen != srcAdjustParam.usMonochromeToneGreen)
@@ -324,7 +324,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_MonochromeToneGreen);
+                                                             .E_FID_usMonochromeToneGreen);
                 bIsModify = true;
             }
             if (destAdjustParam.usMonochromeToneBlue != srcAdjustParam.usMonochromeToneBlue)
@@ -336,7 +336,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_MonochromeToneBlue);
+                                                             .E_FID_usMonochromeToneBlue);
                 bIsModify = true;
             }
 
@@ -350,7 +350,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_MonochromeToneEffectSlider);
+                                                             .E_FID_srMonochromeToneEffectSlider);
                 bIsModify = true;
             }
             if (destAdjustParam.eMonochromeTonePreset != srcAdjustParam.eMonochromeTonePreset)
@@ -379,19 +379,19 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingLeft);
+                                                             .E_FID_usTrimmingLeft);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingTop);
+                                                             .E_FID_usTrimmingTop);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingRight);
+                                                             .E_FID_usTrimmingRight);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingBottom);
+                                                             .E_FID_usTrimmingBottom);
                 bIsModify = true;
             }
             // Same rule as the left edge: one changed edge flags all four edges and, when
@@ -406,19 +406,19 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingLeft);
+                                                             .E_FID_usTrimmingLeft);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingTop);
+                                                             .E_FID_usTrimmingTop);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingRight);
+                                                             .E_FID_usTrimmingRight);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingBottom);
+                                                             .E_FID_usTrimmingBottom);
                 bIsModify = true;
             }
             // Same rule as the left edge: one changed edge flags all four edges and, when
@@ -433,19 +433,19 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingLeft);
+                                                             .E_FID_usTrimmingLeft);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingTop);
+                                                             .E_FID_usTrimmingTop);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingRight);
+                                                             .E_FID_usTrimmingRight);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingBottom);
+                                                             .E_FID_usTrimmingBottom);
                 bIsModify = true;
             }
             // Same rule as the left edge: one changed edge flags all four edges and, when
@@ -460,19 +460,19 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingLeft);
+                                                             .E_FID_usTrimmingLeft);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingTop);
+                                                             .E_FID_usTrimmingTop);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingRight);
+                                                             .E_FID_usTrimmingRight);
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_TrimmingBottom);
+                                                             .E_FID_usTrimmingBottom);
                 bIsModify = true;
             }
             if (destAdjustParam.bMonochromeHPCorrectionSwitch != srcAdjustParam.bMonochromeHPCorrectionSwitch)
@@ -484,7 +484,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_MonochromeHPCorrectionSwitch);
+                                                             .E_FID_bMonochromeHPCorrectionSwitch);
                 bIsModify = true;
 
             }
@@ -500,7 +500,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorRangeSlider1stMonochrome);
+                                                             .E_FID_usToneCurveEditorRangeSlider1stMonochrome);
 
                 bIsModify = true;
             }
@@ -516,7 +516,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorRangeSlider2ndMonochrome);
+                                                             .E_FID_usToneCurveEditorRangeSlider2ndMonochrome);
 
                 bIsModify = true;
             }
@@ -532,7 +532,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorRangeSlider3rdMonochrome);
+                                                             .E_FID_usToneCurveEditorRangeSlider3rdMonochrome);
 
                 bIsModify = true;
             }
@@ -547,7 +547,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorRangeSlider4thMonochrome);
+                                                             .E_FID_usToneCurveEditorRangeSlider4thMonochrome);
 
                 bIsModify = true;
             }
@@ -563,7 +563,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorRangeSlider5thMonochrome);
+                                                             .E_FID_usToneCurveEditorRangeSlider5thMonochrome);
 
                 bIsModify = true;
             }
@@ -582,7 +582,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorShadowMonochrome);
+                                                             .E_FID_srToneCurveEditorShadowMonochrome);
 
                 bIsModify = true;
             }
@@ -600,7 +600,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorDarkMonochrome);
+                                                             .E_FID_srToneCurveEditorDarkMonochrome);
 
                 bIsModify = true;
             }
@@ -618,7 +618,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorHighlightMonochrome);
+                                                             .E_FID_srToneCurveEditorHighlightMonochrome);
 
                 bIsModify = true;
             }
@@ -636,7 +636,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorLightMonochrome);
+                                                             .E_FID_srToneCurveEditorLightMonochrome);
 
                 bIsModify = true;
             }
@@ -669,7 +669,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ShadingCorrectionSwitchMonochrome);
+                                                             .E_FID_bShadingCorrectionSwitchMonochrome);
 
                 bIsModify = true;
             }
@@ -687,7 +687,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ShadingCorrectionRedMonochrome);
+                                                             .E_FID_srShadingCorrectionRedMonochrome);
                 bIsModify = true;
             }
 
@@ -704,7 +704,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ShadingCorrectionBlueMonochrome);
+                                                             .E_FID_srShadingCorrectionBlueMonochrome);
                 bIsModify = true;
             }
 
@@ -718,7 +718,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_VignettingProfileSwitchMonochrome);
+                                                             .E_FID_bVignettingProfileSwitchMonochrome);
 
                 bIsModify = true;
             }
@@ -736,7 +736,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_VignettingManualRadiusMonochrome);
+                                                             .E_FID_srVignettingManualRadiusMonochrome);
 
                 bIsModify = true;
             }
@@ -754,7 +754,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_VignettingManualAmountMonochrome);
+                                                             .E_FID_srVignettingManualAmountMonochrome);
 
                 bIsModify = true;
             }
@@ -770,7 +770,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_DistortionProfileSwitchMonochrome);
+                                                             .E_FID_bDistortionProfileSwitchMonochrome);
                 bIsModify = true;
             }
 
@@ -787,7 +787,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_DistortionProfileControlMonochrome);
+                                                             .E_FID_srDistortionProfileControlMonochrome);
                 bIsModify = true;
             }
 
@@ -800,7 +800,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_DiffractionSwitchMonochrome);
+                                                             .E_FID_bDiffractionSwitchMonochrome);
                 bIsModify = true;
             }
 

@@ -908,7 +908,7 @@ namespace LanveNor.Ui.Control
             this.limitPointer1.CbPaletteParam = null;
             this.limitPointer1.CbPaletteParamBatch = null;
             this.limitPointer1.Enabled = false;
-            this.limitPointer1.Id = LanveNor.Common.EAdjustmentParameters.None;
+            this.limitPointer1.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.limitPointer1.Location = new System.Drawing.Point(0, 0);
             this.limitPointer1.Name = "limitPointer1";
             this.limitPointer1.TabStop = false;
@@ -921,7 +921,7 @@ namespace LanveNor.Ui.Control
             this.limitPointer2.CbPaletteParam = null;
             this.limitPointer2.CbPaletteParamBatch = null;
             this.limitPointer2.Enabled = false;
-            this.limitPointer2.Id = LanveNor.Common.EAdjustmentParameters.None;
+            this.limitPointer2.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.limitPointer2.Location = new System.Drawing.Point(0, 0);
             this.limitPointer2.Name = "limitPointer2";
             this.limitPointer2.TabStop = true;
@@ -933,7 +933,7 @@ namespace LanveNor.Ui.Control
             this.limitPointer3.CbPaletteParam = null;
             this.limitPointer3.CbPaletteParamBatch = null;
             this.limitPointer3.Enabled = false;
-            this.limitPointer3.Id = LanveNor.Common.EAdjustmentParameters.None;
+            this.limitPointer3.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.limitPointer3.Location = new System.Drawing.Point(0, 0);
             this.limitPointer3.Name = "limitPointer3";
             this.limitPointer3.TabStop = true;
@@ -945,7 +945,7 @@ namespace LanveNor.Ui.Control
             this.limitPointer4.CbPaletteParam = null;
             this.limitPointer4.CbPaletteParamBatch = null;
             this.limitPointer4.Enabled = false;
-            this.limitPointer4.Id = LanveNor.Common.EAdjustmentParameters.None;
+            this.limitPointer4.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.limitPointer4.Location = new System.Drawing.Point(0, 0);
             this.limitPointer4.Name = "limitPointer4";
             this.limitPointer4.TabStop = true;
@@ -957,7 +957,7 @@ namespace LanveNor.Ui.Control
             this.limitPointer5.CbPaletteParam = null;
             this.limitPointer5.CbPaletteParamBatch = null;
             this.limitPointer5.Enabled = false;
-            this.limitPointer5.Id = LanveNor.Common.EAdjustmentParameters.None;
+            this.limitPointer5.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.limitPointer5.Location = new System.Drawing.Point(0, 0);
             this.limitPointer5.Name = "limitPointer5";
             this.limitPointer5.TabStop = false;

@@ -82,7 +82,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderAberrationBalance.CbPaletteParam = null;
             this.ctmAdjSliderAberrationBalance.CbPaletteParamBatch = null;
             this.ctmAdjSliderAberrationBalance.Den = 0;
-            this.ctmAdjSliderAberrationBalance.Id = LanveNor.Common.EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_CONTROL;
+            this.ctmAdjSliderAberrationBalance.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srColorAberrationControl;
             this.ctmAdjSliderAberrationBalance.Location = new System.Drawing.Point(17, 69);
             this.ctmAdjSliderAberrationBalance.Name = "ctmAdjSliderAberrationBalance";
             this.ctmAdjSliderAberrationBalance.Size = new System.Drawing.Size(212, 37);

@@ -185,13 +185,13 @@ namespace LanveNor.Ui.Forms
                         this.m_eColorAberrationSwitchMode = value.eColorAberrationSwitch;
                         changeColorAberrationSwitch();
 
-                        this.Id = EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_SWITCH;
+                        this.Id = EAdjustmentParameters.E_FID_eColorAberrationSwitch;
 
                     } else {// BOTHモードSupportしない
                         // The lens profile checkbox stays usable when profile data is present, or
                         // in batch setting even without data. Otherwise it is disabled and
                         // unchecked.
-                        if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_SWITCH)) {
+                        if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eColorAberrationSwitch)) {
                         //レンズプロファイル補正データ(pLensProfileData)がnullの場合、レンズプロファイル補正有効(Enabled)を無効(disabled)にする
                             if (value.pLensProfileData != (IntPtr)0) {
 
@@ -211,7 +211,7 @@ namespace LanveNor.Ui.Forms
                             // because changeColorAberrationSwitchSupportSwitch checks
                             // ckbLensProfile.Enabled before checking it.
                             this.m_eColorAberrationSwitchMode = value.eColorAberrationSwitch;
-                             this.Id = EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_SWITCH;
+                             this.Id = EAdjustmentParameters.E_FID_eColorAberrationSwitch;
 
                             changeColorAberrationSwitch.Invoke();
 
@@ -230,35 +230,35 @@ namespace LanveNor.Ui.Forms
 
                     // Each slider is loaded only when its field is present. An absent field leaves
                     // the slider's previous value and Id in place.
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_PROFILE))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srColorAberrationProfile))
                     {
                         this.ctmAdjSliderColorAberrationProfile.Den = value.srColorAberrationProfile.slDen;
                         this.ctmAdjSliderColorAberrationProfile.ctmMultiSlider.SliderValue = value.srColorAberrationProfile.slNum;
-                        this.ctmAdjSliderColorAberrationProfile.Id = EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_PROFILE;
+                        this.ctmAdjSliderColorAberrationProfile.Id = EAdjustmentParameters.E_FID_srColorAberrationProfile;
 
                         enabled = true;
                     }
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_RED))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srColorAberrationRed))
                     {
                         this.ctmAdjSliderAberrationRed.Den = value.srColorAberrationRed.slDen;
                         this.ctmAdjSliderAberrationRed.ctmMultiSlider.SliderValue = value.srColorAberrationRed.slNum;
-                        this.ctmAdjSliderAberrationRed.Id = EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_RED;
+                        this.ctmAdjSliderAberrationRed.Id = EAdjustmentParameters.E_FID_srColorAberrationRed;
 
                         enabled = true;
                     }
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_BLUE))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srColorAberrationBlue))
                     {
                         this.ctmAdjSliderAberrationBlue.Den = value.srColorAberrationBlue.slDen;
                         this.ctmAdjSliderAberrationBlue.ctmMultiSlider.SliderValue = value.srColorAberrationBlue.slNum;
-                        this.ctmAdjSliderAberrationBlue.Id = EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_BLUE;
+                        this.ctmAdjSliderAberrationBlue.Id = EAdjustmentParameters.E_FID_srColorAberrationBlue;
 
                         enabled = true;
                     }
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_CONTROL))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srColorAberrationControl))
                     {
                         this.ctmAdjSliderAberrationBalance.Den = value.srColorAberrationControl.slDen;
                         this.ctmAdjSliderAberrationBalance.ctmMultiSlider.SliderValue = value.srColorAberrationControl.slNum;
-                        this.ctmAdjSliderAberrationBalance.Id = EAdjustmentParameters.E_ADJUSTMENT_COLOR_ABERRATION_CONTROL;
+                        this.ctmAdjSliderAberrationBalance.Id = EAdjustmentParameters.E_FID_srColorAberrationControl;
 
                         enabled = true;
                     }

@@ -130,7 +130,7 @@ namespace LanveNor.Ui.Forms
 					bool flag = false;
 					// Only when red, green and blue are all present is the chart enabled and
 					// synced; if any is missing the chart and then the whole panel are disabled.
-					if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.eColorAdjustRed) && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.eColorAdjustGreen) && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.eColorAdjustBlue))
+					if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usColorAdjustRed) && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usColorAdjustGreen) && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usColorAdjustBlue))
 					{
 						ctmColorChartRGBA.Enabled = m_bEnable;
 						bool flag2 = true;
@@ -194,7 +194,7 @@ namespace LanveNor.Ui.Forms
 								ctmColorChartRGBA.UpdateFromGBAMgains(color, bSelectedPatch: true);
 							}
 						}
-						ctmColorChartRGBA.Id = EAdjustmentParameters.eColorAdjustBlue;
+						ctmColorChartRGBA.Id = EAdjustmentParameters.E_FID_usColorAdjustBlue;
 						flag = true;
 					}
 					else

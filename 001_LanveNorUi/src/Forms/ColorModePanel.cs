@@ -565,7 +565,7 @@ namespace LanveNor.Ui.Forms
                     bool visibleFlg = false;
 
                     // カラーモード用：要求されたパレットですか？
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_COLOR_MODE) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eColorMode) == true)
                     {
                         // 非対象バージョンは非活性
                         if (this.cmbColorMode.Enabled = MainProcess.getInstance().checkColorModeProcessVersion(value.eProcessVersion))
@@ -603,7 +603,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             //ColorMode Id設定
-                            cmbColorMode.Id = EAdjustmentParameters.E_PARAM_ID_COLOR_MODE;
+                            cmbColorMode.Id = EAdjustmentParameters.E_FID_eColorMode;
                         }
                         else
                         {
@@ -613,7 +613,7 @@ namespace LanveNor.Ui.Forms
                     }
 
                     // カラーモード調整値用：要求されたパレットですか？
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_EFFEC_ADJ) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srColorModeEffectSlider) == true)
                     {
                         // The denominator is applied before the numerator is set.
                         this.ctmAdjSliderColorMode.Den = value.srColorModeEffectSlider.slDen;
@@ -628,7 +628,7 @@ namespace LanveNor.Ui.Forms
                             this.ctmAdjSliderColorMode.ctmMultiSlider.SliderValue = sliderValue;
                         }
 
-                        this.ctmAdjSliderColorMode.Id = EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_EFFEC_ADJ;
+                        this.ctmAdjSliderColorMode.Id = EAdjustmentParameters.E_FID_srColorModeEffectSlider;
 
                         visibleFlg = true;
 
@@ -761,7 +761,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderColorMode.CbPaletteParam = null;
             this.ctmAdjSliderColorMode.CbPaletteParamBatch = null;
             this.ctmAdjSliderColorMode.Den = 0;
-            this.ctmAdjSliderColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_EFFEC_ADJ;
+            this.ctmAdjSliderColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srColorModeEffectSlider;
             this.ctmAdjSliderColorMode.Location = new System.Drawing.Point(17, 56);
             this.ctmAdjSliderColorMode.Name = "ctmAdjSliderColorMode";
             this.ctmAdjSliderColorMode.Size = new System.Drawing.Size(212, 37);

@@ -62,7 +62,7 @@ namespace LanveNor.Ui.Forms
             ctmAdjustSliderShadingRed.CbPaletteParam = null;
             ctmAdjustSliderShadingRed.CbPaletteParamBatch = null;
             ctmAdjustSliderShadingRed.Den = 0;
-            ctmAdjustSliderShadingRed.Id = EAdjustmentParameters.ADJ_PARAM_NONE;
+            ctmAdjustSliderShadingRed.Id = EAdjustmentParameters.E_FID_usWidth;
             ctmAdjustSliderShadingRed.Location = new Point(17, 45);
             ctmAdjustSliderShadingRed.Name = "ctmAdjustSliderShadingRed";
             ctmAdjustSliderShadingRed.Size = new Size(212, 37);
@@ -76,7 +76,7 @@ namespace LanveNor.Ui.Forms
             ctmAdjustSliderShadingBlue.CbPaletteParam = null;
             ctmAdjustSliderShadingBlue.CbPaletteParamBatch = null;
             ctmAdjustSliderShadingBlue.Den = 0;
-            ctmAdjustSliderShadingBlue.Id = EAdjustmentParameters.ADJ_PARAM_NONE;
+            ctmAdjustSliderShadingBlue.Id = EAdjustmentParameters.E_FID_usWidth;
             ctmAdjustSliderShadingBlue.Location = new Point(17, 81);
             ctmAdjustSliderShadingBlue.Name = "ctmAdjustSliderShadingBlue";
             ctmAdjustSliderShadingBlue.Size = new Size(212, 37);

@@ -72,7 +72,7 @@ namespace LanveNor.Ui.Forms
             ctmAdjSliderDistortionProfile.CbPaletteParam = null;
             ctmAdjSliderDistortionProfile.CbPaletteParamBatch = null;
             ctmAdjSliderDistortionProfile.Den = 0;
-            ctmAdjSliderDistortionProfile.Id = EAdjustmentParameters.ADJ_PARAM_NONE;
+            ctmAdjSliderDistortionProfile.Id = EAdjustmentParameters.E_FID_usWidth;
             ctmAdjSliderDistortionProfile.Location = new Point(17, 39);
             ctmAdjSliderDistortionProfile.Name = "ctmAdjSliderColorDistortionProfile";
             ctmAdjSliderDistortionProfile.Size = new Size(212, 37);

@@ -83,7 +83,7 @@ namespace LanveNor.Ui.Forms
                         this.chkGCC.Enabled = false;
                         this.chkGCC.Checked = true;
                     }
-                    else if (this.chkGCC.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_EX_FIELD_GHOST_COLOR_REMOVAL))
+                    else if (this.chkGCC.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usGCRemovalColor))
                     {
                         // Only the value 1 counts as checked; 0 or any other value unchecks the
                         // box.
@@ -97,7 +97,7 @@ namespace LanveNor.Ui.Forms
                         }
 
                         // The Id that chkGCC_CheckedChanged sends with each change.
-                        this.eCkbGccId = EAdjustmentParameters.E_PARAM_EX_FIELD_GHOST_COLOR_REMOVAL;
+                        this.eCkbGccId = EAdjustmentParameters.E_FID_usGCRemovalColor;
                         isEnable = true;
                     }
 

@@ -67,11 +67,11 @@ namespace LanveNor.Ui.Forms
                     // The assignment both stores and tests whether the parameters carry the
                     // highlight-correction field. Den, value and Id are copied to the slider only
                     // in that case.
-                    if (this.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_HIGHLIGHT_CORRECTION))
+                    if (this.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srHighlightCorrection))
                     {
                         mltSlider.Den = value.srHighlightCorrection.slDen;
                         mltSlider.ctmMultiSlider.SliderValue = value.srHighlightCorrection.slNum;
-                        mltSlider.Id = EAdjustmentParameters.E_HIGHLIGHT_CORRECTION;
+                        mltSlider.Id = EAdjustmentParameters.E_FID_srHighlightCorrection;
                         present = true;
                     }
                     if (!present)

@@ -120,7 +120,7 @@ namespace LanveNor.Ui.Forms
                     bool bExistVisible = false;
 
                     // スイッチ系
-                    if (this.ckbFlmGrn.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_FILM_GRAIN_SWITCH))
+                    if (this.ckbFlmGrn.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_bFilmGrainSwitch))
                     {
                         // The switch is loaded while m_bLogicEvent is set, so the slider updates
                         // below cannot force the box back on.
@@ -130,12 +130,12 @@ namespace LanveNor.Ui.Forms
                         // update, because Id is assigned only on the next line.
                         this.changeFilmGrainSwitch();
 
-                        this.Id = EAdjustmentParameters.E_PARAMETER_MONO_FILM_GRAIN_SWITCH;
+                        this.Id = EAdjustmentParameters.E_FID_bFilmGrainSwitch;
                         bExistVisible = true;
                     }
 
                     // スライダー系
-                    if (this.ctmAdjSliderSize.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_FILM_GRAIN_SIZE))
+                    if (this.ctmAdjSliderSize.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srFilmGrainSize))
                     {
                         // 分母を更新する
                         this.ctmAdjSliderSize.Den = value.srFilmGrainSize.slDen;
@@ -156,13 +156,13 @@ namespace LanveNor.Ui.Forms
                             this.ctmAdjSliderSize.ctmMultiSlider.SliderValue = value.srFilmGrainSize.slNum;
                         }
 
-                        this.ctmAdjSliderSize.Id = EAdjustmentParameters.E_PARAMETER_MONO_FILM_GRAIN_SIZE;
+                        this.ctmAdjSliderSize.Id = EAdjustmentParameters.E_FID_srFilmGrainSize;
                         bExistVisible = true;
                     }
 
                     // The assignment inside the condition enables the roughness slider exactly
                     // when its field exists in the original parameters, and disables it otherwise.
-                    if (this.ctmAdjSliderRoughness.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_FILM_GRAIN_ROUGHNESS))
+                    if (this.ctmAdjSliderRoughness.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srFilmGrainRoughness))
                     {
                         // 分母を更新する
                         this.ctmAdjSliderRoughness.Den = value.srFilmGrainRoughness.slDen;
@@ -179,7 +179,7 @@ namespace LanveNor.Ui.Forms
                             this.ctmAdjSliderRoughness.ctmMultiSlider.SliderValue = value.srFilmGrainRoughness.slNum;
                         }
 
-                        this.ctmAdjSliderRoughness.Id = EAdjustmentParameters.E_PARAMETER_MONO_FILM_GRAIN_ROUGHNESS;
+                        this.ctmAdjSliderRoughness.Id = EAdjustmentParameters.E_FID_srFilmGrainRoughness;
                         bExistVisible = true;
                     }
 
@@ -346,7 +346,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderRoughness.CbPaletteParam = null;
             this.ctmAdjSliderRoughness.CbPaletteParamBatch = null;
             this.ctmAdjSliderRoughness.Den = 0;
-            this.ctmAdjSliderRoughness.Id = LanveNor.Common.EAdjustmentParameters.MIN_PARAMETERID;
+            this.ctmAdjSliderRoughness.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmAdjSliderRoughness.Location = new System.Drawing.Point(17, 81);
             this.ctmAdjSliderRoughness.Name = "ctmAdjSliderRoughness";
             this.ctmAdjSliderRoughness.Size = new System.Drawing.Size(212, 47);
@@ -360,7 +360,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderSize.CbPaletteParam = null;
             this.ctmAdjSliderSize.CbPaletteParamBatch = null;
             this.ctmAdjSliderSize.Den = 0;
-            this.ctmAdjSliderSize.Id = LanveNor.Common.EAdjustmentParameters.MIN_PARAMETERID;
+            this.ctmAdjSliderSize.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmAdjSliderSize.Location = new System.Drawing.Point(17, 45);
             this.ctmAdjSliderSize.Name = "ctmAdjSliderSize";
             this.ctmAdjSliderSize.Size = new System.Drawing.Size(212, 37);

@@ -73,7 +73,7 @@ namespace LanveNor.Ui.Forms
                     this.rdbtnColorNoise.Enabled = false;
 
                     // ノイズ処理
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_LUMA_NOISE_MONOCHROME))
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srLumaNoiseMonochrome))
                     {
                         // だめとき、再取得してスライダーを使用不可にする
                         if (this.rdbtnBrightnessNoise.Enabled = this.checkIsoSpeed(value, this.m_batchSetting))
@@ -81,26 +81,26 @@ namespace LanveNor.Ui.Forms
                             // The numerator is used directly as the selected item index.
                             this.rdbtnBrightnessNoise.iSelectItemNo = value.srLumaNoiseMonochrome.slNum;
                         }
-                        else if (SetAdjustmentParameters.IsFieldPresents(value, EAdjustmentParameters.E_PARAMETER_MONO_LUMA_NOISE_MONOCHROME))
+                        else if (SetAdjustmentParameters.IsFieldPresents(value, EAdjustmentParameters.E_FID_srLumaNoiseMonochrome))
                         {
                             // 使用しない場合は初期化する
-                            SetAdjustmentParameters.ReSetFieldPresents(value, EAdjustmentParameters.E_PARAMETER_MONO_LUMA_NOISE_MONOCHROME);
+                            SetAdjustmentParameters.ReSetFieldPresents(value, EAdjustmentParameters.E_FID_srLumaNoiseMonochrome);
                         }
 
                         // Id and the visibility flag are set whenever the field exists in the
                         // original, even when the ISO check disabled the button. In that case the
                         // present flag may have been reset above, but the panel still stays
                         // enabled.
-                        this.rdbtnBrightnessNoise.Id = EAdjustmentParameters.E_PARAMETER_MONO_LUMA_NOISE_MONOCHROME;
+                        this.rdbtnBrightnessNoise.Id = EAdjustmentParameters.E_FID_srLumaNoiseMonochrome;
                         bExistValue = true;
                     }
 
                     // 色残し
-                    if (this.rdbtnBandingNoise.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_BANDING_NOISE_MONOCHROME))
+                    if (this.rdbtnBandingNoise.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srBandingNoiseMonochrome))
                     {
                         // 保持しているパラメータで初期化する
                         this.rdbtnBandingNoise.iSelectItemNo = value.srBandingNoiseMonochrome.slNum;
-                        this.rdbtnBandingNoise.Id = EAdjustmentParameters.E_PARAMETER_MONO_BANDING_NOISE_MONOCHROME;
+                        this.rdbtnBandingNoise.Id = EAdjustmentParameters.E_FID_srBandingNoiseMonochrome;
                         bExistValue = true;
                     }
 

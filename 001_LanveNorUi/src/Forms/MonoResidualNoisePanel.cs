@@ -69,12 +69,12 @@ namespace LanveNor.Ui.Forms
                 {
                     // The assignment is intended: the radio control is enabled exactly when the
                     // monochrome residual field is present, and that same result picks the branch.
-                    if (this.ctmHorizon7RadioButton1.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_EX_FIELD_MULTSCALE_RESID_MONO))
+                    if (this.ctmHorizon7RadioButton1.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srResidualMonochrome))
                     {
                         this.ctmHorizon7RadioButton1.iSelectItemNo = value.srResidualMonochrome.slNum;
                         // Id tags the control's later change notifications with the monochrome
                         // residual field.
-                        this.ctmHorizon7RadioButton1.Id = EAdjustmentParameters.E_PARAM_EX_FIELD_MULTSCALE_RESID_MONO;
+                        this.ctmHorizon7RadioButton1.Id = EAdjustmentParameters.E_FID_srResidualMonochrome;
                         this.Enabled = true;
                         this.lblLeft.Enabled = true;
                         this.lblRight.Enabled = true;

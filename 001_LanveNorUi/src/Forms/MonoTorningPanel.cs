@@ -131,9 +131,9 @@ namespace LanveNor.Ui.Forms
                     Boolean bEnableFlg = false;
 
                     //モノクロ調整（トーニング）
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.USER_MNTONESLIDER))
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider))
                     {
-                        ctmAdjSliderToning.Id = EAdjustmentParameters.USER_MNTONESLIDER;
+                        ctmAdjSliderToning.Id = EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider;
                         bEnableFlg = true;
                     }
                     // Value and Den are copied even when the field is absent. Only Id and the
@@ -165,9 +165,9 @@ namespace LanveNor.Ui.Forms
 
 
                     //モノクロ調整（R)
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.USER_MNTONER) &&
-                        SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.USER_MNTONEG) &&
-                        SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.USER_MNTONEB))
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usMonochromeToneRed) &&
+                        SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usMonochromeToneGreen) &&
+                        SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usMonochromeToneBlue))
                     {
                         ctmColorAdjust.Enabled = true;
 
@@ -189,7 +189,7 @@ namespace LanveNor.Ui.Forms
                             sliderValueCalcu();
                         }
 
-                        ctmColorAdjust.Id = EAdjustmentParameters.USER_MNTONEB;
+                        ctmColorAdjust.Id = EAdjustmentParameters.E_FID_usMonochromeToneBlue;
                         bEnableFlg = true;
                     }
 
@@ -696,7 +696,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderToning.CbPaletteParamBatch = null;
             this.ctmAdjSliderToning.Den = 0;
             // 演算係数は入力値のまま保存したいので調整値パラメータをそのまま入れる（template#658-c5）
-            this.ctmAdjSliderToning.Id = EAdjustmentParameters.USER_MNTONESLIDER;
+            this.ctmAdjSliderToning.Id = EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider;
             this.ctmAdjSliderToning.Location = new System.Drawing.Point(17, 53);
             this.ctmAdjSliderToning.Name = "ctmAdjSliderToning";
             this.ctmAdjSliderToning.Size = new System.Drawing.Size(212, 37);

@@ -205,53 +205,53 @@ namespace LanveNor.Ui.Forms
                     // The assignment inside the condition is deliberate. Enabled takes the
                     // presence result, and the body runs only when the field is present. An absent
                     // slider is disabled and keeps its previous value and Id.
-                    if (this.mltSliderExposure.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_EXPOSURE))
+                    if (this.mltSliderExposure.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srExposureMonochrome))
                     {
                         this.mltSliderExposure.Den = value.srExposureMonochrome.slDen;
                         this.mltSliderExposure.ctmMultiSlider.SliderValue = value.srExposureMonochrome.slNum;
-                        this.mltSliderExposure.Id = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_EXPOSURE;
+                        this.mltSliderExposure.Id = EAdjustmentParameters.E_FID_srExposureMonochrome;
                         anyItem = true;
                     }
 
-                    if (this.mltSliderContrast.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_CONTRAST))
+                    if (this.mltSliderContrast.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srContrastMonochrome))
                     {
                         this.mltSliderContrast.Den = value.srContrastMonochrome.slDen;
                         this.mltSliderContrast.ctmMultiSlider.SliderValue = value.srContrastMonochrome.slNum;
-                        this.mltSliderContrast.Id = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_CONTRAST;
+                        this.mltSliderContrast.Id = EAdjustmentParameters.E_FID_srContrastMonochrome;
                         anyItem = true;
                     }
 
-                    if (this.mltSliderShadow.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_SHADOW))
+                    if (this.mltSliderShadow.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srShadowMonochrome))
                     {
                         this.mltSliderShadow.Den = value.srShadowMonochrome.slDen;
                         this.mltSliderShadow.ctmMultiSlider.SliderValue = value.srShadowMonochrome.slNum;
-                        this.mltSliderShadow.Id = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_SHADOW;
+                        this.mltSliderShadow.Id = EAdjustmentParameters.E_FID_srShadowMonochrome;
                         anyItem = true;
                     }
 
                     // Saturation is always disabled in this panel and never counts toward anyItem.
                     this.mltSliderSaturation.Enabled = false;
-                    if (this.mltSliderSharpness.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_SHARP))
+                    if (this.mltSliderSharpness.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srSharpnessMonochrome))
                     {
                         this.mltSliderSharpness.Den = value.srSharpnessMonochrome.slDen;
                         this.mltSliderSharpness.ctmMultiSlider.SliderValue = value.srSharpnessMonochrome.slNum;
-                        this.mltSliderSharpness.Id = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_SHARP;
+                        this.mltSliderSharpness.Id = EAdjustmentParameters.E_FID_srSharpnessMonochrome;
                         anyItem = true;
                     }
 
-                    if (this.mltSliderHighlight.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_HIGHLIGHT))
+                    if (this.mltSliderHighlight.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srHighlightMonochrome))
                     {
                         this.mltSliderHighlight.Den = value.srHighlightMonochrome.slDen;
                         this.mltSliderHighlight.ctmMultiSlider.SliderValue = value.srHighlightMonochrome.slNum;
-                        this.mltSliderHighlight.Id = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_HIGHLIGHT;
+                        this.mltSliderHighlight.Id = EAdjustmentParameters.E_FID_srHighlightMonochrome;
                         anyItem = true;
                     }
 
-                    if (this.mltSliderX3FillLight.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_FILLLIGHT))
+                    if (this.mltSliderX3FillLight.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srX3FillLightMonochrome))
                     {
                         this.mltSliderX3FillLight.Den = value.srX3FillLightMonochrome.slDen;
                         this.mltSliderX3FillLight.ctmMultiSlider.SliderValue = value.srX3FillLightMonochrome.slNum;
-                        this.mltSliderX3FillLight.Id = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_FILLLIGHT;
+                        this.mltSliderX3FillLight.Id = EAdjustmentParameters.E_FID_srX3FillLightMonochrome;
                         anyItem = true;
                     }
 
@@ -263,10 +263,10 @@ namespace LanveNor.Ui.Forms
                         this.chkHlp.Enabled = false;
                         this.chkHlp.Checked = false;
                     }
-                    else if (this.chkHlp.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_MONOCHROME_HP_CORRECTION_SWITCH))
+                    else if (this.chkHlp.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch))
                     {
                         this.chkHlp.Checked = value.bMonochromeHPCorrectionSwitch;  //ハイライト・ポイント補正=オン・オフ
-                        this.eCkbHlpId = EAdjustmentParameters.E_PARAM_ID_MONOCHROME_HP_CORRECTION_SWITCH;
+                        this.eCkbHlpId = EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch;
                         anyItem = true;
                     }
 

@@ -122,7 +122,7 @@ namespace LanveNor.Ui.Forms
                     bool bExistVisible = false;
 
                     // スイッチ系
-                    if (this.ckbShadeff.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_VIGNETTING_EFFECT_SWITCH))
+                    if (this.ckbShadeff.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_bVignettingEffectSwitch))
                     {
                         this.ckbShadeff.Checked = value.bVignettingEffectSwitch;
 
@@ -130,12 +130,12 @@ namespace LanveNor.Ui.Forms
                         // assigned on the next line.
                         this.changeVignettingEffectSwitch();
 
-                        this.Id = EAdjustmentParameters.E_PARAMETER_MONO_VIGNETTING_EFFECT_SWITCH;
+                        this.Id = EAdjustmentParameters.E_FID_bVignettingEffectSwitch;
                         bExistVisible = true;
                     }
 
                     // スライダー系
-                    if (this.ctmAdjSliderVignettingEffectAmount.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_VIGNETTING_EFFECT_AMOUNT))
+                    if (this.ctmAdjSliderVignettingEffectAmount.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srVignettingEffectAmount))
                     {
                         // 分母を更新する
                         this.ctmAdjSliderVignettingEffectAmount.Den = value.srVignettingEffectAmount.slDen;
@@ -149,13 +149,13 @@ namespace LanveNor.Ui.Forms
                             this.ctmAdjSliderVignettingEffectAmount.ctmMultiSlider.SliderValue = value.srVignettingEffectAmount.slNum;
                         }
 
-                        this.ctmAdjSliderVignettingEffectAmount.Id = EAdjustmentParameters.E_PARAMETER_MONO_VIGNETTING_EFFECT_AMOUNT;
+                        this.ctmAdjSliderVignettingEffectAmount.Id = EAdjustmentParameters.E_FID_srVignettingEffectAmount;
                         bExistVisible = true;
                     }
 
                     // The assignment inside the condition enables the midpoint slider exactly when
                     // its field exists, and disables it otherwise.
-                    if (this.ctmAdjSliderVignettingEffectArea.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAMETER_MONO_VIGNETTING_EFFECT_MIDPOINT))
+                    if (this.ctmAdjSliderVignettingEffectArea.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srVignettingEffectMidpoint))
                     {
                         // 分母を更新する
                         this.ctmAdjSliderVignettingEffectArea.Den = value.srVignettingEffectMidpoint.slDen;
@@ -166,7 +166,7 @@ namespace LanveNor.Ui.Forms
                             this.ctmAdjSliderVignettingEffectArea.ctmMultiSlider.SliderValue = value.srVignettingEffectMidpoint.slNum;
                         }
 
-                        this.ctmAdjSliderVignettingEffectArea.Id = EAdjustmentParameters.E_PARAMETER_MONO_VIGNETTING_EFFECT_MIDPOINT;
+                        this.ctmAdjSliderVignettingEffectArea.Id = EAdjustmentParameters.E_FID_srVignettingEffectMidpoint;
                         bExistVisible = true;
                     }
 
@@ -349,7 +349,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderVignettingEffectAmount.CbPaletteParam = null;
             this.ctmAdjSliderVignettingEffectAmount.CbPaletteParamBatch = null;
             this.ctmAdjSliderVignettingEffectAmount.Den = 0;
-            this.ctmAdjSliderVignettingEffectAmount.Id = LanveNor.Common.EAdjustmentParameters.MIN_PARAMETERID;
+            this.ctmAdjSliderVignettingEffectAmount.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmAdjSliderVignettingEffectAmount.Location = new System.Drawing.Point(17, 81);
             this.ctmAdjSliderVignettingEffectAmount.Name = "ctmAdjSliderVignettingEffectAmount";
             this.ctmAdjSliderVignettingEffectAmount.Size = new System.Drawing.Size(212, 47);
@@ -363,7 +363,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderVignettingEffectArea.CbPaletteParam = null;
             this.ctmAdjSliderVignettingEffectArea.CbPaletteParamBatch = null;
             this.ctmAdjSliderVignettingEffectArea.Den = 0;
-            this.ctmAdjSliderVignettingEffectArea.Id = LanveNor.Common.EAdjustmentParameters.MIN_PARAMETERID;
+            this.ctmAdjSliderVignettingEffectArea.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmAdjSliderVignettingEffectArea.Location = new System.Drawing.Point(17, 45);
             this.ctmAdjSliderVignettingEffectArea.Name = "ctmAdjSliderVignettingEffectArea";
             this.ctmAdjSliderVignettingEffectArea.Size = new System.Drawing.Size(212, 37);

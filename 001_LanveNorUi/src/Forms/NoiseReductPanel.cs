@@ -98,40 +98,40 @@ namespace LanveNor.Ui.Forms
                     // the field's presence flag in value is reset, so this setter changes the
                     // object passed in. The item still counts toward anyItem and gets its Id while
                     // disabled.
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_CHROMA_NOISE_REDUCE_COLOR))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srChromaNoiseColor))
                     {
                         if (this.rdbtnColorNoise.Enabled = this.checkIsoSpeed(value, this.m_batchSetting))
                         {
                             this.rdbtnColorNoise.iSelectItemNo = value.srChromaNoiseColor.slNum;
                         }
-                        else if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(value, EAdjustmentParameters.E_PARAM_ID_CHROMA_NOISE_REDUCE_COLOR))
+                        else if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(value, EAdjustmentParameters.E_FID_srChromaNoiseColor))
                         {
-                            Manager.ImageProcessingManager.SetAdjustmentParameters.ReSetFieldPresents(value, EAdjustmentParameters.E_PARAM_ID_CHROMA_NOISE_REDUCE_COLOR);
+                            Manager.ImageProcessingManager.SetAdjustmentParameters.ReSetFieldPresents(value, EAdjustmentParameters.E_FID_srChromaNoiseColor);
                         }
-                        this.rdbtnColorNoise.Id = EAdjustmentParameters.E_PARAM_ID_CHROMA_NOISE_REDUCE_COLOR;
+                        this.rdbtnColorNoise.Id = EAdjustmentParameters.E_FID_srChromaNoiseColor;
                         anyItem = true;
                     }
 
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_LUMA_NOISE_REDUCE_COLOR))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srLumaNoiseColor))
                     {
                         if (this.rdbtnBrightnessNoise.Enabled = this.checkIsoSpeed(value, this.m_batchSetting))
                         {
                             this.rdbtnBrightnessNoise.iSelectItemNo = value.srLumaNoiseColor.slNum;
                         }
-                        else if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(value, EAdjustmentParameters.E_PARAM_ID_LUMA_NOISE_REDUCE_COLOR))
+                        else if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(value, EAdjustmentParameters.E_FID_srLumaNoiseColor))
                         {
-                            Manager.ImageProcessingManager.SetAdjustmentParameters.ReSetFieldPresents(value, EAdjustmentParameters.E_PARAM_ID_LUMA_NOISE_REDUCE_COLOR);
+                            Manager.ImageProcessingManager.SetAdjustmentParameters.ReSetFieldPresents(value, EAdjustmentParameters.E_FID_srLumaNoiseColor);
                         }
                         
-                        this.rdbtnBrightnessNoise.Id = EAdjustmentParameters.E_PARAM_ID_LUMA_NOISE_REDUCE_COLOR;
+                        this.rdbtnBrightnessNoise.Id = EAdjustmentParameters.E_FID_srLumaNoiseColor;
                         anyItem = true;
                     }
 
                     // Banding is gated only by field presence, not by checkIsoSpeed.
-                    if (this.rdbtnBandingNoise.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_BANDING_NOISE_REDUCE_COLOR))
+                    if (this.rdbtnBandingNoise.Enabled = Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srBandingNoiseColor))
                     {
                         this.rdbtnBandingNoise.iSelectItemNo = value.srBandingNoiseColor.slNum;
-                        this.rdbtnBandingNoise.Id = EAdjustmentParameters.E_PARAM_ID_BANDING_NOISE_REDUCE_COLOR;
+                        this.rdbtnBandingNoise.Id = EAdjustmentParameters.E_FID_srBandingNoiseColor;
                         anyItem = true;
                     }
 

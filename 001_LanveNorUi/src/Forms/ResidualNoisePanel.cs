@@ -67,12 +67,12 @@ namespace LanveNor.Ui.Forms
                 {
                     // The assignment is intended: the radio control is enabled exactly when the
                     // color residual field is present, and that same result picks the branch.
-                    if (this.ctmHorizon7RadioButton1.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_EX_FIELD_MULTSCALE_RESID_COLOR))
+                    if (this.ctmHorizon7RadioButton1.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srResidualColor))
                     {
                         this.ctmHorizon7RadioButton1.iSelectItemNo = value.srResidualColor.slNum;
                         // Id tags the control's later change notifications with the color residual
                         // field.
-                        this.ctmHorizon7RadioButton1.Id = EAdjustmentParameters.E_PARAM_EX_FIELD_MULTSCALE_RESID_COLOR;
+                        this.ctmHorizon7RadioButton1.Id = EAdjustmentParameters.E_FID_srResidualColor;
                         this.Enabled = true;
                         this.lblLeft.Enabled = true;
                         this.lblRight.Enabled = true;

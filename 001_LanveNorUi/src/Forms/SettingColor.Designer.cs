@@ -429,10 +429,10 @@ namespace LanveNor.Ui.Forms
             this.fringeCorrectPanel.CbPaletteParam = null;
             this.fringeCorrectPanel.CbPaletteParamBatch = null;
             this.fringeCorrectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
-            this.fringeCorrectPanel.eHueDefringeGreenId = LanveNor.Common.EAdjustmentParameters.ID_UNDEFINED;
-            this.fringeCorrectPanel.eHueDefringeMagentaId = LanveNor.Common.EAdjustmentParameters.ID_UNDEFINED;
+            this.fringeCorrectPanel.eHueDefringeGreenId = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
+            this.fringeCorrectPanel.eHueDefringeMagentaId = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.fringeCorrectPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
-            this.fringeCorrectPanel.eSwichId = LanveNor.Common.EAdjustmentParameters.ID_UNDEFINED;
+            this.fringeCorrectPanel.eSwichId = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.fringeCorrectPanel.Font = new System.Drawing.Font("MS UI Gothic", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.fringeCorrectPanel.IsFirst = false;
             this.fringeCorrectPanel.Location = new System.Drawing.Point(954, 27);
@@ -511,7 +511,7 @@ namespace LanveNor.Ui.Forms
             this.batchAdjustModePanel.CbPaletteParamBatch = null;
             this.batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
             this.batchAdjustModePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_Both;
-            this.batchAdjustModePanel.Id = LanveNor.Common.EAdjustmentParameters.ID_UNDEFINED;
+            this.batchAdjustModePanel.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.batchAdjustModePanel.IsFirst = false;
             this.batchAdjustModePanel.Location = new System.Drawing.Point(9, 60);
             this.batchAdjustModePanel.MaximumSize = new System.Drawing.Size(236, 600);
@@ -732,7 +732,7 @@ namespace LanveNor.Ui.Forms
             this.chromaticAberratePanel.CbPaletteParamBatch = null;
             this.chromaticAberratePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
             this.chromaticAberratePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
-            this.chromaticAberratePanel.Id = LanveNor.Common.EAdjustmentParameters.ID_UNDEFINED;
+            this.chromaticAberratePanel.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.chromaticAberratePanel.IsFirst = false;
             this.chromaticAberratePanel.Location = new System.Drawing.Point(713, 101);
             this.chromaticAberratePanel.MaximumSize = new System.Drawing.Size(236, 600);

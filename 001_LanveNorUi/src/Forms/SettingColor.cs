@@ -410,7 +410,7 @@ namespace LanveNor.Ui.Forms
             if (ctmCheckBoxResidual.Checked)
             {
                 // The detail checkbox contributes only the process-mode ID.
-                updataAdjust.Add(EAdjustmentParameters.ID_PROCESS_MODE);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eProcessMode);
             }
             // 微調整
             if (ctmCheckBoxAdjust.Checked)
@@ -438,14 +438,14 @@ namespace LanveNor.Ui.Forms
                 // not decide whether the temperature bias is listed.
                 if(tmpWb == EWhiteBalancePreset.E_WBP_PRESET)
                 {
-                    updataAdjust.Add(EAdjustmentParameters.ID_WHITE_BALANCE_TEMPERATURE_BIAS);
+                    updataAdjust.Add(EAdjustmentParameters.E_FID_srWhiteBalanceTemperature);
                 }
             }
             // モード調整
             if (ctmCheckBoxColMode.Checked)            {
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_MODE);
-                updataAdjust.Add(EAdjustmentParameters.ID_X3_FILL_LIGHT_COLOR);
-                updataAdjust.Add(EAdjustmentParameters.ID_SATURATION_COLOR);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eColorMode);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srX3FillLightColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srSaturationColor);
             }
             // 彩度・色味調整
             if (ctmCheckBoxCb.Checked)
@@ -455,8 +455,8 @@ namespace LanveNor.Ui.Forms
             // ノイズ除去
             if (ctmCheckBoxNr.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_NOISE_REDUCTION_FOR_LUMA);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_NOISE_REDUCTION_FOR_CHROMA);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srLumaNoiseColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srChromaNoiseColor);
                 updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_ISO_400_NEW);
             }
             // 色収差調整
@@ -467,7 +467,7 @@ namespace LanveNor.Ui.Forms
             //フリンジ補正
             if (ctmCheckBoxFc.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_FRINGE_CORRECTION);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eDefringeSwitch);
             }
             //ゴースト低減
             if (ctmCheckBoxGhost.Checked)
@@ -485,15 +485,15 @@ namespace LanveNor.Ui.Forms
             {
                 updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR);
                 updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_PRESET);
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR_RANGE_SLIDER_1ST);
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR_RANGE_SLIDER_2ND);
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR_RANGE_SLIDER_3RD);
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR_RANGE_SLIDER_4TH);
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR_RANGE_SLIDER_5TH);
-                updataAdjust.Add(EAdjustmentParameters.ID_SHADOW_CURVE);
-                updataAdjust.Add(EAdjustmentParameters.ID_DARK_CURVE);
-                updataAdjust.Add(EAdjustmentParameters.ID_LIGHT_CURVE);
-                updataAdjust.Add(EAdjustmentParameters.ID_HIGHLIGHT_CURVE);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srShadowCurve);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srDarkCurve);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srLightCurve);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srHighlightCurve);
             }
             //ディストーション
             if (ctmCheckBoxDistortion.Checked)
@@ -503,7 +503,7 @@ namespace LanveNor.Ui.Forms
             //回折補正
             if (ctmCheckBoxDiffractionCorrection.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_DIFFRACTION_CORRECTION);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bDiffractionSwitchColor);
             }
             //周辺補正
             if (ctmCheckBoxVignettingCorrection.Checked)

@@ -316,7 +316,7 @@ namespace LanveNor.Ui.Forms {
                 case LanveNor.Common.EAdjustmentParameters.PRM_BRIGHTNESS_ADJUST_OFFSET:
                 case LanveNor.Common.EAdjustmentParameters.PRM_DIFFERENTIAL_SUPPRESSION:
                 case LanveNor.Common.EAdjustmentParameters.PRM_ADVANCED_COLOR_CUSTOMIZATION:
-                case LanveNor.Common.EAdjustmentParameters.PRM_COLOR_MODE:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_eColorMode:
                 case LanveNor.Common.EAdjustmentParameters.PRM_MONOCHROME:
                 case LanveNor.Common.EAdjustmentParameters.PRM_FILM_EMULATION:
                 case LanveNor.Common.EAdjustmentParameters.PRM_FILM_EMULATION_LEVEL:
@@ -532,7 +532,7 @@ namespace LanveNor.Ui.Forms {
             updataAdjust.Clear();
             if (ctmCheckBoxResidual.Checked) 
             {
-                updataAdjust.Add(EAdjustmentParameters.PRM_SHARPNESS);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srSharpnessColor);
             }
             if (ctmCheckBoxAdjust.Checked) 
             {
@@ -573,7 +573,7 @@ namespace LanveNor.Ui.Forms {
                 /// <summary>
                 /// 内部ノイズ除去
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_LUMA_NOISE_REDUCTION);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srLumaNoiseColor);
                 updataAdjust.Add(EAdjustmentParameters.PRM_POINT_NOISE_REDUCTION_C);
 
             }
@@ -582,7 +582,7 @@ namespace LanveNor.Ui.Forms {
                 /// <summary>
                 /// 一括補正サポート
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_EFFECT);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bVignettingEffectSwitch);
                 updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_EFFECT_BALANCE);
                 updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_EFFECT_SIZE);
 			}
@@ -622,7 +622,7 @@ namespace LanveNor.Ui.Forms {
 			}
 			if (this.ctmCheckBoxDiffractionCorrection.Checked)
 			{
-				updataAdjust.Add(EAdjustmentParameters.PRM_DIFFRACTION_CORRECTION);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_bDiffractionSwitchColor);
 			}
 			if (this.ctmCheckBoxVignettingCorrection.Checked)
 			{

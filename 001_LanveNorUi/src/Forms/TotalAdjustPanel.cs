@@ -214,7 +214,7 @@ namespace LanveNor.Ui.Forms
                 {
                     bool m_bEnabled = false;
                     bool m_bSaturationEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.EENHANCEDSATURATIONGAIN);
-                    bool m_bX3FillLightEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.EX3FILLLIGHTGAIN);
+                    bool m_bX3FillLightEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srX3FillLightColor);
 
                     // Saved values are written only while the slot holds int.MaxValue. Both
                     // sliders are then forced to 0, so without this check a second X3CHROME update

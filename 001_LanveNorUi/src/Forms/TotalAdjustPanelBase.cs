@@ -370,7 +370,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderExposure.CbPaletteParam = null;
             this.mltSliderExposure.CbPaletteParamBatch = null;
             this.mltSliderExposure.Den = 0;
-            this.mltSliderExposure.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderExposure.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderExposure.Location = new System.Drawing.Point(15, 30);
             this.mltSliderExposure.Name = "mltSliderExposure";
             this.mltSliderExposure.Size = new System.Drawing.Size(218, 37);
@@ -384,7 +384,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderContrast.CbPaletteParam = null;
             this.mltSliderContrast.CbPaletteParamBatch = null;
             this.mltSliderContrast.Den = 0;
-            this.mltSliderContrast.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderContrast.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderContrast.Location = new System.Drawing.Point(15, 66);
             this.mltSliderContrast.Name = "mltSliderContrast";
             this.mltSliderContrast.Size = new System.Drawing.Size(218, 37);
@@ -398,7 +398,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderShadow.CbPaletteParam = null;
             this.mltSliderShadow.CbPaletteParamBatch = null;
             this.mltSliderShadow.Den = 0;
-            this.mltSliderShadow.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderShadow.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderShadow.Location = new System.Drawing.Point(15, 99);
             this.mltSliderShadow.Name = "mltSliderShadow";
             this.mltSliderShadow.Size = new System.Drawing.Size(218, 37);
@@ -412,7 +412,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderHighlight.CbPaletteParam = null;
             this.mltSliderHighlight.CbPaletteParamBatch = null;
             this.mltSliderHighlight.Den = 0;
-            this.mltSliderHighlight.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderHighlight.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderHighlight.Location = new System.Drawing.Point(15, 132);
             this.mltSliderHighlight.Name = "mltSliderHighlight";
             this.mltSliderHighlight.Size = new System.Drawing.Size(218, 37);
@@ -426,7 +426,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderSharpness.CbPaletteParam = null;
             this.mltSliderSharpness.CbPaletteParamBatch = null;
             this.mltSliderSharpness.Den = 0;
-            this.mltSliderSharpness.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderSharpness.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderSharpness.Location = new System.Drawing.Point(15, 198);
             this.mltSliderSharpness.Name = "mltSliderSharpness";
             this.mltSliderSharpness.Size = new System.Drawing.Size(218, 37);
@@ -440,7 +440,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderX3FillLight.CbPaletteParam = null;
             this.mltSliderX3FillLight.CbPaletteParamBatch = null;
             this.mltSliderX3FillLight.Den = 0;
-            this.mltSliderX3FillLight.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderX3FillLight.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderX3FillLight.Location = new System.Drawing.Point(15, 231);
             this.mltSliderX3FillLight.Name = "mltSliderX3FillLight";
             this.mltSliderX3FillLight.Size = new System.Drawing.Size(218, 37);
@@ -504,7 +504,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderSaturation.CbPaletteParam = null;
             this.mltSliderSaturation.CbPaletteParamBatch = null;
             this.mltSliderSaturation.Den = 0;
-            this.mltSliderSaturation.Id = LanveNor.Common.EAdjustmentParameters.FirstParameter;
+            this.mltSliderSaturation.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.mltSliderSaturation.Location = new System.Drawing.Point(15, 165);
             this.mltSliderSaturation.Name = "mltSliderSaturation";
             this.mltSliderSaturation.Size = new System.Drawing.Size(218, 37);

@@ -194,7 +194,7 @@ namespace LanveNor.Ui.Forms
                 try
                 {
                     bool isChangedColor = false;
-                    bool isValidWhiteBalancePalette = LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_WHITE_BALANCE);
+                    bool isValidWhiteBalancePalette = LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eWhiteBalancePreset);
                     if (isValidWhiteBalancePalette)
                     {
                         this.Enabled = true;
@@ -246,10 +246,10 @@ namespace LanveNor.Ui.Forms
                             cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_DISABLED);
                         }
 
-                        cmbWhiteBalance.Id = EAdjustmentParameters.E_WHITE_BALANCE;
+                        cmbWhiteBalance.Id = EAdjustmentParameters.E_FID_eWhiteBalancePreset;
 
                         // ケルビン温度表示
-                        if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_WHITE_BALANCE_TEMPERATURE))
+                        if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srWhiteBalanceTemperature))
                         {
                             // When the slider already holds the value, only the label is
                             // refreshed. Otherwise the value is clamped into the slider range:
@@ -285,7 +285,7 @@ namespace LanveNor.Ui.Forms
                                 ctmKelvinSlider1.lblKelvinValue.Visible = false;
                             }
 
-                            ctmKelvinSlider1.Id = EAdjustmentParameters.E_WHITE_BALANCE_TEMPERATURE;
+                            ctmKelvinSlider1.Id = EAdjustmentParameters.E_FID_srWhiteBalanceTemperature;
                         }
                         else { ctmKelvinSlider1.ctmMultiSlider.Enabled = false; ctmKelvinSlider1.lblKelvinValue.Visible = false; }
                         isChangedColor = true;
@@ -446,7 +446,7 @@ namespace LanveNor.Ui.Forms
             this.cmbWhiteBalance.eOriginalPreset = LanveNor.Common.EWhiteBalancePreset.E_NONE;
             this.cmbWhiteBalance.Font = new System.Drawing.Font("Verdana", 7F);
             this.cmbWhiteBalance.IconSizeFix = true;
-            this.cmbWhiteBalance.Id = LanveNor.Common.EAdjustmentParameters.E_NONE;
+            this.cmbWhiteBalance.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.cmbWhiteBalance.Location = new System.Drawing.Point(10, 34);
             this.cmbWhiteBalance.Name = "cmbWhiteBalance";
             this.cmbWhiteBalance.SelectedIndex = -1;
@@ -462,7 +462,7 @@ namespace LanveNor.Ui.Forms
             this.ctmKelvinSlider1.CbPaletteParam = null;
             this.ctmKelvinSlider1.CbPaletteParamBatch = null;
             this.ctmKelvinSlider1.Den = 0;
-            this.ctmKelvinSlider1.Id = LanveNor.Common.EAdjustmentParameters.E_NONE;
+            this.ctmKelvinSlider1.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmKelvinSlider1.Location = new System.Drawing.Point(17, 55);
             this.ctmKelvinSlider1.Name = "ctmKelvinSlider1";
             this.ctmKelvinSlider1.Size = new System.Drawing.Size(204, 39);

@@ -54,14 +54,14 @@ namespace LanveNor.PaletteDialog.Logic
 						EProcessMode.ProcessModeColor,
 						new SliderValues
 						{
-							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_RED_COLOR
+							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionRedColor
 						}
 					},
 					{
 						EProcessMode.ProcessModeMono,
 						new SliderValues
 						{
-							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_RED_MONOCHROME
+							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionRedMonochrome
 						}
 					}
 				}
@@ -74,14 +74,14 @@ namespace LanveNor.PaletteDialog.Logic
 						EProcessMode.ProcessModeColor,
 						new SliderValues
 						{
-							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_BLUE_COLOR
+							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionBlueColor
 						}
 					},
 					{
 						EProcessMode.ProcessModeMono,
 						new SliderValues
 						{
-							AdjustmentParametersId = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADINGCORRECTION_BLUE_MONOCHROME
+							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionBlueMonochrome
 						}
 					}
 				}
@@ -241,13 +241,13 @@ namespace LanveNor.PaletteDialog.Logic
 			if (value.eProcessMode == EProcessMode.ProcessModeColor)
 			{
 				flag = capabilitycolorShadingSwitchColor;
-				id = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_COLOR;
+				id = EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor;
 				flag2 = value.bShadingCorrectionSwitchColor;
 			}
 			else
 			{
 				flag = capabilitycolorShadingSwitchMono;
-				id = EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_MONOCHROME;
+				id = EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome;
 				flag2 = value.bShadingCorrectionSwitchMonochrome;
 			}
 			// The checked state is pushed only when the mode supports the switch and the field is
@@ -274,7 +274,7 @@ namespace LanveNor.PaletteDialog.Logic
 			};
 			// The switch id follows the current mode, so the change goes only to the colour or
 			// monochrome parameter.
-			EAdjustmentParameters arg = ((ProcessMode == EProcessMode.ProcessModeColor) ? EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_COLOR : EAdjustmentParameters.S_ADJ_PARAMS_ID_SHADING_CORRECTION_SWITCH_MONOCHROME);
+			EAdjustmentParameters arg = ((ProcessMode == EProcessMode.ProcessModeColor) ? EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor : EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome);
 			sendAdjustParamChangeMessage?.Invoke(arg, adjustChangeParam);
 			// The message parameter is disposed right after sending, so receivers must not keep it
 			// past the call.

@@ -149,14 +149,14 @@ namespace LanveNor.PaletteDialog.Logic
 						EProcessMode.ProcessModeColor,
 						new DataManage.DiffractionDatamanage
 						{
-							id = EAdjustmentParameters.S_ADJ_PARAMS_ID_DIFFRACTION_SWITCH_COLOR
+							id = EAdjustmentParameters.E_FID_bDiffractionSwitchColor
 						}
 					},
 					{
 						EProcessMode.ProcessModeMono,
 						new DataManage.DiffractionDatamanage
 						{
-							id = EAdjustmentParameters.S_ADJ_PARAMS_ID_DIFFRACTION_SWITCH_MONOCHROME
+							id = EAdjustmentParameters.E_FID_bDiffractionSwitchMonochrome
 						}
 					}
 				}

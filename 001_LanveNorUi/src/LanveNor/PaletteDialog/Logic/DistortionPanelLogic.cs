@@ -65,22 +65,22 @@ namespace LanveNor.PaletteDialog.Logic
                     {
                         switchColor = new DataManage.DistortionData.SwitchColor
                         {
-                            Id = EAdjustmentParameters.E_PARAM_ID_DISTORTION_PROFILE_SWITCH_COLOR
+                            Id = EAdjustmentParameters.E_FID_bDistortionProfileSwitchColor
                         },
                         profileControl = new DataManage.DistortionData.ProfileControl
                         {
-                            Id = EAdjustmentParameters.E_PARAM_ID_DISTORTION_PROFILE_CONTROL_COLOR
+                            Id = EAdjustmentParameters.E_FID_srDistortionProfileControlColor
                         }
                     } },
                     { EProcessMode.E_PROCESS_MODE_MONO, new DataManage.DistortionData
                     {
                         switchColor = new DataManage.DistortionData.SwitchColor
                         {
-                            Id = EAdjustmentParameters.E_PARAM_ID_DISTORTION_PROFILE_SWITCH_MONO
+                            Id = EAdjustmentParameters.E_FID_bDistortionProfileSwitchMonochrome
                         },
                         profileControl = new DataManage.DistortionData.ProfileControl
                         {
-                            Id = EAdjustmentParameters.E_PARAM_ID_DISTORTION_PROFILE_CONTROL_MONO
+                            Id = EAdjustmentParameters.E_FID_srDistortionProfileControlMonochrome
                         }
                     }  }
                 }

@@ -211,22 +211,22 @@ namespace LanveNor.PaletteDialog.Logic
 
                 // The SubjectBrightness table takes the plain curve parameters and the colour
                 // preset bits.
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.srShadowCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srShadowCurve;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].max = value.srShadowCurveMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].min = value.srShadowCurveMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].step = value.srShadowCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].Id = EAdjustmentParameters.srDarkCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srDarkCurve;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].max = value.srDarkCurveMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].min = value.srDarkCurveMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].step = value.srDarkCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.srLightCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srLightCurve;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].max = value.srLightCurveMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].min = value.srLightCurveMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].step = value.srLightCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.srHighlightCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srHighlightCurve;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].max = value.srHighlightCurveMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].min = value.srHighlightCurveMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].step = value.srHighlightCurveStep.slNum;
@@ -235,22 +235,22 @@ namespace LanveNor.PaletteDialog.Logic
 
                 // The Color key takes the monochrome parameters and preset bits. AdjustParam reads
                 // them back under the same key.
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.srToneCurveEditorShadowMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].max = value.srToneCurveEditorShadowMonochromeMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].min = value.srToneCurveEditorShadowMonochromeMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].step = value.srToneCurveEditorShadowMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].Id = EAdjustmentParameters.srToneCurveEditorDarkMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].max = value.srToneCurveEditorDarkMonochromeMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].min = value.srToneCurveEditorDarkMonochromeMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].step = value.srToneCurveEditorDarkMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.srToneCurveEditorLightMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].max = value.srToneCurveEditorLightMonochromeMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].min = value.srToneCurveEditorLightMonochromeMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].step = value.srToneCurveEditorLightMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.srToneCurveEditorHighlightMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].max = value.srToneCurveEditorHighlightMonochromeMax.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].min = value.srToneCurveEditorHighlightMonochromeMin.slNum;
                 this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].step = value.srToneCurveEditorHighlightMonochromeStep.slNum;
@@ -259,17 +259,17 @@ namespace LanveNor.PaletteDialog.Logic
 
                 // The range slider order 1st to 5th maps to indices 0 to 4, and AdjustParam fills
                 // RangeSliderDatas in the same order.
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 0, EAdjustmentParameters.usToneCurveEditorRangeSlider1st, value.usToneCurveEditorRangeSlider1stMax, value.usToneCurveEditorRangeSlider1stMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 1, EAdjustmentParameters.usToneCurveEditorRangeSlider2nd, value.usToneCurveEditorRangeSlider2ndMax, value.usToneCurveEditorRangeSlider2ndMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 2, EAdjustmentParameters.usToneCurveEditorRangeSlider3rd, value.usToneCurveEditorRangeSlider3rdMax, value.usToneCurveEditorRangeSlider3rdMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 3, EAdjustmentParameters.usToneCurveEditorRangeSlider4th, value.usToneCurveEditorRangeSlider4thMax, value.usToneCurveEditorRangeSlider4thMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 4, EAdjustmentParameters.usToneCurveEditorRangeSlider5th, value.usToneCurveEditorRangeSlider5thMax, value.usToneCurveEditorRangeSlider5thMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st, value.usToneCurveEditorRangeSlider1stMax, value.usToneCurveEditorRangeSlider1stMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd, value.usToneCurveEditorRangeSlider2ndMax, value.usToneCurveEditorRangeSlider2ndMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd, value.usToneCurveEditorRangeSlider3rdMax, value.usToneCurveEditorRangeSlider3rdMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th, value.usToneCurveEditorRangeSlider4thMax, value.usToneCurveEditorRangeSlider4thMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th, value.usToneCurveEditorRangeSlider5thMax, value.usToneCurveEditorRangeSlider5thMin);
 
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 0, EAdjustmentParameters.usToneCurveEditorRangeSlider1stMonochrome, value.usToneCurveEditorRangeSlider1stMonochromeMax, value.usToneCurveEditorRangeSlider1stMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 1, EAdjustmentParameters.usToneCurveEditorRangeSlider2ndMonochrome, value.usToneCurveEditorRangeSlider2ndMonochromeMax, value.usToneCurveEditorRangeSlider2ndMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 2, EAdjustmentParameters.usToneCurveEditorRangeSlider3rdMonochrome, value.usToneCurveEditorRangeSlider3rdMonochromeMax, value.usToneCurveEditorRangeSlider3rdMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 3, EAdjustmentParameters.usToneCurveEditorRangeSlider4thMonochrome, value.usToneCurveEditorRangeSlider4thMonochromeMax, value.usToneCurveEditorRangeSlider4thMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 4, EAdjustmentParameters.usToneCurveEditorRangeSlider5thMonochrome, value.usToneCurveEditorRangeSlider5thMonochromeMax, value.usToneCurveEditorRangeSlider5thMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome, value.usToneCurveEditorRangeSlider1stMonochromeMax, value.usToneCurveEditorRangeSlider1stMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome, value.usToneCurveEditorRangeSlider2ndMonochromeMax, value.usToneCurveEditorRangeSlider2ndMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome, value.usToneCurveEditorRangeSlider3rdMonochromeMax, value.usToneCurveEditorRangeSlider3rdMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome, value.usToneCurveEditorRangeSlider4thMonochromeMax, value.usToneCurveEditorRangeSlider4thMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome, value.usToneCurveEditorRangeSlider5thMonochromeMax, value.usToneCurveEditorRangeSlider5thMonochromeMin);
             }
         }
 

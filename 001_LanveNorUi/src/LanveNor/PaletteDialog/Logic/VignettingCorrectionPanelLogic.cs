@@ -162,7 +162,7 @@ namespace LanveNor.PaletteDialog.Logic
         /// <summary>
         /// レンズプロファイルチェックのパラメータID
         /// </summary>
-        private EAdjustmentParameters lensProfileFieldId = EAdjustmentParameters.E_ADJ_003_075_VIGNETTING_PROFILE_SWITCH_COLOR;
+        private EAdjustmentParameters lensProfileFieldId = EAdjustmentParameters.E_FID_bVignettingProfileSwitchColor;
         #endregion
 
         #region コンストラクタ
@@ -178,13 +178,13 @@ namespace LanveNor.PaletteDialog.Logic
             {
                 {SliderType.RADIUS,new Dictionary<EProcessMode,SliderDataManage>
                 {
-                    {EProcessMode.E_PROCESS_MODE_COLOR,new SliderDataManage(EAdjustmentParameters.E_ADJ_003_078_VIGNETTING_MANUAL_RADIUS_COLOR)
+                    {EProcessMode.E_PROCESS_MODE_COLOR,new SliderDataManage(EAdjustmentParameters.E_FID_srVignettingManualRadiusColor)
                         { getAdjustment=getRadiusColorAdjustment,
                           getCapabilityMaxValue=getRadiusColorMaxValue,
                           getCapabilityMinValue=getRadiusColorMinValue,
                           getCapabilityStepValue=getRadiusColorStepValue }
                     },
-                    {EProcessMode.E_PROCESS_MODE_MONO,new SliderDataManage(EAdjustmentParameters.E_ADJ_003_081_VIGNETTING_MANUAL_RADIUS_MONOCHROME)
+                    {EProcessMode.E_PROCESS_MODE_MONO,new SliderDataManage(EAdjustmentParameters.E_FID_srVignettingManualRadiusMonochrome)
                         { getAdjustment=getRadiusMonochromeAdjustment,
                           getCapabilityMaxValue=getRadiusMonochromeMaxValue,
                           getCapabilityMinValue=getRadiusMonochromeMinValue,
@@ -193,13 +193,13 @@ namespace LanveNor.PaletteDialog.Logic
                 }},
                 {SliderType.AMOUNT,new Dictionary<EProcessMode,SliderDataManage>
                 {
-                    {EProcessMode.E_PROCESS_MODE_COLOR,new SliderDataManage(EAdjustmentParameters.E_ADJ_003_079_VIGNETTING_MANUAL_AMOUNT_COLOR)
+                    {EProcessMode.E_PROCESS_MODE_COLOR,new SliderDataManage(EAdjustmentParameters.E_FID_srVignettingManualAmountColor)
                         { getAdjustment=getAmountColorAdjustment,
                           getCapabilityMaxValue=getAmountColorMaxValue,
                           getCapabilityMinValue=getAmountColorMinValue,
                           getCapabilityStepValue=getAmountColorStepValue }
                     },
-                    {EProcessMode.E_PROCESS_MODE_MONO,new SliderDataManage(EAdjustmentParameters.E_ADJ_003_082_VIGNETTING_MANUAL_AMOUNT_MONOCHROME)
+                    {EProcessMode.E_PROCESS_MODE_MONO,new SliderDataManage(EAdjustmentParameters.E_FID_srVignettingManualAmountMonochrome)
                         { getAdjustment=getAmountMonochromeAdjustment,
                           getCapabilityMaxValue=getAmountMonochromeMaxValue,
                           getCapabilityMinValue=getAmountMonochromeMinValue,
@@ -506,13 +506,13 @@ namespace LanveNor.PaletteDialog.Logic
             {
                 // The field ID remembered here is the one CkbLensProfile_CheckedChanged sends.
                 // Without it, a tick made in monochrome mode would change the colour switch.
-                lensProfileFieldId = EAdjustmentParameters.E_ADJ_003_075_VIGNETTING_PROFILE_SWITCH_COLOR;
+                lensProfileFieldId = EAdjustmentParameters.E_FID_bVignettingProfileSwitchColor;
                 enabled = lensProfileCapabilityColor;
                 check = adjustmentParameters.bVignettingProfileSwitchColor;
             }
             else
             {
-                lensProfileFieldId = EAdjustmentParameters.E_ADJ_003_080_VIGNETTING_PROFILE_SWITCH_MONOCHROME;
+                lensProfileFieldId = EAdjustmentParameters.E_FID_bVignettingProfileSwitchMonochrome;
                 enabled = lensProfileCapabilityMono;
                 check = adjustmentParameters.bVignettingProfileSwitchMonochrome;
             }
