@@ -113,7 +113,7 @@ namespace LanveNor.Ui.Common
                         {
                             // ファイル内にアスペクト比情報が入っているため、必ずこれを使用する！！
                             ushort AspectRatio = 0;
-                            imageFileInfo.getTagValue(EmTagID.ASPECT_RATIO, out AspectRatio);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ASPECTRATIO, out AspectRatio);
                             AdjustParam.eAspectRatio = (E_ASPECT_RATIO_SETTING)AspectRatio;
                          }
                         else

@@ -452,7 +452,7 @@ namespace LanveNor.Ui.Common
                     EmFileType.FOVi == imageFileInfo.FileType)
                 {
                     uint rotateValue = 0;
-                    EmReturn ret = imageFileInfo.getTagValue(EmTagID.Orientation, ref rotateValue);
+                    EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                     if (ret == EmReturn.Success)
                     {
                         // 回転
@@ -479,7 +479,7 @@ namespace LanveNor.Ui.Common
                     ushort rotateValue = 0;
                     // The return code is ignored. A missing tag leaves rotateValue at 0, and the
                     // check below then skips the rotation.
-                    imageFileInfo.getTagValue(EmTagID.Orientationexif, ref rotateValue);
+                    imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                     if(rotateValue != 0) 
                     { 
                         // 回転
@@ -520,7 +520,7 @@ namespace LanveNor.Ui.Common
                     uint rotateValue = 0;
                     // targetIndex must be a valid index into x3fDataList. An out-of-range index
                     // throws, and that exception is not caught here.
-                    EmReturn ret = imageFileInfo.x3fDataList[targetIndex].getTagValue(EmTagID.Orientation, ref rotateValue);
+                    EmReturn ret = imageFileInfo.x3fDataList[targetIndex].getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                     if (ret == EmReturn.Success)
                     {
                         // 回転
@@ -578,7 +578,7 @@ namespace LanveNor.Ui.Common
                   EmFileType.FOVi == imageFileInfo.FileType)
             {
                 uint rotateValue = 0;
-                EmReturn ret = imageFileInfo.getTagValue(EmTagID.Orientation, ref rotateValue);
+                EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                 if (ret == EmReturn.Success)
                 {
                     // A degree value outside 90/180/270 leaves the result at 0.
@@ -600,7 +600,7 @@ namespace LanveNor.Ui.Common
                      EmFileType.DNG == imageFileInfo.FileType)
             {
                 ushort rotateValue = 0;
-                imageFileInfo.getTagValue(EmTagID.Orientationexif, ref rotateValue);
+                imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                 switch (rotateValue)
                 {
                     case 0: // No Exif data

@@ -55,7 +55,7 @@ namespace LanveNor.Ui.Common
         {
             UInt32 uRotation = 0;
             UInt16 uOrientation = 0;
-            imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION, ref uOrientation);
+            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref uOrientation);
 
             if (imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.FOVi)
             {
@@ -687,7 +687,7 @@ namespace LanveNor.Ui.Common
             {
                 UInt16 val = 0;
 
-                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAGID_BITSPERSAMPLE, ref val))
+                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
                 {
                     if (16 == val)
                     {
@@ -746,7 +746,7 @@ namespace LanveNor.Ui.Common
             {
                 UInt16 val = 0;
 
-                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAGID_BITSPERSAMPLE, ref val))
+                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
                 {
                     if (16 == val)
                     {

@@ -825,7 +825,7 @@ namespace LanveNor.Ui.Common
             // The model tag is read for any file type that fell through, so IfdInfo must be
             // non-null for every item passed here. If the tag is absent, szVal stays null and the
             // comparison fails.
-            fileInfo.IfdInfo.getTagValue(EmTagID.PH_MODEL, ref szVal);
+            fileInfo.IfdInfo.getTagValue(EmTagID.TAG_MODEL, ref szVal);
             // This is an exact, case-sensitive string comparison.
             if (szVal == "F20")
             {

@@ -48,29 +48,29 @@ namespace LanveNor.Ui.Common
             // must appear only once.
             m_ePhotoInfoColumn2 = new object[]
             {
-                EmTagID.EXIF_IFD_DATE,
-                EmTagID.VALRIRO_EXPOSUREMODE,
-                EmTagID.EXIF_IFD_EXPOSUREBIASVALUE,
-                EmTagID.VALRIRO_ISO,
-                EmTagID.VALRIRO_WHITEBALANCE,
-                EmTagID.VALRIRO_COLORMODE,
-                EmTagID.VALRIRO_FLASHSTATUS,
-                EmTagID.EXIF_IFD_SHUTTERSPEED,
+                EmTagID.TAG_DATETIME,
+                EmTagID.TAG_EXPOSUREMODE,
+                EmTagID.TAG_EXPOSUREBIASVALUE,
+                EmTagID.TAG_PROP_ISO,
+                EmTagID.TAG_WHITEBALANCE,
+                EmTagID.TAG_COLORMODE,
+                EmTagID.TAG_FLASH,
+                EmTagID.TAG_EXPOSURETIME,
                 EmTagID.EXIF_IFD_FNUMNERVALUE,
-                EmTagID.VALRIRO_METERINGMODE,
-                EmTagID.VALRIRO_FOCUSMODE,
-                EmTagID.VALRIRO_FOCALLENGTH,
+                EmTagID.TAG_METERINGMODE,
+                EmTagID.TAG_FOCUSMODE,
+                EmTagID.TAG_FOCALLENGTH,
                 EmTagID.VALRIRO_AFLENS,
                 EmTagID.VALRIRO_PICTUREDIMENSION,
                 EmTagID.VALRIRO_RESOLUTIONMODE,
-                EmTagID.VALRIRO_DRIVEMODE,
+                EmTagID.TAG_DRIVEMODE,
                 EmTagID.VALRIRO_BRACKETVALUE,
-                EmTagID.VALRIRO_BRACKETRANGE,
-                EmTagID.EXIF_IFD_ARTIST,
-                EmTagID.EXIF_IFD_COPYRIGHT,
-                EmTagID.EXIF_IFD_MODEL,
-                EmTagID.VALRIRO_FIRMWAREVERSION,
-                EmTagID.EXIF_IFD_IMAGEUNIQUEID
+                EmTagID.TAG_BRACKETRANGE,
+                EmTagID.TAG_ARTIST,
+                EmTagID.TAG_COPYRIGHT,
+                EmTagID.TAG_MODEL,
+                EmTagID.TAG_PROP_FIRMVERS,
+                EmTagID.TAG_IMAGEUNIQUEID
             };
 
             // Holds the second-column tag for each row of m_ePhotoInfoColumn2; ITEM_NOADD_ID means
@@ -349,7 +349,7 @@ namespace LanveNor.Ui.Common
             if (clsImageFileInfo.usMakerNoteVer <= 0x200)
             {
                 // '写真情報'Colulm2 配列のTAGを置換
-                int nIndex = Array.IndexOf(m_ePhotoInfoColumn2_base, EmTagID.VALRIRO_COLORMODE);
+                int nIndex = Array.IndexOf(m_ePhotoInfoColumn2_base, EmTagID.TAG_COLORMODE);
                 // IndexOf returns -1 when the tag is absent, so a table without the entry is left
                 // unchanged instead of throwing on a negative index.
                 if (0 <= nIndex)

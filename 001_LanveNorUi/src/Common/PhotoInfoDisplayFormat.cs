@@ -741,7 +741,7 @@ namespace LanveNor.Ui.Common
 								if (emReturn == Manager.FileIOManager.EmReturn.NORMAL)
 								{
 									string value = null;
-									readImageFileInfo.IfdInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.LENS_MODEL_NAME_IFD0, ref value);
+									readImageFileInfo.IfdInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_LENSMODEL, ref value);
 									if (value != null)
 									{
 										Row.DisplayItem.oData = value;
@@ -765,7 +765,7 @@ namespace LanveNor.Ui.Common
                         (m_ImageFileInfo.FileType == Manager.FileIOManager.EmFileType.JPEG))
 					{
 						string value = null;
-						m_ImageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.LENS_MODEL_NAME_IFD0, ref value);
+						m_ImageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_LENSMODEL, ref value);
 						if (!string.IsNullOrEmpty(value))
 						{
 							Row.DisplayItem.oData = value;

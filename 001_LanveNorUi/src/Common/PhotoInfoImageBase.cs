@@ -94,49 +94,49 @@ namespace LanveNor.Ui.Common
         {
             // [左カラム:文字列、中カラム:文字列、右カラム:文字列、取得先:右カラムに編集した値を表示する場合に利用]
             // --- 1行目　撮影日時, INFO_TAG_ID_DATE_TIME_ORIGINAL, INFO_DATA_DATE_TIME_ORIGINAL　---
-            EmTagID.INFO_TAG_ID_DATE_TIME_ORIGINAL,
+            EmTagID.TAG_DATETIME,
             // --- 2行目　撮影モード, シャッタースピード優先, 絞り優先, ---
             EmTagID.INFO_TAG_ID_CAM_MODE,
             // --- 3行目　露出補正、SPU SPF, ---
             EmTagID.INFO_TAG_ID_EXP_BIAS_VALUE,
             // --- 4行目　ISO感度, ---
-            EmTagID.INFO_TAG_ID_ISO_SPEED_RATING,
+            EmTagID.TAG_PROP_ISO,
             // --- 5行目　ホワイトバランス, ---
-            EmTagID.INFO_TAG_ID_WB,
+            EmTagID.TAG_WHITEBALANCE,
             // --- 6行目　カラーモード, ---
-            EmTagID.INFO_TAG_ID_CO_COLOR_MODE,
+            EmTagID.TAG_COLORMODE,
             // --- 7行目　フラッシュ, INFO_TAG_ID_FLASH, INFO_DATA_FLASH　---              
-            EmTagID.INFO_TAG_ID_FLASH,
+            EmTagID.TAG_FLASH,
             // --- 8行目　シャッタースピード, ---
-            EmTagID.INFO_TAG_ID_EXPOSURE_TIME,
+            EmTagID.TAG_EXPOSURETIME,
             // --- 9行目　絞り値, INFO_TAG_ID_FNUMBER, INFO_DATA_FNUMBER　---
-            EmTagID.INFO_TAG_ID_F_NUMBER,
+            EmTagID.TAG_FNUMBER,
             // --- 10行目　オートフォーカス, ---
-            EmTagID.INFO_TAG_ID_FOCUS_MODE,
+            EmTagID.TAG_FOCUSMODE,
             // --- 11行目　フォーカスエイド, ---
             EmTagID.INFO_TAG_ID_FOCUS_AID,
             // --- 12行目　焦点距離, INFO_TAG_ID_FOCAL_LENGTH, INFO_DATA_FOCAL_LENGTH　---
-            EmTagID.INFO_TAG_ID_FOCAL_LENGTH,
+            EmTagID.TAG_FOCALLENGTH,
             // --- 13行目　レンズ名, INFO_TAG_ID_LENS_MODEL, INFO_DATA_LENS_MODEL　---
-            EmTagID.INFO_TAG_ID_LENS_MODEL,
+            EmTagID.TAG_LENSMODEL,
             // --- 14行目　レンズ倍率, INFO_TAG_ID_MAX_APERTURE_VALUE, INFO_DATA_MAX_APERTURE_VALUE　INFO_DATA_BRIGHT_LENS_MAGNIFIED_APERTURE　---
-            EmTagID.INFO_TAG_ID_MAX_APERTURE_VALUE,
+            EmTagID.TAG_MAXAPERTUREVALUE,
             // --- 15行目　解像度, INFO_TAG_ID_IMAGE_WIDTH, INFO_DATA_IMAGE_WIDTH, / INFO_TAG_ID_IMAGE_HEIGHT, INFO_DATA_IMAGE_HEIGHT　---
             EmTagID.INFO_TAG_ID_IMAGE_RESOLUTION,
             // --- 16行目　ドライブモード, ---
-            EmTagID.INFO_TAG_ID_DRIVE_MODE,
+            EmTagID.TAG_DRIVEMODE,
             // --- 17行目　露出ブラケット枚数, ---
-            EmTagID.INFO_TAG_ID_CO_BRACKET_AMOUNT,
+            EmTagID.TAG_BRACKETAMOUNT,
             // --- 18行目　露出ブラケット幅, ---
-            EmTagID.INFO_TAG_ID_BRACKET_RANGE,
+            EmTagID.TAG_BRACKETRANGE,
             // --- 19行目　撮影者名, INFO_TAG_ID_ARTIST, INFO_DATA_ARTIST　---
-            EmTagID.INFO_TAG_ID_ARTIST,
+            EmTagID.TAG_ARTIST,
             // --- 20行目　著作権者, INFO_TAG_ID_COPY_RIGHT, INFO_DATA_COPY_RIGHT　---
-            EmTagID.INFO_TAG_ID_COPY_RIGHT,
+            EmTagID.TAG_COPYRIGHT,
             // --- 21行目　カメラモデル, INFO_TAG_ID_MODEL, INFO_DATA_CAM_MODEL　---
-            EmTagID.INFO_TAG_ID_MODEL,
+            EmTagID.TAG_MODEL,
             // --- 22行目　ファームウェアVer ---
-            EmTagID.INFO_TAG_ID_CAM_FW_VERSION,
+            EmTagID.TAG_PROP_FIRMVERS,
             // --- 23行目　ユニークID, INFO_TAG_ID_UNIQUE_IMAGE_ID, INFO_DATA_UNIQUE_IMAGE_ID ---
             EmTagID.INFO_TAG_ID_UNIQUE_IMAGE_ID
         };
@@ -186,7 +186,7 @@ namespace LanveNor.Ui.Common
             // --- 20行目　著作権者, INFO_TAG_ID_COPY_RIGHT, INFO_DATA_COPY_RIGHT　---
             ITEM_NOADD_ID,
             // --- 21行目　カメラモデル, INFO_TAG_ID_MODEL, INFO_DATA_CAM_MODEL　---
-            EmTagID.INFO_TAG_ID_CAM_MODEL,
+            EmTagID.TAG_MODEL,
             // --- 22行目　ファームウェアVer ---
             ITEM_NOADD_ID,
             // --- 23行目　ユニークID, INFO_TAG_ID_UNIQUE_IMAGE_ID, INFO_DATA_UNIQUE_IMAGE_ID ---
@@ -488,7 +488,7 @@ namespace LanveNor.Ui.Common
                 if (m_clsImageFileInfo.FileType == EmFileType.JPEG || m_clsImageFileInfo.FileType == EmFileType.JPEG)
                 {
                     string sTagValue = string.Empty;
-                    m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_SOFTWARE, ref sTagValue);
+                    m_clsImageFileInfo.getTagValue(EmTagID.TAG_SOFTWARE, ref sTagValue);
                     
                     if (string.IsNullOrEmpty(sTagValue) == false)
                     {
@@ -1327,7 +1327,7 @@ namespace LanveNor.Ui.Common
                         // range gets the APD number. This version covers the
                         // INFO_TAG_ID_CAM_BAYONET_INFO range as well, which addColumnItemX3I does
                         // not.
-                        if ((EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CO_FW_VERSION) ||
+                        if ((EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS) ||
                             (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CAM_BAYONET_INFO))
                         {
                             // The APD number is ORed into the upper bits, so the converter looks
@@ -1344,7 +1344,7 @@ namespace LanveNor.Ui.Common
                     Item.oData = m_clsPhotoInfoIf.getTagValueCustom((EmTagID)ulTagId);
 
                     //撮影日時のみ特別処理
-                    if (oId.Equals(EmTagID.INFO_TAG_ID_CO_DATE_TIME_ORIGINAL))
+                    if (oId.Equals(EmTagID.TAG_DATETIME))
                     {
                         try
                         {
@@ -1431,7 +1431,7 @@ namespace LanveNor.Ui.Common
                     // the APD number here, and there is no special handling for the date.
                     if ((ulTagId & 0xFFFF0000) == 0)
                     {
-                        if (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CO_FW_VERSION)
+                        if (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS)
                         {
                             ulTagId |= m_uiSppaApdNumber;
                         }

@@ -48,28 +48,28 @@ namespace LanveNor.Ui.Common
             : base(clsImageFileInfo, eInfoKind)
         {
             m_ePhotoInfoColumn2 = new object[] {
-                EmTagID.GENE_EM_TIFF_TAG_SHOOTING_DATE_TIME,
-                EmTagID.GENE_EM_TIFF_TAG_EXPOSURE_MODE,
-                EmTagID.GENE_EM_TIFF_TAG_EXPOSURE_COMPENSATION,
-                EmTagID.GENE_EM_TIFF_TAG_ISO_SPEED,
+                EmTagID.TAG_DATETIME,
+                EmTagID.TAG_EXPOSUREMODE,
+                EmTagID.TAG_EXPOSUREBIASVALUE,
+                EmTagID.TAG_PROP_ISO,
                 ITEM_NOSUPPORT_ID,
                 ITEM_NOSUPPORT_ID,
-                EmTagID.GENE_EM_TIFF_TAG_FLASH,
-                EmTagID.GENE_EM_TIFF_TAG_SHUTTER_SPEED,
-                EmTagID.GENE_EM_TIFF_TAG_APERTURE,
-                EmTagID.GENE_EM_TIFF_TAG_METERING_MODE,
-                EmTagID.GENE_EM_TIFF_TAG_AF_MODE,
-                EmTagID.GENE_EM_TIFF_TAG_FOCAL_LENGTH,
-                EmTagID.GENE_EM_TIFF_TAG_LENS_TYPE,
-                EmTagID.GENE_EM_TIFF_TAG_RESOLUTION,
+                EmTagID.TAG_FLASH,
+                EmTagID.TAG_EXPOSURETIME,
+                EmTagID.TAG_FNUMBER,
+                EmTagID.TAG_METERINGMODE,
+                EmTagID.TAG_PROP_AFMODE,
+                EmTagID.TAG_FOCALLENGTH,
+                EmTagID.TAG_LENSMODEL,
+                EmTagID.TAG_PROP_RESOLUTION,
                 EmTagID.GENE_EM_TIFF_TAG_RESOLUTION_MODE,
-                EmTagID.GENE_EM_TIFF_TAG_DRIVE_MODE,
+                EmTagID.TAG_DRIVEMODE,
                 EmTagID.GENE_EM_TIFF_TAG_SHOOTING_COLORSPACE_FLG,
                 EmTagID.GENE_EM_TIFF_TAG_HDR_OUTPUT_SETTING,
-                EmTagID.GENE_EM_TIFF_TAG_ARTIST,
-                EmTagID.GENE_EM_TIFF_TAG_COPYRIGHT_STRING,
-                EmTagID.GENE_EM_TIFF_TAG_MAKER_MODEL,
-                EmTagID.GENE_EM_TIFF_TAG_SOFTWARE,
+                EmTagID.TAG_ARTIST,
+                EmTagID.TAG_COPYRIGHT,
+                EmTagID.TAG_MODEL,
+                EmTagID.TAG_SOFTWARE,
                 EmTagID.GENE_EM_TIFF_TAG_IMAGE_UNIQUE_ID
             };
 
@@ -88,8 +88,8 @@ namespace LanveNor.Ui.Common
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID,
-                EmTagID.GENE_EM_TIFF_TAG_FOCAL_LENGTH_35MM,
-                EmTagID.GENE_EM_TIFF_TAG_LENS_FOCAL_RANGE,
+                EmTagID.TAG_FOCALLENGTHIN35MMFILM,
+                EmTagID.TAG_LENSFRANGE,
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID,
@@ -97,7 +97,7 @@ namespace LanveNor.Ui.Common
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID,
-                EmTagID.GENE_EM_TIFF_TAG_SERIAL_NUMBER,
+                EmTagID.TAG_PROP_CAMSERIAL,
                 ITEM_NOADD_ID,
                 ITEM_NOADD_ID
             };
@@ -296,7 +296,7 @@ namespace LanveNor.Ui.Common
                 {
                     // Array.IndexOf on object[] compares the boxed enum by value, so it finds the
                     // RESOLUTION row. It returns -1 when the row is absent, hence the guard.
-                    int nIndex = Array.IndexOf(m_ePhotoInfoColumn2_base, EmTagID.GENE_EM_TIFF_TAG_RESOLUTION);
+                    int nIndex = Array.IndexOf(m_ePhotoInfoColumn2_base, EmTagID.TAG_PROP_RESOLUTION);
                     if(0 <= nIndex)
                     {
                         // The edit is made in place on the shared array, so the row order stays

@@ -202,7 +202,7 @@ namespace LanveNor.Ui.Common
 			m_cbPhotoInfoArray_base = m_cbPhotoInfoArray;
 			// The buffer is sized for up to four values, but only element 0 is examined below.
 			ushort[] array6 = new ushort[4];
-			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVE_MODE, ref array6);
+			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVEMODE, ref array6);
 			// Drive mode value 7 on a DNG swaps the Resolution formatter for the V7 variant. The
 			// slot is located by delegate equality, so this relies on the base array still holding
 			// a createDisplayValue_Resolution delegate bound to the same m_dispConv instance.

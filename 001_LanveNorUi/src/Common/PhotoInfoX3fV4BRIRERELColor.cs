@@ -24,29 +24,29 @@ namespace LanveNor.Ui.Common
         protected object[] m_ePhotoInfoColumn2 =
             new object[]
             {
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_DATETIME_V5_UTF8,    //撮影日時
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_EXPOSURE_MODE_V5,    //露出モード
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_EXPCO_X3F,           //露出補正
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_ISO_X3F,             //ISO感度
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_WHITEBALANCE_X3F,    //ホワイトバランス
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_COLORMODE_X3F,       //カラーモード
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_FLASH,               //フラッシュ
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_SHUTTERSPEED,        //シャッタースピード
+                FIO.EmTagID.TAG_DATETIME,    //撮影日時
+                FIO.EmTagID.TAG_EXPOSUREMODE,    //露出モード
+                FIO.EmTagID.TAG_EXPOSUREBIASVALUE,           //露出補正
+                FIO.EmTagID.TAG_PROP_ISO,             //ISO感度
+                FIO.EmTagID.TAG_WHITEBALANCE,    //ホワイトバランス
+                FIO.EmTagID.TAG_COLORMODE,       //カラーモード
+                FIO.EmTagID.TAG_FLASH,               //フラッシュ
+                FIO.EmTagID.TAG_EXPOSURETIME,        //シャッタースピード
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_RATIONAL_FNUMBER,    //F値
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_AEMODE_X3F,          //AEモード
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_FOCUS_MODE,          //フォーカスモード
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_FOCALLENGTH,         //焦点距離
+                FIO.EmTagID.TAG_AEMODE,          //AEモード
+                FIO.EmTagID.TAG_FOCUSMODE,          //フォーカスモード
+                FIO.EmTagID.TAG_FOCALLENGTH,         //焦点距離
                 LanveNor.Ui.Dialog.PhotoDetailsContainerExif.STAG_LENS_NAME,                    //レンズ名
                 0xFFFFFFFEu,                                        //撮影倍率
-                FIO.EmTagID.BASE_TAG_DIGITALZOOM,                   //デジタルズーム
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_DRIVE_MODE_V5,       //コンティニュアスドライブ
+                FIO.EmTagID.TAG_DIGITALZOOMRATIO,                   //デジタルズーム
+                FIO.EmTagID.TAG_DRIVEMODE,       //コンティニュアスドライブ
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_AUTOBRACKET_SEQ_V5,  //連続ブラケット回数
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_AUTOBRACKET_AMOUNT_V5,//連続ブラケット撮影コマ撮りON/OFF
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_ARTIST_V5_UTF8,      //撮影者名
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_COPYRIGHT_V5_UTF8,   //コピーライト
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_MODELNAME_V5_UTF8,   //カメラ
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_FIRMWAREVER_V5_UTF8, //ファームウェアバージョン
-                FIO.EmTagID.BASE_TAG_IMAGEUNIQUEID,                 //イメージユニークID
+                FIO.EmTagID.TAG_BRACKETAMOUNT,//連続ブラケット撮影コマ撮りON/OFF
+                FIO.EmTagID.TAG_ARTIST,      //撮影者名
+                FIO.EmTagID.TAG_COPYRIGHT,   //コピーライト
+                FIO.EmTagID.TAG_MODEL,   //カメラ
+                FIO.EmTagID.TAG_PROP_FIRMVERS, //ファームウェアバージョン
+                FIO.EmTagID.TAG_IMAGEUNIQUEID,                 //イメージユニークID
             };
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace LanveNor.Ui.Common
                 FIO.EmUint.NONE,
                 FIO.EmUint.NONE,
                 FIO.EmUint.NONE,
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_FOCALLENGTH_35MM,    //焦点距離
+                FIO.EmTagID.TAG_FOCALLENGTHIN35MMFILM,    //焦点距離
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_LENS_SUB,            //レンズ名
                 FIO.EmUint.NONE,
                 FIO.EmUint.NONE,

@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Common
             PhotoInfoDisplayFormat.FromZero,
             PhotoInfoDisplayFormat.FromZero,
             EmTagID.TAG_X3F_BW_LIGHTCOLORFILTER,
-            EmTagID.TAG_X3F_SHARPNESS,
+            EmTagID.TAG_SHARPNESS,
             EmTagID.TAG_X3F_SHARPNESS_CENTER,
             EmTagID.TAG_X3F_SHADING_CORRECT,
             EmTagID.TAG_X3F_FILTER_EFFECT,

@@ -16,7 +16,7 @@ namespace LanveNor.Ui.Common
 /// Column 2 rows are tag IDs read from the image; the plain 0xFFFFFFFE entry is the one row that is
 /// not a tag ID, and it is handled by whatever code interprets the tables.
 /// </summary>
-protected object[] m_ePhotoInfoColumn2 = new object[] {((EmTagID) (0x29003)), ((EmTagID) (0x80008)), ((EmTagID) (0x8004D)), ((EmTagID) (0x28827)), ((EmTagID) (0x8000001)), ((EmTagID) (0x8000002)), ((EmTagID) (0x29209)), ((EmTagID) (0x2829A)), ((EmTagID) (0x2829D)), ((EmTagID) (0x80009)), ((EmTagID) (0x80005)), ((EmTagID) (0x2920A)), ((EmTagID) (0x80027)), 0xFFFFFFFE, ((EmTagID) (0x80004)), ((EmTagID) (0x80003)), ((EmTagID) (0x80063)), ((EmTagID) (0x8008D)), ((EmTagID) (0x13B)), ((EmTagID) (0x8298)), EmTagID.Model, ((EmTagID) (0x80017)), ((EmTagID) (0x2A420))};
+protected object[] m_ePhotoInfoColumn2 = new object[] {((EmTagID) (0x29003)), ((EmTagID) (0x80008)), ((EmTagID) (0x8004D)), ((EmTagID) (0x28827)), ((EmTagID) (0x8000001)), ((EmTagID) (0x8000002)), ((EmTagID) (0x29209)), ((EmTagID) (0x2829A)), ((EmTagID) (0x2829D)), ((EmTagID) (0x80009)), ((EmTagID) (0x80005)), ((EmTagID) (0x2920A)), ((EmTagID) (0x80027)), 0xFFFFFFFE, ((EmTagID) (0x80004)), ((EmTagID) (0x80003)), ((EmTagID) (0x80063)), ((EmTagID) (0x8008D)), ((EmTagID) (0x13B)), ((EmTagID) (0x8298)), EmTagID.TAG_MODEL, ((EmTagID) (0x80017)), ((EmTagID) (0x2A420))};
 /// <summary>
 /// Must have the same length and order as m_ePhotoInfoColumn2, because entries pair up by index.
 /// 0xFFFFFFFD fills the rows that have no third-column tag.

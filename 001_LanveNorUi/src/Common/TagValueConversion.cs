@@ -521,7 +521,7 @@ namespace LanveNor.Ui.Common
             // converted. Any other tag returns "-".
             switch((EmTagID)tagInfo)
             {
-                case EmTagID.EXIF_TAG_EXPOSURE_TIME:
+                case EmTagID.TAG_EXPOSURETIME:
                     if(oPreset.GetType() == typeof(UInt32[]))
                     {
                         UInt32[] a_uValue = (UInt32[])oPreset;
@@ -543,7 +543,6 @@ namespace LanveNor.Ui.Common
                     }
                     break;
 
-                case EmTagID.CM_TAG_SHUTTER_SPEED:
                     if(oPreset.GetType() == typeof(String))
                     {
                         sReturnString = (string)oPreset;
@@ -568,7 +567,7 @@ namespace LanveNor.Ui.Common
 
             switch((EmTagID)tagInfo)
             {
-                case EmTagID.EXIF_TAG_APERTURE:
+                case EmTagID.TAG_FNUMBER:
                     if(oPreset.GetType() == typeof(UInt32[]))
                     {
                         UInt32[] a_uValue = (UInt32[])oPreset;
@@ -578,7 +577,6 @@ namespace LanveNor.Ui.Common
                     }
                     break;
 
-                case EmTagID.CM_TAG_APERTURE:
                     if(oPreset.GetType() == typeof(String))
                     {
                         sReturnString = (string)oPreset;

@@ -604,7 +604,7 @@ namespace LanveNor.Ui.Forms
                 {
                     // Four values are reserved for the maker note tag; only the first is tested.
                     ushort[] makernote = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.Makernote, ref makernote);
+                    imageFileInfo.getTagValue(EmTagID.TAG_MAKERNOTE, ref makernote);
                     //dp1Sの時は再度生成
                     if (makernote[0] == 7 || 1024 < imageFileInfo.usMakerNoteVer)
                     {

@@ -398,7 +398,7 @@ namespace LanveNor.Ui.Forms
                             if (bmOutputImage != null)
                             {
                                 uint unValue = 0;
-                                if (imageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.Orientation, ref unValue) == LanveNor.Manager.FileIOManager.EmReturn.NORMAL)
+                                if (imageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_ORIENTATION, ref unValue) == LanveNor.Manager.FileIOManager.EmReturn.NORMAL)
                                 {
                                     switch (unValue)
                                     {

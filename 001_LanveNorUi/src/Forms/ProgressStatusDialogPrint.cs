@@ -571,7 +571,7 @@ namespace LanveNor.Ui.Forms
             // BitsPerSample 0 or 8 maps to 4, 16 maps to 5, and any other value gives 0.
             uint us = 0;
             ushort usBitsPerSample = 0;
-            ifd.getTagValue(EmTagID.BitsPerSample, ref usBitsPerSample);
+            ifd.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref usBitsPerSample);
             if (usBitsPerSample == 0)
             {
                 //事前処理（フィルターがOPTIONALの場合）

@@ -1161,7 +1161,7 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             // rotateValue is reset to 0 just above, so a failed read counts as "no
                             // orientation" and does not reuse the previous item's value.
-                            imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
                             // RAW and TIFF_DORTANEX always take the tag path. The other listed
                             // types take it only when a nonzero orientation was read. Every other
@@ -1258,9 +1258,9 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.SHORT274, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
                                     {
-                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.SHORT274, rotateValue);
+                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                     }
                                 }
@@ -1406,7 +1406,7 @@ namespace LanveNor.Ui.Forms
 
                             // read orientation from image header info
                             rotateValue = 0;
-                            imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
                             if ((EmFileType.TIFF == imageFileInfo.FileType) ||
                                 (EmFileType.FOVb == imageFileInfo.FileType) ||
@@ -1488,9 +1488,9 @@ namespace LanveNor.Ui.Forms
                                             break;
                                     }
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.SHORT274, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
                                     {
-                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.SHORT274, rotateValue);
+                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                     }
                                 }
@@ -1625,7 +1625,7 @@ namespace LanveNor.Ui.Forms
 
                             // read orientation from image header info
                             rotateValue = 0;
-                            imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                             
                             // DIRECTORY is not listed here, unlike in the non-sync versions, so a
                             // directory entry goes to the review dialog instead.
@@ -1707,9 +1707,9 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.SHORT274, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
                                     {
-                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.SHORT274, rotateValue);
+                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                     }
                                 }
@@ -1832,7 +1832,7 @@ namespace LanveNor.Ui.Forms
 
                             // read orientation from image header info
                             rotateValue = 0;
-                            imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
                             if ((EmFileType.TIFF == imageFileInfo.FileType) ||
                                 (EmFileType.FOVb == imageFileInfo.FileType) ||
@@ -1921,9 +1921,9 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.SHORT274, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
                                     {
-                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.SHORT274, rotateValue);
+                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                     }
                                 }
@@ -2045,7 +2045,7 @@ namespace LanveNor.Ui.Forms
 
                             // read orientation from image header info
                             rotateValue = 0;
-                            imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
                             if ((EmFileType.TIFF == imageFileInfo.FileType) ||
                                 (EmFileType.FOVb == imageFileInfo.FileType) ||
@@ -2124,9 +2124,9 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.SHORT274, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
                                     {
-                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.SHORT274, rotateValue);
+                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                     }
                                 }
@@ -2262,7 +2262,7 @@ namespace LanveNor.Ui.Forms
 
                             // read orientation from image header info
                             rotateValue = 0;
-                            imageFileInfo.getTagValue(EmTagID.SHORT274, ref rotateValue);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
                             if ((EmFileType.TIFF == imageFileInfo.FileType) ||
                                 (EmFileType.FOVb == imageFileInfo.FileType) ||
@@ -2341,9 +2341,9 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.SHORT274, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
                                     {
-                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.SHORT274, rotateValue);
+                                        Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                     }
                                 }

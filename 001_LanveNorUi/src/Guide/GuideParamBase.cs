@@ -595,14 +595,14 @@ namespace LanveNor.Ui.Guide
             }
 
             //PX引き上げ回転
-            info.getTagValue(EmTagID.DNGTAG_Orientation, ref iOrientation);
+            info.getTagValue(EmTagID.TAG_ORIENTATION, ref iOrientation);
 
             //回転補正を行う
             if (info.FileType == EmFileType.JPEG || info.FileType == EmFileType.JPEG)
             {
                 // Here the EXIF value is in degrees. A failed read, or any value other than 90,
                 // 180 or 270, leaves the image unrotated.
-                if (info.getTagValue(EmTagID.EXIFTAG_Orientation, ref iRotate) == EmReturn.FUNC_SUCCESS)
+                if (info.getTagValue(EmTagID.TAG_ORIENTATION, ref iRotate) == EmReturn.FUNC_SUCCESS)
                 {
                     switch (iRotate)
                     {

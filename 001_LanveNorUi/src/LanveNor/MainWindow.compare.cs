@@ -768,7 +768,7 @@ namespace LanveNor
                 ushort ImageOrientation = 0;
                 if (imageFileInfoOrg.FileType == EmFileType.JPEG || imageFileInfoOrg.FileType == EmFileType.TIFF)
                 {
-                    imageFileInfoOrg.getTagValue(EmTagID.EMEXIF_TAGID_ORIENTATION_JPEG_TIFF, ref lOrientation);
+                    imageFileInfoOrg.getTagValue(EmTagID.TAG_ORIENTATION, ref lOrientation);
                 }
                 else
                 {

@@ -465,7 +465,7 @@ namespace LanveNor
                     // and a negative result would then pass the size check.
                     int iSize = size.Width * size.Height * 3; //RGB
                     ushort depth = 0;
-                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.BitsPerSample, ref depth);
+                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.TAG_BITSPERSAMPLE, ref depth);
                     if (depth == 16)
                     {
                         iSize = iSize * 2;
@@ -537,7 +537,7 @@ namespace LanveNor
                     Size size = FileIOUtility.GetImageSize(thumbTmp.imageFileInfoItem.imageFileInfo);
                     int iSize = size.Width * size.Height * 3; //RGB
                     ushort depth = 0;
-                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.BitsPerSample, ref depth);
+                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.TAG_BITSPERSAMPLE, ref depth);
                     if (depth == 16)
                     {
                         iSize = iSize * 2;

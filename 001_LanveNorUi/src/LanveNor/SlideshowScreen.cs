@@ -1090,7 +1090,7 @@ namespace LanveNor
             {
                 UInt16 valOrientation = 1;
 
-                EmReturn ret = fileInfo.getTagValue(EmTagID.ORIENTATION, ref valOrientation);
+                EmReturn ret = fileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref valOrientation);
 
                 // ミラーリングを行っているかどうか
                 if (EmReturn.NORMAL == ret)

@@ -68,7 +68,7 @@ namespace LanveNor {
 				{
 					fDisplayRatio = 1.0F;
 
-					imageFileInfo.getTagValue(EmTagID.Orientation, ref ushortValue);
+					imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref ushortValue);
 					imageFileInfoX3F.getTagValue(EmTagID.RAWImageType, ref ulProcessVersion);
 					// Every branch writes the Orientation tag back, sets ushortValue and picks
 					// eRotate. The header update after the switch depends on all three agreeing.
@@ -76,7 +76,7 @@ namespace LanveNor {
 						case 90:
 						case 7:
 						case 6:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 6);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 6);
 							ushortValue = 6;
 							adjustmentParameters.eRotate = ERotate.E_ROTATE_90;
 							// For the 90 case the output size is the input with its sides swapped
@@ -95,7 +95,7 @@ namespace LanveNor {
 						case 180:
 						case 4:
 						case 3:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 3);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 3);
 							adjustmentParameters.eRotate = ERotate.E_ROTATE_180;
 							ushortValue = 3;
 							// The 180 case keeps a landscape input's sides in order: 6000x4000
@@ -112,7 +112,7 @@ namespace LanveNor {
 						case 270:
 						case 8:
 						case 5:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 8);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 8);
 							adjustmentParameters.eRotate = ERotate.E_ROTATE_270;
 							ushortValue = 8;
 							// The 270 case swaps sides in the same way as the 90 case: 6000x4000
@@ -128,7 +128,7 @@ namespace LanveNor {
 						// Any tag value not listed, including a failed read that leaves the value
 						// at 0, falls back to orientation 1 with no rotation.
 						default:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 1);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 1);
 							ushortValue = 1;
 							adjustmentParameters.eRotate = ERotate.E_ROTATE_0;
 							// As in the 180 case, the output is always wider than tall, even
@@ -145,7 +145,7 @@ namespace LanveNor {
 				}
 				// The header update must follow the switch, so that it carries the orientation the
 				// switch chose.
-				Ifd rpImageFileInfo = setIfdTagHead((UInt32)EmTagID.Orientation, ushortValue);
+				Ifd rpImageFileInfo = setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, ushortValue);
 				m_mainProcess.setImageHeaderInfo(imageFileInfo, rpImageFileInfo);
 
 				adjustmentParameters.ulFieldPresents0 |= 4u;
