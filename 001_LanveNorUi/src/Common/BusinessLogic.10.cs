@@ -127,7 +127,7 @@ namespace LanveNor.Ui.Common
                         // 16:9, so this overrides even the ratio read from its tag.
                         if ( imageFileInfo.FileType == EmFileType.FOVi )
                         {
-                        AdjustParam.eAspectRatio = E_ASPECT_RATIO_SETTING . ASPECT_RATIO_16v9 ;
+                        AdjustParam.eAspectRatio = E_ASPECT_RATIO_SETTING . E_ASPECT_RATIO_16_9 ;
                         }
                     //BF-CISを取得
                     nTrimmingLeft  = 0;

@@ -200,7 +200,7 @@ namespace LanveNor.Ui.Common
         if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eColorMode))
         {
           // ColorMode　カラーモード
-          if (entry.ColorMode >= (int)EColorMode.EC_BLACK_WHITE && (capability.usColorMode & (0x01 << (entry.ColorMode - 1))) > 0)
+          if (entry.ColorMode >= (int)EColorMode.E_COLOR_MODE_MONOCHROME && (capability.usColorMode & (0x01 << (entry.ColorMode - 1))) > 0)
           {
             adjustParam.eColorMode = (EColorMode)(UInt16)entry.ColorMode;
           }
@@ -209,12 +209,12 @@ namespace LanveNor.Ui.Common
           {
             if ((UInt16)entry.ColorMode == 0)
             {
-              adjustParam.eColorMode = EColorMode.EC_Vibrant;
+              adjustParam.eColorMode = EColorMode.E_COLOR_MODE_VIVID;
             }
           }
           else
           {
-            adjustParam.eColorMode = EColorMode.EC_OFF;
+            adjustParam.eColorMode = EColorMode.E_COLOR_MODE_UNKNOWN;
           }
         }
         // ColorMode　画質変更度

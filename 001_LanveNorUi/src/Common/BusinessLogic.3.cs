@@ -285,21 +285,21 @@ namespace LanveNor.Ui.Common
             // missing tag leaves the caller's value untouched, so callers should initialise all
             // three.
             string tagValue;
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Contrast, out tagValue) == EmReturn.eRETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Contrast, out tagValue) == EmReturn.OK)
             {
                 contDesc = 0.0f;
                 // floatParse assigns the result through an out parameter, so what it yields, not
                 // the 0.0 above, decides the stored value.
                 LanveNorUtility.floatParse(tagValue, out contDesc);
             }
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Sharpness, out tagValue) == EmReturn.eRETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Sharpness, out tagValue) == EmReturn.OK)
             {
                 sharpDesc = 0.0f;
                 LanveNorUtility.floatParse(tagValue, out sharpDesc);
             }
             // Returning early here skips only saturation, because contrast and sharpness have
             // already been handled.
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Saturation, out tagValue) != EmReturn.eRETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Saturation, out tagValue) != EmReturn.OK)
                 return;
             satuDesc = 0.0f;
             LanveNorUtility.floatParse(tagValue, out satuDesc);
@@ -316,12 +316,12 @@ namespace LanveNor.Ui.Common
         {
             // These tags are read as a two-element numerator and denominator pair.
             int[] pVal = new int[2];
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Contrast, out pVal) == EmReturn.eRETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Contrast, out pVal) == EmReturn.OK)
                 contDesc = (float)pVal[0] / (float)pVal[1];
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Sharpness, out pVal) == EmReturn.eRETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Sharpness, out pVal) == EmReturn.OK)
                 sharpDesc = (float)pVal[0] / (float)pVal[1];
             // A failed saturation read returns early and leaves satuDesc as the caller passed it.
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Saturation, out pVal) != EmReturn.eRETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Saturation, out pVal) != EmReturn.OK)
                 return;
             satuDesc = (float)pVal[0] / (float)pVal[1];
         }

@@ -453,7 +453,7 @@ namespace LanveNor.Ui.Common
                 {
                     uint rotateValue = 0;
                     EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
-                    if (ret == EmReturn.Success)
+                    if (ret == EmReturn.OK)
                     {
                         // 回転
                         Dictionary<uint, RotateFlipType> rotateFlipTypeDic = new Dictionary<uint, RotateFlipType>();
@@ -521,7 +521,7 @@ namespace LanveNor.Ui.Common
                     // targetIndex must be a valid index into x3fDataList. An out-of-range index
                     // throws, and that exception is not caught here.
                     EmReturn ret = imageFileInfo.x3fDataList[targetIndex].getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
-                    if (ret == EmReturn.Success)
+                    if (ret == EmReturn.OK)
                     {
                         // 回転
                         Dictionary<uint, RotateFlipType> rotateFlipTypeDic = new Dictionary<uint, RotateFlipType>();
@@ -579,7 +579,7 @@ namespace LanveNor.Ui.Common
             {
                 uint rotateValue = 0;
                 EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
-                if (ret == EmReturn.Success)
+                if (ret == EmReturn.OK)
                 {
                     // A degree value outside 90/180/270 leaves the result at 0.
                     switch (rotateValue)

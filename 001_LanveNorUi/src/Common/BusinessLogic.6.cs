@@ -90,7 +90,7 @@ namespace LanveNor.Ui.Common
                 ref editAdjustParam);
 
             //プロセスモードでif分け
-            if (targetAdjustParam.eProcessMode == EProcessMode.COLOR)
+            if (targetAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 bres = UpdateFiledPresentsColor(editAdjustParam, true, ref targetAdjustParam, true);
             }

@@ -177,7 +177,7 @@ namespace LanveNor.Ui.Common
             }
             // Color mode (Transform)
             if (destAdjustParam.eColorMode != srcAdjustParam.eColorMode &&
-                srcAdjustParam.eColorMode != Common.EColorMode.Normal)
+                srcAdjustParam.eColorMode != Common.EColorMode.E_COLOR_MODE_STANDARD)
             {
                 // A source colour mode of Normal is never copied and never marked, so a
                 // destination that uses another mode keeps it. The effect slider below is still

@@ -62,7 +62,7 @@ namespace LanveNor.Ui.Common
                 // For DNG and X3III files the rotation comes from this tag as a degree value, not
                 // from the orientation tag. Only 90 and 270 swap width and height. Any other
                 // value, or a failed read, keeps the base size.
-                if (EmReturn.EM_RETURN_OK == imageFileInfo.getTagValue(EmTagID.TAGID_CHROMAACTIVEDIAMETER, ref uRotation))
+                if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAGID_CHROMAACTIVEDIAMETER, ref uRotation))
                 {
                     switch (uRotation)
                     {
@@ -582,7 +582,7 @@ namespace LanveNor.Ui.Common
                 destFileInfo.Attributes = FileAttributes.Normal;
             }
 
-            return (EmReturn.EM_RETURN_OK);
+            return (EmReturn.OK);
         }
 
         public static void deleteTempImage(CtmListViewItem tempListViewItem)
@@ -687,7 +687,7 @@ namespace LanveNor.Ui.Common
             {
                 UInt16 val = 0;
 
-                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
+                if (EmReturn.OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
                 {
                     if (16 == val)
                     {
@@ -746,7 +746,7 @@ namespace LanveNor.Ui.Common
             {
                 UInt16 val = 0;
 
-                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
+                if (EmReturn.OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
                 {
                     if (16 == val)
                     {
@@ -820,7 +820,7 @@ namespace LanveNor.Ui.Common
             bool blResult = true;
 
             //// ファイルサイズの読み取り可コピー □DORTANEX-95
-            EmReturn fileRet = EmReturn.EM_RETURN_OK;
+            EmReturn fileRet = EmReturn.OK;
             FileIOReadWrite fileRead = new FileIOReadWrite();
             try
             {
@@ -830,7 +830,7 @@ namespace LanveNor.Ui.Common
 
                 // A file whose size differs from the recorded size is treated as still being
                 // copied. An open failure counts the same way.
-                if (EmReturn.EM_RETURN_OK != fileRet || fileRead.getFileSize() != item.imageFileInfoItem.imageFileInfo.fileSize)
+                if (EmReturn.OK != fileRet || fileRead.getFileSize() != item.imageFileInfoItem.imageFileInfo.fileSize)
                 {
                     LanveNorUtility.Log("***** copy is not completed. skip this file:" + item.imageFileInfoItem.imageFileInfo.FileName, false);
                     blResult = false;// copy is not completed. skip this file.

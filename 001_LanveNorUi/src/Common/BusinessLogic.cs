@@ -70,7 +70,7 @@ namespace LanveNor.Ui.Common
 
             if (FileIOUtility.getFileTagMarkValue(item.imageFileInfoItem.imageFileInfo, ref iFlg))
             {
-                if (pm == EProcessMode.Normal)
+                if (pm == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     //ʏ납蔦
                     if ((iFlg & 0x02) == 0)
@@ -148,7 +148,7 @@ namespace LanveNor.Ui.Common
         public static EmFilterMode InitFilterMode(CtmListViewItem item, ref EmFilterMode mX3fSettingClickFilterMode, emumFileLoadFilterMode eFileLoadFilterMode,
             EmFilterMode preFilterMode, ClassAdjustmentParameters AdjustParam, string customSelectedName)
         {
-            EmFilterMode eFilterMode = EmFilterMode.MODE_NULL;
+            EmFilterMode eFilterMode = EmFilterMode.NON_MODE;
             string xml = "Preference/";
             string stDisplayAdjust = PreferenceManager.getSPhotoproXMLFileStringValue(xml + "DisplayAdjust");
 
@@ -201,8 +201,8 @@ namespace LanveNor.Ui.Common
             {
                 // Saving as the same JPEG/TIFF always uses the unprocessed mode, whatever the
                 // preferences say.
-                eFilterMode = EmFilterMode.MODE_NO_PROCESSED;
-                mX3fSettingClickFilterMode = EmFilterMode.MODE_NO_PROCESSED;
+                eFilterMode = EmFilterMode.NON_MODE;
+                mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
             }
             else if ((eFileLoadFilterMode == emumFileLoadFilterMode.PRE_REVIEW_ROTATE_SAME_JPEGTIFF) ||
                 (eFileLoadFilterMode == emumFileLoadFilterMode.PRE_REVIEW_MAIN_ROTATE_SAME))
@@ -217,9 +217,9 @@ namespace LanveNor.Ui.Common
                 // must match the enum's numbering.
                 eFilterMode = (EmFilterMode)setoptname;
 
-                if (eFilterMode == EmFilterMode.MODE_NO_PROCESSED)
+                if (eFilterMode == EmFilterMode.NON_MODE)
                 {
-                    mX3fSettingClickFilterMode = EmFilterMode.MODE_NO_PROCESSED;
+                    mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                 }
                 else if (eFilterMode == EmFilterMode.MODE_300DPI)
                 {
@@ -238,9 +238,9 @@ namespace LanveNor.Ui.Common
                 // A non-raw preview ignores setoptname and uses the JPEG/TIFF preference.
                 eFilterMode = AdjustPreference.eJT_FilterMode;
 
-                if (eFilterMode == EmFilterMode.MODE_NO_PROCESSED)
+                if (eFilterMode == EmFilterMode.NON_MODE)
                 {
-                    mX3fSettingClickFilterMode = EmFilterMode.MODE_NO_PROCESSED;
+                    mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                 }
                 else if (eFilterMode == EmFilterMode.MODE_300DPI)
                 {
@@ -258,8 +258,8 @@ namespace LanveNor.Ui.Common
                 switch (setoptname)
                 {
                     case 1:
-                        eFilterMode = EmFilterMode.MODE_NO_PROCESSED;
-                        mX3fSettingClickFilterMode = EmFilterMode.MODE_NO_PROCESSED;
+                        eFilterMode = EmFilterMode.NON_MODE;
+                        mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                         break;
                     case 2:
                         eFilterMode = EmFilterMode.MODE_300DPI;
@@ -269,7 +269,7 @@ namespace LanveNor.Ui.Common
                     default:
                         //Low modification to use FilterMode of X3F.  Default of x3f must be 600dpi.
 
-                        EmFilterMode selectFilterMode = EmFilterMode.MODE_NULL;
+                        EmFilterMode selectFilterMode = EmFilterMode.NON_MODE;
 
                         // X3F, DNG and SD1 proprietary files use the X3F preference, and all other
                         // types use the JPEG/TIFF one.
@@ -282,9 +282,9 @@ namespace LanveNor.Ui.Common
                         eFilterMode = selectFilterMode;
                         ImageFileInfo file = item.imageFileInfoItem.imageFileInfo;
 
-                        if (eFilterMode == EmFilterMode.MODE_NO_PROCESSED)
+                        if (eFilterMode == EmFilterMode.NON_MODE)
                         {
-                            mX3fSettingClickFilterMode = EmFilterMode.MODE_NO_PROCESSED;
+                            mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                         }
                         else if (eFilterMode == EmFilterMode.MODE_300DPI)
                         {
@@ -300,7 +300,7 @@ namespace LanveNor.Ui.Common
 
             //16bit摜ǂݍpixelf[^Ő؂
             if (!item.imageFileInfoItem.imageFileInfo.getImageLimitStatus() || BusinessLogic.IsTiff16bit(item.imageFileInfoItem.imageFileInfo))
-                mX3fSettingClickFilterMode = EmFilterMode.MODE_NO_PROCESSED;
+                mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
             // Returns the ref value, which can differ from eFilterMode after the override above.
             return mX3fSettingClickFilterMode;
         }
@@ -324,7 +324,7 @@ namespace LanveNor.Ui.Common
                 //Add Save x3f Custom Adjust data to Preference
                 if (AdjustPreference.eX3F_FilterMode == EmFilterMode.MODE_600DPI)
                 {
-                    if (AdjustParam.eProcessMode == EProcessMode.Normal)
+                    if (AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         //PhotoPro Color
                         if (customSelectedName.Equals(strNoTitle))
@@ -344,7 +344,7 @@ namespace LanveNor.Ui.Common
                         AdjustPreference.sX3F_Name = customSelectedName;
                     }
 
-                    else if (AdjustParam.eProcessMode == EProcessMode.Mono)
+                    else if (AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO)
                     {
                         //PhotoPro Mono
                         if (customSelectedName.Equals(strNoTitle))

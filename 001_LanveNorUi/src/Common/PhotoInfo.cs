@@ -389,7 +389,7 @@ namespace LanveNor.Ui.Common
                 // Starts at 0, but the value is tested only when getTagValue returns NORMAL, so a
                 // failed read never reaches the bit test.
                 byte uData = 0; // 0値入っている値も問題ないため　2013.05.15
-                if (clsImageFileInfo.getTagValue(EmTagID.VALRIRO_SENSORCLASS, ref uData) == EmReturn.NORMAL)
+                if (clsImageFileInfo.getTagValue(EmTagID.VALRIRO_SENSORCLASS, ref uData) == EmReturn.OK)
                 {
                     // A clear low bit of the sensor class also selects the V7 resolution
                     // formatter. On revert-IFD data the formatter has already been swapped,

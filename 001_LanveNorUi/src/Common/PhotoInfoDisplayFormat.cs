@@ -224,7 +224,7 @@ namespace LanveNor.Ui.Common
 			// BRIREREL tag then supplies the real ISO when it reads successfully; otherwise the text
 			// stays as 65535.
 			if (strValue == (ushort.MaxValue).ToString() &&
-				m_ImageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.SPEED_UP_VALUE_BRIREREL, ref value) == Manager.FileIOManager.EmReturn.NORMAL)
+				m_ImageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.SPEED_UP_VALUE_BRIREREL, ref value) == Manager.FileIOManager.EmReturn.OK)
 			{
 				strValue = value.ToString();
 			}
@@ -309,7 +309,7 @@ namespace LanveNor.Ui.Common
 				// The editor colour mode is OR-ed into the tag id passed to the converter, so the
 				// same raw mode byte can read differently per editor mode.
 				uint editorColorMode = (uint)((byte)Row.RowItems[1].oData);
-				E_SPPA_SELECT_GROUP lastSection = Main.MainProcess.MainProcess.getInstance().getSppaLastSection(m_ImageFileInfo, EProcessMode.EProcessModeColor);
+				E_SPPA_SELECT_GROUP lastSection = Main.MainProcess.MainProcess.getInstance().getSppaLastSection(m_ImageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
 
 				//adjustInfoValue key-------------------------------
 				uint adjustModeKey = (uint)(Main.MainProcess.MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP_X3F[lastSection]) | 0x00000002;
@@ -355,7 +355,7 @@ namespace LanveNor.Ui.Common
 			var Manager = new PhotoInfoTagValueIF(m_ImageFileInfo);
 
 			uint editorColorMode = (uint)((byte)Row.RowItems[1].oData);
-			E_SPPA_SELECT_GROUP lastSection = Main.MainProcess.MainProcess.getInstance().getSppaLastSection(m_ImageFileInfo, EProcessMode.EProcessModeColor);
+			E_SPPA_SELECT_GROUP lastSection = Main.MainProcess.MainProcess.getInstance().getSppaLastSection(m_ImageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
 
 			//adjustInfoValue key-------------------------------
 			uint adjustModeKey = (uint)(Main.MainProcess.MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP[lastSection]) | 0x00000002;
@@ -738,7 +738,7 @@ namespace LanveNor.Ui.Common
 								Manager.FileIOManager.FileIOManager file = new Manager.FileIOManager.FileIOManager();
 								Manager.FileIOManager.ImageFileInfo readImageFileInfo = new Manager.FileIOManager.ImageFileInfo();
 								Manager.FileIOManager.EmReturn emReturn = file.readFileInfo(sPath, readImageFileInfo, false, null, false, false);
-								if (emReturn == Manager.FileIOManager.EmReturn.NORMAL)
+								if (emReturn == Manager.FileIOManager.EmReturn.OK)
 								{
 									string value = null;
 									readImageFileInfo.IfdInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_LENSMODEL, ref value);
@@ -1345,7 +1345,7 @@ namespace LanveNor.Ui.Common
 			string distortionLensProfileData = getStringText(StringTextEnums.STR_DISP_1058.ToString());
 			// A failed tag read shows "title -". A successful read shows the ON/OFF state inside "
 			// (ex- ...)", because the tag holds the shooting setting.
-			if (m_ImageFileInfo.getTagValue(tagID, ref displayData) != Manager.FileIOManager.EmReturn.NORMAL)
+			if (m_ImageFileInfo.getTagValue(tagID, ref displayData) != Manager.FileIOManager.EmReturn.OK)
 			{
 				Row.DisplayItem.oData = distortionLensProfileData + INVALID_STRING;
 				return;
@@ -1362,7 +1362,7 @@ namespace LanveNor.Ui.Common
 			// The correction value is shown only when the switch tag reads successfully and is
 			// non-zero, and the second row item is present and not "-". Otherwise the row keeps
 			// "-".
-			if (m_ImageFileInfo.getTagValue(tagID, ref checkFlg) == Manager.FileIOManager.EmReturn.NORMAL)
+			if (m_ImageFileInfo.getTagValue(tagID, ref checkFlg) == Manager.FileIOManager.EmReturn.OK)
 			{
 				if (checkFlg != 0)
 				{
@@ -1544,7 +1544,7 @@ namespace LanveNor.Ui.Common
 
 			//値の存在チェック
 			byte switchValue = 0;
-			if (m_ImageFileInfo.getTagValue(tagID, ref switchValue) == Manager.FileIOManager.EmReturn.NORMAL)
+			if (m_ImageFileInfo.getTagValue(tagID, ref switchValue) == Manager.FileIOManager.EmReturn.OK)
 			{
 				if (switchValue != 0)
 				{
@@ -2317,7 +2317,7 @@ namespace LanveNor.Ui.Common
 		public void createDisplayValue_AspectRatioX3F(ref PhotoInfoData Row, StructAdjustmentParametersFloat stAdjust, StructAdjustmentParametersFloat? shootingAdjust)
 		{
 			//トリミング4値より撮影設定を導出する
-			E_ASPECT_RATIO_SETTING aspectType = E_ASPECT_RATIO_SETTING.Invalid;
+			E_ASPECT_RATIO_SETTING aspectType = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
 			// The aspect ratio is derived from the four trimming values, which are cast to ushort
 			// because the converters take 16-bit positions.
 			aspectType = GetAspectRatioSetting(
@@ -2332,7 +2332,7 @@ namespace LanveNor.Ui.Common
 			if (shootingAdjust != null)
 			{
 				StructAdjustmentParametersFloat shootingAdjustStruct = (StructAdjustmentParametersFloat)shootingAdjust;
-				E_ASPECT_RATIO_SETTING shootingAdjustType = E_ASPECT_RATIO_SETTING.Invalid;
+				E_ASPECT_RATIO_SETTING shootingAdjustType = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
 				shootingAdjustType = GetAspectRatioSetting(
 					(ushort)shootingAdjustStruct.usTrimmingLeft,
 					(ushort)shootingAdjustStruct.usTrimmingTop,
@@ -2377,7 +2377,7 @@ namespace LanveNor.Ui.Common
 					// and remaps the code to the adjustment enum.
 					byte aspecyCode = (byte)Row.RowItems[1].oData;
 
-					if (m_ImageFileInfo.getTagValue(EmTagID.COLORSPACE_JPEG_EXT, ref byte3) == Manager.FileIOManager.EmReturn.NORMAL && byte3.Length >= 3)
+					if (m_ImageFileInfo.getTagValue(EmTagID.COLORSPACE_JPEG_EXT, ref byte3) == Manager.FileIOManager.EmReturn.OK && byte3.Length >= 3)
 					{
 						bool isVerticalTrimming = (byte3[2] == 0x01);
 						aspecyCode = (byte)LanveNorUtility.changeAspectRatioJpegToAdjustParam((E_JPEG_ASPECT_RATIO_SETTING)aspecyCode, isVerticalTrimming);
@@ -3230,9 +3230,9 @@ namespace LanveNor.Ui.Common
 		private string formatPattern_AspectRatio(E_ASPECT_RATIO_SETTING enumAspect)
 		{
 			// 3:2 is shown as "-", the same as an invalid ratio.
-			if (enumAspect == E_ASPECT_RATIO_SETTING.e3_2)
+			if (enumAspect == E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2)
 			{
-				enumAspect = E_ASPECT_RATIO_SETTING.Invalid;    // 3:2は「-」
+				enumAspect = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;    // 3:2は「-」
 			}
 			var data = Const.ASPECT_STRING_DATAS.Find(aspect => aspect.Aspect == enumAspect);
 			return data == null ?
@@ -3361,7 +3361,7 @@ namespace LanveNor.Ui.Common
 		private E_ASPECT_RATIO_SETTING GetAspectRatioSetting(ushort trimL, ushort trimT, ushort trimR, ushort trimB)
 		{
 			int getAspectRatio = -1;
-			E_ASPECT_RATIO_SETTING enumAspectRatio = E_ASPECT_RATIO_SETTING.Invalid;
+			E_ASPECT_RATIO_SETTING enumAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
 
 			// Data formats 39/40 and 41/42 use dedicated crop tables, with crop off and crop on
 			// respectively. Each tries the high table first and then the low one.
@@ -3377,7 +3377,7 @@ namespace LanveNor.Ui.Common
 						}
 						if (0 > getAspectRatio)
 						{
-							enumAspectRatio = E_ASPECT_RATIO_SETTING.Invalid;
+							enumAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
 						}
 						else
 						{
@@ -3397,7 +3397,7 @@ namespace LanveNor.Ui.Common
 						// other branches accept 0 as a ratio.
 						if (0 >= getAspectRatio)
 						{
-							enumAspectRatio = E_ASPECT_RATIO_SETTING.None;
+							enumAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
 						}
 						else
 						{
@@ -3415,7 +3415,7 @@ namespace LanveNor.Ui.Common
 						}
 						if (0 > getAspectRatio)
 						{
-							enumAspectRatio = E_ASPECT_RATIO_SETTING.Invalid;
+							enumAspectRatio = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
 						}
 						else
 						{

@@ -921,7 +921,7 @@ namespace LanveNor.Ui.Common
         /// <returns>正常終了(0) / 異常終了 (1)</returns>
         public virtual EReturnStatus createListData_X3fInfo()
         {
-            EReturnStatus nRet = EReturnStatus.RETURN_NORMAL_NG; // 戻り値
+            EReturnStatus nRet = EReturnStatus.E_RTS_ERROR; // 戻り値
 
             if (m_clsImageFileInfo == null)
             {
@@ -1041,7 +1041,7 @@ namespace LanveNor.Ui.Common
 
                             ushort usValue = 0;
                             EmReturn nApdModeRet = m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_APD_MODE, ref usValue);
-                            if (nApdModeRet == EmReturn.RETURN_OK)
+                            if (nApdModeRet == EmReturn.OK)
                             {
                                 if (usValue == (ushort)EmApdMode.APD_PARAM_ADVANCED_ON)
                                 {
@@ -1134,7 +1134,7 @@ namespace LanveNor.Ui.Common
                             // Same rule as above, but for the custom contrast tag. Only
                             // EmCustomContrast.ON shows ON, any other stored value shows OFF.
                             EmReturn nApdModeRet = m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_CO_CUSTOM_CONTRAST, ref usValue);
-                            if (nApdModeRet == EmReturn.RETURN_OK)
+                            if (nApdModeRet == EmReturn.OK)
                             {
                                 if (usValue == (ushort)EmCustomContrast.ON)
                                 {
@@ -1194,7 +1194,7 @@ namespace LanveNor.Ui.Common
             }
 
 
-            nRet = EReturnStatus.RETURN_NORMAL_OK; // 正常終了
+            nRet = EReturnStatus.E_RTS_NORMAL; // 正常終了
             return nRet;
         }
 
@@ -1204,7 +1204,7 @@ namespace LanveNor.Ui.Common
         /// <returns>正常終了(0) / 異常終了 (1)</returns>
         public virtual EReturnStatus createListData_X3iInfo()
         {
-            EReturnStatus nRet = EReturnStatus.RETURN_NORMAL_NG; // 戻り値
+            EReturnStatus nRet = EReturnStatus.E_RTS_ERROR; // 戻り値
 
             if (m_clsImageFileInfo == null)
             {
@@ -1282,7 +1282,7 @@ namespace LanveNor.Ui.Common
             }
 
             
-            nRet = EReturnStatus.RETURN_NORMAL_OK; // 正常終了
+            nRet = EReturnStatus.E_RTS_NORMAL; // 正常終了
             return nRet;
         }
 

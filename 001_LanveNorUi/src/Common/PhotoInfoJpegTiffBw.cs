@@ -314,7 +314,7 @@ namespace LanveNor.Ui.Common
                 // This check runs even when only the TIFF upscaling tag is present. If getTagValue
                 // fails, bCaptureMode is not checked and nothing is switched.
                 byte bCaptureMode = 0x00;
-                if (EmReturn.EM_RETURN_SUCCESS == clsImageFileInfo.getTagValue(EmTagID.GENE_EM_TIFF_TAG_PIXEL_SIZE, ref bCaptureMode))
+                if (EmReturn.OK == clsImageFileInfo.getTagValue(EmTagID.GENE_EM_TIFF_TAG_PIXEL_SIZE, ref bCaptureMode))
                 {
                     // Only a clear bit 0 selects the V7 resolution formatter; a set bit leaves the
                     // default formatter.

@@ -301,9 +301,9 @@ namespace LanveNor.Ui.Common
             //SPPAセクション
             MainProcess.MainProcess clsProc = MainProcess.MainProcess.getInstance();
             // The settings section last used for this image decides which block of adjustment
-            // numbers this panel reads. COM.EProcessMode.None is passed so the lookup is not tied
+            // numbers this panel reads. COM.EProcessMode.E_PROCESS_MODE_NONE is passed so the lookup is not tied
             // to a colour or monochrome mode.
-            switch (clsProc.getSppaLastSection(clsImageFileInfo, COM.EProcessMode.None))
+            switch (clsProc.getSppaLastSection(clsImageFileInfo, COM.EProcessMode.E_PROCESS_MODE_NONE))
             {
                 // Section group 2 maps to the block starting at 0x220000.
                 case COM.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP2:

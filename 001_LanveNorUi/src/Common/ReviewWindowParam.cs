@@ -17,7 +17,7 @@ namespace LanveNor.Ui.Common
         {
             bPicerInit = false;
             bExposurePickerMode = false;
-            eGrayPointMode = E_SELF_ADJ.eDefault;
+            eGrayPointMode = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
         }
 
         /// <summary>
@@ -46,26 +46,26 @@ namespace LanveNor.Ui.Common
                 // nor Color returns the stored gray-point mode unchanged.
                 if (bExposurePickerMode)
                 {
-                    if (eProcMode == EProcessMode.EPM_BW)
+                    if (eProcMode == EProcessMode.E_PROCESS_MODE_MONO)
                     {
                         if (!clsCapability.IsSpecialUiBwExposure())
                         {
-                            eStatus = E_SELF_ADJ.eDefault;
+                            eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                         }
                         else
                         {
-                            eStatus = E_SELF_ADJ.eBwManualExposure;
+                            eStatus = E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME;
                         }
                     }
-                    else if (eProcMode == EProcessMode.EPM_Color)
+                    else if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         if (!clsCapability.IsSpecialUiColorExposure())
                         {
-                            eStatus = E_SELF_ADJ.eDefault;
+                            eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                         }
                         else
                         {
-                            eStatus = E_SELF_ADJ.eManualExposure;
+                            eStatus = E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR;
                         }
                     }
                     return eStatus;
@@ -75,24 +75,24 @@ namespace LanveNor.Ui.Common
                 // values stored in eGrayPointMode are never shown while the exposure flag is off.
                 switch (eStatus)
                 {
-                    case E_SELF_ADJ.eManualExposure:
-                    case E_SELF_ADJ.eBwManualExposure:
-                        eStatus = E_SELF_ADJ.eDefault;
+                    case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                    case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
+                        eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                         break;
-                    case E_SELF_ADJ.eColorAdjust:
-                        if (!(clsCapability.IsSpecialUiColorAdjust() && eProcMode != EProcessMode.EPM_BW))
+                    case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
+                        if (!(clsCapability.IsSpecialUiColorAdjust() && eProcMode != EProcessMode.E_PROCESS_MODE_MONO))
                         {
-                            eStatus = E_SELF_ADJ.eDefault;
+                            eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                         }
                         break;
-                    case E_SELF_ADJ.eDefringe:
-                        if (!(clsCapability.IsSpecialUiDefringe() && eProcMode != EProcessMode.EPM_BW))
+                    case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
+                        if (!(clsCapability.IsSpecialUiDefringe() && eProcMode != EProcessMode.E_PROCESS_MODE_MONO))
                         {
-                            eStatus = E_SELF_ADJ.eDefault;
+                            eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                         }
                         break;
                     default:
-                        eStatus = E_SELF_ADJ.eDefault;
+                        eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                         break;
                 }
             }
@@ -109,12 +109,12 @@ namespace LanveNor.Ui.Common
             {
                 // Choosing exposure keeps eGrayPointMode, so switching exposure off brings back
                 // the earlier gray-point picker.
-                case E_SELF_ADJ.eManualExposure:
-                case E_SELF_ADJ.eBwManualExposure:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
                     bExposurePickerMode = true;
                     break;
-                case E_SELF_ADJ.eColorAdjust:
-                case E_SELF_ADJ.eDefringe:
+                case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
+                case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
                     bExposurePickerMode = false;
                     eGrayPointMode = ePicker;
                     break;
@@ -122,9 +122,9 @@ namespace LanveNor.Ui.Common
                     bExposurePickerMode = false;
                     // A default pick clears the gray-point mode only in Color mode, so a BW
                     // session does not lose the colour picker chosen earlier.
-                    if (eProcMode == EProcessMode.EPM_Color)
+                    if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
-                        eGrayPointMode = E_SELF_ADJ.eDefault;
+                        eGrayPointMode = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     }
                     break;
             }
@@ -139,12 +139,12 @@ namespace LanveNor.Ui.Common
         {
             switch (ePicker)
             {
-                case E_SELF_ADJ.eManualExposure:
-                case E_SELF_ADJ.eBwManualExposure:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
                     RevWindowPreference.bExposurePickerMode = true;
                     break;
-                case E_SELF_ADJ.eColorAdjust:
-                case E_SELF_ADJ.eDefringe:
+                case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
+                case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
                     RevWindowPreference.bExposurePickerMode = false;
                     RevWindowPreference.eGrayPointMode = ePicker;
                     break;
@@ -168,50 +168,50 @@ namespace LanveNor.Ui.Common
             E_SELF_ADJ eStatus = ePickerPrefer;
             if (bExpMode)
             {
-                if (eProcMode == EProcessMode.EPM_BW)
+                if (eProcMode == EProcessMode.E_PROCESS_MODE_MONO)
                 {
                     if (!clsCapability.IsSpecialUiBwExposure())
                     {
-                        eStatus = E_SELF_ADJ.eDefault;
+                        eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     }
                     else
                     {
-                        eStatus = E_SELF_ADJ.eBwManualExposure;
+                        eStatus = E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME;
                     }
                 }
-                else if (eProcMode == EProcessMode.EPM_Color)
+                else if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     if (!clsCapability.IsSpecialUiColorExposure())
                     {
-                        eStatus = E_SELF_ADJ.eDefault;
+                        eStatus = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     }
                     else
                     {
-                        eStatus = E_SELF_ADJ.eManualExposure;
+                        eStatus = E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR;
                     }
                 }
                 return eStatus;
             }
             switch (ePickerPrefer)
             {
-                case E_SELF_ADJ.eManualExposure:
-                case E_SELF_ADJ.eBwManualExposure:
-                    ePickerPrefer = E_SELF_ADJ.eDefault;
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
+                    ePickerPrefer = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     break;
-                case E_SELF_ADJ.eColorAdjust:
-                    if (!(clsCapability.IsSpecialUiColorAdjust() && eProcMode != EProcessMode.EPM_BW))
+                case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
+                    if (!(clsCapability.IsSpecialUiColorAdjust() && eProcMode != EProcessMode.E_PROCESS_MODE_MONO))
                     {
-                        ePickerPrefer = E_SELF_ADJ.eDefault;
+                        ePickerPrefer = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     }
                     break;
-                case E_SELF_ADJ.eDefringe:
-                    if (!(clsCapability.IsSpecialUiDefringe() && eProcMode != EProcessMode.EPM_BW))
+                case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
+                    if (!(clsCapability.IsSpecialUiDefringe() && eProcMode != EProcessMode.E_PROCESS_MODE_MONO))
                     {
-                        ePickerPrefer = E_SELF_ADJ.eDefault;
+                        ePickerPrefer = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     }
                     break;
                 default:
-                    ePickerPrefer = E_SELF_ADJ.eDefault;
+                    ePickerPrefer = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
                     break;
             }
             eStatus = ePickerPrefer;

@@ -1001,14 +1001,14 @@ namespace LanveNor.Ui.Common
             // file.
             byte[] buffer = new byte[64];
 
-            EmReturn emReturn = EmReturn.RETURN_OK;
+            EmReturn emReturn = EmReturn.OK;
             FileIOReadWrite ioLpi = new FileIOReadWrite();
 
             ioLpi.openRead(lensIdPath);
             ioLpi.seek(16);
             emReturn = ioLpi.readBytes(ref buffer);
 
-            if (emReturn != EmReturn.RETURN_OK)
+            if (emReturn != EmReturn.OK)
                 return null;
 
             ioLpi.close();

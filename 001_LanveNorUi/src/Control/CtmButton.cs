@@ -49,7 +49,7 @@ namespace LanveNor.Ui.Control
         private Image OnRolloverImg = LanveNor.Properties.Resources.Thumb_List_ON_Rollover1;
         private Image NonActiveImg = LanveNor.Properties.Resources.Mark_non_active1;		//非アクティブ
 
-        private E_SELF_ADJ m_ePickerMode = E_SELF_ADJ.UnKnown;
+        private E_SELF_ADJ m_ePickerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
 
         private System.ComponentModel.Container components = null;
         private bool m_Universal;

@@ -118,7 +118,7 @@ namespace LanveNor.Ui.Control
             //初期化処理
             InitializeComponent();
             bSwitch = false;
-            ePicerMode = E_SELF_ADJ.NONE;
+            ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
         }
         #endregion Constractor
 

@@ -203,10 +203,10 @@ namespace LanveNor.Ui.Control
                 switch (value)
                 {
                     case E_ASPECT_RATIO_SETTING.LIMIT_AUTO:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_1_1:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_4_3:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_3_2:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_16_9:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
                     case E_ASPECT_RATIO_SETTING.DONTCARE:
                     case E_ASPECT_RATIO_SETTING.DNG_SELECT:
                         this.CtmAdd(value, text);
@@ -225,12 +225,12 @@ namespace LanveNor.Ui.Control
                         {
                             switch (value)
                             {
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_3_2:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_16_9:
+                                case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
+                                case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_16_9:
                                 case E_ASPECT_RATIO_SETTING.LIMIT_HI_16_10:
                                 case E_ASPECT_RATIO_SETTING.LIMIT_HI_17_9:
                                 case E_ASPECT_RATIO_SETTING.LIMIT_HI_18_9:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_21_9:
+                                case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_21_9:
                                     {
                                         this.CtmAdd(value, text);
                                         break;
@@ -550,7 +550,7 @@ namespace LanveNor.Ui.Control
                 // DNG22 always uses LIMIT_1_1 here, whatever is selected, and does not call
                 // checkDngVer.
                 PhotoProUtility.setCropPosFromAspectRate(cropData,
-                    E_ASPECT_RATIO_SETTING.LIMIT_1_1,
+                    E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1,
                     ref m_usCropLeft, ref m_usCropTop, ref m_usCropRight, ref m_usCropBottom);
                 return new Size(m_usCropRight - m_usCropLeft, m_usCropBottom - m_usCropTop);
 
@@ -586,7 +586,7 @@ namespace LanveNor.Ui.Control
                 if (cmbIndex < 0)
                 {
                     // ô͈񖳂IZꍇHIp[ȊO
-                    this.SelectedIndex = (int)this.CtmGetSelectItem(E_ASPECT_RATIO_SETTING.LIMIT_4_3);
+                    this.SelectedIndex = (int)this.CtmGetSelectItem(E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3);
                 }
 
                 // The crop is rebuilt from the current selection, replacing the values passed in.

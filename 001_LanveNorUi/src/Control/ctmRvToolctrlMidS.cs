@@ -350,11 +350,11 @@ namespace LanveNor.Ui.Control
                 // Center maps to auto and right to custom. Left, and the state with nothing
                 // checked, both map to original.
                 if (rdButtonCenter.Checked == true)
-                    return LanveNor.Common.EmFilterMode.MODE_AUTO;
+                    return LanveNor.Common.EmFilterMode.AUTO_MODE;
                 else if (rdButtonRight.Checked == true)
-                    return LanveNor.Common.EmFilterMode.MODE_CUSTOM;
+                    return LanveNor.Common.EmFilterMode.CUSTOM_MODE;
                 else
-                    return LanveNor.Common.EmFilterMode.MODE_ORIGINAL;
+                    return LanveNor.Common.EmFilterMode.X3F_MODE;
             }
 
             set
@@ -368,13 +368,13 @@ namespace LanveNor.Ui.Control
 
                 switch (value)
                 {
-                    case LanveNor.Common.EmFilterMode.MODE_AUTO:
+                    case LanveNor.Common.EmFilterMode.AUTO_MODE:
                         rdButtonCenter.Checked = true;
                         break;
-                    case LanveNor.Common.EmFilterMode.MODE_CUSTOM:
+                    case LanveNor.Common.EmFilterMode.CUSTOM_MODE:
                         rdButtonRight.Checked = true;
                         break;
-                    case LanveNor.Common.EmFilterMode.MODE_ORIGINAL:
+                    case LanveNor.Common.EmFilterMode.X3F_MODE:
                         rdButtonLeft.Checked = true;
                         break;
                 }
@@ -393,17 +393,17 @@ namespace LanveNor.Ui.Control
                 // combo; original and auto disable it.
                 if (String.Compare(this.rdButtonLeft.Name, (((CtmRadioButton)sender).Name), true) == 0)
                 {
-                    eva.Mode = LanveNor.Common.EmFilterMode.MODE_ORIGINAL;
+                    eva.Mode = LanveNor.Common.EmFilterMode.X3F_MODE;
                     cmbSetting.Enabled = false;
                 }
                 if (String.Compare(this.rdButtonCenter.Name, (((CtmRadioButton)sender).Name), true) == 0)
                 {
-                    eva.Mode = LanveNor.Common.EmFilterMode.MODE_AUTO;
+                    eva.Mode = LanveNor.Common.EmFilterMode.AUTO_MODE;
                     cmbSetting.Enabled = false;
                 }
                 if (String.Compare(this.rdButtonRight.Name, (((CtmRadioButton)sender).Name), true) == 0)
                 {
-                    eva.Mode = LanveNor.Common.EmFilterMode.MODE_CUSTOM;
+                    eva.Mode = LanveNor.Common.EmFilterMode.CUSTOM_MODE;
                     cmbSetting.Enabled = true;
                 }
                 AdjustModeChanged(this, eva);

@@ -426,11 +426,11 @@ namespace LanveNor.Ui.Forms
             {
                 this.mainProcess = MainProcess.getInstance();
                 this.reviewWindow = this.PaletteParam.Owner;
-                if (e.Mode == EmFilterMode.E_FILTER_MODE_ADJUST_X3F || e.Mode == 0)
+                if (e.Mode == EmFilterMode.X3F_MODE || e.Mode == 0)
                 {
                     reviewWindow.buttonAdjustX3f();
                 }
-                else if (e.Mode == EmFilterMode.E_FILTER_MODE_ADJUST_AUTO)
+                else if (e.Mode == EmFilterMode.AUTO_MODE)
                 {
                     reviewWindow.buttonAdjustAuto();
                 }
@@ -614,7 +614,7 @@ namespace LanveNor.Ui.Forms
             this.ctmRvToolctrlMid1.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
             this.ctmRvToolctrlMid1.eSelectedSection = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_UNKNOWN;
             this.ctmRvToolctrlMid1.Extension = LanveNor.Manager.FileIOManager.EmFileType.FOVb;
-            this.ctmRvToolctrlMid1.FilterMode = LanveNor.Common.EmFilterMode.E_FILTER_MODE_ADJUST_X3F;
+            this.ctmRvToolctrlMid1.FilterMode = LanveNor.Common.EmFilterMode.X3F_MODE;
             this.ctmRvToolctrlMid1.IconSizeFix = true;
             this.ctmRvToolctrlMid1.Location = new System.Drawing.Point(5, 28);
             this.ctmRvToolctrlMid1.MaximumSize = new System.Drawing.Size(226, 69);

@@ -199,7 +199,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonCancel.bSeton = false;
             this.ctmCmnButtonCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonCancel.clickImage")));
             this.ctmCmnButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.ctmCmnButtonCancel.ePicerMode = E_SELF_ADJ.NONE;
+            this.ctmCmnButtonCancel.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -226,7 +226,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonOK.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonOK.bSeton = false;
             this.ctmCmnButtonOK.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonOK.clickImage")));
-            this.ctmCmnButtonOK.ePicerMode = E_SELF_ADJ.NONE;
+            this.ctmCmnButtonOK.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonOK.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonOK.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

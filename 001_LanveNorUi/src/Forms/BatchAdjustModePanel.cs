@@ -273,7 +273,7 @@ namespace LanveNor.Ui.Forms
                 // The clone is edited so that the live parameters stay untouched. Only the stored
                 // colour preset gets these fixed values.
                 ClassAdjustmentParameters clsAdjustmentParameters = m_clsAdjustmentParameters.clone();
-                if (clsAdjustmentParameters.eColorMode == EColorMode.E_COLORMODE_color)
+                if (clsAdjustmentParameters.eColorMode == EColorMode.E_COLOR_MODE_STANDARD)
                 {
                     clsAdjustmentParameters.eWhiteBalancePreset = EWhiteBalancePreset.E_WB_DAYLIGHT;
                     clsAdjustmentParameters.srSaturationColor.slNum = 0;
@@ -484,7 +484,7 @@ namespace LanveNor.Ui.Forms
             this.btnDeleteSetting.BackColor = System.Drawing.Color.Transparent;
             this.btnDeleteSetting.bSeton = false;
             this.btnDeleteSetting.clickImage = ((System.Drawing.Image)(resources.GetObject("btnDeleteSetting.clickImage")));
-            this.btnDeleteSetting.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_CANCEL;
+            this.btnDeleteSetting.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnDeleteSetting.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnDeleteSetting.ForeColor = System.Drawing.Color.White;
             this.btnDeleteSetting.Location = new System.Drawing.Point(111, 23);
@@ -509,7 +509,7 @@ namespace LanveNor.Ui.Forms
             this.btnSaveSetting.BackColor = System.Drawing.Color.Transparent;
             this.btnSaveSetting.bSeton = false;
             this.btnSaveSetting.clickImage = ((System.Drawing.Image)(resources.GetObject("btnSaveSetting.clickImage")));
-            this.btnSaveSetting.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_CANCEL;
+            this.btnSaveSetting.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnSaveSetting.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnSaveSetting.ForeColor = System.Drawing.Color.White;
             this.btnSaveSetting.Location = new System.Drawing.Point(0, 23);

@@ -62,7 +62,7 @@ namespace LanveNor.Ui.Forms
 			{
 				if (!checkIdx())
 				{
-					return EmFilterMode.FILTER_MODE_OFF;
+					return EmFilterMode.NON_MODE;
 				}
 				return m_eFilterMode;
 			}
@@ -81,7 +81,7 @@ namespace LanveNor.Ui.Forms
 			{
 				if (!checkIdx())
 				{
-					return EmFilterMode.FILTER_MODE_OFF;
+					return EmFilterMode.NON_MODE;
 				}
 				return m_eLastFilterMode;
 			}
@@ -134,7 +134,7 @@ namespace LanveNor.Ui.Forms
 					{
 						ctmColorChartRGBA.Enabled = m_bEnable;
 						bool flag2 = true;
-						if (value.eColorMode == EColorMode.COLOR_MODE_MONOTONE)
+						if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
 						{
 							// Saves the custom color once, as a 0..1 fraction of each channel max,
 							// before a monochrome image resets the chart. The valid flag keeps
@@ -278,11 +278,11 @@ namespace LanveNor.Ui.Forms
 		{
 			// A last mode of 0 counts as having no previous mode. Any last mode other than 0 or
 			// custom rules out custom handling even if the current mode is custom.
-			if (eLastFilterMode != 0 && eLastFilterMode != EmFilterMode.FILTER_MODE_CUSTOM)
+			if (eLastFilterMode != 0 && eLastFilterMode != EmFilterMode.CUSTOM_MODE)
 			{
 				return false;
 			}
-			return eFilterMode == EmFilterMode.FILTER_MODE_CUSTOM;
+			return eFilterMode == EmFilterMode.CUSTOM_MODE;
 		}
 
 		public void reFormat()
@@ -488,7 +488,7 @@ namespace LanveNor.Ui.Forms
 			btnDropper.BackColor = Color.Transparent;
 			btnDropper.BackgroundImage = LanveNor.Properties.Resources.GrayBal_Off_Stay;
 			btnDropper.ImageClick = LanveNor.Properties.Resources.GrayBal_Off_rollover;
-			btnDropper.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_GRAY_BALANCE;
+			btnDropper.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE;
 			btnDropper.ForeColor = Color.White;
 			btnDropper.Location = new Point(8, 144);
 			btnDropper.Name = "btnDropper";

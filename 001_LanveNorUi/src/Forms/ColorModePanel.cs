@@ -160,7 +160,7 @@ namespace LanveNor.Ui.Forms
             EColorMode colorMode = this.cmbColorMode.CtmSelectedItemValue<EColorMode>();
 
             //非選択項目に切り替わっている場合は元の状態に戻して終了
-            if (colorMode == EColorMode.E_CM_NONE)
+            if (colorMode == EColorMode.E_COLOR_MODE_UNKNOWN)
             {
                 // Choosing E_CM_NONE reverts to eOriginalMode. The original numerator is written
                 // into this window's memory before SelectedIndex changes, so loading the restored
@@ -383,7 +383,7 @@ namespace LanveNor.Ui.Forms
                 // Without a valid window index, reads return E_OFF and writes are ignored.
                 if (!checkIdx())
                 {
-                    return EmFilterMode.E_OFF;
+                    return EmFilterMode.NON_MODE;
                 }
                 return m_eFilterMode;
             }
@@ -411,7 +411,7 @@ namespace LanveNor.Ui.Forms
                 // ignored.
                 if (!checkIdx())
                 {
-                    return EmFilterMode.E_OFF;
+                    return EmFilterMode.NON_MODE;
                 }
                 return m_eLastFilterMode;
             }
@@ -433,7 +433,7 @@ namespace LanveNor.Ui.Forms
         {
             // True only when the current mode is E_NOT_MIXABLE_SPOT and the previous one was E_OFF
             // or E_NOT_MIXABLE_SPOT. With no valid window index both read E_OFF, so this is false.
-            return ( eLastFilterMode == EmFilterMode.E_OFF  || eLastFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT ) && 
+            return ( eLastFilterMode == EmFilterMode.NON_MODE  || eLastFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT ) && 
                 eFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT;
         }
 
@@ -742,7 +742,7 @@ namespace LanveNor.Ui.Forms
             this.cmbColorMode.DropDownLines = 1;
             this.cmbColorMode.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
             this.cmbColorMode.Enabled = false;
-            this.cmbColorMode.eOriginalMode = LanveNor.Common.EColorMode.E_CM_NONE;
+            this.cmbColorMode.eOriginalMode = LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN;
             this.cmbColorMode.Font = new System.Drawing.Font("Verdana", 6.75F);
             this.cmbColorMode.IconSizeFix = true;
             this.cmbColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;

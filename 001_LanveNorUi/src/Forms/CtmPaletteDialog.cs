@@ -304,14 +304,14 @@ namespace LanveNor.Ui.Forms
         {
             // A click does nothing when there is no owner or the mode is already selected. Owner
             // is cast to ReviewWindow, so any other owner type throws here.
-            if (Owner != null && m_eProcessMode != LanveNor.Common.EProcessMode.Color)
+            if (Owner != null && m_eProcessMode != LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 // A locked item keeps its mode, and the user gets a read-only message naming the
                 // file instead.
                 if (((LanveNor.ReviewWindow)Owner).Item.Lock != true)
                 {
                     // 各ボタン、表示パレットの状態を変更する
-                    changeProcessMode(LanveNor.Common.EProcessMode.Color);
+                    changeProcessMode(LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR);
 
                     // The content panel is resized after the mode change because the set of
                     // visible panels, and so the height, may have changed.
@@ -336,12 +336,12 @@ namespace LanveNor.Ui.Forms
         {
             // Same rule as the colour tab: ignored without an owner or when already monochrome,
             // and blocked for locked items.
-            if (Owner != null && m_eProcessMode != LanveNor.Common.EProcessMode.Monochrome)
+            if (Owner != null && m_eProcessMode != LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO)
             {
                 if (((LanveNor.ReviewWindow)Owner).Item.Lock != true)
                 {
                     // 各ボタン、表示パレットの状態を変更する
-                    changeProcessMode(LanveNor.Common.EProcessMode.Monochrome);
+                    changeProcessMode(LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO);
 
                     changePaletteBase();
 
@@ -366,11 +366,11 @@ namespace LanveNor.Ui.Forms
             // 現在アクティブなモードの切り替えを行う
             switch (eProcessMode)
             {
-                case LanveNor.Common.EProcessMode.Color:
+                case LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR:
                     this.btnColorMode.bTabStatus = true;
                     this.btnMonoMode.bTabStatus = false;
                     break;
-                case LanveNor.Common.EProcessMode.Monochrome:
+                case LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO:
                     this.btnColorMode.bTabStatus = false;
                     this.btnMonoMode.bTabStatus = true;
                     break;

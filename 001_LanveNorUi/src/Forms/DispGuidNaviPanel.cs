@@ -360,7 +360,7 @@ namespace LanveNor.Ui.Forms
 			{
 				// The frame shows only when the preview checkbox matches the process mode: checked
 				// with Color, or unchecked with Mono.
-				if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Color) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Mono))
+				if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 				{
 					pnlCropArea.Enabled = true;
 					pnlCropArea.Visible = true;
@@ -375,7 +375,7 @@ namespace LanveNor.Ui.Forms
 					pnlCropArea.Visible = false;
 				}
 			}
-			else if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Color) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Mono))
+			else if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 			{
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
@@ -413,7 +413,7 @@ namespace LanveNor.Ui.Forms
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
 				case E_LOUPELOCK_STATUS.FROZEN:
-					if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Color) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Mono))
+					if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 					{
 						pnlLoupeLockCrop.Visible = true;
 					}
@@ -525,7 +525,7 @@ namespace LanveNor.Ui.Forms
 			btnLoupeLock.bSwitch = true;
 			btnLoupeLock.bSwitchStatus = false;
 			btnLoupeLock.Enabled = false;
-			btnLoupeLock.ePicerMode = E_SELF_ADJ.NONE;
+			btnLoupeLock.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
 			btnLoupeLock.ImageClick = Resources.Lopelock_OnRollover;
 			btnLoupeLock.ImageNonActive = Resources.Lopelock_non_active;
 			btnLoupeLock.ImageRollover = Resources.Lopelock_Rollover;

@@ -1369,7 +1369,7 @@ namespace LanveNor.Ui.Forms
             this.ctmButtonPicker.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.ctmButtonPicker.bSwitch = true;
             this.ctmButtonPicker.bSwitchStatus = false;
-            this.ctmButtonPicker.ePicerMode = LanveNor.Common.E_SELF_ADJ.FRINGE_CORRECTION_PICKER;
+            this.ctmButtonPicker.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_DEFRINGE;
             this.ctmButtonPicker.ImageClick = global::LanveNor.Properties.Resources.FRG_OnRollOver;
             this.ctmButtonPicker.ImageNonActive = global::LanveNor.Properties.Resources.FRG_Unactive;
             this.ctmButtonPicker.ImageRollover = global::LanveNor.Properties.Resources.FRG_OffRollOver;

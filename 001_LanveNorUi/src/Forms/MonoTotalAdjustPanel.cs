@@ -566,7 +566,7 @@ namespace LanveNor.Ui.Forms
             // 
             // btnSpuit
             // 
-            this.btnSpuit.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_BW_EXPOSURE;
+            this.btnSpuit.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME;
             this.btnSpuit.TabStop = false;
             // 
             // btnTotalAdjustReset

@@ -488,7 +488,7 @@ namespace LanveNor.Ui.Forms
 				m_bInitialized = true;
 			}
 
-			return EReturnStatus.RETURN_OK;
+			return EReturnStatus.E_RTS_NORMAL;
 		}
 
 		/// <summary>
@@ -1452,7 +1452,7 @@ namespace LanveNor.Ui.Forms
                     }
                     else
                     {
-                        Owner.eSelfAdjMode = E_SELF_ADJ.E_NONE;
+                        Owner.eSelfAdjMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
                         Owner.changedPickerMode();
                     }
                 }
@@ -1544,7 +1544,7 @@ namespace LanveNor.Ui.Forms
             // unsetting a different picker leaves the active mode alone.
             if (Owner.eSelfAdjMode == ePickerMode)
             {
-                Owner.eSelfAdjMode = E_SELF_ADJ.E_NONE;
+                Owner.eSelfAdjMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
                 Owner.changedPickerMode();
             }
         }

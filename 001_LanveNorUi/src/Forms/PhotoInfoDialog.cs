@@ -266,7 +266,7 @@ namespace LanveNor.Ui.Forms
                 {
                     // A RETURN_OK from checkSppaSection selects the BRIREREL variants, which is the
                     // only case where imgInfo is built.
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -331,7 +331,7 @@ namespace LanveNor.Ui.Forms
                 /// 表示情報の取得元ファイル情報表示部
                 if (version >= 0x40000u)
                 {
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -529,7 +529,7 @@ namespace LanveNor.Ui.Forms
                 version = imageFileInfo.version;
                 if (version >= 0x40000u)
                 {
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -621,7 +621,7 @@ namespace LanveNor.Ui.Forms
                     // The setting grid is cleared and refilled only on RetOk; otherwise it keeps
                     // its current rows.
                     EReturnStatus ret = imageInfo.createListData_X3fInfo();
-                    if (ret == EReturnStatus.RetOk)
+                    if (ret == EReturnStatus.E_RTS_NORMAL)
                     {
                         this.InfoGrid.gridSettingInfo.clearGridTable();
                         setGridData(this.InfoGrid.gridSettingInfo.Grid, imageInfo.SettingInfoList);
@@ -707,7 +707,7 @@ namespace LanveNor.Ui.Forms
                 version = imageFileInfo.version;
                 if (version >= 0x40000u)
                 {
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -1463,7 +1463,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonClip.bFocusedMouseOperation = false;
             this.ctmCmnButtonClip.bSeton = false;
             this.ctmCmnButtonClip.clickImage = ((Image)(resources.GetObject("ctmCmnButtonClip.clickImage")));
-            this.ctmCmnButtonClip.ePicerMode = E_SELF_ADJ.NONE;
+            this.ctmCmnButtonClip.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonClip.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonClip.FlatAppearance.CheckedBackColor = Color.Transparent;
             this.ctmCmnButtonClip.FlatAppearance.MouseDownBackColor = Color.Transparent;
@@ -1494,7 +1494,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonExit.bFocusedMouseOperation = false;
             this.ctmCmnButtonExit.bSeton = false;
             this.ctmCmnButtonExit.clickImage = ((Image)(resources.GetObject("ctmCmnButtonExit.clickImage")));
-            this.ctmCmnButtonExit.ePicerMode = E_SELF_ADJ.NONE;
+            this.ctmCmnButtonExit.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonExit.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonExit.FlatAppearance.CheckedBackColor = Color.Transparent;
             this.ctmCmnButtonExit.FlatAppearance.MouseDownBackColor = Color.Transparent;

@@ -126,7 +126,7 @@ namespace LanveNor.Ui.Forms
         private bool m_isSelecetedChanged;
 
         /// <summary>フィルターモードの初期設定</summary>
-        public  EmFilterMode m_filterMode = EmFilterMode.FILTER_MODE_X3F;
+        public  EmFilterMode m_filterMode = EmFilterMode.X3F_MODE;
 
         /// <summary>レビューウィンドウから呼び出されたかどうか</summary>
         private bool m_isCalledFromReview;
@@ -739,13 +739,13 @@ namespace LanveNor.Ui.Forms
                 {
                     switch (((ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[index - 1].ReviewWindowForm).FilterMode)
                     {
-                        case EmFilterMode.FILTER_MODE_X3F:
+                        case EmFilterMode.X3F_MODE:
                             x3FSetting = X3FSetting.X3F;
                             break;
-                        case EmFilterMode.FILTER_MODE_AUTO:
+                        case EmFilterMode.AUTO_MODE:
                             x3FSetting = X3FSetting.Auto;
                             break;
-                        case EmFilterMode.FILTER_MODE_CUSTOM:
+                        case EmFilterMode.CUSTOM_MODE:
                             x3FSetting = X3FSetting.Custom;
                             break;
                         default:
@@ -761,7 +761,7 @@ namespace LanveNor.Ui.Forms
                     ctmRadioX3F.Checked = false;
                     ctmRadioAuto.Checked = true;
                     ctmRadioCustom.Checked = false;
-                    m_filterMode = EmFilterMode.FILTER_MODE_AUTO;
+                    m_filterMode = EmFilterMode.AUTO_MODE;
                     break;
                 case X3FSetting.Custom:
                     ctmRadioX3F.Checked = false;
@@ -769,13 +769,13 @@ namespace LanveNor.Ui.Forms
                     ctmRadioCustom.Checked = true;
                     ctmComboCustomColor.Enabled = true;
                     ctmComboCustomBw.Enabled = true;
-                    m_filterMode = EmFilterMode.FILTER_MODE_CUSTOM;
+                    m_filterMode = EmFilterMode.CUSTOM_MODE;
                     break;
                 default:
                     ctmRadioX3F.Checked = true;
                     ctmRadioAuto.Checked = false;
                     ctmRadioCustom.Checked = false;
-                    m_filterMode = EmFilterMode.FILTER_MODE_X3F;
+                    m_filterMode = EmFilterMode.X3F_MODE;
                     break;
             }
 
@@ -1852,7 +1852,7 @@ namespace LanveNor.Ui.Forms
         private void ctmRadioX3F_evtHandlerChangeValue(object sender, CtmRadioButton.CtmRadioButtonEventArgs e)
         {
             // Also called with null arguments from the SPPA selector; neither argument is used.
-            this.m_filterMode = EmFilterMode.FILTER_MODE_X3F;
+            this.m_filterMode = EmFilterMode.X3F_MODE;
             x3FSetting = X3FSetting.X3F;
 
             // 印刷範囲選択肢変更チェック
@@ -1888,7 +1888,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベントデータ</param>
         private void ctmRadioAuto_evtHandlerChangeValue(object sender, CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_filterMode = EmFilterMode.FILTER_MODE_AUTO;
+            this.m_filterMode = EmFilterMode.AUTO_MODE;
             x3FSetting = X3FSetting.Auto;
 
             // 印刷範囲選択肢変更チェック
@@ -1919,7 +1919,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベントデータ</param>
         private void ctmRadioCustom_evtHandlerChangeValue(object sender, CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_filterMode = EmFilterMode.FILTER_MODE_CUSTOM;
+            this.m_filterMode = EmFilterMode.CUSTOM_MODE;
             x3FSetting = X3FSetting.Custom;
 
             // 印刷範囲選択肢変更チェック
@@ -1966,13 +1966,13 @@ namespace LanveNor.Ui.Forms
                 int index = this.m_mainProcess.reviewWindowInfoManagement.lastActiveWindowNo;
                 switch (((ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[index - 1].ReviewWindowForm).FilterMode)
                 {
-                    case EmFilterMode.FILTER_MODE_X3F:
+                    case EmFilterMode.X3F_MODE:
                         x3FSetting = X3FSetting.X3F;
                         break;
-                    case EmFilterMode.FILTER_MODE_AUTO:
+                    case EmFilterMode.AUTO_MODE:
                         x3FSetting = X3FSetting.Auto;
                         break;
-                    case EmFilterMode.FILTER_MODE_CUSTOM:
+                    case EmFilterMode.CUSTOM_MODE:
                         x3FSetting = X3FSetting.Custom;
                         break;
                     default:
@@ -2000,19 +2000,19 @@ namespace LanveNor.Ui.Forms
                         ctmRadioX3F.Checked = false;
                         ctmRadioAuto.Checked = true;
                         ctmRadioCustom.Checked = false;
-                        this.m_filterMode = EmFilterMode.FILTER_MODE_AUTO;
+                        this.m_filterMode = EmFilterMode.AUTO_MODE;
                         break;
                     case X3FSetting.Custom:
                         ctmRadioX3F.Checked = false;
                         ctmRadioAuto.Checked = false;
                         ctmRadioCustom.Checked = true;
-                        this.m_filterMode = EmFilterMode.FILTER_MODE_CUSTOM;
+                        this.m_filterMode = EmFilterMode.CUSTOM_MODE;
                         break;
                     default:
                         ctmRadioX3F.Checked = true;
                         ctmRadioAuto.Checked = false;
                         ctmRadioCustom.Checked = false;
-                        this.m_filterMode = EmFilterMode.FILTER_MODE_X3F;
+                        this.m_filterMode = EmFilterMode.X3F_MODE;
                         break;
                 }
                 String fileName = PreferenceManager.getSPhotoproXMLFileStringValue(regkey + "X3FSettingName");
@@ -2048,7 +2048,7 @@ namespace LanveNor.Ui.Forms
                 ctmRadioCustom.Checked = m_ctmRadioCustom_CheckedBefor;
                 m_filterMode = m_filterModeBefor;
 
-                if ((ctmRadioCustom.Checked == true) && (m_filterMode == EmFilterMode.FILTER_MODE_CUSTOM))
+                if ((ctmRadioCustom.Checked == true) && (m_filterMode == EmFilterMode.CUSTOM_MODE))
                 {
                     ctmComboCustomColor.Enabled = true;
                     ctmComboCustomBw.Enabled = true;

@@ -216,11 +216,11 @@ namespace LanveNor.Ui.Forms
         private void updateAdjust()
         {
             string errMsgExtra = "";
-            LanveNor.Common.EmFilterMode sharpnessMode = LanveNor.Common.EmFilterMode.USER;
+            LanveNor.Common.EmFilterMode sharpnessMode = LanveNor.Common.EmFilterMode.CUSTOM_MODE;
 
             LanveNor.Ui.View.CtmListViewItem clvi = m_clv.Items[m_clvPos[imageIndex]];
             LanveNor.Manager.FileIOManager.ImageFileInfo imageFileInfoJustReread = null;
-            if (m_mainProcess.reReadFileInfoIfSkip(clvi.imageFileInfoItem.imageFileInfo, ref imageFileInfoJustReread, false) != LanveNor.Manager.FileIOManager.EmReturn.NORMAL)
+            if (m_mainProcess.reReadFileInfoIfSkip(clvi.imageFileInfoItem.imageFileInfo, ref imageFileInfoJustReread, false) != LanveNor.Manager.FileIOManager.EmReturn.OK)
             {
                 // display error
                 MessageBoxDialogOK messageBox = new MessageBoxDialogOK(LanveNor.Common.StringTextEnums.E_STR_MB_BATCH_TIMEOUT.ToString());
@@ -267,13 +267,13 @@ namespace LanveNor.Ui.Forms
             }
 
             //color mode
-            if (m_AdjustBatch.eColorMode == LanveNor.Common.EColorMode.NONE)
+            if (m_AdjustBatch.eColorMode == LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN)
             {
                 m_AdjustBatch.eColorMode = defaultAdjust.eColorMode;
             }
 
             //aspect ratio
-            if (m_AdjustBatch.eAspectRatio == LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_NONE)
+            if (m_AdjustBatch.eAspectRatio == LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN)
             {
                 m_AdjustBatch.eAspectRatio = defaultAdjust.eAspectRatio;
             }
@@ -297,9 +297,9 @@ namespace LanveNor.Ui.Forms
 
             Invoke(new setProgressValueDelegate(setProgressValue), 0);
 
-            LanveNor.Common.EProcessMode editFlag = LanveNor.Common.EProcessMode.COLOR;
+            LanveNor.Common.EProcessMode editFlag = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             if (m_mono == LanveNor.Manager.FileIOManager.EmColor.MONO)
-                editFlag = LanveNor.Common.EProcessMode.MONO;
+                editFlag = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             m_mainProcess.setSppaLastSection(imageFileInfo, m_eSection, editFlag);
 
             LanveNor.Main.MainProcess.AdjustmentParametersIF adjustmentParametersIF = new LanveNor.Main.MainProcess.AdjustmentParametersIF(imageFileInfo);
@@ -398,7 +398,7 @@ namespace LanveNor.Ui.Forms
                             if (bmOutputImage != null)
                             {
                                 uint unValue = 0;
-                                if (imageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_ORIENTATION, ref unValue) == LanveNor.Manager.FileIOManager.EmReturn.NORMAL)
+                                if (imageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_ORIENTATION, ref unValue) == LanveNor.Manager.FileIOManager.EmReturn.OK)
                                 {
                                     switch (unValue)
                                     {
@@ -514,11 +514,11 @@ namespace LanveNor.Ui.Forms
             bool bRet = true;
             switch (aspectRatio)
             {
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_1_1:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_16_9:
+                case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_2_3:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_2_35_1:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_4_3:
+                case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_65_24:
                     if (dataFormat == 41 || dataFormat == 42)
                     {
@@ -527,8 +527,8 @@ namespace LanveNor.Ui.Forms
                     break;
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_17_6_1:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_1_85_1:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_3_2:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_5_4:
+                case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
+                case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_5:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_5_7:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_7_10:
                     if (dataFormat < 39 || dataFormat > 42)
@@ -595,7 +595,7 @@ namespace LanveNor.Ui.Forms
             this.btnCancel.BackColor = System.Drawing.Color.Transparent;
             this.btnCancel.bSeton = false;
             this.btnCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("btnCancel.clickImage")));
-            this.btnCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.NONE;
+            this.btnCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnCancel.FlatAppearance.BorderSize = 0;
             this.btnCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

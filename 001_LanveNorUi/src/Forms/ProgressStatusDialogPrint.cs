@@ -47,7 +47,7 @@ namespace LanveNor.Ui.Forms
         public IntPtr m_uniqueID = IntPtr.Zero;
         public IntPtr m_objData = IntPtr.Zero;
         private int m_startOffset = 0;
-        public EmFilterMode m_filterMode = EmFilterMode.Auto;
+        public EmFilterMode m_filterMode = EmFilterMode.AUTO_MODE;
         private string m_sCustomColorName = "";
         private string m_sCustomBwName= "";
         private bool m_bIsMainWindow;
@@ -211,7 +211,7 @@ namespace LanveNor.Ui.Forms
             // When CheckSave reports any status other than NoProblem, loading starts at once on a
             // background task. Otherwise it waits for FuncPrintImage_Load, which OnClosed
             // unsubscribes.
-            if (EReturnStatus.NoProblem !=
+            if (EReturnStatus.E_RTS_NORMAL !=
                 m_mainProcess.getRequestProcessExecute(E_RPEventID.CheckSave_ID, null))
             {
                 Task t = Task.Factory.StartNew(() =>
@@ -282,7 +282,7 @@ namespace LanveNor.Ui.Forms
                     EmReturn reReadRet = m_mainProcess.reReadFileInfoIfSkip(ctmListItem.imageFileInfoItem.imageFileInfo, ref imgFileInfo, false);
                     // A failed re-read shows a message and returns before getEditImage, so no
                     // image on this page is developed.
-                    if (reReadRet != EmReturn.Normal)
+                    if (reReadRet != EmReturn.OK)
                     {
 
                         MessageBoxDialogOK f = new MessageBoxDialogOK(StringTextEnums.E_STR_PRINT_VERSION_UP_TEXT07.ToString());
@@ -621,7 +621,7 @@ namespace LanveNor.Ui.Forms
                     String strCustomColorImageAdjustName = String.Empty;
                     // Custom Color uses the B/W setting name for files tagged as monochrome and
                     // the color name otherwise.
-                    if (m_filterMode == EmFilterMode.CustomColor)
+                    if (m_filterMode == EmFilterMode.CUSTOM_MODE)
                     {
                         //12/06/27 モノクロ判定で投入した関数を使う
                         {
@@ -647,16 +647,16 @@ namespace LanveNor.Ui.Forms
                     {
                         if (m_printItemList[offset].Mono)
                         {
-                            clsAdjustParam.eProcessMode = EProcessMode.PRM_MONO;
+                            clsAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
                         }
                         else
                         {
-                            clsAdjustParam.eProcessMode = EProcessMode.PRM_COLOR;
+                            clsAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
                         }
                     }
                     else
                     {
-                        clsAdjustParam.eProcessMode = EProcessMode.PRM_COLOR;
+                        clsAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
                     }
                     EmFilterMode modeArg = m_filterMode;
                     if (m_clsAdjustParam != null)
@@ -826,7 +826,7 @@ namespace LanveNor.Ui.Forms
                     }
                     using (AdjustmentParametersIF clsAPParam = new AdjustmentParametersIF(imageFileInfo))
                     {
-                        if (modeArg != EmFilterMode.Custom)
+                        if (modeArg != EmFilterMode.CUSTOM_MODE)
                         {
                             clsAPParam.setBrirerelSection(m_eSection);
                             m_mainProcess.getAdjustmentParametersFirstGeneration(modeArg, 0, strCustomColorImageAdjustName, clsAPParam, ref clsAdjustParam);  //usWindowの値は元々0
@@ -835,7 +835,7 @@ namespace LanveNor.Ui.Forms
                             // first-generation values and the merge.
                             if (m_clsAdjustParam != null)
                             {
-                                if(clsAdjustParam.eProcessMode == EProcessMode.PRM_COLOR)
+                                if(clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                                     LanveNor.Ui.Common.BusinessLogic.UpdateFiledPresentsColor(m_clsAdjustParam, true, ref clsAdjustParam, true);
                                 else
                                     LanveNor.Ui.Common.BusinessLogic.UpdateFiledPresentsMono(m_clsAdjustParam, true, ref clsAdjustParam, true);
@@ -917,7 +917,7 @@ namespace LanveNor.Ui.Forms
                             ClassAdjustmentParameters defaultClsAdjustParam = new ClassAdjustmentParameters();
 
                             // Firstで保持している値を上書き
-                            int returnValue = m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.Custom, 0, strCustomColorImageAdjustName, clsAPParam, ref clsAdjustParam);  //usWindowの値は元々0
+                            int returnValue = m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.CUSTOM_MODE, 0, strCustomColorImageAdjustName, clsAPParam, ref clsAdjustParam);  //usWindowの値は元々0
                             if (m_clsAdjustParam != null)
                             {
                                 // In Custom mode only the aspect ratio and trimming come from the

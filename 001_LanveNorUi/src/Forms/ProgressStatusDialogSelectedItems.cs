@@ -1185,7 +1185,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                         // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
-                                        if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
                                         {
                                             if ((orientationValue == 90) ||
                                                 (orientationValue == 180) ||
@@ -1202,7 +1202,7 @@ namespace LanveNor.Ui.Forms
                                                 orientationValue = 270;
                                             }
 
-                                            if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.RETURN_OK)
+                                            if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
                                             {
                                                 Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
                                                 this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1258,7 +1258,7 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.OK)
                                     {
                                         Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1423,7 +1423,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -1436,7 +1436,7 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 270;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
                                         {
                                             Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1488,7 +1488,7 @@ namespace LanveNor.Ui.Forms
                                             break;
                                     }
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.OK)
                                     {
                                         Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1643,7 +1643,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -1656,7 +1656,7 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 270;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
                                         {
                                             Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1707,7 +1707,7 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.OK)
                                     {
                                         Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1848,7 +1848,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                         // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
-                                        if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
                                         {
                                             if ((orientationValue == 90) ||
                                                 (orientationValue == 180) ||
@@ -1866,7 +1866,7 @@ namespace LanveNor.Ui.Forms
                                                 orientationValue = 0;
                                             }
 
-                                            if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.RETURN_OK)
+                                            if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
                                             {
                                                 Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
                                                 this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -1921,7 +1921,7 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.OK)
                                     {
                                         Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -2061,7 +2061,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -2074,7 +2074,7 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 0;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
                                         {
                                             Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -2124,7 +2124,7 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.OK)
                                     {
                                         Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -2278,7 +2278,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -2291,7 +2291,7 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 0;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
                                         {
                                             Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -2341,7 +2341,7 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     // write Orientation to image header information
-                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, rotateValue) == EmReturn.OK)
                                     {
                                         Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, rotateValue);
                                         this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);

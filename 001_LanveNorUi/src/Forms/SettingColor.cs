@@ -376,7 +376,7 @@ namespace LanveNor.Ui.Forms
             // adjust red, green and blue go to the midpoint 0x8000. The tone curve goes to the
             // straight preset, with its five range sliders evenly spaced at 0, 64, 128, 192 and
             // 255 and all four curve points at zero.
-            if (tmpCol == EColorMode.E_COL_BLACK_WHITE)
+            if (tmpCol == EColorMode.E_COLOR_MODE_MONOCHROME)
             {
                 m_clsAdjustmentParameters.eWhiteBalancePreset = EWhiteBalancePreset.E_WBP_AS_SHOT;
                 m_clsAdjustmentParameters.srSaturationColor.slNum = (short)0;

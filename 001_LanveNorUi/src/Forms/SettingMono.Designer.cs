@@ -176,57 +176,57 @@ namespace LanveNor.Ui.Forms {
                 /// 処理モードの設定
                 /// </summary>
                 batchAdjustModePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
 
                 batchAdjustModePanel.CapabilityData = value;
 
                 monoResidualNoisePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoResidualNoisePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoResidualNoisePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoResidualNoisePanel.CapabilityData = value;
 
                 monoTotalAdjustPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoTotalAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoTotalAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoTotalAdjustPanel.CapabilityData = value;
 
                 monoColorMixerPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoColorMixerPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoColorMixerPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoColorMixerPanel.CapabilityData = value;
 
                 monoFilmGrainPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoFilmGrainPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoFilmGrainPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoFilmGrainPanel.CapabilityData = value;
 
                 monoNoiseReductPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoNoiseReductPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoNoiseReductPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoNoiseReductPanel.CapabilityData = value;
 
                 monoVignettingEffectPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoVignettingEffectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoVignettingEffectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoVignettingEffectPanel.CapabilityData = value;
 
                 monoTorningPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                monoTorningPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                monoTorningPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 monoTorningPanel.CapabilityData = value;
 
                 toneCurvePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-                toneCurvePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                toneCurvePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 toneCurvePanel.CapabilityData = value;
 
 				distortionPanel.CapabilityData = value;
 				distortionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-				distortionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+				distortionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
 
 				diffractionCorrectionPanel.CapabilityData = value;
 				diffractionCorrectionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-				diffractionCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+				diffractionCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
 
 				vignettingCorrectionPanel.CapabilityData = value;
 				vignettingCorrectionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-				vignettingCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+				vignettingCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
 
 				colorShadingPanel.CapabilityData = value;
 				colorShadingPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
-				colorShadingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+				colorShadingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
 
                 m_clsDllCapabilityData = value;
 
@@ -255,7 +255,7 @@ namespace LanveNor.Ui.Forms {
                 
                 LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters clsAdjustmentParameters = value;
                 
-                clsAdjustmentParameters.eProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+                clsAdjustmentParameters.eProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
                 toneCurvePanel.AdjustParam = clsAdjustmentParameters;
 				distortionPanel.AdjustParam = clsAdjustmentParameters;
 				diffractionCorrectionPanel.AdjustParam = clsAdjustmentParameters;
@@ -776,7 +776,7 @@ namespace LanveNor.Ui.Forms {
             this.monoTorningPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoTorningPanel.CbPaletteParam = null;
             this.monoTorningPanel.CbPaletteParamBatch = null;
-            this.monoTorningPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoTorningPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoTorningPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoTorningPanel.IsFirst = false;
             this.monoTorningPanel.Location = new System.Drawing.Point(954, 27);
@@ -794,7 +794,7 @@ namespace LanveNor.Ui.Forms {
             this.monoVignettingEffectPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoVignettingEffectPanel.CbPaletteParam = null;
             this.monoVignettingEffectPanel.CbPaletteParamBatch = null;
-            this.monoVignettingEffectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoVignettingEffectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoVignettingEffectPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoVignettingEffectPanel.Id = ((LanveNor.Common.EAdjustmentParameters)(0));
             this.monoVignettingEffectPanel.IsFirst = false;
@@ -813,7 +813,7 @@ namespace LanveNor.Ui.Forms {
             this.monoNoiseReductPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoNoiseReductPanel.CbPaletteParam = null;
             this.monoNoiseReductPanel.CbPaletteParamBatch = null;
-            this.monoNoiseReductPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoNoiseReductPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoNoiseReductPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoNoiseReductPanel.IsFirst = false;
             this.monoNoiseReductPanel.Location = new System.Drawing.Point(237, 331);
@@ -831,7 +831,7 @@ namespace LanveNor.Ui.Forms {
             this.monoFilmGrainPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoFilmGrainPanel.CbPaletteParam = null;
             this.monoFilmGrainPanel.CbPaletteParamBatch = null;
-            this.monoFilmGrainPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoFilmGrainPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoFilmGrainPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoFilmGrainPanel.Id = ((LanveNor.Common.EAdjustmentParameters)(0));
             this.monoFilmGrainPanel.IsFirst = false;
@@ -850,7 +850,7 @@ namespace LanveNor.Ui.Forms {
             this.monoColorMixerPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoColorMixerPanel.CbPaletteParam = null;
             this.monoColorMixerPanel.CbPaletteParamBatch = null;
-            this.monoColorMixerPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoColorMixerPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoColorMixerPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoColorMixerPanel.IsFirst = false;
             this.monoColorMixerPanel.Location = new System.Drawing.Point(237, 27);
@@ -868,7 +868,7 @@ namespace LanveNor.Ui.Forms {
             this.monoTotalAdjustPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoTotalAdjustPanel.CbPaletteParam = null;
             this.monoTotalAdjustPanel.CbPaletteParamBatch = null;
-            this.monoTotalAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoTotalAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoTotalAdjustPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoTotalAdjustPanel.IsFirst = false;
             this.monoTotalAdjustPanel.Location = new System.Drawing.Point(0, 185);
@@ -886,7 +886,7 @@ namespace LanveNor.Ui.Forms {
             this.monoResidualNoisePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.monoResidualNoisePanel.CbPaletteParam = null;
             this.monoResidualNoisePanel.CbPaletteParamBatch = null;
-            this.monoResidualNoisePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.monoResidualNoisePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.monoResidualNoisePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.monoResidualNoisePanel.IsFirst = false;
             this.monoResidualNoisePanel.Location = new System.Drawing.Point(0, 110);
@@ -905,7 +905,7 @@ namespace LanveNor.Ui.Forms {
             this.batchAdjustModePanel.CbAdjustParamBatch = null;
             this.batchAdjustModePanel.CbPaletteParam = null;
             this.batchAdjustModePanel.CbPaletteParamBatch = null;
-            this.batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.batchAdjustModePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_Both;
             this.batchAdjustModePanel.Id = ((LanveNor.Common.EAdjustmentParameters)(0));
             this.batchAdjustModePanel.IsFirst = false;
@@ -1253,7 +1253,7 @@ namespace LanveNor.Ui.Forms {
             this.aspectSettingPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.aspectSettingPanel.CbPaletteParam = null;
             this.aspectSettingPanel.CbPaletteParamBatch = null;
-            this.aspectSettingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_COLOR;
+            this.aspectSettingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.aspectSettingPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.aspectSettingPanel.IsFirst = false;
             this.aspectSettingPanel.Location = new System.Drawing.Point(475, 462);
@@ -1311,7 +1311,7 @@ namespace LanveNor.Ui.Forms {
             this.toneCurvePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.toneCurvePanel.CbPaletteParam = null;
             this.toneCurvePanel.CbPaletteParamBatch = null;
-            this.toneCurvePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+            this.toneCurvePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             this.toneCurvePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.toneCurvePanel.IsFirst = false;
             this.toneCurvePanel.Location = new System.Drawing.Point(476, 27);
@@ -1329,7 +1329,7 @@ namespace LanveNor.Ui.Forms {
             this.distortionPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.distortionPanel.CbPaletteParam = null;
             this.distortionPanel.CbPaletteParamBatch = null;
-            this.distortionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+            this.distortionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             this.distortionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.distortionPanel.IsFirst = false;
             this.distortionPanel.Location = new System.Drawing.Point(715, 27);
@@ -1347,7 +1347,7 @@ namespace LanveNor.Ui.Forms {
             this.diffractionCorrectionPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.diffractionCorrectionPanel.CbPaletteParam = null;
             this.diffractionCorrectionPanel.CbPaletteParamBatch = null;
-            this.diffractionCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+            this.diffractionCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             this.diffractionCorrectionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.diffractionCorrectionPanel.IsFirst = false;
             this.diffractionCorrectionPanel.Location = new System.Drawing.Point(715, 99);
@@ -1365,7 +1365,7 @@ namespace LanveNor.Ui.Forms {
             this.vignettingCorrectionPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.vignettingCorrectionPanel.CbPaletteParam = null;
             this.vignettingCorrectionPanel.CbPaletteParamBatch = null;
-            this.vignettingCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+            this.vignettingCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             this.vignettingCorrectionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.vignettingCorrectionPanel.IsFirst = false;
             this.vignettingCorrectionPanel.Location = new System.Drawing.Point(715, 150);
@@ -1383,7 +1383,7 @@ namespace LanveNor.Ui.Forms {
             this.colorShadingPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.colorShadingPanel.CbPaletteParam = null;
             this.colorShadingPanel.CbPaletteParamBatch = null;
-            this.colorShadingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.MODE_MONO;
+            this.colorShadingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             this.colorShadingPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_MONO;
             this.colorShadingPanel.IsFirst = false;
             this.colorShadingPanel.Location = new System.Drawing.Point(715, 386);

@@ -123,7 +123,7 @@ namespace LanveNor.Ui.Forms
             this.btnReset.bFocusedMouseOperation = false;
             this.btnReset.bSeton = false;
             this.btnReset.clickImage = ((System.Drawing.Image)(resources.GetObject("btnReset.clickImage")));
-            this.btnReset.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NON;
+            this.btnReset.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnReset.FlatAppearance.BorderSize = 0;
             this.btnReset.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnReset.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

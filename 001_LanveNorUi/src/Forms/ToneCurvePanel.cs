@@ -71,7 +71,7 @@ namespace LanveNor.Ui.Forms
         /// 前データのモード
         /// <para>フィルター処理設定</para>
         /// </summary>
-        EmFilterMode m_eFilterMode = EmFilterMode.NONE;
+        EmFilterMode m_eFilterMode = EmFilterMode.NON_MODE;
         /// <summary>
         /// フィルター処理設定プロパティ
         /// </summary>
@@ -79,15 +79,15 @@ namespace LanveNor.Ui.Forms
         {
             // With no valid window index this reads as NONE and writes are ignored, so
             // IsCustomMode then sees NONE as the current mode.
-            get { return checkIdx() ? m_eFilterMode : EmFilterMode.NONE; }
+            get { return checkIdx() ? m_eFilterMode : EmFilterMode.NON_MODE; }
             set { if (checkIdx()) { m_eFilterMode = value; } }
         }
 
 
-        EmFilterMode m_eLastFilterMode = EmFilterMode.NONE;
+        EmFilterMode m_eLastFilterMode = EmFilterMode.NON_MODE;
         public EmFilterMode eLastFilterMode
         {
-            get { return checkIdx() ? m_eLastFilterMode : EmFilterMode.NONE; }
+            get { return checkIdx() ? m_eLastFilterMode : EmFilterMode.NON_MODE; }
             set { if (checkIdx()) { m_eLastFilterMode = value; } }
         }
 
@@ -98,8 +98,8 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private bool IsCustomMode()
         {
-            var bPrevModeCustom = eLastFilterMode == EmFilterMode.NONE || eLastFilterMode == EmFilterMode.CUSTOM;
-            return bPrevModeCustom && eFilterMode == EmFilterMode.CUSTOM;
+            var bPrevModeCustom = eLastFilterMode == EmFilterMode.NON_MODE || eLastFilterMode == EmFilterMode.CUSTOM_MODE;
+            return bPrevModeCustom && eFilterMode == EmFilterMode.CUSTOM_MODE;
         }
 
         public new EPaletteProcessMode eProcessMode
@@ -200,7 +200,7 @@ namespace LanveNor.Ui.Forms
                     // JPEG monochrome always disables the slider and shows 0. Otherwise the slider
                     // is enabled only when the field exists in the parameters, and its range, step
                     // and value are loaded only in that case.
-                    if (value.eColorMode == EColorMode.MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
                     {
                         ctmAdjustSlider.Enabled = false;
                         ctmAdjustSlider.ctmMultiSlider.SliderValue = 0;
@@ -231,7 +231,7 @@ namespace LanveNor.Ui.Forms
 
                     if (value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
                     {
-                        if (value.eColorMode == EColorMode.MONOCHROME)
+                        if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
                         {
                             // On entering JPEG monochrome in custom mode, the parameters from the
                             // previous call are saved once per window. This keeps the colour tone
@@ -283,7 +283,7 @@ namespace LanveNor.Ui.Forms
                     ctlEnable |= mltSliderHighlight.Enabled;
 
                     var rangeDatas = logic.RangeSliderDatas;
-                    if (value.eColorMode == EColorMode.MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
                     {
                         ctmToneCurve.Enabled = false;
                         setSelectIndexPreset(0);

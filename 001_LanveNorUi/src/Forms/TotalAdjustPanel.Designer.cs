@@ -80,7 +80,7 @@ namespace LanveNor.Ui.Forms
             // 
             // btnSpuit
             //             
-            this.btnSpuit.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_COLOR;
+            this.btnSpuit.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
             this.btnSpuit.TabStop = false;
             // 
             // btnTotalAdjustReset

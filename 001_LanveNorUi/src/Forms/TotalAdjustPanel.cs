@@ -76,20 +76,20 @@ namespace LanveNor.Ui.Forms
             }
         }
 
-        EmFilterMode m_eFilterMode = EmFilterMode.E_FILTER_DEFAULT;
+        EmFilterMode m_eFilterMode = EmFilterMode.NON_MODE;
         /// <summary>
         /// Without a valid window, reads give default and writes are dropped.
         /// </summary>
         public EmFilterMode eFilterMode
         {
-            get { if (!checkIdx()) { return EmFilterMode.E_FILTER_DEFAULT; } return m_eFilterMode; }
+            get { if (!checkIdx()) { return EmFilterMode.NON_MODE; } return m_eFilterMode; }
             set { if (checkIdx()) { m_eFilterMode = value; } }
         }
 
-        EmFilterMode m_eLastFilterMode = EmFilterMode.E_FILTER_DEFAULT;
+        EmFilterMode m_eLastFilterMode = EmFilterMode.NON_MODE;
         public EmFilterMode eLastFilterMode
         {
-            get { if (!checkIdx()) { return EmFilterMode.E_FILTER_DEFAULT; } return m_eLastFilterMode; }
+            get { if (!checkIdx()) { return EmFilterMode.NON_MODE; } return m_eLastFilterMode; }
             set { if (checkIdx()) { m_eLastFilterMode = value; } }
         }
 
@@ -100,8 +100,8 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private bool IsCustomMode()
         {
-            bool isLastCustom = (EmFilterMode.E_FILTER_DEFAULT == eLastFilterMode || EmFilterMode.E_FILTER_CUSTOM == eLastFilterMode);
-            return (isLastCustom && EmFilterMode.E_FILTER_CUSTOM == eFilterMode);
+            bool isLastCustom = (EmFilterMode.NON_MODE == eLastFilterMode || EmFilterMode.CUSTOM_MODE == eLastFilterMode);
+            return (isLastCustom && EmFilterMode.CUSTOM_MODE == eFilterMode);
         }
 
         //一括調整設定ON

@@ -95,7 +95,7 @@ namespace LanveNor.Ui.Forms
                 }
                 else
                 {
-                    return EmFilterMode.E_NONE;
+                    return EmFilterMode.NON_MODE;
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace LanveNor.Ui.Forms
                 }
                 else
                 {
-                    return EmFilterMode.E_NONE;
+                    return EmFilterMode.NON_MODE;
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private bool IsCustomMode()
         {
-            bool before = (eLastFilterMode == EmFilterMode.E_NONE) || (eLastFilterMode == EmFilterMode.E_TONE);
+            bool before = (eLastFilterMode == EmFilterMode.NON_MODE) || (eLastFilterMode == EmFilterMode.E_TONE);
             return before && (eFilterMode == EmFilterMode.E_TONE);
         }
 
@@ -200,7 +200,7 @@ namespace LanveNor.Ui.Forms
                         this.Enabled = true;
                     }
 
-                    if (value.eColorMode == EColorMode.E_MONOCHROME)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
                     {
                         // Save only when nothing is saved yet. After the first save the combo
                         // shows the disabled item, so saving again on a later monochrome update

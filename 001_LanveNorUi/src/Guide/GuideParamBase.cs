@@ -69,7 +69,7 @@ namespace LanveNor.Ui.Guide
         private ImageFileInfo m_FileInfo = null;
 
         //スポイトモード
-        private E_SELF_ADJ m_ePickerMode = E_SELF_ADJ.E_SELF_ADJ_OFF;
+        private E_SELF_ADJ m_ePickerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
         #endregion
 
         /// <summary>
@@ -421,7 +421,7 @@ namespace LanveNor.Ui.Guide
             Image imageNavi = null;
 
             //カラー／モノクロで処理を分ける
-            if (param.eProcessMode == EProcessMode.COLOR)
+            if (param.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 // Only the slot for the current process mode is replaced; the other mode's
                 // thumbnail is kept.
@@ -464,10 +464,10 @@ namespace LanveNor.Ui.Guide
         public void initNaviImage(ImageFileInfo clFileInfo)
         {
             //Jpeg:サムネイルから画像を作る
-            setNaviImage(EProcessMode.COLOR, clFileInfo);
+            setNaviImage(EProcessMode.E_PROCESS_MODE_COLOR, clFileInfo);
             // Each mode is built only when its slot is empty, so repeated calls keep existing
             // thumbnails and retry only the missing ones.
-            setNaviImage(EProcessMode.MONO, clFileInfo);
+            setNaviImage(EProcessMode.E_PROCESS_MODE_MONO, clFileInfo);
         }
 
 
@@ -479,7 +479,7 @@ namespace LanveNor.Ui.Guide
         /// <param name="clFileInfo">作成に必要な情報</param>
         private void setNaviImage(EProcessMode eProcMode, ImageFileInfo clFileInfo)
         {
-            if (eProcMode == EProcessMode.COLOR)
+            if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 // An existing thumbnail is never overwritten here; createNaviImage is the path
                 // that replaces one.
@@ -528,7 +528,7 @@ namespace LanveNor.Ui.Guide
                     EmFileType.JPEG == clFileInfo.FileType ||
                     EmFileType.JPEG == clFileInfo.FileType)
                 {
-                    if (eProcMode == EProcessMode.COLOR)
+                    if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         eColor = EmColor.CLR_CLR;
                     }
@@ -602,7 +602,7 @@ namespace LanveNor.Ui.Guide
             {
                 // Here the EXIF value is in degrees. A failed read, or any value other than 90,
                 // 180 or 270, leaves the image unrotated.
-                if (info.getTagValue(EmTagID.TAG_ORIENTATION, ref iRotate) == EmReturn.FUNC_SUCCESS)
+                if (info.getTagValue(EmTagID.TAG_ORIENTATION, ref iRotate) == EmReturn.OK)
                 {
                     switch (iRotate)
                     {

@@ -595,11 +595,11 @@ namespace LanveNor
 
                 foreach (String fileName in allFiles)
                 {
-                    retcode = EmReturn.SUCCESS;
+                    retcode = EmReturn.OK;
                     FileIOReadWrite fileio = new FileIOReadWrite();
 
                     retcode = fileio.openRead(fileName);
-                    if (retcode == EmReturn.SUCCESS)
+                    if (retcode == EmReturn.OK)
                     {
                         // A newly added item is removed again straight away if the state filters
                         // reject it; the parameterless check reads the last item, which is the one

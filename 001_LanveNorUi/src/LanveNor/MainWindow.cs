@@ -768,7 +768,7 @@ namespace LanveNor {
             int iReviewWindNo = 0;
             E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.NOTHING;
             CtmListViewItem clsTempItem = null;
-            EProcessMode eProcMode = EProcessMode.EPM_INVALID;
+            EProcessMode eProcMode = EProcessMode.E_PROCESS_MODE_NONE;
 
             //引数に渡されているかで分岐
             if (recItem != null)
@@ -903,13 +903,13 @@ namespace LanveNor {
                     else 
                     {
                         //x3fは通常
-                        eProcMode = EProcessMode.EPM_NORMAL;
+                        eProcMode = EProcessMode.E_PROCESS_MODE_COLOR;
                     }
                 }
                 else
                 {
                     //共通で通常
-                    eProcMode = EProcessMode.EPM_NORMAL;
+                    eProcMode = EProcessMode.E_PROCESS_MODE_COLOR;
                 }
 
                 Console.WriteLine(DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff") + "★★★★★★★★★★★ start 多重起動判定");
@@ -939,7 +939,7 @@ namespace LanveNor {
             int iReviewWindNo = 0;
             E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.NOTHING;
             CtmListViewItem clsTempItem = null;
-            EProcessMode eProcMode = EProcessMode.EPM_INVALID;
+            EProcessMode eProcMode = EProcessMode.E_PROCESS_MODE_NONE;
 
             //引数に渡されているかで分岐
             if (recItem != null)
@@ -966,7 +966,7 @@ namespace LanveNor {
             else
             {
                 //共通で通常
-                eProcMode = EProcessMode.EPM_NORMAL;
+                eProcMode = EProcessMode.E_PROCESS_MODE_COLOR;
             }
             //BusinessLogicの判定クラスを使ってどの形で開くかを決める
             if (bNew)

@@ -1093,7 +1093,7 @@ namespace LanveNor
                 EmReturn ret = fileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref valOrientation);
 
                 // ミラーリングを行っているかどうか
-                if (EmReturn.NORMAL == ret)
+                if (EmReturn.OK == ret)
                 {
                     // Mirrored orientations are flipped horizontally first, and then rotated by
                     // the switch below.

@@ -525,11 +525,11 @@ namespace LanveNor
                 ctmListView.FolderPath = Path.GetDirectoryName(m_path);
                 int iSortNum = 0;
 
-                EmReturn emret = EmReturn.ReturnOK;
+                EmReturn emret = EmReturn.OK;
                 FileIOReadWrite clsFileIO = new FileIOReadWrite();
                 emret = clsFileIO.openRead(m_path);
                 //表示可能なファイルなら
-                if (emret == EmReturn.ReturnOK)
+                if (emret == EmReturn.OK)
                 {
                     // Only ".x3i" and ".X3I" are matched; a mixed-case extension such as ".X3i" is
                     // treated as a single file and added as one item.

@@ -77,7 +77,7 @@ namespace LanveNor
                     // If the extracted file cannot be read, the in-camera JPEG is fetched as a
                     // fallback. getEditImage below still writes Imagetmp as an out argument, so
                     // its result replaces that fallback.
-                    if (ret1 != EmReturn.RIMG_SUCCESS && ret1 != EmReturn.RIMG_ERR_ALREADY_LOAD)
+                    if (ret1 != EmReturn.OK && ret1 != EmReturn.RIMG_ERR_ALREADY_LOAD)
                     {
                         m_mainProcess.getInCameraJPEGImage(item.imageFileInfoItem.imageFileInfo, out Imagetmp);
                     }

@@ -347,7 +347,7 @@ namespace LanveNor {
 			ImageFileInfo imageFileItem = null;
 			// Anything other than success from the re-read is reported as a read error for the
 			// item's file. When a new file info is returned, it replaces the item's one.
-			if (m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref imageFileItem, false) != EmReturn.EmReturn_Succeeded) {
+			if (m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref imageFileItem, false) != EmReturn.OK) {
 				LanveNorException ex = new LanveNorException(E_ErrMsgID.E_ErrMsgID_ReadFile);
 				ex.oWindow = this;
 				ex.strFileName = "[" + m_item.FileName + "]";
@@ -583,10 +583,10 @@ namespace LanveNor {
 				else {
 					LanveNorUtility.Log("CtmListView does not have:" + runInfo.strPathFile + " So try updateListView()");
 					if (m_iExternalRetryCount < 3) {
-						EmReturn result = EmReturn.EmReturn_Succeeded;
+						EmReturn result = EmReturn.OK;
 						FileIOReadWrite fileIOReadWrite = new FileIOReadWrite();
 						result = fileIOReadWrite.openRead(runInfo.strPathFile);
-						if (result == EmReturn.EmReturn_Succeeded) {
+						if (result == EmReturn.OK) {
 							// When the file is already listed but could not be selected, the
 							// handler waits one more idle pass. Otherwise the path is added first
 							// and then retried.

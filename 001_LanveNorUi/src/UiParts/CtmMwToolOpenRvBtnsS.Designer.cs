@@ -232,7 +232,7 @@ namespace LanveNor.Ui.UiParts
             this.btnUpdateInfo.bFocusedMouseOperation = false;
             this.btnUpdateInfo.bSeton = false;
             this.btnUpdateInfo.clickImage = global::LanveNor.Properties.Resources.versionBt_S_3;
-            this.btnUpdateInfo.ePicerMode = Common.E_SELF_ADJ.NONE;
+            this.btnUpdateInfo.ePicerMode = Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnUpdateInfo.FlatAppearance.BorderSize = 0;
             this.btnUpdateInfo.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnUpdateInfo.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -513,9 +513,9 @@ namespace LanveNor.Ui.UiParts
 
 			// NONE is the value of the appended entry, so this reselects that same entry and
 			// returns without reporting anything.
-			if (this.CtmSelectedItemValue<LanveNor.Common.EColorMode>() == LanveNor.Common.EColorMode.NONE)
+			if (this.CtmSelectedItemValue<LanveNor.Common.EColorMode>() == LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN)
 {//未サポートのモードは元に戻す
-				SelectedIndex = this.CtmGetSelectItem<LanveNor.Common.EColorMode>(LanveNor.Common.EColorMode.NONE);
+				SelectedIndex = this.CtmGetSelectItem<LanveNor.Common.EColorMode>(LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN);
 				return;
 			}
 
@@ -525,7 +525,7 @@ namespace LanveNor.Ui.UiParts
 			// single-image Id call runs.
 			if (CbPaletteParam != null) {
 				LanveNor.Ui.AdustPalette.AdjustChangeParam cParam;
-				if (this.CtmSelectedItemValue<LanveNor.Common.EColorMode>() == LanveNor.Common.EColorMode.SEPIA_TONE)
+				if (this.CtmSelectedItemValue<LanveNor.Common.EColorMode>() == LanveNor.Common.EColorMode.E_COLOR_MODE_SEPIA)
 				{//モノトーンを選んだときは、モノトーンカラーの値をセット
 					cParam = new LanveNor.Ui.AdustPalette.AdjustChangeParam();
 					cParam.iValue = (int)comboBoxChild.CtmSelectedItemValue<LanveNor.Common.EColorModeDuoTone>();
@@ -547,7 +547,7 @@ namespace LanveNor.Ui.UiParts
 				cParam.Dispose();
 			} else if (CbPaletteParamBatch!= null) {
 				LanveNor.Ui.AdustPalette.AdjustChangeParam cParam;
-				if (this.CtmSelectedItemValue<LanveNor.Common.EColorMode>() == LanveNor.Common.EColorMode.SEPIA_TONE)
+				if (this.CtmSelectedItemValue<LanveNor.Common.EColorMode>() == LanveNor.Common.EColorMode.E_COLOR_MODE_SEPIA)
 				{//モノトーンを選んだときは、モノトーンカラーの値をセット
 					cParam = new LanveNor.Ui.AdustPalette.AdjustChangeParam();
 					cParam.iValue = (int)comboBoxChild.CtmSelectedItemValue<LanveNor.Common.EColorModeDuoTone>();
@@ -610,7 +610,7 @@ namespace LanveNor.Ui.UiParts
 					this.Enabled = true;	// サポートするものがあれば有効にする
 					
 					//モノトーンの場合
-					if( (LanveNor.Common.EColorMode)disp.mode == LanveNor.Common.EColorMode.SEPIA_TONE )
+					if( (LanveNor.Common.EColorMode)disp.mode == LanveNor.Common.EColorMode.E_COLOR_MODE_SEPIA )
 {
 						//デュオトーン種類用のリストボックスを表示
 						InitializeChild();
@@ -637,7 +637,7 @@ namespace LanveNor.Ui.UiParts
 			}
 		}
 
-			CtmAdd<LanveNor.Common.EColorMode>( LanveNor.Common.EColorMode.NONE, ((LanveNor.Common.StringTextEnums)128).ToString());	// オリジナル "未対応"
+			CtmAdd<LanveNor.Common.EColorMode>( LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN, ((LanveNor.Common.StringTextEnums)128).ToString());	// オリジナル "未対応"
 			if (0 < Items.Count)
 			{
 				this.SelectedIndex = 0;

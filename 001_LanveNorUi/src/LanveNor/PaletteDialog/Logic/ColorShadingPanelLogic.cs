@@ -51,14 +51,14 @@ namespace LanveNor.PaletteDialog.Logic
 				new Dictionary<EProcessMode, SliderValues>
 				{
 					{
-						EProcessMode.ProcessModeColor,
+						EProcessMode.E_PROCESS_MODE_COLOR,
 						new SliderValues
 						{
 							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionRedColor
 						}
 					},
 					{
-						EProcessMode.ProcessModeMono,
+						EProcessMode.E_PROCESS_MODE_MONO,
 						new SliderValues
 						{
 							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionRedMonochrome
@@ -71,14 +71,14 @@ namespace LanveNor.PaletteDialog.Logic
 				new Dictionary<EProcessMode, SliderValues>
 				{
 					{
-						EProcessMode.ProcessModeColor,
+						EProcessMode.E_PROCESS_MODE_COLOR,
 						new SliderValues
 						{
 							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionBlueColor
 						}
 					},
 					{
-						EProcessMode.ProcessModeMono,
+						EProcessMode.E_PROCESS_MODE_MONO,
 						new SliderValues
 						{
 							AdjustmentParametersId = EAdjustmentParameters.E_FID_srShadingCorrectionBlueMonochrome
@@ -103,7 +103,7 @@ namespace LanveNor.PaletteDialog.Logic
 				{
 					return processModeAdjust;
 				}
-				return ProcessModeLogic == default(EPaletteProcessMode) ? EProcessMode.ProcessModeColor : EProcessMode.ProcessModeMono;
+				return ProcessModeLogic == default(EPaletteProcessMode) ? EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_MONO;
 			}
 			set
 			{
@@ -122,21 +122,21 @@ namespace LanveNor.PaletteDialog.Logic
 				
 				// Fills the ranges for all four slider and mode pairs, so both modes are ready
 				// before any AdjustParam arrives.
-				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeColor].MaxValue = value.srShadingCorrectionRedColorMax.slNum;
-				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeColor].MinValue = value.srShadingCorrectionRedColorMin.slNum;
-				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeColor].StepValue = value.srShadingCorrectionRedColorStep.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.E_PROCESS_MODE_COLOR].MaxValue = value.srShadingCorrectionRedColorMax.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.E_PROCESS_MODE_COLOR].MinValue = value.srShadingCorrectionRedColorMin.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.E_PROCESS_MODE_COLOR].StepValue = value.srShadingCorrectionRedColorStep.slNum;
 				
-				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeMono].MaxValue = value.srShadingCorrectionRedMonochromeMax.slNum;
-				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeMono].MinValue = value.srShadingCorrectionRedMonochromeMin.slNum;
-				capabilitySlider[SliderType.RED][EProcessMode.ProcessModeMono].StepValue = value.srShadingCorrectionRedMonochromeStep.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.E_PROCESS_MODE_MONO].MaxValue = value.srShadingCorrectionRedMonochromeMax.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.E_PROCESS_MODE_MONO].MinValue = value.srShadingCorrectionRedMonochromeMin.slNum;
+				capabilitySlider[SliderType.RED][EProcessMode.E_PROCESS_MODE_MONO].StepValue = value.srShadingCorrectionRedMonochromeStep.slNum;
 				
-				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeColor].MaxValue = value.srShadingCorrectionBlueColorMax.slNum;
-				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeColor].MinValue = value.srShadingCorrectionBlueColorMin.slNum;
-				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeColor].StepValue = value.srShadingCorrectionBlueColorStep.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.E_PROCESS_MODE_COLOR].MaxValue = value.srShadingCorrectionBlueColorMax.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.E_PROCESS_MODE_COLOR].MinValue = value.srShadingCorrectionBlueColorMin.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.E_PROCESS_MODE_COLOR].StepValue = value.srShadingCorrectionBlueColorStep.slNum;
 				
-				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeMono].MaxValue = value.srShadingCorrectionBlueMonochromeMax.slNum;
-				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeMono].MinValue = value.srShadingCorrectionBlueMonochromeMin.slNum;
-				capabilitySlider[SliderType.BLUE][EProcessMode.ProcessModeMono].StepValue = value.srShadingCorrectionBlueMonochromeStep.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.E_PROCESS_MODE_MONO].MaxValue = value.srShadingCorrectionBlueMonochromeMax.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.E_PROCESS_MODE_MONO].MinValue = value.srShadingCorrectionBlueMonochromeMin.slNum;
+				capabilitySlider[SliderType.BLUE][EProcessMode.E_PROCESS_MODE_MONO].StepValue = value.srShadingCorrectionBlueMonochromeStep.slNum;
 				paletteViewChange?.Invoke();
 			}
 		}
@@ -214,19 +214,19 @@ namespace LanveNor.PaletteDialog.Logic
 			// other than colour or monochrome yields default(SRATIONAL).
 			EProcessMode eProcessMode = adjustParam.eProcessMode;
 			SRATIONAL result = default(SRATIONAL);
-			if (sliderType == SliderType.BLUE && eProcessMode == EProcessMode.ProcessModeColor)
+			if (sliderType == SliderType.BLUE && eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 			{
 				result = adjustParam.srShadingCorrectionBlueColor;
 			}
-			else if (sliderType == SliderType.BLUE && eProcessMode == EProcessMode.ProcessModeMono)
+			else if (sliderType == SliderType.BLUE && eProcessMode == EProcessMode.E_PROCESS_MODE_MONO)
 			{
 				result = adjustParam.srShadingCorrectionBlueMonochrome;
 			}
-			else if (sliderType == SliderType.RED && eProcessMode == EProcessMode.ProcessModeColor)
+			else if (sliderType == SliderType.RED && eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 			{
 				result = adjustParam.srShadingCorrectionRedColor;
 			}
-			else if (sliderType == SliderType.RED && eProcessMode == EProcessMode.ProcessModeMono)
+			else if (sliderType == SliderType.RED && eProcessMode == EProcessMode.E_PROCESS_MODE_MONO)
 			{
 				result = adjustParam.srShadingCorrectionRedMonochrome;
 			}
@@ -235,10 +235,10 @@ namespace LanveNor.PaletteDialog.Logic
 
 		private bool updateColorShadingCheckBox(ClassAdjustmentParameters value)
 		{
-			bool flag = value.eProcessMode == EProcessMode.ProcessModeColor ? capabilitycolorShadingSwitchColor : capabilitycolorShadingSwitchMono;
+			bool flag = value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR ? capabilitycolorShadingSwitchColor : capabilitycolorShadingSwitchMono;
 			bool flag2 = false;
 			EAdjustmentParameters id;
-			if (value.eProcessMode == EProcessMode.ProcessModeColor)
+			if (value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 			{
 				flag = capabilitycolorShadingSwitchColor;
 				id = EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor;
@@ -274,7 +274,7 @@ namespace LanveNor.PaletteDialog.Logic
 			};
 			// The switch id follows the current mode, so the change goes only to the colour or
 			// monochrome parameter.
-			EAdjustmentParameters arg = ((ProcessMode == EProcessMode.ProcessModeColor) ? EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor : EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome);
+			EAdjustmentParameters arg = ((ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) ? EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor : EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome);
 			sendAdjustParamChangeMessage?.Invoke(arg, adjustChangeParam);
 			// The message parameter is disposed right after sending, so receivers must not keep it
 			// past the call.

@@ -77,7 +77,7 @@ namespace LanveNor.PaletteDialog.Logic
 				{
 					return processModeAdjust;
 				}
-				return ProcessModeLogic == default(EPaletteProcessMode) ? EProcessMode.ProcessModeColor : EProcessMode.ProcessModeMono;
+				return ProcessModeLogic == default(EPaletteProcessMode) ? EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_MONO;
 			}
 			set
 			{
@@ -105,8 +105,8 @@ namespace LanveNor.PaletteDialog.Logic
 		{
 			set
 			{
-				dataManage.datas[EProcessMode.ProcessModeColor].capability = value.bDiffractionSwitchColor;
-				dataManage.datas[EProcessMode.ProcessModeMono].capability = value.bDiffractionSwitchMonochrome;
+				dataManage.datas[EProcessMode.E_PROCESS_MODE_COLOR].capability = value.bDiffractionSwitchColor;
+				dataManage.datas[EProcessMode.E_PROCESS_MODE_MONO].capability = value.bDiffractionSwitchMonochrome;
 			}
 		}
 
@@ -119,7 +119,7 @@ namespace LanveNor.PaletteDialog.Logic
 				// dataManage.mode must be updated before its ID, Capability and AdjustParam are
 				// read below.
 				dataManage.mode = ProcessMode;
-				dataManage.datas[ProcessMode].adjustParam = ((ProcessMode == EProcessMode.ProcessModeColor) ? value.bDiffractionSwitchColor : value.bDiffractionSwitchMonochrome);
+				dataManage.datas[ProcessMode].adjustParam = ((ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) ? value.bDiffractionSwitchColor : value.bDiffractionSwitchMonochrome);
 				if (dataManage.datas[ProcessMode].capability)
 				{
 					// Called without a null check, so setPaletteEnable must be assigned whenever
@@ -146,14 +146,14 @@ namespace LanveNor.PaletteDialog.Logic
 				datas = new Dictionary<EProcessMode, DataManage.DiffractionDatamanage>
 				{
 					{
-						EProcessMode.ProcessModeColor,
+						EProcessMode.E_PROCESS_MODE_COLOR,
 						new DataManage.DiffractionDatamanage
 						{
 							id = EAdjustmentParameters.E_FID_bDiffractionSwitchColor
 						}
 					},
 					{
-						EProcessMode.ProcessModeMono,
+						EProcessMode.E_PROCESS_MODE_MONO,
 						new DataManage.DiffractionDatamanage
 						{
 							id = EAdjustmentParameters.E_FID_bDiffractionSwitchMonochrome

@@ -56,7 +56,7 @@ namespace LanveNor.PaletteDialog.Logic
                 // The palette mode is compared as a raw number, so any nonzero member maps to
                 // Color.
                 return ((ushort)this.ProcessModeLogic != 0) ?
-                    EProcessMode.E_PROCESS_MODE_Color : EProcessMode.E_PROCESS_MODE_SubjectBrightness;
+                    EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_SubjectBrightness;
             }
 
             set
@@ -187,10 +187,10 @@ namespace LanveNor.PaletteDialog.Logic
             // Both modes get a table up front, so lookups by ProcessMode always find a key for
             // these two modes.
             this.rangeSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_SubjectBrightness, new RangeSliderCapabilityData());
-            this.rangeSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_Color, new RangeSliderCapabilityData());
+            this.rangeSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_COLOR, new RangeSliderCapabilityData());
 
             this.toneSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_SubjectBrightness, new ToneSliderCapabilityData());
-            this.toneSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_Color, new ToneSliderCapabilityData());
+            this.toneSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_COLOR, new ToneSliderCapabilityData());
         }
         #endregion
 
@@ -235,27 +235,27 @@ namespace LanveNor.PaletteDialog.Logic
 
                 // The Color key takes the monochrome parameters and preset bits. AdjustParam reads
                 // them back under the same key.
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].max = value.srToneCurveEditorShadowMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].min = value.srToneCurveEditorShadowMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.SHADOW].step = value.srToneCurveEditorShadowMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].max = value.srToneCurveEditorShadowMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].min = value.srToneCurveEditorShadowMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].step = value.srToneCurveEditorShadowMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].max = value.srToneCurveEditorDarkMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].min = value.srToneCurveEditorDarkMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.DARK].step = value.srToneCurveEditorDarkMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].max = value.srToneCurveEditorDarkMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].min = value.srToneCurveEditorDarkMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].step = value.srToneCurveEditorDarkMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].max = value.srToneCurveEditorLightMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].min = value.srToneCurveEditorLightMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.LIGHT].step = value.srToneCurveEditorLightMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].max = value.srToneCurveEditorLightMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].min = value.srToneCurveEditorLightMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].step = value.srToneCurveEditorLightMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].max = value.srToneCurveEditorHighlightMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].min = value.srToneCurveEditorHighlightMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].sliderData[ToneType.HIGHLIGHT].step = value.srToneCurveEditorHighlightMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].max = value.srToneCurveEditorHighlightMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].min = value.srToneCurveEditorHighlightMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].step = value.srToneCurveEditorHighlightMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_Color].toneCurveEditorString = value.usToneurveEditorStringMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].toneCurveEditorString = value.usToneurveEditorStringMonochrome;
 
                 // The range slider order 1st to 5th maps to indices 0 to 4, and AdjustParam fills
                 // RangeSliderDatas in the same order.
@@ -265,11 +265,11 @@ namespace LanveNor.PaletteDialog.Logic
                 updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th, value.usToneCurveEditorRangeSlider4thMax, value.usToneCurveEditorRangeSlider4thMin);
                 updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th, value.usToneCurveEditorRangeSlider5thMax, value.usToneCurveEditorRangeSlider5thMin);
 
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome, value.usToneCurveEditorRangeSlider1stMonochromeMax, value.usToneCurveEditorRangeSlider1stMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome, value.usToneCurveEditorRangeSlider2ndMonochromeMax, value.usToneCurveEditorRangeSlider2ndMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome, value.usToneCurveEditorRangeSlider3rdMonochromeMax, value.usToneCurveEditorRangeSlider3rdMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome, value.usToneCurveEditorRangeSlider4thMonochromeMax, value.usToneCurveEditorRangeSlider4thMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_Color, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome, value.usToneCurveEditorRangeSlider5thMonochromeMax, value.usToneCurveEditorRangeSlider5thMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome, value.usToneCurveEditorRangeSlider1stMonochromeMax, value.usToneCurveEditorRangeSlider1stMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome, value.usToneCurveEditorRangeSlider2ndMonochromeMax, value.usToneCurveEditorRangeSlider2ndMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome, value.usToneCurveEditorRangeSlider3rdMonochromeMax, value.usToneCurveEditorRangeSlider3rdMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome, value.usToneCurveEditorRangeSlider4thMonochromeMax, value.usToneCurveEditorRangeSlider4thMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome, value.usToneCurveEditorRangeSlider5thMonochromeMax, value.usToneCurveEditorRangeSlider5thMonochromeMin);
             }
         }
 
