@@ -70,6 +70,66 @@ namespace LanveNor
         private CtmPictureBox pictBox;
         private ProgressStatusDialogNormal progressStatusDialogNormal;
 
+        // Tool bars (set from the bar of the icon size in use)
+        private CtmMwToolOpenRvBtnsS revbtns;
+        private CtmMwToolThumbS m_MultiCtrlRight;
+        private CtmButtonRepair btnImgSave;
+        private CtmButtonRepair btnInfo;
+        private CtmButtonRepair btnPrt;
+        private CtmButtonRepair btnSlideShow;
+        private CtmButtonRepair btnRotate_L;
+        private CtmButtonRepair btnDelete;
+        private CtmButtonRepair btnLock;
+        private CtmButtonRepair btnMono;
+        private CtmButtonRepair btnRotate_R;
+        private CtmButtonRepair btnMark;
+        private CtmButtonRepair btnReview;
+        private CtmButtonRepair btnNReview;
+        private CtmCmnButton btnUpdateInfo;
+        private CtmMultiSlider toolStripMultiSlider;
+        private CtmButtonRepair btnBtmList;
+        private CtmButtonRepair btnBtmImgComp;
+        private CtmComboBox cmbBtmZoom;
+        private Panel pnlThumbBottom2;
+        private ToolTip ToolTipFilter = new ToolTip();
+
+        // Wait after a modal dialog closes, in milliseconds
+        private const int iDelayMsec = 100;
+        // Thumbnail slider value of the "large" size (its maximum)
+        private const int imThumbLarge_ClickValue = 20;
+
+        // Largest image (bytes, 3 a pixel) read whole for the preview in a 32-bit process, in a
+        // 64-bit one, and by the main process in a 64-bit one
+        private const long IMAGE_MAX_SIZE_32BIT = 180000000L;
+        private const long IMAGE_MAX_SIZE_64BIT = 192000000L;
+        private const long IMAGE_MAX_SIZE_64BIT_MAINPROCESS = 192000000L;
+
+        // State
+        private static MainWindow m_MainWindow = null;
+        public bool isShowDialog { get; set; } = false;
+        private bool isComparison = false;
+        private bool isDisplaySync = false;
+        private bool isThumbChanging = false;
+        private bool m_bFitInZoom = false;
+        private compViewMode m_compView;
+        private int m_ThumbSize;
+        private Size m_thumbSizeReal;
+        private int m_iExternalRetryCount = 0;
+        private Image m_ImageBaseQuickCheck = null;
+        private Image m_ImageSubQuickCheck = null;
+        private TreeNode m_copyFolderPathTreeView = null;
+        private Thread AnimateThread = null;
+        private bool IsDragging = false;
+        private MouseButtons DraggingButton = MouseButtons.None;
+        private string downAppVer = "";
+        private string localLensVer = "";
+        private string downLensVer = "";
+        private LanveNor.Manager.ImageProcessingManager.funcPtrPercentage m_funcProgressBarCallBack = null;
+        private LanveNor.Main.MainProcess.funcImageEditEndPtr m_funcImageEditEndCallBack = null;
+        private LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters clsAdjustmentParameters;
+        private LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData clsDllCapabilityData;
+        private System.Collections.Generic.List<LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData> clsDllCapabilityDataList;
+
 
         // メソッド
         protected override void OnShown(EventArgs e)

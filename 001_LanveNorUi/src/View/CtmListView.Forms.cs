@@ -108,8 +108,8 @@ namespace LanveNor.Ui.View
         /// <summary>Folder the items were read from.</summary>
         public string FolderPath { get; set; }
 
-        public int ThumnailMinSize { get { return 50; } }
-        public int ThumnailMaxSize { get { return 310; } }
+        public int ThumnailMinSize { get { return 10; } }
+        public int ThumnailMaxSize { get { return 210; } }
         public int ThumnailStepSize { get { return 10; } }
 
         /// <summary>Height of the rating and label strip under a large thumbnail.</summary>
