@@ -152,7 +152,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonOK.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonOK.bSeton = false;
             this.ctmCmnButtonOK.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonOK.clickImage")));
-            this.ctmCmnButtonOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.NONE;
+            this.ctmCmnButtonOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonOK.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonOK.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -182,7 +182,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonClipboard.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonClipboard.bSeton = false;
             this.ctmCmnButtonClipboard.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonClipboard.clickImage")));
-            this.ctmCmnButtonClipboard.ePicerMode = LanveNor.Common.E_SELF_ADJ.NONE;
+            this.ctmCmnButtonClipboard.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonClipboard.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonClipboard.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonClipboard.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -4,12 +4,7 @@ using System;
 using System.Windows.Forms.VisualStyles;
 using System.Drawing;
 using LanveNor.Common;
-using LanveNor.Log;
-using LanveNor.Ui.LocalResource;
 using LanveNor.Ui.Common;
-using CallBackNotify = LanveNor.Ui.Common.UiUtil.CallBackNotify;
-using LanveNor.FileIOManager;
-using static LanveNor.Ui.Common.UiUtil;
 
 namespace LanveNor.Ui.Forms {
     public partial class PreferenceDialog : CtmDialog {

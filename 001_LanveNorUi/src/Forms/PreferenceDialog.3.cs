@@ -5,13 +5,9 @@ using System.Windows.Forms.VisualStyles;
 using System.Drawing.Imaging;
 using System.IO;
 using LanveNor.Ui.Common;
-using LanveNor.Ui.Service;
 using LanveNor.Ui.Control;
-using LanveNor.Manager.ImageProcessManager;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.Process;
 using LanveNor.Common;
-using LanveNor.Manager.CacheFileManager;
 
 namespace LanveNor.Ui.Forms
 {

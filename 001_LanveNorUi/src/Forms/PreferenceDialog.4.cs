@@ -11,12 +11,7 @@ using LanveNor.Ui.Control;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Utilities;
 using LanveNor.Common;
-using LanveNor.Common.Utilities;
-using LanveNor.Ui.MainView;
-using LanveNor.Ui.KeyWordList;
-using ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.FileIO;
 
 
 namespace LanveNor.Ui.Forms

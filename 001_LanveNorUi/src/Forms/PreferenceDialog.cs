@@ -5,11 +5,8 @@ using System.Windows.Forms;
 
 using LanveNor.Common;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.UiManager;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.Command;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.ParameterControllerAdjustment;
 using System.Drawing.Design;
 using LanveNor.Manager.FileIOManager;
 using static LanveNor.Common.Const;

@@ -10,10 +10,9 @@ using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Ctrl;
 using LanveNor.Ui.UiParts;
 using LanveNor.Ui.View;
-using DataFormats = LanveNor.Common.DataFormats;
+using DataFormats = LanveNor.Common.DataFormat;
 
 namespace LanveNor.Ui.Forms
 {

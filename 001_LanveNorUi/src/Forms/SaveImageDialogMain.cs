@@ -1,4 +1,3 @@
-using ImageProcessingManager;
 using LanveNor.Common;
 using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
@@ -271,7 +270,7 @@ namespace LanveNor.Ui.Forms
             else if (m_stSettingRb == SETTING_AUTO)	// AutoSettingを選択
             {
                 rdbAutoFile.Checked = true;
-                m_filterMode = EmFilterMode.Auto;
+                m_filterMode = EmFilterMode.AUTO_MODE;
                 ctmComboBoxColor.Enabled = false;
                 ctmComboBoxBw.Enabled = false;
                 ckbX3fSetting.Enabled = true;
@@ -281,7 +280,7 @@ namespace LanveNor.Ui.Forms
             {
                 // SETTING_CUSTOMとそれ以外
                 rdbCustomFile.Checked = true;
-                m_filterMode = EmFilterMode.Custom;
+                m_filterMode = EmFilterMode.CUSTOM_MODE;
                 ctmComboBoxColor.Enabled = true;
                 ctmComboBoxBw.Enabled = true;
                 ckbX3fSetting.Enabled = true;
@@ -420,7 +419,7 @@ namespace LanveNor.Ui.Forms
             foreach (CtmListViewItem item in ctmListViewItemCollection)
             {
                 if ((EmFileType.JPEG == item.imageFileInfoItem.imageFileInfo.FileType && item.imageFileInfoItem.imageFileInfo.IsDortanexImage)
-                    || EmFileType.X3I == item.imageFileInfoItem.imageFileInfo.FileType
+                    || EmFileType.FOVi == item.imageFileInfoItem.imageFileInfo.FileType
                     || EmFileType.DNG == item.imageFileInfoItem.imageFileInfo.FileType
                     || EmFileType.DNGANDJPG == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
@@ -445,7 +444,7 @@ namespace LanveNor.Ui.Forms
             foreach (CtmListViewItem item in ctmListViewItemCollection)
             {
                 if (EmFileType.JPEG != item.imageFileInfoItem.imageFileInfo.FileType
-                    && EmFileType.X3I != item.imageFileInfoItem.imageFileInfo.FileType
+                    && EmFileType.FOVi != item.imageFileInfoItem.imageFileInfo.FileType
                     && EmFileType.DNG != item.imageFileInfoItem.imageFileInfo.FileType
                     && EmFileType.DNGANDJPG != item.imageFileInfoItem.imageFileInfo.FileType)
                 {
@@ -485,10 +484,10 @@ namespace LanveNor.Ui.Forms
             String strFilterMode = null;
             switch (m_filterMode)
             {
-                case EmFilterMode.Auto:
+                case EmFilterMode.AUTO_MODE:
                     strFilterMode = "Auto";
                     break;
-                case EmFilterMode.Custom:
+                case EmFilterMode.CUSTOM_MODE:
                     strFilterMode = "Custom";
                     break;
                 case EmFilterMode.RAW:
@@ -539,7 +538,7 @@ namespace LanveNor.Ui.Forms
             Parallel.ForEach(targetfilenames, (item, _) =>
             {
                 ImageFileInfo fileInfoNew = null;
-                if (m_mainProcess.reReadFileInfoIfSkip(item.imageFileInfoItem.imageFileInfo, ref fileInfoNew, bNotOverWriteRAW) != EmReturn.NORMAL)
+                if (m_mainProcess.reReadFileInfoIfSkip(item.imageFileInfoItem.imageFileInfo, ref fileInfoNew, bNotOverWriteRAW) != EmReturn.OK)
                 {
                     int idx = ErrorCount;
                     ErrorCount = idx + 1;
@@ -683,7 +682,7 @@ namespace LanveNor.Ui.Forms
                 for (int i = 0; i < targets.Count; i++)
                 {
                     if (VERSION_V4CAMERA <= targets[i].imageFileInfoItem.imageFileInfo.version
-                            || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I
+                            || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi
                             || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGANDJPG
                             || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                     {
@@ -711,7 +710,7 @@ namespace LanveNor.Ui.Forms
                 String str = null;
                 EmReturn iRet;
 
-                if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     // X3I files read Compression from their first x3fDataList entry, so at least
                     // one entry is required.
@@ -722,9 +721,9 @@ namespace LanveNor.Ui.Forms
                     iRet = item.imageFileInfoItem.imageFileInfo.IfdInfo.getTagValue(EmTagID.Compression, ref str);
                 }
 
-                if (iRet == EmReturn.NORMAL)
+                if (iRet == EmReturn.OK)
                 {
-                    if (((VERSION_V4CAMERA <= item.imageFileInfoItem.imageFileInfo.version) || (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)))
+                    if (((VERSION_V4CAMERA <= item.imageFileInfoItem.imageFileInfo.version) || (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)))
                     {
                         if (str == CaptureSettingConst.COMPRESSION_STRING_HI || str == CaptureSettingConst.COMPRESSION_STRING_SHI ||
                             str == CaptureSettingConst.COMPRESSION_STRING_THI2)
@@ -874,7 +873,7 @@ namespace LanveNor.Ui.Forms
 
         private void CtmAutoFileRadioButton_evtHandlerChangeValue(object sender, CtmRadioButtonEventArgs e)
         {
-            m_filterMode = EmFilterMode.Auto;
+            m_filterMode = EmFilterMode.AUTO_MODE;
             ckbX3fSetting.Enabled = true;
             ckbX3fSetting.ForeColor = System.Drawing.Color.White;
             ctmComboBoxColor.Enabled = false;
@@ -884,7 +883,7 @@ namespace LanveNor.Ui.Forms
 
         private void CtmCustomFileRadioButton_evtHandlerChangeValue(object sender, CtmRadioButtonEventArgs e)
         {
-            m_filterMode = EmFilterMode.Custom;
+            m_filterMode = EmFilterMode.CUSTOM_MODE;
             ckbX3fSetting.Enabled = true;
             ckbX3fSetting.ForeColor = System.Drawing.Color.White;
             ctmComboBoxColor.Enabled = true;

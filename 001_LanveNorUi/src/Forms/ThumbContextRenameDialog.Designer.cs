@@ -1,10 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using LanveNor.Common;
-using LanveNor.Listview;
-using LanveNor.Ui.Canvas;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Data;
 using LanveNor.Ui.Forms;
 
 namespace LanveNor.Ui.Forms
