@@ -16,7 +16,6 @@ using LanveNor.Ui.Forms;
 using LanveNor.Main;
 using LanveNor.Ui.Control;
 using static LanveNor.Ui.Common.BusinessLogic;
-using static LanveNor.Ui.Common.DavlibLoadDll;
 using System.Security.Policy;
 using System.Timers;
 
@@ -562,7 +561,7 @@ namespace LanveNor
 
             // The filter mode is remembered separately for X3F-family files and for the other
             // formats.
-            if ((FileIOManager.EmFileType.X3F == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
+            if ((FileIOManager.EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
                 (FileIOManager.EmFileType.SPD == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
                 (FileIOManager.EmFileType.JT5 == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
                 (FileIOManager.EmFileType.JT7 == m_item.imageFileInfoItem.imageFileInfo.FileType))

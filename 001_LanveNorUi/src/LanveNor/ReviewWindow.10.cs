@@ -4,7 +4,6 @@ using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.Guide;
-using LanveNor.Ui.ParamManager;
 using LanveNor.Ui.View;
 using System;
 using System.Drawing;

@@ -14,8 +14,8 @@ using LanveNor.Ui.Control;
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Guide;
-using LanveNor.Ui.Resources;
 using LanveNor.Manager.ImageProcessingManager;
+using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Main.MainProcess;
 
 namespace LanveNor
@@ -79,27 +79,13 @@ namespace LanveNor
         public CtmPictureBox pictBox = null;
 
         /** 表示倍率の配列の値を取得。 */
-        private float[] m_fDisplayMagnificationStepRw = null;
-        private Rectangle m_rectRequest = new Rectangle();
 
-        int iLoupeX = -1;
-        int iLoupeY = -1;
 
-        private EBinningSettingParameters m_eBinningSetting = new EBinningSettingParameters();
-        private bool m_bGPUProcessing = false;
-        private IntPtr m_stbGPU = IntPtr.Zero;
 
-        private bool m_bFullResMode = false;
 
-        private Size m_ImageBaseSizeBinning = new Size();
 
         // 出力イメージポインタ
-        private IntPtr m_pOutputImatePtr = new IntPtr();
         
-        /// <summary>カラーグループ</summary>
-        private E_SPPA_SELECT_GROUP m_eColorSection = E_SPPA_SELECT_GROUP.E_SPPA_NO_SELECT;
-        /// <summary>モノグループ</summary>
-        private E_SPPA_SELECT_GROUP m_eMonoSection = E_SPPA_SELECT_GROUP.E_SPPA_NO_SELECT;
 
         #endregion
         #region プロパティ
@@ -350,7 +336,7 @@ namespace LanveNor
                         {
                             if (param.fileInfo.version >= 0x00040000u
                                 || param.fileInfo.FileType == EmFileType.DNG
-                                || param.fileInfo.FileType == EmFileType.X3F)
+                                || param.fileInfo.FileType == EmFileType.FOVb)
                             {
                                 m_ImageBaseSizeBinning = new Size(param.clsAutoAdjustmentParameters.usWidth,
                                                                   param.clsAutoAdjustmentParameters.usHeight);
@@ -788,7 +774,7 @@ namespace LanveNor
         {
             // Sets full-resolution mode and the full-resolution button from the file type and
             // preferences. Every branch ends by refreshing the toolbar so the button state shows.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPG)
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)
             {
                 // JPG files always open in normal mode, with the button disabled.
                 m_bFullResMode = true;

@@ -30,18 +30,10 @@ namespace LanveNor
 		private CtmListView m_clv;
 		private ELoupeMode m_loupe;
 		private ctmRvToolctrlLeftS m_MultiCtrlLeft;
-		private ctmRvToolctrlRightS m_MultiCtrlRight;
-		public ctmRvToolctrlMidS m_MultiCtrlMid;
-		private CtmListViewItem m_item;
-		private int m_reviewWindowNo;
-		private bool m_reviewWindowErrorClose;
-		private ClassAdjustmentParameters m_AdjustParam;
 		private ClassAdjustmentParameters m_AdjustParamCustom;
-		private GuideParamIF m_GuideCtl;
 		private DuplicateImage duplicateImage;
 		private Timer m_progBarResetTimer;
 		private CtmButtonRepair btnSame;
-		private CtmButtonRepair btnFullres;
 		private CtmButtonRepair btnImgSave;
 		private CtmButtonRepair btnGuide;
 		private CtmButtonRepair btnAdjutPalette;
@@ -50,7 +42,6 @@ namespace LanveNor
 		public ERulerMode eRulerMode { get; set; }
 
 		private byte[] m_pToneCurveHistogramData;
-		private CtmRvToolGuideBtnsS toolBtns;
 
 		private bool bSizeChanged = false;
 		private CtmLabel lblReviewUpper;
@@ -62,21 +53,9 @@ namespace LanveNor
 		public CtmSpritControl pnlDockBaseRight;
 		public Splitter splitRight;
 		private Timer timLoupeRequestProcess;
-		public CtmPictureBox pictBox;
 
-		private Size m_sizeRevWindow_S;
-		private Size m_sizeRevWindow_M;
-		private Size m_sizeRevWindow_L;
 
-		public ImageFileInfo imageFileInfo
-		{
-			get
-			{
-				return this.m_item.imageFileInfoItem.imageFileInfo;
-			}
-		}
 
-		public bool IsChangingOwner { get; set; }
 
 		private void initReviwWindowUI()
 		{

@@ -1,4 +1,3 @@
-using Common.LogManager;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -6,20 +5,11 @@ using System.Resources;
 using System.Windows.Forms;
 
 using LanveNor.Common;
-using LanveNor.Common.Const;
 using LanveNor.Manager;
-using LanveNor.Models;
-using LanveNor.Preference.Settings;
-using LanveNor.Preference.View;
+using FileIOManager = LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Dialogs;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
-using LanveNor.Download.Controls;
-using LanveNor.ImageProcessing;
-using LanveNor.Ui.Resources;
-using LanveNor.DownLoad.Controls;
-using LanveNor.Ui.Services;
 
 //----- 2016/10/20 Modify  FA2JpnMain08-014 -----//
 //----- 2016/10/20 Modify  FA2JpnMain08-014 -----//

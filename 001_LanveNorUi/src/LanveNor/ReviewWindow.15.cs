@@ -3,13 +3,11 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using LanveNor.Main;
 using LanveNor.Common;
-using LanveNor.Device;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Control.ctmRvToolctrlMidS;
 using System.Drawing;
 
 namespace LanveNor
@@ -277,7 +275,7 @@ namespace LanveNor
         {
             // Older X3F files, below this version, do not take section changes, and the method
             // returns without touching any state.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F &&
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb &&
                 m_item.imageFileInfoItem.imageFileInfo.version < 0x40000 &&
                 m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.DNG &&
                 m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FFF &&
@@ -296,7 +294,7 @@ namespace LanveNor
 
             // Only the section of the current process mode changes. The other mode keeps the
             // section it had before.
-            if (clsAdjTmp.eProcessMode == EProcessMode.COLOR)
+            if (clsAdjTmp.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 adjustIF.eColorSec = eSelectedSection;
                 adjustIF.eMonoSec = this.m_eMonoSection;
@@ -318,7 +316,7 @@ namespace LanveNor
                                                     adjustIF,
                                                     ref m_AdjustParam);
                 bool flag = false;
-                if (m_AdjustParam.eProcessMode == EProcessMode.COLOR)
+                if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     // For color
                     flag = BusinessLogic.UpdateFiledPresentsColor(clsAdjTmp, false, ref m_AdjustParam, true);
@@ -395,7 +393,7 @@ namespace LanveNor
                     {
                     bool bUpdate = false;
 
-                    if (m_AdjustParam.eProcessMode == EProcessMode.COLOR)
+                    if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         bUpdate = BusinessLogic.UpdateFiledPresentsColor(m_AdjustParam, false, ref clsAdjTmp, true);
                     }
@@ -417,7 +415,7 @@ namespace LanveNor
             }
 
             // Edit and section maintenance
-            if (m_AdjustParam.eProcessMode == EProcessMode.COLOR)
+            if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 // The section is stored for the mode active after the parameters were read, which
                 // may differ from the mode used above.
@@ -647,20 +645,20 @@ namespace LanveNor
             // Only the window that owns the palettes may switch them between colour and mono.
             if (PaletteParam.Owner == this)
             {
-                if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F ||
+                if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                     m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
                     m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF ||
                     m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF_3L)
                 {
                     // Both palettes are switched together, so they agree with the item's Mono
                     // flag.
-                    if (m_AdjustParam.eProcessMode == EProcessMode.COLOR &&
+                    if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR &&
                         Item.Mono)
                     {
                         PaletteParam.Palette1.btnMonoMode_Click(null, null);
                         PaletteParam.Palette2.btnMonoMode_Click(null, null);
                     }
-                    else if (m_AdjustParam.eProcessMode == EProcessMode.MONO &&
+                    else if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO &&
                              !Item.Mono)
                     {
                         PaletteParam.Palette1.btnColorMode_Click(null, null);
@@ -691,18 +689,18 @@ namespace LanveNor
         {
             // Same colour and mono sync as item_valueChanged, but without the check on who owns
             // the palettes.
-            if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F ||
+            if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                 Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
                 Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF ||
                 Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF_3L)
             {
-                if (m_AdjustParam.eProcessMode == EProcessMode.COLOR &&
+                if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR &&
                     Item.Mono)
                 {
                     PaletteParam.Palette1.btnMonoMode_Click(null, null);
                     PaletteParam.Palette2.btnMonoMode_Click(null, null);
                 }
-                else if (m_AdjustParam.eProcessMode == EProcessMode.MONO &&
+                else if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO &&
                          !Item.Mono)
                 {
                     PaletteParam.Palette1.btnColorMode_Click(null, null);

@@ -7,14 +7,11 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Main.FileIOMangerWrapper;
 using LanveNor.Main.MainProcess;
 using LanveNor.Ui;
 using LanveNor.Ui.Common;
-using LanveNor.Ui.ContextMenus;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.MenuStripItems;
 using LanveNor.Ui.UiParts;
 
 namespace LanveNor {

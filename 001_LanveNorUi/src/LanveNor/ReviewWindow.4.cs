@@ -16,7 +16,6 @@ using LanveNor.Main.MainProcess;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Guide;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Forms.PaletteParam;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using static LanveNor.Ui.View.CtmListViewItem;
 using System.Windows.Interop;
@@ -121,7 +120,7 @@ namespace LanveNor
 
             // X3F, TIF and both DNG types use the X3F filter mode; every other file type uses the
             // JT mode.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F ||
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                 m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIF ||
                 m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGSIGMA ||
                 m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGEPSG)
@@ -133,7 +132,7 @@ namespace LanveNor
             }
 
             // The preset combo can be used only in Custom filter mode.
-            if (mode == EmFilterMode.Custom)
+            if (mode == EmFilterMode.CUSTOM_MODE)
             {
                 m_MultiCtrlMid.cmbSetting.Enabled = true;
             }
@@ -638,7 +637,7 @@ namespace LanveNor
         {
             string strVal = null;
             // コントラスト
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteContrast, ref strVal) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteContrast, ref strVal) == EmReturn.OK)
             {
                 // Reset before parsing only when the tag exists. A missing tag leaves the caller's
                 // value as it was.
@@ -646,13 +645,13 @@ namespace LanveNor
                 LanveNorUtility.floatParse(strVal, ref contDesc);
             }
             // シャープ
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSharp, ref strVal) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSharp, ref strVal) == EmReturn.OK)
             {
                 sharpDesc = 0;//初期化
                 LanveNorUtility.floatParse(strVal, ref sharpDesc);
             }
             // 彩度
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSat, ref strVal) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSat, ref strVal) == EmReturn.OK)
             {
                 satuDesc = 0;//初期化
                 LanveNorUtility.floatParse(strVal, ref satuDesc);
@@ -670,17 +669,17 @@ namespace LanveNor
         {
             int[] sign = new int[2];
             // コントラスト
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexContrast, ref sign) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexContrast, ref sign) == EmReturn.OK)
             {
                 contDesc = sign[0] / sign[1];
             }
             // シャープ
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSharpness, ref sign) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSharpness, ref sign) == EmReturn.OK)
             {
                 sharpDesc = sign[0] / sign[1];
             }
             // 彩度
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSaturation, ref sign) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSaturation, ref sign) == EmReturn.OK)
             {
                 satuDesc = sign[0] / sign[1];
             }
@@ -692,9 +691,9 @@ namespace LanveNor
             m_MultiCtrlMid.cmbSetting.SelectedText = Untitled;
             // Choosing Untitled switches to Custom mode and enables the panel. If the mode is
             // already Custom, only the label changes.
-            if (m_MultiCtrlMid.FilterMode != EmFilterMode.Custom)
+            if (m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
             {
-                m_MultiCtrlMid.FilterMode = EmFilterMode.Custom;
+                m_MultiCtrlMid.FilterMode = EmFilterMode.CUSTOM_MODE;
                 if (pnlAdjustMode != null)
                 {
                     pnlAdjustMode.Enable = true;
@@ -845,7 +844,7 @@ namespace LanveNor
             m_GuideCtl.bColorPrev = true;
             // The preview is monochrome only when the item is mono and the file is X3F version 3.0
             // or later, or either DNG type. Every other case stays colour.
-            m_GuideCtl.bColorPrev = (((imageFileInfo.FileType == EmFileType.X3F && (uint)E_X3F_VERSION.E_X3F_VERSION30 <= imageFileInfo.version) ||
+            m_GuideCtl.bColorPrev = (((imageFileInfo.FileType == EmFileType.FOVb && (uint)E_X3F_VERSION.E_X3F_VERSION30 <= imageFileInfo.version) ||
                                         imageFileInfo.FileType == EmFileType.DNGSIGMA || imageFileInfo.FileType == EmFileType.DNGEPSG) &&
                                         (m_item.Mono == true)) ? false : true;
 

@@ -4,21 +4,13 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
-using GUILibrary.WrapperLibrary;
 using LanveNor.Common;
-using LanveNor.Main.Dialog;
 using LanveNor.Main.MainProcess;
-using LanveNor.Manager.FileIOManager.DownloadManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Dialog;
-using LanveNor.Ui.Enha;
 using LanveNor.Ui.Guide;
 using LanveNor.Ui.View;
-using LanveNor.Ui.Widget;
-using GUILibrary.PangoFont;
-using SemaphoreList;
 using LanveNor.Manager.FileIOManager;
 
 namespace LanveNor

@@ -3,10 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LanveNor.Ui.Control;
-using CommonDef;
-using LanveNor.Ui.Constant;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Process;
 
 
 
@@ -19,8 +16,6 @@ using LanveNor.Common;
 using LanveNor.Manager.DownloadManager;
 
 using LanveNor.Main.MainProcess;
-
-using LanveNor.Ui.Process.Tool;
 
 
 namespace LanveNor

@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using System.Windows.Forms;
-using ImageProcessingManager;
-using MainProcess;
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
@@ -14,9 +12,7 @@ using LanveNor.Ui.AdustPalette;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Types;
 using LanveNor.Ui.View;
-using static LanveNor.Common.LanveNorErrorCode;
 
 namespace LanveNor
 {
@@ -219,7 +215,7 @@ namespace LanveNor
         /// </summary>
         private void ProcessForDuoTone(EAdjustmentParameters id, ClassAdjustmentParameters AdjustParam)
         {
-            if (id == EAdjustmentParameters.COLOR_MODE)
+            if (id == EAdjustmentParameters.E_FID_eColorMode)
             {
                 if (m_ePrevColorMode != AdjustParam.eColorMode)
                 {
@@ -720,29 +716,8 @@ namespace LanveNor
             }
         }
 
-        public ClassAdjustmentParameters AdjustParam
-        {
-            get
-            {
-                return m_AdjustParam;
-            }
-        }
 
-        public EmFilterMode FilterMode
-        {
-            get
-            {
-                return m_MultiCtrlMid.FilterMode;
-            }
-        }
 
-        public ImageFileInfo imageFileInfo
-        {
-            get
-            {
-                return m_item.imageFileInfoItem.imageFileInfo;
-            }
-        }
 
         public ClassDllCapabilityData Capability
         {
@@ -784,29 +759,6 @@ namespace LanveNor
             }
         }
 
-        /// <summary>
-        /// ReferenceWindowにてフレーム位置コントロールを配置するために、ReviewWindow上に描画されているイメージサイズ(相対値)を取得する
-        /// </summary>
-        /// <returns>ReviewWindow上に描画されているイメージサイズ(相対値)</returns>
-        public Rectangle rectPictBoxImage
-        {
-            get
-            {
-                Rectangle ret;
-
-                try
-                {
-                    // Caches the last good rectangle so a failure returns the previous value.
-                    ret = m_rectPictBoxImage = getImageRectangle();
-
-                }
-                catch (Exception ex)
-                {
-                    ret = m_rectPictBoxImage;
-                }
-                return ret;
-            }
-        }
 
         /// <summary>
         /// ガイドナビのクロップをするためにReviewWindow上に描画されているイメージのトップレフトの座標(相対値)を取得する

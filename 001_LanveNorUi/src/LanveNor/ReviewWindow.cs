@@ -11,24 +11,18 @@ namespace LanveNor
     using System.Windows.Forms;
     using System.Windows.Input;
     using System.Windows.Media;
-    using System.Windows.Media.Media3D;
     using System.Windows.Threading;
 
     using LanveNor.Common;
     using LanveNor.Main.MainProcess;
+    using static LanveNor.Main.MainProcess.CancelManager;
     using LanveNor.Manager.ImageProcessingManager;
     using LanveNor.Manager.FileIOManager;
-    using LanveNor.Manager.FileIOManager.DNG.TKTAG;
     using LanveNor.Ui.Common;
     using LanveNor.Ui.Forms;
     using LanveNor.Ui.Control;
-    using LanveNor.Ui.Util;
     using LanveNor.Ui.View;
-    using LanveNor.Ui.Language;
-    using LanveNor.Ui.Control.BRIRERELToolBar;
     using LanveNor.Ui.Guide;
-    using LanveNor.Main.MainProcess.CancelManager;
-    using LanveNor.Ui.Printer;
 
     /// <summary>
     /// レビューウィンドウ
@@ -38,7 +32,6 @@ namespace LanveNor
         #region 定数定義
         private const Int32 m_iRulerInLinePos = 14;
 
-        private const Int32 m_iRulerOutLinePos = 19;
 
         private const Int32 m_iLargeScalePos = 1;
 
@@ -65,7 +58,6 @@ namespace LanveNor
         private ushort m_TrimL = 0;
         private ushort m_TrimT = 0;
         private uint uiDevelopingDesignationPre = 0;
-        public CtmPictureBox pictBox = null;
 
         /// <summary>
         /// PictBoxでのマウスイベントパラメータ
@@ -94,36 +86,18 @@ namespace LanveNor
 
         private ProgressStatusDialogRevWindowFullRes m_dialogFullRes = null;
         private Boolean btnX3fSaveDisable = false;
-        public CtmSpritControl pnlDockBaseLeft;
-        public Splitter splitLeft;
-        public CtmSpritControl pnlDockBaseRight;
-        public Splitter splitRight;
 
-        private cbClassPaletteParamChange m_CbPaletteParamChange;
         private EColorMode m_ePrevColorMode = EColorMode.EM_COLOR;
         private ClassAdjustmentParameters m_AdjustParamForToneCurve;
 		#endregion
 		#region 内部定数
 
-        /// <summary>
-        /// ■DNGフレーム回転対応で確定させるフレームの幅固定値
-        /// </summary>
-        private const int DNG_FRAME_FIX_PREVIEW_WIDTH = 600;
 
-        /// <summary>
-        /// ■DNGフレーム回転対応で確定させるフレームの高さ固定値
-        /// </summary>
-        private const int DNG_FRAME_FIX_PREVIEW_HEIGHT = 400;
 
         #endregion
 
         #region member
-        /// <summary>
-        /// パレット格納リストビュー
-        /// </summary>
-        private CtmListView m_clv = null;
 
-        private Boolean m_ResizeOrZoomProcessing;
 
         private Boolean m_FirstRequestDone = false;
 
@@ -131,39 +105,17 @@ namespace LanveNor
 
         private Boolean m_PaletteInitialized = false;
 
-        /// <summary>
-        /// メインプロセスポインタ
-        /// </summary>
-        private static MainProcess m_mainProcess = new MainProcess();
 
-        /// <summary>
-        /// ベースとなる画像
-        /// </summary>
-        private System.Drawing.Image m_ImageBase = null;
 
-        /// <summary>
-        /// ルーペ動作
-        /// </summary>
-        private ELoupeMode m_loupe = ELoupeMode.ELM_NOT_USE;
 
         private Boolean is_close = false;
         private Boolean is_cmbZoom = false;
         private Boolean is_zoomMove = false;
-        private Boolean isBinning = false;
 
-        private ctmRvToolctrlLeftS m_MultiCtrlLeft = null;
-        private ctmRvToolctrlRightS m_MultiCtrlRight = null;
-        public ctmRvToolctrlMidS m_MultiCtrlMid = null;
 
         private Boolean IsDragging = false;
         private MouseButtons DraggingButton = MouseButtons.None;
         private double OriginX = 0.0, OriginY = 0.0;
-        private CtmListViewItem m_item;
-        private int m_reviewWindowNo;
-        private bool m_reviewWindowErrorClose;
-        private funcPtrPercentage m_funcProgressBarCallBack;
-        private int m_cancelValue;
-        private funcImageEditEndPtr m_funcImageEditEndCallBack;
         private funcCancelPtr m_funcCancelCallBack;
         private List<int> m_x3fTargetFrameNumList = new List<int>();
 		#endregion
@@ -171,10 +123,8 @@ namespace LanveNor
 		#region パレットパネル連携用
 
 		// パレット→レビューパネルガイドパネルへのパラメータバックアップ
-		GuideParamIF m_GuideCtl = null;
 
         // パレットパネル→レビューウィンドウ　毎回の処理で登録されるアドレス
-        private DuplicateImage duplicateImage;
 
 
         String prevFileName = null;
@@ -188,15 +138,7 @@ namespace LanveNor
         /// </summary>
         short m_ssEProcessMode = (short)ESsFileNameMode.ESFN_SSP_CUSTOM;
 
-        /// <summary>
-        /// Timer変数
-        /// </summary>
-        private System.Windows.Forms.Timer m_progBarResetTimer = new System.Windows.Forms.Timer();
 
-        /// <summary>
-        /// 表示されているルーペ画像
-        /// </summary>
-        private Image m_LoupeImage;
         #endregion
 
         #region マネージャ・プロセス連携用
@@ -206,9 +148,8 @@ namespace LanveNor
 		/// <summary>
 		/// パレットのフィルターモード
 		/// </summary>
-		private EmFilterMode mX3fSettingClickFilterMode = EmFilterMode.NONE;
+		private EmFilterMode mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
 
-		private E_RevWindowStatus m_eRevWindowSts = E_RevWindowStatus.Initialized;
         #endregion
 
         #region guiデータ定義
@@ -234,15 +175,9 @@ namespace LanveNor
         private Image m_imgNonLock;
         private ClassAdjustmentParameters m_clsAdjustParam_forCaptReset;
         private Boolean m_isFinalizeCalled;
-        private CtmButtonRepair btnSame;
-        private CtmButtonRepair btnFullres;
-        private CtmButtonRepair btnImgSave;
 
-        private CtmButtonRepair btnGuide;
 
-        private CtmButtonRepair btnAdjutPalette;
 
-        private CtmCmnButton btnUpdateInfo;
         
         private Boolean m_isChangingOwner = false;
         private GeneralPurposeControl iconMark;
@@ -259,28 +194,18 @@ namespace LanveNor
         private LanveNor.Ui.Control.CtmToolStripMenuItem mX3fSettingG1;
         private LanveNor.Ui.Control.CtmToolStripMenuItem mX3fSettingG2;
         private LanveNor.Ui.Control.CtmToolStripMenuItem mX3fSettingG3;
-        private LanveNor.Ui.Control.CtmLabel lblReviewUpper;
         private CtmListViewItem m_clsItemBackup = null;
-        private Image m_releaseTemp = null;
         private Boolean m_bAfterShownEvent = false;
         private string m_tmpPath = "";
-        private string m_strCachePath = "";
 
-        ClassAdjustmentParameters m_QuickAdjustParam;
 
-        private ClassAdjustmentParameters m_AdjustParamCustom;
-        private ClassAdjustmentParameters m_AdjustParamBackup;
-        private Boolean m_bAdjustParamBackup = false;
 
         private FileSystemWatcher m_RevItemWatcher;
 
-        private ClassDllCapabilityData m_Capability;
 
-        private ClassAdjustmentParameters m_AdjustParam;
 
         private Boolean m_isCalledFromXE = false;
 
-        private byte[] m_pToneCurveHistogramData;
         private bool m_bPrevZoomDeveloping = false;
         private bool m_bHistogramUpdateOnZoom;
         private bool m_bHistogramUpdate;
@@ -289,17 +214,11 @@ namespace LanveNor
         private ToolStripSeparator toolStripSeparator9;
         private ToolStripSeparator toolStripSeparator10;
         private ToolStripSeparator toolStripSeparator11;
-        private System.Windows.Forms.Timer timLoupeRequestProcess;
-        private CtmRvToolGuideBtnsS toolBtns;
 
-        private bool bSizeChanged;
         private System.ComponentModel.IContainer components = null;
 
         #region 画面部品
         private MenuStrip menuStrip;
-        private GeneralPurposeControl frmToolStripUpper;
-        private ProgressBar prgBar;
-        private DispatcherTimer timAdjustChangeSend;
         private LanveNor.Ui.Control.CtmToolStripMenuItem menuFile;
         private LanveNor.Ui.Control.CtmToolStripMenuItem mNewReview;
         private LanveNor.Ui.Control.CtmToolStripMenuItem mSaveData;
@@ -449,7 +368,7 @@ namespace LanveNor
                     // view of the old orientation is not shown over the rotated one.
                     pictBox.ClearZoomImage();
 
-                    if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.RETURN_OK)
+                    if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.OK)
                     {
                         // When the item's Rotate flag is set, the next orientation value is not
                         // computed. The value that was read is written back unchanged.
@@ -461,7 +380,7 @@ namespace LanveNor
                         // The header update, the rotate field in m_AdjustParam and the on-screen
                         // rotation all run only when the tag write returns RETURN_OK. If the write
                         // fails, the view and the parameters stay as they were.
-                        if (imageFileInfo.setTagValue(EmTagID.EMID_ORIENTATION, OrientationInfo) == EmReturn.RETURN_OK)
+                        if (imageFileInfo.setTagValue(EmTagID.EMID_ORIENTATION, OrientationInfo) == EmReturn.OK)
                         {
                             // The same value is also handed to the main process as a one-entry
                             // IFD, so the header it holds matches imageFileInfo.
@@ -493,7 +412,7 @@ namespace LanveNor
                     // Item.Rotate the way the FOVb branch does.
                     OrientationInfoJPEG = BusinessLogic.GetRotateNextValueJPEG(OrientationInfoJPEG, isAddition);
 
-                    if (imageFileInfo.setTagValue(EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG) == EmReturn.RETURN_OK)
+                    if (imageFileInfo.setTagValue(EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG) == EmReturn.OK)
                     {
                         Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG);
                         m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -638,13 +557,13 @@ namespace LanveNor
                                 //  FOVb
                                 if (EmFileType.EMFT_FOVB == imageFileInfo.FileType || EmFileType.EMFT_HPR == imageFileInfo.FileType)
                                 {
-                                    if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.OK)
                                     {
                                         if (!Item.Rotate)
                                         {
                                             OrientationInfo = BusinessLogic.GetRotateNextValueFOVb(OrientationInfo, isAddition);
                                         }
-                                        if (imageFileInfo.setTagValue(EmTagID.EMID_ORIENTATION, OrientationInfo) == EmReturn.RETURN_OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.EMID_ORIENTATION, OrientationInfo) == EmReturn.OK)
                                         {
                                             Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_ORIENTATION, OrientationInfo);
                                             m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -664,7 +583,7 @@ namespace LanveNor
                                     // advanced without checking Item.Rotate.
                                     OrientationInfoJPEG = BusinessLogic.GetRotateNextValueJPEG(OrientationInfoJPEG, isAddition);
 
-                                    if (imageFileInfo.setTagValue(EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG) == EmReturn.RETURN_OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG) == EmReturn.OK)
                                     {
                                         Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG);
                                         m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);

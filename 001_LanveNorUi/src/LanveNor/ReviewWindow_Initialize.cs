@@ -9,16 +9,11 @@ using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.FileIOManager;
 using System.IO;
 using System.Runtime.InteropServices;
-using LanveNor.Utilities;
 using LanveNor.Ui.Common;
 using LanveNor.Common;
 using LanveNor.Manager.PreferenceManager;
-using System.ComponentModel.Composition;
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.Forms;
-
-using LanveNor.Functions3D.Common;
-using LanveNor.Functions3D.ColorAdjustment;
 
 
 namespace LanveNor
@@ -218,7 +213,7 @@ namespace LanveNor
             //2013/01/04 SG800対応 for DNG
             if (((EmFileType.Dortanex == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 || (EmFileType.Jpg == m_item.imageFileInfoItem.imageFileInfo.FileType)
-                || (EmFileType.Dng == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                || (EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 ))
             {
                 // For these three types the embedded preview is shown first, so the user sees an
@@ -231,7 +226,7 @@ namespace LanveNor
                 // v6.6.1.1 TIFF仕様変更(精細度の調整機能が追加)への対応
                 //----------------------------------
                 if ((getPreview_emRtn != EmReturn.emNormalEnd) &&
-                    (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng) &&
+                    (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG) &&
                     (m_item.imageFileInfoItem.imageFileInfo.FileMode != "DNG-S")
                     )
                 {
@@ -490,7 +485,7 @@ namespace LanveNor
 
             //DNG or JPEGであれば拡張子 番号情報だけ更新
             if ((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Jpg) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng))
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG))
             {
                 // The first tag word decides which data-format path is used. Version word 7 has
                 // its own setter; every other value reads the third element of the IFD entry as a
@@ -571,7 +566,7 @@ namespace LanveNor
             }
             this.m_clsAdjustParam_forCaptReset = new ClassAdjustmentParameters();
             //DNG or JPEGであれば処理追加
-            if (((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng) ||
+            if (((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG) ||
                 (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Jpg)))
             {
                 //2023.02.27 パレットの未適用の際の初期化処理追加

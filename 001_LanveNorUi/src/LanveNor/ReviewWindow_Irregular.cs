@@ -313,10 +313,10 @@ namespace LanveNor
         {
             // The RAW family is RAW, X3F, X3FHyper and SFF. getEditImageRequestQuick uses the same
             // set.
-            if (imageFileInfo.FileType == EmFileType.RAW ||
-                imageFileInfo.FileType == EmFileType.X3F ||
+            if (imageFileInfo.FileType == EmFileType.FOVb ||
+                imageFileInfo.FileType == EmFileType.FOVb ||
                 imageFileInfo.FileType == EmFileType.X3FHyper ||
-                imageFileInfo.FileType == EmFileType.SFF)
+                imageFileInfo.FileType == EmFileType.NON)
             {
                 return true;
             }
@@ -455,32 +455,6 @@ namespace LanveNor
             return point;
         }
 
-        public ERulerMode eRulerMode
-        {
-
-            get
-            {
-                return this.m_eRulerMode;
-            }
-
-            set
-            {
-                if (value == ERulerMode.E_RULER_MODE_ON)
-                {
-                    // The rulers are shown or hidden by resizing their panels between maximum size
-                    // and zero.
-                    this.pnlRulerLeft.Width = this.pnlRulerLeft.MaximumSize.Width;
-                    this.pnlRulerUpper.Height = this.pnlRulerUpper.MaximumSize.Height;
-                }
-                else
-                {
-                    this.pnlRulerLeft.Width = 0;
-                    this.pnlRulerUpper.Height = 0;
-                }
-
-                this.m_eRulerMode = value;
-            }
-        }
         /// <summary>
         /// ルーラー描画を行う関数（上側）
         /// </summary>
@@ -869,10 +843,10 @@ namespace LanveNor
         private void getEditImageRequestQuick(E_RPEventID eID)
         {
             // Quick previews are only for the RAW family and only when quick mode is on.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3F &&
-                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.RAW &&
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVb &&
+                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVb &&
                 m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3FHyper &&
-                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.SFF)
+                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.NON)
             {
                 return;
             }

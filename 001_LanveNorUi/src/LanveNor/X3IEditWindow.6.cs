@@ -658,6 +658,67 @@ namespace LanveNor
         }
 
         #endregion
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorConText6;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorConText7;
+        private System.Windows.Forms.Panel pnlThumb;
+        private System.Windows.Forms.Panel pnlThumbMain;
+        private LanveNor.Ui.Control.CtmPictureBox pictBox;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripPictBox;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPictBoxZoomSameSize;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPictBoxZoom400;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPictBoxZoom200;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPictBoxZoom50;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPictBoxZoom25;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPictBoxZoomFit;
+        private LanveNor.Ui.Control.CtmSplitterMainWindow splChangeDisp;
+        private LanveNor.Ui.View.CtmListView ctmListView;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripListView;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorConText1;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorConText2;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorConText3;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextDispNew;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextSaveImage;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextSaveComposeFlag;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextInfo;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextCheckAll;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextRotateCw;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextRotateCcw;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbContextCopy;
+        private LanveNor.Ui.Control.CtmLabel lblThumbUpper;
+        private System.Windows.Forms.MenuStrip menuStrip;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mFile;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mReviewWindow;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mSaveData;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator101;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mSaveComposeFlag;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mInfo;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator102;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPrinterSetting;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mPrint;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator103;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mClose;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mExit;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mEdit;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mCheckAll;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator201;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mRotateExec_R;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mRotateExec_L;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator202;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mCopy;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mDisplay;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mBrightness;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator301;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbMinimum;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbSmall;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbMiddle;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mThumbLarge;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mList;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mHelp;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mHelpBRIREREL;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mAboutBRIREREL;
+        private LanveNor.Ui.Control.CtmToolStripMenuItem mSWN;
+        private LanveNor.Ui.Control.GeneralPurposeControl frmToolStripUpper;
+        private LanveNor.Ui.Control.GeneralPurposeControl frmToolStripBottom;
 
         private void btnImgSave_Click(object sender, System.EventArgs e)
         {
