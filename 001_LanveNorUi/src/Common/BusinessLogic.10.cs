@@ -165,7 +165,7 @@ namespace LanveNor.Ui.Common
                     ushort usTemp = 0;
                     // This relies on ERotate ordering, with every value from ROTATION_90 through
                     // ROTATION_270 counted as a quarter turn that swaps width and height.
-                    if (ERotate.ROTATION_270 >= AdjustParam.eRotate && ERotate.ROTATION_90 <= AdjustParam.eRotate)
+                    if (ERotate.E_ROTATE_90CCW >= AdjustParam.eRotate && ERotate.E_ROTATE_90CW <= AdjustParam.eRotate)
                     {
                         usTemp = AdjustParam.usWidth;
                         AdjustParam.usWidth  = AdjustParam.usHeight;

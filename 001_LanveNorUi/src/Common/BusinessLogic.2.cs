@@ -187,7 +187,7 @@ namespace LanveNor.Ui.Common
           // Each supported preset has one bit in the capability mask, and preset value n maps to
           // bit n-1. For example, WhiteBalance 3 tests 0x0004. Values below EWB_AUTO, or presets
           // the camera lacks, leave the default preset in place.
-          if (entry.WhiteBalance >= (int)EWhiteBalancePreset.EWB_AUTO && (capability.usWhiteBalancePreset & (0x0001 << (entry.WhiteBalance - 1))) > 0)
+          if (entry.WhiteBalance >= (int)EWhiteBalancePreset.E_WB_AUTO && (capability.usWhiteBalancePreset & (0x0001 << (entry.WhiteBalance - 1))) > 0)
           {
             adjustParam.eWhiteBalancePreset = (EWhiteBalancePreset)(UInt16)entry.WhiteBalance;
           }

@@ -462,7 +462,7 @@ namespace LanveNor.Ui.Common
         /// <returns>色空間情報</returns>
         public static E_COLOR_SPACE GetColorSpace(Ifd ifd)
         {
-            E_COLOR_SPACE ret = E_COLOR_SPACE.EM_COLOR_SPACE_SRGB;
+            E_COLOR_SPACE ret = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
             string value = string.Empty;
             ifd.getTagValue(EmTagID.EM_TAGID_IPPARAMETERS, ref value);
 
@@ -473,28 +473,28 @@ namespace LanveNor.Ui.Common
                 switch (value)
                 {
                     case "sRGB":
-                        ret = E_COLOR_SPACE.EM_COLOR_SPACE_SRGB;
+                        ret = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
                         break;
                     case "AppleRGB":
-                        ret = E_COLOR_SPACE.EM_COLOR_SPACE_APPLERGB;
+                        ret = E_COLOR_SPACE.E_COLOR_SPACE_APPLERGB;
                         break;
                     case "AdobeRGB(1998)":
-                        ret = E_COLOR_SPACE.EM_COLOR_SPACE_ADOBERGB;
+                        ret = E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB;
                         break;
                     case "Colormatch RGB":
-                        ret = E_COLOR_SPACE.EM_COLOR_SPACE_COLORMATCHRGB;
+                        ret = E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH;
                         break;
                     case "ROMM RGB":
-                        ret = E_COLOR_SPACE.EM_COLOR_SPACE_ROMMRGB;
+                        ret = E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO;
                         break;
                     default:
-                        ret = E_COLOR_SPACE.EM_COLOR_SPACE_SRGB;
+                        ret = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
                         break;
                 }
             }
             else
             {
-                ret = E_COLOR_SPACE.EM_COLOR_SPACE_SRGB;
+                ret = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
             }
 
             return ret;
@@ -593,7 +593,7 @@ namespace LanveNor.Ui.Common
             // ColorAberration
             clAdjustParam.bCACorrectionEffect = true;
             clAdjustParam.bColorAberrationAllowedOFF = true;
-            clAdjustParam.eColorAberrationSwitch = EColorAberrationSwitch.eColorAberrationSwitchAUTO;
+            clAdjustParam.eColorAberrationSwitch = EColorAberrationSwitch.E_ABERRATION_PROFILE;
             SetAdjustmentParameters.SetFieldPresents(clAdjustParam, (int)EmParam.EM_PARAM_COLORABERRATION_COMPENSATION_TYPE);
             SetAdjustmentParameters.SetFieldPresents(clAdjustParam, (int)EmParam.EM_PARAM_COLORABERRATION_REDUCTION_INDEX);
             SetAdjustmentParameters.SetFieldPresents(clAdjustParam, (int)EmParam.EM_PARAM_COLORABERRATION_THRESHOLD);

@@ -297,24 +297,24 @@ namespace LanveNor.Ui.Common
         /// <returns></returns>
         public static ERotate GetERotateFromConstFOVb(uint rotateConstVal)
         {
-            var rotate = ERotate.ROTATE_0;
+            var rotate = ERotate.E_ROTATE_0;
             switch (rotateConstVal)
             {
                 case 0:
-                    rotate = ERotate.ROTATE_0;
+                    rotate = ERotate.E_ROTATE_0;
                     break;
                 case 90:
-                    rotate = ERotate.ROTATE_90;
+                    rotate = ERotate.E_ROTATE_90CW;
                     break;
                 case 180:
-                    rotate = ERotate.ROTATE_180;
+                    rotate = ERotate.E_ROTATE_180;
                     break;
                 case 270:
-                    rotate = ERotate.ROTATE_270;
+                    rotate = ERotate.E_ROTATE_90CCW;
                     break;
                 // Values other than 0/90/180/270 map to no rotation rather than failing.
                 default:
-                    rotate = ERotate.ROTATE_0;
+                    rotate = ERotate.E_ROTATE_0;
                     break;
             }
             return rotate;
@@ -406,29 +406,29 @@ namespace LanveNor.Ui.Common
         public static ERotate GetERotateFromConstJPEG(ushort constExifRotate)
         {
             // Values outside 1–8, including 0 for a missing tag, fall through and stay ROTATE_NON.
-            var rotate = ERotate.ROTATE_NON;
+            var rotate = ERotate.E_ROTATE_0;
             switch (constExifRotate)
             {
                 case 1:
-                    rotate = ERotate.ROTATE_NON;
+                    rotate = ERotate.E_ROTATE_0;
                     break;
                 case 6:
-                    rotate = ERotate.ROTATE_90;
+                    rotate = ERotate.E_ROTATE_90CW;
                     break;
                 case 3:
-                    rotate = ERotate.ROTATE_180;
+                    rotate = ERotate.E_ROTATE_180;
                     break;
                 case 8:
-                    rotate = ERotate.ROTATE_270;
+                    rotate = ERotate.E_ROTATE_90CCW;
                     break;
                 case 2:
-                    rotate = ERotate.ROTATE_FLIP_SIDES;
+                    rotate = ERotate.E_ROTATE_0_MIRROR;
                     break;
                 case 7:
                     rotate = ERotate.ROTATE_FLIP_SIDES_90;
                     break;
                 case 4:
-                    rotate = ERotate.ROTATE_FLIP_TOPBOTTOM_180;
+                    rotate = ERotate.E_ROTATE_180_MIRROR;
                     break;
                 case 5:
                     rotate = ERotate.ROTATE_FLIP_TOPBOTTOM_90;

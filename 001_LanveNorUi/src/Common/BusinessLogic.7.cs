@@ -164,7 +164,7 @@ namespace LanveNor.Ui.Common
             }
             // White balance (manual)
             if ((destAdjustParam.srWhiteBalanceTemperature.slNum != srcAdjustParam.srWhiteBalanceTemperature.slNum) &&    // Manual(Cct)
-                 (destAdjustParam.eWhiteBalancePreset == Common.EWhiteBalancePreset.Cct)) {
+                 (destAdjustParam.eWhiteBalancePreset == Common.EWhiteBalancePreset.E_WB_COLOR_TEMP)) {
                 // The temperature is compared only when the destination preset is Cct. With any
                 // other preset a different temperature is ignored and does not set bDirty.
                 if (bUpdateValue)
@@ -393,7 +393,7 @@ namespace LanveNor.Ui.Common
                 // flags that were set above in this same call, but bDirty stays true. Moving this
                 // block above the defringe comparisons would let those comparisons mark the fields
                 // again.
-                if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.Both)
+                if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_GM)
                 {
                     // When the switch is Both, all six green and magenta hue, range and fuzziness
                     // flags are cleared. A switch value not named in this chain clears nothing.
@@ -404,7 +404,7 @@ namespace LanveNor.Ui.Common
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 }
-                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.GreenOnly)
+                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_G)
                 {
                     // When the switch is GreenOnly, only the magenta flags are cleared, so the
                     // green settings stay present.
@@ -412,7 +412,7 @@ namespace LanveNor.Ui.Common
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 }
-                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.MageentaOnly)
+                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_M)
                 {
                     // When the switch is MageentaOnly, only the green flags are cleared.
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue);

@@ -403,7 +403,7 @@ namespace LanveNor.Ui.Common
             if (0 >= (iRunCount = getRevWindowRunCount(revInfos)))
             {
                 iWindowId = 1;
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
             }
             else if (2 >= iRunCount)
             {
@@ -412,7 +412,7 @@ namespace LanveNor.Ui.Common
                 if (0 >= (iRunCount = checkRevWindowOverlapping(revInfos, strSelItemName)))
                 {
                     iWindowId = getEnptyReviewWindowNumber();
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
                 }
                 else
                 {
@@ -432,7 +432,7 @@ namespace LanveNor.Ui.Common
                     clsItem.imageFileInfoItem.imageFileInfo.DuplicateImage = true;
 
                     iWindowId = getEnptyReviewWindowNumber();
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_SAME_FILE_USE_REVIEW;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW;
 
                 }
             }
@@ -478,7 +478,7 @@ namespace LanveNor.Ui.Common
             // as the caller passed it.
             if (bSameFileReload)
             {
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
                 return;
             }
 
@@ -490,7 +490,7 @@ namespace LanveNor.Ui.Common
             if (0 >= (iRunCount = getRevWindowRunCount(revInfos)))
             {
                 iWindowId = 1;
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
             }
             else if (2 > iRunCount)
             {
@@ -529,7 +529,7 @@ namespace LanveNor.Ui.Common
                         clsItem.imageFileInfoItem.imageFileInfo.DuplicateImage = true;
 
                         iWindowId = a_Process.reviewWindowInfoManagement.lastActiveWindowNo;
-                        eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_SAME_BUT_TEMP_FILE;
+                        eRunKind = E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW_TEMP;
                     }
                     else
                     {

@@ -306,12 +306,12 @@ namespace LanveNor.Ui.Common
             switch (clsProc.getSppaLastSection(clsImageFileInfo, COM.EProcessMode.E_PROCESS_MODE_NONE))
             {
                 // Section group 2 maps to the block starting at 0x220000.
-                case COM.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP2:
+                case COM.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
                     m_uiSppaApdNumber = 0x220000;
                     break;
 
                 // Section group 3 maps to the block starting at 0x230000.
-                case COM.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP3:
+                case COM.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
                     m_uiSppaApdNumber = 0x230000;
                     break;
 
@@ -339,7 +339,7 @@ namespace LanveNor.Ui.Common
             MainProcess.AdjustmentParametersIF adj = new MainProcess.AdjustmentParametersIF(m_clsImageFileInfo);
             // The adjustment values are always read from section group 1, whatever section the
             // constructor selected for m_uiSppaApdNumber.
-            adj.setBrirerelSection(COM.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP1);
+            adj.setBrirerelSection(COM.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1);
 
             MainProcess.MainProcess clsProc = MainProcess.MainProcess.getInstance();
             // eProcessMode is a float field, and 0.0f selects colour processing. It has to be set

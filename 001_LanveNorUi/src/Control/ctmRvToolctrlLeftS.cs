@@ -15,7 +15,7 @@ namespace LanveNor.Ui.Control
         /// <summary>
         /// File types for which the aspect selector stays hidden even in trimming mode.
         /// </summary>
-        private readonly List<EmFileType> NotSupportFileTypes = new List<EmFileType> { EmFileType.EM_FILE_TYPE_RAW_F };
+        private readonly List<EmFileType> NotSupportFileTypes = new List<EmFileType> { EmFileType.FOVb };
 
         #region コンストラクタ・デストラクタ
 

@@ -54,7 +54,7 @@ namespace LanveNor.Ui.Forms
         private Manager.ImageProcessingManager.ClassAdjustmentParameters adjustParam;
 
         //色収差補正 Mode
-        private EColorAberrationSwitch m_eColorAberrationSwitchMode = EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_OFF;
+        private EColorAberrationSwitch m_eColorAberrationSwitchMode = EColorAberrationSwitch.E_ABERRATION_OFF;
 
         private Action changeColorAberrationSwitch = null;                    // 色収差補正切り替え変更時の処理
         private Action<EColorAberrationSwitch, Boolean> setColorAberrationSwitchMode = null;
@@ -83,7 +83,7 @@ namespace LanveNor.Ui.Forms
             // one.
             m_eColorAberrationSwitchMode = flg
                     ? aberrationSwitch
-                    : EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_OFF;
+                    : EColorAberrationSwitch.E_ABERRATION_OFF;
         }
 
         /// <summary>
@@ -149,8 +149,8 @@ namespace LanveNor.Ui.Forms
                     // here. CapabilityData must therefore be set before AdjustParam or any
                     // checkbox event, which invoke the delegates directly.
                     if(LanveNorUtility.IsSuportAberrationSwitch(value.usColorAberrationSwitch,
-                                        EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_MANUAL_STRENGTH |
-                                        EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_LENS_PROFILE)) {
+                                        EColorAberrationSwitch.E_ABERRATION_MANUAL |
+                                        EColorAberrationSwitch.E_ABERRATION_PROFILE)) {
                         setColorAberrationSwitchMode = setColorAberrationSwitchModeSupportBoth;
                         changeColorAberrationSwitch = changeColorAberrationSwitchSupportBoth;
                         isSupportColorAberrationSwitchModeBoth = true;
@@ -314,12 +314,12 @@ namespace LanveNor.Ui.Forms
 
         private void ckbManual_CheckedChanged(object sender, CtmCheckBox.CheckBoxEventArgs e)
         {
-            setColorAberrationSwitchMode(EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_MANUAL_STRENGTH, e.Checked);
+            setColorAberrationSwitchMode(EColorAberrationSwitch.E_ABERRATION_MANUAL, e.Checked);
             changeColorAberrationSwitch.Invoke();
         }
         private void ckbLensProfile_CheckedChanged(object sender, CtmCheckBox.CheckBoxEventArgs e)
         {
-            setColorAberrationSwitchMode(EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_LENS_PROFILE, e.Checked);
+            setColorAberrationSwitchMode(EColorAberrationSwitch.E_ABERRATION_PROFILE, e.Checked);
             changeColorAberrationSwitch.Invoke();
         }
 
@@ -328,7 +328,7 @@ namespace LanveNor.Ui.Forms
             // Only exact single values are handled here. A combined value such as LENS_PROFILE |
             // MANUAL_STRENGTH goes to default and returns without the callback or Invalidate.
             switch(m_eColorAberrationSwitchMode) {
-                case EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_LENS_PROFILE:
+                case EColorAberrationSwitch.E_ABERRATION_PROFILE:
                     // The lens profile checkbox is checked only when enabled, and its slider is
                     // enabled only then. The balance slider is not changed in single-switch mode.
                     if (this.ckbLensProfile.Enabled) {
@@ -343,14 +343,14 @@ namespace LanveNor.Ui.Forms
                     this.ctmAdjSliderAberrationBlue.Enabled = false;
                     
                     break;
-                case EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_MANUAL_STRENGTH:
+                case EColorAberrationSwitch.E_ABERRATION_MANUAL:
                     this.ckbLensProfile.Checked = false;
                     this.ctmAdjSliderColorAberrationProfile.Enabled = false;
                     this.ckbManual.Checked = true;
                     this.ctmAdjSliderAberrationRed.Enabled = true;
                     this.ctmAdjSliderAberrationBlue.Enabled = true;
                     break;
-                case EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_OFF:
+                case EColorAberrationSwitch.E_ABERRATION_OFF:
                     this.ckbLensProfile.Checked = false;
                     this.ctmAdjSliderColorAberrationProfile.Enabled = false;
                     this.ckbManual.Checked = false;
@@ -393,19 +393,19 @@ namespace LanveNor.Ui.Forms
             // forced on and locked.
             if (!adjustParam.bCACorrectionEffect) {
                 this.ckbLensProfile.Enabled = false;
-                setColorAberrationSwitchMode(EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_LENS_PROFILE, false);
+                setColorAberrationSwitchMode(EColorAberrationSwitch.E_ABERRATION_PROFILE, false);
             } else if (adjustParam.bColorAberrationAllowedOFF) {
                 this.ckbLensProfile.Enabled = true;
             } else {
                 this.ckbLensProfile.Enabled = false;
-                setColorAberrationSwitchMode(EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_LENS_PROFILE, true);
+                setColorAberrationSwitchMode(EColorAberrationSwitch.E_ABERRATION_PROFILE, true);
             }
 
-            bool isEnabledLP = this.getStateColorAberrationSwitchMode(EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_LENS_PROFILE);
+            bool isEnabledLP = this.getStateColorAberrationSwitchMode(EColorAberrationSwitch.E_ABERRATION_PROFILE);
             this.ckbLensProfile.Checked = isEnabledLP;
 
             this.ckbManual.Enabled = true;// マニュアルだけ常にやらせる
-            bool isEnabledManual = this.getStateColorAberrationSwitchMode(EColorAberrationSwitch.E_COLOR_ABERRATION_SWITCH_MANUAL_STRENGTH);
+            bool isEnabledManual = this.getStateColorAberrationSwitchMode(EColorAberrationSwitch.E_ABERRATION_MANUAL);
             this.ckbManual.Checked = isEnabledManual;
 
             // The profile and balance sliders need the lens profile flag, the correction effect,

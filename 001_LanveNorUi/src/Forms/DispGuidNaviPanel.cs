@@ -302,11 +302,11 @@ namespace LanveNor.Ui.Forms
 		{
 			if (btnLoupeLock.bSwitchStatus)
 			{
-				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.LOCK;
+				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE;
 			}
 			else
 			{
-				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.UNLOCK;
+				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
 			}
 			m_clGuideParam.clForm.revfuncChangeLoupeLockMode(false);
 		}
@@ -379,16 +379,15 @@ namespace LanveNor.Ui.Forms
 			{
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
-				case E_LOUPELOCK_STATUS.LOCK:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE:
 					pnlCropArea.Enabled = true;
 					pnlCropArea.Visible = true;
 					break;
 				// When the loupe lock is frozen the frame is shown but cannot be dragged.
-				case E_LOUPELOCK_STATUS.FROZEN:
 					pnlCropArea.Enabled = false;
 					pnlCropArea.Visible = true;
 					break;
-				case E_LOUPELOCK_STATUS.NONE:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE:
 					pnlCropArea.Enabled = true;
 					pnlCropArea.Visible = true;
 					break;
@@ -412,7 +411,7 @@ namespace LanveNor.Ui.Forms
 			{
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
-				case E_LOUPELOCK_STATUS.FROZEN:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE:
 					if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 					{
 						pnlLoupeLockCrop.Visible = true;
@@ -424,11 +423,10 @@ namespace LanveNor.Ui.Forms
 					btnLoupeLock.bSwitchStatus = true;
 					setNaviCrop(m_clGuideParam.rectLoupeLock, m_clGuideParam.sizeImageShoot, pnlLoupeLockCrop);
 					break;
-				case E_LOUPELOCK_STATUS.LOCK:
 					pnlLoupeLockCrop.Visible = false;
 					btnLoupeLock.bSwitchStatus = true;
 					break;
-				case E_LOUPELOCK_STATUS.NONE:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE:
 					pnlLoupeLockCrop.Visible = false;
 					btnLoupeLock.bSwitchStatus = false;
 					btnLoupeLock.Enabled = false;
@@ -443,7 +441,7 @@ namespace LanveNor.Ui.Forms
 			else
 			{
 				// Picker mode forces the loupe lock to NONE and disables the button.
-				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.NONE;
+				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE;
 				pnlLoupeLockCrop.Visible = false;
 				btnLoupeLock.bSwitchStatus = false;
 				btnLoupeLock.Enabled = false;

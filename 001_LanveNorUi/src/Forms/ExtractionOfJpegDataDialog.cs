@@ -311,9 +311,9 @@ namespace LanveNor.Ui.Forms
         {
             foreach (CtmListViewItem ctmListViewItem in ctmListViewItemCollection)
             {
-                if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SIGMARAWCOMPRESSION1 && ctmListViewItem.imageFileInfoItem.imageFileInfo.IsDortanexImage ||
-                    ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SIGMAJPGCOMPRESSION1 ||
-                    ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SIGMAX3F)
+                if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb && ctmListViewItem.imageFileInfoItem.imageFileInfo.IsDortanexImage ||
+                    ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                    ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                 {
                     saveItemList.Add(ctmListViewItem);
                     size += ctmListViewItem.FileSize;
@@ -334,9 +334,9 @@ namespace LanveNor.Ui.Forms
             {
                 if (FileIOUtility.getFileTagMarkValue(ctmListViewItem.imageFileInfoItem.imageFileInfo, out iType))
                 {
-                    if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SIGMARAWCOMPRESSION1 ||
-                        ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SIGMAJPGCOMPRESSION1 ||
-                        ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.SIGMAX3F)
+                    if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                        ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                        ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         // Only the mark bit of the tag value decides membership; other bits are
                         // ignored.

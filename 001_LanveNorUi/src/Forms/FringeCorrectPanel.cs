@@ -24,7 +24,7 @@ namespace LanveNor.Ui.Forms
         private CtmHueDeFringe hueDefringe;
         private bool ckbDefaultGreen = false;
         private bool ckbDefaultMagenta = false;
-        private EFringeCorrectionSwitch m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF_ON;
+        private EFringeCorrectionSwitch m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_M;
         private EAdjustmentParameters m_eSwichId;
         /// <summary>
         /// The last green hue that was sent or set. Mouse-up and reset read it back.
@@ -348,22 +348,22 @@ namespace LanveNor.Ui.Forms
             {
                 if (this.ckbMagenta.Checked == true)
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_ON_ON;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_GM;
                 }
                 else
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_ON_OFF;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_G;
                 }
             }
             else
             {
                 if (this.ckbMagenta.Checked == true)
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF_ON;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_M;
                 }
                 else
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_OFF;
                 }
             }
             this.changeDefringeSwitch();
@@ -378,22 +378,22 @@ namespace LanveNor.Ui.Forms
             {
                 if (this.ckbGreen.Checked == true)
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_ON_ON;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_GM;
                 }
                 else
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF_ON;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_M;
                 }
             }
             else
             {
                 if (this.ckbGreen.Checked == true)
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_ON_OFF;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_G;
                 }
                 else
                 {
-                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF;
+                    this.m_eDefringeSwitch = EFringeCorrectionSwitch.E_DEFRINGE_OFF;
                 }
             }
             this.changeDefringeSwitch();
@@ -407,22 +407,22 @@ namespace LanveNor.Ui.Forms
         {
             switch (this.m_eDefringeSwitch)
             {
-                case EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_ON_OFF:
+                case EFringeCorrectionSwitch.E_DEFRINGE_G:
                     this.ckbGreen.Checked = true;
                     this.ckbMagenta.Checked = false;
                     break;
 
-                case EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF_ON:
+                case EFringeCorrectionSwitch.E_DEFRINGE_M:
                     this.ckbGreen.Checked = false;
                     this.ckbMagenta.Checked = true;
                     break;
 
-                case EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_ON_ON:
+                case EFringeCorrectionSwitch.E_DEFRINGE_GM:
                     this.ckbGreen.Checked = true;
                     this.ckbMagenta.Checked = true;
                     break;
 
-                case EFringeCorrectionSwitch.E_FRINGE_CORRECTION_SWITCH_OFF:
+                case EFringeCorrectionSwitch.E_DEFRINGE_OFF:
                 default:
                     this.ckbGreen.Checked = false;
                     this.ckbMagenta.Checked = false;

@@ -259,10 +259,10 @@ namespace LanveNor.Ui.Forms
             }
 
             //white balance
-            if (m_AdjustBatch.eWhiteBalancePreset == LanveNor.Common.EWhiteBalancePreset.NONE)
+            if (m_AdjustBatch.eWhiteBalancePreset == LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN)
             {
                 m_AdjustBatch.eWhiteBalancePreset = defaultAdjust.eWhiteBalancePreset;
-                if (m_AdjustBatch.eWhiteBalancePreset == LanveNor.Common.EWhiteBalancePreset.USER)
+                if (m_AdjustBatch.eWhiteBalancePreset == LanveNor.Common.EWhiteBalancePreset.E_WB_CUSTOM)
                     m_updataAdjust.Add(LanveNor.Common.EAdjustmentParameters.ACTUAL_WHITE_BALANCE);
             }
 

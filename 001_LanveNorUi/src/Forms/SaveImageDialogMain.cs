@@ -421,7 +421,7 @@ namespace LanveNor.Ui.Forms
                 if ((EmFileType.JPEG == item.imageFileInfoItem.imageFileInfo.FileType && item.imageFileInfoItem.imageFileInfo.IsDortanexImage)
                     || EmFileType.FOVi == item.imageFileInfoItem.imageFileInfo.FileType
                     || EmFileType.DNG == item.imageFileInfoItem.imageFileInfo.FileType
-                    || EmFileType.DNGANDJPG == item.imageFileInfoItem.imageFileInfo.FileType)
+                    || EmFileType.DNG == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     saveItemList.Add(item);
                     size = size + item.FileSize;
@@ -446,7 +446,7 @@ namespace LanveNor.Ui.Forms
                 if (EmFileType.JPEG != item.imageFileInfoItem.imageFileInfo.FileType
                     && EmFileType.FOVi != item.imageFileInfoItem.imageFileInfo.FileType
                     && EmFileType.DNG != item.imageFileInfoItem.imageFileInfo.FileType
-                    && EmFileType.DNGANDJPG != item.imageFileInfoItem.imageFileInfo.FileType)
+                    && EmFileType.DNG != item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     // 何もしません。
                 }
@@ -683,7 +683,7 @@ namespace LanveNor.Ui.Forms
                 {
                     if (VERSION_V4CAMERA <= targets[i].imageFileInfoItem.imageFileInfo.version
                             || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi
-                            || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGANDJPG
+                            || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG
                             || targets[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                     {
                         ctmSppaSelectorH1.Enabled = true;

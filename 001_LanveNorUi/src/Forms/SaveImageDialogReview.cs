@@ -120,10 +120,10 @@ namespace LanveNor.Ui.Forms
             m_ctmListViewItem = ctmListViewItem;
 
             // X3F以外の場合変更
-            if (EmFileType.EM_FILE_X3F != fileInfo.FileType 
-                && EmFileType.EM_FILE_FFF != fileInfo.FileType
-                && EmFileType.EM_FILE_FJI != fileInfo.FileType
-                && EmFileType.EM_FILE_IMAGE != fileInfo.FileType)
+            if (EmFileType.FOVb != fileInfo.FileType 
+                && EmFileType.NON != fileInfo.FileType
+                && EmFileType.NON != fileInfo.FileType
+                && EmFileType.NON != fileInfo.FileType)
             {
                 ctmDialogPanelBaseAdjustmentMode.Visible = false;
                 ckbX3fSetting.Visible = false;
@@ -171,7 +171,7 @@ namespace LanveNor.Ui.Forms
             {
                 String sDataValue = null;
                 EmReturn emRet;
-                if (m_fileInfo.FileType == EmFileType.EM_FILE_X3F)
+                if (m_fileInfo.FileType == EmFileType.FOVb)
                 {
                     // For X3F the tag is read from the first data entry's IFD, for the other types
                     // from the file info itself.
@@ -189,8 +189,8 @@ namespace LanveNor.Ui.Forms
                     // sd1Merrill 0x00050001
                     // ver 6.9.2 0x00050002
                     if (((EmFileVersion.EM_FILE_VERSION_FILE_FORMAT_6_7_0 <= m_fileInfo.version)
-                        && (EmFileType.EM_FILE_X3F == m_fileInfo.FileType))
-                        || (EmFileType.EM_FILE_FFF == m_fileInfo.FileType) || (EmFileType.EM_FILE_FJI == m_fileInfo.FileType) || (EmFileType.EM_FILE_IMAGE == m_fileInfo.FileType))
+                        && (EmFileType.FOVb == m_fileInfo.FileType))
+                        || (EmFileType.NON == m_fileInfo.FileType) || (EmFileType.NON == m_fileInfo.FileType) || (EmFileType.NON == m_fileInfo.FileType))
                     {
 
                         // Only the value "HI" adds the double-size output option.
@@ -696,11 +696,11 @@ namespace LanveNor.Ui.Forms
             {
                 // X3fRAW調整
                 if ((
-                      (EmFileType.EM_FILE_X3F == m_fileInfo.FileType &&
+                      (EmFileType.FOVb == m_fileInfo.FileType &&
                        EmFileVersion.EM_FILE_VERSION_FILE_FORMAT_6_7_0 <= m_fileInfo.version) ||   //ver 6.7.0　　0x00040002
-                      (EmFileType.EM_FILE_FFF == m_fileInfo.FileType) ||                           //ver 6.9.2 　 0x00800003の時の0x00050002の為、0x00040002以上と仮定
-                      (EmFileType.EM_FILE_FJI == m_fileInfo.FileType) ||                           //ver 6.9.2　　0x00800006の時の0x00050002の為、0x00040002以上と仮定
-                      (EmFileType.EM_FILE_IMAGE == m_fileInfo.FileType))                           //ver 6.9.2　　0x00800009の時の0x00050002の為、0x00040002以上と仮定
+                      (EmFileType.NON == m_fileInfo.FileType) ||                           //ver 6.9.2 　 0x00800003の時の0x00050002の為、0x00040002以上と仮定
+                      (EmFileType.NON == m_fileInfo.FileType) ||                           //ver 6.9.2　　0x00800006の時の0x00050002の為、0x00040002以上と仮定
+                      (EmFileType.NON == m_fileInfo.FileType))                           //ver 6.9.2　　0x00800009の時の0x00050002の為、0x00040002以上と仮定
                     )
                 {
                     this.ctmSppaSelectorH1.Enabled = true;

@@ -161,7 +161,7 @@ namespace LanveNor.Ui.Forms
 
                     cmbWhiteBalance.iniWhiteBalancePresetItems(value.usWhiteBalancePreset);
 
-                    if (cmbWhiteBalance != null && cmbWhiteBalance.SelectedItem != null && (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_USER_SELECT))
+                    if (cmbWhiteBalance != null && cmbWhiteBalance.SelectedItem != null && (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_WB_CUSTOM))
                     {
                         ctmKelvinSlider1.ctmMultiSlider.Enabled = true;
                         ctmKelvinSlider1.lblKelvinValue.Visible = true;
@@ -210,7 +210,7 @@ namespace LanveNor.Ui.Forms
                             nPrevWB[m_iWindowIdx] = cmbWhiteBalance.SelectedIndex;
                         }
                         // モノクロの場合は、ホワイトバランスパレットはOFF
-                        cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_DISABLED);
+                        cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_WB_UNKNOWN);
                         // Clearing this skips the preset and temperature updates below, but
                         // isChangedColor keeps the panel itself enabled.
                         isValidWhiteBalancePalette = false;
@@ -243,7 +243,7 @@ namespace LanveNor.Ui.Forms
                         else
                         {
                             // 設定の無い物はやむなくDisable状態にする
-                            cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_DISABLED);
+                            cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_WB_UNKNOWN);
                         }
 
                         cmbWhiteBalance.Id = EAdjustmentParameters.E_FID_eWhiteBalancePreset;
@@ -274,7 +274,7 @@ namespace LanveNor.Ui.Forms
 
                             // The temperature slider is usable only for the user-selected preset.
                             // All other presets hide its value label.
-                            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_USER_SELECT)
+                            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_WB_CUSTOM)
                             {
                                 ctmKelvinSlider1.ctmMultiSlider.Enabled = true;
                                 ctmKelvinSlider1.lblKelvinValue.Visible = true;
@@ -354,7 +354,7 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private void cmbWhiteBalance_IndexChanged(object sender, EventArgs e)
         {
-            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_USER_SELECT)
+            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_WB_CUSTOM)
             {
                 ctmKelvinSlider1.ctmMultiSlider.Enabled = true;
                 ctmKelvinSlider1.lblKelvinValue.Visible = true;
@@ -443,7 +443,7 @@ namespace LanveNor.Ui.Forms
             this.cmbWhiteBalance.CbPaletteParamBatch = null;
             this.cmbWhiteBalance.DropDownLines = 1;
             this.cmbWhiteBalance.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
-            this.cmbWhiteBalance.eOriginalPreset = LanveNor.Common.EWhiteBalancePreset.E_NONE;
+            this.cmbWhiteBalance.eOriginalPreset = LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN;
             this.cmbWhiteBalance.Font = new System.Drawing.Font("Verdana", 7F);
             this.cmbWhiteBalance.IconSizeFix = true;
             this.cmbWhiteBalance.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;

@@ -79,8 +79,8 @@ namespace LanveNor.Ui.Guide
         {
             disposed = false;
             bColorPrev = true;
-            eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.E_LOUPELOCK_OFF;
-            eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_OFF;
+            eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
+            eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
         }
 
         #region プロパティ

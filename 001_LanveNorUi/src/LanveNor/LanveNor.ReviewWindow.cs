@@ -36,33 +36,33 @@ namespace LanveNor
             string strColorProfilePath = Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\spool\\drivers\\color";
 
             // Unknown falls back to the colour space recorded in the file's maker tag.
-            if (eColor == E_COLOR_SPACE.Unknown)
+            if (eColor == E_COLOR_SPACE.E_COLOR_SPACE_UNKNOWN)
             {
                 eColor = m_mainProcess.getMakerColorSpaceFromTag(m_item.imageFileInfoItem.imageFileInfo);
             }
             switch (eColor)
             {
-                case E_COLOR_SPACE.AdobeRGB:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB:
                 case E_COLOR_SPACE.AdobeRGB_WhitePoint:
                     strColorProfilePath += "\\ICCProfile_AdobeRGB.icc";
                     break;
 
-                case E_COLOR_SPACE.AppleRGB:
+                case E_COLOR_SPACE.E_COLOR_SPACE_APPLERGB:
                 case E_COLOR_SPACE.AppleRGB_WhitePoint:
                     strColorProfilePath += "\\ICCProfile_AppleRGB.icc";
                     break;
 
-                case E_COLOR_SPACE.ColorMatchRGB:
+                case E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH:
                 case E_COLOR_SPACE.ColorMatchRGB_WhitePoint:
                     strColorProfilePath += "\\ICCProfile_ColorMatchRGB.icc";
                     break;
 
-                case E_COLOR_SPACE.ROMM_RGB:
+                case E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO:
                 case E_COLOR_SPACE.ROM_RGB_WhitePoint:
                     strColorProfilePath += "\\ICCProfile_ROMMRGB.icc";
                     break;
 
-                case E_COLOR_SPACE.sRGB:
+                case E_COLOR_SPACE.E_COLOR_SPACE_SRGB:
                 case E_COLOR_SPACE.sRGB_WhitePoint:
                     {
                         strColorProfilePath += "\\ICCProfile_sRGB.icc";
@@ -233,7 +233,7 @@ namespace LanveNor
                 for (int i = 0; i < 3; i++)
                 {
                     ReviewWindow rev = (ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[i].ReviewWindowForm;
-                    if (rev != null && E_LOUPELOCK_STATUS.LOCK == rev.GuideCtl.eLoupeLockStatus)
+                    if (rev != null && E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE == rev.GuideCtl.eLoupeLockStatus)
                     {
                         if (this != rev)
                         {
@@ -625,9 +625,9 @@ namespace LanveNor
             m_mainProcess.releaseCallback();
 
             //ルーペロック中だったらロック解除
-            if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.NON_LOUPE)
+            if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE)
             {
-                m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.NON_LOUPE;
+                m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE;
                 //ボタン表示変更
                 this.revfuncChangeLoupeLockMode(true);
             }
@@ -839,7 +839,7 @@ namespace LanveNor
                             // A loupe-locked window never maximizes. Returning early skips
                             // base.WndProc, so the system command is dropped entirely rather than
                             // just left unrecorded.
-                            if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.LOCK)
+                            if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                             {
                                 // The normal-state bounds are saved before maximizing so the
                                 // preference keeps the restorable size rather than the maximized

@@ -301,12 +301,12 @@ namespace LanveNor
             bool result = false;
             DialogResult ret = DialogResult.No;
 
-            EFunctionMode mode = EFunctionMode.RIGHT_ROTATE_UI;
+            EFunctionMode mode = EFunctionMode.E_ROTATE_R;
             // In synchronized comparison mode with a second image focused, the rotation also
             // applies to that image.
             if(isComparison && isDisplaySync && ctmListView.OtherFocusIndex >= 0)
             {
-                mode = EFunctionMode.RIGHT_ROTATE_COMP_SYNC;
+                mode = EFunctionMode.E_ROTATE_R_ALL;
             }
             ProgressStatusDialogSelectedItems dialogOper =
                 new ProgressStatusDialogSelectedItems(mode, ctmListView);
@@ -381,11 +381,11 @@ namespace LanveNor
             bool result = false;
             DialogResult ret = DialogResult.No;
 
-            EFunctionMode mode = EFunctionMode.LEFT_ROTATE_UI;
+            EFunctionMode mode = EFunctionMode.E_ROTATE_L;
             // Same comparison-sync rule as the right rotation.
             if (isComparison && isDisplaySync && ctmListView.OtherFocusIndex >= 0)
             {
-                mode = EFunctionMode.LEFT_ROTATE_COMP_SYNC;
+                mode = EFunctionMode.E_ROTATE_L_ALL;
             }
             ProgressStatusDialogSelectedItems dialogOper =
                 new ProgressStatusDialogSelectedItems(mode, ctmListView);
@@ -448,7 +448,7 @@ namespace LanveNor
         private void monoFileFunc()
         {
             ProgressStatusDialogSelectedItems dialogOper =
-                new ProgressStatusDialogSelectedItems(EFunctionMode.MONOCHROME, ctmListView);
+                new ProgressStatusDialogSelectedItems(EFunctionMode.E_MONO, ctmListView);
             dialogOper.ShowDialog(this);
             Thread.Sleep(iDelayMsec);
             dialogOper.Dispose();
@@ -471,7 +471,7 @@ namespace LanveNor
         public void markFileFunc()
         {
             ProgressStatusDialogSelectedItems dialogOper =
-                new ProgressStatusDialogSelectedItems(EFunctionMode.MARK_CHANGE, ctmListView);
+                new ProgressStatusDialogSelectedItems(EFunctionMode.E_MARK, ctmListView);
             dialogOper.ShowDialog(this);
             Thread.Sleep(iDelayMsec);
             dialogOper.Dispose();
@@ -494,7 +494,7 @@ namespace LanveNor
         public void lockFileFunc()
         {
             ProgressStatusDialogSelectedItems dialogOper =
-                new ProgressStatusDialogSelectedItems(EFunctionMode.LOCK_CHANGE, ctmListView);
+                new ProgressStatusDialogSelectedItems(EFunctionMode.E_LOCK, ctmListView);
             dialogOper.ShowDialog(this);
             Thread.Sleep(iDelayMsec);
             dialogOper.Dispose();
@@ -657,12 +657,12 @@ namespace LanveNor
                 if(strFileName == null)
                 {
                     dialogOper =
-                        new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView);
+                        new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView);
                 }
                 else
                 {
                     dialogOper =
-                        new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView, strFileName);
+                        new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView, strFileName);
                 }
                 // The wait follows Dispose here, so the list is reread only after the delete
                 // dialog has closed.
@@ -707,12 +707,12 @@ namespace LanveNor
                     if(strFileName == null)
                     {
                         dialogOp =
-                            new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView);
+                            new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView);
                     }
                     else
                     {
                         dialogOp =
-                            new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView, strFileName);
+                            new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView, strFileName);
                     }
                     dialogOp.ShowDialog(this);
                     dialogOp.Dispose();

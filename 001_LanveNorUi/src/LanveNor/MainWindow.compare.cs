@@ -786,7 +786,7 @@ namespace LanveNor
                     case 90:
                         imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90);
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90;
-                        adjParams.eRotate = ERotate.E_ROTATE_90;
+                        adjParams.eRotate = ERotate.E_ROTATE_90CW;
                         // For 90 and 270, the output width is the shorter side. For example,
                         // 6000x4000 gives 4000x6000. This size is recomputed below from
                         // imageFileInfo after the tag is set.
@@ -823,7 +823,7 @@ namespace LanveNor
                     case 8:
                     case 270:
                         imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270);
-                        adjParams.eRotate = ERotate.E_ROTATE_270;
+                        adjParams.eRotate = ERotate.E_ROTATE_90CCW;
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270;
                         if (stImageFrame.right > stImageFrame.bottom)
                         {
@@ -861,10 +861,10 @@ namespace LanveNor
                 {
                     switch (adjParams.eRotate)
                     {
-                        case ERotate.E_ROTATE_270:
-                        case ERotate.E_ROTATE_90:
-                        case ERotate.E_ROTATE_90_FLP_V:
-                        case ERotate.E_ROTATE_90_FLP_H:
+                        case ERotate.E_ROTATE_90CCW:
+                        case ERotate.E_ROTATE_90CW:
+                        case ERotate.E_ROTATE_90CCW_MIRROR:
+                        case ERotate.E_ROTATE_90CW_MIRROR:
                             // The (ushort) casts wrap dimensions above 65535.
                             adjParams.usWidth = (ushort)imagePixel.Height;
                             adjParams.usHeight = (ushort)imagePixel.Width;

@@ -712,7 +712,7 @@ namespace LanveNor {
                     iReviewOpenCount++;
 
                     // The result is true if any visible review window has its loupe locked.
-                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LM_LOCK)
+                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         blResult = true;
                     }
@@ -745,7 +745,7 @@ namespace LanveNor {
                 {
                     iReviewOpenCount++;
 
-                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LM_LOCK)
+                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         blResult = true;
                     }
@@ -766,7 +766,7 @@ namespace LanveNor {
             //表示するレビュー画を決める
             //最大数開かれていないかチェック
             int iReviewWindNo = 0;
-            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.NOTHING;
+            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
             CtmListViewItem clsTempItem = null;
             EProcessMode eProcMode = EProcessMode.E_PROCESS_MODE_NONE;
 
@@ -937,7 +937,7 @@ namespace LanveNor {
             //表示するレビュー画を決める
             //最大数開かれていないかチェック
             int iReviewWindNo = 0;
-            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.NOTHING;
+            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
             CtmListViewItem clsTempItem = null;
             EProcessMode eProcMode = EProcessMode.E_PROCESS_MODE_NONE;
 
@@ -1002,7 +1002,7 @@ namespace LanveNor {
             switch (eRunKind)
             {
                 // 複数起動してるものがない場合の、リロード
-                case E_REVWINDOW_RUN_KIND.RELOAD_NEW_FILE:
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW:
 
                     // iReviewWindowNo is 1-based, so the slot index is that number minus one.
                     revWindow = (ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iReviewWindowNo - 1].ReviewWindowForm;
@@ -1043,7 +1043,7 @@ namespace LanveNor {
                     break;
 
                 //　新規に起動
-                case E_REVWINDOW_RUN_KIND.OPEN_NEW_WINDOW:
+                case E_REVWINDOW_RUN_KIND.E_NEW_WINDOW:
                     // Reviewを開く
                     // ListViewを使用して、Editterで編集している別Windowを追加させる時の事を想定して、ListViewItemを渡す。
                     revWindow = new ReviewWindow(this.ctmListView, clsItem, iReviewWindowNo, (short)eProcMode, DuplicateImage.PROCESS_NOW, false);
@@ -1057,7 +1057,7 @@ namespace LanveNor {
                     break;
 
                 //　何もしない。
-                case E_REVWINDOW_RUN_KIND.NOTHING:
+                case E_REVWINDOW_RUN_KIND.E_UNNECESSARY:
                     break;
             }
 

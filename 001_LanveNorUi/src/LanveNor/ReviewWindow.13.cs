@@ -407,7 +407,7 @@ namespace LanveNor
 		public void removeGuideDialog()
 		{
 			// The palette cannot be undocked while the loupe lock is on.
-			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.ELOUPELOCK_ON)
+			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 			{
 				return;
 			}
@@ -438,7 +438,7 @@ namespace LanveNor
 
 		public void removeAdjustPalette1Dialog()
 		{
-			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.ELOUPELOCK_ON)
+			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 			{
 				return;
 			}
@@ -469,7 +469,7 @@ namespace LanveNor
 
 		public void removeAdjustPalette2Dialog()
 		{
-			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.ELOUPELOCK_ON)
+			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 			{
 				return;
 			}
@@ -489,7 +489,7 @@ namespace LanveNor
 			System.Drawing.Rectangle reviewClientBounds = new System.Drawing.Rectangle(0, this.pictBox.Location.Y,
 															this.ClientSize.Width, (this.ClientSize.Height - this.pictBox.Location.Y));
 
-			if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.ELOUPELOCK_ON && reviewClientBounds.Contains(dlgLocationConvert))
+			if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE && reviewClientBounds.Contains(dlgLocationConvert))
 			{
 				return dlgLocationConvert.X;
 			}
@@ -534,7 +534,7 @@ namespace LanveNor
 		public void multipleStepFileNo()
 		{
 			// With a single duplicate image the stepper shows no index and is disabled.
-			if (duplicateImage == DuplicateImage.single)
+			if (duplicateImage == DuplicateImage.Non)
 			{
 				m_MultiCtrlLeft.ctmtxtstepFileNo.IndexStr = "";
 				m_MultiCtrlLeft.ctmtxtstepFileNo.IntValue = 0;

@@ -100,7 +100,7 @@ namespace LanveNor
             // under 0x40000 and not OS11bit) is always accepted without any size check.
             bool result = true;
             Size checkSize = this.getRevImageSize();
-            if (fileType == FileIOManager.EmFileType.BAYER_FILE)
+            if (fileType == FileIOManager.EmFileType.NON)
             {
                 // Only the first entry of each table value is compared; usRight and usBottom act
                 // as the full width and height. FirstOrDefault on a dictionary gives a default
@@ -125,7 +125,7 @@ namespace LanveNor
                     ).Value != null;
                 }
             }
-            else if (fileType == FileIOManager.EmFileType.JPEG_FILE)
+            else if (fileType == FileIOManager.EmFileType.JPEG)
             {
                 // JPEG files are matched against the image-size tables, not the frame tables used
                 // for Bayer files, and fall through normal, crop-zoom and BF sizes in that order.
@@ -156,7 +156,7 @@ namespace LanveNor
                     ).Value != null;
                 }
             }
-            else if (0x40000u <= uiVersion || fileType == FileIOManager.EmFileType.OS11bit_IMAGE_FILE)
+            else if (0x40000u <= uiVersion || fileType == FileIOManager.EmFileType.NON)
             {
                 // extend mode
                 if (checkSize.Width.CompareTo((int)Const.F23_HI_IMAGE_SIZE_NORMAL[3].usRight) != 0

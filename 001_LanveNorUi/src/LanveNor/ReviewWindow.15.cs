@@ -100,7 +100,7 @@ namespace LanveNor
                 timAdjustChangeSend.IsEnabled == false)
             {
                 // Mode is unlocked
-                if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.UNLOCK)
+                if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL)
                 {
                     // Pinning MaximumSize and MinimumSize to the current size stops resizing while
                     // the loupe is locked. The old limits are kept so that unlocking can restore
@@ -140,7 +140,7 @@ namespace LanveNor
                         m_mNewMouseArgs.Y <= m_rectPictLoupe.Bottom)
                     {
                         // unlocked
-                        m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.UNLOCK;
+                        m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
                         // Restores the size limits saved when the loupe was locked.
                         this.MaximumSize = m_MaxSizeBackup;
                         this.MinimumSize = m_MinSizeBackup;
@@ -278,8 +278,8 @@ namespace LanveNor
             if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb &&
                 m_item.imageFileInfoItem.imageFileInfo.version < 0x40000 &&
                 m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.DNG &&
-                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FFF &&
-                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FFF_3L)
+                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.NON &&
+                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.NON)
             {
                 return;
             }
@@ -404,7 +404,7 @@ namespace LanveNor
                     if (bUpdate)
                     {
                         m_MultiCtrlMid.btnPltSave.Enabled = FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(
-                            Item, isLock, ((duplicateImage == DuplicateImage.GENUINE_DUPLICATE) ? true : false));
+                            Item, isLock, ((duplicateImage == DuplicateImage.Duplicate) ? true : false));
                     }
                     else
                     {
@@ -604,7 +604,7 @@ namespace LanveNor
                 int iLoupeLock = 0;
                 bool isLock = MainWindow.GetReviewLoupeLock(ref iLoupeLock);
                 bool switchInfoPage = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(
-                    Item, isLock, ((duplicateImage == DuplicateImage.GENUINE_DUPLICATE) ? true : false));
+                    Item, isLock, ((duplicateImage == DuplicateImage.Duplicate) ? true : false));
                 // locupe disable only
                 if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.CLOSEING)
                 {
@@ -647,8 +647,8 @@ namespace LanveNor
             {
                 if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                     m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
-                    m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF ||
-                    m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF_3L)
+                    m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON ||
+                    m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                 {
                     // Both palettes are switched together, so they agree with the item's Mono
                     // flag.
@@ -691,8 +691,8 @@ namespace LanveNor
             // the palettes.
             if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                 Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
-                Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF ||
-                Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FFF_3L)
+                Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON ||
+                Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {
                 if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR &&
                     Item.Mono)

@@ -46,7 +46,7 @@ namespace LanveNor {
 			m_mainProcess.RequestComposeRetry = true;	//強制印刷ダイアログから呼び出された場合はフラグを立てる
 
 			//templimagestringストック
-			if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CtmConstEmFileTypeX3i) {
+			if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi) {
 				// Review window numbers are 1-based and the info array is 0-based, so window 1
 				// reads element 0. Only X3I files pass a stored input image.
 				wMainWindow.inputimage =
@@ -98,7 +98,7 @@ namespace LanveNor {
 			bool tempEnable = FuncMenuEnable.IsReviewAdjustX3f_SEPARATE(m_item, bLoupe);
 			// X3I files get the X3I string keys for the three group items, and all other files get
 			// the X3F keys.
-			if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CtmConstEmFileTypeX3i) {
+			if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi) {
 				mAdjustX3fG1.Text	= "E_STR_REVMENU_ADJUST_X3I_G1";
 				mAdjustX3fG2.Text	= "E_STR_REVMENU_ADJUST_X3I_G2";
 				mAdjustX3fG3.Text	= "E_STR_REVMENU_ADJUST_X3I_G3";
@@ -197,11 +197,11 @@ namespace LanveNor {
 			// leaves the selected section unchanged, and a sender that is not a
 			// CtmToolStripMenuItem throws on the cast.
 			if (((CtmToolStripMenuItem)sender).Name.CompareTo(mAdjustX3fG1.Name) == 0) {
-				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_G1;
+				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
 			} else if (((CtmToolStripMenuItem)sender).Name.CompareTo(mAdjustX3fG2.Name) == 0) {
-				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_G2;
+				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2;
 			} else if (((CtmToolStripMenuItem)sender).Name.CompareTo(mAdjustX3fG3.Name) == 0) {
-				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_G3;
+				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3;
 			}
 
 
@@ -789,8 +789,8 @@ namespace LanveNor {
 			// Only files that are not TIFF, not any X3I type, and below version 0x00040000 take
 			// the menu route. That route also requires mAdjustX3f to be present in the adjust
 			// menu.
-			if (this.imageFileInfo.FileType != EmFileType.CtmConstEmFileTypeTiff && this.imageFileInfo.version < 0x00040000
-					&& this.imageFileInfo.FileType != EmFileType.CtmConstEmFileTypeX3i && this.imageFileInfo.FileType != EmFileType.CtmFileConstX3iX && this.imageFileInfo.FileType != EmFileType.CtmFileConstX3iYOrHigher) {
+			if (this.imageFileInfo.FileType != EmFileType.TIFF && this.imageFileInfo.version < 0x00040000
+					&& this.imageFileInfo.FileType != EmFileType.FOVi && this.imageFileInfo.FileType != EmFileType.FOVi && this.imageFileInfo.FileType != EmFileType.FOVi) {
 				if(this.menuAdjut.DropDownItems.Contains(this.mAdjustX3f)) {
 					x3fSettingFunc();
 				}
@@ -813,13 +813,13 @@ namespace LanveNor {
 				return;
 			}
 			if (((CtmToolStripMenuItem)sender).Name.CompareTo(this.mX3fSettingG1.Name) == 0) {
-				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_G1;
+				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
 			}
 			else if (((CtmToolStripMenuItem)sender).Name.CompareTo(this.mX3fSettingG2.Name) == 0) {
-				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_G2;
+				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2;
 			}
 			else if (((CtmToolStripMenuItem)sender).Name.CompareTo(this.mX3fSettingG3.Name) == 0) {
-				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_G3;
+				m_MultiCtrlMid.eSelectedSection = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3;
 			}
 
 			// パネル遷移 
@@ -962,7 +962,7 @@ namespace LanveNor {
 
 			// レビューウィンドウ 印刷ダイアログ 表示レビューウインドウ番号 ここまで 
 			//templimagestringストック
-			if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CtmConstEmFileTypeX3i) {
+			if (Item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi) {
 				wMainWindow.inputimage =
 					m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray
 					[m_reviewWindowNo - 1].cpInputImage;

@@ -388,7 +388,7 @@ namespace LanveNor
         {
             bool ret = false;
 
-            if (duplicateImage == Common.DuplicateImage.DUPLICATE_IMAGE_ON)
+            if (duplicateImage == Common.DuplicateImage.Duplicate)
             {
                 ret = false;
             }
@@ -411,12 +411,12 @@ namespace LanveNor
             // settings. Unlike checkX3fSettingMenuCheckAdjust, this check applies the version test
             // to any file type, not just X3F01.
             if (262144u <= m_item.imageFileInfoItem.imageFileInfo.version
-                || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.XFI01
-                || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.IFF01
-                || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.IFF10)
+                || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON
+                || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON
+                || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {
                 // 初代以外
-                if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.XFI01)
+                if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                 {
                     mX3fSettingG1.Text = "E_STR_REVMENU_EDIT_X3I_TO_G1";
                     mX3fSettingG2.Text = "E_STR_REVMENU_EDIT_X3I_TO_G2";
@@ -439,7 +439,7 @@ namespace LanveNor
                 // 保存無視、もしくは、コピー見本の場合
                 if (m_MultiCtrlMid.btnPltSave.Enabled == false
                     || m_item.Lock == true
-                    || duplicateImage == Common.DuplicateImage.DUPLICATE_IMAGE_ON)
+                    || duplicateImage == Common.DuplicateImage.Duplicate)
                 {
                     mX3fSettingG1.Enabled = false;
                     mX3fSettingG2.Enabled = false;
@@ -463,7 +463,7 @@ namespace LanveNor
                 if (m_MultiCtrlMid.btnPltSave.Enabled == true)
                 {
                     // X3F設定保存ではG1しか保存しない
-                    if (EmFileType.X3F01 == m_item.imageFileInfoItem.imageFileInfo.FileType || EmFileType.XFI01 == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                    if (EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType || EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
                     {
                         mX3fSetting.Enabled = true;
                     }
@@ -506,22 +506,22 @@ namespace LanveNor
             {
                 if (i == 0)
                 {
-                    adjustParam.eColorSec = Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G1SEC;
-                    adjustParam.eMonoSec = Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G1SEC;
+                    adjustParam.eColorSec = Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
+                    adjustParam.eMonoSec = Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
                     menuItem = mX3fSettingG1;
 
                 }
                 else if (i == 1)
                 {
-                    adjustParam.eColorSec = Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G2SEC;
-                    adjustParam.eMonoSec = Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G2SEC;
+                    adjustParam.eColorSec = Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2;
+                    adjustParam.eMonoSec = Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2;
                     menuItem = mX3fSettingG2;
 
                 }
                 else if (i == 2)
                 {
-                    adjustParam.eColorSec = Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G3SEC;
-                    adjustParam.eMonoSec = Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G3SEC;
+                    adjustParam.eColorSec = Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3;
+                    adjustParam.eMonoSec = Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3;
                     menuItem = mX3fSettingG3;
                 }
 
@@ -558,7 +558,7 @@ namespace LanveNor
         {
             bool ret = false;
 
-            if (duplicateImage == Common.DuplicateImage.DUPLICATE_IMAGE_ON)
+            if (duplicateImage == Common.DuplicateImage.Duplicate)
             {
                 ret = false;
             }
@@ -666,7 +666,7 @@ namespace LanveNor
             else
             {
                 string textName;
-                if (imageFileInfo.FileType == EmFileType.EM_FILE_JPEG)
+                if (imageFileInfo.FileType == EmFileType.JPEG)
                 {
                     textName = Common.StringTextUtility.GetStringText("E_STR_REVMENU_ADJUST_JPEG");
                 }
@@ -687,26 +687,26 @@ namespace LanveNor
             // Only X3F01 files from version 262144 up and the listed types have groups; any
             // unknown section falls back to G1.
             if (
-                        (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F01
+                        (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
                             && 262144u <= m_item.imageFileInfoItem.imageFileInfo.version)
-                        || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.XFI01
-                        || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.IFF01
-                        || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.IFF10
+                        || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON
+                        || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON
+                        || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON
                 )
             {
                 // チェックされているグループ編集モードをリストアップ
                 switch (m_MultiCtrlMid.eSelectedSection)
                 {
-                    case Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G2SEC:
+                    case Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
                         mAdjustX3fG2.Checked = true;
                         break;
 
-                    case Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G3SEC:
+                    case Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
                         mAdjustX3fG3.Checked = true;
                         break;
 
                     default:
-                    case Common.E_SPPA_SELECT_GROUP.SPPA_SEL_G1SEC:
+                    case Common.E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                         mAdjustX3fG1.Checked = true;
                         break;
                 }
@@ -815,7 +815,7 @@ namespace LanveNor
 
             // XFI01 always disables highlight correction and total adjust; ghost depends on the
             // data format.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.XFI01)
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {
                 Ui.Forms.PaletteParam.Palette2.setEnableHighlightCorrect(false);
                 Ui.Forms.PaletteParam.Palette1.setEnableTotalAdjust(false);
@@ -844,7 +844,7 @@ namespace LanveNor
                     Ui.Forms.PaletteParam.Palette2.setEnableGhost(false);
                 }
             }
-            else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.IFF01 || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.IFF10)
+            else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {
                 //VP35ではflbは使用しない為、固定で非表示にする。
                 Ui.Forms.PaletteParam.Palette2.setEnableHighlightCorrect(true);

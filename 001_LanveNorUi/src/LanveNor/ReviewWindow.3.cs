@@ -154,7 +154,7 @@ namespace LanveNor
 			AdjustmentParametersIF ipAdjustmentParam = new AdjustmentParametersIF(this.m_item.imageFileInfoItem.imageFileInfo);
 			ipAdjustmentParam.eColorSec = this.m_eColorSection;
 			ipAdjustmentParam.eMonoSec = this.m_eMonoSection;
-			if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG_MONO)
+			if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
 			{
 				if (this.m_bAdjustParamCustomBackupColor)
 				{
@@ -166,7 +166,7 @@ namespace LanveNor
 			}
 			else
 			{
-				if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_X3F || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG_X3F || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG_X3F_MONO)
+				if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
 				{
 					// When the string data cannot be found, the no-title text falls back to an
 					// empty string, so only an empty or null selection counts as "no setting".
@@ -245,7 +245,7 @@ namespace LanveNor
 			this.menuAdjut.DropDownItems.Remove(this.mAdjustX3fG2);
 			this.menuAdjut.DropDownItems.Remove(this.mAdjustX3fG3);
 			this.menuAdjut.DropDownItems.Remove(this.mAdjustX3f);
-			if ((this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_X3F && 262144U <= this.m_item.imageFileInfoItem.imageFileInfo.version) || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG_X3F || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG_X3F_MONO)
+			if ((this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb && 262144U <= this.m_item.imageFileInfoItem.imageFileInfo.version) || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
 			{
 				this.menuAdjut.DropDownItems.Insert(0, this.mAdjustX3fG3);
 				this.menuAdjut.DropDownItems.Insert(0, this.mAdjustX3fG2);

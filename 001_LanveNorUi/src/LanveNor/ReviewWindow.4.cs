@@ -121,9 +121,9 @@ namespace LanveNor
             // X3F, TIF and both DNG types use the X3F filter mode; every other file type uses the
             // JT mode.
             if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
-                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIF ||
-                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGSIGMA ||
-                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGEPSG)
+                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF ||
+                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
             {
                 mode = AdjustPreference.eX3F_FilterMode;
             }
@@ -245,7 +245,7 @@ namespace LanveNor
 
                 //アスペクト比を上書き
                 int __aspectRatioEnum = entry.AspectRatioEnum; //切出し比率を退避しておく
-                if ((imageFileInfo.FileType == EmFileType.DNGEPSG) || (imageFileInfo.FileType == EmFileType.DNGSIGMA))
+                if ((imageFileInfo.FileType == EmFileType.DNG) || (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     // A DNG without a DefaultCropSize tag keeps the preset's ratio unchanged and
                     // only writes a log line.
@@ -257,14 +257,14 @@ namespace LanveNor
                         Const.AspectData aspectData = Const.ASPECT_STRING_DATAS.Find(data => (int)data.Aspect == entry.AspectRatioEnum);
                         // For DNGSIGMA the preset's ratio is ignored: a nonzero third
                         // DefaultCropSize element selects DORTANEX_SRGB, zero selects FULL.
-                        if (imageFileInfo.FileType == EmFileType.DNGSIGMA)
+                        if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             //DORTANEX DNGデータの現像に利用
                             entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB :
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_FULL;
                         }
-                        else if (imageFileInfo.FileType == EmFileType.DNGEPSG)
+                        else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             // A nonzero third DefaultCropSize element with a non-DC ratio becomes
                             // CUSTOM. The 3:2 rule just below can still override this when the
@@ -423,7 +423,7 @@ namespace LanveNor
                 //#31009 08_カスタムアジャスト(切り出し比率)：アスペクト比非表示のまま選択するとスライダーが表示されない 裏処理 Append Start
                 //アスペクト比を上書き
                 int __aspectRatioEnum = entry.AspectRatioEnum; //切出し比率を退避しておく
-                if ((imageFileInfo.FileType == EmFileType.DNGEPSG) || (imageFileInfo.FileType == EmFileType.DNGSIGMA))
+                if ((imageFileInfo.FileType == EmFileType.DNG) || (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     IfdEntry dc_crop = imageFileInfo.IfdInfo.list.ContainsKey((uint)EmTagID.DefaultCropSize) ?
                                         imageFileInfo.IfdInfo.list[(uint)EmTagID.DefaultCropSize] : null;
@@ -431,14 +431,14 @@ namespace LanveNor
                     if (dc_crop != null)
                     {
                         Const.AspectData aspectData = Const.ASPECT_STRING_DATAS.Find(data => (int)data.Aspect == entry.AspectRatioEnum);
-                        if (imageFileInfo.FileType == EmFileType.DNGSIGMA)
+                        if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             //DORTANEX DNGデータの現像に利用
                             entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB :
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_FULL;
                         }
-                        else if (imageFileInfo.FileType == EmFileType.DNGEPSG)
+                        else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             if ((byte)((List<Object>)dc_crop.Value)[2] > 0 && aspectData.isDcCrop == false)
                             {
@@ -837,15 +837,15 @@ namespace LanveNor
             m_GuideCtl.bLoupeMode = false;
 
             // ルーペフロート状態をフロート状態で初期化する。
-            m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.FREE;
-            m_GuideCtl.eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.FREE;
+            m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
+            m_GuideCtl.eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
 
             // カラー・モノクロ判定
             m_GuideCtl.bColorPrev = true;
             // The preview is monochrome only when the item is mono and the file is X3F version 3.0
             // or later, or either DNG type. Every other case stays colour.
             m_GuideCtl.bColorPrev = (((imageFileInfo.FileType == EmFileType.FOVb && (uint)E_X3F_VERSION.E_X3F_VERSION30 <= imageFileInfo.version) ||
-                                        imageFileInfo.FileType == EmFileType.DNGSIGMA || imageFileInfo.FileType == EmFileType.DNGEPSG) &&
+                                        imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.DNG) &&
                                         (m_item.Mono == true)) ? false : true;
 
             // 調整データを更新

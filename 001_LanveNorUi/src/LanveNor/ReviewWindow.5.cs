@@ -303,7 +303,7 @@ namespace LanveNor
 
             // The RAW, DNG and externally supported types pass FilterMode to the engine. Other
             // types use the overload without it.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_DNG || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_RAW || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_EXTERNALY_SUPPORTED_RAW || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_EXTERNALY_SUPPORTED_JPEG)
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)
             {
                 // A clone is passed so the engine's copy is not affected by the flag resets below.
                 m_mainProcess.getEditImage(eID, m_AdjustParam.clone(), m_item.imageFileInfoItem.imageFileInfo, m_funcProgressBarCallBack, System.IntPtr.Zero, m_funcImageEditEndCallBack,
@@ -355,7 +355,7 @@ namespace LanveNor
             cmbSettingSetCmbTextUntitleOnly();
             setAdjustParamRectInvalid();
 
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_EXTERNALY_SUPPORTED_RAW || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_EXTERNALY_SUPPORTED_JPEG)
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)
             {
                 setZoomAndFitInfo();
             }
@@ -550,17 +550,17 @@ namespace LanveNor
         {
             System.Drawing.Size ImageSize = System.Drawing.Size.Empty;
 
-            if (imageFileInfo.FileType == EmFileType.E_RAW ||
-                imageFileInfo.FileType == EmFileType.E_DNG)
+            if (imageFileInfo.FileType == EmFileType.FOVb ||
+                imageFileInfo.FileType == EmFileType.DNG)
             {
                 ImageSize = new System.Drawing.Size((int)m_item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)m_item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns);
             }
-            else if (imageFileInfo.FileType == EmFileType.E_JPEG)
+            else if (imageFileInfo.FileType == EmFileType.JPEG)
             {
                 FileIOJpgInfo jpgInfo = new FileIOJpgInfo();
                 ImageSize = jpgInfo.getJpegImageSize(m_item.FileName);
             }
-            else if (imageFileInfo.FileType == EmFileType.E_ICCPROFILE)
+            else if (imageFileInfo.FileType == EmFileType.NON)
             {
                 UInt16 width = 0;
                 UInt16 height = 0;
@@ -569,7 +569,7 @@ namespace LanveNor
                 ImageSize.Width = (int)width;
                 ImageSize.Height = (int)height;
             }
-            else if (imageFileInfo.FileType == EmFileType.E_EXTERNALY_SUPPORTED_RAW || imageFileInfo.FileType == EmFileType.E_EXTERNALY_SUPPORTED_JPEG)
+            else if (imageFileInfo.FileType == EmFileType.FOVb || imageFileInfo.FileType == EmFileType.JPEG)
             {           
                 // The default crop size tag is read as two values, width then height.
                 long[] lTmp = new long[2];
@@ -649,7 +649,7 @@ namespace LanveNor
         /// </summary>
         private void setRequestProcessImageSize(ref ClassAdjustmentParameters param, E_RPEventID eId)
         {
-            if (eId == E_RPEventID.E_REQID_IMAGE_LOADED || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_FIXED)
+            if (eId == E_RPEventID.E_REQID_IMAGE_LOADED || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
             {
                 // ORG or OFF is remembered before being overwritten by a fixed-frame designation.
                 if (param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_ORG || param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_OFF)
@@ -658,9 +658,9 @@ namespace LanveNor
                 }
                 // && binds tighter than ||, so a fixed lock alone is enough to enter this branch.
                 if (m_mouseSts == MouseState.EnterImage && ELoupeMode.E_LOUPE_MODE_ON == m_loupe
-                    || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_FIXED)
+                    || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
-                    if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_FIXED)
+                    if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         param.uiDevelopingDesignation = (uint)E_DecisionProcessType.DECISION_FIXFRAME_LOUPE;
                     }
@@ -755,12 +755,12 @@ namespace LanveNor
                 case System.Windows.Forms.MouseButtons.Left:
 
                     // While the loupe is lock-fixed, a left press never starts a drag.
-                    if(m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_FIXED)
+                    if(m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         IsDragging = true;
                     }
                     
-                    if(m_mouseSts == MouseState.EnterImage && m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_FIXED)
+                    if(m_mouseSts == MouseState.EnterImage && m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         OriginX = e.X;
                         OriginY = e.Y;

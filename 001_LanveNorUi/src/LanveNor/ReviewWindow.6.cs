@@ -112,7 +112,7 @@ namespace LanveNor
             {
                 // While the loupe is locked, the loupe origin stays where the lock left it; it
                 // only follows the cursor when unlocked and over the image.
-                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK
+                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE
                     && m_mouseSts == MouseState.EnterImage)
                 {
                     OriginX = e.X;
@@ -175,7 +175,7 @@ namespace LanveNor
                 //--- 20130524-----
                 //------[HS]Ver.4.6.4.3 start
                 //------[HS]Guide入力枠ロックエリア選択解除機能枠ロック中指定
-                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK)
+                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     //マウスがPictboxにある時
                     if (null == m_QuickAdjustParam)
@@ -279,7 +279,7 @@ namespace LanveNor
                     //------[HS]Ver.4.6.4.3
                     //------[HS]ルーペ枠指定元画面より指定
                     if (m_mouseSts == MouseState.EnterImage &&
-                            m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK)
+                            m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         OriginX = e.X;
                         OriginY = e.Y;
@@ -335,7 +335,7 @@ namespace LanveNor
         private void pictBox_PaintFunc(Graphics g)
         {
             //------[HS]Ver.4.6.4.3 きびきび対応ロック処理
-            if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK
+            if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE
                 || ((m_mouseSts == MouseState.EnterImage) && (ELoupeMode.E_LOUPE_MODE_ON == m_loupe)))
             {
                 //------[HS]Ver.4.6.4.3
@@ -469,8 +469,8 @@ namespace LanveNor
             bool bSetLoupeLock = true;
             // The lock transition is found by comparing with the backup status, which is updated
             // at the end. A repeated call with no change does neither branch.
-            if (m_GuideCtl.eLoupeLockStatusBackUp != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK
-                && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK)
+            if (m_GuideCtl.eLoupeLockStatusBackUp != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE
+                && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
             {
                 //ロック開始
                 bSetLoupeLock = false;
@@ -489,8 +489,8 @@ namespace LanveNor
                 // m_AdjustParam on unlock.
                 m_AdjustParam.copy(ref m_AdjustParamLoupe);
             }
-            else if (m_GuideCtl.eLoupeLockStatusBackUp == E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK
-                && m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK)
+            else if (m_GuideCtl.eLoupeLockStatusBackUp == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE
+                && m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
             {
                 //ロック解除
                 PaletteParam.releaseLockPicerMode();
@@ -528,8 +528,8 @@ namespace LanveNor
                         {
                             getEditImageRequest(E_RPEventID.INT_CMDID_GETIMAGE_OFFSCRDATA, false);
                         }
-                        else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_TYPE_JPEG
-                            || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_TYPE_TIFF)
+                        else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG
+                            || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             getEditImageRequest(E_RPEventID.INT_CMDID_GETIMAGE_OFFSCRDATA, false);
                         }
@@ -558,7 +558,7 @@ namespace LanveNor
             {
                 return;
             }
-            else if (E_LOUPELOCK_STATUS.E_LOUPELOCK_STATUS_LOCK == m_GuideCtl.eLoupeLockStatus) //----[Ver.4.6.4.4 定時処理対応] 
+            else if (E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE == m_GuideCtl.eLoupeLockStatus) //----[Ver.4.6.4.4 定時処理対応] 
             {                                                                                    //----[Ver.4.6.4.4 定時処理対応]
                 return;
             }

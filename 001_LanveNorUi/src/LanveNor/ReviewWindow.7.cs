@@ -45,7 +45,7 @@ namespace LanveNor
 		  Bitmap img = null;
 		  // The point only follows the base point while the loupe is not locked to the image. Once
 		  // locked, iNowX/iNowY keep their last values.
-		  if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.Lock_On_image)
+		  if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 		  {
 			  iNowX = m_ptBasePoint.X;
 			  iNowY = m_ptBasePoint.Y;
@@ -66,14 +66,14 @@ namespace LanveNor
 
 				// At 90° the pull-out origin is truncated, and at 270° it is rounded. Each choice
 				// keeps the sampled patch aligned for that direction.
-				if (m_AdjustParam.eRotate == ERotate.ROTATE_90_CW)
+				if (m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW)
         {
 		      //#5966 rounding error
 		      pullOutImageRectF.X = (int)pullOutImageRectF.X;
 		      pullOutImageRectF.Y = (int)pullOutImageRectF.Y;
 		    }
 
-		    if (m_AdjustParam.eRotate == ERotate.ROTATE_270_CW)
+		    if (m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW)
 		    {
 		      //#5967 rounding error
 		      pullOutImageRectF.X = (int)Math.Round(pullOutImageRectF.X);
@@ -106,7 +106,7 @@ namespace LanveNor
 					    // 180° both axes flip, with a one-pixel correction. For example, dx = 5
 					    // becomes -4. The Y correction applies only when a top difference and a
 					    // binning size exist.
-					    case ERotate.ROTATE_180:
+					    case ERotate.E_ROTATE_180:
 						  iX = -iX + 1;
 				        if (m_topDiffX == 0 || m_ImageBaseSizeBinning == Size.Empty)
 				        {
@@ -123,7 +123,7 @@ namespace LanveNor
 					    // At 90° CW the new X comes from the negated Y offset and the new Y from
 					    // the X offset. tmp_ix/tmp_iy hold the unswapped values, because iX is
 					    // overwritten first.
-					    case ERotate.ROTATE_90_CW:
+					    case ERotate.E_ROTATE_90CW:
 				        if (m_topDiffX == 0 || m_ImageBaseSizeBinning == Size.Empty)
 				        {
 				          iX = -tmp_iy + 1;
@@ -138,14 +138,14 @@ namespace LanveNor
 						  break;
 
 				      // At 270° CW the swap goes the other way, and the +1 lands on Y.
-				      case ERotate.ROTATE_270_CW:
+				      case ERotate.E_ROTATE_90CCW:
 						  iX = tmp_iy;
 						  iY = -tmp_ix + 1;
 						  iX += (int)Math.Round(m_topDiffX);
 						  iY -= (int)Math.Round(m_topDiffY);
 						  break;
 
-					    case ERotate.ROTATE_0:
+					    case ERotate.E_ROTATE_0:
 					    default:
 						  iX = iX + (int)Math.Round(m_topDiffX);
 						  iY = iY + (int)Math.Round(m_topDiffY);
@@ -463,8 +463,8 @@ namespace LanveNor
 
 
 		  // The centre marker is drawn only while the loupe moves freely.
-		  if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.Fixed &&
-		      m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.Lock_On_image)
+		  if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE &&
+		      m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 		  {
 			  // The marker colour contrasts with the brightness under the cursor.
 			  p = new Pen(centerSquareColor((float)OriginX, (float)OriginY), 1);
@@ -504,7 +504,7 @@ namespace LanveNor
 		  }
 
 		  //ロック状態で描画色を変更する
-		  if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.Fixed || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.Lock_On_image)
+		  if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 		  {
 			  // The border is blue when the loupe is fixed or locked, and black otherwise.
 			  p = new Pen(Color.Blue, 1);
@@ -566,7 +566,7 @@ namespace LanveNor
 			//ルーペ画像を破棄
 			img.Dispose();
 		  // img is disposed either way. The reference is kept only in the locked state.
-		  if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.Lock_On_image)
+		  if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 		  {
 			  img = null;
 		  }

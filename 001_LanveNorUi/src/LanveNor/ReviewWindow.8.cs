@@ -30,22 +30,22 @@ namespace LanveNor
         public void UpdateToolBarControlMultiCtrlLeft(bool bLoupeLock)
         {
             //  Detail Information
-            this.m_MultiCtrlLeft.btnInfo.Enabled = FuncMenuEnable.IsReviewFilePhotoInfo_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.m_MultiCtrlLeft.btnInfo.Enabled = FuncMenuEnable.IsReviewFilePhotoInfo_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
             //  Print
             this.m_MultiCtrlLeft.btnPrt.Enabled = FuncMenuEnable.IsReviewFilePrint_SEPARATE(this.Item, bLoupeLock);
             //  Rotate Left
-            this.m_MultiCtrlLeft.btnRotate_L.Enabled = FuncMenuEnable.IsReviewEditRotateRorL_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.m_MultiCtrlLeft.btnRotate_L.Enabled = FuncMenuEnable.IsReviewEditRotateRorL_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
             //  Rotate right
-            this.m_MultiCtrlLeft.btnRotate_R.Enabled = FuncMenuEnable.IsReviewEditRotateRorL_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.m_MultiCtrlLeft.btnRotate_R.Enabled = FuncMenuEnable.IsReviewEditRotateRorL_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
             //  Mark Erasing
-            this.m_MultiCtrlLeft.btnMark.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.m_MultiCtrlLeft.btnMark.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
             //  Protect/Unprotect
-            this.m_MultiCtrlLeft.btnLock.Enabled = FuncMenuEnable.IsReviewEditLock_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.m_MultiCtrlLeft.btnLock.Enabled = FuncMenuEnable.IsReviewEditLock_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
             //  Delete
-            this.m_MultiCtrlLeft.btnDelete.Enabled = FuncMenuEnable.IsReviewEditDelete_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.m_MultiCtrlLeft.btnDelete.Enabled = FuncMenuEnable.IsReviewEditDelete_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
             //  Next/Previous Button
             this.m_MultiCtrlLeft.ctmtxtstepFileNo.Enabled =
-                 FuncMenuEnable.IsReviewViewPageChange_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+                 FuncMenuEnable.IsReviewViewPageChange_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
 
             if (this.m_AdjustParam != null)
             {
@@ -91,7 +91,7 @@ namespace LanveNor
                     if (this.m_MultiCtrlMid.btnPltSave.Enabled == true)
                     {
                         this.m_MultiCtrlMid.btnPltSave.Enabled =
-                             FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+                             FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(this.Item, bLoupeLock, this.duplicateImage == DuplicateImage.Duplicate);
                     }
                 }
                 else
@@ -284,8 +284,8 @@ namespace LanveNor
 
             // RAW stack file types and DataFormat values 35 to 42 inclusive take the centring
             // path. All other files use the posX/posY passed in unchanged.
-            if ((this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RawHalfStack)||
-                (this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RawStackData)
+            if ((this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FOVb)||
+                (this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FOVb)
                 )
             {
                 // calculates the center position
@@ -394,7 +394,7 @@ namespace LanveNor
                 return;
             }
 
-            this.mPrevImage.Enabled = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(this.Item, bLockMode, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.mPrevImage.Enabled = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(this.Item, bLockMode, this.duplicateImage == DuplicateImage.Duplicate);
             if (this.mPrevImage.Enabled == true)
             {
                 // Even when paging is allowed, Prev is off on the first file and Next is off on
@@ -404,7 +404,7 @@ namespace LanveNor
                     this.mPrevImage.Enabled = false;
                 }
             }
-            this.mNextImage.Enabled = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(this.Item, bLockMode, this.duplicateImage == DuplicateImage.DUPLICATE_RAW);
+            this.mNextImage.Enabled = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(this.Item, bLockMode, this.duplicateImage == DuplicateImage.Duplicate);
             if (this.mNextImage.Enabled == true)
             {
                 if (this.m_MultiCtrlLeft.ctmtxtstepFileNo.IntValue == this.m_MultiCtrlLeft.ctmtxtstepFileNo.MaxValue)
@@ -569,7 +569,7 @@ namespace LanveNor
 
                 // Raw of load
                 case E_REVWINDOW_RUN_KIND.COMMAND_LOAD_REVIEWSUBSAMPLE:
-                    this.runReloadForm(reviewItem, DuplicateImage.DUPLICATE_RAW);
+                    this.runReloadForm(reviewItem, DuplicateImage.Duplicate);
                     break;
                 default:
                     break;
@@ -592,7 +592,7 @@ namespace LanveNor
             if (BusinessLogic.canReadFile(item) == true)
             {
                 // Display the image
-                if (item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.HarfData)
+                if (item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)
                 {
                     MainWindow mainWindow = MainWindow.GetInstance();
                     mainWindow.runReviewWindowDisposed(2);
@@ -632,10 +632,10 @@ namespace LanveNor
                 this.m_GuideCtl.closeGuideInfoToPreference();
 
                 // Image save the adjustment function
-                if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RdataSubSample ||
-                    this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.HarfData ||
-                    this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RawStackData ||
-                    this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RawHalfStack)
+                if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON ||
+                    this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON ||
+                    this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FOVb ||
+                    this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FOVb)
                 {
                     AdjustPreference.eX3F_FilterMode = this.m_MultiCtrlMid.FilterMode;
                 }
@@ -722,7 +722,7 @@ namespace LanveNor
                     }
 
                     // Delete the temporary image when the review ends
-                    if (this.duplicateImage == DuplicateImage.DUPLICATE_RAW)
+                    if (this.duplicateImage == DuplicateImage.Duplicate)
                     {
                         BusinessLogic.deleteTempImage(this.m_item);
                     }
@@ -736,10 +736,10 @@ namespace LanveNor
                     // Everything else, including monochrome JPEG/TIFF, loads with 0.
                     if (this.m_item.Mono == true)
                     {
-                        if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RdataSubSample ||
-                                  this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.HarfData ||
-                                  this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RawStackData ||
-                                  this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.RawHalfStack)
+                        if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON ||
+                                  this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON ||
+                                  this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FOVb ||
+                                  this.m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.FOVb)
                         {
                             iLoadFilter = 1;
                         }
@@ -783,7 +783,7 @@ namespace LanveNor
         private void saveDNGFrameImageWhenNotExist(ImageFileInfo imageFileInfo, ClassAdjustmentParameters adjustParam, Image baseImage, E_RevWindowStatus revWindowStatus)
         {
             // If not DNG, will not initiate
-            if (imageFileInfo.FileType != FileIOManager.EmFileType.RawStackData)
+            if (imageFileInfo.FileType != FileIOManager.EmFileType.FOVb)
             {
                 return;
             }
@@ -863,15 +863,15 @@ namespace LanveNor
                 // other rotate value leaves the bitmap unturned.
                 switch (adjustParam.eRotate)
                 {
-                    case ERotate.ROTATE_L:
+                    case ERotate.E_ROTATE_90CCW:
                     case ERotate.ROTATE_L_P180:
                         bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
                         break;
-                    case ERotate.ROTATE_P180:
+                    case ERotate.E_ROTATE_180:
                     case ERotate.ROTATE_P180_P180:
                         bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                         break;
-                    case ERotate.ROTATE_R:
+                    case ERotate.E_ROTATE_90CW:
                     case ERotate.ROTATE_R_P180:
                         bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                         break;
@@ -937,7 +937,7 @@ namespace LanveNor
                 this.m_MultiCtrlRight.ctmCmbLoupe.Enabled = false; ;
 
                 this.m_GuideCtl.bLoupeMode = false;
-                this.m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_OFF;
+                this.m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
 
                 this.revfuncChangeLoupeLockMode(false);
             }

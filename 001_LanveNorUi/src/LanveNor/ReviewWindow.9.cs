@@ -421,7 +421,7 @@ namespace LanveNor
                     // With the loupe locked the request uses designation 3 and a fixed square
                     // size; width and height both take DNG_FRAME_FIX_PREVIEW_WIDTH, and their
                     // presence bits (0x1, 0x2 in ulFieldPresents0) are forced on.
-                    if (E_LOUPELOCK_STATUS.LOCK == m_GuideCtl.eLoupeLockStatus)
+                    if (E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE == m_GuideCtl.eLoupeLockStatus)
                     {
                         adjustParam.uiDevelopingDesignation = 3;
 
@@ -487,8 +487,8 @@ namespace LanveNor
                         // TIFF16_RGB_1, MULTI_DNG and data formats 35 to 42 (inclusive) let the
                         // main process choose the designation; other files use 1 in full
                         // resolution mode and 0 otherwise.
-                        if (EmFileType.TIFF16_RGB_1 == m_item.imageFileInfoItem.imageFileInfo.FileType
-                        || EmFileType.MULTI_DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                        if (EmFileType.TIFF == m_item.imageFileInfoItem.imageFileInfo.FileType
+                        || EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
                         {
                             isCheckCallMainProcessDecision = true;
                         }
@@ -607,10 +607,10 @@ namespace LanveNor
                     {
                         if (m_MultiCtrlMid.btnPltSave.Enabled)
                         {
-                            if (EmFileType.X3FPAIR == m_item.imageFileInfoItem.imageFileInfo.FileType ||
-                                EmFileType.RAW_SDD == m_item.imageFileInfoItem.imageFileInfo.FileType ||
-                                EmFileType.TIFF16_RGB_1 == m_item.imageFileInfoItem.imageFileInfo.FileType ||
-                                EmFileType.MULTI_DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)// sdd x3f
+                            if (EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType ||
+                                EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType ||
+                                EmFileType.TIFF == m_item.imageFileInfoItem.imageFileInfo.FileType ||
+                                EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)// sdd x3f
                             {
                                 mX3fSetting.Enabled = true;
                             }
@@ -724,7 +724,7 @@ namespace LanveNor
             get
             {
                 // X3FPAIR files take capability data from their first x3f entry.
-                if (EmFileType.X3FPAIR == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                if (EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     return m_mainProcess.getClassDllCapabilityData(m_item.imageFileInfoItem.imageFileInfo.x3fDataList[0]);
                 }

@@ -193,13 +193,13 @@ namespace LanveNor
 
             // Only these file types and the data formats in the range checked below get a computed
             // zoom window.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.LRD_2 || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.KDC)
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {
-                if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.LRD_2)
+                if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                 {
                     setAdustExecute();
                 }
-                else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.KDC)
+                else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                 {
                     setAdustExecute();
                 }
@@ -264,8 +264,8 @@ namespace LanveNor
         private bool IsWidthHeightNeedChange()
         {
             bool sts = false;
-            if (this.m_AdjustParam.eRotate == ERotate.Rt90R ||
-                this.m_AdjustParam.eRotate == ERotate.Rt90L ||
+            if (this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW ||
+                this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW ||
                 this.m_AdjustParam.eRotate == ERotate.Fw90Rt ||
                 this.m_AdjustParam.eRotate == ERotate.Fw90Lt)
             {
@@ -481,15 +481,15 @@ namespace LanveNor
 
             switch (this.m_AdjustParam.eRotate)
             {
-                case ERotate.Fw90R:
+                case ERotate.E_ROTATE_90CW:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.X;
                     ptRet.Y = ptBase.Y;
                     break;
-                case ERotate.Fw180:
+                case ERotate.E_ROTATE_180:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.X;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.Y;
                     break;
-                case ERotate.Fw90L:
+                case ERotate.E_ROTATE_90CCW:
                     ptRet.X = ptBase.X;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.Y;
                     break;
@@ -497,11 +497,9 @@ namespace LanveNor
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.Y;
                     ptRet.Y = ptBase.X;
                     break;
-                case ERotate.Rt90L:
                     ptRet.X = ptBase.Y;
                     ptRet.Y = ptBase.X;
                     break;
-                case ERotate.Rt90R:
                     ptRet.X = ptBase.Y;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.X;
                     break;
@@ -509,7 +507,7 @@ namespace LanveNor
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.Y;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.X;
                     break;
-                case ERotate.Rt000:
+                case ERotate.E_ROTATE_0:
                 default:
                     ptRet = ptBase;
                     break;
@@ -696,13 +694,13 @@ namespace LanveNor
             // from the input and never swapped.
             switch (m_AdjustParam.eRotate)
             {
-                case ERotate.Rt90R:
+                case ERotate.E_ROTATE_90CW:
                     //rect幅＆高さに対して、四角を９０度回した分の回転率が必要
                     rectRet.X = this.ImageBaseSizeRotate.Width - rectBase.Bottom;
                     rectRet.Y = rectBase.Left;
                     break;
 
-                case ERotate.Fw180:
+                case ERotate.E_ROTATE_180:
                     //rect幅＆高さに対して、四角を１８０度回した分の回転率が必要
                     rectRet.X = this.ImageBaseSizeRotate.Width - rectBase.Right;
                     rectRet.Y = this.ImageBaseSizeRotate.Height - rectBase.Bottom;
@@ -714,10 +712,8 @@ namespace LanveNor
                     rectRet.Y = this.ImageBaseSizeRotate.Height - rectBase.Right;
                     break;
 
-                case ERotate.Rt000:
-                case ERotate.Fw90R:
-                case ERotate.Fw90L:
-                case ERotate.Rt90L:
+                case ERotate.E_ROTATE_0:
+                case ERotate.E_ROTATE_90CCW:
                 case ERotate.Fw90Lt:
 
                 default:
@@ -900,7 +896,7 @@ namespace LanveNor
             {
                 btnFullres.Visible = false;
             }
-            else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.LRD_2 || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.KDC)
+            else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {//#7270 20160406
                 btnFullres.Visible = false;
             }

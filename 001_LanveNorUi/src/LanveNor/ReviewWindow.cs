@@ -356,12 +356,12 @@ namespace LanveNor
             imageFileInfo.getTagValue(EmTagID.EMID_JPEG_ORIENTATION, ref OrientationInfoJPEG);
 
 			//（FOVb orJPEG）&& 回転タグあり→メイン＋メタファイルを書き換える
-			if ((EmFileType.EMFT_FOVB == imageFileInfo.FileType || EmFileType.EMFT_HPR == imageFileInfo.FileType) ||
-				(EmFileType.EMFT_JPG == imageFileInfo.FileType || EmFileType.EMFT_TIF == imageFileInfo.FileType ||
-				(EmFileType.EMFT_X3F == imageFileInfo.FileType || EmFileType.EMFT_DNG == imageFileInfo.FileType)) && OrientationInfoJPEG != 0)
+			if ((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType) ||
+				(EmFileType.JPEG == imageFileInfo.FileType || EmFileType.TIFF == imageFileInfo.FileType ||
+				(EmFileType.FOVb == imageFileInfo.FileType || EmFileType.DNG == imageFileInfo.FileType)) && OrientationInfoJPEG != 0)
             {
                 //  FOVb
-                if (EmFileType.EMFT_FOVB == imageFileInfo.FileType || EmFileType.EMFT_HPR == imageFileInfo.FileType)
+                if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType)
                 {
                     #region 歯抜けMap対応　レビューウィンドウ回転時のプレビュー上方への画像移動部対応
                     // The cached zoom image is cleared before the orientation changes, so a zoomed
@@ -403,7 +403,7 @@ namespace LanveNor
                     #region  歯抜けMap対応 レビューウィンドウ回転時のプレビュー上方への画像移動部対応
 
                     // Only X3F and DNG clear the zoom image here. JPEG and TIFF keep it.
-                    if (EmFileType.EMFT_X3F == imageFileInfo.FileType || EmFileType.EMFT_DNG == imageFileInfo.FileType)
+                    if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.DNG == imageFileInfo.FileType)
                     {
                         pictBox.ClearZoomImage();
                     }
@@ -451,8 +451,8 @@ namespace LanveNor
                     // A JPEG or TIFF saved under the same file name as the item is reloaded and
                     // developed again. The file information list has already been updated by this
                     // point.
-                    if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EMFT_JPG
-                        || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EMFT_TIF)
+                    if (this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG
+                        || this.m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                     {
                         //同一ファイルへの上書きがされたかの判断（ホントは上書き保存以外でもこの分岐に入る）
                         if (this.m_item.FileName == sv.saveFileName)
@@ -550,12 +550,12 @@ namespace LanveNor
                             // The grouping here differs from the earlier check. FOVb, HPR, JPEG
                             // and TIFF always take the tag-rewrite path, and only X3F and DNG need
                             // a non-zero JPEG orientation.
-                            if (((EmFileType.EMFT_FOVB == imageFileInfo.FileType || EmFileType.EMFT_HPR == imageFileInfo.FileType) || (EmFileType.EMFT_JPG == imageFileInfo.FileType || EmFileType.EMFT_TIF == imageFileInfo.FileType)) ||
-                                 (EmFileType.EMFT_X3F == imageFileInfo.FileType || EmFileType.EMFT_DNG == imageFileInfo.FileType)
+                            if (((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType) || (EmFileType.JPEG == imageFileInfo.FileType || EmFileType.TIFF == imageFileInfo.FileType)) ||
+                                 (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.DNG == imageFileInfo.FileType)
                                  && OrientationInfoJPEG != 0)
                             {
                                 //  FOVb
-                                if (EmFileType.EMFT_FOVB == imageFileInfo.FileType || EmFileType.EMFT_HPR == imageFileInfo.FileType)
+                                if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType)
                                 {
                                     if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.OK)
                                     {
@@ -604,8 +604,8 @@ namespace LanveNor
                                 if (System.Windows.Forms.DialogResult.OK == sv.ShowDialog(this))
                                 {
 
-                                    if (imageFileInfo.FileType == EmFileType.EMFT_JPG
-                                        || imageFileInfo.FileType == EmFileType.EMFT_TIF)
+                                    if (imageFileInfo.FileType == EmFileType.JPEG
+                                        || imageFileInfo.FileType == EmFileType.TIFF)
                                     {
                                         //同一ファイルへの上書きがされたかの判断（ホントは上書き保存以外でもこの分岐に入る）
                                         if (partnerItem.FileName == sv.saveFileName)

@@ -56,7 +56,7 @@ namespace LanveNor
             }
 
             //SIGMAファイル以外だったらエラー
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dortanex &&
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON &&
                 m_item.imageFileInfoItem.imageFileInfo.IsDortanexImage == false)
             {
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
@@ -100,7 +100,7 @@ namespace LanveNor
             }
             else
             {
-                this.duplicateImage = DuplicateImage.NoDuplicate;
+                this.duplicateImage = DuplicateImage.Non;
             }
 
             m_item.valueChanged += new CtmListViewItem.ValueChangedHandler(item_valueChanged);
@@ -211,8 +211,8 @@ namespace LanveNor
              //この処理をここに置く(ユーザ優先のため)
             //↓jpeg or dortanex or dngの場合に先にプレビュー表示し、操作性アップを図る
             //2013/01/04 SG800対応 for DNG
-            if (((EmFileType.Dortanex == m_item.imageFileInfoItem.imageFileInfo.FileType)
-                || (EmFileType.Jpg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (((EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                || (EmFileType.JPEG == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 || (EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 ))
             {
@@ -241,7 +241,7 @@ namespace LanveNor
                 // it later.
                 System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★    end jpegイメージを先に表示"}");
             }
-            else if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 //　2013/04/09 3枚合成X3F対応
                 int skipcount = 0;
@@ -255,7 +255,7 @@ namespace LanveNor
             {
                 // Cine files on a 32-bit process get no decoded preview. A blank bitmap the size
                 // of the panel, filled with the picture box background colour, is used instead.
-                if (EmFileType.Cine == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     Size fileSize = FileIOUtility.GetImageSize(m_item.imageFileInfoItem.imageFileInfo);//画像サイズ
                     Size rev_ImageBaseSize = CalcuImageSize(fileSize.Width, fileSize.Height);//パネルサイズ
@@ -377,7 +377,7 @@ namespace LanveNor
             //キャパビリティの取得
             System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★ start capabilityの取得"}");
             //2019/09/04 Quattro 追加
-            if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 // For a multi-frame file, capabilities are taken from the first frame only.
                 m_Capability = m_mainProcess.getClassDllCapabilityData(m_item.imageFileInfoItem.imageFileInfo.x3fDataList[0]);
@@ -441,7 +441,7 @@ namespace LanveNor
 
             //いったんわける
             AdjustmentParametersIF tmpAdjParamIF = null;
-            if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 tmpAdjParamIF = new AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
             }
@@ -484,7 +484,7 @@ namespace LanveNor
 
 
             //DNG or JPEGであれば拡張子 番号情報だけ更新
-            if ((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Jpg) ||
+            if ((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG) ||
                 (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG))
             {
                 // The first tag word decides which data-format path is used. Version word 7 has
@@ -567,7 +567,7 @@ namespace LanveNor
             this.m_clsAdjustParam_forCaptReset = new ClassAdjustmentParameters();
             //DNG or JPEGであれば処理追加
             if (((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Jpg)))
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)))
             {
                 //2023.02.27 パレットの未適用の際の初期化処理追加
                 StructAdjustmentParametersFloat reCaptStutucturFloat = new StructAdjustmentParametersFloat();
@@ -578,7 +578,7 @@ namespace LanveNor
                 m_mainProcess.getAdjustmentParametersFromHeader(tmpAdjParamIF, ref reCaptStutucturFloat);
                 SetAdjustmentParametersUI.AdjustmentParametersStructFloatDataToClassData(m_clsAdjustParam_forCaptReset, reCaptStutucturFloat, m_Capability);
             }
-            else if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 SetAdjustmentParametersUI.getCameraAdjustInfo(Item.imageFileInfoItem.imageFileInfo, ref m_clsAdjustParam_forCaptReset);
             }

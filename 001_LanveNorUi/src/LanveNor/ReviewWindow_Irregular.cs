@@ -315,7 +315,7 @@ namespace LanveNor
             // set.
             if (imageFileInfo.FileType == EmFileType.FOVb ||
                 imageFileInfo.FileType == EmFileType.FOVb ||
-                imageFileInfo.FileType == EmFileType.X3FHyper ||
+                imageFileInfo.FileType == EmFileType.FOVb ||
                 imageFileInfo.FileType == EmFileType.NON)
             {
                 return true;
@@ -845,7 +845,7 @@ namespace LanveNor
             // Quick previews are only for the RAW family and only when quick mode is on.
             if (m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVb &&
                 m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVb &&
-                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.X3FHyper &&
+                m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVb &&
                 m_item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.NON)
             {
                 return;

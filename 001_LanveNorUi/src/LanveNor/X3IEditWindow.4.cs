@@ -78,7 +78,7 @@ namespace LanveNor {
 						case 6:
 							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 6);
 							ushortValue = 6;
-							adjustmentParameters.eRotate = ERotate.E_ROTATE_90;
+							adjustmentParameters.eRotate = ERotate.E_ROTATE_90CW;
 							// For the 90 case the output size is the input with its sides swapped
 							// when the image is wider than tall. With a 6000x4000 input, usWidth
 							// becomes 4000 and usHeight 6000, since fDisplayRatio is 1.0.
@@ -113,7 +113,7 @@ namespace LanveNor {
 						case 8:
 						case 5:
 							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 8);
-							adjustmentParameters.eRotate = ERotate.E_ROTATE_270;
+							adjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW;
 							ushortValue = 8;
 							// The 270 case swaps sides in the same way as the 90 case: 6000x4000
 							// gives 4000x6000.

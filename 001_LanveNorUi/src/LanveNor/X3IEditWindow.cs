@@ -69,7 +69,7 @@ namespace LanveNor
             uIfdTagHEADAngle = 0;
 
             //進捗ダイアログの設定(パスワード要らない場合とキャンセルの時は共通)
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_RIGHT_ROT, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_ROTATE_R, ctmListView);
             // 通知ダイアログ表示 
             result = statProgress.ShowDialog(this);
             // The sleep runs after ShowDialog returns, so the UI thread pauses for iDelayMsec
@@ -196,7 +196,7 @@ namespace LanveNor
             uIfdTagHEADAngle = 0;
 
             //進捗ダイアログの設定(パスワード要らない場合とキャンセルの時は共通)
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_LEFT_ROT, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_ROTATE_L, ctmListView);
             // 通知ダイアログ表示 
             result = statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -284,7 +284,7 @@ namespace LanveNor
         /// </summary>
         private void monoFileFunc()
         {
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_MONO, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_MONO, ctmListView);
             // 通知ダイアログ表示 
             statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -299,7 +299,7 @@ namespace LanveNor
         /// </summary>
         public void markFileFunc()
         {
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_MARK, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_MARK, ctmListView);
             // 通知ダイアログ表示 
             statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -315,7 +315,7 @@ namespace LanveNor
         /// </summary>
         public void lockFileFunc()
         {
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_LOCK, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_LOCK, ctmListView);
             // 通知ダイアログ表示 
             statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -376,12 +376,12 @@ namespace LanveNor
                 if (strFileName == null)
                 {
                     statusDialog = new ProgressStatusDialogSelectedItems(
-                    EFunctionMode.FILE_DELETE, ctmListView);
+                    EFunctionMode.E_DETETE, ctmListView);
                 }
                 else
                 {
                     statusDialog = new ProgressStatusDialogSelectedItems(
-                    EFunctionMode.FILE_DELETE, ctmListView, strFileName);
+                    EFunctionMode.E_DETETE, ctmListView, strFileName);
                 }
                 // 通知ダイアログ表示 
                 statusDialog.ShowDialog(this);
@@ -424,12 +424,12 @@ namespace LanveNor
                     if (strFileName == null)
                     {
                         statusDialog = new ProgressStatusDialogSelectedItems(
-                        EFunctionMode.FILE_DELETE, ctmListView);
+                        EFunctionMode.E_DETETE, ctmListView);
                     }
                     else
                     {
                         statusDialog = new ProgressStatusDialogSelectedItems(
-                        EFunctionMode.FILE_DELETE, ctmListView, strFileName);
+                        EFunctionMode.E_DETETE, ctmListView, strFileName);
                     }
                     // 通知ダイアログ表示 
                     statusDialog.ShowDialog(this);

@@ -100,11 +100,11 @@ namespace LanveNor.Ui.UiParts
                 // again restores the check.
                 switch (m_eSelectedGroup)
                 {
-                    case E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_1:
+                    case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                         chkG1.Checked = true; break;
-                    case E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_2:
+                    case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
                         chkG2.Checked = true; break;
-                    case E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_3:
+                    case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
                         chkG3.Checked = true; break;
                     // NONE and any unlisted value check the last-setting button, even while it is
                     // hidden.
@@ -139,15 +139,15 @@ namespace LanveNor.Ui.UiParts
             // selection as it was.
             if (chkG1.Name == ((CtmSppaGroupButton)sender).Name)
             {
-                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_1;
+                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
             }
             else if (chkG2.Name == ((CtmSppaGroupButton)sender).Name)
             {
-                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_2;
+                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2;
             }
             else if (chkG3.Name == ((CtmSppaGroupButton)sender).Name)
             {
-                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_3;
+                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3;
             }
             else if (chkLastSetting.Name == ((CtmSppaGroupButton)sender).Name)
             {

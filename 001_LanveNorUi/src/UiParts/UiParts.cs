@@ -254,7 +254,7 @@ namespace LanveNor.Ui.UiParts
 			get { return m_eCurrentValue; }
 			set { m_eCurrentValue = value; }
 		}
-		LanveNor.Common.EWhiteBalancePreset m_eCurrentValue = LanveNor.Common.EWhiteBalancePreset.AUTO;
+		LanveNor.Common.EWhiteBalancePreset m_eCurrentValue = LanveNor.Common.EWhiteBalancePreset.E_WB_AUTO;
 
 		public CtmCmbWhiteBalance()
 {
@@ -302,23 +302,23 @@ namespace LanveNor.Ui.UiParts
 						string strDispName = disp.modeName;
 						
 						// CUSTOM is listed only when the original preset is itself CUSTOM.
-						if( enmValue == LanveNor.Common.EWhiteBalancePreset.CUSTOM )
+						if( enmValue == LanveNor.Common.EWhiteBalancePreset.E_WB_CUSTOM )
 {
 							// リミッターをカスタムプリセットにとった
-							if( LanveNor.Common.EWhiteBalancePreset.CUSTOM != m_eOriginalPreset )
+							if( LanveNor.Common.EWhiteBalancePreset.E_WB_CUSTOM != m_eOriginalPreset )
 {
-								enmValue = LanveNor.Common.EWhiteBalancePreset.NONE;
+								enmValue = LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN;
 								strDispName = "";
 							}
 						}
-						else if (enmValue == LanveNor.Common.EWhiteBalancePreset.NONE || modeNum > maxValue)
+						else if (enmValue == LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN || modeNum > maxValue)
 						{
 							// none または 無効値は除く
-							enmValue = LanveNor.Common.EWhiteBalancePreset.NONE;
+							enmValue = LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN;
 							strDispName = "";
 						}
 
-						if (enmValue != LanveNor.Common.EWhiteBalancePreset.NONE)
+						if (enmValue != LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN)
 						{
 							CtmAdd(enmValue, strDispName);
 							// Enabled is only ever set true here, so a mask with no matching
@@ -338,7 +338,7 @@ namespace LanveNor.Ui.UiParts
 			if (0 > sel)
 			{
 				// 現在値が一覧にない場合はAUTOに戻す
-				m_eCurrentValue = LanveNor.Common.EWhiteBalancePreset.AUTO;
+				m_eCurrentValue = LanveNor.Common.EWhiteBalancePreset.E_WB_AUTO;
 				if (0 < Items.Count)
 				{
 					this.SelectedIndex = 0;
@@ -358,7 +358,7 @@ namespace LanveNor.Ui.UiParts
 {
 			// Assigning SelectedIndex raises SelectedIndexChanged again, so the handler re-enters
 			// for the original preset before this call continues.
-			if (this.CtmSelectedItemValue<LanveNor.Common.EWhiteBalancePreset>() == LanveNor.Common.EWhiteBalancePreset.NONE)
+			if (this.CtmSelectedItemValue<LanveNor.Common.EWhiteBalancePreset>() == LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN)
 			{//未サポートのプリセットは元に戻す
 				SelectedIndex = CtmGetSelectItem(m_eOriginalPreset);
 			}
