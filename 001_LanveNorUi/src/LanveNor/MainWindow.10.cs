@@ -381,6 +381,12 @@ namespace LanveNor
             MainWindowPreference.bOpenInfoPalette = true;
         }
 
+        /// <summary>The photo information palette when it is shown (null when not).</summary>
+        internal static PhotoInfoDialog PhotoInfoDialogShown
+        {
+            get { return (mPhotInfoDialog != null && !mPhotInfoDialog.IsDisposed && mPhotInfoDialog.Visible) ? mPhotInfoDialog : null; }
+        }
+
         /// <summary>The photo information palette shows the selected items.</summary>
         public void setItemToPhotoDialogFromMain()
         {

@@ -827,7 +827,7 @@ namespace LanveNor
             {
                 int iReviewNo = 0;
                 // bReview and iReviewNo from the loupe-lock query feed every enable rule below.
-                bool bReview = GetReviewLoupeLock(ref iReviewNo);
+                bool bReview = MainWindow.GetReviewLoupeLock(ref iReviewNo);
                 // X3I save requires both an unlocked item and a changed check state.
                 this.btnX3I.Enabled 
                     = !m_item.Lock && isChangeCheckState();        // X3I保存
@@ -858,7 +858,7 @@ namespace LanveNor
             try
             {
                 int iReviewNo = 0;
-                bool bReview = GetReviewLoupeLock(ref iReviewNo);
+                bool bReview = MainWindow.GetReviewLoupeLock(ref iReviewNo);
                 this.btnAllCheck.Enabled   // 全選択/全解除
                     = FuncMenuEnable.IsX3IFileFlagOn(ctmListView, bReview);
                 // Rotation is disabled for a locked item, whatever the list state.
@@ -890,7 +890,7 @@ namespace LanveNor
             try
             {
                 int iTemp = 0;
-                bool bFlag = GetReviewLoupeLock(ref iTemp);
+                bool bFlag = MainWindow.GetReviewLoupeLock(ref iTemp);
                 // The preview zoom controls need both no loupe lock and a loaded image; the list
                 // controls need only the absence of a lock.
                 bool bOpen = !bFlag && (pictBox.Image != null);

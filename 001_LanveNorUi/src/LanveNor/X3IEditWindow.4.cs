@@ -145,7 +145,7 @@ namespace LanveNor {
 				}
 				// The header update must follow the switch, so that it carries the orientation the
 				// switch chose.
-				Ifd rpImageFileInfo = setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, ushortValue);
+				Ifd rpImageFileInfo = BusinessLogic.SetIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, ushortValue);
 				m_mainProcess.setImageHeaderInfo(imageFileInfo, rpImageFileInfo);
 
 				adjustmentParameters.ulFieldPresents0 |= 4u;
@@ -578,7 +578,7 @@ namespace LanveNor {
 			if (runInfo != null) {
 				LanveNorUtility.Log("runInfo.strPathFile:" + runInfo.strPathFile);
 				if (ctmListView.SelectFileName(runInfo.strPathFile)) {
-					this.runReviewWindow(false, null);
+					MainWindow.GetInstance(null).runReviewWindow(false, null);
 				}
 				else {
 					LanveNorUtility.Log("CtmListView does not have:" + runInfo.strPathFile + " So try updateListView()");

@@ -194,7 +194,7 @@ namespace LanveNor
                         // bits. For example, a tag value of 0x0B keeps 0x3, and a state of 0b101
                         // gives (0b101 << 2) | 0x3 = 0x17.
                         UInt32 compFlagValue = (getCheckedState() << 2) | TagValue;
-                        FileIOManager.Ifd UpdateTag = setIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
+                        FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
 
                         FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
                         rslt = cls_x3ifileInfo.writeX3iInfo(m_item.imageFileInfoItem.imageFileInfo, UpdateTag);
@@ -218,7 +218,7 @@ namespace LanveNor
                     LanveNorUtility.garbageCollect();
                 }
 
-                runReviewWindow(true, m_item);
+                MainWindow.GetInstance(null).runReviewWindow(true, m_item);
 
                 UpdateToolStripButton();
                 // The checkbox handler is detached before the checks are reverted below, so it no
@@ -610,7 +610,7 @@ namespace LanveNor
                     // ORed with the kept low bits. Any change to this layout has to be made in all
                     // three places.
                     UInt32 compFlagValue = (getCheckedState() << 2) | TagValue;
-                    FileIOManager.Ifd UpdateTag = setIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
+                    FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
 
                     FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
                     rslt = cls_x3ifileInfo.writeX3iInfo(m_item.imageFileInfoItem.imageFileInfo, UpdateTag);
@@ -753,7 +753,7 @@ namespace LanveNor
         private void contextMenuStripOpeningListView(bool bMode)
         {
             int bFocus = 0;
-            bool bRockficaion = GetReviewLoupeLock(ref bFocus);
+            bool bRockficaion = MainWindow.GetReviewLoupeLock(ref bFocus);
 
             // Open Review Window
             mThumbContextDispNew.Enabled = FuncMenuEnable.IsX3IFileOpenNew_SEPARATE(this.ctmListView, bRockficaion, bFocus);
@@ -811,7 +811,7 @@ namespace LanveNor
         private void mDisplay_DropDownOpening(object sender, EventArgs e)
         {
             int bFocus = 0;
-            bool bRockficaion = GetReviewLoupeLock(ref bFocus);
+            bool bRockficaion = MainWindow.GetReviewLoupeLock(ref bFocus);
 
             // Exposure Setting On/Off
             mBrightness.Enabled = (FuncMenuEnable.IsX3IBrightness(this.ctmListView, bRockficaion));
@@ -961,7 +961,7 @@ namespace LanveNor
         private void mEdit_DropDownOpening(object sender, EventArgs e)
         {
             int bFocus = 0;
-            bool bRockficaion = GetReviewLoupeLock(ref bFocus);
+            bool bRockficaion = MainWindow.GetReviewLoupeLock(ref bFocus);
 
             // Check All
             mCheckAll.Enabled = (FuncMenuEnable.IsX3IFileFlagOn(ctmListView, bRockficaion));
@@ -1033,7 +1033,7 @@ namespace LanveNor
         private void mFile_DropDownOpening(object sender, EventArgs e)
         {
             int bFocus = 0;
-            bool bRockficaion = GetReviewLoupeLock(ref bFocus);
+            bool bRockficaion = MainWindow.GetReviewLoupeLock(ref bFocus);
 
             // Open Review Window
             mReviewWindow.Enabled = FuncMenuEnable.IsX3IFileOpenNew_SEPARATE(this.ctmListView, bRockficaion, bFocus);
@@ -1233,7 +1233,7 @@ namespace LanveNor
                     // The checked-frame state is placed from bit 2 up and the two original low
                     // bits are kept, e.g. state 0b11 and low bits 0x1 give 0xD.
                     UInt32 compFlagValue = (getCheckedState() << 2) | TagValue;
-                    FileIOManager.Ifd UpdateTag = setIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
+                    FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
 
                     FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
                     rslt = cls_x3ifileInfo.writeX3iInfo(m_item.imageFileInfoItem.imageFileInfo, UpdateTag);
@@ -1265,7 +1265,7 @@ namespace LanveNor
         private void mHelp_DropDownOpening(object sender, EventArgs e)
         {
             int bFocus = 0;
-            bool bRockficaion = GetReviewLoupeLock(ref bFocus);
+            bool bRockficaion = MainWindow.GetReviewLoupeLock(ref bFocus);
 
             // Open Help Menu
             mHelpBRIREREL.Enabled = FuncMenuEnable.IsMainHelpLanveNor(ctmListView, bRockficaion);

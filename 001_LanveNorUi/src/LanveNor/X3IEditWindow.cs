@@ -103,7 +103,7 @@ namespace LanveNor
                 //回転角更新
                 if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.OK))
                 {
-                    Ifd ifdTag = setIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
+                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
                     // 画面に使用しているObjectに再度設定する
                     m_mainProcess.setImageHeaderInfo(m_item.imageFileInfoItem.imageFileInfo, ifdTag);
                 }
@@ -228,7 +228,7 @@ namespace LanveNor
                 //回転角更新
                 if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.OK))
                 {
-                    Ifd ifdTag = setIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
+                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
                     
                     // 画面に使用しているObjectに再度設定する。
                     m_mainProcess.setImageHeaderInfo(m_item.imageFileInfoItem.imageFileInfo, ifdTag);
