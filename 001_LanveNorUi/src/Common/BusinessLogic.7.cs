@@ -1,5 +1,6 @@
 using LanveNor.Manager;
 using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
+using LanveNor.Manager.ImageProcessingManager;
 
 namespace LanveNor.Ui.Common
 {
