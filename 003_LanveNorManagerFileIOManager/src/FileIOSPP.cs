@@ -24,7 +24,7 @@ namespace LanveNor.Manager.FileIOManager
             EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL, EmFieldType.SRATIONAL , EmFieldType.SRATIONAL ,
                                                                EmFieldType.SHORT    , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.SRATIONAL, 
             EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL, EmFieldType.SRATIONAL , EmFieldType.SRATIONAL ,
-            EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL ,    EmFieldType.SHORT    , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.SHORT, 
+            EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.SHORT    , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.SHORT, 
             EmFieldType.SHORT     , EmFieldType.SHORT          , EmFieldType.SHORT       , EmFieldType.BYTE         , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL,
                                EmFieldType.SRATIONAL , EmFieldType.BYTE         , EmFieldType.SSHORT            , EmFieldType.SRATIONAL ,EmFieldType.SRATIONAL  ,EmFieldType.SSHORT ,
                                                                EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.BYTE            , EmFieldType.SRATIONAL, EmFieldType.SRATIONAL,
@@ -910,7 +910,7 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 // 4 <= BRIREREL_Version_Number
-                if (eMode == EProcessMode.eProcessMode_SuperiorSoft)
+                if (eMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     uiSPPAOffset += 12;   // 4 bytes "SPPA" ID 4 bytes version , 4 bytes number of Prefered APD(SPPA IFD)
                 }
@@ -997,7 +997,7 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 // 4 <= BRIREREL_Version_Number
-                if (eMode == EProcessMode.eProcessMode_SuperiorSoft)
+                if (eMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     uiSPPAOffset += 12;   // 4 bytes "SPPA" ID 4 bytes version , 4 bytes (number of Prefered APD(SPPA IFD))
                 }

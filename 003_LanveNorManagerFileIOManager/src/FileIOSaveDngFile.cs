@@ -9,7 +9,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
+#if __MACOS__
 using Foundation;
+#endif
 
 using LanveNor.Common;
 
@@ -841,7 +843,7 @@ namespace LanveNor.Manager.FileIOManager {
             int unit = (int)(bitSize / 8) * 3;
 
             switch (rotate) {
-                case ERotate.Rotate180:
+                case ERotate.E_ROTATE_180:
                     for (i = imageWidth - 1; i >= 0; i--) {
                         for (j = 0; j < imageHeight; j++) {
                             iDstX = imageWidth - 1 - i;
@@ -850,7 +852,7 @@ namespace LanveNor.Manager.FileIOManager {
                         }
                     }
                     break;
-                case ERotate.Rotate90:
+                case ERotate.E_ROTATE_90CW:
                     BufW = imageHeight;
                     BufH = imageWidth;
                     for (i = 0; i < imageWidth; i++) {
@@ -863,7 +865,7 @@ namespace LanveNor.Manager.FileIOManager {
                     imageWidth = BufW;
                     imageHeight = BufH;
                     break;
-                case ERotate.Rotate270:
+                case ERotate.E_ROTATE_90CCW:
                     BufW = imageHeight;
                     BufH = imageWidth;
                     for (i = 0; i < imageWidth; i++) {
@@ -876,7 +878,7 @@ namespace LanveNor.Manager.FileIOManager {
                     imageWidth = BufW;
                     imageHeight = BufH;
                     break;
-                case ERotate.Not:
+                case ERotate.E_ROTATE_0:
                 default:
                     imageByte.CopyTo(imageBuf, 0);
                     break;
@@ -917,7 +919,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.Value.Add( usTemp );
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (UInt32)EmTagID.TAG_IMAGELENGTH;
+            entry.tagId = (UInt32)EmTagID.TAG_IMAGEHEIGHT;
             ifd.addEntry(entry);
             // --- BitsPerSample 0x0102 (3 samples by pixel)
             entry = new IfdEntry();
@@ -928,7 +930,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 3;
             entry.valueSize = 6;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (UInt32)EmTagID.TAG_BITS_PER_SAMPLE;
+            entry.tagId = (UInt32)EmTagID.TAG_BITSPERSAMPLE;
             ifd.addEntry(entry);
             // --- Compression 0x0103 非圧縮
             entry = new IfdEntry();
@@ -947,8 +949,8 @@ namespace LanveNor.Manager.FileIOManager {
             entry.tagId = (UInt32)EmTagID.TAG_PHOTOMETRICINTERPRETATION;
             ifd.addEntry(entry);
             // --- Make
-            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MAKERNOTEMAKE)) {
-                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MAKERNOTEMAKE] );
+            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_PROP_CAMMANUF)) {
+                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_PROP_CAMMANUF] );
                 ifd.addEntry(entry);
             } else if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MAKE)) {
                 entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MAKE] );
@@ -956,8 +958,8 @@ namespace LanveNor.Manager.FileIOManager {
                 ifd.addEntry(entry);
             }
             // --- Model
-            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MAKERNOTEMODEL)) {
-                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MAKERNOTEMODEL] );
+            if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_PROP_CAMMODEL)) {
+                entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_PROP_CAMMODEL] );
                 ifd.addEntry(entry);
             } else if (fileInfo.IfdInfo.list.ContainsKey((UInt32)EmTagID.TAG_MODEL)) {
                 entry = new IfdEntry( fileInfo.IfdInfo.list[(UInt32)EmTagID.TAG_MODEL] );
@@ -1045,7 +1047,11 @@ namespace LanveNor.Manager.FileIOManager {
             ifd.addEntry(entry);
             // --- Software 0x0131 アプリケーションのバージョンを設定する
             entry = new IfdEntry();
+#if __MACOS__
             String[] strPhotoProVersion = ((NSString)NSBundle.MainBundle.ObjectForInfoDictionary("CFBundleShortVersionString")).ToString().Split('.');
+#else
+            String[] strPhotoProVersion = System.Windows.Forms.Application.ProductVersion.Split('.');
+#endif
 
             if (3 > strPhotoProVersion.Length || String.IsNullOrEmpty(strPhotoProVersion[0]) || String.IsNullOrEmpty(strPhotoProVersion[1]) || String.IsNullOrEmpty(strPhotoProVersion[2]))
             {
@@ -1075,7 +1081,7 @@ namespace LanveNor.Manager.FileIOManager {
                 entry.valueSize = 0;
             }
             entry.fieldType = EmFieldType.ASCII;
-            entry.tagId = (UInt32)EmTagID.TAG_DATE_TIME;
+            entry.tagId = (UInt32)EmTagID.TAG_DATETIME;
             ifd.addEntry(entry);
             // --- Copyright
             entry = new IfdEntry();
@@ -1184,7 +1190,7 @@ namespace LanveNor.Manager.FileIOManager {
             entry.count = 3;
             entry.valueSize = 6;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (UInt32)EmTagID.TAG_1TH_BITS_PER_SAMPLE;
+            entry.tagId = (UInt32)EmTagID.TAG_1TH_BITSPERSAMPLE;
             ifd.addEntry(entry);
             // --- Compression 非圧縮
             entry = new IfdEntry();

@@ -6,13 +6,11 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 
-using LanveNor.Application;
 using LanveNor.Common;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ParameterManager;
-using LanveNor.Common.ParameterKindClasses;
 using System.IO;
 
 namespace LanveNor.Main.MainProcess
@@ -74,7 +72,7 @@ namespace LanveNor.Main.MainProcess
                     ImgEditPram.cpLensInfo = cpLensInfo;
                     ImgEditPram.rcInputImagePixel = rcInputImagePixel;
                     ImgEditPram.clsAutoAdjustmentParameters = clsAutoAdjustmentParameters;
-                    ImgEditPram.filterMode = EmFilterMode.IMAGE_CREATE_MODE;//この機能はキャンセルされることがないので、どのモードで渡してもOK 2012.12.11 Menu-Copy MY2
+                    ImgEditPram.filterMode = EmFilterMode.NON_MODE;//この機能はキャンセルされることがないので、どのモードで渡してもOK 2012.12.11 Menu-Copy MY2
                     ImgEditPram.RevForm = oRevForm;
 
                     // Unlike the picker and retry paths, this edit runs synchronously on the
@@ -107,7 +105,7 @@ namespace LanveNor.Main.MainProcess
 			{
                 // Any non-OK result, including rejected arguments, writes the error code to the
                 // log.
-                if(nReturn != ((int)LanveNorClass.C_N_OK))
+                if(nReturn != ((int)LanveNorMain.ExitCode.EC_SUCCESS))
 				{
 					logOut(sErCD);
 				}
@@ -176,7 +174,7 @@ namespace LanveNor.Main.MainProcess
 			}
 			finally
 			{
-                if(nReturn != ((int)LanveNorClass.C_N_OK))
+                if(nReturn != ((int)LanveNorMain.ExitCode.EC_SUCCESS))
 				{
 					logOut(sErCD);
 				}
@@ -240,7 +238,7 @@ namespace LanveNor.Main.MainProcess
 
                     // When the request check does not answer OK, the method returns 0 without
                     // starting a task, so the caller cannot tell this case from a started edit.
-                    if (getRequestProcessExecute(E_RPEventID.eREEventID_TYPE_CHECK, ImgEditPram) != EReturnStatus.eREReturnCode_OK) return nReturn;
+                    if (getRequestProcessExecute(E_RPEventID.E_RP_EVENT_PICKER, ImgEditPram) != EReturnStatus.E_RTS_NORMAL) return nReturn;
                 
                     LanveNorUtility.Log("***RunFuncImageThread***");
                     // Runs on the thread pool. Completion and progress are reported only through
@@ -269,7 +267,7 @@ namespace LanveNor.Main.MainProcess
             }
             finally
             {
-                if(nReturn != ((int)LanveNorClass.C_N_OK))
+                if(nReturn != ((int)LanveNorMain.ExitCode.EC_SUCCESS))
                 {
                     logOut(sErCD);
                 }
@@ -289,6 +287,7 @@ namespace LanveNor.Main.MainProcess
 			return m_fileIoManager.readRawImageDataFormat(fileInfo);
 		}
 
+#if __MACOS__
 		/// <summary>
 		/// 機能 Shutter Speed of EXIF
 		/// </summary>
@@ -300,6 +299,7 @@ namespace LanveNor.Main.MainProcess
         {
             return (m_fileIoManager.getShutterSpeed(camFile));
         }
+#endif
 		
 		/// <summary>
 		/// 機能 作製対象比較イメージのイメージを取得
@@ -326,7 +326,7 @@ namespace LanveNor.Main.MainProcess
             string sErCD = null;
             if (null == fileInfo)
             {
-                return ((int)LanveNorClass.C_N_NG);
+                return ((int)LanveNorMain.PS_NG);
             }
             RawImageInfo rawImageInfo = null;
 
@@ -470,7 +470,7 @@ namespace LanveNor.Main.MainProcess
                         logOut(sErCD);
                     }
                 }
-                return ((int)LanveNorClass.C_N_OK);
+                return ((int)LanveNorMain.ExitCode.EC_SUCCESS);
             }
 
             
@@ -490,7 +490,7 @@ namespace LanveNor.Main.MainProcess
             {
                 try
                 {
-                    if (((int)LanveNorClass.C_N_OK) == m_clsImageProcessingManager.getSurface((Int32)ClassImageProcessingManager.stNumberOfSurface.sizeSurface3, pHandle, pHeight))
+                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) == m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface3, pHandle, pHeight))
                     {
                         m_InputSurface = (IntPtr)Marshal.PtrToStructure(pHandle, typeof(IntPtr));
                     }
@@ -526,7 +526,7 @@ namespace LanveNor.Main.MainProcess
                     }
                 }
             }
-			if ((EmFileType.RAW_FILE == fileInfo.FileType))
+			if ((EmFileType.FOVb == fileInfo.FileType))
 			{
 				rawImageInfo = new RawImageInfo();
 				string sLensDatabasePath = getLensDBPath();
@@ -545,7 +545,7 @@ namespace LanveNor.Main.MainProcess
 
                 try
                 {
-                    if (((int)LanveNorClass.C_N_OK) !=  m_clsImageProcessingManager.getSurface((Int32)ClassImageProcessingManager.stNumberOfSurface.sizeSurface6, pHandle2, pHeight2))
+                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) !=  m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface6, pHandle2, pHeight2))
                     {
                         Marshal.FreeHGlobal(pHandle2);
                         Marshal.FreeHGlobal(pHeight2);
@@ -623,7 +623,7 @@ namespace LanveNor.Main.MainProcess
 					{
 						// When getPreviewImage returns a non-OK code, the code only collects
 						// garbage and goes on. Only an exception from that call stops the load.
-						if((int)LanveNorClass.C_N_OK != m_mainProcess.getPreviewImage(fileInfo, ref image))
+						if((int)LanveNorMain.ExitCode.EC_SUCCESS != m_mainProcess.getPreviewImage(fileInfo, ref image))
 						{	
 							LanveNorUtility.garbageCollect();
 						}
@@ -738,7 +738,7 @@ namespace LanveNor.Main.MainProcess
 
 			}
 			LanveNorUtility.Log("End");//@@@@log@@@@
-			return ((int)LanveNorClass.C_N_OK);
+			return ((int)LanveNorMain.ExitCode.EC_SUCCESS);
 		}
 
         /// <summary>
@@ -752,17 +752,17 @@ namespace LanveNor.Main.MainProcess
             ushort iPreviewOrientation = 0;
 
             iPreviewOrientation = 0;
-            imageFileInfo.getTagValue( EmTagID.TAGID_ORIENTATION, ref iPreviewOrientation );
+            imageFileInfo.getTagValue( EmTagID.TAG_ORIENTATION, ref iPreviewOrientation );
 
-            if ((EmFileType.RAW_FILE == imageFileInfo.FileType) || (EmFileType.JPEG_FILE == imageFileInfo.FileType)
-                || ((EmFileType.TIFF_FILE == imageFileInfo.FileType) && (0 != iPreviewOrientation)))
+            if ((EmFileType.FOVb == imageFileInfo.FileType) || (EmFileType.JPEG == imageFileInfo.FileType)
+                || ((EmFileType.TIFF == imageFileInfo.FileType) && (0 != iPreviewOrientation)))
             {
 
-                if (EmFileType.RAW_FILE == imageFileInfo.FileType || EmFileType.JPEG_FILE == imageFileInfo.FileType)
+                if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.JPEG == imageFileInfo.FileType)
                 {
                     // RAW and JPEG use the preview-orientation tag, which holds degrees. Any value
                     // other than 0, 90, 180 or 270 falls back to no rotation.
-                    if (EmReturn.RETURN_NORMAL == imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION_PREVIEW, ref iOrientation))
+                    if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref iOrientation))
                     {
 
                         // TAGID_ORIENTATION(0x0112(16進), 10進で274) & TAGID_ORIENTATION_PREVIEW(0x01000002(16進), 10進で16777218)
@@ -770,22 +770,22 @@ namespace LanveNor.Main.MainProcess
                         switch (iOrientation)
                         {
                             case 0:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_0;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                                 break;
                             case 90:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_90;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CW;
                                 break;
                             case 180:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_180;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_180;
                                 break;
                             case 270:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_270;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW;
                                 break;
                             default:
-                                clsAdjustmentParameters.eRotate = ERotate.eRotate_0;
+                                clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                                 break;
                         }
-                        clsAdjustmentParameters.ulFieldPresents0 |= (uint)eAdjField.eAdjField_Rotate;
+                        SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate);
                     }
                     else
                     {
@@ -800,38 +800,38 @@ namespace LanveNor.Main.MainProcess
                     {
                         // なし
                         case 1:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_0;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0;
                             break;
                         // 反時計回り90
                         case 6:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_90;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CW;
                             break;
                         // 反時計回り180
                         case 3:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_180;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_180;
                             break;
                         // 反時計回り270
                         case 8:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_270;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW;
                             break;
                         // 水平
                         case 2:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Hor;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_0_MIRROR;
                             break;
                         // 垂直
                         case 7:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Ver;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CW_MIRROR;
                             break;
                         // 斜め
                         case 4:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Hv;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_180_MIRROR;
                             break;
                         // 転置
                         case 5:
-                            clsAdjustmentParameters.eRotate = ERotate.eRotate_Transpose;
+                            clsAdjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW_MIRROR;
                             break;
                     }
-                    clsAdjustmentParameters.ulFieldPresents0 |= (uint)eAdjField.eAdjField_Rotate;
+                    SetAdjustmentParameters.SetFieldPresents(clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate);
                 }
 
                 return 0;
@@ -883,7 +883,7 @@ namespace LanveNor.Main.MainProcess
             catch (Exception e)
             {
                 LanveNorUtility.Log("Exception occurred msg:" + e.Message);
-                LanveNorException x = new LanveNorException(E_ErrMsgID.eMsgID_N_16, E_ErrMsgID.eMsgID_N_16.ToString(), e);
+                LanveNorException x = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_17, E_ErrMsgID.E_ERRMSG_C_17.ToString(), e);
                 logOut(ERROR_CODE_C_17);
                 throw x;
             }

@@ -7,20 +7,13 @@ using System.Threading;
 
 using LanveNor.Common;
 
-using LanveNor.Manager;
+using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 
-using LanveNor.Presentation.AsyncProcess;
 
 
-using LanveNor.Presentation;
-using LanveNor.Presentation.IdleProcess;
-using LanveNor.UIParts;
-using LanveNor.UIParts.MetadataViewUI;
-using LanveNor.Manager.SaveProcessManager;
 using System.IO;
-using LanveNor.Presentation.FrameEdit;
 
 namespace LanveNor.Main.MainProcess
 {
@@ -60,7 +53,7 @@ namespace LanveNor.Main.MainProcess
             ImageProcessingManager.stRECT imageCRop = new ImageProcessingManager.stRECT(-1, -1, -1, -1);
 	        
 			bool isOutputImageSetDLL = false;
-			ImageProcessingManager.funcPtrPercentage CallBackFunc = new ImageProcessingManager.funcPtrPercentage(param.progressBarCallBack);
+			ImageProcessingManager.funcPtrPercentage CallBackFunc = new ImageProcessingManager.funcPtrPercentage((iPercentage, objData) => param.progressBarCallBack(iPercentage));
 			IntPtr igrOutputImage = IntPtr.Zero;
             IntPtr igrParamStAdjustmentParameters = IntPtr.Zero;
 
@@ -78,7 +71,7 @@ namespace LanveNor.Main.MainProcess
                 // Null Value Assertion
                 if (param == null)
                 {
-                    ret = (int)EIFReturnCode.GUI_ERR_PARAM;
+                    ret = (int)EIFReturnCode.Invalid_Parameter;
                     goto Returns;
                 }
                 LanveNorUtility.Log("***GetLock***");
@@ -91,19 +84,19 @@ namespace LanveNor.Main.MainProcess
                 ImageAdjParam = param.clsAdjustmentParameters;
 
                 // 入力ファイルタイプ X3F
-                if (fileInfo.FileType == EmFileType.EM_X3F)
+                if (fileInfo.FileType == EmFileType.FOVi)
                 {
                     // X3F version data is read from the first frame, because the container itself
                     // carries no sensor or lens information here.
-                    checkX3FFileVersion(fileInfo.x3fDataList[0], out version, out sensor, out lensNumber);
+                    checkX3FFileVersion(fileInfo.x3fDataList[0], ref version, ref sensor, ref lensNumber);
                 }
                 else
                 {
-                    checkX3FFileVersion(fileInfo, out version, out sensor, out lensNumber);
+                    checkX3FFileVersion(fileInfo, ref version, ref sensor, ref lensNumber);
                 }
 
                 // for Guidedmode & developtype4,6
-                if (fileInfo.FileType == EmFileType.EM_NEXF && fileInfo.DataFormat == 0)
+                if (fileInfo.FileType == EmFileType.FOVb && fileInfo.DataFormat == 0)
                 {
                     m_mainProcess.getInputImageDataformat(fileInfo);
                 }
@@ -125,32 +118,32 @@ namespace LanveNor.Main.MainProcess
                     ClassDllCapabilityData lastDLLCapa = getCapabilityClassFromWindowID(m_usLastProcessedWindowID);
                     if (lastDLLCapa != null && lastDLLCapa.ulProcessVersion >= 0x0003000000000000 && lastDLLCapa.ulProcessVersion < 0xFFFE000000000000)
                     {
-                        finalizeEditImageMain(lastDLLCapa, false, m_usLastProcessedWindowID, E_FREE_DLL.essentialInternalBufferX3I);
+                        finalizeEditImageMain(lastDLLCapa, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                     }
-                    finalizeEditImageMain(dllCapaData, false, m_usLastProcessedWindowID, E_FREE_DLL.essentialInternalBuffer);
+                    finalizeEditImageMain(dllCapaData, false, m_usLastProcessedWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
 
-                    SetAdjustmentParameters.SetFieldPresents(ImageAdjParam, (ulong)(EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_DATA | EAdjustmentParameters.ADJ_PRM_PRSN_COLOR_SPACE));
+                    SetAdjustmentParameters.SetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.SetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eColorSpace);
                     m_usLastProcessedWindowID = ImageAdjParam.usWindowID;
 
                     // The sensor model follows the data format of the file. Formats not listed
                     // here leave eSensorModel unchanged.
-                    if (fileInfo.FileType == EmFileType.EM_NEXF || fileInfo.FileType == EmFileType.EM_X3F)
+                    if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                     {
                         switch ((fileInfo.DataFormat))
                         {
                             case (uint)EFileBytes.FW_VER2_BIT8_COMPRESS:
                             case (uint)EFileBytes.FW_VER2_BIT12_COMPRESS:
-                                ImageAdjParam.eSensorModel = ESensorModel.ESensorModel_Quattro;
+                                ImageAdjParam.eSensorModel = ESensorModel.E_SENSOR_F23;
                                 break;
                             case (uint)EFileBytes.FW_VER2_BIT8_NONCOMPRESS:
                             case (uint)EFileBytes.FW_VER2_BIT12_NONCOMPRESS:
-                                ImageAdjParam.eSensorModel = ESensorModel.ESensorModel_Standard;
+                                ImageAdjParam.eSensorModel = ESensorModel.E_SENSOR_F20;
                                 break;
                             case (uint)EFileBytes.FW_VER3_BIT8_COMPRESS:
                             case (uint)EFileBytes.FW_VER3_BIT12_COMPRESS:
                             case (uint)EFileBytes.FW_VER3_BIT12_COMPRESS_DP2Q:
                             case (uint)EFileBytes.FW_VER3_BIT12_NONCOMPRESS_DP2Q:
-                                ImageAdjParam.eSensorModel = ESensorModel.ESensorModel_Quattro_Hs;
+                                ImageAdjParam.eSensorModel = ESensorModel.E_SENSOR_DP23;
                                 break;
                         }
                     }
@@ -159,12 +152,12 @@ namespace LanveNor.Main.MainProcess
                 {
                     if (ImageAdjParam.uiDevelopingDesignation == 0x06 || ImageAdjParam.uiDevelopingDesignation == 0x07 || ImageAdjParam.uiDevelopingDesignation == 0x04 || ImageAdjParam.uiDevelopingDesignation == 0x05)
                     {
-                        SetAdjustmentParameters.ReSetFieldPresents(ImageAdjParam, EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_DATA | EAdjustmentParameters.ADJ_PRM_PRSN_COLOR_SPACE);
+                        SetAdjustmentParameters.ReSetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eImageDataType); SetAdjustmentParameters.ReSetFieldPresents(ImageAdjParam, EAdjustmentParameters.E_FID_eColorSpace);
                     }
                 }
 
                 // ColorSpace
-                if (fileInfo.FileType == EmFileType.EM_X3F)
+                if (fileInfo.FileType == EmFileType.FOVi)
                 {
                     ImageAdjParam.eColorSpace = getColorSpacePhoto(fileInfo.x3fDataList[0], ImageAdjParam);
                 }
@@ -193,7 +186,7 @@ namespace LanveNor.Main.MainProcess
                     float shutterSpeed = 0.0f;
                     int fcnt = 1;
 
-                    if (fileInfo.FileType == EmFileType.EM_X3F && !isEditPrint) // Xmergeを実施
+                    if (fileInfo.FileType == EmFileType.FOVi && !isEditPrint) // Xmergeを実施
                     {
                         ClassAdjustmentParameters imageAdjParam_0;
 
@@ -212,8 +205,12 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     imageAdjParam_0 = new ClassAdjustmentParameters();
                                     fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
-                                    getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
+                                    getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
+#if __MACOS__
                                     shutterSpeed = m_mainProcess.getShutterSpeed(workBuf);
+#else
+                                    shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
+#endif
 
                                     ImageAdjParam.eImageSize = imageAdjParam_0.eImageSize;
                                     ImageAdjParam.eFocus = imageAdjParam_0.eFocus;
@@ -240,7 +237,7 @@ namespace LanveNor.Main.MainProcess
 
                                 compose_parm.clsAdjustmentParameters = ImageAdjParam.clone();
 
-                                getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, out compose_parm.cpInputImage, out compose_parm.cpLensInfo, out compose_parm.rcInputImagePixel, out compose_parm.cpCamFile, out compose_parm.uiImageDataType);
+                                getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, ref compose_parm.cpInputImage, ref compose_parm.cpLensInfo, ref compose_parm.rcInputImagePixel, ref compose_parm.cpCamFile, ref compose_parm.uiImageDataType);
                                 // The first frame fed becomes the primary frame. Its DataFormat is
                                 // copied onto fileInfo, so later size and format lookups follow
                                 // that frame.
@@ -267,10 +264,10 @@ namespace LanveNor.Main.MainProcess
 
                                 ImageProcessingManager.StructAdjustmentParameters stAdjustmentParameters_2;
                                 stAdjustmentParameters_2 = new ImageProcessingManager.StructAdjustmentParameters();
-                                getPreparationRequestProcess(fileInfo.x3fDataList[i], out compose_parm.clsAdjustmentParameters, ref param, out stAdjustmentParameters_2);
+                                getPreparationRequestProcess(fileInfo.x3fDataList[i], ref compose_parm.clsAdjustmentParameters, ref param, ref stAdjustmentParameters_2);
 
                                 ClassDllCapabilityData CapabilityData_2 = getCapabilityDataClass(fileInfo.x3fDataList[i]);
-                                ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, out isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
+                                ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
 
                                 // Only the first frame's lens and camfile buffers are kept,
                                 // because ImageAdjParam and the callback still refer to them. The
@@ -295,7 +292,7 @@ namespace LanveNor.Main.MainProcess
                                 // it returns IF_ERR_ALREADY_DONE, which means the engine has
                                 // finished the merge. Any other result, including 0, breaks out of
                                 // the loop.
-                                if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.IF_ERR_ALREADY_DONE))
+                                if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.Compose_Complete))
                                 {
                                     break;
                                 }
@@ -306,16 +303,16 @@ namespace LanveNor.Main.MainProcess
                         // After the merge loop, IF_ERR_ALREADY_DONE is the only accepted outcome.
                         // Everything else is mapped to a request-process error and skips straight
                         // to cleanup.
-                        if ((int)EIFReturnCode.IF_ERR_ALREADY_DONE != ret)
+                        if ((int)EIFReturnCode.Compose_Complete != ret)
                         {
                             ret = getReqProErrReturnStatus((EIFReturnCode)ret);
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                             goto Returns;
                         }
                     }
-                    else if (fileInfo.FileType != EmFileType.EM_X3F)
+                    else if (fileInfo.FileType != EmFileType.FOVi)
                     {
-                        getInputImage(fileInfo, ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
+                        getInputImage(fileInfo, ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
 
                         Console.WriteLine("cpInputImage:" + inputData.ToString());
                     }
@@ -337,13 +334,13 @@ namespace LanveNor.Main.MainProcess
                     //
                     // for Pegasus/Dragonfly RAW
                     //
-                    if (((fileInfo.FileType == EmFileType.EM_NEXF) && (cpLensInfoEx != IntPtr.Zero)) ||
-                        ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                    if (((fileInfo.FileType == EmFileType.FOVb) && (cpLensInfoEx != IntPtr.Zero)) ||
+                        ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                     {
                         ImageAdjParam.pLensProfileData = cpLensInfoEx;
                     }
-                    if (((fileInfo.FileType == EmFileType.EM_NEXF) && (workBuf != IntPtr.Zero)) ||
-                        ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                    if (((fileInfo.FileType == EmFileType.FOVb) && (workBuf != IntPtr.Zero)) ||
+                        ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                     {
                         ImageAdjParam.pCamfileData = workBuf;
                     }
@@ -352,27 +349,27 @@ namespace LanveNor.Main.MainProcess
                     // NEXF or X3F file has no camfile, or when image data or color space is
                     // flagged. For designations 4 and 5 the decision is then overridden: always
                     // for X3F, never for other types.
-                    bool flgAutoParam = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters,
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_SENSOR |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_CAMERA_MODEL |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_CAMERA_SERIAL_NUMBER |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_LENES |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_MODEL |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_SERIAL_NUMBER |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_ISO |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_CALENDAR |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_SHUTTER_SPEED |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_APERTURE |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_ORIENTATION |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_SIZE |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_EXPOSURE_MODE |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_FOCUS);
+                    bool flgAutoParam = (
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eSensorModel) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eProcessVersion) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_pCamfileData) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_pLensProfileData) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urFocalLength) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_pImageUniqueID) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_ulIsoSpeed) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urObjectDistance) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urShutterSpeed) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_urFNumber) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eRotate) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageSize) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_srExposureCamera) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eFocus));
 
                     //
                     //  for Dragonfly RAW
                     //  when there is no CamFile, auto parameter analyze
                     //
-                    if (fileInfo.FileType == EmFileType.EM_NEXF || fileInfo.FileType == EmFileType.EM_X3F)
+                    if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                     {
                         if (workBuf == IntPtr.Zero)
                         {
@@ -381,9 +378,9 @@ namespace LanveNor.Main.MainProcess
                     }
 
 
-                    if (SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters,
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_IMAGE_DATA |
-                                        EAdjustmentParameters.ADJ_PRM_PRSN_COLOR_SPACE))
+                    if ((
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eImageDataType) ||
+                                        SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorSpace)))
                     {
                         flgAutoParam = true;
                     }
@@ -392,7 +389,7 @@ namespace LanveNor.Main.MainProcess
                     // overrides all of them for designations 4 and 5.
                     if (ImageAdjParam.uiDevelopingDesignation == 0x04 || ImageAdjParam.uiDevelopingDesignation == 0x05)
                     {
-                        if (fileInfo.FileType == EmFileType.EM_X3F)
+                        if (fileInfo.FileType == EmFileType.FOVi)
                         {
                             flgAutoParam = true;
                         }
@@ -412,13 +409,13 @@ namespace LanveNor.Main.MainProcess
                         //
                         // for Pegasus/Dragonfly RAW
                         //
-                        if (((fileInfo.FileType == EmFileType.EM_NEXF) && (cpLensInfoEx != IntPtr.Zero)) ||
-                            ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                        if (((fileInfo.FileType == EmFileType.FOVb) && (cpLensInfoEx != IntPtr.Zero)) ||
+                            ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                         {
                             ImageAdjParam.pLensProfileData = cpLensInfoEx;
                         }
-                        if (((fileInfo.FileType == EmFileType.EM_NEXF) && (workBuf != IntPtr.Zero)) ||
-                            ((fileInfo.FileType != EmFileType.EM_NEXF) && (fileInfo.FileType != EmFileType.EM_X3F)))
+                        if (((fileInfo.FileType == EmFileType.FOVb) && (workBuf != IntPtr.Zero)) ||
+                            ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
 
                         {
                             ImageAdjParam.pCamfileData = workBuf;
@@ -443,7 +440,7 @@ namespace LanveNor.Main.MainProcess
                         // aspect ratio. Example: user 6000x4000 gives xyRate 0.667; with an auto
                         // width of 3000 this yields 3000x2000, which is applied only if the user
                         // size exceeds the auto size.
-                        if ((param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.EBinningSettingOff) && (param.fileInfo.version >= 0x00040000u))
+                        if ((param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_ALWAYS_OFF) && (param.fileInfo.version >= 0x00040000u))
                         {
                             double xyRate;
                             ushort w, h;
@@ -506,11 +503,11 @@ namespace LanveNor.Main.MainProcess
 
 
                         // filterModeがOSHOKUならAutoパラメータ反映 それ以外は反映しない
-                        if (EmFilterMode.OSHOKU_ID == param.filterMode)
+                        if (EmFilterMode.AUTO_MODE == param.filterMode)
                         {
                             param.m_clsAutoAdjustmentParameters.copyAutoParam(ref ImageAdjParam);
                         }
-                        else if (EmFilterMode.ADJUST_ID == param.filterMode)
+                        else if (EmFilterMode.CUSTOM_MODE == param.filterMode)
                         {
                             ImageAdjParam.eWhiteBalancePreset = org_eWhiteBalancePreset;
                             ImageAdjParam.eColorMode = org_eColorMode;
@@ -532,7 +529,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         setSaveImageParam(inputImageDataType, fileInfo, ref ImageAdjParam, ref inputData);
                     }
-                    if (param.filterMode != EmFilterMode.NONE_ID && (m_mainProcess.isX3IPrint == false))
+                    if (param.filterMode != EmFilterMode.NON_MODE && (m_mainProcess.isX3IPrint == false))
                     {
                         m_preMode = param.filterMode;
                         m_pretAdjustParam = param.clsAdjustmentParameters.clone();
@@ -550,14 +547,14 @@ namespace LanveNor.Main.MainProcess
                         imageCRop.bottom = -1;
                     }
 
-                    if (param.pickerMode == E_SELF_ADJ.SelfSus || param.pickerMode == E_SELF_ADJ.SelfRes || param.pickerMode == E_SELF_ADJ.CalcOMG || param.pickerMode == E_SELF_ADJ.CalcQOMG)
+                    if (param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR || param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME || param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE || param.pickerMode == E_SELF_ADJ.E_SELF_ADJ_DEFRINGE)
                     {
                         checkPointerOfAdjustParam(fileInfo, ref ImageAdjParam, ref param);
 
                         // With binning off, the picker calculation must not change the output
                         // size, so width and height are saved before the call and restored after
                         // it.
-                        if (ImageAdjParam.eBinningSetting == EBinningSettingParameters.EBinningSettingOff)
+                        if (ImageAdjParam.eBinningSetting == EBinningSettingParameters.E_BINNING_ALWAYS_OFF)
                         {
                             ushort w = ImageAdjParam.usWidth;
                             ushort h = ImageAdjParam.usHeight;
@@ -592,15 +589,15 @@ namespace LanveNor.Main.MainProcess
                     else
                     {
                         // オートモード
-                        if ((fileInfo.FileType == EmFileType.EM_X3F || fileInfo.FileType == EmFileType.EM_NEXF) && param.filterMode == EmFilterMode.OSHOKU_ID)
+                        if ((fileInfo.FileType == EmFileType.FOVi || fileInfo.FileType == EmFileType.FOVb) && param.filterMode == EmFilterMode.AUTO_MODE)
                         {
                             // Auto parameters are recomputed only when entering OSHOKU mode from
                             // another mode, or for X3I print. Staying in OSHOKU reuses the
                             // previous result. For print, the caller's width and height are put
                             // back afterwards.
-                            if (m_preMode != EmFilterMode.OSHOKU_ID || m_mainProcess.isX3IPrint)
+                            if (m_preMode != EmFilterMode.AUTO_MODE || m_mainProcess.isX3IPrint)
                             {
-                                m_preMode = EmFilterMode.OSHOKU_ID;
+                                m_preMode = EmFilterMode.AUTO_MODE;
 
                                 if (m_pretAdjustParam != null && m_mainProcess.isX3IPrint == false)
                                 {
@@ -641,9 +638,9 @@ namespace LanveNor.Main.MainProcess
                             {
                                 if (m_pretAdjustParam.eColorMode != ImageAdjParam.eColorMode || m_pretAdjustParam.eWhiteBalancePreset != ImageAdjParam.eWhiteBalancePreset)
                                 {
-                                    if (fileInfo.version >= 0x00040000u || fileInfo.FileType == EmFileType.EM_X3F)
+                                    if (fileInfo.version >= 0x00040000u || fileInfo.FileType == EmFileType.FOVi)
                                     {
-                                        if (ImageAdjParam.eProcessMode == EProcessMode.EImageNormalMode && m_pretAdjustParam.eProcessMode == ImageAdjParam.eProcessMode)
+                                        if (ImageAdjParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR && m_pretAdjustParam.eProcessMode == ImageAdjParam.eProcessMode)
                                         {
                                             ImageAdjParam.uiDevelopingDesignation = 9;
                                         }
@@ -659,7 +656,7 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     if (m_pretAdjustParam.eProcessMode == ImageAdjParam.eProcessMode)
                                     {
-                                        if (ImageAdjParam.eProcessMode == EProcessMode.EImageNormalMode)
+                                        if (ImageAdjParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                                         {
                                             uint dataformat = fileInfo.DataFormat;
                                             switch (dataformat)
@@ -677,7 +674,7 @@ namespace LanveNor.Main.MainProcess
                                 }
                             }
 
-                            if (param.filterMode != EmFilterMode.NONE_ID && (m_mainProcess.isX3IPrint == false))
+                            if (param.filterMode != EmFilterMode.NON_MODE && (m_mainProcess.isX3IPrint == false))
                             {
                                 m_preMode = param.filterMode;
                                 m_pretAdjustParam = ImageAdjParam.clone();
@@ -701,7 +698,7 @@ namespace LanveNor.Main.MainProcess
                 //
                 // for Guidedmode & developtype4,6
                 //
-                if (EmFileType.EM_X3F == fileInfo.FileType && fileInfo.DataFormat == 0)
+                if (EmFileType.FOVi == fileInfo.FileType && fileInfo.DataFormat == 0)
                 {
                     m_mainProcess.getInputImageDataformat(fileInfo);
                 }
@@ -713,13 +710,13 @@ namespace LanveNor.Main.MainProcess
 
                 // The final engine structure is built from fileInfo after all of the adjustments
                 // above; this call replaces ImageAdjParam.
-                getPreparationRequestProcess(fileInfo, out ImageAdjParam, ref param, out stAdjustmentParameters);
+                getPreparationRequestProcess(fileInfo, ref ImageAdjParam, ref param, ref stAdjustmentParameters);
 
                 int available_size = 0;
                 ushort surface_size = 0;
 
                 ClassDllCapabilityData DLLCapabilityClass = getCapabilityDataClass(param.fileInfo);
-                ret = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters, DLLCapabilityClass, lensNumber, version, sensor, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), ImageAdjParam.uiDevelopingDesignation, getCamFWVersion(fileInfo), out available_size);
+                ret = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters, DLLCapabilityClass, lensNumber, version, sensor, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), ImageAdjParam.uiDevelopingDesignation, getCamFWVersion(fileInfo), ref available_size);
                 LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                 if (ret != 0)
                 {
@@ -795,7 +792,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         LanveNorUtility.Log("----- m_pLastCamFile:" + m_pLastCamFile.ToString() + " stAdjustmentParameters.pCamfileData:" + stAdjustmentParameters.pCamfileData.ToString());
                     }
-                    if (fileInfo.FileType == EmFileType.EM_X3F)
+                    if (fileInfo.FileType == EmFileType.FOVi)
                     {
 
 
@@ -838,7 +835,7 @@ namespace LanveNor.Main.MainProcess
                     // The engine can ask for a multi-frame merge even when a prebuilt input image
                     // was supplied. In that case the frames are composed exactly as in the first
                     // branch, and editImage is then run again on the merged result.
-                    if ((int)EIFReturnCode.IF_ERR_REQUEST_COMPOSE == ret)
+                    if ((int)EIFReturnCode.RequestCompose == ret)
                     {
                         //
                         // compose multi input images
@@ -851,7 +848,7 @@ namespace LanveNor.Main.MainProcess
                         float shutterSpeed = 0.0f;
                         int fcnt = 1;
 
-                        if (fileInfo.FileType == EmFileType.EM_X3F) // Xmergeを実施
+                        if (fileInfo.FileType == EmFileType.FOVi) // Xmergeを実施
                         {
                             ClassAdjustmentParameters imageAdjParam_0;
 
@@ -865,11 +862,15 @@ namespace LanveNor.Main.MainProcess
                                     {
                                         imageAdjParam_0 = new ClassAdjustmentParameters();
                                         fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
-                                        getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, out inputData, out cpLensInfoEx, out ImageOrigSize, out workBuf, out inputImageDataType);
+                                        getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
                                         // Unlike the first merge pass, the shutter speed here is
                                         // read from the camfile pointer of the reference
                                         // parameters and not from workBuf.
+#if __MACOS__
                                         shutterSpeed = m_mainProcess.getShutterSpeed(imageAdjParam_0.pCamfileData);
+#else
+                                        shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
+#endif
 
                                         ImageAdjParam.eImageSize = imageAdjParam_0.eImageSize;
                                         ImageAdjParam.eFocus = imageAdjParam_0.eFocus;
@@ -896,7 +897,7 @@ namespace LanveNor.Main.MainProcess
 
                                     compose_parm.clsAdjustmentParameters = ImageAdjParam.clone();
 
-                                    getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, out compose_parm.cpInputImage, out compose_parm.cpLensInfo, out compose_parm.rcInputImagePixel, out compose_parm.cpCamFile, out compose_parm.uiImageDataType);
+                                    getInputImage(fileInfo.x3fDataList[i], ImageAdjParam.usWindowID, ref compose_parm.cpInputImage, ref compose_parm.cpLensInfo, ref compose_parm.rcInputImagePixel, ref compose_parm.cpCamFile, ref compose_parm.uiImageDataType);
                                     if (fcnt == 1)
                                     {
                                         lst_StructComposeFrame.Add(compose_parm);
@@ -918,10 +919,10 @@ namespace LanveNor.Main.MainProcess
 
                                     ImageProcessingManager.StructAdjustmentParameters stAdjustmentParameters_2;
                                     stAdjustmentParameters_2 = new ImageProcessingManager.StructAdjustmentParameters();
-                                    getPreparationRequestProcess(fileInfo.x3fDataList[i], out compose_parm.clsAdjustmentParameters, ref param, out stAdjustmentParameters_2);
+                                    getPreparationRequestProcess(fileInfo.x3fDataList[i], ref compose_parm.clsAdjustmentParameters, ref param, ref stAdjustmentParameters_2);
 
                                     ClassDllCapabilityData CapabilityData_2 = getCapabilityDataClass(fileInfo.x3fDataList[i]);
-                                    ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, out isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
+                                    ret = m_clsImageProcessingManager.composeImage(stAdjustmentParameters_2, CapabilityData_2, compose_parm.rcInputImagePixel, getPixcelByteSize(fileInfo.x3fDataList[i], compose_parm.cpInputImage), imageCRop, ImageAdjParam.uiDevelopingDesignation, compose_parm.cpInputImage, CallBackFunc, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[i]), (ushort)compose_cnt, (ushort)fcnt, shutterSpeed);
 
                                     if (fcnt > 1)
                                     {
@@ -937,7 +938,7 @@ namespace LanveNor.Main.MainProcess
                                         }
                                     }
 
-                                    if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.IF_ERR_ALREADY_DONE))
+                                    if ((compose_cnt != fcnt && ret != 0) || (compose_cnt == fcnt && ret != (int)EIFReturnCode.Compose_Complete))
                                     {
                                         break;
                                     }
@@ -945,7 +946,7 @@ namespace LanveNor.Main.MainProcess
                                     LanveNorUtility.garbageCollect();
                                 }
                             }
-                            if ((int)EIFReturnCode.IF_ERR_ALREADY_DONE != ret)
+                            if ((int)EIFReturnCode.Compose_Complete != ret)
                             {
                                 ret = getReqProErrReturnStatus((EIFReturnCode)ret);
                                 LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
@@ -973,7 +974,7 @@ namespace LanveNor.Main.MainProcess
 
                     // Memory shortage is left out of error handling here because it starts the
                     // split-output loop below.
-                    if (ret != 0 && (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH != ret)
+                    if (ret != 0 && (int)EIFReturnCode.Divided_Image != ret)
                     {
                         //RequestProcess Error
                         ExceptionMsgBoxShowIF(ret, "Occurrence of an DLL error ImageProcessingManager.editImage()");
@@ -1023,7 +1024,7 @@ namespace LanveNor.Main.MainProcess
                             isInputBufferAllocated = false;
                         }
                     }
-                    else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH)
+                    else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.Divided_Image)
                     {
                         int write_size = 0;
                         // The first chunk of a split output is deployed right away, and its
@@ -1048,18 +1049,18 @@ namespace LanveNor.Main.MainProcess
                         // writes the last chunk and ends the loop.
                         while (rest_size > 0)
                         {
-                            if (fileInfo.FileType == EmFileType.EM_X3F)
+                            if (fileInfo.FileType == EmFileType.FOVi)
                             {
-                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)DevelopingDesignation.Original, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[0]), surface_size);
+                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo.x3fDataList[0]), surface_size);
                             }
                             else
                             {
                                 LanveNorUtility.Log("Try Next image requestProcess:");
-                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)DevelopingDesignation.Original, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo), surface_size);
+                                ret = m_clsImageProcessingManager.editImage(stAdjustmentParameters, DLLCapabilityClass, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), imageCRop, (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT, inputData, CallBackFunc, ref outputImg, ref isOutputImageSetDLL, getCamFWVersion(fileInfo), surface_size);
                             }
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
 
-                            if (ret != 0 && (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH != ret)
+                            if (ret != 0 && (int)EIFReturnCode.Divided_Image != ret)
                             {
                                 // On a hard failure partway through a split output, the temporary
                                 // chunk file in m_tmpPath is deleted so that a half-written image
@@ -1086,7 +1087,7 @@ namespace LanveNor.Main.MainProcess
                                 DeployOutputImage(outputImg, isOutputImageSetDLL, ImageAdjParam, ref outBitmap, ref write_size, true, false, fileInfo);
                                 break;
                             }
-                            else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH)
+                            else if (System.IntPtr.Zero != outputImg && ret == (int)EIFReturnCode.Divided_Image)
                             {
                                 write_size = 0;
                                 DeployOutputImage(outputImg, isOutputImageSetDLL, ImageAdjParam, ref outBitmap, ref write_size, true, false, fileInfo);
@@ -1094,7 +1095,7 @@ namespace LanveNor.Main.MainProcess
                                 // Once every expected byte has been written, a trailing
                                 // IF_ERR_MEM_NOT_ENOUGH is turned into success, so the caller
                                 // receives the assembled bitmap rather than an error.
-                                if (rest_size <= 0 && (int)EIFReturnCode.IF_ERR_MEM_NOT_ENOUGH == ret)
+                                if (rest_size <= 0 && (int)EIFReturnCode.Divided_Image == ret)
                                 {
                                     ret = 0;
                                 }

@@ -3,9 +3,7 @@ using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ParameterManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Common.Debug;
 using LanveNor.Manager.VersionCheckManager;
-using LanveNor.Manager.VersionCheckManager.Version4;
 
 namespace LanveNor.Main.MainProcess
 {
@@ -24,8 +22,8 @@ namespace LanveNor.Main.MainProcess
             MainProcess mainProcess = MainProcess.getInstance();
             // These selections are captured before anything is written, because the duplicate path
             // changes the last section for both modes and must restore them afterwards.
-            E_SPPA_SELECT_GROUP originalGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_COLOR);
-            E_SPPA_SELECT_GROUP originalGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_MONO);
+            E_SPPA_SELECT_GROUP originalGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
+            E_SPPA_SELECT_GROUP originalGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
             // Each pass changes eProcessMode, so the original value is kept here for the passes
             // and for the final restore.
             EProcessMode originalProcessMode = clsAdjustment.eProcessMode;
@@ -35,7 +33,7 @@ namespace LanveNor.Main.MainProcess
             Ifd localIfd = new Ifd();
             localIfd.copyEntry(imageFileInfo.IfdInfo);
 
-            EmReturn retSetEntryToImageV4 = EmReturn.RET_SUCCESS;
+            EmReturn retSetEntryToImageV4 = EmReturn.OK;
             uint tagMarkValue = 0;
             if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
             {
@@ -46,7 +44,7 @@ namespace LanveNor.Main.MainProcess
                 tagMarkValue &= 0xfffd;
                 FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
             }
-            clsAdjustment.eProcessMode = EProcessMode.PROCESS_COLOR;
+            clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
             // The colour result is kept separately because retSetEntryToImageV4 is reused for the
             // mono pass. Both results are needed for the duplicate check.
             EmReturn retSetEntryToImageV4Color = AdjustmentParametersStructDataToClassDataSpecificV4Color(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
@@ -55,12 +53,12 @@ namespace LanveNor.Main.MainProcess
                 tagMarkValue |= 0x0002;
                 FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
             }
-            clsAdjustment.eProcessMode = EProcessMode.PROCESS_MONO;
+            clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
             retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Mono(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
 
             // SPPAタグが重複してる場合
-            if (EmReturn.RET_ERROR_DUPLICATE_SPPA_TAG == retSetEntryToImageV4Color ||
-                EmReturn.RET_ERROR_DUPLICATE_SPPA_TAG == retSetEntryToImageV4)
+            if (EmReturn.EXIST == retSetEntryToImageV4Color ||
+                EmReturn.EXIST == retSetEntryToImageV4)
             {
                 // 編集前に戻す
                 foreach (KeyValuePair<uint, IfdEntry> data in localIfd.list)
@@ -90,19 +88,19 @@ namespace LanveNor.Main.MainProcess
                 // The group must be selected before the builder runs, because the builder reads
                 // the last section to pick SPPA_1, 2 or 3. Swapping these two steps would write
                 // the previous group again.
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_1, EProcessMode.PROCESS_COLOR);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
                 // Each write covers one group only, built from the values currently in
                 // imageFileInfo, which the rollback above has just restored.
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_2, EProcessMode.PROCESS_COLOR);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_3, EProcessMode.PROCESS_COLOR);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4ColorIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
@@ -114,17 +112,17 @@ namespace LanveNor.Main.MainProcess
                 }
                 // The mark bit was set just above so that the three mono groups are written under
                 // the mono state.
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_1, EProcessMode.PROCESS_MONO);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1, EProcessMode.E_PROCESS_MODE_MONO);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_2, EProcessMode.PROCESS_MONO);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2, EProcessMode.E_PROCESS_MODE_MONO);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
 
-                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.SPPA_GROUP_3, EProcessMode.PROCESS_MONO);
+                mainProcess.setSppaLastSectionMain(imageFileInfo, E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3, EProcessMode.E_PROCESS_MODE_MONO);
 
                 AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref imageFileInfo, ref tmpIfd);
                 fileIoManager.writeFileInfo(imageFileInfo, tmpIfd);
@@ -137,8 +135,8 @@ namespace LanveNor.Main.MainProcess
                 }
                 // The original groups are selected again before the settings are reapplied, so the
                 // user's values end up in the groups active on entry rather than in SPPA_3.
-                clsAdjustment.eProcessMode = EProcessMode.PROCESS_COLOR;
-                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupColor, EProcessMode.PROCESS_COLOR);
+                clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
+                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupColor, EProcessMode.E_PROCESS_MODE_COLOR);
 
                 retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Color(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
                 if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
@@ -146,8 +144,8 @@ namespace LanveNor.Main.MainProcess
                     tagMarkValue |= 0x0002;
                     FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
                 }
-                clsAdjustment.eProcessMode = EProcessMode.PROCESS_MONO;
-                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupMono, EProcessMode.PROCESS_MONO);
+                clsAdjustment.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
+                mainProcess.setSppaLastSectionMain(imageFileInfo, originalGroupMono, EProcessMode.E_PROCESS_MODE_MONO);
 
                 retSetEntryToImageV4 = AdjustmentParametersStructDataToClassDataSpecificV4Mono(ref imageFileInfo, clsAdjustment, ref ifd, originalProcessMode);
             }
@@ -158,7 +156,7 @@ namespace LanveNor.Main.MainProcess
             // keeps whatever state the last pass left.
             if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref tagMarkValue))
             {
-                if (EProcessMode.PROCESS_COLOR == clsAdjustment.eProcessMode)
+                if (EProcessMode.E_PROCESS_MODE_COLOR == clsAdjustment.eProcessMode)
                 {
                     tagMarkValue &= 0xfffd;
                 }
@@ -177,65 +175,65 @@ namespace LanveNor.Main.MainProcess
             // are taken as they currently stand in imageFileInfo, ready for a single writeFileInfo
             // call.
             MainProcess mainProcess = MainProcess.getInstance();
-            E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_COLOR);
+            E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
 
             // カラー情報
-            EmTagKind emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_1;
+            EmTagKind emTagKindColor = EmTagKind.TAG_KIND_BRIREREL1;
             // Any group value other than 2 or 3 falls back to SPPA_1.
             switch (updateGroupColor)
 			{
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_2;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL2;
 				break;
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_3;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL3;
 				break;
-            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+            case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                break;
 			}
 
             // The buffer is cleared first, so the same Ifd can be passed in again for every group.
             ifd.clear();
             // カラー
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CONTRAST));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHADOW));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SATURATION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHARPNESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.X3_FILL_LIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT_CORRECTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_RED));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_GREEN));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_BLUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_PRESET));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_TEMPERATURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_MODE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CHROMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.LUMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.BANDING_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.RESIDUAL_SETTING_COLOR));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_RED));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_BLUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENHUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENRANGE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENFUZZINESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAHUE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTARANGE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAFUZZINESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CONTRAST_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHADOW_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SATURATION_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHARPNESS_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_X3_FILL_LIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_BLEND_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_WHITEBALANCE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_TEMPARTURE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_MODE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CHROMA_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_LUMA_NOISE_REDUCTION_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_BANDING_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_COLOR));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_CORREC_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE_RANGE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_FUZZINESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE_RANGE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_FUZZINESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR));
         }
 
         #region AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd
@@ -246,54 +244,54 @@ namespace LanveNor.Main.MainProcess
         private static void AdjustmentParametersStructDataToClassDataSpecificV4MonoIfd(ref ImageFileInfo imageFileInfo, ref Ifd ifd)
         {
             MainProcess mainProcess = MainProcess.getInstance();
-            E_SPPA_SELECT_GROUP updateGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.PROCESS_MONO);
+            E_SPPA_SELECT_GROUP updateGroupMono = mainProcess.getSppaLastSection(imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
 
             // モノ情報
-            EmTagKind emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_1;
+            EmTagKind emTagKindMono = EmTagKind.TAG_KIND_BRIREREL1;
             // Any group value other than 2 or 3 falls back to SPPA_1.
             switch (updateGroupMono)
 			{
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
 
-				emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_2;
+				emTagKindMono = EmTagKind.TAG_KIND_BRIREREL2;
 				break;
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
 
-				emTagKindMono = EmTagKind.TAGKIND_SET_SPPA_3;
+				emTagKindMono = EmTagKind.TAG_KIND_BRIREREL3;
 				break;
-            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+            case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                break;
 			}
 
             // The buffer is cleared first, so the same Ifd can be reused across groups.
             ifd.clear();
             // モノ
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SETTING_SWITCH));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_EXPOSURE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_CONTRAST));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SHADOW));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_HIGHLIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SATURATION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SHARPNESS));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_X3_FILL_LIGHT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_CHROMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUMA_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_BANDING_NOISE_REDUCTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_HIGHLIGHT_CORRECTION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_VIGNETTING_COMP));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_PICTURE_TONE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_EFFECT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_COLOR_SATURATION));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SPLIT_TONING));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_SPLIT_TONING_BALANCE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_RESIDUAL_SETTING_RAW));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_RESIDUAL_SETTING_RGB));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_GC_REMOVAL));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_COLOR_PROFILE));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_LUT));
-            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)SETTING_ENABLE_DATA.MONO_FILTER_EFFECT));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ONOFF_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_EXPOSURE_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_CONTRAST_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_SHADOW_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_HIGHLIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_SHARPNESS_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_X3_FILL_LIGHT_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_SIZE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_LUMA_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_BANDING_NOISE_REDUC_LVL));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_HPC_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_SW));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_RED));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_GREEN));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_TONING_COLORS_BLUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_MONO));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_HPC_VALUE));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_FILM_GRAIN_ROUGHNESS));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_ADJUST));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_POSITION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_VIGNETTING_POSITION));
+            ifd.addEntry(imageFileInfo.fineIfdEntry((uint)emTagKindMono | (uint)EmTagID.TAG_BRIREREL_BW_COLOR_MIXING_RED));
         }
         #endregion
 
@@ -314,24 +312,24 @@ namespace LanveNor.Main.MainProcess
             // colour values land.
             E_SPPA_SELECT_GROUP updateGroupColor = mainProcess.getSppaLastSection(imageFileInfo, clsAdjustment.eProcessMode);
 
-            EmTagKind emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_1;
-            EmReturn retSetEntryToImageV4 = EmReturn.RET_SUCCESS;
+            EmTagKind emTagKindColor = EmTagKind.TAG_KIND_BRIREREL1;
+            EmReturn retSetEntryToImageV4 = EmReturn.OK;
 
             // Any group value other than 2 or 3 falls back to SPPA_1.
             switch (updateGroupColor)
 			{
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_2:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_2;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL2;
 				break;
 
-			case E_SPPA_SELECT_GROUP.SPPA_GROUP_3:
+			case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
 
-				emTagKindColor = EmTagKind.TAGKIND_SET_SPPA_3;
+				emTagKindColor = EmTagKind.TAG_KIND_BRIREREL3;
 				break;
 
-            case E_SPPA_SELECT_GROUP.SPPA_GROUP_1:
+            case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1:
                break;
 			}
 
@@ -339,55 +337,55 @@ namespace LanveNor.Main.MainProcess
             // 露出補正
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.EXPOSURE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_EXPOSURE_ADJUST,
                 clsAdjustment.srExposureColor,
                 ref ifd);
 
             // コントラスト
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CONTRAST,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CONTRAST_ADJUST,
                 clsAdjustment.srContrastColor,
                 ref ifd);
 
             // シャドウ調整
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHADOW,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHADOW_ADJUST,
                 clsAdjustment.srShadowColor,
                 ref ifd);
 
             // ハイライト調整
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_ADJUST,
                 clsAdjustment.srHighlightColor,
                 ref ifd);
 
             // 彩度
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SATURATION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SATURATION_ADJUST,
                 clsAdjustment.srSaturationColor,
                 ref ifd);
 
             // シャープネス
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.SHARPNESS,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_SHARPNESS_ADJUST,
                 clsAdjustment.srSharpnessColor,
                 ref ifd);
 
             // X3フィルライト
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.X3_FILL_LIGHT,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_X3_FILL_LIGHT_ADJUST,
                 clsAdjustment.srX3FillLightColor,
                 ref ifd);
 
             // For NEF files the caller's highlight correction is overwritten with 10/10, a ratio
             // of 1. The change stays on clsAdjustment after this method returns.
-            if (imageFileInfo.FileType == EmFileType.NEF)
+            if (imageFileInfo.FileType == EmFileType.NON)
             {
                 clsAdjustment.srHighlightCorrection.slDen = 10;
                 clsAdjustment.srHighlightCorrection.slNum = 10;
@@ -396,88 +394,88 @@ namespace LanveNor.Main.MainProcess
             // ハイライト補正
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.HIGHLIGHT_CORRECTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HIGHLIGHT_BLEND_LVL,
                 clsAdjustment.srHighlightCorrection,
                 ref ifd);
 
             // 色調整赤
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_RED,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_RED,
                 clsAdjustment.usColorAdjustRed,
                 ref ifd);
 
             // 色調整緑
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_GREEN,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_GREEN,
                 clsAdjustment.usColorAdjustGreen,
                 ref ifd);
 
             // 色調整青
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ADJUST_BLUE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ADJUST_BLUE,
                 clsAdjustment.usColorAdjustBlue,
                 ref ifd);
 
             // プリセットホワイトバランス
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_PRESET,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_WHITEBALANCE,
                 clsAdjustment.eWhiteBalancePreset,
                 ref ifd);
 
             // ホワイトバランス色温度
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.WHITE_BALANCE_TEMPERATURE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_TEMPARTURE,
                 (ushort)clsAdjustment.srWhiteBalanceTemperature.slNum,
                 ref ifd);
 
             // カラーモード
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_MODE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_MODE,
                 clsAdjustment.eColorMode,
                 ref ifd);
 
             // クロマノイズリダクション
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.CHROMA_NOISE_REDUCTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CHROMA_NOISE_REDUC_LVL,
                 clsAdjustment.srChromaNoiseColor,
                 ref ifd);
 
             // ルマノイズリダクション
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.LUMA_NOISE_REDUCTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_LUMA_NOISE_REDUCTION_LVL,
                 clsAdjustment.srLumaNoiseColor,
                 ref ifd);
 
             // バンディングノイズリダクション
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.BANDING_NOISE_REDUCTION,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_BANDING_NOISE_REDUC_LVL,
                 clsAdjustment.srBandingNoiseColor,
                 ref ifd);
 
             // 色収差補正スイッチ
-            if (EColorAberrationSwitch.COLOR_ABERRATION_SWITCH_NORMAL == clsAdjustment.eColorAberrationSwitch)
+            if (EColorAberrationSwitch.E_ABERRATION_MANUAL == clsAdjustment.eColorAberrationSwitch)
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
-                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.NORMAL,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW,
+                    (float)EColorAberrationSwitch.E_ABERRATION_MANUAL,
                     ref ifd);
             }
-            else if (EColorAberrationSwitch.COLOR_ABERRATION_SWITCH_PROFILE == clsAdjustment.eColorAberrationSwitch)
+            else if (EColorAberrationSwitch.E_ABERRATION_PROFILE == clsAdjustment.eColorAberrationSwitch)
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
-                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.PROFILE,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW,
+                    (float)EColorAberrationSwitch.E_ABERRATION_PROFILE,
                     ref ifd);
             }
             else
@@ -485,83 +483,83 @@ namespace LanveNor.Main.MainProcess
                 // Any switch value other than NORMAL or PROFILE is stored as AUTO.
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_SWITCH,
-                    (float)Setting_Value_COLOR_ABERRATION_SWITCH.AUTO,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_ONOFF_SW,
+                    (float)EColorAberrationSwitch.E_ABERRATION_OFF,
                     ref ifd);
             }
 
             // 色収差補正：プロファイル
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_PROFILE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_LENS_SW,
                 clsAdjustment.srColorAberrationProfile,
                 ref ifd);
 
             // 色収差補正：赤
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_RED,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_RED,
                  clsAdjustment.srColorAberrationRed,
                  ref ifd);
 
             // 色収差補正：青
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_ABERRATION_COMP_BLUE,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_COLOR_ABER_CORREC_BLUE,
                  clsAdjustment.srColorAberrationBlue,
                  ref ifd);
 
             // デフリンジスイッチ
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_SWITCH,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_CORREC_SW,
                 clsAdjustment.eDefringeSwitch,
                 ref ifd);
 
             // デフリンジ色相：緑
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENHUE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE,
                 clsAdjustment.ssDefringeGreenHue,
                 ref ifd);
 
             // デフリンジ範囲：緑
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENRANGE,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_HUE_RANGE,
                  clsAdjustment.srDefringeGreenRange,
                  ref ifd);
 
             // デフリンジあいまいさ：緑
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_GREENFUZZINESS,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_GREEN_FUZZINESS,
                  clsAdjustment.srDefringeGreenFuzziness,
                  ref ifd);
 
             // デフリンジ色相：マゼンタ
             setAdjustmentParameterToImageFileInfoV4(
                 ref imageFileInfo,
-                (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAHUE,
+                (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE,
                 clsAdjustment.ssDefringeMagentaHue,
                 ref ifd);
 
             // デフリンジ範囲：マゼンタ
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTARANGE,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_HUE_RANGE,
                  clsAdjustment.srDefringeMagentaRange,
                  ref ifd);
 
             // デフリンジあいまいさ：マゼンタ
             setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                  ref imageFileInfo,
-                 (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.DEFRINGE_MAGENTAFUZZINESS,
+                 (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_DEFRINGE_MAGENT_FUZZINESS,
                  clsAdjustment.srDefringeMagentaFuzziness,
                  ref ifd);
 
             // 切り抜き
-            if (EProcessMode.PROCESS_COLOR == mode)
+            if (EProcessMode.E_PROCESS_MODE_COLOR == mode)
             {
                 // カラー設定の場合のみ設定する
                 stRECT TmClsAdjustmentRECT = new stRECT((int)(clsAdjustment.usTrimmingLeft),
@@ -572,7 +570,7 @@ namespace LanveNor.Main.MainProcess
                 // passes the same original mode, so it never writes trimming.
                 setAdjustmentParameterToImageFileInfoV4_RECT(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.TRIMMING,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_CROP_AREA,
                     TmClsAdjustmentRECT,
                     ref ifd);
             }
@@ -603,7 +601,7 @@ namespace LanveNor.Main.MainProcess
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_HP_CORRECTION_SWITCH,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HPC_SW,
                     1,
                     ref ifd);
             }
@@ -611,7 +609,7 @@ namespace LanveNor.Main.MainProcess
             {
                 setAdjustmentParameterToImageFileInfoV4(
                     ref imageFileInfo,
-                    (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.COLOR_HP_CORRECTION_SWITCH,
+                    (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_HPC_SW,
                     0,
                     ref ifd);
             }
@@ -619,7 +617,7 @@ namespace LanveNor.Main.MainProcess
             // カラー：残留収差設定
             retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4_SRATIONAL(
                                    ref imageFileInfo,
-                                   (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.RESIDUAL_SETTING_COLOR,
+                                   (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_RESIDUAL_NOISE_REDUC_LVL_COLOR,
                                    clsAdjustment.srResidualColor,
                                    ref ifd);
 
@@ -649,7 +647,7 @@ namespace LanveNor.Main.MainProcess
             {
                 retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4(
                                        ref imageFileInfo,
-                                       (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR,
+                                       (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR,
                                        1,
                                        ref ifd);
             }
@@ -657,7 +655,7 @@ namespace LanveNor.Main.MainProcess
             {
                 retSetEntryToImageV4 = setAdjustmentParameterToImageFileInfoV4(
                                        ref imageFileInfo,
-                                       (uint)emTagKindColor | (uint)SETTING_ENABLE_DATA.GC_REMOVAL_COLOR,
+                                       (uint)emTagKindColor | (uint)EmTagID.TAG_BRIREREL_GHOST_CRRECTION_COLOR,
                                        0,
                                        ref ifd);
             }
