@@ -154,7 +154,10 @@ namespace LanveNor.Ui.View
         internal bool LoadFileInfo()
         {
             int ret = MainProcess.getInstance().getFileInfo(FileName, imageFileInfoItem);
-            if (ret != 0 || imageFileInfoItem.imageFileInfo == null)
+            // getFileInfo also answers 0 for a file it could not read; such a file keeps the
+            // type NON.
+            if (ret != 0 || imageFileInfoItem.imageFileInfo == null ||
+                imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
             {
                 return false;
             }
