@@ -20,7 +20,7 @@ namespace LanveNor.Ui.Common
     //   adjustParam       タグ情報
     //   entry             現像色調調整用カスタム情報
     //   capability        対象カメラのケーパビリティ情報
-    public static void ChangeAdjustParamColor(ClassAdjustmentParameters adjustParam, MainProcess.CustomAdjustColorEntry entry, ClassDllCapabilityData capability)
+    public static void ChangeAdjustParamColor(ClassAdjustmentParameters adjustParam, CustomAdjustColorEntry entry, ClassDllCapabilityData capability)
     {
       // A freshly constructed parameter set supplies the default value for every field copied
       // below. Nothing from it is written back except these fields.

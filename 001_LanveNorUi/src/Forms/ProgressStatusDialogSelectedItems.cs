@@ -1318,7 +1318,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             // サムネール画像のリセット
-                            m_ctmListView.SelectedItems[i].ResetImageSize();
+                            m_ctmListView.SelectedItems[i].RefreshThumbnailImage();
 
                             // リプレースに合わせて出現するプレビュー画面更新命令
                             if (rewaitConfirmationRotateInfo == true)
@@ -1530,7 +1530,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             // サムネール画像のリセット
-                            m_ctmListView.Items[i].ResetImageSize();
+                            m_ctmListView.Items[i].RefreshThumbnailImage();
 
 
                             // リプレースに合わせて出現するプレビュー画面更新命令
@@ -1747,7 +1747,7 @@ namespace LanveNor.Ui.Forms
 
                             }
                             // サムネール画像のリセット
-                            m_ctmListView.Items[iFocusIndex].ResetImageSize();
+                            m_ctmListView.Items[iFocusIndex].RefreshThumbnailImage();
 
 
                             // リプレースに合わせて出現するプレビュー画面更新命令
@@ -1963,7 +1963,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             // サムネール画像のリセット
-                            m_ctmListView.SelectedItems[i].ResetImageSize();
+                            m_ctmListView.SelectedItems[i].RefreshThumbnailImage();
 
                             // リプレースに合わせて出現するプレビュー画面更新命令
                             if (rewaitConfirmationRotateInfo == true)
@@ -2165,7 +2165,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             // サムネール画像のリセット
-                            m_ctmListView.Items[i].ResetImageSize();
+                            m_ctmListView.Items[i].RefreshThumbnailImage();
 
 
                             // リプレースに合わせて出現するプレビュー画面更新命令
@@ -2379,7 +2379,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             // サムネール画像のリセット
-                            m_ctmListView.Items[iFocusIndex].ResetImageSize();
+                            m_ctmListView.Items[iFocusIndex].RefreshThumbnailImage();
 
 
                             // リプレースに合わせて出現するプレビュー画面更新命令

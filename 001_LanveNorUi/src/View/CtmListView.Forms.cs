@@ -827,6 +827,19 @@ namespace LanveNor.Ui.View
                 mOwner.Refresh();
             }
 
+            /// <summary>
+            /// Inserts the image file filename at index with its information read through
+            /// MainProcess; a file that cannot be read as an image is not inserted.
+            /// </summary>
+            public void Insert(int index, string filename)
+            {
+                CtmListViewItem item = new CtmListViewItem(filename);
+                if (item.LoadFileInfo())
+                {
+                    Insert(index, item);
+                }
+            }
+
             public bool Remove(CtmListViewItem item)
             {
                 bool selected = item.SelectedInternal;

@@ -72,14 +72,33 @@ namespace LanveNor.Ui.View
 
         public int Index { get { return (mOwner == null) ? -1 : mOwner.Items.IndexOf(this); } }
 
-        public bool Mark { get; set; }
-        public bool Mono { get; set; }
-        public bool Lock { get; set; }
-        public int RatingNo { get; set; }
-        public int LabeleColorNo { get; set; }
+        private bool m_mark;
+        private bool m_mono;
+        private bool m_lock;
+        private int m_ratingNo;
+        private int m_labelColorNo;
+        private bool m_rotate;
+
+        public delegate void ValueChangedHandler(object sender, EventArgs e);
+
+        /// <summary>Raised when a state of the item (mark, monochrome, lock, rating, label, rotation) changes.</summary>
+        public event ValueChangedHandler valueChanged;
+
+        private void set<T>(ref T field, T value)
+        {
+            if (Equals(field, value)) return;
+            field = value;
+            if (valueChanged != null) valueChanged(this, EventArgs.Empty);
+        }
+
+        public bool Mark { get { return m_mark; } set { set(ref m_mark, value); } }
+        public bool Mono { get { return m_mono; } set { set(ref m_mono, value); } }
+        public bool Lock { get { return m_lock; } set { set(ref m_lock, value); } }
+        public int RatingNo { get { return m_ratingNo; } set { set(ref m_ratingNo, value); } }
+        public int LabeleColorNo { get { return m_labelColorNo; } set { set(ref m_labelColorNo, value); } }
 
         /// <summary>Set when the file was rotated; the review window reloads it and clears it.</summary>
-        public bool Rotate { get; set; }
+        public bool Rotate { get { return m_rotate; } set { set(ref m_rotate, value); } }
 
         /// <summary>Check box of the X3I frame list (WindowMode 2) and its state when the list was filled.</summary>
         public bool Checked { get; set; }
@@ -144,6 +163,7 @@ namespace LanveNor.Ui.View
             item.mOwner = null;
             item.mSelected = false;
             item.Guid = Guid.NewGuid();
+            item.valueChanged = null;
             return item;
         }
 
