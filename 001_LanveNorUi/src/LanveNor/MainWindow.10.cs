@@ -411,7 +411,7 @@ namespace LanveNor
 
         private void showPrintDialog()
         {
-            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<PhotoInfo>(), clsAdjustmentParameters);
+            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), clsAdjustmentParameters);
             isShowDialog = true;
             dialog.ShowDialog(this);
             isShowDialog = false;

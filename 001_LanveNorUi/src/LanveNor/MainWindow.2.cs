@@ -144,9 +144,9 @@ namespace LanveNor
                         messageBoxDialogWarningSingular.lblDialogMessageLocation = new Point(0, 43);
                         messageBoxDialogWarningSingular.lblDialogMessageTextAlign = HorizontalAlignment.Center;
                         messageBoxDialogWarningSingular.ctmCheckBoxNoDisplayWarning.Visible = true;
-                        GetInstance().isShowDialog = true;
+                        GetInstance(null).isShowDialog = true;
                         ret = messageBoxDialogWarningSingular.ShowDialog();
-                        GetInstance().isShowDialog = false;
+                        GetInstance(null).isShowDialog = false;
 
                         bool isDispNo = messageBoxDialogWarningSingular.ctmCheckBoxNoDisplayWarning.Checked;
                         if (isDispNo)

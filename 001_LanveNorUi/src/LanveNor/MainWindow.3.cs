@@ -54,10 +54,10 @@ namespace LanveNor
                 // isShowDialog is set around the modal call so other code can tell a dialog is
                 // open; it is reset after Dispose, so an exception from the dialog would leave it
                 // set.
-                MainWindow.GetInstance().isShowDialog = true;
+                MainWindow.GetInstance(null).isShowDialog = true;
                 mSlideshowDialog.ShowDialog();
                 mSlideshowDialog.Dispose();
-                MainWindow.GetInstance().isShowDialog = false;
+                MainWindow.GetInstance(null).isShowDialog = false;
             }
         }
 
@@ -84,10 +84,10 @@ namespace LanveNor
             dlg = new ThumbMenuFileRenameDialog(filenames);
             if (dlg != null)
             {
-                MainWindow.GetInstance().isShowDialog = true;
+                MainWindow.GetInstance(null).isShowDialog = true;
                 DialogResult result = dlg.ShowDialog();
                 dlg.Dispose();
-                MainWindow.GetInstance().isShowDialog = false;
+                MainWindow.GetInstance(null).isShowDialog = false;
                 if (result == DialogResult.OK)
                 {
                     // The thumbnail cache is rebuilt before redisplay because cached entries are

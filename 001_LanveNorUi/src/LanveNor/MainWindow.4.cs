@@ -838,7 +838,7 @@ namespace LanveNor
             // lens update or any other value shows the "no update" message.
             switch (m_update)
             {
-                case DownloadManager.UPDATE_APP.APPLICATION:
+                case DownloadManager.DownloadManager.UPDATE_APP.APPLICATION:
 
                     MessageBoxDialogWarningSingular messageBoxDialogWarningSingular = null;
 
@@ -865,8 +865,8 @@ namespace LanveNor
                     }
                     break;
 
-                case DownloadManager.UPDATE_APP.UPD_NO_UPDATE:
-                case DownloadManager.UPDATE_APP.LENS:
+                case DownloadManager.DownloadManager.UPDATE_APP.UPD_NO_UPDATE:
+                case DownloadManager.DownloadManager.UPDATE_APP.LENS:
                 default:
 
                     MessageBoxDialogOK messageBoxDialogOK = new MessageBoxDialogOK(

@@ -197,7 +197,7 @@ namespace LanveNor
             int iSelectReviewIndex = 0;
             // The review lock state is read once and shared by every help menu item, so all of
             // them agree while a review is open.
-            bool isReviewLock = this.GetReviewLoupeLock(ref iSelectReviewIndex);
+            bool isReviewLock = GetReviewLoupeLock(ref iSelectReviewIndex);
 
             //BRIREREL ヘルプファイル表示
             //機能 before 開いているSPPの数が０の時だけ使用可能
@@ -784,7 +784,7 @@ namespace LanveNor
 
             // Any non-zero result from the DLL version check is treated as fatal, and the process
             // exits after a message.
-            uint uiresult = m_mainProcess.getDllVerInfo();
+            int uiresult = m_mainProcess.getDllVerInfo();
             if (0 != uiresult)
             {
 

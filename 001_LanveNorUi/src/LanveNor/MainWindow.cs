@@ -757,7 +757,7 @@ namespace LanveNor {
         // runReviewWindow
         // Review Window Open処理
         //----------------------------------------------------------------------
-        public void runReviewWindow(bool bNew,CtmListViewItem recItem)
+        public void runReviewWindow(bool bNew = false, CtmListViewItem recItem = null)
         {
             // The target item is chosen from recItem first, then the first selected item, then the
             // first list item. With an empty list clsTempItem stays null and the file type check

@@ -453,7 +453,7 @@ public partial class MainWindow : Form
         // ctmListView
         // 
         this.ctmListView.BackColor = Color.FromArgb(0, 0, 0, 0);
-        this.ctmListView.BorderStyle = BorderStyle.None;
+        this.ctmListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.ctmListView.ColumnHeaderFont = new Font("Microsoft Sans Serif", 8.25F);
         this.ctmListView.ContextMenuStrip = this.contextMenuStripListView;
         this.ctmListView.Dock = DockStyle.Bottom;

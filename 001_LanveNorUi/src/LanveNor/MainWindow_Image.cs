@@ -429,7 +429,7 @@ namespace LanveNor
                 // down.
                 if (IntPtr.Size != 4)
                 {
-                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                 }
             }
 
@@ -437,14 +437,14 @@ namespace LanveNor
             {
                 if (IntPtr.Size != 4)
                 {
-                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                 }
             }
             else if (EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
             {
                 if (IntPtr.Size != 4)
                 {
-                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                 }
             }
             else if ((EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
@@ -465,7 +465,7 @@ namespace LanveNor
                     // and a negative result would then pass the size check.
                     int iSize = size.Width * size.Height * 3; //RGB
                     ushort depth = 0;
-                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.TAG_BITSPERSAMPLE, ref depth);
+                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref depth);
                     if (depth == 16)
                     {
                         iSize = iSize * 2;
@@ -490,7 +490,7 @@ namespace LanveNor
 
                     if (isLoad)
                     {
-                        m_mainProcess.getPreviewImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                        m_mainProcess.getPreviewImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                     }
                 }
             }
@@ -521,10 +521,10 @@ namespace LanveNor
                     // jpeg を読み込み
                     FileIOManager iomage = new FileIOManager();
                     ImageFileInfo jpegImageInfo = new ImageFileInfo();
-                    EmReturn ret = iomage.readFileInfo(tmpPath, jpegImageInfo, false, null, false, false);
+                    EmReturn ret = iomage.readFileInfo(tmpPath, jpegImageInfo);
                     if (jpegImageInfo != null && jpegImageInfo.FileType == EmFileType.JPEG)
                     {
-                        getEditImage((ImageFileInfo)jpegImageInfo, out resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
+                        getEditImage((ImageFileInfo)jpegImageInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
                         // The edit session opened by getEditImage is finalized right after the
                         // image is taken, so native resources are released before the next
                         // selection.
@@ -537,7 +537,7 @@ namespace LanveNor
                     Size size = FileIOUtility.GetImageSize(thumbTmp.imageFileInfoItem.imageFileInfo);
                     int iSize = size.Width * size.Height * 3; //RGB
                     ushort depth = 0;
-                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.TAG_BITSPERSAMPLE, ref depth);
+                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref depth);
                     if (depth == 16)
                     {
                         iSize = iSize * 2;
@@ -562,7 +562,7 @@ namespace LanveNor
 
                     if (isLoad)
                     {
-                        getEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
+                        getEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
                         m_mainProcess.finalizeEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, false, arg_current: 0, free_dll: E_FREE_DLL.TOTAL);
                     }
                 }
@@ -638,13 +638,13 @@ namespace LanveNor
                     }
                     if (!isPair)
                     {
-                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, centerPoint: new Point((int)cx, (int)cy));
+                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, point: new Point((int)cx, (int)cy));
                     }
                     else
                     {
                         // For a pair load, the preview index points to the pane that is not
                         // selected: 1 when base is selected, 0 otherwise.
-                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, new Point((int)cx, (int)cy), arg_PreviewIndex: (isBaseSelected) ? 1 : 0);
+                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, new Point((int)cx, (int)cy), iSelect: (isBaseSelected) ? 1 : 0);
                     }
 
                 }

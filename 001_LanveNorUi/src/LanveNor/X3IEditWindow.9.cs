@@ -71,6 +71,34 @@ namespace LanveNor
         private ClassDllCapabilityData clsDllCapabilityData;
         private List<ClassDllCapabilityData> clsDllCapabilityDataList;
 
+        /// <summary>
+        /// Keeps the editor's window bounds for the next start (a maximized window keeps the
+        /// bounds it is restored to, a minimized one the bounds stored before), when the editor
+        /// closes and when the program exits.
+        /// </summary>
+        public void exitMainWindow()
+        {
+            if (this.WindowState == FormWindowState.Maximized)
+            {
+                XEWindowPreference.bMaxSize = true;
+                XEWindowPreference.iWindowLeft = this.Location.X + 100;
+                XEWindowPreference.iWindowTop = this.Location.Y + 100;
+                XEWindowPreference.iWindowRight = this.MinimumSize.Width;
+                XEWindowPreference.iWindowBottom = this.MinimumSize.Height;
+            }
+            else
+            {
+                XEWindowPreference.bMaxSize = false;
+                if (this.WindowState != FormWindowState.Minimized)
+                {
+                    XEWindowPreference.iWindowLeft = this.Location.X;
+                    XEWindowPreference.iWindowTop = this.Location.Y;
+                    XEWindowPreference.iWindowRight = this.Size.Width;
+                    XEWindowPreference.iWindowBottom = this.Size.Height;
+                }
+            }
+        }
+
         /// <summary>The photo information palette, when shown, shows the selected frame.</summary>
         public void setItemToPhotoDialogFromMain()
         {

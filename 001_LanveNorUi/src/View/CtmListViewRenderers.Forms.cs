@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,6 +12,12 @@ namespace LanveNor.Ui.View
     /// </summary>
     public static class CtmListViewRenderers
     {
+        /// <summary>Fills the lines of file information that a tile shows beside the thumbnail.</summary>
+        public delegate void HandleGetThumnail(CtmListViewItem item, List<string> informationList);
+
+        /// <summary>Set by the browse window; without it a tile shows name, date, size and image size.</summary>
+        public static HandleGetThumnail handleGetThumnail;
+
         //----------------------------------------------------------------------------
         public class DefaultRenderer : CtmListView.CtmListViewRenderer
         {
@@ -45,10 +52,20 @@ namespace LanveNor.Ui.View
             {
                 base.DrawItem(g, item, state, bounds);
                 Rectangle info = new Rectangle(bounds.Right - mTileWidth - 4, bounds.Y + 4, mTileWidth, bounds.Height - 8 - 16 - 4);
-                Size imageSize = item.ImageSize;
-                string text = item.Text + "\n" + item.Date + "\n" +
-                              string.Format("{0:0.00} MB", item.FileSize / (1024.0 * 1024.0)) +
-                              (imageSize.IsEmpty ? "" : "\n" + imageSize.Width + " x " + imageSize.Height);
+                string text;
+                if (handleGetThumnail != null)
+                {
+                    List<string> lines = new List<string>();
+                    handleGetThumnail(item, lines);
+                    text = string.Join("\n", lines);
+                }
+                else
+                {
+                    Size imageSize = item.ImageSize;
+                    text = item.Text + "\n" + item.Date + "\n" +
+                           string.Format("{0:0.00} MB", item.FileSize / (1024.0 * 1024.0)) +
+                           (imageSize.IsEmpty ? "" : "\n" + imageSize.Width + " x " + imageSize.Height);
+                }
                 TextRenderer.DrawText(g, text, CtmListView.Font, info, CtmListView.Colors.ForeColor,
                     TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis);
             }
