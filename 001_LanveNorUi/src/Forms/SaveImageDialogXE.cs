@@ -322,7 +322,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベント情報を格納したオブジェクト。</param>
         private void CtmAutoFileRadioButton_evtHandlerChangeValue(object sender, Control.CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_filterMode = EmFilterMode.Auto;
+            this.m_filterMode = EmFilterMode.AUTO_MODE;
             ckbX3fSetting.Enabled = true;
             ckbX3fSetting.ForeColor = Color.White;
             this.ctmComboBoxColor.Enabled = false;
@@ -337,7 +337,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベント情報を格納したオブジェクト。</param>
         private void CtmCustomFileRadioButton_evtHandlerChangeValue(object sender, Control.CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_filterMode = EmFilterMode.Custom;
+            this.m_filterMode = EmFilterMode.CUSTOM_MODE;
             ckbX3fSetting.Enabled = true;
             ckbX3fSetting.ForeColor = Color.White;
             this.ctmComboBoxColor.Enabled = true;
@@ -812,7 +812,7 @@ namespace LanveNor.Ui.Forms
             else if (m_stSettingRb == SETTING_AUTO)
             {
                 rdbAutoFile.Checked = true;
-                this.m_filterMode = EmFilterMode.Auto;
+                this.m_filterMode = EmFilterMode.AUTO_MODE;
                 //orig filterはなし
                 this.ctmComboBoxColor.Enabled = false;
                 this.ctmComboBoxBw.Enabled = false;
@@ -822,7 +822,7 @@ namespace LanveNor.Ui.Forms
             else
             {
                 rdbCustomFile.Checked = true;
-                this.m_filterMode = EmFilterMode.Custom;
+                this.m_filterMode = EmFilterMode.CUSTOM_MODE;
                 //orig filter あり
                 this.ctmComboBoxColor.Enabled = true;
                 this.ctmComboBoxBw.Enabled = true;
@@ -979,7 +979,7 @@ namespace LanveNor.Ui.Forms
                 // TIFF files count only when IsDortanexImage is set, while X3F files always count.
                 if (((EmFileType.TIFF == ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType)
                      && ctmListViewItem.imageFileInfoItem.imageFileInfo.IsDortanexImage) ||
-                        EmFileType.X3F == ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType)
+                        EmFileType.FOVb == ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     saveItemList.Add(ctmListViewItem);
                     size = size + ctmListViewItem.FileSize;
@@ -994,7 +994,7 @@ namespace LanveNor.Ui.Forms
             {
                 if (EmFileType.TIFF == ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType
                 ||
-                    EmFileType.X3F == ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType
+                    EmFileType.FOVb == ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType
                 )
                 {
                     if (FileIOUtility.getFileTagMarkValue(ctmListViewItem.imageFileInfoItem.imageFileInfo, ref markBit) &&
@@ -1019,10 +1019,10 @@ namespace LanveNor.Ui.Forms
             string fileType = null;
             switch (this.m_filterMode)
             {
-                case EmFilterMode.Auto:
+                case EmFilterMode.AUTO_MODE:
                     fileType = "Auto";
                     break;
-                case EmFilterMode.Custom:
+                case EmFilterMode.CUSTOM_MODE:
                     fileType = "Custom";
                     break;
                 case EmFilterMode.RAW:
@@ -1146,7 +1146,7 @@ namespace LanveNor.Ui.Forms
                     this.ctmSppaSelectorH1.Enabled = true;
                     break;
                 }
-                else if (EmFileType.X3F == list[i].imageFileInfoItem.imageFileInfo.FileType)
+                else if (EmFileType.FOVb == list[i].imageFileInfoItem.imageFileInfo.FileType)
                 {
                     this.ctmSppaSelectorH1.Enabled = true;
                     break;
@@ -1164,7 +1164,7 @@ namespace LanveNor.Ui.Forms
             {
                 String strValue = null;
                 EmReturn emRet;
-                if (EmFileType.X3F == item.imageFileInfoItem.imageFileInfo.FileType)
+                if (EmFileType.FOVb == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     // X3F files carry this tag in their first data block, so x3fDataList must not
                     // be empty here.
@@ -1178,7 +1178,7 @@ namespace LanveNor.Ui.Forms
                 // The tag is read for every item but counts only for X3F files or files at or
                 // above the version threshold. The loop stops at the first "HI".
                 if (262144u <= item.imageFileInfoItem.imageFileInfo.version ||
-                        EmFileType.X3F == item.imageFileInfoItem.imageFileInfo.FileType)
+                        EmFileType.FOVb == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     if (EmReturn.emSuccess == emRet && "HI" == strValue)
                     {

@@ -123,7 +123,7 @@ namespace LanveNor
 
         private void showPrintDialog()
         {
-            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<PhotoInfo>(), clsAdjustmentParameters);
+            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), clsAdjustmentParameters);
             dialog.ShowDialog(this);
             dialog.Dispose();
         }
