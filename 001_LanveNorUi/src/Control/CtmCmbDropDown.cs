@@ -360,7 +360,7 @@ namespace LanveNor.Ui.Control
         {
             // With IconSizeFix on, the small scale uses the base images. Any scale not listed in
             // the switch falls to default and gets the same result.
-            if (m_IconSizeFix && this.m_eIconSize == ECharIconSize.E_CHARICON_SIZE_SMALL)
+            if (m_IconSizeFix && this.m_eIconSize == ECharIconSize.E_CHARICON_SIZE_NORMAL)
             {
                 clickImage = global::LanveNor.Properties.Resources.Fsf_Pdbtn_click;
                 nonactiveImage = global::LanveNor.Properties.Resources.Fsf_Pdbtn_stay;

@@ -129,7 +129,7 @@ namespace LanveNor.Ui.Control
         /// <summary>
         /// Icon size
         /// </summary>
-        private ECharIconSize m_eIconSize = ECharIconSize.E_CHARICON_SIZE_SMALL;
+        private ECharIconSize m_eIconSize = ECharIconSize.E_CHARICON_SIZE_NORMAL;
 
         /// <summary>
         /// Click時image
@@ -648,7 +648,7 @@ namespace LanveNor.Ui.Control
         {
             // The palette images are used only when fitting is on and the size is small. Every
             // other combination is chosen by size alone.
-            if (this.m_IconSizeFix && this.m_eIconSize == ECharIconSize.E_CHARICON_SIZE_SMALL)
+            if (this.m_IconSizeFix && this.m_eIconSize == ECharIconSize.E_CHARICON_SIZE_NORMAL)
             {
                 this.clickImage = LanveNor.Properties.Resources.uPullDown_Pal_click;
                 this.nonactiveImage = LanveNor.Properties.Resources.uPullDown_Pal_NonActive;

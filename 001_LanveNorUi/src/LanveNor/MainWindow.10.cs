@@ -368,7 +368,7 @@ namespace LanveNor
         #region ダイアログ
 
         /// <summary>Shows the photo information palette (one for the program).</summary>
-        private void showPhotoDialog(Form owner)
+        public void showPhotoDialog(Form owner)
         {
             if (mPhotInfoDialog == null || mPhotInfoDialog.IsDisposed)
             {
@@ -387,12 +387,48 @@ namespace LanveNor
             get { return (mPhotInfoDialog != null && !mPhotInfoDialog.IsDisposed && mPhotInfoDialog.Visible) ? mPhotInfoDialog : null; }
         }
 
+        /// <summary>The window whose image the photo information palette shows (this window when null).</summary>
+        private Form m_photoDialogSource = null;
+
         /// <summary>The photo information palette shows the selected items.</summary>
         public void setItemToPhotoDialogFromMain()
         {
+            m_photoDialogSource = null;
             if (mPhotInfoDialog != null && !mPhotInfoDialog.IsDisposed && mPhotInfoDialog.Visible)
             {
                 mPhotInfoDialog.setPhotoInfoFIle(ctmListView);
+            }
+        }
+
+        /// <summary>
+        /// A review window became the active one: the palette shows its image (nothing changes
+        /// for a null item, a duplicate image).
+        /// </summary>
+        public void setItemToPhotoDialogFromRev(ReviewWindow reviewWindow, CtmListViewItem item)
+        {
+            m_photoDialogSource = reviewWindow;
+            if (item != null && PhotoInfoDialogShown != null)
+            {
+                mPhotInfoDialog.setPhotoInfoFIle(item);
+            }
+        }
+
+        /// <summary>A review window closes: the palette shows this window's selection again if it showed that window's image.</summary>
+        public void removeItemToPhotoDialogFromRev(ReviewWindow reviewWindow)
+        {
+            if (m_photoDialogSource == reviewWindow)
+            {
+                setItemToPhotoDialogFromMain();
+            }
+        }
+
+        /// <summary>The multi-frame editor became the active window: the palette shows its selected frame.</summary>
+        public void setItemToPhotoDialogFromXE(X3IEditWindow editWindow, CtmListView list)
+        {
+            m_photoDialogSource = editWindow;
+            if (PhotoInfoDialogShown != null && list.SelectedItems.Count > 0)
+            {
+                mPhotInfoDialog.setPhotoInfoFIleX3fInX3i(list.SelectedItems[0]);
             }
         }
 

@@ -23,15 +23,15 @@ namespace LanveNor
         /// </summary>
         private void changeRulerMode()
         {
-            if (RevWindowPreference.eRulerMode == ERulerMode.OFF)
+            if (RevWindowPreference.eRulerMode == ERulerMode.E_RULER_MODE_OFF)
             {
-                ERulerMode eRulerMode = ERulerMode.ON;
+                ERulerMode eRulerMode = ERulerMode.E_RULER_MODE_ON;
                 RevWindowPreference.eRulerMode = eRulerMode;
                 this.eRulerMode = eRulerMode;
             }
             else
             {
-                ERulerMode eRulerMode = ERulerMode.OFF;
+                ERulerMode eRulerMode = ERulerMode.E_RULER_MODE_OFF;
                 RevWindowPreference.eRulerMode = eRulerMode;
                 this.eRulerMode = eRulerMode;
             }
@@ -40,7 +40,7 @@ namespace LanveNor
         private bool isRulerOff()
         {
             bool result = false;
-            if (RevWindowPreference.eRulerMode == ERulerMode.OFF)
+            if (RevWindowPreference.eRulerMode == ERulerMode.E_RULER_MODE_OFF)
             {
                 result = true;
             }

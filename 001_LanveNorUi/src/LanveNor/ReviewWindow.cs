@@ -39,7 +39,7 @@ namespace LanveNor
 
         #endregion
 
-        private ERulerMode m_eRulerMode = ERulerMode.ERM_NONE;
+        private ERulerMode m_eRulerMode = ERulerMode.E_RULER_MODE_OFF;
 
         private Image m_ImageRulerUpper = null;
 

@@ -423,7 +423,7 @@ namespace LanveNor {
 			// The icon size preference picks the S, M or L button set, the strip heights, the
 			// minimum window size and the label fonts. Any unknown value gets the small layout.
 			switch (CommonPreference.eCharIconSize) {
-				case ECharIconSize.E_CHARICON_SIZE_SMALL:
+				case ECharIconSize.E_CHARICON_SIZE_NORMAL:
 					this.frmToolStripBottom.Height = this.frmToolStripUpper.Height = 52;
 
 					btnBaseS = new CtmEwToolBtnsS();
