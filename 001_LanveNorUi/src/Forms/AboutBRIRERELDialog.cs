@@ -243,7 +243,7 @@ namespace LanveNor.Ui.Forms
 		/// </summary>
 		private void Setup4UpdateInfo( )
 		{
-			if ( MainWindow.GetInstance( null ).m_update == DownloadManager.UPDATE_APP.LATEST_VERSION )
+			if ( MainWindow.GetInstance( null ).m_update == DownloadManager.UPDATE_APP.UPD_NO_UPDATE )
 			{
 				//＜String:701＞現在SPPは最新のバージョンを使用しています。
 				StringTxtData stData
@@ -291,7 +291,7 @@ namespace LanveNor.Ui.Forms
 							sbWork.Append( sr.ReadLine( ) + "\r\n" );
 						}
 
-						if ( MainWindow.GetInstance( null ).m_update == DownloadManager.UPDATE_APP.CONNECTION_ERROR )
+						if ( MainWindow.GetInstance( null ).m_update == DownloadManager.UPDATE_APP.DISCONNECTED )
 						{
 							//  追記:こだわりガイドWEBサイト
 							StringTxtData stTmp = Utility.GetStringTxt4Control( "E_STR_ABOUTDLG_UPDATE_WEB_SITE" );
@@ -363,7 +363,7 @@ namespace LanveNor.Ui.Forms
 				strCameraDispVer = strMain + "." + strRevision;
 			}
 
-			if ( MainWindow.GetInstance( null ).m_lens == DownloadManager.UPDATE_APP.NEW_VERSION )
+			if ( MainWindow.GetInstance( null ).m_lens == DownloadManager.UPDATE_APP.LENS )
 			{
 				//  現在のレンズバージョン
 				StringTxtData stLensVerData
@@ -404,7 +404,7 @@ namespace LanveNor.Ui.Forms
 		/// <param name="e">Event arguments</param>
 		private void ctmDetailUpdateInfo_Click( System.Object sender, System.EventArgs e )
 		{
-			if ( MainWindow.GetInstance( null ).m_update == DownloadManager.UPDATE_APP.LATEST_VERSION )
+			if ( MainWindow.GetInstance( null ).m_update == DownloadManager.UPDATE_APP.UPD_NO_UPDATE )
 			{
 				MainWindow wMain = MainWindow.GetInstance( null );
 				wMain.ShowSWDownloadDialog( );

@@ -188,7 +188,7 @@ namespace LanveNor.Ui.Forms
             {
                 // okの場合、次の処理では、最終的にLensStatusを再描画する。
 
-                MainWindow.GetInstance().updateLensStatus();
+                MainWindow.GetInstance(null).updateLensStatus();
             }
 
 

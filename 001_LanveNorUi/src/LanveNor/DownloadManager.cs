@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
+using System.Threading;
 using LanveNor.Manager.PreferenceManager;
 
 namespace LanveNor.Manager.DownloadManager
@@ -135,6 +136,74 @@ namespace LanveNor.Manager.DownloadManager
             string version, page;
             parseInfo(File.ReadAllText(path), out version, out page);
             return version;
+        }
+
+        /// <summary>
+        /// Result of a download started in the background: 0 done, -1 cancelled, 101 nothing
+        /// newer to fetch, 102 the update address cannot be reached, 201 no room to unpack, 301
+        /// no update address set.
+        /// </summary>
+        public delegate bool NotifyDownloadResult(Int32 code);
+
+        private volatile bool m_bCancel = false;
+
+        /// <summary>
+        /// Reads the lens data's update information in the background and reports whether newer
+        /// lens data is offered.
+        /// </summary>
+        public void startFileDownloadUpdInfoLTxt(NotifyDownloadResult notify)
+        {
+            m_bCancel = false;
+            new Thread(() =>
+            {
+                int code;
+                if (string.IsNullOrEmpty(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue("Update/URL")))
+                {
+                    code = 301;
+                }
+                else
+                {
+                    string local = "", offered = "";
+                    UPDATE_APP result = startFileDownloadUpdInfoLTxtForCheck(ref local, ref offered);
+                    code = (result == UPDATE_APP.DISCONNECTED) ? 102 : (result == UPDATE_APP.LENS ? 0 : 101);
+                }
+                notify(m_bCancel ? -1 : code);
+            }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Cancels the lens data download in progress.</summary>
+        public void startFileDownloadUpdInfoLTxt()
+        {
+            m_bCancel = true;
+        }
+
+        /// <summary>Fetches and unpacks the lens data in the background and reports the result.</summary>
+        public void startFileDownloadLpdUpdZip(NotifyDownloadResult notify)
+        {
+            new Thread(() =>
+            {
+                int code;
+                if (m_bCancel)
+                {
+                    code = -1;
+                }
+                else if (string.IsNullOrEmpty(PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue("Update/URL")))
+                {
+                    code = 301;
+                }
+                else
+                {
+                    try
+                    {
+                        code = startFileDownloadLpdUpdZipAuto() ? 0 : 102;
+                    }
+                    catch (IOException)
+                    {
+                        code = 201;
+                    }
+                }
+                notify(code);
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>

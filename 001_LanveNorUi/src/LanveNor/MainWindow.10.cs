@@ -445,7 +445,7 @@ namespace LanveNor
             dialog.Dispose();
         }
 
-        private void showPrintDialog()
+        public void showPrintDialog()
         {
             PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), clsAdjustmentParameters);
             isShowDialog = true;

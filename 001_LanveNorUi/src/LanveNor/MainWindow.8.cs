@@ -485,7 +485,7 @@ namespace LanveNor
         /// This always overwrites the static runInfo, even when the window already exists, so a
         /// later call changes the request that Application_Idle will see.
         /// </summary>
-        public static MainWindow GetInstance(ApplicationRunInfo info)
+        public static MainWindow GetInstance(ApplicationRunInfo info = null)
 		{
 			runInfo = info;
 

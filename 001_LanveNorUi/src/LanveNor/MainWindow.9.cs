@@ -107,8 +107,8 @@ namespace LanveNor
         // State
         private static MainWindow m_MainWindow = null;
         public bool isShowDialog { get; set; } = false;
-        private bool isComparison = false;
-        private bool isDisplaySync = false;
+        public bool isComparison = false;
+        public bool isDisplaySync = false;
         private bool isThumbChanging = false;
         private bool m_bFitInZoom = false;
         private compViewMode m_compView;
@@ -122,7 +122,7 @@ namespace LanveNor
         private bool IsDragging = false;
         private MouseButtons DraggingButton = MouseButtons.None;
         private string downAppVer = "";
-        private string localLensVer = "";
+        public string localLensVer = "";
         private string downLensVer = "";
         private LanveNor.Manager.ImageProcessingManager.funcPtrPercentage m_funcProgressBarCallBack = null;
         private LanveNor.Main.MainProcess.funcImageEditEndPtr m_funcImageEditEndCallBack = null;
