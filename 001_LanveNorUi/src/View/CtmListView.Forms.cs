@@ -248,17 +248,26 @@ namespace LanveNor.Ui.View
             if (bar.Value > max) bar.Value = max;
         }
 
+        /// <summary>Stops layout and drawing of the list while items are changed.</summary>
         public new void SuspendLayout()
         {
             mSuspendCount++;
             base.SuspendLayout();
         }
 
+        /// <summary>
+        /// Starts layout and drawing again, however often the list was suspended (the windows
+        /// suspend it again when a folder is left before the next one is read), and redraws it.
+        /// </summary>
         public new void ResumeLayout()
         {
-            if (mSuspendCount > 0) mSuspendCount--;
-            base.ResumeLayout();
-            if (mSuspendCount == 0) Refresh();
+            while (mSuspendCount > 0)
+            {
+                mSuspendCount--;
+                base.ResumeLayout(false);
+            }
+            base.PerformLayout();
+            Refresh();
         }
 
         public override void Refresh()
