@@ -66,7 +66,7 @@ namespace LanveNor
         private LanveNor.Ui.View.CtmListView ctmListView;
         private LanveNor.Ui.Control.CtmTreeView treeView;
         private ContextMenuStrip contextMenuStripTreeView;
-        private System.Windows.Threading.DispatcherTimer initializeTimer;
+        private System.Windows.Forms.Timer initializeTimer;
         private CtmPictureBox pictBox;
         private ProgressStatusDialogNormal progressStatusDialogNormal;
 
@@ -145,7 +145,7 @@ namespace LanveNor
             // once; m_initialized stops a second showing from starting it again.
             if ((!m_initialized) && (initializeTimer != null))
             {
-                initializeTimer.IsEnabled = true;
+                initializeTimer.Enabled = true;
             }
             if (MainWindowPreference.bMaxSize)
             {
@@ -928,7 +928,7 @@ namespace LanveNor
 
                 // 初期化が完了する前の終了を防ぐために
                 // 初期化タイマーを無効にする
-                initializeTimer.IsEnabled = false;
+                initializeTimer.Enabled = false;
 
                 exitMainWindow();
 
@@ -1085,7 +1085,7 @@ namespace LanveNor
         {
             // The timer is stopped first so the tick does not fire again while the slow
             // initialization below is still running.
-            initializeTimer.IsEnabled = false;
+            initializeTimer.Enabled = false;
 
             // m_initialized is set before the work starts, so a re-entrant tick during
             // initialization cannot run it twice.

@@ -1498,9 +1498,11 @@ public partial class MainWindow : Form
         // 
         // initializeTimer
         // 
-        this.initializeTimer = new System.Windows.Threading.DispatcherTimer();
-        this.initializeTimer.IsEnabled = false;
-        this.initializeTimer.Interval = new TimeSpan(100000);
+        // A Windows Forms timer: the window's message loop drives it (a WPF DispatcherTimer
+        // needs a WPF dispatcher loop, which Mono's Windows Forms does not run).
+        this.initializeTimer = new System.Windows.Forms.Timer(this.components);
+        this.initializeTimer.Enabled = false;
+        this.initializeTimer.Interval = 10;
         this.initializeTimer.Tick += new EventHandler(this.tickInitializeTimer);
         // 
         // MainWindow
