@@ -176,7 +176,7 @@ namespace LanveNor.Ui.Forms
                         // Example: a file value of 13 keeps 13 & 3 = 1, and a checked state of 5
                         // becomes 5 << 2 = 20, so 20 | 1 = 21 is written.
                         uint newTagValue = ((uint)m_xeWindow.getCheckedState() << 2) | markBitValue;
-                        Ifd ifd = m_xeWindow.setIfdTagHead((uint)EmTagID.TAG_HEAD_MARK_BITS, newTagValue);
+                        Ifd ifd = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_HEAD_MARK_BITS, newTagValue);
                         var fillex3i = new FileIOX3ifileInfo();
                         emReturn = fillex3i.writeX3iInfo(m_xeWindow.m_item.imageFileInfoItem.imageFileInfo, ifd);
                         if ((int)emReturn == (int)EmReturn.emFailed)

@@ -27,6 +27,7 @@ namespace LanveNor.Ui.View
         public event ItemDoubleClickEventHandler ItemDoubleClick;
         public event ItemLabelClickEventHandler ItemLabelMouseClick;
         public event ItemRateClickEventHandler ItemRateMouseClick;
+        public event ItemCheckBoxClickEventHandler ItemCheckBoxClick;
         public event EventHandler SelectionChanged;
 
         #endregion
@@ -568,6 +569,7 @@ namespace LanveNor.Ui.View
             {
                 item.Checked = !item.Checked;
                 Invalidate();
+                if (ItemCheckBoxClick != null) ItemCheckBoxClick(this, new ItemEventArgs(item));
                 return;
             }
             if (e.Button == MouseButtons.Left && h.InLabelArea && mWindowMode != 2)

@@ -40,6 +40,11 @@ namespace LanveNor.Ui.View
     public delegate void ItemDoubleClickEventHandler(object sender, ItemClickEventArgs e);
 
     /// <summary>
+    /// A click on the check box of an item (the X3I frame list).
+    /// </summary>
+    public delegate void ItemCheckBoxClickEventHandler(object sender, ItemEventArgs e);
+
+    /// <summary>
     /// A click on the colour label box of an item.
     /// </summary>
     public delegate void ItemLabelClickEventHandler(object sender, ItemEventArgs e);
