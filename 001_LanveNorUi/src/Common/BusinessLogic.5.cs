@@ -3,8 +3,6 @@ using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.View;
-using LanveNor.Ui.ViewModel;
-using LanveNor.UmcReferenceLibrary;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -15,7 +13,7 @@ using System.Windows.Forms;
 
 namespace LanveNor.Ui.Common
 {
-    public class BusinessLogic
+    public partial class BusinessLogic
     {
         /// <summary>
         /// X3F形式ファイルかどうかを判定します。
@@ -24,7 +22,7 @@ namespace LanveNor.Ui.Common
         /// <returns></returns>
         public static bool isX3F(ImageFileInfo fileinfo)
         {
-            if (fileinfo.FileType == EmFileType.X3f && fileinfo.IsDortanexImage)
+            if (fileinfo.FileType == EmFileType.FOVb && fileinfo.IsDortanexImage)
             {
                 return true;
             }
@@ -33,7 +31,7 @@ namespace LanveNor.Ui.Common
         }
         public static bool isX3I(ImageFileInfo fileinfo)
         {
-            if (fileinfo.FileType == EmFileType.X3i)
+            if (fileinfo.FileType == EmFileType.FOVi)
             {
                 return true;
             }
@@ -231,9 +229,9 @@ namespace LanveNor.Ui.Common
                 }
             }
 
-            if ((rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f ||
-                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng) && X3FChk)
+            if ((rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                rwItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON) && X3FChk)
             {
                 // This is equivalent to skipping the refresh only when the save went into the
                 // shown folder as a file that is not yet listed.
@@ -299,24 +297,24 @@ namespace LanveNor.Ui.Common
         /// <returns></returns>
         public static ERotate GetERotateFromConstFOVb(uint rotateConstVal)
         {
-            var rotate = ERotate.ROTATE_0;
+            var rotate = ERotate.E_ROTATE_0;
             switch (rotateConstVal)
             {
                 case 0:
-                    rotate = ERotate.ROTATE_0;
+                    rotate = ERotate.E_ROTATE_0;
                     break;
                 case 90:
-                    rotate = ERotate.ROTATE_90;
+                    rotate = ERotate.E_ROTATE_90CW;
                     break;
                 case 180:
-                    rotate = ERotate.ROTATE_180;
+                    rotate = ERotate.E_ROTATE_180;
                     break;
                 case 270:
-                    rotate = ERotate.ROTATE_270;
+                    rotate = ERotate.E_ROTATE_90CCW;
                     break;
                 // Values other than 0/90/180/270 map to no rotation rather than failing.
                 default:
-                    rotate = ERotate.ROTATE_0;
+                    rotate = ERotate.E_ROTATE_0;
                     break;
             }
             return rotate;
@@ -408,29 +406,29 @@ namespace LanveNor.Ui.Common
         public static ERotate GetERotateFromConstJPEG(ushort constExifRotate)
         {
             // Values outside 1–8, including 0 for a missing tag, fall through and stay ROTATE_NON.
-            var rotate = ERotate.ROTATE_NON;
+            var rotate = ERotate.E_ROTATE_0;
             switch (constExifRotate)
             {
                 case 1:
-                    rotate = ERotate.ROTATE_NON;
+                    rotate = ERotate.E_ROTATE_0;
                     break;
                 case 6:
-                    rotate = ERotate.ROTATE_90;
+                    rotate = ERotate.E_ROTATE_90CW;
                     break;
                 case 3:
-                    rotate = ERotate.ROTATE_180;
+                    rotate = ERotate.E_ROTATE_180;
                     break;
                 case 8:
-                    rotate = ERotate.ROTATE_270;
+                    rotate = ERotate.E_ROTATE_90CCW;
                     break;
                 case 2:
-                    rotate = ERotate.ROTATE_FLIP_SIDES;
+                    rotate = ERotate.E_ROTATE_0_MIRROR;
                     break;
                 case 7:
                     rotate = ERotate.ROTATE_FLIP_SIDES_90;
                     break;
                 case 4:
-                    rotate = ERotate.ROTATE_FLIP_TOPBOTTOM_180;
+                    rotate = ERotate.E_ROTATE_180_MIRROR;
                     break;
                 case 5:
                     rotate = ERotate.ROTATE_FLIP_TOPBOTTOM_90;
@@ -450,12 +448,12 @@ namespace LanveNor.Ui.Common
             {
                 // X3F/X3I store orientation as degrees in Orientation, while the other formats use
                 // the Exif 1–8 code in Orientationexif. The two paths must not be mixed.
-                if (EmFileType.X3f == imageFileInfo.FileType ||
-                    EmFileType.X3i == imageFileInfo.FileType)
+                if (EmFileType.FOVb == imageFileInfo.FileType ||
+                    EmFileType.FOVi == imageFileInfo.FileType)
                 {
                     uint rotateValue = 0;
-                    EmReturn ret = imageFileInfo.getTagValue(EmTagID.Orientation, ref rotateValue);
-                    if (ret == EmReturn.Success)
+                    EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
+                    if (ret == EmReturn.OK)
                     {
                         // 回転
                         Dictionary<uint, RotateFlipType> rotateFlipTypeDic = new Dictionary<uint, RotateFlipType>();
@@ -472,16 +470,16 @@ namespace LanveNor.Ui.Common
                         }
                     }
                 }
-                else if (EmFileType.Tiff == imageFileInfo.FileType ||
-                    EmFileType.TIFF32 == imageFileInfo.FileType ||
-                    EmFileType.Jpeg == imageFileInfo.FileType ||
-                    EmFileType.Dng == imageFileInfo.FileType ||
-                    EmFileType.CDng == imageFileInfo.FileType)
+                else if (EmFileType.TIFF == imageFileInfo.FileType ||
+                    EmFileType.TIFF == imageFileInfo.FileType ||
+                    EmFileType.JPEG == imageFileInfo.FileType ||
+                    EmFileType.DNG == imageFileInfo.FileType ||
+                    EmFileType.NON == imageFileInfo.FileType)
                 {
                     ushort rotateValue = 0;
                     // The return code is ignored. A missing tag leaves rotateValue at 0, and the
                     // check below then skips the rotation.
-                    imageFileInfo.getTagValue(EmTagID.Orientationexif, ref rotateValue);
+                    imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                     if(rotateValue != 0) 
                     { 
                         // 回転
@@ -522,8 +520,8 @@ namespace LanveNor.Ui.Common
                     uint rotateValue = 0;
                     // targetIndex must be a valid index into x3fDataList. An out-of-range index
                     // throws, and that exception is not caught here.
-                    EmReturn ret = imageFileInfo.x3fDataList[targetIndex].getTagValue(EmTagID.Orientation, ref rotateValue);
-                    if (ret == EmReturn.Success)
+                    EmReturn ret = imageFileInfo.x3fDataList[targetIndex].getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
+                    if (ret == EmReturn.OK)
                     {
                         // 回転
                         Dictionary<uint, RotateFlipType> rotateFlipTypeDic = new Dictionary<uint, RotateFlipType>();
@@ -576,12 +574,12 @@ namespace LanveNor.Ui.Common
         public static uint GetRotateConstValue(ImageFileInfo imageFileInfo)
         {
             uint constValue = 0;
-            if (EmFileType.X3f == imageFileInfo.FileType ||
-                  EmFileType.X3i == imageFileInfo.FileType)
+            if (EmFileType.FOVb == imageFileInfo.FileType ||
+                  EmFileType.FOVi == imageFileInfo.FileType)
             {
                 uint rotateValue = 0;
-                EmReturn ret = imageFileInfo.getTagValue(EmTagID.Orientation, ref rotateValue);
-                if (ret == EmReturn.Success)
+                EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
+                if (ret == EmReturn.OK)
                 {
                     // A degree value outside 90/180/270 leaves the result at 0.
                     switch (rotateValue)
@@ -594,15 +592,15 @@ namespace LanveNor.Ui.Common
                     }
                 }
             }
-            else if (EmFileType.Tiff == imageFileInfo.FileType ||
-                     EmFileType.TIFF32 == imageFileInfo.FileType ||
-                     EmFileType.Jpeg == imageFileInfo.FileType ||
-                     EmFileType.Dng == imageFileInfo.FileType ||
-                     EmFileType.CDng == imageFileInfo.FileType ||
-                     EmFileType.LinearDng == imageFileInfo.FileType)
+            else if (EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.JPEG == imageFileInfo.FileType ||
+                     EmFileType.DNG == imageFileInfo.FileType ||
+                     EmFileType.NON == imageFileInfo.FileType ||
+                     EmFileType.DNG == imageFileInfo.FileType)
             {
                 ushort rotateValue = 0;
-                imageFileInfo.getTagValue(EmTagID.Orientationexif, ref rotateValue);
+                imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
                 switch (rotateValue)
                 {
                     case 0: // No Exif data
@@ -777,22 +775,22 @@ namespace LanveNor.Ui.Common
                 {
                     // Without bMode, only the app's own images and X3I files are counted, so
                     // JPEG/TIFF from other sources are ignored.
-                    if (bMode || lvItem.imageFileInfoItem.imageFileInfo.IsDortanexImage || lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i)
+                    if (bMode || lvItem.imageFileInfoItem.imageFileInfo.IsDortanexImage || lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                     {
-                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Avi)
+                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                         {
                             iAviCount = iAviCount + 1;
                         }
-                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f)
+                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                         {
                             iX3fCount = iX3fCount + 1;
                         }
-                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i)
+                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                         {
                             iX3iCount = iX3iCount + 1;
                         }
-                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng || 
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                        else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || 
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                         {
                             iDngProcess6Count = iDngProcess6Count + 1;
                         }
@@ -810,10 +808,10 @@ namespace LanveNor.Ui.Common
                         {
                             // Mono counts only for formats that can be monochrome, so a Mono flag
                             // on JPEG/TIFF or AVI does not count.
-                            if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                            if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                             {
                                 iMonoCount = iMonoCount + 1;
                             }
@@ -868,26 +866,26 @@ namespace LanveNor.Ui.Common
                     // Unlike GetCountSelectItemStatus, there is no IsDortanexImage filter here.
                     // X3F/X3I are counted only when CanMonochrome holds, but DNG is counted
                     // unconditionally.
-                    if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Avi)
+                    if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                     {
                         iAviCount = iAviCount + 1;
                     }
-                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f)
+                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         if (BusinessLogicMenu.CanMonochrome(lvItem))
                         {
                             iX3fCount = iX3fCount + 1;
                         }
                     }
-                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i)
+                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                     {
                         if (BusinessLogicMenu.CanMonochrome(lvItem))
                         {
                             iX3iCount = iX3iCount + 1;
                         }
                     }
-                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                            lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                    else if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                            lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         iDngProcess6Count = iDngProcess6Count + 1;
                     }
@@ -903,10 +901,10 @@ namespace LanveNor.Ui.Common
 
                     if (lvItem.Mono)
                     {
-                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3f ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3i ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng ||
-                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.CDng)
+                        if (lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                                lvItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                         {
                             iMonoCount = iMonoCount + 1;
                         }

@@ -1,5 +1,6 @@
 using LanveNor.Manager;
-using static LanveNor.Manager.ImageProcessingManager;
+using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
+using LanveNor.Manager.ImageProcessingManager;
 
 namespace LanveNor.Ui.Common
 {
@@ -164,7 +165,7 @@ namespace LanveNor.Ui.Common
             }
             // White balance (manual)
             if ((destAdjustParam.srWhiteBalanceTemperature.slNum != srcAdjustParam.srWhiteBalanceTemperature.slNum) &&    // Manual(Cct)
-                 (destAdjustParam.eWhiteBalancePreset == Common.EWhiteBalancePreset.Cct)) {
+                 (destAdjustParam.eWhiteBalancePreset == Common.EWhiteBalancePreset.E_WB_COLOR_TEMP)) {
                 // The temperature is compared only when the destination preset is Cct. With any
                 // other preset a different temperature is ignored and does not set bDirty.
                 if (bUpdateValue)
@@ -177,7 +178,7 @@ namespace LanveNor.Ui.Common
             }
             // Color mode (Transform)
             if (destAdjustParam.eColorMode != srcAdjustParam.eColorMode &&
-                srcAdjustParam.eColorMode != Common.EColorMode.Normal)
+                srcAdjustParam.eColorMode != Common.EColorMode.E_COLOR_MODE_STANDARD)
             {
                 // A source colour mode of Normal is never copied and never marked, so a
                 // destination that uses another mode keeps it. The effect slider below is still
@@ -393,31 +394,31 @@ namespace LanveNor.Ui.Common
                 // flags that were set above in this same call, but bDirty stays true. Moving this
                 // block above the defringe comparisons would let those comparisons mark the fields
                 // again.
-                if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.Both)
+                if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_GM)
                 {
                     // When the switch is Both, all six green and magenta hue, range and fuzziness
                     // flags are cleared. A switch value not named in this chain clears nothing.
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenFuzziness);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 }
-                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.GreenOnly)
+                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_G)
                 {
                     // When the switch is GreenOnly, only the magenta flags are cleared, so the
                     // green settings stay present.
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeMagentaFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
                 }
-                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.MageentaOnly)
+                else if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_M)
                 {
                     // When the switch is MageentaOnly, only the green flags are cleared.
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenHue);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenRange);
-                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.DefringeGreenFuzziness);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenRange);
+                    SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
                 }
             }
             // Trimming (Left)                

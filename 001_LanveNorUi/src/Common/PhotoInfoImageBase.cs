@@ -94,49 +94,49 @@ namespace LanveNor.Ui.Common
         {
             // [左カラム:文字列、中カラム:文字列、右カラム:文字列、取得先:右カラムに編集した値を表示する場合に利用]
             // --- 1行目　撮影日時, INFO_TAG_ID_DATE_TIME_ORIGINAL, INFO_DATA_DATE_TIME_ORIGINAL　---
-            EmTagID.INFO_TAG_ID_DATE_TIME_ORIGINAL,
+            EmTagID.TAG_DATETIME,
             // --- 2行目　撮影モード, シャッタースピード優先, 絞り優先, ---
             EmTagID.INFO_TAG_ID_CAM_MODE,
             // --- 3行目　露出補正、SPU SPF, ---
             EmTagID.INFO_TAG_ID_EXP_BIAS_VALUE,
             // --- 4行目　ISO感度, ---
-            EmTagID.INFO_TAG_ID_ISO_SPEED_RATING,
+            EmTagID.TAG_PROP_ISO,
             // --- 5行目　ホワイトバランス, ---
-            EmTagID.INFO_TAG_ID_WB,
+            EmTagID.TAG_WHITEBALANCE,
             // --- 6行目　カラーモード, ---
-            EmTagID.INFO_TAG_ID_CO_COLOR_MODE,
+            EmTagID.TAG_COLORMODE,
             // --- 7行目　フラッシュ, INFO_TAG_ID_FLASH, INFO_DATA_FLASH　---              
-            EmTagID.INFO_TAG_ID_FLASH,
+            EmTagID.TAG_FLASH,
             // --- 8行目　シャッタースピード, ---
-            EmTagID.INFO_TAG_ID_EXPOSURE_TIME,
+            EmTagID.TAG_EXPOSURETIME,
             // --- 9行目　絞り値, INFO_TAG_ID_FNUMBER, INFO_DATA_FNUMBER　---
-            EmTagID.INFO_TAG_ID_F_NUMBER,
+            EmTagID.TAG_FNUMBER,
             // --- 10行目　オートフォーカス, ---
-            EmTagID.INFO_TAG_ID_FOCUS_MODE,
+            EmTagID.TAG_FOCUSMODE,
             // --- 11行目　フォーカスエイド, ---
             EmTagID.INFO_TAG_ID_FOCUS_AID,
             // --- 12行目　焦点距離, INFO_TAG_ID_FOCAL_LENGTH, INFO_DATA_FOCAL_LENGTH　---
-            EmTagID.INFO_TAG_ID_FOCAL_LENGTH,
+            EmTagID.TAG_FOCALLENGTH,
             // --- 13行目　レンズ名, INFO_TAG_ID_LENS_MODEL, INFO_DATA_LENS_MODEL　---
-            EmTagID.INFO_TAG_ID_LENS_MODEL,
+            EmTagID.TAG_LENSMODEL,
             // --- 14行目　レンズ倍率, INFO_TAG_ID_MAX_APERTURE_VALUE, INFO_DATA_MAX_APERTURE_VALUE　INFO_DATA_BRIGHT_LENS_MAGNIFIED_APERTURE　---
-            EmTagID.INFO_TAG_ID_MAX_APERTURE_VALUE,
+            EmTagID.TAG_MAXAPERTUREVALUE,
             // --- 15行目　解像度, INFO_TAG_ID_IMAGE_WIDTH, INFO_DATA_IMAGE_WIDTH, / INFO_TAG_ID_IMAGE_HEIGHT, INFO_DATA_IMAGE_HEIGHT　---
             EmTagID.INFO_TAG_ID_IMAGE_RESOLUTION,
             // --- 16行目　ドライブモード, ---
-            EmTagID.INFO_TAG_ID_DRIVE_MODE,
+            EmTagID.TAG_DRIVEMODE,
             // --- 17行目　露出ブラケット枚数, ---
-            EmTagID.INFO_TAG_ID_CO_BRACKET_AMOUNT,
+            EmTagID.TAG_BRACKETAMOUNT,
             // --- 18行目　露出ブラケット幅, ---
-            EmTagID.INFO_TAG_ID_BRACKET_RANGE,
+            EmTagID.TAG_BRACKETRANGE,
             // --- 19行目　撮影者名, INFO_TAG_ID_ARTIST, INFO_DATA_ARTIST　---
-            EmTagID.INFO_TAG_ID_ARTIST,
+            EmTagID.TAG_ARTIST,
             // --- 20行目　著作権者, INFO_TAG_ID_COPY_RIGHT, INFO_DATA_COPY_RIGHT　---
-            EmTagID.INFO_TAG_ID_COPY_RIGHT,
+            EmTagID.TAG_COPYRIGHT,
             // --- 21行目　カメラモデル, INFO_TAG_ID_MODEL, INFO_DATA_CAM_MODEL　---
-            EmTagID.INFO_TAG_ID_MODEL,
+            EmTagID.TAG_MODEL,
             // --- 22行目　ファームウェアVer ---
-            EmTagID.INFO_TAG_ID_CAM_FW_VERSION,
+            EmTagID.TAG_PROP_FIRMVERS,
             // --- 23行目　ユニークID, INFO_TAG_ID_UNIQUE_IMAGE_ID, INFO_DATA_UNIQUE_IMAGE_ID ---
             EmTagID.INFO_TAG_ID_UNIQUE_IMAGE_ID
         };
@@ -186,7 +186,7 @@ namespace LanveNor.Ui.Common
             // --- 20行目　著作権者, INFO_TAG_ID_COPY_RIGHT, INFO_DATA_COPY_RIGHT　---
             ITEM_NOADD_ID,
             // --- 21行目　カメラモデル, INFO_TAG_ID_MODEL, INFO_DATA_CAM_MODEL　---
-            EmTagID.INFO_TAG_ID_CAM_MODEL,
+            EmTagID.TAG_MODEL,
             // --- 22行目　ファームウェアVer ---
             ITEM_NOADD_ID,
             // --- 23行目　ユニークID, INFO_TAG_ID_UNIQUE_IMAGE_ID, INFO_DATA_UNIQUE_IMAGE_ID ---
@@ -485,10 +485,10 @@ namespace LanveNor.Ui.Common
             // non-matching tag gives true.
             if (m_clsImageFileInfo != null)
             {
-                if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG || m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_SPPJPEG)
+                if (m_clsImageFileInfo.FileType == EmFileType.JPEG || m_clsImageFileInfo.FileType == EmFileType.JPEG)
                 {
                     string sTagValue = string.Empty;
-                    m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_SOFTWARE, ref sTagValue);
+                    m_clsImageFileInfo.getTagValue(EmTagID.TAG_SOFTWARE, ref sTagValue);
                     
                     if (string.IsNullOrEmpty(sTagValue) == false)
                     {
@@ -921,7 +921,7 @@ namespace LanveNor.Ui.Common
         /// <returns>正常終了(0) / 異常終了 (1)</returns>
         public virtual EReturnStatus createListData_X3fInfo()
         {
-            EReturnStatus nRet = EReturnStatus.RETURN_NORMAL_NG; // 戻り値
+            EReturnStatus nRet = EReturnStatus.E_RTS_ERROR; // 戻り値
 
             if (m_clsImageFileInfo == null)
             {
@@ -938,7 +938,7 @@ namespace LanveNor.Ui.Common
             }
 
             // カスタム調整を含まないファイルは表示しない
-            if ((m_clsImageFileInfo.FileType != EmFileType.FILE_TYPE_RAW) && (m_clsImageFileInfo.FileType != EmFileType.FILE_TYPE_SPPY))
+            if ((m_clsImageFileInfo.FileType != EmFileType.FOVb) && (m_clsImageFileInfo.FileType != EmFileType.NON))
             {
                 if (m_clsImageFileInfo.IfdInfo.findIfdEntry(EmTagID.INFO_TAG_ID_X3I_CO_CUSTOM) == null)
                 {
@@ -1034,14 +1034,14 @@ namespace LanveNor.Ui.Common
                     case StringTextEnums.INFO_LABEL_X3IX_SPU_ADVANCED:
                         // Only JPEG, TIFF and editor-written JPEG read the APD tag. Any value
                         // other than ADVANCED_ON shows OFF, and a failed read shows "-".
-                        if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_TIFF ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_SPPJPEG)
+                        if (m_clsImageFileInfo.FileType == EmFileType.JPEG ||
+                            m_clsImageFileInfo.FileType == EmFileType.TIFF ||
+                            m_clsImageFileInfo.FileType == EmFileType.JPEG)
                         {
 
                             ushort usValue = 0;
                             EmReturn nApdModeRet = m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_APD_MODE, ref usValue);
-                            if (nApdModeRet == EmReturn.RETURN_OK)
+                            if (nApdModeRet == EmReturn.OK)
                             {
                                 if (usValue == (ushort)EmApdMode.APD_PARAM_ADVANCED_ON)
                                 {
@@ -1059,9 +1059,9 @@ namespace LanveNor.Ui.Common
                                 RowData.DisplayItem.oData = "-";
                             }
                         }
-                        else if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_DNG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_MRW ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_X3I)
+                        else if (m_clsImageFileInfo.FileType == EmFileType.DNG ||
+                            m_clsImageFileInfo.FileType == EmFileType.NON ||
+                            m_clsImageFileInfo.FileType == EmFileType.FOVi)
                         {
                             RowData.DisplayItem.oData = "-";
                         }
@@ -1125,16 +1125,16 @@ namespace LanveNor.Ui.Common
                     //      tdq12          OFF		
                     //      tdq11          OFF
                     case StringTextEnums.INFO_LABEL_X3IX_CUSTOM_CONTRAST:
-                        if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_JPEG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_TIFF ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_SPPJPEG)
+                        if (m_clsImageFileInfo.FileType == EmFileType.JPEG ||
+                            m_clsImageFileInfo.FileType == EmFileType.TIFF ||
+                            m_clsImageFileInfo.FileType == EmFileType.JPEG)
                         {
 
                             ushort usValue = 0;
                             // Same rule as above, but for the custom contrast tag. Only
                             // EmCustomContrast.ON shows ON, any other stored value shows OFF.
                             EmReturn nApdModeRet = m_clsImageFileInfo.getTagValue(EmTagID.INFO_TAG_ID_CO_CUSTOM_CONTRAST, ref usValue);
-                            if (nApdModeRet == EmReturn.RETURN_OK)
+                            if (nApdModeRet == EmReturn.OK)
                             {
                                 if (usValue == (ushort)EmCustomContrast.ON)
                                 {
@@ -1150,9 +1150,9 @@ namespace LanveNor.Ui.Common
                                 RowData.DisplayItem.oData = "-";
                             }
                         }
-                        else if (m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_DNG ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_MRW ||
-                            m_clsImageFileInfo.FileType == EmFileType.FILE_TYPE_X3I)
+                        else if (m_clsImageFileInfo.FileType == EmFileType.DNG ||
+                            m_clsImageFileInfo.FileType == EmFileType.NON ||
+                            m_clsImageFileInfo.FileType == EmFileType.FOVi)
                         {
                             RowData.DisplayItem.oData = "-";
                         }
@@ -1194,7 +1194,7 @@ namespace LanveNor.Ui.Common
             }
 
 
-            nRet = EReturnStatus.RETURN_NORMAL_OK; // 正常終了
+            nRet = EReturnStatus.E_RTS_NORMAL; // 正常終了
             return nRet;
         }
 
@@ -1204,7 +1204,7 @@ namespace LanveNor.Ui.Common
         /// <returns>正常終了(0) / 異常終了 (1)</returns>
         public virtual EReturnStatus createListData_X3iInfo()
         {
-            EReturnStatus nRet = EReturnStatus.RETURN_NORMAL_NG; // 戻り値
+            EReturnStatus nRet = EReturnStatus.E_RTS_ERROR; // 戻り値
 
             if (m_clsImageFileInfo == null)
             {
@@ -1282,7 +1282,7 @@ namespace LanveNor.Ui.Common
             }
 
             
-            nRet = EReturnStatus.RETURN_NORMAL_OK; // 正常終了
+            nRet = EReturnStatus.E_RTS_NORMAL; // 正常終了
             return nRet;
         }
 
@@ -1327,7 +1327,7 @@ namespace LanveNor.Ui.Common
                         // range gets the APD number. This version covers the
                         // INFO_TAG_ID_CAM_BAYONET_INFO range as well, which addColumnItemX3I does
                         // not.
-                        if ((EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CO_FW_VERSION) ||
+                        if ((EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS) ||
                             (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CAM_BAYONET_INFO))
                         {
                             // The APD number is ORed into the upper bits, so the converter looks
@@ -1344,7 +1344,7 @@ namespace LanveNor.Ui.Common
                     Item.oData = m_clsPhotoInfoIf.getTagValueCustom((EmTagID)ulTagId);
 
                     //撮影日時のみ特別処理
-                    if (oId.Equals(EmTagID.INFO_TAG_ID_CO_DATE_TIME_ORIGINAL))
+                    if (oId.Equals(EmTagID.TAG_DATETIME))
                     {
                         try
                         {
@@ -1431,7 +1431,7 @@ namespace LanveNor.Ui.Common
                     // the APD number here, and there is no special handling for the date.
                     if ((ulTagId & 0xFFFF0000) == 0)
                     {
-                        if (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CO_FW_VERSION)
+                        if (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS)
                         {
                             ulTagId |= m_uiSppaApdNumber;
                         }

@@ -160,7 +160,7 @@ namespace LanveNor.Ui.Forms
             EColorMode colorMode = this.cmbColorMode.CtmSelectedItemValue<EColorMode>();
 
             //非選択項目に切り替わっている場合は元の状態に戻して終了
-            if (colorMode == EColorMode.E_CM_NONE)
+            if (colorMode == EColorMode.E_COLOR_MODE_UNKNOWN)
             {
                 // Choosing E_CM_NONE reverts to eOriginalMode. The original numerator is written
                 // into this window's memory before SelectedIndex changes, so loading the restored
@@ -383,7 +383,7 @@ namespace LanveNor.Ui.Forms
                 // Without a valid window index, reads return E_OFF and writes are ignored.
                 if (!checkIdx())
                 {
-                    return EmFilterMode.E_OFF;
+                    return EmFilterMode.NON_MODE;
                 }
                 return m_eFilterMode;
             }
@@ -411,7 +411,7 @@ namespace LanveNor.Ui.Forms
                 // ignored.
                 if (!checkIdx())
                 {
-                    return EmFilterMode.E_OFF;
+                    return EmFilterMode.NON_MODE;
                 }
                 return m_eLastFilterMode;
             }
@@ -433,7 +433,7 @@ namespace LanveNor.Ui.Forms
         {
             // True only when the current mode is E_NOT_MIXABLE_SPOT and the previous one was E_OFF
             // or E_NOT_MIXABLE_SPOT. With no valid window index both read E_OFF, so this is false.
-            return ( eLastFilterMode == EmFilterMode.E_OFF  || eLastFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT ) && 
+            return ( eLastFilterMode == EmFilterMode.NON_MODE  || eLastFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT ) && 
                 eFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT;
         }
 
@@ -482,7 +482,7 @@ namespace LanveNor.Ui.Forms
         /// <summary>
         /// ブランクシーンキャプチャ前のスライダー設定
         /// </summary>
-        private SRATIONAL m_srOriginalSliderValue;
+        private ClassAdjustmentParameters.SRATIONAL m_srOriginalSliderValue;
 
         /// <summary>
         /// 機能情報取得
@@ -565,7 +565,7 @@ namespace LanveNor.Ui.Forms
                     bool visibleFlg = false;
 
                     // カラーモード用：要求されたパレットですか？
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_COLOR_MODE) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eColorMode) == true)
                     {
                         // 非対象バージョンは非活性
                         if (this.cmbColorMode.Enabled = MainProcess.getInstance().checkColorModeProcessVersion(value.eProcessVersion))
@@ -603,7 +603,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             //ColorMode Id設定
-                            cmbColorMode.Id = EAdjustmentParameters.E_PARAM_ID_COLOR_MODE;
+                            cmbColorMode.Id = EAdjustmentParameters.E_FID_eColorMode;
                         }
                         else
                         {
@@ -613,7 +613,7 @@ namespace LanveNor.Ui.Forms
                     }
 
                     // カラーモード調整値用：要求されたパレットですか？
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_EFFEC_ADJ) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srColorModeEffectSlider) == true)
                     {
                         // The denominator is applied before the numerator is set.
                         this.ctmAdjSliderColorMode.Den = value.srColorModeEffectSlider.slDen;
@@ -628,7 +628,7 @@ namespace LanveNor.Ui.Forms
                             this.ctmAdjSliderColorMode.ctmMultiSlider.SliderValue = sliderValue;
                         }
 
-                        this.ctmAdjSliderColorMode.Id = EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_EFFEC_ADJ;
+                        this.ctmAdjSliderColorMode.Id = EAdjustmentParameters.E_FID_srColorModeEffectSlider;
 
                         visibleFlg = true;
 
@@ -742,7 +742,7 @@ namespace LanveNor.Ui.Forms
             this.cmbColorMode.DropDownLines = 1;
             this.cmbColorMode.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
             this.cmbColorMode.Enabled = false;
-            this.cmbColorMode.eOriginalMode = LanveNor.Common.EColorMode.E_CM_NONE;
+            this.cmbColorMode.eOriginalMode = LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN;
             this.cmbColorMode.Font = new System.Drawing.Font("Verdana", 6.75F);
             this.cmbColorMode.IconSizeFix = true;
             this.cmbColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;
@@ -761,7 +761,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderColorMode.CbPaletteParam = null;
             this.ctmAdjSliderColorMode.CbPaletteParamBatch = null;
             this.ctmAdjSliderColorMode.Den = 0;
-            this.ctmAdjSliderColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_EFFEC_ADJ;
+            this.ctmAdjSliderColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srColorModeEffectSlider;
             this.ctmAdjSliderColorMode.Location = new System.Drawing.Point(17, 56);
             this.ctmAdjSliderColorMode.Name = "ctmAdjSliderColorMode";
             this.ctmAdjSliderColorMode.Size = new System.Drawing.Size(212, 37);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LanveNor.Common;
-using LanveNor.Manager.FileIoManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.ImageProcessingManager;
 
@@ -9,11 +8,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using LanveNor.Main.MainProcess;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.ContextMenu;
 
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.AdustPalette;
-using LanveNor.Manager.Color;
 
 
 
@@ -79,20 +76,20 @@ namespace LanveNor.Ui.Forms
             }
         }
 
-        EmFilterMode m_eFilterMode = EmFilterMode.E_FILTER_DEFAULT;
+        EmFilterMode m_eFilterMode = EmFilterMode.NON_MODE;
         /// <summary>
         /// Without a valid window, reads give default and writes are dropped.
         /// </summary>
         public EmFilterMode eFilterMode
         {
-            get { if (!checkIdx()) { return EmFilterMode.E_FILTER_DEFAULT; } return m_eFilterMode; }
+            get { if (!checkIdx()) { return EmFilterMode.NON_MODE; } return m_eFilterMode; }
             set { if (checkIdx()) { m_eFilterMode = value; } }
         }
 
-        EmFilterMode m_eLastFilterMode = EmFilterMode.E_FILTER_DEFAULT;
+        EmFilterMode m_eLastFilterMode = EmFilterMode.NON_MODE;
         public EmFilterMode eLastFilterMode
         {
-            get { if (!checkIdx()) { return EmFilterMode.E_FILTER_DEFAULT; } return m_eLastFilterMode; }
+            get { if (!checkIdx()) { return EmFilterMode.NON_MODE; } return m_eLastFilterMode; }
             set { if (checkIdx()) { m_eLastFilterMode = value; } }
         }
 
@@ -103,8 +100,8 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private bool IsCustomMode()
         {
-            bool isLastCustom = (EmFilterMode.E_FILTER_DEFAULT == eLastFilterMode || EmFilterMode.E_FILTER_CUSTOM == eLastFilterMode);
-            return (isLastCustom && EmFilterMode.E_FILTER_CUSTOM == eFilterMode);
+            bool isLastCustom = (EmFilterMode.NON_MODE == eLastFilterMode || EmFilterMode.CUSTOM_MODE == eLastFilterMode);
+            return (isLastCustom && EmFilterMode.CUSTOM_MODE == eFilterMode);
         }
 
         //一括調整設定ON
@@ -217,7 +214,7 @@ namespace LanveNor.Ui.Forms
                 {
                     bool m_bEnabled = false;
                     bool m_bSaturationEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.EENHANCEDSATURATIONGAIN);
-                    bool m_bX3FillLightEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.EX3FILLLIGHTGAIN);
+                    bool m_bX3FillLightEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srX3FillLightColor);
 
                     // Saved values are written only while the slot holds int.MaxValue. Both
                     // sliders are then forced to 0, so without this check a second X3CHROME update

@@ -95,7 +95,7 @@ namespace LanveNor.Ui.Forms
                 }
                 else
                 {
-                    return EmFilterMode.E_NONE;
+                    return EmFilterMode.NON_MODE;
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace LanveNor.Ui.Forms
                 }
                 else
                 {
-                    return EmFilterMode.E_NONE;
+                    return EmFilterMode.NON_MODE;
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private bool IsCustomMode()
         {
-            bool before = (eLastFilterMode == EmFilterMode.E_NONE) || (eLastFilterMode == EmFilterMode.E_TONE);
+            bool before = (eLastFilterMode == EmFilterMode.NON_MODE) || (eLastFilterMode == EmFilterMode.E_TONE);
             return before && (eFilterMode == EmFilterMode.E_TONE);
         }
 
@@ -161,7 +161,7 @@ namespace LanveNor.Ui.Forms
 
                     cmbWhiteBalance.iniWhiteBalancePresetItems(value.usWhiteBalancePreset);
 
-                    if (cmbWhiteBalance != null && cmbWhiteBalance.SelectedItem != null && (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_USER_SELECT))
+                    if (cmbWhiteBalance != null && cmbWhiteBalance.SelectedItem != null && (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_WB_CUSTOM))
                     {
                         ctmKelvinSlider1.ctmMultiSlider.Enabled = true;
                         ctmKelvinSlider1.lblKelvinValue.Visible = true;
@@ -194,13 +194,13 @@ namespace LanveNor.Ui.Forms
                 try
                 {
                     bool isChangedColor = false;
-                    bool isValidWhiteBalancePalette = LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_WHITE_BALANCE);
+                    bool isValidWhiteBalancePalette = LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eWhiteBalancePreset);
                     if (isValidWhiteBalancePalette)
                     {
                         this.Enabled = true;
                     }
 
-                    if (value.eColorMode == EColorMode.E_MONOCHROME)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
                     {
                         // Save only when nothing is saved yet. After the first save the combo
                         // shows the disabled item, so saving again on a later monochrome update
@@ -210,7 +210,7 @@ namespace LanveNor.Ui.Forms
                             nPrevWB[m_iWindowIdx] = cmbWhiteBalance.SelectedIndex;
                         }
                         // モノクロの場合は、ホワイトバランスパレットはOFF
-                        cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_DISABLED);
+                        cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_WB_UNKNOWN);
                         // Clearing this skips the preset and temperature updates below, but
                         // isChangedColor keeps the panel itself enabled.
                         isValidWhiteBalancePalette = false;
@@ -243,13 +243,13 @@ namespace LanveNor.Ui.Forms
                         else
                         {
                             // 設定の無い物はやむなくDisable状態にする
-                            cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_DISABLED);
+                            cmbWhiteBalance.SelectedIndex = cmbWhiteBalance.CtmGetSelectItem(EWhiteBalancePreset.E_WB_UNKNOWN);
                         }
 
-                        cmbWhiteBalance.Id = EAdjustmentParameters.E_WHITE_BALANCE;
+                        cmbWhiteBalance.Id = EAdjustmentParameters.E_FID_eWhiteBalancePreset;
 
                         // ケルビン温度表示
-                        if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_WHITE_BALANCE_TEMPERATURE))
+                        if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srWhiteBalanceTemperature))
                         {
                             // When the slider already holds the value, only the label is
                             // refreshed. Otherwise the value is clamped into the slider range:
@@ -274,7 +274,7 @@ namespace LanveNor.Ui.Forms
 
                             // The temperature slider is usable only for the user-selected preset.
                             // All other presets hide its value label.
-                            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_USER_SELECT)
+                            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_WB_CUSTOM)
                             {
                                 ctmKelvinSlider1.ctmMultiSlider.Enabled = true;
                                 ctmKelvinSlider1.lblKelvinValue.Visible = true;
@@ -285,7 +285,7 @@ namespace LanveNor.Ui.Forms
                                 ctmKelvinSlider1.lblKelvinValue.Visible = false;
                             }
 
-                            ctmKelvinSlider1.Id = EAdjustmentParameters.E_WHITE_BALANCE_TEMPERATURE;
+                            ctmKelvinSlider1.Id = EAdjustmentParameters.E_FID_srWhiteBalanceTemperature;
                         }
                         else { ctmKelvinSlider1.ctmMultiSlider.Enabled = false; ctmKelvinSlider1.lblKelvinValue.Visible = false; }
                         isChangedColor = true;
@@ -354,7 +354,7 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private void cmbWhiteBalance_IndexChanged(object sender, EventArgs e)
         {
-            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_USER_SELECT)
+            if (cmbWhiteBalance.CtmSelectedItemValue<EWhiteBalancePreset>() == EWhiteBalancePreset.E_WB_CUSTOM)
             {
                 ctmKelvinSlider1.ctmMultiSlider.Enabled = true;
                 ctmKelvinSlider1.lblKelvinValue.Visible = true;
@@ -443,10 +443,10 @@ namespace LanveNor.Ui.Forms
             this.cmbWhiteBalance.CbPaletteParamBatch = null;
             this.cmbWhiteBalance.DropDownLines = 1;
             this.cmbWhiteBalance.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
-            this.cmbWhiteBalance.eOriginalPreset = LanveNor.Common.EWhiteBalancePreset.E_NONE;
+            this.cmbWhiteBalance.eOriginalPreset = LanveNor.Common.EWhiteBalancePreset.E_WB_UNKNOWN;
             this.cmbWhiteBalance.Font = new System.Drawing.Font("Verdana", 7F);
             this.cmbWhiteBalance.IconSizeFix = true;
-            this.cmbWhiteBalance.Id = LanveNor.Common.EAdjustmentParameters.E_NONE;
+            this.cmbWhiteBalance.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.cmbWhiteBalance.Location = new System.Drawing.Point(10, 34);
             this.cmbWhiteBalance.Name = "cmbWhiteBalance";
             this.cmbWhiteBalance.SelectedIndex = -1;
@@ -462,7 +462,7 @@ namespace LanveNor.Ui.Forms
             this.ctmKelvinSlider1.CbPaletteParam = null;
             this.ctmKelvinSlider1.CbPaletteParamBatch = null;
             this.ctmKelvinSlider1.Den = 0;
-            this.ctmKelvinSlider1.Id = LanveNor.Common.EAdjustmentParameters.E_NONE;
+            this.ctmKelvinSlider1.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmKelvinSlider1.Location = new System.Drawing.Point(17, 55);
             this.ctmKelvinSlider1.Name = "ctmKelvinSlider1";
             this.ctmKelvinSlider1.Size = new System.Drawing.Size(204, 39);

@@ -69,7 +69,7 @@ namespace LanveNor.Ui.Guide
         private ImageFileInfo m_FileInfo = null;
 
         //スポイトモード
-        private E_SELF_ADJ m_ePickerMode = E_SELF_ADJ.E_SELF_ADJ_OFF;
+        private E_SELF_ADJ m_ePickerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
         #endregion
 
         /// <summary>
@@ -79,8 +79,8 @@ namespace LanveNor.Ui.Guide
         {
             disposed = false;
             bColorPrev = true;
-            eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.E_LOUPELOCK_OFF;
-            eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_OFF;
+            eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
+            eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
         }
 
         #region プロパティ
@@ -421,7 +421,7 @@ namespace LanveNor.Ui.Guide
             Image imageNavi = null;
 
             //カラー／モノクロで処理を分ける
-            if (param.eProcessMode == EProcessMode.COLOR)
+            if (param.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 // Only the slot for the current process mode is replaced; the other mode's
                 // thumbnail is kept.
@@ -464,10 +464,10 @@ namespace LanveNor.Ui.Guide
         public void initNaviImage(ImageFileInfo clFileInfo)
         {
             //Jpeg:サムネイルから画像を作る
-            setNaviImage(EProcessMode.COLOR, clFileInfo);
+            setNaviImage(EProcessMode.E_PROCESS_MODE_COLOR, clFileInfo);
             // Each mode is built only when its slot is empty, so repeated calls keep existing
             // thumbnails and retry only the missing ones.
-            setNaviImage(EProcessMode.MONO, clFileInfo);
+            setNaviImage(EProcessMode.E_PROCESS_MODE_MONO, clFileInfo);
         }
 
 
@@ -479,7 +479,7 @@ namespace LanveNor.Ui.Guide
         /// <param name="clFileInfo">作成に必要な情報</param>
         private void setNaviImage(EProcessMode eProcMode, ImageFileInfo clFileInfo)
         {
-            if (eProcMode == EProcessMode.COLOR)
+            if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 // An existing thumbnail is never overwritten here; createNaviImage is the path
                 // that replaces one.
@@ -511,10 +511,10 @@ namespace LanveNor.Ui.Guide
             Image img = null;
 
             //JPEG、NORMALJPEG以外はナビ用画像を作らない
-            if (EmFileType.FTYPE_DORTANEX_JPG == clFileInfo.FileType ||
-                EmFileType.FTYPE_DORTANEX_JPG_CHKMOIRE == clFileInfo.FileType ||
-                EmFileType.FTYPE_JPG == clFileInfo.FileType ||
-                EmFileType.FTYPE_JPG_CHKMOIRE == clFileInfo.FileType)
+            if (EmFileType.JPEG == clFileInfo.FileType ||
+                EmFileType.JPEG == clFileInfo.FileType ||
+                EmFileType.JPEG == clFileInfo.FileType ||
+                EmFileType.JPEG == clFileInfo.FileType)
             {
 
 
@@ -524,11 +524,11 @@ namespace LanveNor.Ui.Guide
                 // monochrome thumbnail by mode. A plain FTYPE_DORTANEX_JPG below that version reads
                 // the default thumbnail for both modes.
                 if (196608u <= clFileInfo.version ||
-                    EmFileType.FTYPE_JPG == clFileInfo.FileType ||
-                    EmFileType.FTYPE_JPG_CHKMOIRE == clFileInfo.FileType ||
-                    EmFileType.FTYPE_DORTANEX_JPG_CHKMOIRE == clFileInfo.FileType)
+                    EmFileType.JPEG == clFileInfo.FileType ||
+                    EmFileType.JPEG == clFileInfo.FileType ||
+                    EmFileType.JPEG == clFileInfo.FileType)
                 {
-                    if (eProcMode == EProcessMode.COLOR)
+                    if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         eColor = EmColor.CLR_CLR;
                     }
@@ -595,14 +595,14 @@ namespace LanveNor.Ui.Guide
             }
 
             //PX引き上げ回転
-            info.getTagValue(EmTagID.DNGTAG_Orientation, ref iOrientation);
+            info.getTagValue(EmTagID.TAG_ORIENTATION, ref iOrientation);
 
             //回転補正を行う
-            if (info.FileType == EmFileType.FTYPE_DORTANEX_JPG || info.FileType == EmFileType.FTYPE_DORTANEX_JPG_CHKMOIRE)
+            if (info.FileType == EmFileType.JPEG || info.FileType == EmFileType.JPEG)
             {
                 // Here the EXIF value is in degrees. A failed read, or any value other than 90,
                 // 180 or 270, leaves the image unrotated.
-                if (info.getTagValue(EmTagID.EXIFTAG_Orientation, ref iRotate) == EmReturn.FUNC_SUCCESS)
+                if (info.getTagValue(EmTagID.TAG_ORIENTATION, ref iRotate) == EmReturn.OK)
                 {
                     switch (iRotate)
                     {
@@ -620,8 +620,8 @@ namespace LanveNor.Ui.Guide
                     }
                 }
             }
-            else if (info.FileType == EmFileType.FTYPE_DNG ||
-                     info.FileType == EmFileType.FTYPE_JPG || info.FileType == EmFileType.FTYPE_JPG_CHKMOIRE)
+            else if (info.FileType == EmFileType.DNG ||
+                     info.FileType == EmFileType.JPEG || info.FileType == EmFileType.JPEG)
             {
                 //PX引き上げ回転(なしの場合は、回転しない)
                 switch (iOrientation)

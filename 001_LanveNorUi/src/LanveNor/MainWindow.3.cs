@@ -14,9 +14,7 @@ using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
 using LanveNor.Main.MainProcess;
 using LanveNor.Manager.FileIOManager;
-using LanveNor.Plugin;
 using LanveNor.Manager.PreferenceManager;
-using LanveNor.Ui.Base;
 
 namespace LanveNor
 {
@@ -36,11 +34,11 @@ namespace LanveNor
                     // MP4 items are always included; CinemaDNG items are never included; every
                     // other item is included only if its file name also appears in SafeItems. The
                     // inner scan makes this quadratic in the item count.
-                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.MP4_ORIGIN)
+                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                     {
                         items.Add(item);
                     }
-                    else if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.CINEMADNG)
+                    else if (item.imageFileInfoItem.imageFileInfo.FileType != EmFileType.NON)
                     {
                         foreach (CtmListViewItem tmp in this.ctmListView.SafeItems)
                         {
@@ -56,10 +54,10 @@ namespace LanveNor
                 // isShowDialog is set around the modal call so other code can tell a dialog is
                 // open; it is reset after Dispose, so an exception from the dialog would leave it
                 // set.
-                MainWindow.GetInstance().isShowDialog = true;
+                MainWindow.GetInstance(null).isShowDialog = true;
                 mSlideshowDialog.ShowDialog();
                 mSlideshowDialog.Dispose();
-                MainWindow.GetInstance().isShowDialog = false;
+                MainWindow.GetInstance(null).isShowDialog = false;
             }
         }
 
@@ -86,10 +84,10 @@ namespace LanveNor
             dlg = new ThumbMenuFileRenameDialog(filenames);
             if (dlg != null)
             {
-                MainWindow.GetInstance().isShowDialog = true;
+                MainWindow.GetInstance(null).isShowDialog = true;
                 DialogResult result = dlg.ShowDialog();
                 dlg.Dispose();
-                MainWindow.GetInstance().isShowDialog = false;
+                MainWindow.GetInstance(null).isShowDialog = false;
                 if (result == DialogResult.OK)
                 {
                     // The thumbnail cache is rebuilt before redisplay because cached entries are
@@ -303,12 +301,12 @@ namespace LanveNor
             bool result = false;
             DialogResult ret = DialogResult.No;
 
-            EFunctionMode mode = EFunctionMode.RIGHT_ROTATE_UI;
+            EFunctionMode mode = EFunctionMode.E_ROTATE_R;
             // In synchronized comparison mode with a second image focused, the rotation also
             // applies to that image.
             if(isComparison && isDisplaySync && ctmListView.OtherFocusIndex >= 0)
             {
-                mode = EFunctionMode.RIGHT_ROTATE_COMP_SYNC;
+                mode = EFunctionMode.E_ROTATE_R_ALL;
             }
             ProgressStatusDialogSelectedItems dialogOper =
                 new ProgressStatusDialogSelectedItems(mode, ctmListView);
@@ -383,11 +381,11 @@ namespace LanveNor
             bool result = false;
             DialogResult ret = DialogResult.No;
 
-            EFunctionMode mode = EFunctionMode.LEFT_ROTATE_UI;
+            EFunctionMode mode = EFunctionMode.E_ROTATE_L;
             // Same comparison-sync rule as the right rotation.
             if (isComparison && isDisplaySync && ctmListView.OtherFocusIndex >= 0)
             {
-                mode = EFunctionMode.LEFT_ROTATE_COMP_SYNC;
+                mode = EFunctionMode.E_ROTATE_L_ALL;
             }
             ProgressStatusDialogSelectedItems dialogOper =
                 new ProgressStatusDialogSelectedItems(mode, ctmListView);
@@ -450,7 +448,7 @@ namespace LanveNor
         private void monoFileFunc()
         {
             ProgressStatusDialogSelectedItems dialogOper =
-                new ProgressStatusDialogSelectedItems(EFunctionMode.MONOCHROME, ctmListView);
+                new ProgressStatusDialogSelectedItems(EFunctionMode.E_MONO, ctmListView);
             dialogOper.ShowDialog(this);
             Thread.Sleep(iDelayMsec);
             dialogOper.Dispose();
@@ -473,7 +471,7 @@ namespace LanveNor
         public void markFileFunc()
         {
             ProgressStatusDialogSelectedItems dialogOper =
-                new ProgressStatusDialogSelectedItems(EFunctionMode.MARK_CHANGE, ctmListView);
+                new ProgressStatusDialogSelectedItems(EFunctionMode.E_MARK, ctmListView);
             dialogOper.ShowDialog(this);
             Thread.Sleep(iDelayMsec);
             dialogOper.Dispose();
@@ -496,7 +494,7 @@ namespace LanveNor
         public void lockFileFunc()
         {
             ProgressStatusDialogSelectedItems dialogOper =
-                new ProgressStatusDialogSelectedItems(EFunctionMode.LOCK_CHANGE, ctmListView);
+                new ProgressStatusDialogSelectedItems(EFunctionMode.E_LOCK, ctmListView);
             dialogOper.ShowDialog(this);
             Thread.Sleep(iDelayMsec);
             dialogOper.Dispose();
@@ -659,12 +657,12 @@ namespace LanveNor
                 if(strFileName == null)
                 {
                     dialogOper =
-                        new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView);
+                        new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView);
                 }
                 else
                 {
                     dialogOper =
-                        new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView, strFileName);
+                        new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView, strFileName);
                 }
                 // The wait follows Dispose here, so the list is reread only after the delete
                 // dialog has closed.
@@ -709,12 +707,12 @@ namespace LanveNor
                     if(strFileName == null)
                     {
                         dialogOp =
-                            new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView);
+                            new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView);
                     }
                     else
                     {
                         dialogOp =
-                            new ProgressStatusDialogSelectedItems(EFunctionMode.DELETE, ctmListView, strFileName);
+                            new ProgressStatusDialogSelectedItems(EFunctionMode.E_DETETE, ctmListView, strFileName);
                     }
                     dialogOp.ShowDialog(this);
                     dialogOp.Dispose();

@@ -12,9 +12,7 @@ using System.Threading;
 using LanveNor.Manager.PreferenceManager;
 using System.Runtime.InteropServices;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Forms.WindowInfoIF;
 using LanveNor.Ui.View;
-using LanveNor.Ui.Parts;
 using LanveNor.Manager.DownloadManager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.UiParts;
@@ -53,11 +51,9 @@ namespace LanveNor
         }
         // フラグ
         private bool m_initialized = false;
-        public bool m_bComboActive { get; set; }
         private bool m_bCloseCancel = false;
         public bool isStop = false;
         public bool isAppAndLensUpdate_1st = false;
-        public DownloadManager.UPDATE_APP m_updateAndLens;
 
         // UI定義
         /* メインウィンドウで使用するコントロールの宣言 */
@@ -70,12 +66,70 @@ namespace LanveNor
         private LanveNor.Ui.View.CtmListView ctmListView;
         private LanveNor.Ui.Control.CtmTreeView treeView;
         private ContextMenuStrip contextMenuStripTreeView;
-        private System.Windows.Threading.DispatcherTimer initializeTimer;
+        private System.Windows.Forms.Timer initializeTimer;
         private CtmPictureBox pictBox;
         private ProgressStatusDialogNormal progressStatusDialogNormal;
 
-        private float[] m_fDisplayMagnificationStepMw;
-        private E_DISP_THUMB_STATUS m_DispStatus;
+        // Tool bars (set from the bar of the icon size in use)
+        private CtmMwToolOpenRvBtnsS revbtns;
+        private CtmMwToolThumbS m_MultiCtrlRight;
+        private CtmButtonRepair btnImgSave;
+        private CtmButtonRepair btnInfo;
+        private CtmButtonRepair btnPrt;
+        private CtmButtonRepair btnSlideShow;
+        private CtmButtonRepair btnRotate_L;
+        private CtmButtonRepair btnDelete;
+        private CtmButtonRepair btnLock;
+        private CtmButtonRepair btnMono;
+        private CtmButtonRepair btnRotate_R;
+        private CtmButtonRepair btnMark;
+        private CtmButtonRepair btnReview;
+        private CtmButtonRepair btnNReview;
+        private CtmCmnButton btnUpdateInfo;
+        private CtmMultiSlider toolStripMultiSlider;
+        private CtmButtonRepair btnBtmList;
+        private CtmButtonRepair btnBtmImgComp;
+        private CtmComboBox cmbBtmZoom;
+        private Panel pnlThumbBottom2;
+        private ToolTip ToolTipFilter = new ToolTip();
+
+        // Wait after a modal dialog closes, in milliseconds
+        private const int iDelayMsec = 100;
+        // Thumbnail slider value of the "large" size (its maximum)
+        private const int imThumbLarge_ClickValue = 20;
+
+        // Largest image (bytes, 3 a pixel) read whole for the preview in a 32-bit process, in a
+        // 64-bit one, and by the main process in a 64-bit one
+        private const long IMAGE_MAX_SIZE_32BIT = 180000000L;
+        private const long IMAGE_MAX_SIZE_64BIT = 192000000L;
+        private const long IMAGE_MAX_SIZE_64BIT_MAINPROCESS = 192000000L;
+
+        // State
+        private static MainWindow m_MainWindow = null;
+        public bool isShowDialog { get; set; } = false;
+        public bool isComparison = false;
+        public bool isDisplaySync = false;
+        private bool isThumbChanging = false;
+        private bool m_bFitInZoom = false;
+        private compViewMode m_compView;
+        private int m_ThumbSize;
+        private Size m_thumbSizeReal;
+        private int m_iExternalRetryCount = 0;
+        private Image m_ImageBaseQuickCheck = null;
+        private Image m_ImageSubQuickCheck = null;
+        private TreeNode m_copyFolderPathTreeView = null;
+        private Thread AnimateThread = null;
+        private bool IsDragging = false;
+        private MouseButtons DraggingButton = MouseButtons.None;
+        private string downAppVer = "";
+        public string localLensVer = "";
+        private string downLensVer = "";
+        private LanveNor.Manager.ImageProcessingManager.funcPtrPercentage m_funcProgressBarCallBack = null;
+        private LanveNor.Main.MainProcess.funcImageEditEndPtr m_funcImageEditEndCallBack = null;
+        private LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters clsAdjustmentParameters;
+        private LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData clsDllCapabilityData;
+        private System.Collections.Generic.List<LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData> clsDllCapabilityDataList;
+
 
         // メソッド
         protected override void OnShown(EventArgs e)
@@ -91,7 +145,7 @@ namespace LanveNor
             // once; m_initialized stops a second showing from starting it again.
             if ((!m_initialized) && (initializeTimer != null))
             {
-                initializeTimer.IsEnabled = true;
+                initializeTimer.Enabled = true;
             }
             if (MainWindowPreference.bMaxSize)
             {
@@ -128,7 +182,7 @@ namespace LanveNor
             try
             {
                 // X3Iレビューウインドウのオブジェクトを破棄
-                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     runReviewWindowDisposed(2);
                 }
@@ -150,7 +204,7 @@ namespace LanveNor
             try
             {
                 // X3Iレビューウインドウのオブジェクトを破棄
-                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                if (ctmListView.Items.FocusedItem != null && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     runReviewWindowDisposed(2);
                 }
@@ -408,7 +462,7 @@ namespace LanveNor
                             // it; any open review window is closed and disposed first, and the new
                             // window is stored in slot 0 of the frame check window list.
                             if (ctmListView.Items.FocusedItem != null &&
-                                ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I &&
+                                ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi &&
                                 MainWindowPreference.bOpenX3IWindow)
                             {
                                 // プレビューウィンドウが開いている場合
@@ -433,7 +487,7 @@ namespace LanveNor
                             {
                                 // X3Iレビューウインドウのオブジェクトを破棄
                                 if (ctmListView.Items.FocusedItem != null &&
-                                    ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3I)
+                                    ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                                 {
                                     runReviewWindowDisposed(3);
                                 }
@@ -447,19 +501,19 @@ namespace LanveNor
 
                     }
                     else if (ctmListView.Items.FocusedItem != null
-                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW
+                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
                           && !ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.IsDortanexImage)
                     {
                         LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.RAW_IS_NOT_DORTANEX_IMAGE, null, null, null);
                     }
                     else if (ctmListView.Items.FocusedItem != null
-                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.ORF)
+                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         // 閲覧不可メッセージを表示する
                         LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.ORF_IS_NOT_VIEWER, null, null, null);
                     }
                     else if (ctmListView.Items.FocusedItem != null
-                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F)
+                          && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         string item_en_name = ctmListView.Items.FocusedItem != null ? ctmListView.Items.FocusedItem.FileName : "";
                         System.Exception notUseExceptionMsg = null;
@@ -874,7 +928,7 @@ namespace LanveNor
 
                 // 初期化が完了する前の終了を防ぐために
                 // 初期化タイマーを無効にする
-                initializeTimer.IsEnabled = false;
+                initializeTimer.Enabled = false;
 
                 exitMainWindow();
 
@@ -1031,7 +1085,7 @@ namespace LanveNor
         {
             // The timer is stopped first so the tick does not fire again while the slow
             // initialization below is still running.
-            initializeTimer.IsEnabled = false;
+            initializeTimer.Enabled = false;
 
             // m_initialized is set before the work starts, so a re-entrant tick during
             // initialization cannot run it twice.

@@ -549,8 +549,8 @@ namespace LanveNor {
             //file typeのｱｲﾃﾑが無いかチェック
             for (int sint_Count = 0; sint_Count < this.ctmListView.Items.Count; sint_Count++)
             {
-                if( ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_DNGP6 ) ||
-                    ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_OTHERP6 ) )
+                if( ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ) ||
+                    ( this.ctmListView.Items[sint_Count].imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON ) )
                 {
                     return true;
                 }
@@ -712,11 +712,11 @@ namespace LanveNor {
                     iReviewOpenCount++;
 
                     // The result is true if any visible review window has its loupe locked.
-                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LM_LOCK)
+                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         blResult = true;
                     }
-                    if (m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iWindowNoCount].imageFileInfo.FileType == EmFileType.E_FILE_X3I)
+                    if (m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iWindowNoCount].imageFileInfo.FileType == EmFileType.FOVi)
                     {
                         iReviewX3IOpenCount++;
                     }
@@ -745,7 +745,7 @@ namespace LanveNor {
                 {
                     iReviewOpenCount++;
 
-                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LM_LOCK)
+                    if (formReview.GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                     {
                         blResult = true;
                     }
@@ -757,7 +757,7 @@ namespace LanveNor {
         // runReviewWindow
         // Review Window Open処理
         //----------------------------------------------------------------------
-        public void runReviewWindow(bool bNew,CtmListViewItem recItem)
+        public void runReviewWindow(bool bNew = false, CtmListViewItem recItem = null)
         {
             // The target item is chosen from recItem first, then the first selected item, then the
             // first list item. With an empty list clsTempItem stays null and the file type check
@@ -766,9 +766,9 @@ namespace LanveNor {
             //表示するレビュー画を決める
             //最大数開かれていないかチェック
             int iReviewWindNo = 0;
-            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.NOTHING;
+            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
             CtmListViewItem clsTempItem = null;
-            EProcessMode eProcMode = EProcessMode.EPM_INVALID;
+            EProcessMode eProcMode = EProcessMode.E_PROCESS_MODE_NONE;
 
             //引数に渡されているかで分岐
             if (recItem != null)
@@ -788,7 +788,7 @@ namespace LanveNor {
                     for (int iCount = 0; iCount < ctmListView.SelectedItems.Count; iCount++)
                     {
                         CtmListViewItem itemCheck = ctmListView.SelectedItems[iCount];
-                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.E_FILE_X3I)
+                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
                         {
                             clsTempItem = ctmListView.SelectedItems[iCount];
                             break;
@@ -818,7 +818,7 @@ namespace LanveNor {
                     for (int iCount = 0; iCount < ctmListView.Items.Count; iCount++)
                     {
                         CtmListViewItem itemCheck = ctmListView.Items[iCount];
-                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.E_FILE_X3I)
+                        if (itemCheck.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
                         {
                             clsTempItem = ctmListView.Items[iCount];
                             break;
@@ -837,12 +837,12 @@ namespace LanveNor {
             }
 
             // ファイル形式がX3-F channel imageの場合、Reviewで表示できないので、処理を抜ける
-            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_X3FCI)
+            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
             {
                 return;
             }
             // ファイル形式がFoveon-BASIC画像の場合は起動アプリケーションを使用してみる。[RLV-0807]
-            else if (EmFileType.E_FILE_BASIC_IMAGE == clsTempItem.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.NON == clsTempItem.imageFileInfoItem.imageFileInfo.FileType)
             {
                 executeAnimationAppl();
                 return;
@@ -864,7 +864,7 @@ namespace LanveNor {
                     if (iSrcSize > 77000000)
                     {
                         string stParam = "";
-                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_TIFF)
+                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             // The file name is quoted so that paths with spaces reach the shell as
                             // a single argument.
@@ -882,7 +882,7 @@ namespace LanveNor {
                     if (iSrcSize > 192000000)
                     {
                         string stParam = "";
-                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_TIFF)
+                        if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             stParam = "\"" + clsTempItem.imageFileInfoItem.imageFileInfo.FileName + "\"";
                             System.Diagnostics.Process.Start(stParam);
@@ -895,7 +895,7 @@ namespace LanveNor {
                 if (clsTempItem.Mono)
                 {
                     //それぞれカスタムのDLLを使う
-                    if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_JPG7 || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_X3I || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_DNGP6 || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.E_FILE_OTHERP6)
+                    if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         //DESCRIPTION: (#1) OTHERp6をMono画像施策
                         eProcMode = EProcessMode.EPM_USECUSTOMFOREVIEWANDRUNMODE;
@@ -903,13 +903,13 @@ namespace LanveNor {
                     else 
                     {
                         //x3fは通常
-                        eProcMode = EProcessMode.EPM_NORMAL;
+                        eProcMode = EProcessMode.E_PROCESS_MODE_COLOR;
                     }
                 }
                 else
                 {
                     //共通で通常
-                    eProcMode = EProcessMode.EPM_NORMAL;
+                    eProcMode = EProcessMode.E_PROCESS_MODE_COLOR;
                 }
 
                 Console.WriteLine(DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff") + "★★★★★★★★★★★ start 多重起動判定");
@@ -937,9 +937,9 @@ namespace LanveNor {
             //表示するレビュー画を決める
             //最大数開かれていないかチェック
             int iReviewWindNo = 0;
-            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.NOTHING;
+            E_REVWINDOW_RUN_KIND eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
             CtmListViewItem clsTempItem = null;
-            EProcessMode eProcMode = EProcessMode.EPM_INVALID;
+            EProcessMode eProcMode = EProcessMode.E_PROCESS_MODE_NONE;
 
             //引数に渡されているかで分岐
             if (recItem != null)
@@ -966,7 +966,7 @@ namespace LanveNor {
             else
             {
                 //共通で通常
-                eProcMode = EProcessMode.EPM_NORMAL;
+                eProcMode = EProcessMode.E_PROCESS_MODE_COLOR;
             }
             //BusinessLogicの判定クラスを使ってどの形で開くかを決める
             if (bNew)
@@ -1002,7 +1002,7 @@ namespace LanveNor {
             switch (eRunKind)
             {
                 // 複数起動してるものがない場合の、リロード
-                case E_REVWINDOW_RUN_KIND.RELOAD_NEW_FILE:
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW:
 
                     // iReviewWindowNo is 1-based, so the slot index is that number minus one.
                     revWindow = (ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iReviewWindowNo - 1].ReviewWindowForm;
@@ -1043,7 +1043,7 @@ namespace LanveNor {
                     break;
 
                 //　新規に起動
-                case E_REVWINDOW_RUN_KIND.OPEN_NEW_WINDOW:
+                case E_REVWINDOW_RUN_KIND.E_NEW_WINDOW:
                     // Reviewを開く
                     // ListViewを使用して、Editterで編集している別Windowを追加させる時の事を想定して、ListViewItemを渡す。
                     revWindow = new ReviewWindow(this.ctmListView, clsItem, iReviewWindowNo, (short)eProcMode, DuplicateImage.PROCESS_NOW, false);
@@ -1057,7 +1057,7 @@ namespace LanveNor {
                     break;
 
                 //　何もしない。
-                case E_REVWINDOW_RUN_KIND.NOTHING:
+                case E_REVWINDOW_RUN_KIND.E_UNNECESSARY:
                     break;
             }
 

@@ -6,19 +6,11 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 using LanveNor.Common;
-using LanveNor.Manager.MessageManager;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Resources;
-using LanveNor.Ui.Resources.String;
 using LanveNor.Ui.View;
-using LanveNor.Ui.Resources.Image;
-using LanveNor.Ui.Resources.Icon;
 using LanveNor.Manager.FileIOManager;
-using LanveNor.Manager.ExiftoolManager;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.PreferenceManager;
-using LanveNor.PreferenceManager.UserPrefManager;
 using static LanveNor.Manager.FileIOManager.FileIOComDefine;
 
 namespace LanveNor
@@ -429,36 +421,36 @@ namespace LanveNor
             {
                 thumbTmp = ctmListView.Items[thumbIndex];
             }
-            if ((EmFileType.RAW == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-            (EmFileType.RAW_for_SAI == thumbTmp.imageFileInfoItem.imageFileInfo.FileType))
+            if ((EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
+            (EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType))
             {
                 // Preview extraction for these types runs only in a 64-bit process. In a 32-bit
                 // process, resultImage stays null here and is filled by the 32-bit block further
                 // down.
                 if (IntPtr.Size != 4)
                 {
-                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                 }
             }
 
-            else if (EmFileType.RAW_DNG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.DNG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
             {
                 if (IntPtr.Size != 4)
                 {
-                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                 }
             }
-            else if (EmFileType.RAW_EMPTY == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.FOVb == thumbTmp.imageFileInfoItem.imageFileInfo.FileType)
             {
                 if (IntPtr.Size != 4)
                 {
-                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                    m_mainProcess.getInCameraJPEGImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                 }
             }
             else if ((EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-                (EmFileType.JPEG_after_SAI == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-                (EmFileType.JPEG_decode_only == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
-                (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NONE))
+                (EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
+                (EmFileType.JPEG == thumbTmp.imageFileInfoItem.imageFileInfo.FileType) ||
+                (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON))
             {
                 resultImage = null;
             }
@@ -473,7 +465,7 @@ namespace LanveNor
                     // and a negative result would then pass the size check.
                     int iSize = size.Width * size.Height * 3; //RGB
                     ushort depth = 0;
-                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.BitsPerSample, ref depth);
+                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref depth);
                     if (depth == 16)
                     {
                         iSize = iSize * 2;
@@ -498,7 +490,7 @@ namespace LanveNor
 
                     if (isLoad)
                     {
-                        m_mainProcess.getPreviewImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage);
+                        m_mainProcess.getPreviewImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage);
                     }
                 }
             }
@@ -510,9 +502,9 @@ namespace LanveNor
             if (IntPtr.Size == 4)
             {
                 //32bitの場合はプレビュー表示を読み込まずに、メインイメージ（表示イメージ）を表示させる
-                if (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW ||
-                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW_for_SAI ||
-                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.RAW_DNG)
+                if (thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                    thumbTmp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
                 {
                     string temp = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                     // The folder path is built by plain concatenation, not Path.Combine, so
@@ -529,10 +521,10 @@ namespace LanveNor
                     // jpeg を読み込み
                     FileIOManager iomage = new FileIOManager();
                     ImageFileInfo jpegImageInfo = new ImageFileInfo();
-                    EmReturn ret = iomage.readFileInfo(tmpPath, jpegImageInfo, false, null, false, false);
+                    EmReturn ret = iomage.readFileInfo(tmpPath, jpegImageInfo);
                     if (jpegImageInfo != null && jpegImageInfo.FileType == EmFileType.JPEG)
                     {
-                        getEditImage((ImageFileInfo)jpegImageInfo, out resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
+                        getEditImage((ImageFileInfo)jpegImageInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
                         // The edit session opened by getEditImage is finalized right after the
                         // image is taken, so native resources are released before the next
                         // selection.
@@ -545,7 +537,7 @@ namespace LanveNor
                     Size size = FileIOUtility.GetImageSize(thumbTmp.imageFileInfoItem.imageFileInfo);
                     int iSize = size.Width * size.Height * 3; //RGB
                     ushort depth = 0;
-                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue((ushort)EmTagID.BitsPerSample, ref depth);
+                    thumbTmp.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref depth);
                     if (depth == 16)
                     {
                         iSize = iSize * 2;
@@ -570,7 +562,7 @@ namespace LanveNor
 
                     if (isLoad)
                     {
-                        getEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, out resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
+                        getEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
                         m_mainProcess.finalizeEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, false, arg_current: 0, free_dll: E_FREE_DLL.TOTAL);
                     }
                 }
@@ -646,13 +638,13 @@ namespace LanveNor
                     }
                     if (!isPair)
                     {
-                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, centerPoint: new Point((int)cx, (int)cy));
+                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, point: new Point((int)cx, (int)cy));
                     }
                     else
                     {
                         // For a pair load, the preview index points to the pane that is not
                         // selected: 1 when base is selected, 0 otherwise.
-                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, new Point((int)cx, (int)cy), arg_PreviewIndex: (isBaseSelected) ? 1 : 0);
+                        ZoomPictbox_SelectRatio(pb.m_fMagnificationOfMw, false, new Point((int)cx, (int)cy), iSelect: (isBaseSelected) ? 1 : 0);
                     }
 
                 }

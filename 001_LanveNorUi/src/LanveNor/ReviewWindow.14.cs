@@ -1,4 +1,3 @@
-using Common.LogManager;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -6,20 +5,11 @@ using System.Resources;
 using System.Windows.Forms;
 
 using LanveNor.Common;
-using LanveNor.Common.Const;
 using LanveNor.Manager;
-using LanveNor.Models;
-using LanveNor.Preference.Settings;
-using LanveNor.Preference.View;
+using FileIOManager = LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.Control;
-using LanveNor.Ui.Dialogs;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
-using LanveNor.Download.Controls;
-using LanveNor.ImageProcessing;
-using LanveNor.Ui.Resources;
-using LanveNor.DownLoad.Controls;
-using LanveNor.Ui.Services;
 
 //----- 2016/10/20 Modify  FA2JpnMain08-014 -----//
 //----- 2016/10/20 Modify  FA2JpnMain08-014 -----//
@@ -110,7 +100,7 @@ namespace LanveNor
             // under 0x40000 and not OS11bit) is always accepted without any size check.
             bool result = true;
             Size checkSize = this.getRevImageSize();
-            if (fileType == FileIOManager.EmFileType.BAYER_FILE)
+            if (fileType == FileIOManager.EmFileType.NON)
             {
                 // Only the first entry of each table value is compared; usRight and usBottom act
                 // as the full width and height. FirstOrDefault on a dictionary gives a default
@@ -135,7 +125,7 @@ namespace LanveNor
                     ).Value != null;
                 }
             }
-            else if (fileType == FileIOManager.EmFileType.JPEG_FILE)
+            else if (fileType == FileIOManager.EmFileType.JPEG)
             {
                 // JPEG files are matched against the image-size tables, not the frame tables used
                 // for Bayer files, and fall through normal, crop-zoom and BF sizes in that order.
@@ -166,7 +156,7 @@ namespace LanveNor
                     ).Value != null;
                 }
             }
-            else if (0x40000u <= uiVersion || fileType == FileIOManager.EmFileType.OS11bit_IMAGE_FILE)
+            else if (0x40000u <= uiVersion || fileType == FileIOManager.EmFileType.NON)
             {
                 // extend mode
                 if (checkSize.Width.CompareTo((int)Const.F23_HI_IMAGE_SIZE_NORMAL[3].usRight) != 0

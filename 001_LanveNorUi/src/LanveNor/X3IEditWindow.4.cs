@@ -16,10 +16,8 @@ using LanveNor.Ui.Common;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.View;
-using LanveNor.Ui.Capability;
 using LanveNor.Ui.Control;
 using LanveNor.Manager.ImageProcessingManager;
-using LanveNor.Ui.FormClass;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.UiParts;
 using LanveNor.Manager.PreferenceManager;
@@ -70,7 +68,7 @@ namespace LanveNor {
 				{
 					fDisplayRatio = 1.0F;
 
-					imageFileInfo.getTagValue(EmTagID.Orientation, ref ushortValue);
+					imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref ushortValue);
 					imageFileInfoX3F.getTagValue(EmTagID.RAWImageType, ref ulProcessVersion);
 					// Every branch writes the Orientation tag back, sets ushortValue and picks
 					// eRotate. The header update after the switch depends on all three agreeing.
@@ -78,9 +76,9 @@ namespace LanveNor {
 						case 90:
 						case 7:
 						case 6:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 6);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 6);
 							ushortValue = 6;
-							adjustmentParameters.eRotate = ERotate.E_ROTATE_90;
+							adjustmentParameters.eRotate = ERotate.E_ROTATE_90CW;
 							// For the 90 case the output size is the input with its sides swapped
 							// when the image is wider than tall. With a 6000x4000 input, usWidth
 							// becomes 4000 and usHeight 6000, since fDisplayRatio is 1.0.
@@ -97,7 +95,7 @@ namespace LanveNor {
 						case 180:
 						case 4:
 						case 3:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 3);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 3);
 							adjustmentParameters.eRotate = ERotate.E_ROTATE_180;
 							ushortValue = 3;
 							// The 180 case keeps a landscape input's sides in order: 6000x4000
@@ -114,8 +112,8 @@ namespace LanveNor {
 						case 270:
 						case 8:
 						case 5:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 8);
-							adjustmentParameters.eRotate = ERotate.E_ROTATE_270;
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 8);
+							adjustmentParameters.eRotate = ERotate.E_ROTATE_90CCW;
 							ushortValue = 8;
 							// The 270 case swaps sides in the same way as the 90 case: 6000x4000
 							// gives 4000x6000.
@@ -130,7 +128,7 @@ namespace LanveNor {
 						// Any tag value not listed, including a failed read that leaves the value
 						// at 0, falls back to orientation 1 with no rotation.
 						default:
-							imageFileInfo.setTagValue(EmTagID.Orientation, 1);
+							imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, 1);
 							ushortValue = 1;
 							adjustmentParameters.eRotate = ERotate.E_ROTATE_0;
 							// As in the 180 case, the output is always wider than tall, even
@@ -147,7 +145,7 @@ namespace LanveNor {
 				}
 				// The header update must follow the switch, so that it carries the orientation the
 				// switch chose.
-				Ifd rpImageFileInfo = setIfdTagHead((UInt32)EmTagID.Orientation, ushortValue);
+				Ifd rpImageFileInfo = BusinessLogic.SetIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, ushortValue);
 				m_mainProcess.setImageHeaderInfo(imageFileInfo, rpImageFileInfo);
 
 				adjustmentParameters.ulFieldPresents0 |= 4u;
@@ -249,12 +247,6 @@ namespace LanveNor {
 
 		private float[] m_fDisplayMagnificationStepMw = { 0.06f, 0.125f, 0.25f, 0.5f, 1.0f, 2.0f, 3.0f, 4.0f, 8.0f, 16.0f };
 
-		private enum MouseState {
-			Stay,
-			Pinch,
-			DragStart,
-			Dragging
-		}
 
 		private Point DraggingOldPos = Point.Empty;
 		private MouseState m_mouseSts = MouseState.Stay;
@@ -355,7 +347,7 @@ namespace LanveNor {
 			ImageFileInfo imageFileItem = null;
 			// Anything other than success from the re-read is reported as a read error for the
 			// item's file. When a new file info is returned, it replaces the item's one.
-			if (m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref imageFileItem, false) != EmReturn.EmReturn_Succeeded) {
+			if (m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref imageFileItem, false) != EmReturn.OK) {
 				LanveNorException ex = new LanveNorException(E_ErrMsgID.E_ErrMsgID_ReadFile);
 				ex.oWindow = this;
 				ex.strFileName = "[" + m_item.FileName + "]";
@@ -431,7 +423,7 @@ namespace LanveNor {
 			// The icon size preference picks the S, M or L button set, the strip heights, the
 			// minimum window size and the label fonts. Any unknown value gets the small layout.
 			switch (CommonPreference.eCharIconSize) {
-				case ECharIconSize.E_CHARICON_SIZE_SMALL:
+				case ECharIconSize.E_CHARICON_SIZE_NORMAL:
 					this.frmToolStripBottom.Height = this.frmToolStripUpper.Height = 52;
 
 					btnBaseS = new CtmEwToolBtnsS();
@@ -586,15 +578,15 @@ namespace LanveNor {
 			if (runInfo != null) {
 				LanveNorUtility.Log("runInfo.strPathFile:" + runInfo.strPathFile);
 				if (ctmListView.SelectFileName(runInfo.strPathFile)) {
-					this.runReviewWindow(false, null);
+					MainWindow.GetInstance(null).runReviewWindow(false, null);
 				}
 				else {
 					LanveNorUtility.Log("CtmListView does not have:" + runInfo.strPathFile + " So try updateListView()");
 					if (m_iExternalRetryCount < 3) {
-						EmReturn result = EmReturn.EmReturn_Succeeded;
+						EmReturn result = EmReturn.OK;
 						FileIOReadWrite fileIOReadWrite = new FileIOReadWrite();
 						result = fileIOReadWrite.openRead(runInfo.strPathFile);
-						if (result == EmReturn.EmReturn_Succeeded) {
+						if (result == EmReturn.OK) {
 							// When the file is already listed but could not be selected, the
 							// handler waits one more idle pass. Otherwise the path is added first
 							// and then retried.
