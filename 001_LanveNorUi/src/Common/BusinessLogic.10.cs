@@ -11,8 +11,6 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Manager.DownloadManager;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.GlobalSetting;
-using LanveNor.Ui.Util;
 using LanveNor.Ui.View;
 using LanveNor.Ui.Utilities;
 using LanveNor.Main.MainProcess;
@@ -111,11 +109,11 @@ namespace LanveNor.Ui.Common
 
                         // X3I and DNG files carry their own aspect ratio tag, which overrides any
                         // ratio derived from the trimming box.
-                        if (imageFileInfo.FileType == EmFileType.X3I || imageFileInfo.FileType == EmFileType.DNG)
+                        if (imageFileInfo.FileType == EmFileType.FOVi || imageFileInfo.FileType == EmFileType.DNG)
                         {
                             // ファイル内にアスペクト比情報が入っているため、必ずこれを使用する！！
                             ushort AspectRatio = 0;
-                            imageFileInfo.getTagValue(EmTagID.ASPECT_RATIO, out AspectRatio);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ASPECTRATIO, out AspectRatio);
                             AdjustParam.eAspectRatio = (E_ASPECT_RATIO_SETTING)AspectRatio;
                          }
                         else
@@ -127,9 +125,9 @@ namespace LanveNor.Ui.Common
 
                         // Outside the main-window branch too, an X3I file is always forced to
                         // 16:9, so this overrides even the ratio read from its tag.
-                        if ( imageFileInfo.FileType == EmFileType.X3I )
+                        if ( imageFileInfo.FileType == EmFileType.FOVi )
                         {
-                        AdjustParam.eAspectRatio = E_ASPECT_RATIO_SETTING . ASPECT_RATIO_16v9 ;
+                        AdjustParam.eAspectRatio = E_ASPECT_RATIO_SETTING . E_ASPECT_RATIO_16_9 ;
                         }
                     //BF-CISを取得
                     nTrimmingLeft  = 0;
@@ -167,7 +165,7 @@ namespace LanveNor.Ui.Common
                     ushort usTemp = 0;
                     // This relies on ERotate ordering, with every value from ROTATION_90 through
                     // ROTATION_270 counted as a quarter turn that swaps width and height.
-                    if (ERotate.ROTATION_270 >= AdjustParam.eRotate && ERotate.ROTATION_90 <= AdjustParam.eRotate)
+                    if (ERotate.E_ROTATE_90CCW >= AdjustParam.eRotate && ERotate.E_ROTATE_90CW <= AdjustParam.eRotate)
                     {
                         usTemp = AdjustParam.usWidth;
                         AdjustParam.usWidth  = AdjustParam.usHeight;

@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Common
                 clsAdjustParamForCaptReset, ref clsAdjustParam);
 
 
-            if (imageFileInfo.version < 0x40000 && EmFileType.FILE_TYPE_X3III != imageFileInfo.FileType)
+            if (imageFileInfo.version < 0x40000 && EmFileType.FOVi != imageFileInfo.FileType)
             {
                 MainProcess.SetAdjustmentParametersXml.AdjustmentParametersStructDataToSettingXmlBWData(
                         clsAdjustParam, ref colorEntry);
@@ -55,14 +55,14 @@ namespace LanveNor.Ui.Common
         {
             UInt32 uRotation = 0;
             UInt16 uOrientation = 0;
-            imageFileInfo.getTagValue(EmTagID.TAGID_ORIENTATION, ref uOrientation);
+            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref uOrientation);
 
-            if (imageFileInfo.FileType == EmFileType.FILE_TYPE_DNG || imageFileInfo.FileType == EmFileType.FILE_TYPE_X3III)
+            if (imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.FOVi)
             {
                 // For DNG and X3III files the rotation comes from this tag as a degree value, not
                 // from the orientation tag. Only 90 and 270 swap width and height. Any other
                 // value, or a failed read, keeps the base size.
-                if (EmReturn.EM_RETURN_OK == imageFileInfo.getTagValue(EmTagID.TAGID_CHROMAACTIVEDIAMETER, ref uRotation))
+                if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAGID_CHROMAACTIVEDIAMETER, ref uRotation))
                 {
                     switch (uRotation)
                     {
@@ -75,11 +75,11 @@ namespace LanveNor.Ui.Common
                     }
                 }
             }
-            else if (EmFileType.FILE_TYPE_JPG == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_X3FPICTURE == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_NORMAL == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_NIKON == imageFileInfo.FileType ||
-                     EmFileType.FILE_TYPE_TIFF_CANON == imageFileInfo.FileType)
+            else if (EmFileType.JPEG == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType ||
+                     EmFileType.TIFF == imageFileInfo.FileType)
             {
                 // The size is swapped only when the orientation tag holds 5 to 8. Those values are
                 // the rotated orientations, so a 6000x4000 image becomes 4000x6000. The values 1
@@ -101,7 +101,7 @@ namespace LanveNor.Ui.Common
             ImageFileInfo getMarkFileData = _imageFileInfo;
             if (FileIOUtility.getFileTagMarkValue(getMarkFileData, ref uMarkValue) == true)
             {
-                if (EmFileType.FILE_TYPE_X3III == getMarkFileData.FileType)
+                if (EmFileType.FOVi == getMarkFileData.FileType)
                 {
                     // X3III files keep the five star bits in 0x00020000 to 0x00200000. Every one
                     // of them is cleared first, so after this block at most one star bit is set.
@@ -219,7 +219,7 @@ namespace LanveNor.Ui.Common
             ImageFileInfo getMarkFileData = _imageFileInfo;
             if (FileIOUtility.getFileTagMarkValue(getMarkFileData, ref uMarkValue) == true)
             {
-                if (EmFileType.FILE_TYPE_X3III == getMarkFileData.FileType)
+                if (EmFileType.FOVi == getMarkFileData.FileType)
                 {
                     // X3III colour labels use bits 0x00400000 to 0x04000000, above the star bits,
                     // so changing a colour leaves the rating as it was.
@@ -403,7 +403,7 @@ namespace LanveNor.Ui.Common
             if (0 >= (iRunCount = getRevWindowRunCount(revInfos)))
             {
                 iWindowId = 1;
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
             }
             else if (2 >= iRunCount)
             {
@@ -412,7 +412,7 @@ namespace LanveNor.Ui.Common
                 if (0 >= (iRunCount = checkRevWindowOverlapping(revInfos, strSelItemName)))
                 {
                     iWindowId = getEnptyReviewWindowNumber();
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
                 }
                 else
                 {
@@ -432,7 +432,7 @@ namespace LanveNor.Ui.Common
                     clsItem.imageFileInfoItem.imageFileInfo.DuplicateImage = true;
 
                     iWindowId = getEnptyReviewWindowNumber();
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_SAME_FILE_USE_REVIEW;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW;
 
                 }
             }
@@ -478,7 +478,7 @@ namespace LanveNor.Ui.Common
             // as the caller passed it.
             if (bSameFileReload)
             {
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
                 return;
             }
 
@@ -490,7 +490,7 @@ namespace LanveNor.Ui.Common
             if (0 >= (iRunCount = getRevWindowRunCount(revInfos)))
             {
                 iWindowId = 1;
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_NEW_WINDOW;
             }
             else if (2 > iRunCount)
             {
@@ -529,7 +529,7 @@ namespace LanveNor.Ui.Common
                         clsItem.imageFileInfoItem.imageFileInfo.DuplicateImage = true;
 
                         iWindowId = a_Process.reviewWindowInfoManagement.lastActiveWindowNo;
-                        eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_SAME_BUT_TEMP_FILE;
+                        eRunKind = E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW_TEMP;
                     }
                     else
                     {
@@ -582,7 +582,7 @@ namespace LanveNor.Ui.Common
                 destFileInfo.Attributes = FileAttributes.Normal;
             }
 
-            return (EmReturn.EM_RETURN_OK);
+            return (EmReturn.OK);
         }
 
         public static void deleteTempImage(CtmListViewItem tempListViewItem)
@@ -683,11 +683,11 @@ namespace LanveNor.Ui.Common
         {
             bool b16Bit = false;
 
-            if (EmFileType.FILE_TYPE_TIFF_NORMAL == fileInfo.FileType)
+            if (EmFileType.TIFF == fileInfo.FileType)
             {
                 UInt16 val = 0;
 
-                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAGID_BITSPERSAMPLE, ref val))
+                if (EmReturn.OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
                 {
                     if (16 == val)
                     {
@@ -698,7 +698,7 @@ namespace LanveNor.Ui.Common
 
             // X3III counts as true whatever its bit depth. A TIFF needs a readable BitsPerSample
             // of exactly 16.
-            if (EmFileType.FILE_TYPE_X3III == fileInfo.FileType)
+            if (EmFileType.FOVi == fileInfo.FileType)
             {
                 b16Bit = true;
             }
@@ -742,11 +742,11 @@ namespace LanveNor.Ui.Common
         public static bool IsTiff16bit(ImageFileInfo fileInfo)
         {
             bool b16Bit = false;
-            if (EmFileType.FILE_TYPE_TIFF_NORMAL == fileInfo.FileType)
+            if (EmFileType.TIFF == fileInfo.FileType)
             {
                 UInt16 val = 0;
 
-                if (EmReturn.EM_RETURN_OK == fileInfo.getTagValue(EmTagID.TAGID_BITSPERSAMPLE, ref val))
+                if (EmReturn.OK == fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref val))
                 {
                     if (16 == val)
                     {
@@ -820,7 +820,7 @@ namespace LanveNor.Ui.Common
             bool blResult = true;
 
             //// ファイルサイズの読み取り可コピー □DORTANEX-95
-            EmReturn fileRet = EmReturn.EM_RETURN_OK;
+            EmReturn fileRet = EmReturn.OK;
             FileIOReadWrite fileRead = new FileIOReadWrite();
             try
             {
@@ -830,7 +830,7 @@ namespace LanveNor.Ui.Common
 
                 // A file whose size differs from the recorded size is treated as still being
                 // copied. An open failure counts the same way.
-                if (EmReturn.EM_RETURN_OK != fileRet || fileRead.getFileSize() != item.imageFileInfoItem.imageFileInfo.fileSize)
+                if (EmReturn.OK != fileRet || fileRead.getFileSize() != item.imageFileInfoItem.imageFileInfo.fileSize)
                 {
                     LanveNorUtility.Log("***** copy is not completed. skip this file:" + item.imageFileInfoItem.imageFileInfo.FileName, false);
                     blResult = false;// copy is not completed. skip this file.

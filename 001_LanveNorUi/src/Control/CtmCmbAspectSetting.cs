@@ -203,10 +203,10 @@ namespace LanveNor.Ui.Control
                 switch (value)
                 {
                     case E_ASPECT_RATIO_SETTING.LIMIT_AUTO:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_1_1:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_4_3:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_3_2:
-                    case E_ASPECT_RATIO_SETTING.LIMIT_16_9:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
                     case E_ASPECT_RATIO_SETTING.DONTCARE:
                     case E_ASPECT_RATIO_SETTING.DNG_SELECT:
                         this.CtmAdd(value, text);
@@ -225,12 +225,12 @@ namespace LanveNor.Ui.Control
                         {
                             switch (value)
                             {
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_3_2:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_16_9:
+                                case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
+                                case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_16_9:
                                 case E_ASPECT_RATIO_SETTING.LIMIT_HI_16_10:
                                 case E_ASPECT_RATIO_SETTING.LIMIT_HI_17_9:
                                 case E_ASPECT_RATIO_SETTING.LIMIT_HI_18_9:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_21_9:
+                                case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_21_9:
                                     {
                                         this.CtmAdd(value, text);
                                         break;
@@ -401,7 +401,7 @@ namespace LanveNor.Ui.Control
                             {
                                 PhotoProUtility.getCropPosFromAspectRateFixedHi(selectValue, ref m_usCropLeft, ref m_usCropTop, ref m_usCropRight, ref m_usCropBottom); //HIp[
                             }
-                            else if (this.fileType == EmFileType.FILETYPE_DNG30)
+                            else if (this.fileType == EmFileType.DNG)
                             {
                                 // The masked process version picks the table. DNG30_BF_VER uses
                                 // the BF table, DNG30_CROP_ZOOM_VER the crop zoom table, and any
@@ -493,7 +493,7 @@ namespace LanveNor.Ui.Control
             int cmbIndex;
             // The DNG tables are matched on the size of their first entry (Value[0]), which must
             // equal InputBaseSize exactly.
-            if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.FILETYPE_DNG30)
+            if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.DNG)
             {
                 // DNG
                 ReadOnlyCollection<Const.ASPECT_CROP_VALUE> cropData = Const.BAYER_IMAGE_NOMAL_DATAS
@@ -526,7 +526,7 @@ namespace LanveNor.Ui.Control
                 return new Size(m_usCropRight - m_usCropLeft, m_usCropBottom - m_usCropTop);
 
             }
-            else if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.FILETYPE_DNG22)
+            else if (imageFileInfo != null && imageFileInfo.FileType == EmFileType.DNG)
             {
                 // DNGi摜f[^ł͂ȂAł͓אʒuϕԂ悤ɂ
                 ReadOnlyCollection<Const.ASPECT_CROP_VALUE> cropData = Const.BAYER_FRAME_NOMAL_DATAS
@@ -550,7 +550,7 @@ namespace LanveNor.Ui.Control
                 // DNG22 always uses LIMIT_1_1 here, whatever is selected, and does not call
                 // checkDngVer.
                 PhotoProUtility.setCropPosFromAspectRate(cropData,
-                    E_ASPECT_RATIO_SETTING.LIMIT_1_1,
+                    E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1,
                     ref m_usCropLeft, ref m_usCropTop, ref m_usCropRight, ref m_usCropBottom);
                 return new Size(m_usCropRight - m_usCropLeft, m_usCropBottom - m_usCropTop);
 
@@ -586,7 +586,7 @@ namespace LanveNor.Ui.Control
                 if (cmbIndex < 0)
                 {
                     // ô͈񖳂IZꍇHIp[ȊO
-                    this.SelectedIndex = (int)this.CtmGetSelectItem(E_ASPECT_RATIO_SETTING.LIMIT_4_3);
+                    this.SelectedIndex = (int)this.CtmGetSelectItem(E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3);
                 }
 
                 // The crop is rebuilt from the current selection, replacing the values passed in.

@@ -8,7 +8,6 @@ namespace LanveNor.Ui.Control
     using Manager;
     using LanveNor;
     using Utilities;
-    using PhotoPro.Common;
     using Common;
     using Forms;
 
@@ -130,7 +129,7 @@ namespace LanveNor.Ui.Control
         /// <summary>
         /// Icon size
         /// </summary>
-        private ECharIconSize m_eIconSize = ECharIconSize.E_CHARICON_SIZE_SMALL;
+        private ECharIconSize m_eIconSize = ECharIconSize.E_CHARICON_SIZE_NORMAL;
 
         /// <summary>
         /// Click時image
@@ -649,7 +648,7 @@ namespace LanveNor.Ui.Control
         {
             // The palette images are used only when fitting is on and the size is small. Every
             // other combination is chosen by size alone.
-            if (this.m_IconSizeFix && this.m_eIconSize == ECharIconSize.E_CHARICON_SIZE_SMALL)
+            if (this.m_IconSizeFix && this.m_eIconSize == ECharIconSize.E_CHARICON_SIZE_NORMAL)
             {
                 this.clickImage = LanveNor.Properties.Resources.uPullDown_Pal_click;
                 this.nonactiveImage = LanveNor.Properties.Resources.uPullDown_Pal_NonActive;
@@ -1239,7 +1238,7 @@ namespace LanveNor.Ui.Control
             this.btnDropDown.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.btnDropDown.bSeton = false;
             this.btnDropDown.clickImage = LanveNor.Properties.Resources.uPullDown_Click;
-            this.btnDropDown.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(((LanveNor.Common.E_SELF_ADJ.E_SELF_MODE_NONE | LanveNor.Common.E_SELF_ADJ.E_SELF_MODE_WB)
+            this.btnDropDown.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(((LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE | LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE)
                         | LanveNor.Common.E_SELF_ADJ.E_SELF_MODE_SA)));
             this.btnDropDown.FlatAppearance.BorderSize = 0;
             this.btnDropDown.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Common.Log;
 using LanveNor.Common;
 using LanveNor.Ui.Control;
 
@@ -623,7 +622,7 @@ namespace LanveNor.Ui.Control
             }
         }
 
-        private Control scrollControl = null;
+        private System.Windows.Forms.Control scrollControl = null;
         /// <summary>
         /// A click on the track pages by one thumb length: upward, clamped at 0, when above the
         /// thumb, otherwise downward.
@@ -667,7 +666,7 @@ namespace LanveNor.Ui.Control
             }
         }
 
-        public Control ScrollControl
+        public System.Windows.Forms.Control ScrollControl
         {
             get
             {

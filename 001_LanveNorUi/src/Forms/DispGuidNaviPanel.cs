@@ -146,7 +146,7 @@ namespace LanveNor.Ui.Forms
 
 		public void setImageFileInfo()
 		{
-			if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.RAW || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.JPEG)
+			if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.JPEG)
 			{
 				// RAW files get the colour preview toggle only at a version of 0x30000 or above.
 				// JPEG, HEIF and X3F always get it.
@@ -156,7 +156,7 @@ namespace LanveNor.Ui.Forms
 					return;
 				}
 			}
-			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.HEIF || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.X3F)
+			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.HEIF || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb)
 			{
 				chkProcessMode.Enabled = true;
 				return;
@@ -302,11 +302,11 @@ namespace LanveNor.Ui.Forms
 		{
 			if (btnLoupeLock.bSwitchStatus)
 			{
-				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.LOCK;
+				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE;
 			}
 			else
 			{
-				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.UNLOCK;
+				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
 			}
 			m_clGuideParam.clForm.revfuncChangeLoupeLockMode(false);
 		}
@@ -360,7 +360,7 @@ namespace LanveNor.Ui.Forms
 			{
 				// The frame shows only when the preview checkbox matches the process mode: checked
 				// with Color, or unchecked with Mono.
-				if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Color) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Mono))
+				if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 				{
 					pnlCropArea.Enabled = true;
 					pnlCropArea.Visible = true;
@@ -375,20 +375,19 @@ namespace LanveNor.Ui.Forms
 					pnlCropArea.Visible = false;
 				}
 			}
-			else if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Color) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Mono))
+			else if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 			{
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
-				case E_LOUPELOCK_STATUS.LOCK:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE:
 					pnlCropArea.Enabled = true;
 					pnlCropArea.Visible = true;
 					break;
 				// When the loupe lock is frozen the frame is shown but cannot be dragged.
-				case E_LOUPELOCK_STATUS.FROZEN:
 					pnlCropArea.Enabled = false;
 					pnlCropArea.Visible = true;
 					break;
-				case E_LOUPELOCK_STATUS.NONE:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE:
 					pnlCropArea.Enabled = true;
 					pnlCropArea.Visible = true;
 					break;
@@ -412,8 +411,8 @@ namespace LanveNor.Ui.Forms
 			{
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
-				case E_LOUPELOCK_STATUS.FROZEN:
-					if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Color) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.Mono))
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE:
+					if ((chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) || (!chkProcessMode.Checked && m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO))
 					{
 						pnlLoupeLockCrop.Visible = true;
 					}
@@ -424,11 +423,10 @@ namespace LanveNor.Ui.Forms
 					btnLoupeLock.bSwitchStatus = true;
 					setNaviCrop(m_clGuideParam.rectLoupeLock, m_clGuideParam.sizeImageShoot, pnlLoupeLockCrop);
 					break;
-				case E_LOUPELOCK_STATUS.LOCK:
 					pnlLoupeLockCrop.Visible = false;
 					btnLoupeLock.bSwitchStatus = true;
 					break;
-				case E_LOUPELOCK_STATUS.NONE:
+				case E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE:
 					pnlLoupeLockCrop.Visible = false;
 					btnLoupeLock.bSwitchStatus = false;
 					btnLoupeLock.Enabled = false;
@@ -443,7 +441,7 @@ namespace LanveNor.Ui.Forms
 			else
 			{
 				// Picker mode forces the loupe lock to NONE and disables the button.
-				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.NONE;
+				m_clGuideParam.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE;
 				pnlLoupeLockCrop.Visible = false;
 				btnLoupeLock.bSwitchStatus = false;
 				btnLoupeLock.Enabled = false;
@@ -525,7 +523,7 @@ namespace LanveNor.Ui.Forms
 			btnLoupeLock.bSwitch = true;
 			btnLoupeLock.bSwitchStatus = false;
 			btnLoupeLock.Enabled = false;
-			btnLoupeLock.ePicerMode = E_SELF_ADJ.NONE;
+			btnLoupeLock.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
 			btnLoupeLock.ImageClick = Resources.Lopelock_OnRollover;
 			btnLoupeLock.ImageNonActive = Resources.Lopelock_non_active;
 			btnLoupeLock.ImageRollover = Resources.Lopelock_Rollover;

@@ -266,7 +266,7 @@ namespace LanveNor.Ui.Forms
                 {
                     // A RETURN_OK from checkSppaSection selects the BRIREREL variants, which is the
                     // only case where imgInfo is built.
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -331,7 +331,7 @@ namespace LanveNor.Ui.Forms
                 /// 表示情報の取得元ファイル情報表示部
                 if (version >= 0x40000u)
                 {
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -522,14 +522,14 @@ namespace LanveNor.Ui.Forms
             // integrated viewer files are handled only when the XAxisDPIMode tag is 0. The three
             // DNG kinds have their own classes, and every other type gets the NoSupport
             // placeholder.
-            if (imageFileInfo.FileType == EmFileType.X3FById)
+            if (imageFileInfo.FileType == EmFileType.FOVb)
             {
                 uint version = (uint)0;
                 // Unlike setPhotoInfoFIleX3I, the version here comes from the file info itself.
                 version = imageFileInfo.version;
                 if (version >= 0x40000u)
                 {
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -567,8 +567,8 @@ namespace LanveNor.Ui.Forms
                     }
                 }
             }
-            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JpegFile) ||
-                (imageFileInfo.FileType == EmFileType.TiffFile) || (imageFileInfo.FileType == EmFileType.IntegratedViewerFile)))
+            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JPEG) ||
+                (imageFileInfo.FileType == EmFileType.TIFF) || (imageFileInfo.FileType == EmFileType.NON)))
             {
                 if (item.Mono)
                 {
@@ -579,9 +579,9 @@ namespace LanveNor.Ui.Forms
                     imageInfo = new PhotoInfoJpegTiffColor(imageFileInfo,PhotoInfoDisplayFormat.enumInfoKind.Kind_PotoDialog);
                 }
             }
-            else if ((imageFileInfo.FileType == EmFileType.STILL_DNG) ||
-                (imageFileInfo.FileType == EmFileType.PROCESS_DNG23) ||
-                (imageFileInfo.FileType == EmFileType.PROCESS_DNG))
+            else if ((imageFileInfo.FileType == EmFileType.DNG) ||
+                (imageFileInfo.FileType == EmFileType.DNG) ||
+                (imageFileInfo.FileType == EmFileType.DNG))
             {
                 if (item.Mono)
                 {
@@ -604,7 +604,7 @@ namespace LanveNor.Ui.Forms
                 {
                     // Four values are reserved for the maker note tag; only the first is tested.
                     ushort[] makernote = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.Makernote, ref makernote);
+                    imageFileInfo.getTagValue(EmTagID.TAG_MAKERNOTE, ref makernote);
                     //dp1Sの時は再度生成
                     if (makernote[0] == 7 || 1024 < imageFileInfo.usMakerNoteVer)
                     {
@@ -621,7 +621,7 @@ namespace LanveNor.Ui.Forms
                     // The setting grid is cleared and refilled only on RetOk; otherwise it keeps
                     // its current rows.
                     EReturnStatus ret = imageInfo.createListData_X3fInfo();
-                    if (ret == EReturnStatus.RetOk)
+                    if (ret == EReturnStatus.E_RTS_NORMAL)
                     {
                         this.InfoGrid.gridSettingInfo.clearGridTable();
                         setGridData(this.InfoGrid.gridSettingInfo.Grid, imageInfo.SettingInfoList);
@@ -701,13 +701,13 @@ namespace LanveNor.Ui.Forms
 
             int iXAxisDPIMode = 0;
             imageFileInfo.getTagValue(EmTagID.XAxisDPIMode, ref iXAxisDPIMode);
-            if (imageFileInfo.FileType == EmFileType.X3FById)
+            if (imageFileInfo.FileType == EmFileType.FOVb)
             {
                 uint version = (uint)0;
                 version = imageFileInfo.version;
                 if (version >= 0x40000u)
                 {
-                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.RETURN_OK)
+                    if (mainProcess.checkSppaSection(imageFileInfo) == EmReturn.OK)
                     {
                         if (item.Mono)
                         {
@@ -745,8 +745,8 @@ namespace LanveNor.Ui.Forms
                     }
                 }
             }
-            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JpegFile) ||
-                (imageFileInfo.FileType == EmFileType.TiffFile) || (imageFileInfo.FileType == EmFileType.IntegratedViewerFile)))
+            else if ((iXAxisDPIMode == 0) && ((imageFileInfo.FileType == EmFileType.JPEG) ||
+                (imageFileInfo.FileType == EmFileType.TIFF) || (imageFileInfo.FileType == EmFileType.NON)))
             {
                 if (item.Mono)
                 {
@@ -1463,7 +1463,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonClip.bFocusedMouseOperation = false;
             this.ctmCmnButtonClip.bSeton = false;
             this.ctmCmnButtonClip.clickImage = ((Image)(resources.GetObject("ctmCmnButtonClip.clickImage")));
-            this.ctmCmnButtonClip.ePicerMode = E_SELF_ADJ.NONE;
+            this.ctmCmnButtonClip.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonClip.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonClip.FlatAppearance.CheckedBackColor = Color.Transparent;
             this.ctmCmnButtonClip.FlatAppearance.MouseDownBackColor = Color.Transparent;
@@ -1494,7 +1494,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonExit.bFocusedMouseOperation = false;
             this.ctmCmnButtonExit.bSeton = false;
             this.ctmCmnButtonExit.clickImage = ((Image)(resources.GetObject("ctmCmnButtonExit.clickImage")));
-            this.ctmCmnButtonExit.ePicerMode = E_SELF_ADJ.NONE;
+            this.ctmCmnButtonExit.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonExit.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonExit.FlatAppearance.CheckedBackColor = Color.Transparent;
             this.ctmCmnButtonExit.FlatAppearance.MouseDownBackColor = Color.Transparent;

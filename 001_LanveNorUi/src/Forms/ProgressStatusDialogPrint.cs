@@ -16,7 +16,6 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using Bitmap=System.Drawing.Bitmap;
-using LanveNor.Ui.Common.ExtensionMethods;
 
 namespace LanveNor.Ui.Forms
 {
@@ -48,7 +47,7 @@ namespace LanveNor.Ui.Forms
         public IntPtr m_uniqueID = IntPtr.Zero;
         public IntPtr m_objData = IntPtr.Zero;
         private int m_startOffset = 0;
-        public EmFilterMode m_filterMode = EmFilterMode.Auto;
+        public EmFilterMode m_filterMode = EmFilterMode.AUTO_MODE;
         private string m_sCustomColorName = "";
         private string m_sCustomBwName= "";
         private bool m_bIsMainWindow;
@@ -176,8 +175,8 @@ namespace LanveNor.Ui.Forms
             {
                 bRet = false;
             }
-            if (imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate
-            ||  imageFileInfo.FileType == EmFileType.FileTypeX3fRaw)
+            if (imageFileInfo.FileType == EmFileType.FOVb
+            ||  imageFileInfo.FileType == EmFileType.FOVb)
             {
                 bRet = false;
 
@@ -212,7 +211,7 @@ namespace LanveNor.Ui.Forms
             // When CheckSave reports any status other than NoProblem, loading starts at once on a
             // background task. Otherwise it waits for FuncPrintImage_Load, which OnClosed
             // unsubscribes.
-            if (EReturnStatus.NoProblem !=
+            if (EReturnStatus.E_RTS_NORMAL !=
                 m_mainProcess.getRequestProcessExecute(E_RPEventID.CheckSave_ID, null))
             {
                 Task t = Task.Factory.StartNew(() =>
@@ -283,7 +282,7 @@ namespace LanveNor.Ui.Forms
                     EmReturn reReadRet = m_mainProcess.reReadFileInfoIfSkip(ctmListItem.imageFileInfoItem.imageFileInfo, ref imgFileInfo, false);
                     // A failed re-read shows a message and returns before getEditImage, so no
                     // image on this page is developed.
-                    if (reReadRet != EmReturn.Normal)
+                    if (reReadRet != EmReturn.OK)
                     {
 
                         MessageBoxDialogOK f = new MessageBoxDialogOK(StringTextEnums.E_STR_PRINT_VERSION_UP_TEXT07.ToString());
@@ -477,7 +476,7 @@ namespace LanveNor.Ui.Forms
                             // are kept in fields, and later getEditImage calls reuse m_lensinfo
                             // and m_caminfo. While m_inputImage is non-zero, the lens and camera
                             // buffers below are not freed and finalizeEditImage is skipped.
-                            if (m_inputImage == IntPtr.Zero && param.fileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                            if (m_inputImage == IntPtr.Zero && param.fileInfo.FileType == EmFileType.FOVb)
                             {
                                 m_inputImage = cpInputImage;
                                 m_lensinfo = param.clsAdjustmentParameters.pLensProfileData;
@@ -572,7 +571,7 @@ namespace LanveNor.Ui.Forms
             // BitsPerSample 0 or 8 maps to 4, 16 maps to 5, and any other value gives 0.
             uint us = 0;
             ushort usBitsPerSample = 0;
-            ifd.getTagValue(EmTagID.BitsPerSample, ref usBitsPerSample);
+            ifd.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref usBitsPerSample);
             if (usBitsPerSample == 0)
             {
                 //事前処理（フィルターがOPTIONALの場合）
@@ -622,7 +621,7 @@ namespace LanveNor.Ui.Forms
                     String strCustomColorImageAdjustName = String.Empty;
                     // Custom Color uses the B/W setting name for files tagged as monochrome and
                     // the color name otherwise.
-                    if (m_filterMode == EmFilterMode.CustomColor)
+                    if (m_filterMode == EmFilterMode.CUSTOM_MODE)
                     {
                         //12/06/27 モノクロ判定で投入した関数を使う
                         {
@@ -641,23 +640,23 @@ namespace LanveNor.Ui.Forms
                     }
                     // Only RAW and X3F-type files follow the item's Mono flag. All other types are
                     // always developed in color.
-                    if (m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeX3fComplement
-                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeRaw
-                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate
-                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FileTypeX3fRaw)
+                    if (m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
+                     || m_printItemList[offset].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         if (m_printItemList[offset].Mono)
                         {
-                            clsAdjustParam.eProcessMode = EProcessMode.PRM_MONO;
+                            clsAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_MONO;
                         }
                         else
                         {
-                            clsAdjustParam.eProcessMode = EProcessMode.PRM_COLOR;
+                            clsAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
                         }
                     }
                     else
                     {
-                        clsAdjustParam.eProcessMode = EProcessMode.PRM_COLOR;
+                        clsAdjustParam.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
                     }
                     EmFilterMode modeArg = m_filterMode;
                     if (m_clsAdjustParam != null)
@@ -668,7 +667,7 @@ namespace LanveNor.Ui.Forms
                     // developed in Normal mode, whatever filter mode was chosen.
                     if (clsAdjustParam.usWindowID == 0)
                     {
-                        if (imageFileInfo.FileType == EmFileType.FileTypeJpeg || imageFileInfo.FileType == EmFileType.FileTypeTiff)
+                        if (imageFileInfo.FileType == EmFileType.JPEG || imageFileInfo.FileType == EmFileType.TIFF)
                         {
                             modeArg = EmFilterMode.Normal;
                         }
@@ -679,7 +678,7 @@ namespace LanveNor.Ui.Forms
                         m_mainProcess.finalizeEditImage(imageFileInfo, true, clsAdjustParam.usWindowID, E_FREE_DLL.don);
                     }
                     //ビットマップの場合、m_funcImageEditEndCallBackを呼ぶ
-                    if (imageFileInfo.FileType == EmFileType.FileTypeBmp)
+                    if (imageFileInfo.FileType == EmFileType.NON)
                     {
                         Image bmp = null;
                         m_mainProcess.getPreviewImage(imageFileInfo, ref bmp);
@@ -827,7 +826,7 @@ namespace LanveNor.Ui.Forms
                     }
                     using (AdjustmentParametersIF clsAPParam = new AdjustmentParametersIF(imageFileInfo))
                     {
-                        if (modeArg != EmFilterMode.Custom)
+                        if (modeArg != EmFilterMode.CUSTOM_MODE)
                         {
                             clsAPParam.setBrirerelSection(m_eSection);
                             m_mainProcess.getAdjustmentParametersFirstGeneration(modeArg, 0, strCustomColorImageAdjustName, clsAPParam, ref clsAdjustParam);  //usWindowの値は元々0
@@ -836,7 +835,7 @@ namespace LanveNor.Ui.Forms
                             // first-generation values and the merge.
                             if (m_clsAdjustParam != null)
                             {
-                                if(clsAdjustParam.eProcessMode == EProcessMode.PRM_COLOR)
+                                if(clsAdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                                     LanveNor.Ui.Common.BusinessLogic.UpdateFiledPresentsColor(m_clsAdjustParam, true, ref clsAdjustParam, true);
                                 else
                                     LanveNor.Ui.Common.BusinessLogic.UpdateFiledPresentsMono(m_clsAdjustParam, true, ref clsAdjustParam, true);
@@ -848,23 +847,23 @@ namespace LanveNor.Ui.Forms
                                 clsAdjustParam.ulFieldPresents5 = m_clsAdjustParam.ulFieldPresents5Org;
                             }
                             LanveNor.Ui.Common.BusinessLogic.checkAspectRatio(m_printItemList[offset], capData, imageFileInfo, clsAdjustParam, modeArg, m_bIsMainWindow, scale);
-                            if (imageFileInfo.FileType == EmFileType.FileTypeRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                            if (imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb)
                             {
                                 // RAW-type files are developed at full size (1) when printing,
                                 // when the capability does not report special full resolution, or
                                 // for X3F complement files. Otherwise they take the caller's
                                 // designation, or 0 when there are no caller parameters.
-                                if (bDoPrint || capData.IsSpecialUiFullRes() == false || imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                                if (bDoPrint || capData.IsSpecialUiFullRes() == false || imageFileInfo.FileType == EmFileType.FOVb)
                                 {
                                     //$$ DEFECT-FIX 2013.08.12 Print画面のサムネイル表示の戻り値 Start
                                     //20130728 For bug#29551 Output of 1.5 version after E_STR_PRINT_MAIN_QUALITY is fixed [S]
                                     clsAdjustParam.uiDevelopingDesignation = 1U;//フルサイズ
                                     //20130728 For bug#29551 Output of 1.5 version after E_STR_PRINT_MAIN_QUALITY is fixed [E]
 
-                                    if (imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                                    if (imageFileInfo.FileType == EmFileType.FOVb)
                                     {
                                         // X3F complement files are always developed under window
                                         // ID 1, reusing the held unique ID when there is one.
@@ -918,7 +917,7 @@ namespace LanveNor.Ui.Forms
                             ClassAdjustmentParameters defaultClsAdjustParam = new ClassAdjustmentParameters();
 
                             // Firstで保持している値を上書き
-                            int returnValue = m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.Custom, 0, strCustomColorImageAdjustName, clsAPParam, ref clsAdjustParam);  //usWindowの値は元々0
+                            int returnValue = m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.CUSTOM_MODE, 0, strCustomColorImageAdjustName, clsAPParam, ref clsAdjustParam);  //usWindowの値は元々0
                             if (m_clsAdjustParam != null)
                             {
                                 // In Custom mode only the aspect ratio and trimming come from the
@@ -931,15 +930,15 @@ namespace LanveNor.Ui.Forms
                                 clsAdjustParam.usTrimmingRight = m_clsAdjustParam.usTrimmingRight;
                             }
                             LanveNor.Ui.Common.BusinessLogic.checkAspectRatio(m_printItemList[offset], capData, imageFileInfo, clsAdjustParam, modeArg, m_bIsMainWindow, scale);
-                            if (imageFileInfo.FileType == EmFileType.FileTypeRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fRaw 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fAutoCreate 
-                                || imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                            if (imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb 
+                                || imageFileInfo.FileType == EmFileType.FOVb)
                             {
                                 // In Custom mode, RAW-type files are always developed at full
                                 // size, whatever bDoPrint is.
                                 clsAdjustParam.uiDevelopingDesignation = 1U;
-                                if (imageFileInfo.FileType == EmFileType.FileTypeX3fComplement)
+                                if (imageFileInfo.FileType == EmFileType.FOVb)
                                 {
                                     clsAdjustParam.usWindowID = 1;
                                     if (m_uniqueID != System.IntPtr.Zero)

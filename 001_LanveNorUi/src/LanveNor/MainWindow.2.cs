@@ -144,9 +144,9 @@ namespace LanveNor
                         messageBoxDialogWarningSingular.lblDialogMessageLocation = new Point(0, 43);
                         messageBoxDialogWarningSingular.lblDialogMessageTextAlign = HorizontalAlignment.Center;
                         messageBoxDialogWarningSingular.ctmCheckBoxNoDisplayWarning.Visible = true;
-                        GetInstance().isShowDialog = true;
+                        GetInstance(null).isShowDialog = true;
                         ret = messageBoxDialogWarningSingular.ShowDialog();
-                        GetInstance().isShowDialog = false;
+                        GetInstance(null).isShowDialog = false;
 
                         bool isDispNo = messageBoxDialogWarningSingular.ctmCheckBoxNoDisplayWarning.Checked;
                         if (isDispNo)
@@ -595,11 +595,11 @@ namespace LanveNor
 
                 foreach (String fileName in allFiles)
                 {
-                    retcode = EmReturn.SUCCESS;
+                    retcode = EmReturn.OK;
                     FileIOReadWrite fileio = new FileIOReadWrite();
 
                     retcode = fileio.openRead(fileName);
-                    if (retcode == EmReturn.SUCCESS)
+                    if (retcode == EmReturn.OK)
                     {
                         // A newly added item is removed again straight away if the state filters
                         // reject it; the parameterless check reads the last item, which is the one
@@ -914,14 +914,14 @@ namespace LanveNor
                         // are not added.
                         foreach (var item in ctmListView.SafeItems)
                         {
-                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_X3F_PHOTO)
+                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                             {
                                 fileNames.Add(item.FileName);
                             }
                         }
                         foreach (var item in ctmListView.SafeItems)
                         {
-                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_X3I)
+                            if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                             {
                                 fileNames.Add(item.FileName);
                             }

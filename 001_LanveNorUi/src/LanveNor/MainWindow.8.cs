@@ -15,7 +15,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.Windows.Forms;
 using LanveNor.Manager.PreferenceManager;
 
@@ -486,7 +485,7 @@ namespace LanveNor
         /// This always overwrites the static runInfo, even when the window already exists, so a
         /// later call changes the request that Application_Idle will see.
         /// </summary>
-        public static MainWindow GetInstance(ApplicationRunInfo info)
+        public static MainWindow GetInstance(ApplicationRunInfo info = null)
 		{
 			runInfo = info;
 

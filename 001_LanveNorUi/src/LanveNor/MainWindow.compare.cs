@@ -9,6 +9,7 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using ImageProcessingManager = LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Main;
+using MainProcess = LanveNor.Main.MainProcess;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.View;
@@ -765,13 +766,13 @@ namespace LanveNor
                 // 16-bit TIFF tag. Both are handled as one uint.
                 uint lOrientation = 0;
                 ushort ImageOrientation = 0;
-                if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_JPG || imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_TIFF)
+                if (imageFileInfoOrg.FileType == EmFileType.JPEG || imageFileInfoOrg.FileType == EmFileType.TIFF)
                 {
-                    imageFileInfoOrg.getTagValue(EmTagID.EMEXIF_TAGID_ORIENTATION_JPEG_TIFF, ref lOrientation);
+                    imageFileInfoOrg.getTagValue(EmTagID.TAG_ORIENTATION, ref lOrientation);
                 }
                 else
                 {
-                    imageFileInfoOrg.getTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, ref ImageOrientation);
+                    imageFileInfoOrg.getTagValue(EmTagID.TAG_ORIENTATION, ref ImageOrientation);
                     lOrientation = ImageOrientation;
                 }
 
@@ -783,9 +784,9 @@ namespace LanveNor
                     case 6:
                     case 7:
                     case 90:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90);
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_90;
-                        adjParams.eRotate = ERotate.E_ROTATE_90;
+                        adjParams.eRotate = ERotate.E_ROTATE_90CW;
                         // For 90 and 270, the output width is the shorter side. For example,
                         // 6000x4000 gives 4000x6000. This size is recomputed below from
                         // imageFileInfo after the tag is set.
@@ -804,7 +805,7 @@ namespace LanveNor
                     case 3:
                     case 4:
                     case 180:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_180);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_180);
                         adjParams.eRotate = ERotate.E_ROTATE_180;
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_180;
                         if (stImageFrame.right > stImageFrame.bottom)
@@ -821,8 +822,8 @@ namespace LanveNor
                     case 5:
                     case 8:
                     case 270:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270);
-                        adjParams.eRotate = ERotate.E_ROTATE_270;
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270);
+                        adjParams.eRotate = ERotate.E_ROTATE_90CCW;
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_270;
                         if (stImageFrame.right > stImageFrame.bottom)
                         {
@@ -836,7 +837,7 @@ namespace LanveNor
                         }
                         break;
                     default:
-                        imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_0);
+                        imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_0);
                         ImageOrientation = (ushort)EXIF_ORIENTATION_ENUM.EXIF_CLOCK_0;
                         adjParams.eRotate = ERotate.E_ROTATE_0;
                         if (stImageFrame.right > stImageFrame.bottom)
@@ -860,10 +861,10 @@ namespace LanveNor
                 {
                     switch (adjParams.eRotate)
                     {
-                        case ERotate.E_ROTATE_270:
-                        case ERotate.E_ROTATE_90:
-                        case ERotate.E_ROTATE_90_FLP_V:
-                        case ERotate.E_ROTATE_90_FLP_H:
+                        case ERotate.E_ROTATE_90CCW:
+                        case ERotate.E_ROTATE_90CW:
+                        case ERotate.E_ROTATE_90CCW_MIRROR:
+                        case ERotate.E_ROTATE_90CW_MIRROR:
                             // The (ushort) casts wrap dimensions above 65535.
                             adjParams.usWidth = (ushort)imagePixel.Height;
                             adjParams.usHeight = (ushort)imagePixel.Width;
@@ -881,15 +882,15 @@ namespace LanveNor
                 }
                 // The same orientation value is written into a separate IFD, which is passed as
                 // header info for the edit.
-                Ifd imageHeaderInfo = setIfdTagHead((uint)EmTagID.EMTIFF_TAGID_ORIENTATION, ImageOrientation);
+                Ifd imageHeaderInfo = setIfdTagHead((uint)EmTagID.TAG_ORIENTATION, ImageOrientation);
 
                 //X3Fの場合、Orientation情報が存在しないため、対処処理
-                if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_X3I)
+                if (imageFileInfoOrg.FileType == EmFileType.FOVi)
                 {
                     // IFDにOrientationを追加
-                    imageFileInfo.IfdInfo.addEntry(imageHeaderInfo.findIfdEntry(EmTagID.EMTIFF_TAGID_ORIENTATION));
+                    imageFileInfo.IfdInfo.addEntry(imageHeaderInfo.findIfdEntry(EmTagID.TAG_ORIENTATION));
                     // IFDに情報を書き込む
-                    imageFileInfo.setTagValue(EmTagID.EMTIFF_TAGID_ORIENTATION, ImageOrientation);
+                    imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, ImageOrientation);
                 }
 
                 m_mainProcess.setImageHeaderInfo(imageFileInfo, imageHeaderInfo);
@@ -899,7 +900,7 @@ namespace LanveNor
                 // parameters already marked present.
                 adjParams.ulFieldPresents0 |= 4u;
 
-                if (imageFileInfoOrg.FileType == EmFileType.EMFILE_TYPE_X3I)
+                if (imageFileInfoOrg.FileType == EmFileType.FOVi)
                 {
                     m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENTID_CREATE_THUMB, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image, imageFileInfoOrg);
                 }

@@ -453,7 +453,7 @@ public partial class MainWindow : Form
         // ctmListView
         // 
         this.ctmListView.BackColor = Color.FromArgb(0, 0, 0, 0);
-        this.ctmListView.BorderStyle = BorderStyle.None;
+        this.ctmListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.ctmListView.ColumnHeaderFont = new Font("Microsoft Sans Serif", 8.25F);
         this.ctmListView.ContextMenuStrip = this.contextMenuStripListView;
         this.ctmListView.Dock = DockStyle.Bottom;
@@ -1498,9 +1498,11 @@ public partial class MainWindow : Form
         // 
         // initializeTimer
         // 
-        this.initializeTimer = new System.Windows.Threading.DispatcherTimer();
-        this.initializeTimer.IsEnabled = false;
-        this.initializeTimer.Interval = new TimeSpan(100000);
+        // A Windows Forms timer: the window's message loop drives it (a WPF DispatcherTimer
+        // needs a WPF dispatcher loop, which Mono's Windows Forms does not run).
+        this.initializeTimer = new System.Windows.Forms.Timer(this.components);
+        this.initializeTimer.Enabled = false;
+        this.initializeTimer.Interval = 10;
         this.initializeTimer.Tick += new EventHandler(this.tickInitializeTimer);
         // 
         // MainWindow
@@ -1536,4 +1538,152 @@ public partial class MainWindow : Form
     }
 
     #endregion
+
+    private IContainer components = null;
+    private Panel pnlTree;
+    private Panel pnlTreeMain;
+    private CtmToolStripMenuItem mThumbDirContextNewDir;
+    private ToolStripSeparator toolStripSeparatorConText6;
+    private CtmToolStripMenuItem mThumbDirContextCut;
+    private CtmToolStripMenuItem mThumbDirContextCopy;
+    private CtmToolStripMenuItem mThumbDirContextPast;
+    private ToolStripSeparator toolStripSeparatorConText7;
+    private CtmToolStripMenuItem mThumbDirContextDelete;
+    private CtmLabel lblTreeBottom;
+    private Panel pnlPictBox;
+    private CtmSplitterMainWindow splChangeDisp;
+    private ContextMenuStrip contextMenuStripListView;
+    private CtmToolStripMenuItem mThumbContextDispColor;
+    private CtmToolStripMenuItem mThumbContextDispBW;
+    private CtmToolStripMenuItem mThumbContextDispNew;
+    private CtmToolStripMenuItem mThumbContextDispFrameCheck;
+    private ToolStripSeparator toolStripSeparatorConText1;
+    private CtmToolStripMenuItem mThumbContextRename;
+    private ToolStripSeparator toolStripSeparatorConText2;
+    private CtmToolStripMenuItem mThumbContextExtractJpeg;
+    private CtmToolStripMenuItem mThumbContextRotateCw;
+    private CtmToolStripMenuItem mThumbContextRotateCcw;
+    private CtmToolStripMenuItem mThumbContextMark;
+    private CtmToolStripMenuItem mThumbContextBW;
+    private CtmToolStripMenuItem mThumbContextLock;
+    private CtmToolStripMenuItem mThumbContextRate;
+    private CtmToolStripMenuItem mThumbContextRateOne;
+    private CtmToolStripMenuItem mThumbContextRateTwo;
+    private CtmToolStripMenuItem mThumbContextRateThree;
+    private CtmToolStripMenuItem mThumbContextRateFour;
+    private CtmToolStripMenuItem mThumbContextRateFive;
+    private CtmToolStripMenuItem mThumbContextRateNone;
+    private CtmToolStripMenuItem mThumbContextLabel;
+    private CtmToolStripMenuItem mThumbContextLabelRed;
+    private CtmToolStripMenuItem mThumbContextLabelYellow;
+    private CtmToolStripMenuItem mThumbContextLabelGreen;
+    private CtmToolStripMenuItem mThumbContextLabelBlue;
+    private CtmToolStripMenuItem mThumbContextLabelPurple;
+    private CtmToolStripMenuItem mThumbContextLabelNone;
+    private CtmToolStripMenuItem mThumbContextDelete;
+    private ToolStripSeparator toolStripSeparatorConText3;
+    private CtmToolStripMenuItem mThumbContextSlideshow;
+    private ToolStripSeparator toolStripSeparatorConText4;
+    private CtmToolStripMenuItem mThumbContextCut;
+    private CtmToolStripMenuItem mThumbContextCopy;
+    private CtmToolStripMenuItem mThumbContextPast;
+    private ToolStripSeparator toolStripSeparatorConText5;
+    private CtmToolStripMenuItem mThumbContextInfo;
+    private CtmLabel lblThumbUpper;
+    private CtmLabel lblThumbBottom;
+    private MenuStrip menuStrip;
+    private CtmToolStripMenuItem mFile;
+    private CtmToolStripMenuItem mNewReviewColor;
+    private CtmToolStripMenuItem mNewReviewMono;
+    private CtmToolStripMenuItem mNewReview;
+    private CtmToolStripMenuItem mNewFrameCheck;
+    private ToolStripSeparator toolStripSeparator101;
+    private CtmToolStripMenuItem mAllRename;
+    private CtmToolStripMenuItem mSaveData;
+    private CtmToolStripMenuItem mJpeg;
+    private ToolStripSeparator toolStripSeparator102;
+    private CtmToolStripMenuItem mInfo;
+    private ToolStripSeparator toolStripSeparator103;
+    private CtmToolStripMenuItem mPrinterSetting;
+    private CtmToolStripMenuItem mPrint;
+    private ToolStripSeparator toolStripMenuItem104;
+    private CtmToolStripMenuItem mSlide;
+    private CtmToolStripMenuItem mPreference;
+    private CtmToolStripMenuItem mExit;
+    private CtmToolStripMenuItem mEdit;
+    private CtmToolStripMenuItem mAllSelect;
+    private CtmToolStripMenuItem mMarkDisplay;
+    private CtmToolStripMenuItem mMonoDisplay;
+    private CtmToolStripMenuItem mLockDisplay;
+    private CtmToolStripMenuItem mUnSelect;
+    private CtmToolStripMenuItem mRvsSelect;
+    private ToolStripSeparator toolStripSeparator201;
+    private CtmToolStripMenuItem mRotateExec_R;
+    private CtmToolStripMenuItem mRotateExec_L;
+    private CtmToolStripMenuItem mMark;
+    private CtmToolStripMenuItem mMono;
+    private CtmToolStripMenuItem mLock;
+    private CtmToolStripMenuItem mRate;
+    private CtmToolStripMenuItem mRateOne;
+    private CtmToolStripMenuItem mRateTwo;
+    private CtmToolStripMenuItem mRateThree;
+    private CtmToolStripMenuItem mRateFour;
+    private CtmToolStripMenuItem mRateFive;
+    private CtmToolStripMenuItem mRateNone;
+    private CtmToolStripMenuItem mLabel;
+    private CtmToolStripMenuItem mLabelRed;
+    private CtmToolStripMenuItem mLabelYellow;
+    private CtmToolStripMenuItem mLabelGreen;
+    private CtmToolStripMenuItem mLabelBlue;
+    private CtmToolStripMenuItem mLabelPurple;
+    private CtmToolStripMenuItem mLabelNone;
+    private CtmToolStripMenuItem mDelete;
+    private ToolStripSeparator toolStripSeparator202;
+    private CtmToolStripMenuItem mCut;
+    private CtmToolStripMenuItem mCopy;
+    private CtmToolStripMenuItem mPast;
+    private ToolStripSeparator toolStripSeparatorConText8;
+    private CtmToolStripMenuItem mBatchToolStripMenuItem;
+    private CtmToolStripMenuItem mDisplay;
+    private CtmToolStripMenuItem mDispThumb;
+    private CtmToolStripMenuItem mDispThumbHorizontal;
+    private CtmToolStripMenuItem mDispThumbVertical;
+    private ToolStripSeparator toolStripSeparator306;
+    private CtmToolStripMenuItem mThumbMinimum;
+    private CtmToolStripMenuItem mThumbSmall;
+    private CtmToolStripMenuItem mThumbMiddle;
+    private CtmToolStripMenuItem mThumbLarge;
+    private CtmToolStripMenuItem mList;
+    private ToolStripSeparator toolStripSeparator301;
+    private ToolStripSeparator toolStripSeparator302;
+    private CtmToolStripMenuItem mFilter;
+    private ToolStripSeparator toolStripSeparator303;
+    private CtmToolStripMenuItem mSortOfName;
+    private CtmToolStripMenuItem mSortOfRate;
+    private CtmToolStripMenuItem mSortOfLabel;
+    private CtmToolStripMenuItem mSortOfCategory;
+    private CtmToolStripMenuItem mSortofSize;
+    private CtmToolStripMenuItem mSortOfDate;
+    private ToolStripSeparator toolStripSeparator304;
+    private CtmToolStripMenuItem toolStripmChangeSortMode;
+    private ToolStripSeparator toolStripSeparator305;
+    private CtmToolStripMenuItem mRefresh;
+    private CtmToolStripMenuItem mHelp;
+    private CtmToolStripMenuItem mHelpBRIREREL;
+    private CtmToolStripMenuItem mUpdateLens;
+    private CtmToolStripMenuItem mUpdateBRIREREL;
+    private CtmToolStripMenuItem mAboutBRIREREL;
+    private CtmToolStripMenuItem mSWN;
+    private ImageList imgListTreeIcon;
+    private CtmSplitterMainWindow splMain;
+    private GeneralPurposeControl frmToolStripUpper;
+    private GeneralPurposeControl frmToolStripBottom;
+    private ContextMenuStrip contextMenuStripPictBox;
+    private CtmToolStripMenuItem mPictBoxZoomSameSize;
+    private CtmToolStripMenuItem mPictBoxZoom50;
+    private CtmToolStripMenuItem mPictBoxZoom25;
+    private CtmToolStripMenuItem mPictBoxZoom200;
+    private CtmToolStripMenuItem mPictBoxZoom400;
+    private CtmToolStripMenuItem mPictBoxZoomFit;
+    private CtmPictureBox pictBoxSub;
 }

@@ -30,18 +30,10 @@ namespace LanveNor
 		private CtmListView m_clv;
 		private ELoupeMode m_loupe;
 		private ctmRvToolctrlLeftS m_MultiCtrlLeft;
-		private ctmRvToolctrlRightS m_MultiCtrlRight;
-		public ctmRvToolctrlMidS m_MultiCtrlMid;
-		private CtmListViewItem m_item;
-		private int m_reviewWindowNo;
-		private bool m_reviewWindowErrorClose;
-		private ClassAdjustmentParameters m_AdjustParam;
 		private ClassAdjustmentParameters m_AdjustParamCustom;
-		private GuideParamIF m_GuideCtl;
 		private DuplicateImage duplicateImage;
 		private Timer m_progBarResetTimer;
 		private CtmButtonRepair btnSame;
-		private CtmButtonRepair btnFullres;
 		private CtmButtonRepair btnImgSave;
 		private CtmButtonRepair btnGuide;
 		private CtmButtonRepair btnAdjutPalette;
@@ -50,7 +42,6 @@ namespace LanveNor
 		public ERulerMode eRulerMode { get; set; }
 
 		private byte[] m_pToneCurveHistogramData;
-		private CtmRvToolGuideBtnsS toolBtns;
 
 		private bool bSizeChanged = false;
 		private CtmLabel lblReviewUpper;
@@ -62,21 +53,9 @@ namespace LanveNor
 		public CtmSpritControl pnlDockBaseRight;
 		public Splitter splitRight;
 		private Timer timLoupeRequestProcess;
-		public CtmPictureBox pictBox;
 
-		private Size m_sizeRevWindow_S;
-		private Size m_sizeRevWindow_M;
-		private Size m_sizeRevWindow_L;
 
-		public ImageFileInfo imageFileInfo
-		{
-			get
-			{
-				return this.m_item.imageFileInfoItem.imageFileInfo;
-			}
-		}
 
-		public bool IsChangingOwner { get; set; }
 
 		private void initReviwWindowUI()
 		{
@@ -428,7 +407,7 @@ namespace LanveNor
 		public void removeGuideDialog()
 		{
 			// The palette cannot be undocked while the loupe lock is on.
-			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.ELOUPELOCK_ON)
+			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 			{
 				return;
 			}
@@ -459,7 +438,7 @@ namespace LanveNor
 
 		public void removeAdjustPalette1Dialog()
 		{
-			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.ELOUPELOCK_ON)
+			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 			{
 				return;
 			}
@@ -490,7 +469,7 @@ namespace LanveNor
 
 		public void removeAdjustPalette2Dialog()
 		{
-			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.ELOUPELOCK_ON)
+			if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
 			{
 				return;
 			}
@@ -510,7 +489,7 @@ namespace LanveNor
 			System.Drawing.Rectangle reviewClientBounds = new System.Drawing.Rectangle(0, this.pictBox.Location.Y,
 															this.ClientSize.Width, (this.ClientSize.Height - this.pictBox.Location.Y));
 
-			if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.ELOUPELOCK_ON && reviewClientBounds.Contains(dlgLocationConvert))
+			if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE && reviewClientBounds.Contains(dlgLocationConvert))
 			{
 				return dlgLocationConvert.X;
 			}
@@ -555,7 +534,7 @@ namespace LanveNor
 		public void multipleStepFileNo()
 		{
 			// With a single duplicate image the stepper shows no index and is disabled.
-			if (duplicateImage == DuplicateImage.single)
+			if (duplicateImage == DuplicateImage.Non)
 			{
 				m_MultiCtrlLeft.ctmtxtstepFileNo.IndexStr = "";
 				m_MultiCtrlLeft.ctmtxtstepFileNo.IntValue = 0;

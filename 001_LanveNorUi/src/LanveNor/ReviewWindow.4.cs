@@ -16,7 +16,6 @@ using LanveNor.Main.MainProcess;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Guide;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Forms.PaletteParam;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using static LanveNor.Ui.View.CtmListViewItem;
 using System.Windows.Interop;
@@ -121,10 +120,10 @@ namespace LanveNor
 
             // X3F, TIF and both DNG types use the X3F filter mode; every other file type uses the
             // JT mode.
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.X3F ||
-                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIF ||
-                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGSIGMA ||
-                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNGEPSG)
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
+                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF ||
+                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG ||
+                m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG)
             {
                 mode = AdjustPreference.eX3F_FilterMode;
             }
@@ -133,7 +132,7 @@ namespace LanveNor
             }
 
             // The preset combo can be used only in Custom filter mode.
-            if (mode == EmFilterMode.Custom)
+            if (mode == EmFilterMode.CUSTOM_MODE)
             {
                 m_MultiCtrlMid.cmbSetting.Enabled = true;
             }
@@ -246,7 +245,7 @@ namespace LanveNor
 
                 //アスペクト比を上書き
                 int __aspectRatioEnum = entry.AspectRatioEnum; //切出し比率を退避しておく
-                if ((imageFileInfo.FileType == EmFileType.DNGEPSG) || (imageFileInfo.FileType == EmFileType.DNGSIGMA))
+                if ((imageFileInfo.FileType == EmFileType.DNG) || (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     // A DNG without a DefaultCropSize tag keeps the preset's ratio unchanged and
                     // only writes a log line.
@@ -258,14 +257,14 @@ namespace LanveNor
                         Const.AspectData aspectData = Const.ASPECT_STRING_DATAS.Find(data => (int)data.Aspect == entry.AspectRatioEnum);
                         // For DNGSIGMA the preset's ratio is ignored: a nonzero third
                         // DefaultCropSize element selects DORTANEX_SRGB, zero selects FULL.
-                        if (imageFileInfo.FileType == EmFileType.DNGSIGMA)
+                        if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             //DORTANEX DNGデータの現像に利用
                             entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB :
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_FULL;
                         }
-                        else if (imageFileInfo.FileType == EmFileType.DNGEPSG)
+                        else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             // A nonzero third DefaultCropSize element with a non-DC ratio becomes
                             // CUSTOM. The 3:2 rule just below can still override this when the
@@ -424,7 +423,7 @@ namespace LanveNor
                 //#31009 08_カスタムアジャスト(切り出し比率)：アスペクト比非表示のまま選択するとスライダーが表示されない 裏処理 Append Start
                 //アスペクト比を上書き
                 int __aspectRatioEnum = entry.AspectRatioEnum; //切出し比率を退避しておく
-                if ((imageFileInfo.FileType == EmFileType.DNGEPSG) || (imageFileInfo.FileType == EmFileType.DNGSIGMA))
+                if ((imageFileInfo.FileType == EmFileType.DNG) || (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     IfdEntry dc_crop = imageFileInfo.IfdInfo.list.ContainsKey((uint)EmTagID.DefaultCropSize) ?
                                         imageFileInfo.IfdInfo.list[(uint)EmTagID.DefaultCropSize] : null;
@@ -432,14 +431,14 @@ namespace LanveNor
                     if (dc_crop != null)
                     {
                         Const.AspectData aspectData = Const.ASPECT_STRING_DATAS.Find(data => (int)data.Aspect == entry.AspectRatioEnum);
-                        if (imageFileInfo.FileType == EmFileType.DNGSIGMA)
+                        if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             //DORTANEX DNGデータの現像に利用
                             entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB :
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_FULL;
                         }
-                        else if (imageFileInfo.FileType == EmFileType.DNGEPSG)
+                        else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             if ((byte)((List<Object>)dc_crop.Value)[2] > 0 && aspectData.isDcCrop == false)
                             {
@@ -638,7 +637,7 @@ namespace LanveNor
         {
             string strVal = null;
             // コントラスト
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteContrast, ref strVal) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteContrast, ref strVal) == EmReturn.OK)
             {
                 // Reset before parsing only when the tag exists. A missing tag leaves the caller's
                 // value as it was.
@@ -646,13 +645,13 @@ namespace LanveNor
                 LanveNorUtility.floatParse(strVal, ref contDesc);
             }
             // シャープ
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSharp, ref strVal) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSharp, ref strVal) == EmReturn.OK)
             {
                 sharpDesc = 0;//初期化
                 LanveNorUtility.floatParse(strVal, ref sharpDesc);
             }
             // 彩度
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSat, ref strVal) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSat, ref strVal) == EmReturn.OK)
             {
                 satuDesc = 0;//初期化
                 LanveNorUtility.floatParse(strVal, ref satuDesc);
@@ -670,17 +669,17 @@ namespace LanveNor
         {
             int[] sign = new int[2];
             // コントラスト
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexContrast, ref sign) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexContrast, ref sign) == EmReturn.OK)
             {
                 contDesc = sign[0] / sign[1];
             }
             // シャープ
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSharpness, ref sign) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSharpness, ref sign) == EmReturn.OK)
             {
                 sharpDesc = sign[0] / sign[1];
             }
             // 彩度
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSaturation, ref sign) == EmReturn.RETURN_OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSaturation, ref sign) == EmReturn.OK)
             {
                 satuDesc = sign[0] / sign[1];
             }
@@ -692,9 +691,9 @@ namespace LanveNor
             m_MultiCtrlMid.cmbSetting.SelectedText = Untitled;
             // Choosing Untitled switches to Custom mode and enables the panel. If the mode is
             // already Custom, only the label changes.
-            if (m_MultiCtrlMid.FilterMode != EmFilterMode.Custom)
+            if (m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
             {
-                m_MultiCtrlMid.FilterMode = EmFilterMode.Custom;
+                m_MultiCtrlMid.FilterMode = EmFilterMode.CUSTOM_MODE;
                 if (pnlAdjustMode != null)
                 {
                     pnlAdjustMode.Enable = true;
@@ -838,15 +837,15 @@ namespace LanveNor
             m_GuideCtl.bLoupeMode = false;
 
             // ルーペフロート状態をフロート状態で初期化する。
-            m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.FREE;
-            m_GuideCtl.eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.FREE;
+            m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
+            m_GuideCtl.eLoupeLockStatusBackUp = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
 
             // カラー・モノクロ判定
             m_GuideCtl.bColorPrev = true;
             // The preview is monochrome only when the item is mono and the file is X3F version 3.0
             // or later, or either DNG type. Every other case stays colour.
-            m_GuideCtl.bColorPrev = (((imageFileInfo.FileType == EmFileType.X3F && (uint)E_X3F_VERSION.E_X3F_VERSION30 <= imageFileInfo.version) ||
-                                        imageFileInfo.FileType == EmFileType.DNGSIGMA || imageFileInfo.FileType == EmFileType.DNGEPSG) &&
+            m_GuideCtl.bColorPrev = (((imageFileInfo.FileType == EmFileType.FOVb && (uint)E_X3F_VERSION.E_X3F_VERSION30 <= imageFileInfo.version) ||
+                                        imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.DNG) &&
                                         (m_item.Mono == true)) ? false : true;
 
             // 調整データを更新

@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using System.Windows.Forms;
-using ImageProcessingManager;
-using MainProcess;
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
@@ -14,9 +12,7 @@ using LanveNor.Ui.AdustPalette;
 using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Forms;
-using LanveNor.Ui.Types;
 using LanveNor.Ui.View;
-using static LanveNor.Common.LanveNorErrorCode;
 
 namespace LanveNor
 {
@@ -27,15 +23,15 @@ namespace LanveNor
         /// </summary>
         private void changeRulerMode()
         {
-            if (RevWindowPreference.eRulerMode == ERulerMode.OFF)
+            if (RevWindowPreference.eRulerMode == ERulerMode.E_RULER_MODE_OFF)
             {
-                ERulerMode eRulerMode = ERulerMode.ON;
+                ERulerMode eRulerMode = ERulerMode.E_RULER_MODE_ON;
                 RevWindowPreference.eRulerMode = eRulerMode;
                 this.eRulerMode = eRulerMode;
             }
             else
             {
-                ERulerMode eRulerMode = ERulerMode.OFF;
+                ERulerMode eRulerMode = ERulerMode.E_RULER_MODE_OFF;
                 RevWindowPreference.eRulerMode = eRulerMode;
                 this.eRulerMode = eRulerMode;
             }
@@ -44,7 +40,7 @@ namespace LanveNor
         private bool isRulerOff()
         {
             bool result = false;
-            if (RevWindowPreference.eRulerMode == ERulerMode.OFF)
+            if (RevWindowPreference.eRulerMode == ERulerMode.E_RULER_MODE_OFF)
             {
                 result = true;
             }
@@ -219,7 +215,7 @@ namespace LanveNor
         /// </summary>
         private void ProcessForDuoTone(EAdjustmentParameters id, ClassAdjustmentParameters AdjustParam)
         {
-            if (id == EAdjustmentParameters.COLOR_MODE)
+            if (id == EAdjustmentParameters.E_FID_eColorMode)
             {
                 if (m_ePrevColorMode != AdjustParam.eColorMode)
                 {
@@ -425,7 +421,7 @@ namespace LanveNor
                     // With the loupe locked the request uses designation 3 and a fixed square
                     // size; width and height both take DNG_FRAME_FIX_PREVIEW_WIDTH, and their
                     // presence bits (0x1, 0x2 in ulFieldPresents0) are forced on.
-                    if (E_LOUPELOCK_STATUS.LOCK == m_GuideCtl.eLoupeLockStatus)
+                    if (E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE == m_GuideCtl.eLoupeLockStatus)
                     {
                         adjustParam.uiDevelopingDesignation = 3;
 
@@ -491,8 +487,8 @@ namespace LanveNor
                         // TIFF16_RGB_1, MULTI_DNG and data formats 35 to 42 (inclusive) let the
                         // main process choose the designation; other files use 1 in full
                         // resolution mode and 0 otherwise.
-                        if (EmFileType.TIFF16_RGB_1 == m_item.imageFileInfoItem.imageFileInfo.FileType
-                        || EmFileType.MULTI_DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                        if (EmFileType.TIFF == m_item.imageFileInfoItem.imageFileInfo.FileType
+                        || EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
                         {
                             isCheckCallMainProcessDecision = true;
                         }
@@ -611,10 +607,10 @@ namespace LanveNor
                     {
                         if (m_MultiCtrlMid.btnPltSave.Enabled)
                         {
-                            if (EmFileType.X3FPAIR == m_item.imageFileInfoItem.imageFileInfo.FileType ||
-                                EmFileType.RAW_SDD == m_item.imageFileInfoItem.imageFileInfo.FileType ||
-                                EmFileType.TIFF16_RGB_1 == m_item.imageFileInfoItem.imageFileInfo.FileType ||
-                                EmFileType.MULTI_DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)// sdd x3f
+                            if (EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType ||
+                                EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType ||
+                                EmFileType.TIFF == m_item.imageFileInfoItem.imageFileInfo.FileType ||
+                                EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)// sdd x3f
                             {
                                 mX3fSetting.Enabled = true;
                             }
@@ -720,36 +716,15 @@ namespace LanveNor
             }
         }
 
-        public ClassAdjustmentParameters AdjustParam
-        {
-            get
-            {
-                return m_AdjustParam;
-            }
-        }
 
-        public EmFilterMode FilterMode
-        {
-            get
-            {
-                return m_MultiCtrlMid.FilterMode;
-            }
-        }
 
-        public ImageFileInfo imageFileInfo
-        {
-            get
-            {
-                return m_item.imageFileInfoItem.imageFileInfo;
-            }
-        }
 
         public ClassDllCapabilityData Capability
         {
             get
             {
                 // X3FPAIR files take capability data from their first x3f entry.
-                if (EmFileType.X3FPAIR == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                if (EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     return m_mainProcess.getClassDllCapabilityData(m_item.imageFileInfoItem.imageFileInfo.x3fDataList[0]);
                 }
@@ -784,29 +759,6 @@ namespace LanveNor
             }
         }
 
-        /// <summary>
-        /// ReferenceWindowにてフレーム位置コントロールを配置するために、ReviewWindow上に描画されているイメージサイズ(相対値)を取得する
-        /// </summary>
-        /// <returns>ReviewWindow上に描画されているイメージサイズ(相対値)</returns>
-        public Rectangle rectPictBoxImage
-        {
-            get
-            {
-                Rectangle ret;
-
-                try
-                {
-                    // Caches the last good rectangle so a failure returns the previous value.
-                    ret = m_rectPictBoxImage = getImageRectangle();
-
-                }
-                catch (Exception ex)
-                {
-                    ret = m_rectPictBoxImage;
-                }
-                return ret;
-            }
-        }
 
         /// <summary>
         /// ガイドナビのクロップをするためにReviewWindow上に描画されているイメージのトップレフトの座標(相対値)を取得する

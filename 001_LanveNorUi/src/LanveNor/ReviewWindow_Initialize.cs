@@ -9,16 +9,11 @@ using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.FileIOManager;
 using System.IO;
 using System.Runtime.InteropServices;
-using LanveNor.Utilities;
 using LanveNor.Ui.Common;
 using LanveNor.Common;
 using LanveNor.Manager.PreferenceManager;
-using System.ComponentModel.Composition;
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.Forms;
-
-using LanveNor.Functions3D.Common;
-using LanveNor.Functions3D.ColorAdjustment;
 
 
 namespace LanveNor
@@ -61,7 +56,7 @@ namespace LanveNor
             }
 
             //SIGMAファイル以外だったらエラー
-            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dortanex &&
+            if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON &&
                 m_item.imageFileInfoItem.imageFileInfo.IsDortanexImage == false)
             {
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
@@ -105,7 +100,7 @@ namespace LanveNor
             }
             else
             {
-                this.duplicateImage = DuplicateImage.NoDuplicate;
+                this.duplicateImage = DuplicateImage.Non;
             }
 
             m_item.valueChanged += new CtmListViewItem.ValueChangedHandler(item_valueChanged);
@@ -216,9 +211,9 @@ namespace LanveNor
              //この処理をここに置く(ユーザ優先のため)
             //↓jpeg or dortanex or dngの場合に先にプレビュー表示し、操作性アップを図る
             //2013/01/04 SG800対応 for DNG
-            if (((EmFileType.Dortanex == m_item.imageFileInfoItem.imageFileInfo.FileType)
-                || (EmFileType.Jpg == m_item.imageFileInfoItem.imageFileInfo.FileType)
-                || (EmFileType.Dng == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (((EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                || (EmFileType.JPEG == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                || (EmFileType.DNG == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 ))
             {
                 // For these three types the embedded preview is shown first, so the user sees an
@@ -231,7 +226,7 @@ namespace LanveNor
                 // v6.6.1.1 TIFF仕様変更(精細度の調整機能が追加)への対応
                 //----------------------------------
                 if ((getPreview_emRtn != EmReturn.emNormalEnd) &&
-                    (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng) &&
+                    (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG) &&
                     (m_item.imageFileInfoItem.imageFileInfo.FileMode != "DNG-S")
                     )
                 {
@@ -246,7 +241,7 @@ namespace LanveNor
                 // it later.
                 System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★    end jpegイメージを先に表示"}");
             }
-            else if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 //　2013/04/09 3枚合成X3F対応
                 int skipcount = 0;
@@ -260,7 +255,7 @@ namespace LanveNor
             {
                 // Cine files on a 32-bit process get no decoded preview. A blank bitmap the size
                 // of the panel, filled with the picture box background colour, is used instead.
-                if (EmFileType.Cine == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     Size fileSize = FileIOUtility.GetImageSize(m_item.imageFileInfoItem.imageFileInfo);//画像サイズ
                     Size rev_ImageBaseSize = CalcuImageSize(fileSize.Width, fileSize.Height);//パネルサイズ
@@ -382,7 +377,7 @@ namespace LanveNor
             //キャパビリティの取得
             System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★ start capabilityの取得"}");
             //2019/09/04 Quattro 追加
-            if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 // For a multi-frame file, capabilities are taken from the first frame only.
                 m_Capability = m_mainProcess.getClassDllCapabilityData(m_item.imageFileInfoItem.imageFileInfo.x3fDataList[0]);
@@ -446,7 +441,7 @@ namespace LanveNor
 
             //いったんわける
             AdjustmentParametersIF tmpAdjParamIF = null;
-            if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 tmpAdjParamIF = new AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
             }
@@ -489,8 +484,8 @@ namespace LanveNor
 
 
             //DNG or JPEGであれば拡張子 番号情報だけ更新
-            if ((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Jpg) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng))
+            if ((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG) ||
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG))
             {
                 // The first tag word decides which data-format path is used. Version word 7 has
                 // its own setter; every other value reads the third element of the IFD entry as a
@@ -571,8 +566,8 @@ namespace LanveNor
             }
             this.m_clsAdjustParam_forCaptReset = new ClassAdjustmentParameters();
             //DNG or JPEGであれば処理追加
-            if (((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Dng) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.Jpg)))
+            if (((m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG) ||
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)))
             {
                 //2023.02.27 パレットの未適用の際の初期化処理追加
                 StructAdjustmentParametersFloat reCaptStutucturFloat = new StructAdjustmentParametersFloat();
@@ -583,7 +578,7 @@ namespace LanveNor
                 m_mainProcess.getAdjustmentParametersFromHeader(tmpAdjParamIF, ref reCaptStutucturFloat);
                 SetAdjustmentParametersUI.AdjustmentParametersStructFloatDataToClassData(m_clsAdjustParam_forCaptReset, reCaptStutucturFloat, m_Capability);
             }
-            else if (EmFileType.Simg == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            else if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 SetAdjustmentParametersUI.getCameraAdjustInfo(Item.imageFileInfoItem.imageFileInfo, ref m_clsAdjustParam_forCaptReset);
             }

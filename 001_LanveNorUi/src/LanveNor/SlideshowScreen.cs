@@ -1082,7 +1082,7 @@ namespace LanveNor
 
             // For JPEG and FPD the rotation comes from the JPEG_INTERCHANGE_FORMAT tag; other
             // types use the orientation tag.
-            if ((EmFileType.JPEG == fileInfo.FileType) || (EmFileType.FPD == fileInfo.FileType))
+            if ((EmFileType.JPEG == fileInfo.FileType) || (EmFileType.NON == fileInfo.FileType))
             {
                 fileInfo.getTagValue(EmTagID.JPEG_INTERCHANGE_FORMAT, ref detail);
             }
@@ -1090,10 +1090,10 @@ namespace LanveNor
             {
                 UInt16 valOrientation = 1;
 
-                EmReturn ret = fileInfo.getTagValue(EmTagID.ORIENTATION, ref valOrientation);
+                EmReturn ret = fileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref valOrientation);
 
                 // ミラーリングを行っているかどうか
-                if (EmReturn.NORMAL == ret)
+                if (EmReturn.OK == ret)
                 {
                     // Mirrored orientations are flipped horizontally first, and then rotated by
                     // the switch below.

@@ -1,5 +1,3 @@
-using IPManagerConnect;
-using MainProcess;
 using Microsoft.VisualBasic.ApplicationServices;
 using LanveNor.Common;
 using LanveNor.Ui.Common;
@@ -148,13 +146,5 @@ namespace LanveNor
 			return num;
 		}
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }

@@ -69,7 +69,7 @@ namespace LanveNor
             uIfdTagHEADAngle = 0;
 
             //進捗ダイアログの設定(パスワード要らない場合とキャンセルの時は共通)
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_RIGHT_ROT, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_ROTATE_R, ctmListView);
             // 通知ダイアログ表示 
             result = statProgress.ShowDialog(this);
             // The sleep runs after ShowDialog returns, so the UI thread pauses for iDelayMsec
@@ -86,7 +86,7 @@ namespace LanveNor
             dispThumbPictBox();
 
             //回転角の算出を行う
-            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_HEADANGLE, ref uIfdTagHEADAngle) == EmReturn.RETURN_OK))
+            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_HEADANGLE, ref uIfdTagHEADAngle) == EmReturn.OK))
             {
                 // This maps 0 to 90, 90 to 180 and 180 to 270. Any value other than 0, 90, 180 or
                 // 270 is written back unchanged.
@@ -101,9 +101,9 @@ namespace LanveNor
                 }
 
                 //回転角更新
-                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.RETURN_OK))
+                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.OK))
                 {
-                    Ifd ifdTag = setIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
+                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
                     // 画面に使用しているObjectに再度設定する
                     m_mainProcess.setImageHeaderInfo(m_item.imageFileInfoItem.imageFileInfo, ifdTag);
                 }
@@ -196,7 +196,7 @@ namespace LanveNor
             uIfdTagHEADAngle = 0;
 
             //進捗ダイアログの設定(パスワード要らない場合とキャンセルの時は共通)
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_LEFT_ROT, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_ROTATE_L, ctmListView);
             // 通知ダイアログ表示 
             result = statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -211,7 +211,7 @@ namespace LanveNor
             dispThumbPictBox();
 
             //回転角の算出を行う
-            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_HEADANGLE, ref uIfdTagHEADAngle) == EmReturn.RETURN_OK))
+            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_HEADANGLE, ref uIfdTagHEADAngle) == EmReturn.OK))
             {
                 // This maps 270 to 180, 180 to 90 and 90 to 0. Any other value except 0 is written
                 // back unchanged.
@@ -226,9 +226,9 @@ namespace LanveNor
                 }
 
                 //回転角更新
-                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.RETURN_OK))
+                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.OK))
                 {
-                    Ifd ifdTag = setIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
+                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
                     
                     // 画面に使用しているObjectに再度設定する。
                     m_mainProcess.setImageHeaderInfo(m_item.imageFileInfoItem.imageFileInfo, ifdTag);
@@ -284,7 +284,7 @@ namespace LanveNor
         /// </summary>
         private void monoFileFunc()
         {
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_MONO, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_MONO, ctmListView);
             // 通知ダイアログ表示 
             statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -299,7 +299,7 @@ namespace LanveNor
         /// </summary>
         public void markFileFunc()
         {
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_MARK, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_MARK, ctmListView);
             // 通知ダイアログ表示 
             statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -315,7 +315,7 @@ namespace LanveNor
         /// </summary>
         public void lockFileFunc()
         {
-            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.FILE_LOCK, ctmListView);
+            ProgressStatusDialogSelectedItems statProgress = new ProgressStatusDialogSelectedItems(EFunctionMode.E_LOCK, ctmListView);
             // 通知ダイアログ表示 
             statProgress.ShowDialog(this);
             System.Threading.Thread.Sleep(iDelayMsec); //表示が早すぎると違和感があるため
@@ -376,12 +376,12 @@ namespace LanveNor
                 if (strFileName == null)
                 {
                     statusDialog = new ProgressStatusDialogSelectedItems(
-                    EFunctionMode.FILE_DELETE, ctmListView);
+                    EFunctionMode.E_DETETE, ctmListView);
                 }
                 else
                 {
                     statusDialog = new ProgressStatusDialogSelectedItems(
-                    EFunctionMode.FILE_DELETE, ctmListView, strFileName);
+                    EFunctionMode.E_DETETE, ctmListView, strFileName);
                 }
                 // 通知ダイアログ表示 
                 statusDialog.ShowDialog(this);
@@ -424,12 +424,12 @@ namespace LanveNor
                     if (strFileName == null)
                     {
                         statusDialog = new ProgressStatusDialogSelectedItems(
-                        EFunctionMode.FILE_DELETE, ctmListView);
+                        EFunctionMode.E_DETETE, ctmListView);
                     }
                     else
                     {
                         statusDialog = new ProgressStatusDialogSelectedItems(
-                        EFunctionMode.FILE_DELETE, ctmListView, strFileName);
+                        EFunctionMode.E_DETETE, ctmListView, strFileName);
                     }
                     // 通知ダイアログ表示 
                     statusDialog.ShowDialog(this);
@@ -919,7 +919,7 @@ namespace LanveNor
                 // items are selected.
                 if (ctmListView.Items.FocusedItem != null)
                 {
-                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FILE_TYPE_AVI)
+                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.AVI)
                     {
                         return true;
                     }
@@ -929,7 +929,7 @@ namespace LanveNor
                     int dnpCount = 0;
                     for (int lp = 0; lp < ctmListView.SelectedItems.Count; lp++)
                     {
-                        if(ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_AVI)
+                        if(ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                         {
                             dnpCount++;
                         }
@@ -958,7 +958,7 @@ namespace LanveNor
             {
                 if (ctmListView.Items.FocusedItem != null)
                 {
-                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.FILE_TYPE_AVI)
+                    if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType != EmFileType.AVI)
                     {
                         ImageFileInfo info = ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo;
                         uint markValue = 0;
@@ -976,7 +976,7 @@ namespace LanveNor
                     int dnpCount = 0;
                     for (int lp = 0; lp < ctmListView.SelectedItems.Count; lp++)
                     {
-                        if (ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FILE_TYPE_AVI)
+                        if (ctmListView.SelectedItems[lp].imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
                         {
                             dnpCount++;
                             continue;
