@@ -7,7 +7,6 @@ using LanveNor.Manager;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
-using static LanveNor.Manager.FileIOManager.X3fTagID;
 
 namespace LanveNor.Ui.Common
 {

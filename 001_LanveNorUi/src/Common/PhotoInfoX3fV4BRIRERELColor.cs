@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using DIH = LanveNor.Manager.DeveloperInformationHandler;
-using PDC = LanveNor.Ui.Dialog.PhotoDetailsContainer;
 using PIDF = LanveNor.Ui.Common.PhotoInfoDisplayFormat;
 using FIO = LanveNor.Manager.FileIOManager;
 using COM = LanveNor.Common;

@@ -11,7 +11,6 @@ using LanveNor.Ui.Control;
 using LanveNor.Ui.View;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Manager.ImageProcessingManager;
-using static LanveNor.Manager.FileIOManager.FileIOComDefine;
 
 namespace LanveNor
 {
