@@ -126,5 +126,46 @@ namespace LanveNor.Common
     , E_FID_bDebug28//!<デバッグ用.  
     , E_FID_usNumberOfFieldsCurrentMax
     , E_FID_usNumberOfFieldsItemMax = 128
+    // パレットの調整項目: ClassAdjustmentParameters のフィールド有無のビット番号 (113 以降)
+    , E_FID_bDiffractionSwitchColor = 113
+    , E_FID_bDiffractionSwitchMonochrome = 114
+    , E_FID_bDistortionProfileSwitchColor = 115
+    , E_FID_srDistortionProfileControlColor = 116
+    , E_FID_bDistortionProfileSwitchMonochrome = 117
+    , E_FID_srDistortionProfileControlMonochrome = 118
+    , E_FID_bShadingCorrectionSwitchColor = 119
+    , E_FID_srShadingCorrectionRedColor = 120
+    , E_FID_srShadingCorrectionBlueColor = 121
+    , E_FID_bShadingCorrectionSwitchMonochrome = 122
+    , E_FID_srShadingCorrectionRedMonochrome = 123
+    , E_FID_srShadingCorrectionBlueMonochrome = 124
+    , E_FID_bVignettingProfileSwitchColor = 125
+    , E_FID_srVignettingManualRadiusColor = 126
+    , E_FID_srVignettingManualAmountColor = 127
+    , E_FID_bVignettingProfileSwitchMonochrome = 128
+    , E_FID_srVignettingManualRadiusMonochrome = 129
+    , E_FID_srVignettingManualAmountMonochrome = 130
+    , E_FID_srColorAberrationControl = 131
+    , E_FID_srColorModeEffectSlider = 136
+    , E_FID_srMonochromeToneEffectSlider = 137
+    , E_FID_srDarkCurve = 138
+    , E_FID_srShadowCurve = 139
+    , E_FID_srLightCurve = 140
+    , E_FID_srHighlightCurve = 141
+    , E_FID_srToneCurveEditorDarkMonochrome = 142
+    , E_FID_srToneCurveEditorShadowMonochrome = 143
+    , E_FID_srToneCurveEditorLightMonochrome = 144
+    , E_FID_srToneCurveEditorHighlightMonochrome = 145
+    , E_FID_usToneCurveEditorRangeSlider1st = 146
+    , E_FID_usToneCurveEditorRangeSlider2nd = 147
+    , E_FID_usToneCurveEditorRangeSlider3rd = 148
+    , E_FID_usToneCurveEditorRangeSlider4th = 149
+    , E_FID_usToneCurveEditorRangeSlider5th = 150
+    , E_FID_usToneCurveEditorRangeSlider1stMonochrome = 151
+    , E_FID_usToneCurveEditorRangeSlider2ndMonochrome = 152
+    , E_FID_usToneCurveEditorRangeSlider3rdMonochrome = 153
+    , E_FID_usToneCurveEditorRangeSlider4thMonochrome = 154
+    , E_FID_usToneCurveEditorRangeSlider5thMonochrome = 155
+    , E_FID_usInCameraToneControl = 158
   };
 }
