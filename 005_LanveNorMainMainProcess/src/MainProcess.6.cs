@@ -598,7 +598,11 @@ namespace LanveNor.Main.MainProcess
             string errorCode = ERROR_CODE_C_14;
             try
             {
-                if (null != fileInfo)
+                if (null != fileInfo && getPreliminaryImage(fileInfo.FileName, ref img))
+                {
+                    // 先行読込済み
+                }
+                else if (null != fileInfo)
                 {
                     fileIOReturn = m_fileIoManager.readMainImage(fileInfo, ref img);
                     // Any non-zero file result becomes the general -1. The specific EmReturn value

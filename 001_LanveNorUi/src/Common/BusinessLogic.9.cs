@@ -440,7 +440,7 @@ namespace LanveNor.Ui.Common
             {
                 // error
                 iWindowId = -1;
-                eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_ERROR;
+                eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
 
             }
         }
@@ -497,11 +497,11 @@ namespace LanveNor.Ui.Common
                 iWindowId = revInfos[0].iWindowId;
                 if (0 == revInfos[0].strFileName.CompareTo(clsItem.imageFileInfoItem.imageFileInfo.FileName))
                 {
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_ERROR;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
                 }
                 else
                 {
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_OTHER;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW;
                 }
             }
             else
@@ -511,7 +511,7 @@ namespace LanveNor.Ui.Common
                 {
                     // 非重複ウィンドウで新規への置き換え
                     iWindowId = a_Process.reviewWindowInfoManagement.lastActiveWindowNo;
-                    eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_OTHER;
+                    eRunKind = E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW;
                 }
                 else
                 {
@@ -535,7 +535,7 @@ namespace LanveNor.Ui.Common
                     {
                         // error
                         iWindowId = -1;
-                        eRunKind = E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_ERROR;
+                        eRunKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
                     }
                 }
 

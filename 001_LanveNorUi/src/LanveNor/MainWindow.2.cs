@@ -41,7 +41,7 @@ namespace LanveNor
             }
             switch (eRunKind)
             {
-                case E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_C:
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW:
                     // The window number is 1-based. If that slot is empty, the first open review
                     // window is reused. If no window is open at all, rvForm stays null and the
                     // call below throws.
@@ -58,9 +58,9 @@ namespace LanveNor
                             }
                         }
                     }
-                    rvForm.runReloadForm(clsItem, DuplicateImage.Base);
+                    rvForm.runReloadForm(clsItem, DuplicateImage.Non);
                     break;
-                case E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_S:
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW_TEMP:
                     rvForm = (ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[
                         iReviewWindowNo - 1].ReviewWindowForm;
                     if (rvForm == null)
@@ -74,17 +74,17 @@ namespace LanveNor
                             }
                         }
                     }
-                    rvForm.runReloadForm(clsItem, DuplicateImage.Sub);
+                    rvForm.runReloadForm(clsItem, DuplicateImage.Duplicate);
                     break;
-                case E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW_C:
-                    rvForm = new ReviewWindow(ctmListView, clsItem, iReviewWindowNo, (short)eProcMode, DuplicateImage.Base, false);
+                case E_REVWINDOW_RUN_KIND.E_NEW_WINDOW:
+                    rvForm = new ReviewWindow(ctmListView, clsItem, iReviewWindowNo, (short)eProcMode, DuplicateImage.Non, false);
                     break;
-                case E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_NEW_S:
+                case E_REVWINDOW_RUN_KIND.E_NEW_WINDOW_TEMP:
                     // The sub window always opens the first selected item of the temporary list,
                     // so that list must have a selection and clsItem is ignored here.
-                    rvForm = new ReviewWindow(ctmListViewTemp, ctmListViewTemp.SelectedItems[0], iReviewWindowNo, (short)eProcMode, DuplicateImage.Sub, false);
+                    rvForm = new ReviewWindow(ctmListViewTemp, ctmListViewTemp.SelectedItems[0], iReviewWindowNo, (short)eProcMode, DuplicateImage.Duplicate, false);
                     break;
-                case E_REVWINDOW_RUN_KIND.E_REVWINDOW_RUN_KIND_EDIT:
+                case E_REVWINDOW_RUN_KIND.E_UNNECESSARY:
                     break;
             }
 

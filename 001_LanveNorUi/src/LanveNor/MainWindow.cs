@@ -898,7 +898,7 @@ namespace LanveNor {
                     if (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG || clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         //DESCRIPTION: (#1) OTHERp6をMono画像施策
-                        eProcMode = EProcessMode.EPM_USECUSTOMFOREVIEWANDRUNMODE;
+                        eProcMode = EProcessMode.E_PROCESS_MODE_MONO;
                     }
                     else 
                     {
@@ -961,7 +961,7 @@ namespace LanveNor {
             if (clsTempItem.Mono)
             {
                 //カスタムのDLLを使う
-                eProcMode = EProcessMode.EPM_USECUSTOMFOREVIEWANDRUNMODE;
+                eProcMode = EProcessMode.E_PROCESS_MODE_MONO;
             }
             else
             {
@@ -1021,11 +1021,11 @@ namespace LanveNor {
                             }
                         }
                     }
-                    revWindow.runReloadForm(clsItem, DuplicateImage.PROCESS_NOW);
+                    revWindow.runReloadForm(clsItem, DuplicateImage.Non);
                     break;
 
                 // プレビューのリロード
-                case E_REVWINDOW_RUN_KIND.RELOAD_PREVIEW_IMAGE:
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW_TEMP:
                     revWindow = (ReviewWindow)m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[iReviewWindowNo - 1].ReviewWindowForm;
                     // [RLV-0879] Reviewが３個表示中にポップアップでなにかダイアログを表示していると、リロード時にNullになってしまうので、Nullの場合はとりあえず3関数を取得するように
                     if (revWindow == null)
@@ -1039,21 +1039,21 @@ namespace LanveNor {
                             }
                         }
                     }
-                    revWindow.runReloadForm(clsItem, DuplicateImage.PROCESS_COPY);
+                    revWindow.runReloadForm(clsItem, DuplicateImage.Duplicate);
                     break;
 
                 //　新規に起動
                 case E_REVWINDOW_RUN_KIND.E_NEW_WINDOW:
                     // Reviewを開く
                     // ListViewを使用して、Editterで編集している別Windowを追加させる時の事を想定して、ListViewItemを渡す。
-                    revWindow = new ReviewWindow(this.ctmListView, clsItem, iReviewWindowNo, (short)eProcMode, DuplicateImage.PROCESS_NOW, false);
+                    revWindow = new ReviewWindow(this.ctmListView, clsItem, iReviewWindowNo, (short)eProcMode, DuplicateImage.Non, false);
                     break;
 
                 //　複数起動してるレビューに新規に起動
-                case E_REVWINDOW_RUN_KIND.OPEN_NEW_WINDOW_DOUBLE_OR_MORE:
+                case E_REVWINDOW_RUN_KIND.E_NEW_WINDOW_TEMP:
                     // This uses the temporary list's first selected item rather than clsItem, so
                     // ctmListViewTemp must have a selection.
-                    revWindow = new ReviewWindow(this.ctmListViewTemp, ctmListViewTemp.SelectedItems[0], iReviewWindowNo, (short)eProcMode, DuplicateImage.PROCESS_COPY, false);
+                    revWindow = new ReviewWindow(this.ctmListViewTemp, ctmListViewTemp.SelectedItems[0], iReviewWindowNo, (short)eProcMode, DuplicateImage.Duplicate, false);
                     break;
 
                 //　何もしない。
