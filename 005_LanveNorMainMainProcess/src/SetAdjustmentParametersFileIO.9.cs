@@ -377,6 +377,23 @@ namespace LanveNor.Main.MainProcess
 			UInt16 d = 0;
 			int ii = 0;
 			UInt32 ud = 0;
+			// 撮影日の年・月・日: DateTimeOriginal (なければ DateTime) の "YYYY:MM:DD hh:mm:ss" から
+			if (uiId == EmTagID.INFO_TAG_ID_DATE_YEAR_ORIGINAL || uiId == EmTagID.INFO_TAG_ID_DATE_MONTH_ORIGINAL || uiId == EmTagID.INFO_TAG_ID_DATE_DAY_ORIGINAL)
+			{
+				if (clsImageFileInfo.getTagValue(EmTagID.TAG_DATETIMEORIGINAL, ref value) != EmReturn.OK || String.IsNullOrEmpty(value))
+				{
+					value = null;
+					clsImageFileInfo.getTagValue(EmTagID.TAG_DATETIME, ref value);
+				}
+				string[] asDate = (value ?? "").Split(':', ' ');
+				int iPart = (uiId == EmTagID.INFO_TAG_ID_DATE_YEAR_ORIGINAL) ? 0 : (uiId == EmTagID.INFO_TAG_ID_DATE_MONTH_ORIGINAL) ? 1 : 2;
+				ushort usPart;
+				if (iPart < asDate.Length && UInt16.TryParse(asDate[iPart].Trim('\0', ' '), out usPart))
+				{
+					return usPart;
+				}
+				return null;
+			}
 			IfdEntry ifdEntry = clsImageFileInfo.fineIfdEntry(uiId);
 			if (ifdEntry == null)
 			{

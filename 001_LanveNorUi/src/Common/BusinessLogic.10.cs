@@ -97,10 +97,10 @@ namespace LanveNor.Ui.Common
                     // kept.
                     if (bIsMainWindow && filterMode == EmFilterMode.Normal)
                     {
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TRIMMING_LEFT, out nTrimmingLeft);
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TRIMMING_TOP, out nTrimmingTop);
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TRIMMING_RIGHT, out nTrimmingRight);
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TRIMMING_BOTTOM, out nTrimmingBottom);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_X, out nTrimmingLeft);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_Y, out nTrimmingTop);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_END_POSITION_X, out nTrimmingRight);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_END_POSITION_Y, out nTrimmingBottom);
 
                         AdjustParam.usTrimmingTop = nTrimmingTop;
                         AdjustParam.usTrimmingLeft = nTrimmingLeft;

@@ -56,7 +56,7 @@ namespace LanveNor.Ui.Common
                 EmTagID.TAG_COLORMODE,
                 EmTagID.TAG_FLASH,
                 EmTagID.TAG_EXPOSURETIME,
-                EmTagID.EXIF_IFD_FNUMNERVALUE,
+                EmTagID.TAG_FNUMBER,
                 EmTagID.TAG_METERINGMODE,
                 EmTagID.TAG_FOCUSMODE,
                 EmTagID.TAG_FOCALLENGTH,

@@ -98,7 +98,7 @@ namespace LanveNor.Ui.Common
             // --- 2行目　撮影モード, シャッタースピード優先, 絞り優先, ---
             EmTagID.INFO_TAG_ID_CAM_MODE,
             // --- 3行目　露出補正、SPU SPF, ---
-            EmTagID.INFO_TAG_ID_EXP_BIAS_VALUE,
+            EmTagID.TAG_EXPOSUREBIASVALUE,
             // --- 4行目　ISO感度, ---
             EmTagID.TAG_PROP_ISO,
             // --- 5行目　ホワイトバランス, ---
@@ -138,7 +138,7 @@ namespace LanveNor.Ui.Common
             // --- 22行目　ファームウェアVer ---
             EmTagID.TAG_PROP_FIRMVERS,
             // --- 23行目　ユニークID, INFO_TAG_ID_UNIQUE_IMAGE_ID, INFO_DATA_UNIQUE_IMAGE_ID ---
-            EmTagID.INFO_TAG_ID_UNIQUE_IMAGE_ID
+            EmTagID.TAG_IMAGEUNIQUEID
         };
 
         /// <summary>写真情報：初期設定リスト、右カラム</summary>
@@ -1327,8 +1327,8 @@ namespace LanveNor.Ui.Common
                         // range gets the APD number. This version covers the
                         // INFO_TAG_ID_CAM_BAYONET_INFO range as well, which addColumnItemX3I does
                         // not.
-                        if ((EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS) ||
-                            (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CAM_BAYONET_INFO))
+                        if ((EmTagID.NON < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS) ||
+                            (EmTagID.NON < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.INFO_TAG_ID_CAM_BAYONET_INFO))
                         {
                             // The APD number is ORed into the upper bits, so the converter looks
                             // the tag up under a per-APD ID. When m_uiSppaApdNumber is zero, the
@@ -1431,7 +1431,7 @@ namespace LanveNor.Ui.Common
                     // the APD number here, and there is no special handling for the date.
                     if ((ulTagId & 0xFFFF0000) == 0)
                     {
-                        if (EmTagID.INFO_TAG_ID_NULL < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS)
+                        if (EmTagID.NON < (EmTagID)ulTagId && (EmTagID)ulTagId <= EmTagID.TAG_PROP_FIRMVERS)
                         {
                             ulTagId |= m_uiSppaApdNumber;
                         }

@@ -69,7 +69,7 @@ namespace LanveNor.Ui.Common
                 EmTagID.TAG_COPYRIGHT,
                 EmTagID.TAG_MODEL,
                 EmTagID.TAG_SOFTWARE,
-                EmTagID.GENE_EM_TIFF_TAG_IMAGE_UNIQUE_ID
+                EmTagID.TAG_IMAGEUNIQUEID
             };
 
             // This array must stay the same length as m_ePhotoInfoColumn2 (23 entries). For

@@ -671,7 +671,7 @@ namespace LanveNor
                                 EmTagID tag_id = FileIOUtility.setFileTagMarkValue(tgtFocusItem.imageFileInfoItem.imageFileInfo, marksWrt);
                                 // A kBLANK tag id means no tag was written, so no header block is
                                 // built and the image header is left as it was.
-                                if (tag_id != EmTagID.kBLANK)
+                                if (tag_id != EmTagID.NON)
                                 {
                                     Ifd ifd = setIfdTagHead((uint)tag_id, marksWrt);
                                     // 修正後のデータを元に、画像情報を更新して、ヘッダの情報を更新する
@@ -712,7 +712,7 @@ namespace LanveNor
                         EmTagID tag_id = FileIOUtility.setFileTagMarkValue(enableItem.imageFileInfoItem.imageFileInfo, marksWrt);
                         // The header is refreshed only when a real tag id came back. Otherwise the
                         // in-memory Mono flag has changed while the header has not.
-                        if (tag_id != EmTagID.kBLANK)
+                        if (tag_id != EmTagID.NON)
                         {
                             Ifd ifd = setIfdTagHead((uint)tag_id, marksWrt);
                             // 修正後のデータを元に、画像情報を更新して、ヘッダの情報を更新する
@@ -777,7 +777,7 @@ namespace LanveNor
                                 EmTagID tag_id = FileIOUtility.setFileTagMarkValue(tgtFocusItem.imageFileInfoItem.imageFileInfo, marksWrt);
                                 // A kBLANK result skips the header update, so the item's Mono flag
                                 // and the stored header can differ after this call.
-                                if (tag_id != EmTagID.kBLANK)
+                                if (tag_id != EmTagID.NON)
                                 {
                                     Ifd ifd = setIfdTagHead((uint)tag_id, marksWrt);
                                     // 修正後のデータを元に、画像情報を更新して、ヘッダの情報を更新する
@@ -816,7 +816,7 @@ namespace LanveNor
                         EmTagID tag_id = FileIOUtility.setFileTagMarkValue(enableItem.imageFileInfoItem.imageFileInfo, marksWrt);
                         // The header is rebuilt only for a real tag id. kBLANK leaves the image
                         // header untouched.
-                        if (tag_id != EmTagID.kBLANK)
+                        if (tag_id != EmTagID.NON)
                         {
                             Ifd ifd = setIfdTagHead((uint)tag_id, marksWrt);
                             // 修正後のデータを元に、画像情報を更新して、ヘッダの情報を更新する

@@ -855,7 +855,7 @@ namespace LanveNor {
                     Size imgSize = FileIOUtility.GetImageSize(clsTempItem.imageFileInfoItem.imageFileInfo);   // 画像Size
                     int iSrcSize = imgSize.Width * imgSize.Height * 3;                                         // 編集前データINGサイズ24bit
                     ushort iSunkValue = 0;
-                    clsTempItem.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.IMAGE_DATA_DEPTH, ref iSunkValue);
+                    clsTempItem.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref iSunkValue);
                     if (iSunkValue == 16)
                     {
                         iSrcSize = iSrcSize * 2;
