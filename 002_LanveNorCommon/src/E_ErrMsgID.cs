@@ -29,6 +29,28 @@ namespace LanveNor.Common
     E_ERRMSG_C_16 = 15,
     E_ERRMSG_C_17 = 16,
     E_ERRMSG_C_18 = 17,
-    E_ERRMSG_C_19 = 18
+    E_ERRMSG_C_19 = 18,
+    // 表示メッセージ (Utility.getErrMsgList の表)
+    E_ErrMsg_IlligaleFormat = 19,
+    E_ErrMsg_NotSupport = 20,
+    E_ErrMsg_NotImageArea = 21,
+    E_ErrMsg_Size_Over = 22,
+    E_ErrMsg_MemFull = 23,
+    E_ErrMsg_Memory_Access = 24,
+    E_ErrMsg_NotFound = 25,
+    E_ErrMsg_File_ReadOnly = 26,
+    E_ErrMsg_File_Protect = 27,
+    E_ErrMsg_SameName = 28,
+    E_ErrMsg_Expired = 29,
+    E_ErrMsg_SpecOver = 30,
+    E_ErrMsg_NameInvalid = 31,
+    E_ErrMsg_NoDevice = 32,
+    E_ErrMsg_NETWORK_LIMIT = 33,
+    E_ErrMsg_LOOKOUT_NOT_FOUND = 34,
+    E_ErrMsg_ColorProfile_OVER = 35,
+    E_ErrMsg_BadImage = 36,
+    E_ErrMsg_BadDng = 37,
+    E_ErrMsg_UnknownMaker = 38,
+    E_DORTANEX_ERROR = 39
   };
 }

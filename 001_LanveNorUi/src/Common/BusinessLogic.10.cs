@@ -69,7 +69,7 @@ namespace LanveNor.Ui.Common
                     
                     if (isDNGProcess6(item, true))
                     {
-                        nTagKindDNG = AdjustParam.eProcessMode == EProcessMode.rawData ? SetAdjustmentParametersFileIO.getTagKindDNG(imageFileInfo, EProcessMode.rawData) : SetAdjustmentParametersFileIO.getTagKindDNG(imageFileInfo, EProcessMode.Dng);
+                        nTagKindDNG = AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR ? SetAdjustmentParametersFileIO.getTagKindDNG(imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR) : SetAdjustmentParametersFileIO.getTagKindDNG(imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
 
                         // このdngがまん中トリミングか?
                         imageFileInfo.getTagValue(MainProcess.getInstance().getTagIDDefaultCropSize(imageFileInfo), out DefaultCropSize);
@@ -95,7 +95,7 @@ namespace LanveNor.Ui.Common
                     // Trimming tags and the aspect ratio are read from the file only for the main
                     // window in Normal filter mode; otherwise the ratio already in AdjustParam is
                     // kept.
-                    if (bIsMainWindow && filterMode == EmFilterMode.Normal)
+                    if (bIsMainWindow && filterMode == EmFilterMode.X3F_MODE)
                     {
                         imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_X, out nTrimmingLeft);
                         imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_Y, out nTrimmingTop);

@@ -423,32 +423,32 @@ namespace LanveNor.Ui.Common
         public static uint GetDevelopingDesignation(EmFilterMode filter,  Ifd ifd)
         {
             uint ret = 0;
-            ushort usStageLEDLL = 0;
-            ifd.getTagValue(EmTagID.EM_TAGID_STAGE_LED_LL, ref usStageLEDLL);
+            ushort usTiffBit = 0;
+            ifd.getTagValue(EmTagID.TAG_PRM_TIFF_BIT, ref usTiffBit);
 
-            // X3F_ARGB_LINEARはX3F_RAW_BAYER_INVISIBLEにする
-            if (filter == EmFilterMode.EM_FILTER_INVISIBLE)
+            // 自動調整の保存は Auto の現像指定、16bit TIFF は 16BIT の現像指定にする
+            if (filter == EmFilterMode.AUTO_MODE)
             {
-                // Only the LEVEL_L stage value selects the LL designation. Every other value,
-                // including 0, selects the L one.
-                if (GainAdjust.EM_STAGE_LED_LL_LEVEL_L == usStageLEDLL)
+                // Only a 16-bit TIFF selects the 16-bit designation. Every other value,
+                // including 0, selects the 8-bit one.
+                if ((ushort)EmTifBitSize.TIFF_16 == usTiffBit)
                 {
-                    ret = (uint)DevelopingCondition.EM_DEVELOPING_DESIGNATION_X3F_RAW_BAYER_INVISIBLE_LL;
+                    ret = (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE;
                 }
                 else
                 {
-                    ret = (uint)DevelopingCondition.EM_DEVELOPING_DESIGNATION_X3F_RAW_BAYER_INVISIBLE_L;
+                    ret = (uint)EDevelopingDesignation.E_8BIT_AUTO_IMAGE_SAVE;
                 }
             }
             else
             {
-                if (GainAdjust.EM_STAGE_LED_LL_LEVEL_L == usStageLEDLL)
+                if ((ushort)EmTifBitSize.TIFF_16 == usTiffBit)
                 {
-                    ret = (uint)DevelopingCondition.EM_DEVELOPING_DESIGNATION_X3F_RAW_BAYER_VISIBLE_LL;
+                    ret = (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE;
                 }
                 else
                 {
-                    ret = (uint)DevelopingCondition.EM_DEVELOPING_DESIGNATION_X3F_RAW_BAYER_VISIBLE_L;
+                    ret = (uint)EDevelopingDesignation.E_8BIT_IMAGE_SAVE;
                 }
             }
 

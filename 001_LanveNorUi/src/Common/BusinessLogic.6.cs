@@ -83,7 +83,7 @@ namespace LanveNor.Ui.Common
 
             //調整パラメータ作成
             MainProcess.getInstance().getAdjustmentParametersFirstGeneration(
-                EmFilterMode.NORMAL,
+                EmFilterMode.X3F_MODE,
                 0,
                 null,
                 paramIF,

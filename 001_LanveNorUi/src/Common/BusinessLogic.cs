@@ -221,15 +221,15 @@ namespace LanveNor.Ui.Common
                 {
                     mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                 }
-                else if (eFilterMode == EmFilterMode.MODE_300DPI)
+                else if (eFilterMode == EmFilterMode.AUTO_MODE)
                 {
-                    mX3fSettingClickFilterMode = EmFilterMode.MODE_300DPI;
+                    mX3fSettingClickFilterMode = EmFilterMode.AUTO_MODE;
                 }
                 else
                 {
                     // Any mode other than unprocessed or 300 dpi, including MODE_NULL, is reported
                     // as 600 dpi.
-                    mX3fSettingClickFilterMode = EmFilterMode.MODE_600DPI;
+                    mX3fSettingClickFilterMode = EmFilterMode.X3F_MODE;
                 }
             }
             else if ((eFileLoadFilterMode == emumFileLoadFilterMode.PRE_REVIEW) &&
@@ -242,13 +242,13 @@ namespace LanveNor.Ui.Common
                 {
                     mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                 }
-                else if (eFilterMode == EmFilterMode.MODE_300DPI)
+                else if (eFilterMode == EmFilterMode.AUTO_MODE)
                 {
-                    mX3fSettingClickFilterMode = EmFilterMode.MODE_300DPI;
+                    mX3fSettingClickFilterMode = EmFilterMode.AUTO_MODE;
                 }
                 else
                 {
-                    mX3fSettingClickFilterMode = EmFilterMode.MODE_600DPI;
+                    mX3fSettingClickFilterMode = EmFilterMode.X3F_MODE;
                 }
             }
             else
@@ -262,8 +262,8 @@ namespace LanveNor.Ui.Common
                         mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                         break;
                     case 2:
-                        eFilterMode = EmFilterMode.MODE_300DPI;
-                        mX3fSettingClickFilterMode = EmFilterMode.MODE_300DPI;
+                        eFilterMode = EmFilterMode.AUTO_MODE;
+                        mX3fSettingClickFilterMode = EmFilterMode.AUTO_MODE;
                         break;
                     case 3:
                     default:
@@ -286,13 +286,13 @@ namespace LanveNor.Ui.Common
                         {
                             mX3fSettingClickFilterMode = EmFilterMode.NON_MODE;
                         }
-                        else if (eFilterMode == EmFilterMode.MODE_300DPI)
+                        else if (eFilterMode == EmFilterMode.AUTO_MODE)
                         {
-                            mX3fSettingClickFilterMode = EmFilterMode.MODE_300DPI;
+                            mX3fSettingClickFilterMode = EmFilterMode.AUTO_MODE;
                         }
                         else
                         {
-                            mX3fSettingClickFilterMode = EmFilterMode.MODE_600DPI;
+                            mX3fSettingClickFilterMode = EmFilterMode.X3F_MODE;
                         }
                         break;
                 }
@@ -322,7 +322,7 @@ namespace LanveNor.Ui.Common
             if (BusinessLogic.isX3F(item) || BusinessLogic.isDNGProcess6(item, true))
             {
                 //Add Save x3f Custom Adjust data to Preference
-                if (AdjustPreference.eX3F_FilterMode == EmFilterMode.MODE_600DPI)
+                if (AdjustPreference.eX3F_FilterMode == EmFilterMode.X3F_MODE)
                 {
                     if (AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {

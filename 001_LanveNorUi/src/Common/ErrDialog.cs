@@ -47,7 +47,7 @@ namespace LanveNor.Ui.Common
             m_LogDir = dir;
 
             //出力文字列取得
-            Utilities.Utility.getErrMsgList(eErrMsgId, out MessageList, out isDialog, out isMsgExit);
+            Utilities.Utility.getErrMsgList(eErrMsgId, ref MessageList, ref isDialog, ref isMsgExit);
 
             // Only E_DORTANEX_ERROR adds an HRESULT line; when there is no exception, zero is
             // written so the code line is always present.

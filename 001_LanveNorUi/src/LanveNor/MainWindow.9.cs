@@ -504,13 +504,13 @@ namespace LanveNor
                           && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
                           && !ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.IsDortanexImage)
                     {
-                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.RAW_IS_NOT_DORTANEX_IMAGE, null, null, null);
+                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_UnknownMaker, null, null, null);
                     }
                     else if (ctmListView.Items.FocusedItem != null
                           && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
                     {
                         // 閲覧不可メッセージを表示する
-                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.ORF_IS_NOT_VIEWER, null, null, null);
+                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, null, null, null);
                     }
                     else if (ctmListView.Items.FocusedItem != null
                           && ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
@@ -527,7 +527,7 @@ namespace LanveNor
                             // way.
                             m_mainProcess.checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref inputX3Ffile, ref sizeX3Ffile, ref headerX3Ffile);
                         }
-                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.X3F_IS_NOT_VIEWER, notUseExceptionMsg, null, null);
+                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, notUseExceptionMsg, null, null);
                     }
                 }
             }

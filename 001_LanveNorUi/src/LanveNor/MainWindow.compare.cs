@@ -752,10 +752,10 @@ namespace LanveNor
 
                 // 未使用項目のパラメータ成分ではビットの取捨を制御する為、SPPA制御クラスに格納しておく
                 // おまかせモード時は 常時第1世代のパラメータ
-                adjParamsInv.setBrirerelSection(E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_ALL);
+                adjParamsInv.setBrirerelSection(E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG);
                 // The base parameters are taken from the first generation in normal filter mode.
                 // The rotation and size set below overwrite the related fields.
-                m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.EMFILTER_MODE_NORMAL, 0, "無題", adjParamsInv, ref adjParams);
+                m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.X3F_MODE, 0, "無題", adjParamsInv, ref adjParams);
 
                 Size maxImagePixel = FileIOUtility.GetImageSize(imageFileInfo);
                 stImageFrame.right = maxImagePixel.Width;
@@ -1004,7 +1004,7 @@ namespace LanveNor
             if (isComparison)
             {
                 // Comparison needs the thumbnail strip, so a hidden strip is shown horizontally.
-                if (m_DispStatus == E_DISP_THUMB_STATUS.E_DISP_OFF)
+                if (m_DispStatus == E_DISP_THUMB_STATUS.E_DISP_THUMB)
                 {
                     setDispThumbStatus(E_DISP_THUMB_STATUS.E_DISP_HORIZONTAL);
                 }

@@ -496,7 +496,7 @@ namespace LanveNor {
             BusinessLogic.InitAdjustParam(this.clsDllCapabilityData, this.clsAdjustmentParameters);
             // The process version is fixed after InitAdjustParam, so it overrides whatever the
             // init chose.
-            this.clsAdjustmentParameters.eProcessVersion = EProcessVersion.EPV_ADOBE_NDD_SHARP_GP;
+            this.clsAdjustmentParameters.eProcessVersion = EProcessVersion.E_PROCESS_FFFF;
             batchSettingDialog.Capability = this.clsDllCapabilityData;
             batchSettingDialog.AdjustParam = this.clsAdjustmentParameters;
 

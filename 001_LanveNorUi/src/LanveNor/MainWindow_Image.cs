@@ -527,7 +527,7 @@ namespace LanveNor
                         // The edit session opened by getEditImage is finalized right after the
                         // image is taken, so native resources are released before the next
                         // selection.
-                        m_mainProcess.finalizeEditImage(jpegImageInfo, false, arg_current: 0, free_dll: E_FREE_DLL.TOTAL);
+                        m_mainProcess.finalizeEditImage(jpegImageInfo, false, 0, E_FREE_DLL.E_FREE_DLL_ALL);
                     }
 
                 }
@@ -562,7 +562,7 @@ namespace LanveNor
                     if (isLoad)
                     {
                         getEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
-                        m_mainProcess.finalizeEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, false, arg_current: 0, free_dll: E_FREE_DLL.TOTAL);
+                        m_mainProcess.finalizeEditImage(thumbTmp.imageFileInfoItem.imageFileInfo, false, 0, E_FREE_DLL.E_FREE_DLL_ALL);
                     }
                 }
             }
