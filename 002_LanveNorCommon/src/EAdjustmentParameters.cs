@@ -146,6 +146,10 @@ namespace LanveNor.Common
     , E_FID_srVignettingManualRadiusMonochrome = 129
     , E_FID_srVignettingManualAmountMonochrome = 130
     , E_FID_srColorAberrationControl = 131
+    , E_FID_eDuoTonePreset = 132
+    , E_FID_eMonochromeTonePreset = 133
+    , E_FID_eToneCurveEditorStringColor = 134
+    , E_FID_eToneurveEditorStringMonochrome = 135
     , E_FID_srColorModeEffectSlider = 136
     , E_FID_srMonochromeToneEffectSlider = 137
     , E_FID_srDarkCurve = 138

@@ -126,6 +126,14 @@ namespace LanveNor.Common
             {
                 get { return ".*.jpg$|.*.JPG$|.*.jpeg$|.*.JPEG$|.*.jpe$|.*.JPE$|.*.tif$|.*.TIF$|.*.tiff$|.*.TIFF$|.*.x3f$|.*.X3F$|.*.x3i$|.*.X3I$|.*.dng$|.*.DNG$|.*.avi$|.*.AVI$"; }
             }
+            public static String sFilterDNG
+            {
+                get { return ".*.dng$|.*.DNG$"; }
+            }
+            public static String sFilterAVI
+            {
+                get { return ".*.avi$|.*.AVI$"; }
+            }
         }
 
         public enum FOFunc : uint

@@ -1151,6 +1151,49 @@ namespace LanveNor.Manager.FileIOManager
 
             return true;
         }
+
+        /// <summary>
+        /// Quattro 形式の X3F か (データ形式 0x23)
+        /// </summary>
+        public static bool IsX3fF23Quatoro(ImageFileInfo imageFileInfo)
+        {
+            return imageFileInfo.FileType == EmFileType.FOVb && imageFileInfo.DataFormat == 0x23;
+        }
+
+        /// <summary>
+        /// Tiger 形式の X3F か (データ形式 39～42: クロップなし 39, 40、クロップあり 41, 42)
+        /// </summary>
+        public static bool IsX3fF23Tiger(ImageFileInfo imageFileInfo)
+        {
+            return imageFileInfo.FileType == EmFileType.FOVb && 39 <= imageFileInfo.DataFormat && imageFileInfo.DataFormat <= 42;
+        }
+
+        /// <summary>
+        /// クロップズームのトリミング表 (X3I はフレームの大きさの表)
+        /// </summary>
+        public static System.Collections.Generic.Dictionary<Const.CropType, System.Collections.ObjectModel.ReadOnlyCollection<Const.ASPECT_CROP_VALUE>> getCropZoomNomalSizeDataTables(EmFileType fileType)
+        {
+            return (fileType == EmFileType.FOVi) ? Const.BAYER_CROP_ZOOM_FRAME_NOMAL_DATAS : Const.BAYER_CROP_ZOOM_IMAGE_NOMAL_DATAS;
+        }
+
+        /// <summary>
+        /// DNG のトリミング位置の確認: 画像 (baseW x baseH) の中に収まらない、または空のトリミングは画像全体にする
+        /// </summary>
+        public static void checkDngVer(ImageFileInfo imageFileInfo, E_ASPECT_RATIO_SETTING eAspectRatio, int baseW, int baseH,
+            ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)
+        {
+            if (imageFileInfo.FileType != EmFileType.DNG)
+            {
+                return;
+            }
+            if (right <= left || bottom <= top || baseW < right || baseH < bottom)
+            {
+                left = 0;
+                top = 0;
+                right = (ushort)baseW;
+                bottom = (ushort)baseH;
+            }
+        }
         #endregion
     }
 }

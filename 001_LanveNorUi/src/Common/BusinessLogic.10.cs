@@ -72,7 +72,7 @@ namespace LanveNor.Ui.Common
                         nTagKindDNG = AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR ? SetAdjustmentParametersFileIO.getTagKindDNG(imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR) : SetAdjustmentParametersFileIO.getTagKindDNG(imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
 
                         // このdngがまん中トリミングか?
-                        imageFileInfo.getTagValue(MainProcess.getInstance().getTagIDDefaultCropSize(imageFileInfo), out DefaultCropSize);
+                        imageFileInfo.getTagValue(MainProcess.getInstance().getTagIDDefaultCropSize(imageFileInfo), ref DefaultCropSize);
                         // DefaultCropSize holds width then height; the long values are narrowed to
                         // int, and the array must have two entries or this indexing throws.
                         nBffccisW = (int)DefaultCropSize[0];
@@ -97,10 +97,10 @@ namespace LanveNor.Ui.Common
                     // kept.
                     if (bIsMainWindow && filterMode == EmFilterMode.X3F_MODE)
                     {
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_X, out nTrimmingLeft);
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_Y, out nTrimmingTop);
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_END_POSITION_X, out nTrimmingRight);
-                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_END_POSITION_Y, out nTrimmingBottom);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_X, ref nTrimmingLeft);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_START_POSITION_Y, ref nTrimmingTop);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_END_POSITION_X, ref nTrimmingRight);
+                        imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_V4HEAD_END_POSITION_Y, ref nTrimmingBottom);
 
                         AdjustParam.usTrimmingTop = nTrimmingTop;
                         AdjustParam.usTrimmingLeft = nTrimmingLeft;
@@ -113,7 +113,7 @@ namespace LanveNor.Ui.Common
                         {
                             // ファイル内にアスペクト比情報が入っているため、必ずこれを使用する！！
                             ushort AspectRatio = 0;
-                            imageFileInfo.getTagValue(EmTagID.TAG_ASPECTRATIO, out AspectRatio);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ASPECTRATIO, ref AspectRatio);
                             AdjustParam.eAspectRatio = (E_ASPECT_RATIO_SETTING)AspectRatio;
                          }
                         else
@@ -135,21 +135,21 @@ namespace LanveNor.Ui.Common
                     nTrimmingRight = 0;
                     nTrimmingBottom = 0;
                     ushort[] BfCisInfo = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.BFCIS_INFO, out BfCisInfo);
+                    imageFileInfo.getTagValue(EmTagID.BFCIS_INFO, ref BfCisInfo);
                     // BF-CISであれば固定テーブルからBF-CISのトリミング位置を取得
                     if ( BfCisInfo[0] == 8 )
                     {
-                        LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, nBffccisW , nBffccisH , AdjustParam.eAspectRatio, out nTrimmingLeft, out nTrimmingTop, out nTrimmingRight, out nTrimmingBottom);
+                        LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, nBffccisW , nBffccisH , AdjustParam.eAspectRatio, ref nTrimmingLeft, ref nTrimmingTop, ref nTrimmingRight, ref nTrimmingBottom);
                     }
                     // クロップズームであればファイル種別のクロップズーム用テーブルからトリミング位置を取得
                     else if ( BfCisInfo[0] == 7 )
                     {
-                        LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(imageFileInfo.FileType), nBffccisW , nBffccisH , AdjustParam.eAspectRatio, out nTrimmingLeft, out nTrimmingTop, out nTrimmingRight, out nTrimmingBottom);
+                        LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(imageFileInfo.FileType), nBffccisW , nBffccisH , AdjustParam.eAspectRatio, ref nTrimmingLeft, ref nTrimmingTop, ref nTrimmingRight, ref nTrimmingBottom);
                     }
                     // それ以外はファイル種別のテーブルからトリミング位置を取得
                     else
                     {
-                        LanveNorUtility.getCropPosFromAspectRate(nBffccisW , nBffccisH , AdjustParam.eAspectRatio, out nTrimmingLeft, out nTrimmingTop, out nTrimmingRight, out nTrimmingBottom, FileIOUtility.getCropNomalSizeDataTables(imageFileInfo.FileType));
+                        LanveNorUtility.getCropPosFromAspectRate(nBffccisW , nBffccisH , AdjustParam.eAspectRatio, ref nTrimmingLeft, ref nTrimmingTop, ref nTrimmingRight, ref nTrimmingBottom);
                         FileIOUtility.checkDngVer(imageFileInfo, AdjustParam.eAspectRatio, nBffccisW , nBffccisH , ref nTrimmingLeft, ref nTrimmingTop, ref nTrimmingRight, ref nTrimmingBottom);
                     }
                     // Right and bottom are exclusive edges, so for left 100 and right 6100 the

@@ -205,7 +205,7 @@ namespace LanveNor.Ui.Common
             adjustParam.eColorMode = (EColorMode)(UInt16)entry.ColorMode;
           }
           // 20140219 ProcessVersion が 16bit表示ではなく、16bit編集ならば、OFF と Vibrant も保存する
-          if (MainProcess.MainProcess.getInstance().checkColorModeProcessVersion(adjustParam.eProcessVersion))
+          if (MainProcess.getInstance().checkColorModeProcessVersion(adjustParam.eProcessVersion))
           {
             if ((UInt16)entry.ColorMode == 0)
             {
@@ -226,7 +226,7 @@ namespace LanveNor.Ui.Common
           adjustParam.srColorModeEffectSlider.slNum = (capability.srColorModeEffectSliderStep.slNum > 0) ? adjustParam.srColorModeEffectSlider.slNum : 0;          // 20150120 CQ QA問題対応
         }
         // ColorMode　Duo-Tone Preset
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.DUOTONEPRESET))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eDuoTonePreset))
         {
           if (entry.DuoTonePreset >= (int)EColorModeDuoTone.ECDUOTONEPRESET_FERROTYPE && (capability.usColorModeDuoTonePreset & (0x01 << (entry.DuoTonePreset - 1))) > 0)
           {
@@ -418,7 +418,7 @@ namespace LanveNor.Ui.Common
         {
           adjustParam.usToneCurveEditorRangeSlider5th = (UInt16)entry.range5;
         }
-        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.TORNCURVEPRESET))
+        if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eToneCurveEditorStringColor))
         {
 
           // A preset value of 0 becomes the grayscale preset when the camera reports tone-curve

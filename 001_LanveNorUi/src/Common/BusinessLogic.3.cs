@@ -170,7 +170,7 @@ namespace LanveNor.Ui.Common
                     // is forced to 0 whatever the entry held.
                     adjustParam.srMonochromeToneEffectSlider.slNum = capability.srMonochromeToneEffectSliderStep.slNum > 0 ? adjustParam.srMonochromeToneEffectSlider.slNum : 0;
                 }
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_eMonochromeTonePreset))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eMonochromeTonePreset))
                 {
                     ClassAdjustmentParameters adjustmentParameters = adjustParam;
                     int num;
@@ -229,7 +229,7 @@ namespace LanveNor.Ui.Common
                     adjustParam.usToneCurveEditorRangeSlider4thMonochrome = (ushort)entry.MonoRange4;
                 if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome))
                     adjustParam.usToneCurveEditorRangeSlider5thMonochrome = (ushort)entry.MonoRange5;
-                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.ePH_eToneurveEditorStringMonochrome))
+                if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eToneurveEditorStringMonochrome))
                 {
                     ClassAdjustmentParameters adjustmentParameters = adjustParam;
                     // A zero preset becomes 1 only when the capability value is positive.
@@ -284,22 +284,22 @@ namespace LanveNor.Ui.Common
             // Each of the three outputs is changed only when its tag is read successfully. A
             // missing tag leaves the caller's value untouched, so callers should initialise all
             // three.
-            string tagValue;
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Contrast, out tagValue) == EmReturn.OK)
+            string tagValue = null;
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Contrast, ref tagValue) == EmReturn.OK)
             {
                 contDesc = 0.0f;
                 // floatParse assigns the result through an out parameter, so what it yields, not
                 // the 0.0 above, decides the stored value.
                 LanveNorUtility.floatParse(tagValue, out contDesc);
             }
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Sharpness, out tagValue) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Sharpness, ref tagValue) == EmReturn.OK)
             {
                 sharpDesc = 0.0f;
                 LanveNorUtility.floatParse(tagValue, out sharpDesc);
             }
             // Returning early here skips only saturation, because contrast and sharpness have
             // already been handled.
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Saturation, out tagValue) != EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_PPProcessTagProperty_Saturation, ref tagValue) != EmReturn.OK)
                 return;
             satuDesc = 0.0f;
             LanveNorUtility.floatParse(tagValue, out satuDesc);
@@ -316,12 +316,12 @@ namespace LanveNor.Ui.Common
         {
             // These tags are read as a two-element numerator and denominator pair.
             int[] pVal = new int[2];
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Contrast, out pVal) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Contrast, ref pVal) == EmReturn.OK)
                 contDesc = (float)pVal[0] / (float)pVal[1];
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Sharpness, out pVal) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Sharpness, ref pVal) == EmReturn.OK)
                 sharpDesc = (float)pVal[0] / (float)pVal[1];
             // A failed saturation read returns early and leaves satuDesc as the caller passed it.
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Saturation, out pVal) != EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.eTagID_UCProcessTagProperty_Saturation, ref pVal) != EmReturn.OK)
                 return;
             satuDesc = (float)pVal[0] / (float)pVal[1];
         }

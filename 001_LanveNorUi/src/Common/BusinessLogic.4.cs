@@ -747,7 +747,7 @@ namespace LanveNor.Ui.Common
             {
                 ImageFileInfoItem imageFileInfoItem = new ImageFileInfoItem();
 
-                int iRet = mainProcess.getFileInfo(item, imageFileInfoItem,true);
+                int iRet = mainProcess.getFileInfo(item, imageFileInfoItem);
 
                 // Files reported as not supported are left out of both the count and the total
                 // size.

@@ -425,13 +425,13 @@ namespace LanveNor.Ui.Common
                     rotate = ERotate.E_ROTATE_0_MIRROR;
                     break;
                 case 7:
-                    rotate = ERotate.ROTATE_FLIP_SIDES_90;
+                    rotate = ERotate.E_ROTATE_90CW_MIRROR;
                     break;
                 case 4:
                     rotate = ERotate.E_ROTATE_180_MIRROR;
                     break;
                 case 5:
-                    rotate = ERotate.ROTATE_FLIP_TOPBOTTOM_90;
+                    rotate = ERotate.E_ROTATE_90CCW_MIRROR;
                     break;
             }
             return rotate;

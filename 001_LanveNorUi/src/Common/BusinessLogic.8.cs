@@ -362,7 +362,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_MonochromeTonePreset);
+                                                             .E_FID_eMonochromeTonePreset);
                 bIsModify = true;
             }
             // A change to any one trimming edge marks all four edges present, so the crop is
@@ -652,7 +652,7 @@ namespace LanveNor.Ui.Common
                 SetAdjustmentParameters.SetFieldPresents(destAdjustParam,
                                                          (int)
                                                          EAdjustmentParameters
-                                                             .eAdjustmentParams_Adjustment_ToneCurveEditorStringMonochrome);
+                                                             .E_FID_eToneurveEditorStringMonochrome);
 
                 bIsModify = true;
             }

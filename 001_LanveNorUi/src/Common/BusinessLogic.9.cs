@@ -370,7 +370,7 @@ namespace LanveNor.Ui.Common
             // itself. "ABC" gives 0, while "ABCDEF" gives 6. The count is the character count with
             // no terminator added.
             entry.valueSize = (strVal.Length <= 4) ? 0 : strVal.Length;
-            entry.fieldType = EmFieldType.FIELD_TYPE_ASCII;
+            entry.fieldType = EmFieldType.ASCII;
             entry.tagId = (uint)setTag;
             entry.Value.Add(strVal);
             ifd.addEntry(entry);

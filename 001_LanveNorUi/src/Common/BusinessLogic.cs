@@ -117,7 +117,7 @@ namespace LanveNor.Ui.Common
             Ifd ifd = new Ifd();
             IfdEntry curIfdEntry = new IfdEntry();
             curIfdEntry.count = 1;
-            curIfdEntry.fieldType = EmFieldType.EFT_ULONG;
+            curIfdEntry.fieldType = EmFieldType.LONG;
             curIfdEntry.tagId = tagHead;
             curIfdEntry.Value.Add((value));
             ifd.addEntry(curIfdEntry);
@@ -133,7 +133,7 @@ namespace LanveNor.Ui.Common
             Ifd ifd = new Ifd();
             IfdEntry curIfdEntry = new IfdEntry();
             curIfdEntry.count = 1;
-            curIfdEntry.fieldType = EmFieldType.EFT_USHORT;
+            curIfdEntry.fieldType = EmFieldType.SHORT;
             curIfdEntry.tagId = tagHead;
             curIfdEntry.Value.Add((value));
             ifd.addEntry(curIfdEntry);

@@ -57,7 +57,7 @@ namespace LanveNor.Ui.Common
                 }
                 else
                 {
-                    SelectFileList = ctmListView.SelectedItems;
+                    SelectFileList = new List<CtmListViewItem>(ctmListView.SelectedItems);
                 }
                 if (SelectFileList != null)
                 {
@@ -233,7 +233,7 @@ namespace LanveNor.Ui.Common
                 }
                 else
                 {
-                    SelectFileList = ctmListView.SelectedItems;
+                    SelectFileList = new List<CtmListViewItem>(ctmListView.SelectedItems);
                 }
                 if (SelectFileList != null)
                 {
@@ -388,7 +388,7 @@ namespace LanveNor.Ui.Common
                 }
                 else
                 {
-                    SelectFileList = ctmListView.SelectedItems;
+                    SelectFileList = new List<CtmListViewItem>(ctmListView.SelectedItems);
                 }
                 if (SelectFileList != null)
                 {
@@ -447,7 +447,7 @@ namespace LanveNor.Ui.Common
                 }
                 else
                 {
-                    SelectFileList = ctmListView.SelectedItems;
+                    SelectFileList = new List<CtmListViewItem>(ctmListView.SelectedItems);
                 }
                 if (SelectFileList != null)
                 {
@@ -495,7 +495,7 @@ namespace LanveNor.Ui.Common
                 }
                 else
                 {
-                    SelectFileList = ctmListView.SelectedItems;
+                    SelectFileList = new List<CtmListViewItem>(ctmListView.SelectedItems);
                 }
                 if (SelectFileList != null)
                 {
@@ -555,7 +555,7 @@ namespace LanveNor.Ui.Common
                 }
                 else
                 {
-                    SelectFileList = ctmListView.SelectedItems;
+                    SelectFileList = new List<CtmListViewItem>(ctmListView.SelectedItems);
                 }
                 if (SelectFileList != null)
                 {

@@ -105,7 +105,7 @@ namespace LanveNor.Ui.Common
             };
 
             // Holds 47 label entries, one per settings row, matched by position to
-            // m_eX3fSettingColumn2. SID_NOT_ADD and ITEM_BLANK_ID keep their slots, so removing
+            // m_eX3fSettingColumn2. ITEM_BLANK_ID entries keep their slots, so removing
             // one would shift every later row.
             m_eX3fSettingColumn1 = new object[]
             {
@@ -119,11 +119,11 @@ namespace LanveNor.Ui.Common
                 StringTextEnums.SID_PI_COLOR_FILL_LIGHT,        // 8.フィルライト
                 StringTextEnums.SID_PI_COLOR_TONE_PRESENT_NAME, // 9.トーンプリセット名
                 StringTextEnums.SID_PI_COLOR_TONE_CURVE_RANGE,  // 10.トーンカーブ レンジ位置
-                SID_NOT_ADD,                                    // 11.
-                SID_NOT_ADD,                                    // 12.
-                SID_NOT_ADD,                                    // 13.
-                SID_NOT_ADD,                                    // 14.
-                SID_NOT_ADD,                                    // 15.
+                ITEM_BLANK_ID,                                    // 11.
+                ITEM_BLANK_ID,                                    // 12.
+                ITEM_BLANK_ID,                                    // 13.
+                ITEM_BLANK_ID,                                    // 14.
+                ITEM_BLANK_ID,                                    // 15.
                 StringTextEnums.SID_PI_COLOR_HIGHLIGHT_BLEND,   // 16.ハイライトブレンドレベル
                 StringTextEnums.SID_PI_COLOR_ADJUST_COLOR,      // 17.色調整
                 StringTextEnums.SID_PI_COLOR_CHROMA_NR,         // 18.色ノイズ低減

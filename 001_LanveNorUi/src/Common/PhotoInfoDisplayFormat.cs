@@ -312,8 +312,8 @@ namespace LanveNor.Ui.Common
 				E_SPPA_SELECT_GROUP lastSection = Main.MainProcess.MainProcess.getInstance().getSppaLastSection(m_ImageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
 
 				//adjustInfoValue key-------------------------------
-				uint adjustModeKey = (uint)(Main.MainProcess.MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP_X3F[lastSection]) | 0x00000002;
-				uint adjustSliderKey = (uint)(Main.MainProcess.MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP_X3F[lastSection]) | 0x00000053;
+				uint adjustModeKey = (uint)(Main.MainProcess.MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP[lastSection]) | 0x00000002;
+				uint adjustSliderKey = (uint)(Main.MainProcess.MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP[lastSection]) | 0x00000053;
 
 				//shootingInfoValue-----------------------------------
 				var rawColorMode = Manager.getTagValueCustom(EmTagID.RAW_COLORMODE_X3F);
@@ -737,7 +737,7 @@ namespace LanveNor.Ui.Common
 							{
 								Manager.FileIOManager.FileIOManager file = new Manager.FileIOManager.FileIOManager();
 								Manager.FileIOManager.ImageFileInfo readImageFileInfo = new Manager.FileIOManager.ImageFileInfo();
-								Manager.FileIOManager.EmReturn emReturn = file.readFileInfo(sPath, readImageFileInfo, false, null, false, false);
+								Manager.FileIOManager.EmReturn emReturn = file.readFileInfo(sPath, readImageFileInfo);
 								if (emReturn == Manager.FileIOManager.EmReturn.OK)
 								{
 									string value = null;
@@ -1068,11 +1068,11 @@ namespace LanveNor.Ui.Common
 				stAdjust.eToneurveEditorStringColor : stAdjust.eToneurveEditorStringMonochrome;
 
 			var data = Const.TONE_CURVE_PRESET_DATA_MAP.Find(preset => (int)preset.eCurveMode == curveMode);
-			StringTextEnums curveModeText = data == null ?
-				StringTextEnums.STR_DISP_1053 : data.TextEnums;
+			string curveModeText = data == null ?
+				StringTextEnums.STR_DISP_1053.ToString() : data.GetText();
 
 			Row.DisplayItem.oData = getStringText(StringTextEnums.STR_DISP_1052.ToString())
-				+ getStringText(curveModeText.ToString());
+				+ getStringText(curveModeText);
 		}
 
 		//[ToneCurveRange] レンジ範囲切り替え
@@ -2393,14 +2393,14 @@ namespace LanveNor.Ui.Common
 		public void createDisplayValue_AspectRatioFromEnum(ref PhotoInfoData Row, StructAdjustmentParametersFloat stAdjust, StructAdjustmentParametersFloat? shootingAdjust)
 		{
 			string strAspect = string.Empty;
-			var data = Const.ASPECT_STRING_DATAS.Find(date => (int)date.Aspect == stAdjust.eAspectRatio);
+			var data = Const.ASPECT_STRING_DATAS.Find(date => (int)date.Aspect == stAdjust.eAspectRatioEnum);
 			strAspect = data == null ?
 				INVALID_STRING : getStringText(data.AspectString);
 
 			//採用値が存在する場合
 			if (shootingAdjust != null)
 			{
-				var shootData = Const.ASPECT_STRING_DATAS.Find(date => (int)date.Aspect == shootingAdjust.Value.eAspectRatio);
+				var shootData = Const.ASPECT_STRING_DATAS.Find(date => (int)date.Aspect == shootingAdjust.Value.eAspectRatioEnum);
 				// The shooting text is added only when a shooting entry exists and its text key
 				// differs from the adjusted one.
 				if (shootData != null && data.AspectString.CompareTo(shootData.AspectString) != 0)
@@ -2468,11 +2468,11 @@ namespace LanveNor.Ui.Common
 				// The converter turns the tag value into a float before the preset lookup. An
 				// unknown mode falls back to the STR_DISP_1053 text.
 				var data = Const.TONE_CURVE_PRESET_DATA_MAP.Find(preset => (int)preset.eCurveMode == value1);
-				StringTextEnums curveModeText = data == null ?
-					StringTextEnums.STR_DISP_1053 : data.TextEnums;
+				string curveModeText = data == null ?
+					StringTextEnums.STR_DISP_1053.ToString() : data.GetText();
 
 				Row.DisplayItem.oData = getStringText(StringTextEnums.STR_DISP_1052.ToString())
-					+ getStringText(curveModeText.ToString());
+					+ getStringText(curveModeText);
 				return;
 			}
 		}
@@ -2923,7 +2923,7 @@ namespace LanveNor.Ui.Common
 			m_ImageFileInfo.getTagValue(EmTagID.EDIT_COLORMODE_GAIN_MAP, ref processMode);
 			// The mono bit of the edit-colour-mode tag selects the monochrome tag. A failed read
 			// leaves processMode 0, which selects the colour tag.
-			if ((processMode & (uint)enumBasisSettingFlag.mono) != 0)
+			if ((processMode & (uint)EProcessMode.E_PROCESS_MODE_MONO) != 0)
 			{
 				return monoTag;
 			}

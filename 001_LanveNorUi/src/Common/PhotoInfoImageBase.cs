@@ -789,11 +789,11 @@ namespace LanveNor.Ui.Common
                                     string stext = tvc.getStringFromObject_ShutterSpeed(
 
                                         new uint[] 
-                                        { rnShutterValueFirst.ulNum, rnShutterValueFirst.ulDen },(uint)EmExifTagID3.INFO_DATA_EXPOSURE_TIME) 
+                                        { rnShutterValueFirst.ulNum, rnShutterValueFirst.ulDen },(uint)EmTagID.TAG_EXPOSURETIME) 
                                         + Utility.GetStringTxt4Control(StringTextEnums.INFO_LABEL_UI_SECOND.ToString()).Text;
                                     string etext = tvc.getStringFromObject_ShutterSpeed(
                                         new uint[] 
-                                        { rnShutterValueLast.ulNum, rnShutterValueLast.ulDen },(uint)EmExifTagID3.INFO_DATA_EXPOSURE_TIME) 
+                                        { rnShutterValueLast.ulNum, rnShutterValueLast.ulDen },(uint)EmTagID.TAG_EXPOSURETIME) 
                                         + Utility.GetStringTxt4Control(StringTextEnums.INFO_LABEL_UI_SECOND.ToString()).Text;
 
                                     strValue = stext + " - " + etext;

@@ -152,35 +152,35 @@ namespace LanveNor.Ui.Common
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
-                GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_NR_TYPE_MONO,
-                GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_RANGE_TYPE_MONO,
-                GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_SHADOW_TYPE_MONO,
-                GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_DARK_TYPE_MONO,
-                GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_LIGHT_TYPE_MONO,
-                GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_HLIGHT_TYPE_MONO,
+                EmTagID.GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_NR_TYPE_MONO,
+                EmTagID.GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_RANGE_TYPE_MONO,
+                EmTagID.GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_SHADOW_TYPE_MONO,
+                EmTagID.GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_DARK_TYPE_MONO,
+                EmTagID.GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_LIGHT_TYPE_MONO,
+                EmTagID.GENE_EM_X3F_RAW_PRO_SET_DATA_TONE_CURVE_HLIGHT_TYPE_MONO,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_DISTORTION_ENABLE_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_DISTORTION_PROFILE_CONTROL_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_DIFFRACTION_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_VIGNETTING_ON_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_VIGNETTING_RADIUS_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_VIGNETTING_AMOUNT_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_SHADING_OK_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_SHADING_RED_NAME,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_SHADING_BLUE_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_DISTORTION_ENABLE_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_DISTORTION_PROFILE_CONTROL_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_DIFFRACTION_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_VIGNETTING_ON_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_VIGNETTING_RADIUS_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_VIGNETTING_AMOUNT_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_SHADING_OK_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_SHADING_RED_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_SHADING_BLUE_NAME,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_BW_TONING_COLOR_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_BW_TONING_COLOR_NAME,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
-                GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_ASPECT_RATIO_NR_NAME,
-                GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_COLOR_SPACE_NR_NAME,
-                GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_COMPRESSION_RATE_NAME,
-                GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_PPSETTING_MODE_NAME
+                EmTagID.GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_ASPECT_RATIO_NR_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_COLOR_SPACE_NR_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_COMPRESSION_RATE_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__JPEG_SET_DATA_PPSETTING_MODE_NAME
             };
             // The only entry in this column is the toning flag, at the same row as the toning tint
             // hue label in column 1. Every other row is ITEM_BLANK_ID.
@@ -215,7 +215,7 @@ namespace LanveNor.Ui.Common
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
-                GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_BW_TONING_FLAG_NAME,
+                EmTagID.GENE_EM_X3F_RAW_PRO__MULTI_SET_DATA_BW_TONING_FLAG_NAME,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
                 ITEM_BLANK_ID,
@@ -331,7 +331,7 @@ namespace LanveNor.Ui.Common
             }
 
             //SPPAグループ更新処理
-            var kind = MainProcess.getInstance().getSppaLastSection(clsImageFileInfo);
+            var kind = MainProcess.getInstance().getSppaLastSection(clsImageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
             // The last SPPA section kind selects the group tag number through the map, cast to
             // uint for m_uiSppaApdNumber.
             m_uiSppaApdNumber = (uint)MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP[kind];

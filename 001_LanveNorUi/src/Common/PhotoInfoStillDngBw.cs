@@ -221,7 +221,7 @@ namespace LanveNor.Ui.Common
 			}
 			// The dictionary indexer throws KeyNotFoundException if the returned section has no
 			// entry in SPPA_GROUP_TAG_KIND_MAP.
-			E_SPPA_SELECT_GROUP sppaLastSection = MainProcess.getInstance().getSppaLastSection(clsImageFileInfo, EProcessMode.MOVIE_CAPTURE);
+			E_SPPA_SELECT_GROUP sppaLastSection = MainProcess.getInstance().getSppaLastSection(clsImageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
 			m_uiSppaApdNumber = (uint)MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP[sppaLastSection];
 		}
 
@@ -253,7 +253,7 @@ namespace LanveNor.Ui.Common
 		/// </summary>
 		protected override void setAdjustParam(ref StructAdjustmentParametersFloat stAdjust, ref StructAdjustmentParametersFloat? shootingAdjust)
 		{
-			E_SPPA_SELECT_GROUP section = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_DEFAULT;
+			E_SPPA_SELECT_GROUP section = E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1;
 			// The interface is disposed when the using block exits, so no result may keep a
 			// reference to it after both reads finish.
 			using (AdjustmentParametersIF adjustmentParametersIF = new AdjustmentParametersIF(m_clsImageFileInfo))
@@ -266,7 +266,7 @@ namespace LanveNor.Ui.Common
 				// from the same mode as the SPPA read. The header struct otherwise starts from
 				// default values.
 				stAdjust.eProcessMode = 1f;
-				instance.getAdjustmentParametersFromSppa(adjustmentParametersIF, ref stAdjust, true);
+				instance.getAdjustmentParametersFromSppa(adjustmentParametersIF, ref stAdjust);
 				StructAdjustmentParametersFloat value = default(StructAdjustmentParametersFloat);
 				value.eProcessMode = 1f;
 				instance.getAdjustmentParametersFromHeader(adjustmentParametersIF, ref value);

@@ -72,6 +72,53 @@ namespace LanveNor.Ui.Common {
 		/// </remarks>
 		protected PhotoInfoDisplayFormat.cbDisplayFormat[] m_cbPhotoInfoArray;
 
+
+		/// <summary>撮影情報 中カラム (カラーの静止画 DNG)</summary>
+		private static readonly object[] PhotoInfoColumn2StillDngColor = new object[23]
+		{
+			EmTagID.TAG_DATETIMEORIGINAL, EmTagID.TAG_CAMERAEXPOSUREMODE, EmTagID.TAG_EXPOSUREBIASVALUE, EmTagID.TAG_PHOTOGRAPICSENSITIVITY,
+			EmTagID.TAG_WHITEBALANCEMODE, EmTagID.TAG_COLORMODE, EmTagID.TAG_FLASH, EmTagID.TAG_EXPOSURETIME, EmTagID.TAG_FNUMBER,
+			EmTagID.TAG_AEMODE, EmTagID.TAG_AUTOFOCUSMODE, EmTagID.TAG_FOCALLENGTH, EmTagID.TAG_LENSID, (EmTagID)0x8012E,
+			EmTagID.TAG_PICTUREQUALITYMODE, EmTagID.TAG_DRIVEMODE, EmTagID.TAG_BRACKETAMOUNT, EmTagID.TAG_BRACKETRANGE,
+			EmTagID.TAG_ARTIST, EmTagID.TAG_COPYRIGHT, EmTagID.TAG_MODEL, EmTagID.TAG_DIGITALFIRMWAREVERSION, EmTagID.TAG_IMAGEUNIQUEID
+		};
+
+		/// <summary>撮影情報 右カラム (焦点距離の35mm換算, レンズの焦点距離範囲, カメラのシリアル番号)</summary>
+		private static readonly object[] PhotoInfoColumn3 = new object[23]
+		{
+			ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID,
+			ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, EmTagID.TAG_FOCALLENGTHIN35MMFILM, EmTagID.TAG_LENSFRANGE, ITEM_NOADD_ID,
+			ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, EmTagID.TAG_CAMERASERIALNUMBER,
+			ITEM_NOADD_ID, ITEM_NOADD_ID
+		};
+
+		/// <summary>撮影情報 4列目 (使用しない)</summary>
+		private static readonly object[] PhotoInfoColumn4StillDngColor = new object[23]
+		{
+			ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID,
+			ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID,
+			ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID, ITEM_NOADD_ID
+		};
+
+		/// <summary>現像設定の項目名: m_cbX3FInfoArray と同じ順 (ITEM_BLANK_ID は前の行の続き)</summary>
+		private static readonly object[] X3fSettingColumn1 = new object[]
+		{
+			(StringTextEnums)3109, (StringTextEnums)3061, (StringTextEnums)3068, (StringTextEnums)3062, (StringTextEnums)3069,
+			StringTextEnums.BRIREREL_SETTINGS_SATURATION, (StringTextEnums)3070, (StringTextEnums)3064, (StringTextEnums)3102,
+			(StringTextEnums)3114, ITEM_BLANK_ID, ITEM_BLANK_ID, ITEM_BLANK_ID, ITEM_BLANK_ID, ITEM_BLANK_ID,
+			StringTextEnums.BRIREREL_SETTINGS_HIGHLIGHT_BLEND_LEVEL, StringTextEnums.BRIREREL_SETTINGS_COLOR_ADJUST_X3FSHOOTING,
+			StringTextEnums.BRIREREL_SETTINGS_NR_CHROMA, (StringTextEnums)3105, unchecked((StringTextEnums)(-1)),
+			(StringTextEnums)3121, ITEM_BLANK_ID, StringTextEnums.BRIREREL_SETTINGS_CA_CORRECTION, ITEM_BLANK_ID, ITEM_BLANK_ID,
+			ITEM_BLANK_ID, ITEM_BLANK_ID, ITEM_BLANK_ID, (StringTextEnums)3124, (StringTextEnums)3125, ITEM_BLANK_ID, ITEM_BLANK_ID,
+			(StringTextEnums)3129, ITEM_BLANK_ID, ITEM_BLANK_ID, StringTextEnums.BRIREREL_SETTINGS_DEFRINGE, ITEM_BLANK_ID, ITEM_BLANK_ID,
+			StringTextEnums.BRIREREL_SETTINGS_DEFRINGE_MAGENTA, ITEM_BLANK_ID, ITEM_BLANK_ID, StringTextEnums.BRIREREL_SETTINGS_GC_REMOVAL,
+			(StringTextEnums)3136, (StringTextEnums)3106
+		};
+
+		/// <summary>現像設定の 2～7 列目 (カラーの静止画 DNG は 1 列目だけ)</summary>
+		private static readonly object[] X3fSettingColumn2 = new object[0], X3fSettingColumn3 = new object[0],
+			X3fSettingColumn4 = new object[0], X3fSettingColumn5 = new object[0], X3fSettingColumn6 = new object[0],
+			X3fSettingColumn7 = new object[0];
 		#endregion
 
 		#region constructor
@@ -196,11 +243,11 @@ namespace LanveNor.Ui.Common {
 			// StDNGかStX3FカラーかStX3Fフルビットカラーの場合はビニングかを見る
 			ushort[] cfaLayout = { 0, 0, 0, 0 };
 			// cfaLayout starts as four zeros, and only its first element is tested below.
-			clsImageFileInfo.getTagValue(EmTagID.CFALAYOUT, ref cfaLayout);
+			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVEMODE, ref cfaLayout);
 			// The resolution formatter is swapped only when both hold: the first CFA layout value
 			// is QUATTRO_5 and the file type is ST_DNG_WITH_IA. Every other image keeps the
 			// standard resolution entry.
-			if (cfaLayout[0] == (ushort)EnumLayout.DORTANEX_CFA_LAYOUT_QUATTRO_5 &&
+			if (cfaLayout[0] == 7 &&
 				 clsImageFileInfo.FileType == EmFileType.DNG) {
 				// Vの場合の解像度表示に入れ替える。V用はV6のと同じなので、V6のを置き換え
 				int index = Array.IndexOf(m_cbPhotoInfoArray_base, new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_Resolution));
@@ -212,8 +259,8 @@ namespace LanveNor.Ui.Common {
 			}
 
 			// SPPAグループ
-			E_SPPA_SELECT_GROUP eSppaSection = MainProcess.getInstance().getSppaLastSection(clsImageFileInfo, EProcessMode.IMAGE);
-			// The group number comes from the last SPPA section used for this image in IMAGE mode.
+			E_SPPA_SELECT_GROUP eSppaSection = MainProcess.getInstance().getSppaLastSection(clsImageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
+			// The group number comes from the last SPPA section used for this image in colour mode.
 			// It is cast to uint from whatever the map holds.
 			m_uiSppaApdNumber = (uint)MainProcess.getInstance().SPPA_GROUP_TAG_KIND_MAP[eSppaSection];
 		}
@@ -233,20 +280,20 @@ namespace LanveNor.Ui.Common {
 			AdjustmentParametersIF clsAdjustParam = new AdjustmentParametersIF(m_clsImageFileInfo);
 
 			// SPAは設定してあるSPAから読み出すので、PAはとりあえず'A'を設定しておく
-			clsAdjustParam.setBrirerelSection(E_SPPA_SELECT_GROUP.PA);
+			clsAdjustParam.setBrirerelSection(E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1);
 
 			// mainの関数なんで、インスタンスを取得
 			MainProcess clsMainProcess = MainProcess.getInstance();
 
 			// The process mode is set before the SPPA read so that the parameters are fetched for
-			// IMAGE mode. It is stored as a float because every field of the struct is a float.
-			stAdjust.eProcessMode = (float)EProcessMode.IMAGE;
-			clsMainProcess.getAdjustmentParametersFromSppa(clsAdjustParam, ref stAdjust, true);
+			// colour mode. It is stored as a float because every field of the struct is a float.
+			stAdjust.eProcessMode = (float)EProcessMode.E_PROCESS_MODE_COLOR;
+			clsMainProcess.getAdjustmentParametersFromSppa(clsAdjustParam, ref stAdjust);
 
 			// A separate struct holds the header values, so the shooting defaults never overwrite
 			// the SPPA values already in stAdjust.
 			StructAdjustmentParametersFloat shootingAdjust2 = new StructAdjustmentParametersFloat();
-			shootingAdjust2.eProcessMode = (float)EProcessMode.IMAGE;
+			shootingAdjust2.eProcessMode = (float)EProcessMode.E_PROCESS_MODE_COLOR;
 			clsMainProcess.getAdjustmentParametersFromHeader(clsAdjustParam, ref shootingAdjust2);
 			// When this method returns normally, shootingAdjust always has a value, even though
 			// its type is nullable.

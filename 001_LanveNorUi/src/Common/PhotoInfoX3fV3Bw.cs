@@ -272,7 +272,7 @@ namespace LanveNor.Ui.Common
             // The wrapper reads from this dialog's own file header. It is disposed at the end of
             // the method, so it must not be kept past this call.
             AdjustmentParametersIF clsIF = new AdjustmentParametersIF(m_clsImageFileInfo);
-            MainProcess.MainProcess clsMain = MainProcess.MainProcess.getInstance();
+            MainProcess clsMain = MainProcess.getInstance();
             // Fills stAdjust from the header. This overwrites anything the caller passed in, and
             // the version fields below are written only after it, so they are not overwritten.
             clsMain.getAdjustmentParametersFromHeader(clsIF, out stAdjust);

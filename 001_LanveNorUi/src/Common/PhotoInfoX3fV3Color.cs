@@ -32,7 +32,7 @@ namespace LanveNor.Ui.Common
         {
 
             AdjustmentParametersIF clsIF = new AdjustmentParametersIF(m_clsImageFileInfo);
-            MainProcess.MainProcess clsMain = MainProcess.MainProcess.getInstance();
+            MainProcess clsMain = MainProcess.getInstance();
             // This overwrites the caller's stAdjust entirely, so the version fields must be set
             // after this call.
             clsMain.getAdjustmentParametersFromHeader(clsIF, out stAdjust);

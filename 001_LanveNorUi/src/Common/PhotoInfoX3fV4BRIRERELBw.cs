@@ -55,14 +55,14 @@ namespace LanveNor.Ui.Common
             var MainClass = LanveNor.Main.MainProcess.MainProcess.getInstance();
 
             // 「調整結果」[TAB]のCcolumn2に表示する調整項目テーブルの調整項目APDNo.を設定します。
-            var eAbdType = MainClass.getSppaLastSection(clsImageFileInfo, EProcessMode.FIT_IMAGE);
+            var eAbdType = MainClass.getSppaLastSection(clsImageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
 
             // The last saved section picks the adjustment item number set shown in column 2. Any
             // group other than ECO or GRAINY falls back to the STANDARD set.
             switch (eAbdType)
             {
-                case E_SPPA_SELECT_GROUP.ECO: m_uiSppaApdNumber = 0x220000; break;    // ECOモード用
-                case E_SPPA_SELECT_GROUP.GRAINY: m_uiSppaApdNumber = 0x230000; break;        // GRAINYモード用
+                case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2: m_uiSppaApdNumber = 0x220000; break;    // ECOモード用
+                case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3: m_uiSppaApdNumber = 0x230000; break;        // GRAINYモード用
                 default: m_uiSppaApdNumber = 0x210000; break;     // STANDARDモード用
             }
 
@@ -79,20 +79,19 @@ namespace LanveNor.Ui.Common
             // values have been read.
             var adjustmentCal = new AdjustmentParametersIF(m_clsImageFileInfo);
 
-            adjustmentCal.setBrirerelSection(E_SPPA_SELECT_GROUP.STANDARD); // STANDARDで固定⇒グルーピング先のセクションに貼っていなくても調整値を読む
+            adjustmentCal.setBrirerelSection(E_SPPA_SELECT_GROUP.E_SPPA_GROUP_1); // STANDARDで固定⇒グルーピング先のセクションに貼っていなくても調整値を読む
             var MainProcess = LanveNor.Main.MainProcess.MainProcess.getInstance();
 
             // 画像の調整値(SPPA対応)を取得
-            stAdjust.eProcessMode = (float)EProcessMode.BRIREREL_SAVE;  // STANDARDのセクションを参照しているので、stAdjust.eProcessModeを事前に再設定しないと、literaの補正が入る
-            // The final true argument is passed as given, and stAdjust is filled from the STANDARD
-            // section selected above.
-            MainProcess.getAdjustmentParametersFromSppa(adjustmentCal, ref stAdjust, true);
+            stAdjust.eProcessMode = (float)EProcessMode.E_PROCESS_MODE_MONO;  // STANDARDのセクションを参照しているので、stAdjust.eProcessModeを事前に再設定しないと、literaの補正が入る
+            // stAdjust is filled from the STANDARD section selected above.
+            MainProcess.getAdjustmentParametersFromSppa(adjustmentCal, ref stAdjust);
 
             // 撮影時の調整値
             StructAdjustmentParametersFloat stAdjustShooting = new StructAdjustmentParametersFloat();
-            // Set to BRIREREL_SAVE for the same reason as stAdjust, so the header read uses the same
+            // Set to the monochrome mode for the same reason as stAdjust, so the header read uses the same
             // process mode and the two results can be compared.
-            stAdjustShooting.eProcessMode = (float)EProcessMode.BRIREREL_SAVE;
+            stAdjustShooting.eProcessMode = (float)EProcessMode.E_PROCESS_MODE_MONO;
             MainProcess.getAdjustmentParametersFromHeader(adjustmentCal, ref stAdjustShooting);
             // The shooting values come from the same wrapped file as the saved values, so the
             // dialog can show the saved values next to the original ones.

@@ -30,11 +30,11 @@ namespace LanveNor.Ui.Common
                 FIO.EmTagID.TAG_COLORMODE,       //カラーモード
                 FIO.EmTagID.TAG_FLASH,               //フラッシュ
                 FIO.EmTagID.TAG_EXPOSURETIME,        //シャッタースピード
-                FIO.EmTagID.BASE_TAG_PHOTOINFO_RATIONAL_FNUMBER,    //F値
+                FIO.EmTagID.TAG_FNUMBER,    //F値
                 FIO.EmTagID.TAG_AEMODE,          //AEモード
                 FIO.EmTagID.TAG_FOCUSMODE,          //フォーカスモード
                 FIO.EmTagID.TAG_FOCALLENGTH,         //焦点距離
-                LanveNor.Ui.Dialog.PhotoDetailsContainerExif.STAG_LENS_NAME,                    //レンズ名
+                FIO.EmTagID.TAG_LENSMODEL,                    //レンズ名
                 0xFFFFFFFEu,                                        //撮影倍率
                 FIO.EmTagID.TAG_DIGITALZOOMRATIO,                   //デジタルズーム
                 FIO.EmTagID.TAG_DRIVEMODE,       //コンティニュアスドライブ
@@ -53,29 +53,29 @@ namespace LanveNor.Ui.Common
         protected object[] m_ePhotoInfoColumn3 =
             new object[]
             {
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_WHITEBALANCE_SUB,    //ホワイトバランス
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_COLORMODE_SUB,       //カラーモード
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
                 FIO.EmTagID.TAG_FOCALLENGTHIN35MMFILM,    //焦点距離
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_LENS_SUB,            //レンズ名
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_MODEL_SUB,           //カメラ
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
             };
 
         /// <summary>
@@ -84,29 +84,29 @@ namespace LanveNor.Ui.Common
         protected object[] m_ePhotoInfoColumn4 =
             new object[]
             {
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
                 FIO.EmTagID.BASE_TAG_PHOTOINFO_WHITEBALANCE_SUB2,   //ホワイトバランス
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
-                FIO.EmUint.NONE,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
+                ITEM_NOADD_ID,
             };
 
         /// <summary>
@@ -344,9 +344,8 @@ namespace LanveNor.Ui.Common
             // before the read, because the read takes the struct by ref and uses this value as
             // input.
             stAdjust.eProcessMode = 0.0f;   //カラーで取得
-            // The third argument passes true. The saved development settings go into stAdjust,
-            // which the caller owns.
-            clsProc.getAdjustmentParametersFromSppa(adj, ref stAdjust, true);
+            // The saved development settings go into stAdjust, which the caller owns.
+            clsProc.getAdjustmentParametersFromSppa(adj, ref stAdjust);
             FM.ImageProcessingManager.StructAdjustmentParametersFloat stShootingAdjust = new FM.ImageProcessingManager.StructAdjustmentParametersFloat();
             // The shot-time struct is a fresh instance, so it also needs its mode set to colour
             // before the header read. Any fields the read leaves untouched keep their default zero

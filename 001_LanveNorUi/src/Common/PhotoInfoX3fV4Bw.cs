@@ -201,7 +201,7 @@ namespace LanveNor.Ui.Common
             // The wrapper is needed only for the single header read and is disposed immediately
             // after it.
             AdjustmentParametersIF clsIF = new AdjustmentParametersIF(m_clsImageFileInfo);
-            MainProcess.MainProcess clsMain = MainProcess.MainProcess.getInstance();
+            MainProcess clsMain = MainProcess.getInstance();
             // Unlike the V3 kinds, this version does not read the file version, so uiX3FileVersion
             // and eProcessVersion keep whatever the header read placed in stAdjust. shootingAdjus
             // is left unchanged.

@@ -44,8 +44,8 @@ namespace LanveNor.Ui.Common
             // lookup then returns "-".
             switch(tagKind)
             {
-                case EmTagKind.TAGKIND_MAKERNOTE:
-                case EmTagKind.TAGKIND_CM:
+                case EmTagKind.TAG_KIND_NOTE:
+                case EmTagKind.TAG_KIND_PROP:
                     dic = this._dicExposureMode;
                     break;
             }
@@ -455,7 +455,7 @@ namespace LanveNor.Ui.Common
             // String flash values are mapped only for CM tags. Every other kind yields "-".
             switch(tagKind)
             {
-                case EmTagKind.TAGKIND_CM:
+                case EmTagKind.TAG_KIND_PROP:
                     dic = this._dicFlash;
                     break;
             }
@@ -479,7 +479,7 @@ namespace LanveNor.Ui.Common
             // getInfoString turns it into "-".
             switch(tagKind)
             {
-                case EmTagKind.TAGKIND_EXIF:
+                case EmTagKind.TAG_KIND_EXIF:
                     // Bit 0 of the EXIF Flash value means the flash fired. When it is clear, the
                     // flash is off whatever the other bits say.
                     if((uPreset & 0x0001) == 0)
@@ -615,8 +615,8 @@ namespace LanveNor.Ui.Common
 
             switch(tagKind)
             {
-                case EmTagKind.TAGKIND_MAKERNOTE:
-                case EmTagKind.TAGKIND_CM:
+                case EmTagKind.TAG_KIND_NOTE:
+                case EmTagKind.TAG_KIND_PROP:
                     dic = this._dicMeteringMode;
                     break;
             }
@@ -675,8 +675,8 @@ namespace LanveNor.Ui.Common
 
             switch(tagKind)
             {
-                case EmTagKind.TAGKIND_MAKERNOTE:
-                case EmTagKind.TAGKIND_CM:
+                case EmTagKind.TAG_KIND_NOTE:
+                case EmTagKind.TAG_KIND_PROP:
                     dic = this._dicFocusMode;
                     break;
             }
@@ -803,7 +803,7 @@ namespace LanveNor.Ui.Common
                 if (!string.IsNullOrEmpty(check))
                 {
                     float result = 0.0f;
-                    if (LanveNorUtility.floatParse(check, ref result))
+                    if (LanveNorUtility.floatParse(check, out result))
                     {
                         fStep = result;
                     }
@@ -836,7 +836,7 @@ namespace LanveNor.Ui.Common
                 if (!string.IsNullOrEmpty(check))
                 {
                     float result = 0.0f;
-                    if (LanveNorUtility.floatParse(check, ref result))
+                    if (LanveNorUtility.floatParse(check, out result))
                     {
                         fStep = result;
                     }
@@ -864,7 +864,7 @@ namespace LanveNor.Ui.Common
             }
             switch (tagKind)
             {
-                case EmTagKind.TAGKIND_EXIF:
+                case EmTagKind.TAG_KIND_EXIF:
                     dateTimeString = sPreset;
                     dateTimeString.Remove(4, 1);
                     dateTimeString.Insert(4, "/");
@@ -872,13 +872,13 @@ namespace LanveNor.Ui.Common
                     dateTimeString.Insert(6, "/");
                  break;
 
-                case EmTagKind.TAGKIND_CM:
+                case EmTagKind.TAG_KIND_PROP:
                     // CM dates are seconds since 1970-01-01 with no time-zone conversion. For
                     // example, "86400" gives one day after that origin. A value that cannot be
                     // parsed stays 0 and gives the origin itself.
                     DateTime epochTime = new DateTime(1970, 01, 01, 00, 00, 00, 0);
                     Double doubleSec = 0;
-                    LanveNorUtility.doubleParse(sPreset, ref doubleSec);
+                    LanveNorUtility.doubleParse(sPreset, out doubleSec);
                     DateTime retTime = epochTime.AddSeconds(doubleSec);
                     // The output follows the current culture's date format.
                     dateTimeString = retTime.ToString();
@@ -927,7 +927,7 @@ namespace LanveNor.Ui.Common
                 if (!string.IsNullOrEmpty(check))
                 {
                     float result = 0.0f;
-                    if (LanveNorUtility.floatParse(check, ref result))
+                    if (LanveNorUtility.floatParse(check, out result))
                     {
                         fStep = result;
                     }

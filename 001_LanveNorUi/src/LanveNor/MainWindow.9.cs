@@ -527,7 +527,7 @@ namespace LanveNor
                             // way.
                             m_mainProcess.checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref inputX3Ffile, ref sizeX3Ffile, ref headerX3Ffile);
                         }
-                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, notUseExceptionMsg, null, null);
+                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, null, null, notUseExceptionMsg);
                     }
                 }
             }

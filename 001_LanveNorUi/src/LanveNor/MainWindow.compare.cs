@@ -902,13 +902,13 @@ namespace LanveNor
 
                 if (imageFileInfoOrg.FileType == EmFileType.FOVi)
                 {
-                    m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENTID_CREATE_THUMB, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image, imageFileInfoOrg);
+                    m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image, imageFileInfoOrg);
                 }
                 else
                 {
                     // Both branches ask for a thumbnail. Only this file type passes the original
                     // file info as well.
-                    m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENTID_CREATE_THUMB, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image);
+                    m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image);
                 }
 
                 // adjParamsInv is disposed only after the edit call returns, because the call
