@@ -275,13 +275,13 @@ namespace LanveNor.Ui.Common
             MainProcess clsMain = MainProcess.getInstance();
             // Fills stAdjust from the header. This overwrites anything the caller passed in, and
             // the version fields below are written only after it, so they are not overwritten.
-            clsMain.getAdjustmentParametersFromHeader(clsIF, out stAdjust);
-            string processMethon;
-            ulong ulmajorIndex;
-            uint uiversionIndex;
+            clsMain.getAdjustmentParametersFromHeader(clsIF, ref stAdjust);
+            string processMethon = null;
+            ulong ulmajorIndex = 0;
+            uint uiversionIndex = 0;
             // processMethon is fetched but not used here. Only the major index and the version
             // index are kept.
-            clsMain.checkX3FFileVersion(m_clsImageFileInfo, out processMethon, out ulmajorIndex, out uiversionIndex);
+            clsMain.checkX3FFileVersion(m_clsImageFileInfo, ref processMethon, ref ulmajorIndex, ref uiversionIndex);
             // The version index goes into uiX3FileVersion and the major index into
             // eProcessVersion. Swapping the two out values would mix up the file version and the
             // process version.

@@ -35,14 +35,14 @@ namespace LanveNor.Ui.Common
             MainProcess clsMain = MainProcess.getInstance();
             // This overwrites the caller's stAdjust entirely, so the version fields must be set
             // after this call.
-            clsMain.getAdjustmentParametersFromHeader(clsIF, out stAdjust);
+            clsMain.getAdjustmentParametersFromHeader(clsIF, ref stAdjust);
 
-            string processMethon;
-            ulong ulmajorIndex;
-            uint uiversionIndex;
+            string processMethon = null;
+            ulong ulmajorIndex = 0;
+            uint uiversionIndex = 0;
             // processMethon is discarded. The major index becomes eProcessVersion and the version
             // index becomes uiX3FileVersion.
-            clsMain.checkX3FFileVersion(m_clsImageFileInfo, out processMethon, out ulmajorIndex, out uiversionIndex);
+            clsMain.checkX3FFileVersion(m_clsImageFileInfo, ref processMethon, ref ulmajorIndex, ref uiversionIndex);
             stAdjust.uiX3FileVersion = uiversionIndex;
             stAdjust.eProcessVersion = ulmajorIndex;
             // Dispose runs only after both header reads are done.

@@ -205,7 +205,7 @@ namespace LanveNor.Ui.Common
             // Unlike the V3 kinds, this version does not read the file version, so uiX3FileVersion
             // and eProcessVersion keep whatever the header read placed in stAdjust. shootingAdjus
             // is left unchanged.
-            clsMain.getAdjustmentParametersFromHeader(clsIF, out stAdjust);
+            clsMain.getAdjustmentParametersFromHeader(clsIF, ref stAdjust);
             clsIF.Dispose();
             clsMain = null;
         }

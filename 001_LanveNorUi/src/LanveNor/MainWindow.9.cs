@@ -124,7 +124,7 @@ namespace LanveNor
         private string downAppVer = "";
         public string localLensVer = "";
         private string downLensVer = "";
-        private LanveNor.Manager.ImageProcessingManager.funcPtrPercentage m_funcProgressBarCallBack = null;
+        private LanveNor.Main.MainProcess.funcProgressBarPtr m_funcProgressBarCallBack = null;
         private LanveNor.Main.MainProcess.funcImageEditEndPtr m_funcImageEditEndCallBack = null;
         private LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters clsAdjustmentParameters;
         private LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData clsDllCapabilityData;

@@ -733,7 +733,7 @@ namespace LanveNor
                 ClassDllCapabilityData dllCap = m_mainProcess.getCapabilityDataClass(imageFileInfo);
 
                 /* 画像編集時処理呼び出しのため、パラメータを渡すため変数に値を設定 */
-                m_funcProgressBarCallBack = new ImageProcessingManager.funcPtrPercentage(progressBarCallBack);
+                m_funcProgressBarCallBack = new MainProcess.funcProgressBarPtr(progressBarCallBack);
                 m_funcImageEditEndCallBack = new MainProcess.funcImageEditEndPtr(imageEditEndCallBack);
 
                 // 画像調整 - パラメータ受渡領域確保
@@ -908,7 +908,7 @@ namespace LanveNor
                 {
                     // Both branches ask for a thumbnail. Only this file type passes the original
                     // file info as well.
-                    m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image);
+                    m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjParams, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpOutputImage, cpLensInfo, stImageFrame, (object)this, ref image, null);
                 }
 
                 // adjParamsInv is disposed only after the edit call returns, because the call
@@ -920,7 +920,7 @@ namespace LanveNor
         /// <summary>
         /// INPとコールバック通信する。
         /// </summary>
-        private int progressBarCallBack(int iPercentage, IntPtr objData)
+        private int progressBarCallBack(int iPercentage)
         {
             // The percentage is ignored. The return value is the current ID from the main process,
             // which is passed back to the DLL on each progress step.
