@@ -15,8 +15,6 @@ using LanveNor.Ui.Common;
 using LanveNor.Ui.UiParts;
 using LanveNor.Ui.Utilities;
 
-using LanveNor.Common.Dll.CapabliyInterface;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3_4_3_2;
 
 using LanveNor.UiParts;
 

@@ -12,13 +12,6 @@ using LanveNor.Ui.Common;
 using LanveNor.Ui.UiParts;
 using LanveNor.Ui.Utilities;
 
-using LanveNor.Common.Dll.CapabliyInterface;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3_4_3_2;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3_4;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3_3;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3_2;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3_1;
-using LanveNor.Common.Dll.CapabliyInterface.EnumValue._3;
 
 namespace LanveNor.Ui.Forms
 {

@@ -13,6 +13,7 @@ using LanveNor.PaletteDialog.Logic;
 using LanveNor.UiParts;
 using static LanveNor.Common.Const;
 using LanveNor.Main.MainProcess;
+using LanveNor.UiParts.ToneCurve.Logics;
 
 namespace LanveNor.Ui.Forms
 {
