@@ -7,10 +7,7 @@ namespace LanveNor
     using System.Drawing.Drawing2D;
     using System.IO;
     using System.Threading;
-    using System.Windows;
     using System.Windows.Forms;
-    using System.Windows.Input;
-    using System.Windows.Media;
     using System.Windows.Threading;
 
     using LanveNor.Common;
