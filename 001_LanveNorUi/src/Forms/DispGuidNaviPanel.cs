@@ -319,7 +319,7 @@ namespace LanveNor.Ui.Forms
 			{
 				pnl.Visible = false;
 			}
-			else if (m_clGuideParam.clForm.eRevWindowSts == E_RevWindowStatus.LOUPE && !IsDragging)
+			else if (m_clGuideParam.clForm.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END && !IsDragging)
 			{
 				// Base to thumbnail scale. With a base width of 6000 and a thumbnail width of 200
 				// it is 1/30, so a 600 px crop becomes a 20 px frame.
@@ -356,7 +356,7 @@ namespace LanveNor.Ui.Forms
 				pnlCropArea.Enabled = false;
 				pnlCropArea.Visible = false;
 			}
-			else if (m_clGuideParam.clForm.eRevWindowSts != E_RevWindowStatus.LOUPE)
+			else if (m_clGuideParam.clForm.eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
 			{
 				// The frame shows only when the preview checkbox matches the process mode: checked
 				// with Color, or unchecked with Mono.

@@ -524,8 +524,8 @@ namespace LanveNor.Ui.Forms
             }
 
             // 先回画面からの呼び出しの場合はヒストグラム全体を見せた状態で警告のみ反映させる
-            if (E_RevWindowStatus.DONE == m_clGuideParam.clForm.eRevWindowSts
-                || E_RevWindowStatus.BACK == m_clGuideParam.clForm.eRevWindowSts)
+            if (E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END == m_clGuideParam.clForm.eRevWindowSts
+                || E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_ACK_RECV == m_clGuideParam.clForm.eRevWindowSts)
             {
                 ctmHistgram.viewHist(maxCount, colorCount, ctmComboBoxViewColor.SelectedIndex, ctmTextStepperBlue.IntValue, ctmTextStepperRed.IntValue);
             }

@@ -298,7 +298,7 @@ namespace LanveNor
                 // Before initialization finishes, activation is only recorded in
                 // m_bActiveUninitialized and then ignored. This keeps activation during close or
                 // setup from rebinding the palettes to a window that is not ready.
-                if (m_eRevWindowSts == E_RevWindowStatus.NonInitialized)
+                if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED)
                 {
                     // レビューウィンドワの初期化が終了していない場合はActiveな状態にしない
                     // レビューウィンドウが閉じるときにActivedの処理が呼び出され處理と非活性にされてしまう事を防ぐために抑止機能入れています
@@ -498,8 +498,8 @@ namespace LanveNor
 
                 // The first edit-image request goes out once, while the image is still loading.
                 // The FileLoadError test is already excluded by the ImageLoading equality.
-                if (m_eRevWindowSts != E_RevWindowStatus.FileLoadError &&
-                    m_eRevWindowSts == E_RevWindowStatus.ImageLoading && !m_FirstRequestDone)
+                if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED &&
+                    m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED && !m_FirstRequestDone)
                 {
                     this.getEditImageRequestFirst(m_ssEProcessMode);
                 }

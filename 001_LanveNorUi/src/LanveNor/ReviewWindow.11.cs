@@ -148,7 +148,7 @@ namespace LanveNor
                         }
                         UpdateToolBarControl();
 
-                        if (m_eRevWindowSts != E_RevWindowStatus.MODE_QUICK_RAWTHUMB)
+                        if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_INITIALIZED)
                         {
                             // After any toolbar update, a result with designation 0x01 in a
                             // non-quick-thumbnail state forces full-resolution mode off again.

@@ -62,7 +62,7 @@ namespace LanveNor
             get { return m_item.imageFileInfoItem.imageFileInfo;}
         }
 
-        private E_RevWindowStatus m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGELOAD;
+        private E_RevWindowStatus m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED;
 
         /// <summary>
         /// フルレゾルーション表示ボタン
@@ -170,8 +170,8 @@ namespace LanveNor
 
                     //Bug_No.2254(No.11)
                     //編集終了処理
-                    if( m_eRevWindowSts == E_RevWindowStatus.EMR_IMAGEEDIT ){
-                        m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGEEDIT_END;
+                    if( m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED ){
+                        m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                     }
 
                     LanveNorUtility.Log(m_eRevWindowSts.ToString());
@@ -208,9 +208,9 @@ namespace LanveNor
                         Invoke(new setProgressValueDelegate(setProgressValue), 0, null);
                         Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.EAID_EDITIMAGE);
 
-                        if (m_eRevWindowSts != E_RevWindowStatus.EMR_IMAGECNANCEL_END)
+                        if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                         {
-                            m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGECNANCEL_END;
+                            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                         }
                         // The old input surface is handed back only when it is set and differs
                         // from the new one. If it is the same surface, returning it would release
@@ -257,9 +257,9 @@ namespace LanveNor
                         // the UI thread.
                         BeginInvoke(new setProgressValueDelegate(setProgressValue), 100, param);
 
-                        if (m_eRevWindowSts != E_RevWindowStatus.EMR_IMAGECNANCEL_END)
+                        if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                         {
-                            m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGECNANCEL_END;
+                            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                         }
                         // Same surface hand-back rule as in the no-data branch.
                         if (IntPtr.Zero != m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpInputImage
@@ -553,9 +553,9 @@ namespace LanveNor
 
                         // A finished edit is moved on to the cancel-end state, the state the other
                         // branches also leave behind.
-                        if (E_RevWindowStatus.EMR_IMAGEEDIT_END == m_eRevWindowSts)
+                        if (E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END == m_eRevWindowSts)
                         {
-                            m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGECNANCEL_END;
+                            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                         }
 
                         LanveNorUtility.Log("m_eRevWindowSts["+ m_eRevWindowSts.ToString() + "]");

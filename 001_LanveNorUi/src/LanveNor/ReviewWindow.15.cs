@@ -227,7 +227,7 @@ namespace LanveNor
         private void pictBox_SizeChanged(object sender, System.EventArgs e)
         {
             // In the OTHER status no resize work is queued.
-            if (m_eRevWindowSts == E_RevWindowStatus.OTHER)
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED)
             {
                 return;
             }
@@ -443,7 +443,7 @@ namespace LanveNor
 
             // As long as the status is save completed, an adjustment parameter backup for fixing the aspect
             // ratio is required.
-            if (m_eRevWindowSts == E_RevWindowStatus.SAVE_DONE)
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED)
             {
                 m_bAdjustParamBackup = true;
             }
@@ -862,7 +862,7 @@ namespace LanveNor
                 mSaveDataConText.Enabled = FuncMenuEnable.IsReviewFileSaveDocument_SEPARATE(m_item, isLock);
 
                 mDispLoupeConText.Enabled = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
 
 
                 // All loupe size entries share one enable flag.
@@ -876,7 +876,7 @@ namespace LanveNor
                 // The same-size entry and the fixed zoom entries share one enable flag, which
                 // depends on the current zoom index.
                 bool b = FuncMenuEnable.IsReviewContextReviewSameSize_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode, m_MultiCtrlRight.ctmCmbZoom.SelectedIndex, (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode, m_MultiCtrlRight.ctmCmbZoom.SelectedIndex, (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
                 mDispZoomSameSizeConText.Enabled = b;
                 mPictBoxZoom25.Enabled = b;
                 mPictBoxZoom50.Enabled = b;
@@ -884,7 +884,7 @@ namespace LanveNor
                 mPictBoxZoom400.Enabled = b;
 
                 mDispZoomFitConText.Enabled = FuncMenuEnable.IsReviewContextReviewFitIn_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
 
                 mPrintConText.Enabled = FuncMenuEnable.IsReviewFilePrint_SEPARATE(m_item, isLock);
 
@@ -953,7 +953,7 @@ namespace LanveNor
             int iLoupeLock = 0;
             bool isLock = MainWindow.GetReviewLoupeLock(ref iLoupeLock);
             bool isEnable = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode,  (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode,  (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
             if (!isEnable)
                 return;
 

@@ -238,7 +238,7 @@ namespace LanveNor {
 			// ［拡大表示］ボタン 
 			this.mDispLoupe.Enabled = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(
 				m_item, bLoupe, m_Capability, m_bFullResMode,
-				m_eRevWindowSts == E_RevWindowStatus.E_REVW_CROP_ZOOM);
+				m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
 
 			// [拡大表示エリア]コンテキストメニューのアクティベート状態設定 
 			bool contextOn = FuncMenuEnable.IsReviewContextLoupeSize_SEPARATE(

@@ -883,7 +883,7 @@ namespace LanveNor
         void setGuideParam()
         {
             // Outside guide preview the guide keeps its previous image and size.
-            if (this.m_eRevWindowSts == E_RevWindowStatus.E_RW_GuidePrev)
+            if (this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 // 表示対象画像"m_ImageBase"から作成する。
                 m_GuideCtl.orgImage = m_ImageBase; //#36370 ガイドの表示を更新

@@ -54,7 +54,7 @@ namespace LanveNor
             }
             // Outside REVIEW status the request is not sent. The image size goes into the backup
             // parameters for view updates, and m_bAdjustParamBackup marks them for later use.
-            if (m_eRevWindowSts != E_RevWindowStatus.REVIEW)
+            if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 setRequestProcessEventBuckUpOnRequesting(eID);
                 m_bAdjustParamBackup = true;

@@ -570,7 +570,7 @@ namespace LanveNor
                 {
                     // A size mismatch alone does not re-render. It also needs the best-size state
                     // or a pending manual resize, which is used up here.
-                    if (m_eRevWindowSts == E_RevWindowStatus.E_RevWindowSts_BestSize
+                    if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END
                         || m_bManualResize)//----[Ver.5.5.1]最適化 Bestの文字消去)
                     {
                         m_bManualResize = false;

@@ -795,7 +795,7 @@ namespace LanveNor
             }
 
             // If not an image shown, will not initiate
-            if (revWindowStatus != E_RevWindowStatus.IMAGE_BEING_DISPLAYED)
+            if (revWindowStatus != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 return;
             }
@@ -900,7 +900,7 @@ namespace LanveNor
         {
             int imgNo = 0;
             bool loupeLock = MainWindow.GetReviewLoupeLock(ref imgNo);
-            bool enable = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(m_item, loupeLock, m_Capability, this.m_bFullResMode, (this.m_eRevWindowSts == E_RevWindowStatus.IMAGE_BEING_DISPLAYED)? true:false );
+            bool enable = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(m_item, loupeLock, m_Capability, this.m_bFullResMode, (this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)? true:false );
             // When the loupe is not allowed (for example, no image displayed), neither the button
             // nor the mode changes.
             if (enable == false)

@@ -119,7 +119,7 @@ namespace LanveNor
                 // Restores the loupe when the preference asks for it but it is not yet shown in
                 // adjust mode.
                 if (m_MultiCtrlRight.btnLoupe.Enabled
-                    && m_eRevWindowSts == E_RevWindowStatus.ADJUST
+                    && m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END
                     && ELoupeMode.E_LOUPE_MODE_ON == RevWindowPreference.eLoupeMode
                     && m_loupe == false)
                 {
@@ -240,7 +240,7 @@ namespace LanveNor
             LanveNorUtility.Log("Start");
             LanveNorUtility.Log("m_eRevWindowSts[" + m_eRevWindowSts + "]");
 
-            if (m_eRevWindowSts == E_RevWindowStatus.NORMAL)
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED)
             {
                 checkProcessMode(id, param, m_AdjustParamBackup);
 
@@ -267,7 +267,7 @@ namespace LanveNor
                 }
                 ProcessForDuoTone(id, m_AdjustParamBackup);
             }
-            else if (m_eRevWindowSts == E_RevWindowStatus.ADJUST)
+            else if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 checkProcessMode(id, param, m_AdjustParam);
 

@@ -732,7 +732,7 @@ namespace LanveNor
         /// <returns>表示中ならtrue</returns>
         private bool checkDrawStatus()
         {
-            if (this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo)
+            if (this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                 return true;
             else
                 return false;
@@ -888,7 +888,7 @@ namespace LanveNor
             btnAdjutPalette.Enabled = FuncMenuEnable.IsReviewAdjustPalette_SEPARATE(m_item, isLoupleLock);
 
             //画素数合わせボタン
-            btnFullres.Enabled = FuncMenuEnable.IsReviewBtnFullRes_SEPARATE(m_item, isLoupleLock, m_Capability, m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            btnFullres.Enabled = FuncMenuEnable.IsReviewBtnFullRes_SEPARATE(m_item, isLoupleLock, m_Capability, m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
 
             // For these data formats and file types the button is hidden, matching the types that
             // get a computed zoom window.
@@ -908,20 +908,20 @@ namespace LanveNor
             
             // The fit button result also enables the zoom controls; the loupe list is enabled
             // again below by its own check, which replaces this value.
-            bool fnadjUseRest = FuncMenuEnable.IsReviewContextReviewFitIn_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            bool fnadjUseRest = FuncMenuEnable.IsReviewContextReviewFitIn_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
             m_MultiCtrlRight.btnFitin.Enabled = fnadjUseRest;
 
             m_MultiCtrlRight.btnSame.Enabled = fnadjUseRest;
             m_MultiCtrlRight.ctmCmbZoom.Enabled = fnadjUseRest;
             m_MultiCtrlRight.ctmCmbLoupe.Enabled = fnadjUseRest;
-            fnadjUseRest = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            fnadjUseRest = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
             m_MultiCtrlRight.btnLoupe.Enabled = fnadjUseRest;
-            fnadjUseRest = FuncMenuEnable.IsReviewBtnTextStepLoupe_SEPARATE(m_item, isLoupleLock , this.m_loupe == ELoupeMode.E_LOUPE_MODE_ON , this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            fnadjUseRest = FuncMenuEnable.IsReviewBtnTextStepLoupe_SEPARATE(m_item, isLoupleLock , this.m_loupe == ELoupeMode.E_LOUPE_MODE_ON , this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
             m_MultiCtrlRight.ctmCmbLoupe.Enabled = fnadjUseRest;
 
             // While no image info is shown, the zoom and full resolution controls are disabled
             // whatever the checks above returned.
-            if (m_eRevWindowSts != E_RevWindowStatus.DisplayWInfo)
+            if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 btnFullres.Enabled = false;
                 m_MultiCtrlRight.btnFitin.Enabled = false;
@@ -944,7 +944,7 @@ namespace LanveNor
         public void UpdateFullResStatus()
         {
             // #10925対応により各条件を削除し、内部処理で処理を判定
-            if (m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo)//Review画面がまだ表示継続中
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)//Review画面がまだ表示継続中
             {
                 if (ELoupeMode.E_LOUPE_MODE_ON == m_loupe && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaAndValidStatus)
                 {

@@ -117,7 +117,7 @@ namespace LanveNor
 
             // The status stays Initialize for the whole setup and is switched to Normal only near
             // the end, once palettes and parameters are ready.
-            m_eRevWindowSts = E_RevWindowStatus.Initialize;
+            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED;
             LanveNorUtility.Log("m_eRevWindowSts["+ m_eRevWindowSts.ToString() + "]", false);   // ログ追加
             m_ImageBaseSizeBinning = Size.Empty;  // #1287 v6.6.2.1とv6.7.2.1の新規機能を反映
 
@@ -535,7 +535,7 @@ namespace LanveNor
             multipleStepFileNo();
             //---------------------------
 
-            m_eRevWindowSts = E_RevWindowStatus.Normal;
+            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_INITIALIZED;
             // From here on the window counts as Normal, so the backup and guide setup below run in
             // normal state.
             LanveNorUtility.Log("m_eRevWindowSts[" + m_eRevWindowSts.ToString() + "]", false);   // ログ追加

@@ -278,7 +278,7 @@ namespace LanveNor
                         m_GuideCtl.resImage = bmp;
                     }
                     //リビューウィンドウで、キャッシュファイルがない時はリアルタイムで描画する。
-                    else if (m_eRevWindowSts == E_RevWindowStatus.RevWindow)
+                    else if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                     {
                         FuncHistogram ctl = new FuncHistogram();
                         ctl.viewWarning(m_GuideCtl, m_GuideCtl.iBlueLevel, m_GuideCtl.iRedLevel, m_GuideCtl.iViewColor, m_GuideCtl.bWarning);
@@ -476,7 +476,7 @@ namespace LanveNor
             //ウィンドウの種類判定
             //-----------------------------------------
             //中央
-            if (this.m_eRevWindowSts <= E_RevWindowStatus.Capture)
+            if (this.m_eRevWindowSts <= E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_ACK_RECV)
             {
                 //目盛りを描いて終わり
                 e.Graphics.DrawLine(
@@ -624,7 +624,7 @@ namespace LanveNor
             //ウィンドウの種類判定
             //-----------------------------------------
             //中央
-            if (this.m_eRevWindowSts <= E_RevWindowStatus.Capture)
+            if (this.m_eRevWindowSts <= E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_ACK_RECV)
             {
                 //目盛りを描いて終わり
                 e.Graphics.DrawLine(Pens.Gray, m_iRulerOutLinePos, 0, m_iRulerOutLinePos, this.pnlRulerLeft.Height);
