@@ -523,7 +523,7 @@ namespace LanveNor
             // バックグラウンド処理中および最後にアクティブだったレビュー窓か？
             if (m_mainProcess.checkFuncImage() && m_mainProcess.reviewWindowInfoManagement.lastActiveWindowNo == reviewWindowNo)
             {
-                EReturnStatus sts = m_mainProcess.getRequestProcessExecute(E_RPEventID.MOUSE_BUTTON_UP, null);
+                EReturnStatus sts = m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
                 if (EReturnStatus.OK_CANCEL == sts)
                 {
                     LanveNorUtility.Log("Cancel Return", false);

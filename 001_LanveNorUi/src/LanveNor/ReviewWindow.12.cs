@@ -696,7 +696,7 @@ namespace LanveNor
                             // gManaged_1024 end nested
                             this.BeginInvoke(new updateReviewWindow(UpdateReviewWindow), false);
 
-                            if (m_mainProcess.eRpFirstRetryDlgOrder != E_RPEventID.EVPID_RETRY)
+                            if (m_mainProcess.eRpFirstRetryDlgOrder != E_RPEventID.E_RP_EVENT_NONE)
                             {
                                 m_mainProcess.getRequestProcessExecuteDlgFirstRetry(m_mainProcess.eRpFirstRetryDlgOrder, null);
                             }
@@ -742,7 +742,7 @@ namespace LanveNor
                                 //Ridx削除. UserAdjustに反映__2014/04/14
                                 System.IO.File.Delete(m_strCachePath);
                                 Invoke(new getEditImageRequestDelegate(getEditImageRequestQuick),
-                                       E_RPEventID.EVPID_APPLYEDIT);
+                                       E_RPEventID.E_RP_EVENT_PALETTE);
                             }
                             else
                             {

@@ -53,7 +53,7 @@ namespace LanveNor
                 // call.
                 if (m_dialogFullRes.isInterruptStart)
                 {
-                    getEditImageRequest(E_RPEventID.NOD_REDEVELOP_NOISEREDUCTION_CHANGE, false);
+                    getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
                 }
                 this.m_dialogFullRes.isInterruptStart = false;
             }

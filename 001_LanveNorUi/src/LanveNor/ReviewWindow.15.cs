@@ -123,7 +123,7 @@ namespace LanveNor
 
                     // The loupe rectangle is set before the edit image request and set again after
                     // the mode change, because both steps can move it.
-                    getEditImageRequest(E_RPEventID.E_RPEVENTID_REQUEST_EDIT_IMAGE, false);
+                    getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
 
                     revfuncChangeLoupeLockMode(false);
 
@@ -352,11 +352,11 @@ namespace LanveNor
                     }
 
                     // Request processing image size setting
-                    setRequestProcessImageSize(ref m_AdjustParam, E_RPEventID.E_RPEVENTID_REQUEST_EDIT_IMAGE);
+                    setRequestProcessImageSize(ref m_AdjustParam, E_RPEventID.E_RP_EVENT_PALETTE);
 
                     // Get edited image
                     m_mainProcess.getEditImage(
-                                    E_RPEventID.E_RPEVENTID_REQUEST_EDIT_IMAGE,
+                                    E_RPEventID.E_RP_EVENT_PALETTE,
                                     m_AdjustParam,
                                     m_item.imageFileInfoItem.imageFileInfo,
                                     m_funcProgressBarCallBack,

@@ -501,7 +501,7 @@ namespace LanveNor {
 			m_bHistogramUpdate = isHistogramUpdate(m_AdjustParam);
 
 			// リクエスト実行
-			getEditImageRequest(E_RPEventID.RP_RVWEVT_EDIT_SETTING_CHANGED);
+			getEditImageRequest(E_RPEventID.E_RP_EVENT_SETTING);
 
 		}
 
@@ -551,7 +551,7 @@ namespace LanveNor {
 			m_bHistogramUpdate = isHistogramUpdate(m_AdjustParam);
 
 			// リクエスト実行
-			getEditImageRequest(E_RPEventID.RP_RVWEVT_EDIT_SETTING_CHANGED);
+			getEditImageRequest(E_RPEventID.E_RP_EVENT_SETTING);
 		}
 
 
@@ -746,7 +746,7 @@ namespace LanveNor {
 						m_MultiCtrlMid.btnPltSave.Enabled = false;
 						// 保存するボタン Enable 変更 ここまで 
 
-						if (EReturnStatus.Normal != m_mainProcess.getRequestProcessExecute(E_RPEventID.RP_RVWEVT_DISPLAY_NEXT, null)) {
+						if (EReturnStatus.Normal != m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW, null)) {
 							//前の画像だけ無い場合は後ろを表示させる。ファイルが無い場合はビューワが上記の処理で閉じてる。
 							//これで後ろがあればそれを選択する。隣がなければさらに前を表示する。
 							if (m_clv.SafeItems.Count == index -1) {

@@ -958,7 +958,7 @@ namespace LanveNor
                     // ヒストグラムに色がある
                     m_bHistogramUpdate = isHistogramUpdate(m_AdjustParam);
 
-                    getEditImageRequest(Common.E_RPEventID.EVID_X3F, false);
+                    getEditImageRequest(Common.E_RPEventID.E_RP_EVENT_SETTING, false);
                 }
             }
         }

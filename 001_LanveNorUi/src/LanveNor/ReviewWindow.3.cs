@@ -69,7 +69,7 @@ namespace LanveNor
 					this.changeAspectComboAndDisplayArea(true);
 				}
 				this.m_bHistogramUpdate = this.isHistogramUpdate(this.m_AdjustParam);
-				this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ID_AUTO_BUTTN, false);
+				this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace LanveNor
 				if (this.m_AdjustParam.ulFieldPresents0 != 0U || this.m_AdjustParam.ulFieldPresents1 != 0U || this.m_AdjustParam.ulFieldPresents2 != 0U || this.m_AdjustParam.ulFieldPresents3 != 0U || this.m_AdjustParam.ulFieldPresents4 != 0U || this.m_AdjustParam.ulFieldPresents5 != 0U)
 				{
 					this.m_bHistogramUpdate = this.isHistogramUpdate(this.m_AdjustParam);
-					this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ID_AUTO_BUTTN, false);
+					this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
 				}
 			}
 		}
@@ -400,7 +400,7 @@ namespace LanveNor
 			float num2 = 1f;
 			Rectangle zoomRect = this.getParamCallDecision(ref paramAdjustmentParam, ref num, ref num2, true);
 			this.m_mainProcess.m_pre_fitin_ratio = num2;
-			EDevelopingDesignation edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ID_ZOOM_BUTTON, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
+			EDevelopingDesignation edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
 			// Full-resolution mode stays on once it is set. It becomes set when the full-res
 			// button is visible and the designation comes back as 1.
 			this.m_bFullResMode = (this.m_bFullResMode || (this.btnFullres.Visible && paramAdjustmentParam.uiDevelopingDesignation == 1U));

@@ -568,7 +568,7 @@ namespace LanveNor
             }
             // Request a redraw only after m_AdjustParam holds the new entry and trimming, so the
             // preview shows the chosen setting.
-            getEditImageRequest( E_RPEventID.RP_EV_CHANGEDETAIL, false );
+            getEditImageRequest( E_RPEventID.E_RP_EVENT_PALETTE, false );
         }
 
         /// <summary>

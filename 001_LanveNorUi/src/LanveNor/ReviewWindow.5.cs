@@ -28,7 +28,7 @@ namespace LanveNor
             {
                 bLineMode = true;
                 m_mainProcess.init_decision();
-                eID = E_RPEventID.E_REQID_VIEW_UPDATE;
+                eID = E_RPEventID.E_RP_EVENT_RESIZE;
                 // If a resize or zoom is still being processed, the line request re-centres the
                 // zoom rectangle on the image instead of using the current scroll position.
                 if (m_ResizeOrZoomProcessing)
@@ -48,7 +48,7 @@ namespace LanveNor
                 return;
             }
 
-            if (eID == E_RPEventID.E_REQID_VIEW_UPDATE || eID == E_RPEventID.E_REQID_VIEW_CLICK_UPDATE)
+            if (eID == E_RPEventID.E_RP_EVENT_RESIZE || eID == E_RPEventID.E_RP_EVENT_ZOOM)
             {
                 m_ResizeOrZoomProcessing = true;
             }
@@ -128,7 +128,7 @@ namespace LanveNor
                 zoomRectInt.Width = (int)((zoomRectInt.Width * (1.0 / fZoomRatio)));
                 zoomRectInt.Height = (int)((zoomRectInt.Height * (1.0 / fZoomRatio)));
             }
-            if (eID == E_RPEventID.E_REQID_VIEW_CLICK_UPDATE && posX != -1 && posY != -1)
+            if (eID == E_RPEventID.E_RP_EVENT_ZOOM && posX != -1 && posY != -1)
             {
                 // Below 100%, the click is first scaled into image space. For example, a click at
                 // x=400 with a ratio of 0.5 centres the rect on 200.
@@ -150,7 +150,7 @@ namespace LanveNor
                 m_QuickAdjustParam = m_AdjustParam.clone();
 
             }
-            else if (eID == E_RPEventID.E_REQID_VIEW_CLICK_UPDATE)
+            else if (eID == E_RPEventID.E_RP_EVENT_ZOOM)
             {
                 // Without scroll bars, the whole image is visible, so the zoom is centred on the
                 // middle of the requested output size.
@@ -183,7 +183,7 @@ namespace LanveNor
 
 
             }
-            else if (eID == E_RPEventID.E_REQID_QUICK_REV && (m_mode == EReviewMode.Single))
+            else if (eID == E_RPEventID.E_RP_EVENT_NEW_PREVIEW && (m_mode == EReviewMode.Single))
             {
                 float fBingRatio = 1.0f;
                 float fZoomRatio_Suggested = 1.0f;
@@ -237,7 +237,7 @@ namespace LanveNor
             {
                 pictBox.zoomStart = true;
 
-                if (eID == E_RPEventID.E_REQID_FIRST_RAW_VIRTUAL || eID == E_RPEventID.E_REQID_FIRST_VIRTUAL)
+                if (eID == E_RPEventID.E_RP_EVENT_NEW_PREVIEW || eID == E_RPEventID.E_RP_EVENT_NEW_PREVIEW)
                 {
                     m_QuickAdjustParam = m_AdjustParam.clone();
                 }
@@ -256,7 +256,7 @@ namespace LanveNor
                 pictBox.isZoomLoupe = false;
             }
 
-            if (eID != E_RPEventID.E_REQID_FOCUS_PEAKING_ON)
+            if (eID != E_RPEventID.E_RP_EVENT_NONE)
             {
                 // The quick parameters are kept only while zoomed past fit-in and the engine
                 // picked DECISION_ZOOM. For example, at a fit-in ratio of 0.25 and a zoom of 1.0
@@ -270,7 +270,7 @@ namespace LanveNor
             else
             {
                 // Focus-peaking is sent as a first-virtual request and marked as a zoom move.
-                eID = E_RPEventID.E_REQID_FIRST_VIRTUAL;
+                eID = E_RPEventID.E_RP_EVENT_NEW_PREVIEW;
                 is_zoomMove = true;
 
                 if (lotate == true)
@@ -280,7 +280,7 @@ namespace LanveNor
             }
             if (bLineMode)
             {
-                eID = E_RPEventID.E_REQID_FIRST_VIRTUAL;
+                eID = E_RPEventID.E_RP_EVENT_NEW_PREVIEW;
 
                 if (lotate == true)
                 {
@@ -289,13 +289,13 @@ namespace LanveNor
 
             }
             if (m_AdjustParam.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_ZOOM
-                && eID == (E_RPEventID.E_REQID_VIEW_CLICK_UPDATE))
+                && eID == (E_RPEventID.E_RP_EVENT_ZOOM))
             {
                 m_isMove = false;
             }
 
             else if (m_AdjustParam.uiDevelopingDesignation != (uint)E_DecisionProcessType.DECISION_ZOOM
-                && eID == (E_RPEventID.E_REQID_VIEW_CLICK_UPDATE))
+                && eID == (E_RPEventID.E_RP_EVENT_ZOOM))
             {
                 m_isMove = true;
             }
@@ -320,7 +320,7 @@ namespace LanveNor
                                   m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].rcInputImagePixel, this);
             }
 
-            if (eID == E_RPEventID.E_REQID_IMAGE_LOADED)
+            if (eID == E_RPEventID.E_RP_EVENT_LOUPE)
             {
                 m_AdjustParam.ulFieldPresents0 &= 0xFFFFFFFE;
                 // Clears only bits 0 and 1 of ulFieldPresents0, the width and height change flags
@@ -505,7 +505,7 @@ namespace LanveNor
 
             ClassAdjustmentParameters ViewParam = m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsAutoAdjustmentParameters;
 
-            setRequestProcessImageSize(ref m_AdjustParam, E_RPEventID.E_REQID_FIRST);
+            setRequestProcessImageSize(ref m_AdjustParam, E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW);
             m_AdjustParam.usWindowID = (ushort)m_reviewWindowNo;
             m_mainProcess.clearUndoRedoBuffer(m_reviewWindowNo - 1);
             m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsOldAdjustmentParameters = m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsAdjustmentParameters.clone();
@@ -527,13 +527,13 @@ namespace LanveNor
 
             // decision() works on the clone tmp. Only its designation is copied into
             // m_AdjustParam, and tmp itself is what gets sent.
-            m_mainProcess.decision(E_RPEventID.E_REQID_FIRST, fZoomRatio, revParam, m_item.imageFileInfoItem.imageFileInfo, ref tmp, true,isZoomReviewMode(), true, m_bFullResMode, btnFullres.Visible, m_mode == EReviewMode.Fitin, m_GuideCtl.eLoupeLockStatus);
+            m_mainProcess.decision(E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW, fZoomRatio, revParam, m_item.imageFileInfoItem.imageFileInfo, ref tmp, true,isZoomReviewMode(), true, m_bFullResMode, btnFullres.Visible, m_mode == EReviewMode.Fitin, m_GuideCtl.eLoupeLockStatus);
 
             ClassAdjustmentParameters Param = tmp;
             
             m_bFullResMode = m_bFullResMode ? m_bFullResMode : btnFullres.Visible && Param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_ORG;
             m_AdjustParam.uiDevelopingDesignation = Param.uiDevelopingDesignation;
-            m_mainProcess.getEditImage(E_RPEventID.E_REQID_FIRST, Param, m_item.imageFileInfoItem.imageFileInfo, m_funcProgressBarCallBack, System.IntPtr.Zero, m_funcImageEditEndCallBack, System.IntPtr.Zero,
+            m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW, Param, m_item.imageFileInfoItem.imageFileInfo, m_funcProgressBarCallBack, System.IntPtr.Zero, m_funcImageEditEndCallBack, System.IntPtr.Zero,
                                        m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpLensInfo,
                                        m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].rcInputImagePixel,
                                        m_MultiCtrlMid.FilterMode, ref ViewParam, this);
@@ -636,7 +636,7 @@ namespace LanveNor
 
         private void setRequestProcessEventBuckUpOnRequesting(E_RPEventID eId)
         {
-            if (eId == E_RPEventID.E_REQID_VIEW_CLICK_UPDATE || eId == E_RPEventID.E_REQID_VIEW_UPDATE)
+            if (eId == E_RPEventID.E_RP_EVENT_ZOOM || eId == E_RPEventID.E_RP_EVENT_RESIZE)
             {
                 setRequestProcessImageSize(ref m_AdjustParamBackup, eId);
             }
@@ -649,7 +649,7 @@ namespace LanveNor
         /// </summary>
         private void setRequestProcessImageSize(ref ClassAdjustmentParameters param, E_RPEventID eId)
         {
-            if (eId == E_RPEventID.E_REQID_IMAGE_LOADED || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
+            if (eId == E_RPEventID.E_RP_EVENT_LOUPE || m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
             {
                 // ORG or OFF is remembered before being overwritten by a fixed-frame designation.
                 if (param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_ORG || param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_OFF)

@@ -221,7 +221,7 @@ namespace LanveNor
             //------[HS]HSKIN番 2行
             if (m_bRequestDraggedSCClick)
             {
-                getEditImageRequest(E_RPEventID.INT_CMDID_SKINTUNE, false);
+                getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
                 m_bRequestDraggedSCClick = false;
             }
 
@@ -251,7 +251,7 @@ namespace LanveNor
             // triggers a later request.
             if (m_bRequestDraggedSC)
             {
-                getEditImageRequest(E_RPEventID.INT_CMDID_SKINTUNE, false);
+                getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
             }
             m_bRequestDraggedSC = false;
         }
@@ -265,7 +265,7 @@ namespace LanveNor
                 {
                     // One re-render per drag, after the button is released, and not one on each
                     // move.
-                    getEditImageRequest(E_RPEventID.INT_CMDID_SKINTUNE, false);
+                    getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
                     
                 }
                 DraggingOldPos = e.Location;
@@ -526,16 +526,16 @@ namespace LanveNor
                         // data; all other files are developed again.
                         if (35 <= dataFormat && dataFormat <= 42)
                         {
-                            getEditImageRequest(E_RPEventID.INT_CMDID_GETIMAGE_OFFSCRDATA, false);
+                            getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
                         }
                         else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG
                             || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF)
                         {
-                            getEditImageRequest(E_RPEventID.INT_CMDID_GETIMAGE_OFFSCRDATA, false);
+                            getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
                         }
                         else
                         {
-                            getEditImageRequest(E_RPEventID.INT_CMDID_GETIMAGE_DEVELOP, false);
+                            getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
                         }
                     }
                     m_bLoupeLockActiveRelease = false;
@@ -574,7 +574,7 @@ namespace LanveNor
                         || m_bManualResize)//----[Ver.5.5.1]最適化 Bestの文字消去)
                     {
                         m_bManualResize = false;
-                        getEditImageRequest(E_RPEventID.INT_CMDID_GETIMAGE_OFFSCRDATA, false);//サイズ変更して再取得"画像取り出し
+                        getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);//サイズ変更して再取得"画像取り出し
                     }
                 }
             }
@@ -601,7 +601,7 @@ namespace LanveNor
                 setCroppingAreaFromBaseImage((float)(OriginX), (float)(OriginY));
                 //20150714 パンフォーカス
                 setLoupeRect2AdjustParam();
-                getEditImageRequest(E_RPEventID.INT_CMDID_LOUPE, false);//サイズ変更して再取得"画像取り出し
+                getEditImageRequest(E_RPEventID.E_RP_EVENT_LOUPE, false);//サイズ変更して再取得"画像取り出し
 
                 LanveNorUtility.Log("+Loupe+");
 

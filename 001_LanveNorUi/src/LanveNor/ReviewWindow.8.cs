@@ -223,7 +223,7 @@ namespace LanveNor
             }
             else
             {
-                getEditImageRequest(E_RPEventID.SETTING_CHANGE_FULLSCREEN, false);
+                getEditImageRequest(E_RPEventID.E_RP_EVENT_RESIZE, false);
             }
             this.m_dialogFullRes.ShowDialog();
             this.m_dialogFullRes.Dispose();
@@ -260,7 +260,7 @@ namespace LanveNor
             this.m_MultiCtrlRight.ctmCmbZoom.SelectedText = newZoomScale.ToString("P1") + " ";
 
             // Redisplay the image
-            getEditImageRequest(E_RPEventID.SETTING_CHANGE_ZOOM, false);
+            getEditImageRequest(E_RPEventID.E_RP_EVENT_ZOOM, false);
 
             this.pictBox.customPaint();
 
@@ -310,7 +310,7 @@ namespace LanveNor
                     this.pictBox.iViewRate = (int)m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
                     this.pictBox.m_fMagnificationOfMw = m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
                     // work screen Revise
-                    this.getEditImageRequest(E_RPEventID.SETTING_CHANGE_ZOOM, posX, posY, false);
+                    this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ZOOM, posX, posY, false);
                 }
                 else
                 {
@@ -318,7 +318,7 @@ namespace LanveNor
                     this.pictBox.iViewRate = 1;
                     this.pictBox.m_fMagnificationOfMw = m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
                     // work screen Revise
-                    this.getEditImageRequest(E_RPEventID.SETTING_CHANGE_ZOOM, posX, posY, false);
+                    this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ZOOM, posX, posY, false);
                 }
             }
             this.pictBox_Invalidated(null, null);
@@ -363,7 +363,7 @@ namespace LanveNor
                 this.pictBox.iViewRate2 = (int)m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
                 this.pictBox.m_fMagnificationOfMw = m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
                 // work screen Revise
-                this.getEditImageRequest(E_RPEventID.SETTING_CHANGE_ZOOM, posX, posY, false);
+                this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ZOOM, posX, posY, false);
             }
             else
             {
@@ -371,7 +371,7 @@ namespace LanveNor
                 this.pictBox.iViewRate = 1;
                 this.pictBox.m_fMagnificationOfMw = m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
                 // work screen Revise
-                this.getEditImageRequest(E_RPEventID.SETTING_CHANGE_ZOOM, posX, posY, false);
+                this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ZOOM, posX, posY, false);
             }
         }
         #endregion
@@ -660,7 +660,7 @@ namespace LanveNor
                 }
                 LanveNorUtility.Log("Start", false);
                 // End decoding processing
-                EReturnStatus eRetSts = this.m_mainProcess.getRequestProcessExecute(E_RPEventID.REVIEW_END, null);
+                EReturnStatus eRetSts = this.m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
                 // On cancel, nothing is torn down and the current item stays loaded; only the
                 // toolbar is refreshed.
                 if (eRetSts == EReturnStatus.CANCEL)

@@ -259,7 +259,7 @@ namespace LanveNor
                 LanveNorUtility.Log("Buckup.FieldPresents4[0x" + m_AdjustParamBackup.ulFieldPresents4.ToString("X8") + "]");
                 LanveNorUtility.Log("Buckup.FieldPresents5[0x" + m_AdjustParamBackup.ulFieldPresents5.ToString("X8") + "]");
 
-                setRequestProcessImageSize(ref m_AdjustParamBackup, E_RPEventID.AdEvent);
+                setRequestProcessImageSize(ref m_AdjustParamBackup, E_RPEventID.E_RP_EVENT_PALETTE);
 
                 if (PaletteParam.bUserAct)
                 {
@@ -524,7 +524,7 @@ namespace LanveNor
 
                     // Window numbers are 1-based; the per-window info array is indexed with
                     // m_reviewWindowNo - 1.
-                    m_mainProcess.getEditImage(E_RPEventID.AdEvent,
+                    m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_PALETTE,
                                                         adjustParam,
                                                         m_item.imageFileInfoItem.imageFileInfo,
                                                         m_funcProgressBarCallBack,

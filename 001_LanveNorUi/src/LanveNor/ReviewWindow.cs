@@ -423,11 +423,11 @@ namespace LanveNor
                 //ImageProcessによる再現像リクエスト
                 if (m_AdjustParam.uiDevelopingDesignation == (uint)EProcessMode.EPM_NOFILTER_IMG)
                 {
-                    this.getEditImageRequest(E_RPEventID.RPEID_REVIEW_OPTION_REVIEWROTATE_RIGHT, true);
+                    this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, true);
                 }
                 else
                 {
-                    this.getEditImageRequest(E_RPEventID.RPEID_REVIEW_OPTION_REVIEWROTATE_RIGHT, true);
+                    this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, true);
                 }
             }
             //ファイル読込所属先がMainWindowの場合
