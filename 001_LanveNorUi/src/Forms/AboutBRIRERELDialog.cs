@@ -473,7 +473,7 @@ namespace LanveNor.Ui.Forms
 			this.ctmCmnButtonOK.bFocusedMouseOperation = false;
 			this.ctmCmnButtonOK.bSeton = false;
 			this.ctmCmnButtonOK.clickImage = ( ( System.Drawing.Image ) ( resources.GetObject( "ctmCmnButtonOK.clickImage" ) ) );
-			this.ctmCmnButtonOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.NO_GRID;
+			this.ctmCmnButtonOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
 			this.ctmCmnButtonOK.FlatAppearance.BorderSize = 0;
 			this.ctmCmnButtonOK.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.ctmCmnButtonOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -505,7 +505,7 @@ namespace LanveNor.Ui.Forms
 			this.ctmCmnButtonLicenseAgreement.bFocusedMouseOperation = false;
 			this.ctmCmnButtonLicenseAgreement.bSeton = false;
 			this.ctmCmnButtonLicenseAgreement.clickImage = ( ( System.Drawing.Image ) ( resources.GetObject( "ctmCmnButtonLicenseAgreement.clickImage" ) ) );
-			this.ctmCmnButtonLicenseAgreement.ePicerMode = LanveNor.Common.E_SELF_ADJ.NO_GRID;
+			this.ctmCmnButtonLicenseAgreement.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
 			this.ctmCmnButtonLicenseAgreement.FlatAppearance.BorderSize = 0;
 			this.ctmCmnButtonLicenseAgreement.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.ctmCmnButtonLicenseAgreement.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -556,7 +556,7 @@ namespace LanveNor.Ui.Forms
 			this.ctmDetailUpdateInfo.bFocusedMouseOperation = false;
 			this.ctmDetailUpdateInfo.bSeton = false;
 			this.ctmDetailUpdateInfo.clickImage = ( ( System.Drawing.Image ) ( resources.GetObject( "ctmDetailUpdateInfo.clickImage" ) ) );
-			this.ctmDetailUpdateInfo.ePicerMode = LanveNor.Common.E_SELF_ADJ.NO_GRID;
+			this.ctmDetailUpdateInfo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
 			this.ctmDetailUpdateInfo.FlatAppearance.BorderSize = 0;
 			this.ctmDetailUpdateInfo.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.ctmDetailUpdateInfo.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -648,7 +648,7 @@ namespace LanveNor.Ui.Forms
 			this.ctmLensUpdate.bFocusedMouseOperation = false;
 			this.ctmLensUpdate.bSeton = false;
 			this.ctmLensUpdate.clickImage = ( ( System.Drawing.Image ) ( resources.GetObject( "ctmDetailUpdateInfo.clickImage" ) ) );
-			this.ctmLensUpdate.ePicerMode = LanveNor.Common.E_SELF_ADJ.NO_GRID;
+			this.ctmLensUpdate.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
 			this.ctmLensUpdate.FlatAppearance.BorderSize = 0;
 			this.ctmLensUpdate.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.ctmLensUpdate.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -143,7 +143,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonCancel.bSeton = false;
             this.ctmCmnButtonCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonCancel.clickImage")));
             this.ctmCmnButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.ctmCmnButtonCancel.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -170,7 +170,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonDelete.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonDelete.bSeton = false;
             this.ctmCmnButtonDelete.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonDelete.clickImage")));
-            this.ctmCmnButtonDelete.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonDelete.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonDelete.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonDelete.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonDelete.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -190,7 +190,7 @@ namespace LanveNor.Ui.Forms
             // テキストデータ
             if (member.StartsWith("E_STR_"))
             {
-                PhotoPro.Manager.PreferenceManager.StringTxtData strData = PhotoPro.Ui.Utilities.Utility.GetStringTxt4Control(member);
+                LanveNor.Manager.PreferenceManager.StringTxtData strData = LanveNor.Ui.Utilities.Utility.GetStringTxt4Control(member);
                 if (strData != null)
                 {
                     // An entry with null Text keeps the key as the title.

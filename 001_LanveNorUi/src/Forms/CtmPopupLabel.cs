@@ -196,7 +196,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnLabelNone.bFocusedMouseOperation = false;
             this.ctmBtnLabelNone.bSwitch = true;
             this.ctmBtnLabelNone.bSwitchStatus = false;
-            this.ctmBtnLabelNone.ePicerMode = Common.E_SELF_ADJ.INIT;
+            this.ctmBtnLabelNone.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnLabelNone.ImageClick = LanveNor.Properties.Resources.rabel_off;
             this.ctmBtnLabelNone.ImageNonActive = LanveNor.Properties.Resources.rabel_off;
             this.ctmBtnLabelNone.ImageRollover = LanveNor.Properties.Resources.rabel_off_rollover;
@@ -222,7 +222,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnLabelRed.bFocusedMouseOperation = false;
             this.ctmBtnLabelRed.bSwitch = true;
             this.ctmBtnLabelRed.bSwitchStatus = false;
-            this.ctmBtnLabelRed.ePicerMode = Common.E_SELF_ADJ.INIT;
+            this.ctmBtnLabelRed.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnLabelRed.ImageClick = LanveNor.Properties.Resources.rabel_red;
             this.ctmBtnLabelRed.ImageNonActive = LanveNor.Properties.Resources.rabel_red;
             this.ctmBtnLabelRed.ImageRollover = LanveNor.Properties.Resources.rabel_red_rollover;
@@ -248,7 +248,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnLabelYellow.bFocusedMouseOperation = false;
             this.ctmBtnLabelYellow.bSwitch = true;
             this.ctmBtnLabelYellow.bSwitchStatus = false;
-            this.ctmBtnLabelYellow.ePicerMode = Common.E_SELF_ADJ.INIT;
+            this.ctmBtnLabelYellow.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnLabelYellow.ImageClick = LanveNor.Properties.Resources.rabel_yellow;
             this.ctmBtnLabelYellow.ImageNonActive = LanveNor.Properties.Resources.rabel_yellow;
             this.ctmBtnLabelYellow.ImageRollover = LanveNor.Properties.Resources.rabel_yellow_rollover;
@@ -274,7 +274,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnLabelGreen.bFocusedMouseOperation = false;
             this.ctmBtnLabelGreen.bSwitch = true;
             this.ctmBtnLabelGreen.bSwitchStatus = false;
-            this.ctmBtnLabelGreen.ePicerMode = Common.E_SELF_ADJ.INIT;
+            this.ctmBtnLabelGreen.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnLabelGreen.ImageClick = LanveNor.Properties.Resources.rabel_green;
             this.ctmBtnLabelGreen.ImageNonActive = LanveNor.Properties.Resources.rabel_green;
             this.ctmBtnLabelGreen.ImageRollover = LanveNor.Properties.Resources.rabel_green_rollover;
@@ -300,7 +300,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnLabelBlue.bFocusedMouseOperation = false;
             this.ctmBtnLabelBlue.bSwitch = true;
             this.ctmBtnLabelBlue.bSwitchStatus = false;
-            this.ctmBtnLabelBlue.ePicerMode = Common.E_SELF_ADJ.INIT;
+            this.ctmBtnLabelBlue.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnLabelBlue.ImageClick = LanveNor.Properties.Resources.rabel_blue;
             this.ctmBtnLabelBlue.ImageNonActive = LanveNor.Properties.Resources.rabel_blue;
             this.ctmBtnLabelBlue.ImageRollover = LanveNor.Properties.Resources.rabel_blue_rollover;
@@ -326,7 +326,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnLabelPurple.bFocusedMouseOperation = false;
             this.ctmBtnLabelPurple.bSwitch = true;
             this.ctmBtnLabelPurple.bSwitchStatus = false;
-            this.ctmBtnLabelPurple.ePicerMode = Common.E_SELF_ADJ.INIT;
+            this.ctmBtnLabelPurple.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnLabelPurple.ImageClick = LanveNor.Properties.Resources.rabel_purple;
             this.ctmBtnLabelPurple.ImageNonActive = LanveNor.Properties.Resources.rabel_purple;
             this.ctmBtnLabelPurple.ImageRollover = LanveNor.Properties.Resources.rabel_purple_rollover;

@@ -134,7 +134,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateNone.bFocusedMouseOperation = false;
             this.ctmBtnRateNone.bSwitch = true;
             this.ctmBtnRateNone.bSwitchStatus = false;
-            this.ctmBtnRateNone.ePicerMode = (Common.E_SELF_ADJ)(-1);
+            this.ctmBtnRateNone.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnRateNone.ImageClick = Properties.Resources.rate_delete;
             this.ctmBtnRateNone.ImageNonActive = Properties.Resources.rate_delete;
             this.ctmBtnRateNone.ImageRollover = Properties.Resources.rate_delete_rollover;
@@ -157,7 +157,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateOne.bFocusedMouseOperation = false;
             this.ctmBtnRateOne.bSwitch = true;
             this.ctmBtnRateOne.bSwitchStatus = false;
-            this.ctmBtnRateOne.ePicerMode = (Common.E_SELF_ADJ)(-1);
+            this.ctmBtnRateOne.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnRateOne.ImageClick = Properties.Resources.rate_on;
             this.ctmBtnRateOne.ImageNonActive = Properties.Resources.rate_on;
             this.ctmBtnRateOne.ImageRollover = Properties.Resources.rate_on_rollover;
@@ -180,7 +180,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateTwo.bFocusedMouseOperation = false;
             this.ctmBtnRateTwo.bSwitch = true;
             this.ctmBtnRateTwo.bSwitchStatus = false;
-            this.ctmBtnRateTwo.ePicerMode = (Common.E_SELF_ADJ)(-1);
+            this.ctmBtnRateTwo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnRateTwo.ImageClick = Properties.Resources.rate_on;
             this.ctmBtnRateTwo.ImageNonActive = Properties.Resources.rate_on;
             this.ctmBtnRateTwo.ImageRollover = Properties.Resources.rate_on_rollover;
@@ -203,7 +203,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateThree.bFocusedMouseOperation = false;
             this.ctmBtnRateThree.bSwitch = true;
             this.ctmBtnRateThree.bSwitchStatus = false;
-            this.ctmBtnRateThree.ePicerMode = (Common.E_SELF_ADJ)(-1);
+            this.ctmBtnRateThree.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnRateThree.ImageClick = Properties.Resources.rate_on;
             this.ctmBtnRateThree.ImageNonActive = Properties.Resources.rate_on;
             this.ctmBtnRateThree.ImageRollover = Properties.Resources.rate_on_rollover;
@@ -226,7 +226,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateFour.bFocusedMouseOperation = false;
             this.ctmBtnRateFour.bSwitch = true;
             this.ctmBtnRateFour.bSwitchStatus = false;
-            this.ctmBtnRateFour.ePicerMode = (Common.E_SELF_ADJ)(-1);
+            this.ctmBtnRateFour.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnRateFour.ImageClick = Properties.Resources.rate_on;
             this.ctmBtnRateFour.ImageNonActive = Properties.Resources.rate_on;
             this.ctmBtnRateFour.ImageRollover = Properties.Resources.rate_on_rollover;
@@ -249,7 +249,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateFive.bFocusedMouseOperation = false;
             this.ctmBtnRateFive.bSwitch = true;
             this.ctmBtnRateFive.bSwitchStatus = false;
-            this.ctmBtnRateFive.ePicerMode = (Common.E_SELF_ADJ)(-1);
+            this.ctmBtnRateFive.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnRateFive.ImageClick = Properties.Resources.rate_on;
             this.ctmBtnRateFive.ImageNonActive = Properties.Resources.rate_on;
             this.ctmBtnRateFive.ImageRollover = Properties.Resources.rate_on_rollover;
@@ -267,7 +267,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBtnRateFive.TabStop = false;
             this.ctmBtnRateFive.ToolTipText = null;
             this.pnlMain.BackColor = Color.FromArgb(40, 38, 34);
-            this.pnlMain.BorderStyle = BorderStyle.FixedSingle;
+            this.pnlMain.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlMain.Controls.Add(this.ctmBtnRateNone);
             this.pnlMain.Controls.Add(this.ctmBtnRateOne);
             this.pnlMain.Controls.Add(this.ctmBtnRateTwo);

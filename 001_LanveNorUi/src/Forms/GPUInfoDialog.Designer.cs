@@ -56,7 +56,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonUseGPUOK.bFocusedMouseOperation = false;
             this.ctmCmnButtonUseGPUOK.bSeton = false;
             this.ctmCmnButtonUseGPUOK.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonUseGPUOK.clickImage")));
-            this.ctmCmnButtonUseGPUOK.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonUseGPUOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonUseGPUOK.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonUseGPUOK.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonUseGPUOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -86,7 +86,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonUseGPUCancel.bFocusedMouseOperation = false;
             this.ctmCmnButtonUseGPUCancel.bSeton = false;
             this.ctmCmnButtonUseGPUCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonUseGPUCancel.clickImage")));
-            this.ctmCmnButtonUseGPUCancel.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonUseGPUCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonUseGPUCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonUseGPUCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonUseGPUCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -93,7 +93,7 @@ namespace LanveNor.Ui.Forms
             {
                 // Any failure, such as a missing or locked file, shows the localized message
                 // instead. Text is only assigned after a full read, so no partial content remains.
-                PreferenceManager.StringTxtData strdataLicence = PhotoPro.Ui.Utilities.Utility.GetStringTxt4Control("E_STR_LICENCEDLG_CANNOT_READ");
+                LanveNor.Manager.PreferenceManager.StringTxtData strdataLicence = LanveNor.Ui.Utilities.Utility.GetStringTxt4Control("E_STR_LICENCEDLG_CANNOT_READ");
                 richTextBoxLicenseAgreement.Text = strdataLicence.Text;
             }
         }

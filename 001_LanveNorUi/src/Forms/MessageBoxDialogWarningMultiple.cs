@@ -109,7 +109,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonMessageBoxCancel.bSeton = false;
             this.ctmCmnButtonMessageBoxCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonMessageBoxCancel.clickImage")));
             this.ctmCmnButtonMessageBoxCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.ctmCmnButtonMessageBoxCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_LC;
+            this.ctmCmnButtonMessageBoxCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonMessageBoxCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonMessageBoxCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonMessageBoxCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -139,7 +139,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonMessageBoxYes.bSeton = false;
             this.ctmCmnButtonMessageBoxYes.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonMessageBoxYes.clickImage")));
             this.ctmCmnButtonMessageBoxYes.DialogResult = System.Windows.Forms.DialogResult.Yes;
-            this.ctmCmnButtonMessageBoxYes.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_LC;
+            this.ctmCmnButtonMessageBoxYes.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonMessageBoxYes.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonMessageBoxYes.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonMessageBoxYes.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -169,7 +169,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonMessageBoxNo.bSeton = false;
             this.ctmCmnButtonMessageBoxNo.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonMessageBoxNo.clickImage")));
             this.ctmCmnButtonMessageBoxNo.DialogResult = System.Windows.Forms.DialogResult.No;
-            this.ctmCmnButtonMessageBoxNo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_LC;
+            this.ctmCmnButtonMessageBoxNo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonMessageBoxNo.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonMessageBoxNo.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonMessageBoxNo.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -106,7 +106,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonPreferenceCancel.bFocusedMouseOperation = false;
             this.ctmCmnButtonPreferenceCancel.bSeton = false;
             this.ctmCmnButtonPreferenceCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonPreferenceCancel.clickImage")));
-            this.ctmCmnButtonPreferenceCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_ERR;
+            this.ctmCmnButtonPreferenceCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonPreferenceCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonPreferenceCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonPreferenceCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -137,7 +137,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonPreferenceOK.bFocusedMouseOperation = false;
             this.ctmCmnButtonPreferenceOK.bSeton = false;
             this.ctmCmnButtonPreferenceOK.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonPreferenceOK.clickImage")));
-            this.ctmCmnButtonPreferenceOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_ERR;
+            this.ctmCmnButtonPreferenceOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonPreferenceOK.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonPreferenceOK.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonPreferenceOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -181,7 +181,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonPreferenceMovieApplication.bFocusedMouseOperation = false;
             this.ctmCmnButtonPreferenceMovieApplication.bSeton = false;
             this.ctmCmnButtonPreferenceMovieApplication.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonPreferenceMovieApplication.clickImage")));
-            this.ctmCmnButtonPreferenceMovieApplication.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_ERR;
+            this.ctmCmnButtonPreferenceMovieApplication.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonPreferenceMovieApplication.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonPreferenceMovieApplication.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonPreferenceMovieApplication.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -124,7 +124,7 @@ namespace LanveNor.Ui.Forms
             this.ctmButtonInfoPrintSetting.bFocusedMouseOperation = false;
             this.ctmButtonInfoPrintSetting.bSeton               = false;
             this.ctmButtonInfoPrintSetting.clickImage           = ((System.Drawing.Image)(resources.GetObject("ctmButtonInfoPrintSetting.clickImage")));
-            this.ctmButtonInfoPrintSetting.ePicerMode           = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmButtonInfoPrintSetting.ePicerMode           = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmButtonInfoPrintSetting.FlatAppearance.BorderSize = 0;
             this.ctmButtonInfoPrintSetting.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmButtonInfoPrintSetting.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -156,7 +156,7 @@ namespace LanveNor.Ui.Forms
             this.ctmButtonHeaderFooterSetting.bFocusedMouseOperation = false;
             this.ctmButtonHeaderFooterSetting.bSeton            = false;
             this.ctmButtonHeaderFooterSetting.clickImage        = ((System.Drawing.Image)(resources.GetObject("ctmButtonHeaderFooterSetting.clickImage")));
-            this.ctmButtonHeaderFooterSetting.ePicerMode        = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmButtonHeaderFooterSetting.ePicerMode        = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmButtonHeaderFooterSetting.FlatAppearance.BorderSize = 0;
             this.ctmButtonHeaderFooterSetting.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmButtonHeaderFooterSetting.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -188,7 +188,7 @@ namespace LanveNor.Ui.Forms
             this.ctmButtonPrintSetting.bFocusedMouseOperation = false;
             this.ctmButtonPrintSetting.bSeton                   = false;
             this.ctmButtonPrintSetting.clickImage               = ((System.Drawing.Image)(resources.GetObject("ctmButtonPrintSetting.clickImage")));
-            this.ctmButtonPrintSetting.ePicerMode               = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmButtonPrintSetting.ePicerMode               = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmButtonPrintSetting.FlatAppearance.BorderSize = 0;
             this.ctmButtonPrintSetting.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmButtonPrintSetting.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -219,7 +219,7 @@ namespace LanveNor.Ui.Forms
             this.ctmButtonPrint.bFocusedMouseOperation          = false;
             this.ctmButtonPrint.bSeton                          = false;
             this.ctmButtonPrint.clickImage                      = ((System.Drawing.Image)(resources.GetObject("ctmButtonPrint.clickImage")));
-            this.ctmButtonPrint.ePicerMode                      = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmButtonPrint.ePicerMode                      = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmButtonPrint.FlatAppearance.BorderSize       = 0;
             this.ctmButtonPrint.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmButtonPrint.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -251,7 +251,7 @@ namespace LanveNor.Ui.Forms
             this.ctmBottonCancel.bFocusedMouseOperation = false;
             this.ctmBottonCancel.bSeton                         = false;
             this.ctmBottonCancel.clickImage                     = ((System.Drawing.Image)(resources.GetObject("ctmBottonCancel.clickImage")));
-            this.ctmBottonCancel.ePicerMode                     = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBottonCancel.ePicerMode                     = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBottonCancel.FlatAppearance.BorderSize      = 0;
             this.ctmBottonCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmBottonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Forms
 			this.initialzeMinMaxControl();
 
 			// With TabStop off, the Tab key moves focus to none of these controls.
-			foreach ( Control cmn in this.Controls ) {
+			foreach ( System.Windows.Forms.Control cmn in this.Controls ) {
 				cmn.TabIndex = 0;
 				cmn.TabStop = false;
 			}
@@ -121,7 +121,7 @@ namespace LanveNor.Ui.Forms
 			btnCancel.Location = new Point( ( this.ClientSize.Width / 2 ) - ( btnCancel.Width / 2 ), btnCancel.Location.Y );
 
 			//全コントロールのTabIndexを0、TabStopをfalse
-			foreach ( Control cmn in this.Controls ) {
+			foreach ( System.Windows.Forms.Control cmn in this.Controls ) {
 				cmn.TabIndex = 0;
 				cmn.TabStop = false;
 			}
@@ -140,7 +140,7 @@ namespace LanveNor.Ui.Forms
 			setDialogPositionManual( ownerWindow, this );
 
 			//全コントロールのTabIndexを0、TabStopをfalse
-			foreach ( Control cmn in this.Controls ) {
+			foreach ( System.Windows.Forms.Control cmn in this.Controls ) {
 				cmn.TabIndex = 0;
 				cmn.TabStop = false;
 			}
@@ -247,7 +247,7 @@ namespace LanveNor.Ui.Forms
 			this.btnCancel.BackColor = System.Drawing.Color.Transparent;
 			this.btnCancel.bSeton = false;
 			this.btnCancel.clickImage = ( (System.Drawing.Image)( resources.GetObject( "btnCancel.clickImage" ) ) );
-			this.btnCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_NOT_EXIST;
+			this.btnCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
 			this.btnCancel.FlatAppearance.BorderSize = 0;
 			this.btnCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.btnCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

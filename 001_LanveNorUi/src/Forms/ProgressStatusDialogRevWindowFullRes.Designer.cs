@@ -151,7 +151,7 @@ namespace LanveNor.Ui.Forms
             this.btnCancel.BackColor = System.Drawing.Color.Transparent;
             this.btnCancel.bSeton = false;
             this.btnCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("btnCancel.clickImage")));
-            this.btnCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.UNKNOWN;
+            this.btnCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnCancel.FlatAppearance.BorderSize = 0;
             this.btnCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -158,7 +158,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonThumbContextRenameDialogCancel.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonThumbContextRenameDialogCancel.bSeton = false;
             this.ctmCmnButtonThumbContextRenameDialogCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonThumbContextRenameDialogCancel.clickImage")));
-            this.ctmCmnButtonThumbContextRenameDialogCancel.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonThumbContextRenameDialogCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonThumbContextRenameDialogCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonThumbContextRenameDialogCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonThumbContextRenameDialogCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -188,7 +188,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonThumbContextRenameDialogOK.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonThumbContextRenameDialogOK.bSeton = false;
             this.ctmCmnButtonThumbContextRenameDialogOK.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonThumbContextRenameDialogOK.clickImage")));
-            this.ctmCmnButtonThumbContextRenameDialogOK.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonThumbContextRenameDialogOK.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonThumbContextRenameDialogOK.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonThumbContextRenameDialogOK.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonThumbContextRenameDialogOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
