@@ -359,7 +359,7 @@ namespace LanveNor.Ui.Forms
             this.ctmTextStepperPage.bClickLoop                  = false;
             this.ctmTextStepperPage.bStepPointMode              = false;
             this.ctmTextStepperPage.bMwStepMode                 = false;
-            this.ctmTextStepperPage.ButtonSize                  = LanveNor.Common.EmButtonSize.BUTTON_SIZE_DEFAULT;
+            this.ctmTextStepperPage.ButtonSize                  = LanveNor.Common.EmButtonSize.X100;
             this.ctmTextStepperPage.ctmEnabled                  = true;
             this.ctmTextStepperPage.ctmViewStatus               = true;
             this.ctmTextStepperPage.fMagnification              = 0F;
@@ -781,7 +781,7 @@ namespace LanveNor.Ui.Forms
             // 
             this.ctmSppaSelectorH1.AutoSize = true;
             this.ctmSppaSelectorH1.bLastSetting = true;
-            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.SPPA_SELECT_CLIPPING_MASK;
+            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             this.ctmSppaSelectorH1.Location = new System.Drawing.Point(116, 178);
             this.ctmSppaSelectorH1.Name = "ctmSppaSelectorH1";
             this.ctmSppaSelectorH1.Size = new System.Drawing.Size(191, 33);

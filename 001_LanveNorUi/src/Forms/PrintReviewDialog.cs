@@ -367,12 +367,12 @@ namespace LanveNor.Ui.Forms
             if ((m_isCalledFromReview == false) && (m_ctmListView.WindowMode != (int)EmWindowMode.WINDOW_MODE_EXTEND))
             {
                 // どの印刷で印刷元が変更できる
-                if (m_source == EmPrintSource.PRINT_SOURCE_ALL)
+                if (m_source == EmPrintSource.ALL_SOURCE)
                 {
                     ctmRadioAll.Checked = true;
                     setSizeString(m_saveAllItemList);
                 }
-                else if (m_source == EmPrintSource.PRINT_SOURCE_MARK)
+                else if (m_source == EmPrintSource.MARK_SOURCE)
                 {
                     ctmRadioMark.Checked = true;
                     setSizeString(m_saveMarkItemList);
@@ -987,7 +987,7 @@ namespace LanveNor.Ui.Forms
             {
                 System.Drawing.Image image = null;
 
-                if (m_mainProcess.getPreviewImage(item.imageFileInfoItem.imageFileInfo, out image) == 0)
+                if (m_mainProcess.getPreviewImage(item.imageFileInfoItem.imageFileInfo, ref image) == 0)
                 {
                     m_listOriginImage.Add(image);
                     var esample = PrintManager.getPhotoInfo(item);
@@ -1475,7 +1475,7 @@ namespace LanveNor.Ui.Forms
             if (m_clsAdjustParam != null)
             {
                 // The developing designation is set before the full fetch below.
-                m_clsAdjustParam.uiDevelopingDesignation = (uint)EmDevelopingDesignation.DESIGNATION_ORG;
+                m_clsAdjustParam.uiDevelopingDesignation = (uint)EDevelopingDesignation.E_FURUREZO_DEVELOPMENT;
             }
 
             // With the request flag set, the cache is emptied first, so all source images are
@@ -1723,7 +1723,7 @@ namespace LanveNor.Ui.Forms
             {
                 // Uses the first item of the all list, which from a review or extended window is
                 // the single revItem.
-                m_mainProcess.finalizeEditImage(m_saveAllItemList[0].imageFileInfoItem.imageFileInfo, true, E_FREE_DLL.E_FREE_DLL_EDIT, 1);
+                m_mainProcess.finalizeEditImage(m_saveAllItemList[0].imageFileInfoItem.imageFileInfo, true, E_FREE_DLL.E_FREE_DLL_WINDOW, 1);
                 if (IntPtr.Zero != lensinfo)
                 {
                     Marshal.FreeHGlobal(lensinfo);
@@ -1754,7 +1754,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベントデータ</param>
         private void ctmRadioAllPrint_evtHandlerChangeValue(object sender, CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_source = EmPrintSource.PRINT_SOURCE_ALL;
+            this.m_source = EmPrintSource.ALL_SOURCE;
 
             // 各Radioのチェック状態で有効/無効を判定する
             ctmRadioEnableCheck();
@@ -1789,7 +1789,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベントデータ</param>
         private void ctmRadioButtonMark_evtHandlerChangeValue(object sender, CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_source = EmPrintSource.PRINT_SOURCE_MARK;
+            this.m_source = EmPrintSource.MARK_SOURCE;
 
             // 各Radioのチェック状態で有効/無効を判定する
             ctmRadioEnableCheck();
@@ -1820,7 +1820,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベントデータ</param>
         private void ctmRadioSelect_evtHandlerChangeValue(object sender, CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            this.m_source = EmPrintSource.PRINT_SOURCE_SEL;
+            this.m_source = EmPrintSource.SELECT_SOURCE;
 
             // 各Radioのチェック状態で有効/無効を判定する
             ctmRadioEnableCheck();
@@ -2110,17 +2110,17 @@ namespace LanveNor.Ui.Forms
         private EmPrintSource soucFileCheck()
         {
             // 2> 印刷対象に画像が選択されているかどうか判定する
-            EmPrintSource ret = EmPrintSource.PRINT_SOURCE_ALL;
+            EmPrintSource ret = EmPrintSource.ALL_SOURCE;
 
             // マーク画像
             if (m_saveMarkItemList.Count > 0)
             {
                 //選択画像のラジオボタンが有効になっていない場合
-                if (ret != EmPrintSource.PRINT_SOURCE_SEL)
+                if (ret != EmPrintSource.SELECT_SOURCE)
                 {
                     // Selected items take priority over marked ones, and marked over all. An empty
                     // list disables its radio so it can't be chosen.
-                    ret = EmPrintSource.PRINT_SOURCE_MARK;
+                    ret = EmPrintSource.MARK_SOURCE;
                 }
             }
             else
@@ -2131,7 +2131,7 @@ namespace LanveNor.Ui.Forms
             // 選択中画像
             if (m_saveSelectItemList.Count > 0)
             {
-                ret = EmPrintSource.PRINT_SOURCE_SEL;
+                ret = EmPrintSource.SELECT_SOURCE;
             }
             else
             {
@@ -2169,11 +2169,11 @@ namespace LanveNor.Ui.Forms
             List<CtmListViewItem> ctmListViewList = new List<CtmListViewItem>();
             
             // 印刷対象画像を取得
-            if (m_source == EmPrintSource.PRINT_SOURCE_ALL)
+            if (m_source == EmPrintSource.ALL_SOURCE)
             {
                 ctmListViewList = this.m_saveAllItemList;
             }
-            else if (m_source == EmPrintSource.PRINT_SOURCE_MARK)
+            else if (m_source == EmPrintSource.MARK_SOURCE)
             {
                 ctmListViewList = this.m_saveMarkItemList;
             }
@@ -2265,7 +2265,7 @@ namespace LanveNor.Ui.Forms
 
                 for (int i = 0; i < ctmListViewList.Count; i++)
                 {
-                    if (ctmListViewList[i].imageFileInfoItem.imageFileInfo.version >= (UInt32)EmImageFileVersion.TIFF_DEVELOP_VERSION_UPDATE50
+                    if (ctmListViewList[i].imageFileInfoItem.imageFileInfo.version >= 0x00040000u
                         || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi
                         || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb
                         || ctmListViewList[i].imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON

@@ -650,7 +650,7 @@ namespace LanveNor.Ui.Forms
             // 
             this.ctmSppaSelectorH1.AutoSize = true;
             this.ctmSppaSelectorH1.bLastSetting = true;
-            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_AUTO;
+            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             this.ctmSppaSelectorH1.Location = new System.Drawing.Point(154, 154);
             this.ctmSppaSelectorH1.Name = "ctmSppaSelectorH1";
             this.ctmSppaSelectorH1.Size = new System.Drawing.Size(211, 36);

@@ -369,8 +369,8 @@ namespace LanveNor.Common.Print
                                                                                                                                                                                                 m_PrintParam.PictCopyNumber,
                                                                                                                                                                                                 m_PrintParam.m_listPiece.Count,
                                                                                                                                                                                                 m_PrintParam.CurrentPageNumber,
-                                                                                                                                                                                                out start,
-                                                                                                                                                                                                out end);
+                                                                                                                                                                                                ref start,
+                                                                                                                                                                                                ref end);
 
             // start and end are inclusive, so this is the number of frames used on the current
             // page.
@@ -431,8 +431,8 @@ namespace LanveNor.Common.Print
                                                                                                                                                                                                 m_PrintParam.PictCopyNumber,
                                                                                                                                                                                                 m_PrintParam.m_listPiece.Count,
                                                                                                                                                                                                 m_PrintParam.CurrentPageNumber,
-                                                                                                                                                                                                out start,
-                                                                                                                                                                                                out end);
+                                                                                                                                                                                                ref start,
+                                                                                                                                                                                                ref end);
             int pieceListIndex = 0;
             // pageImageInfoList maps each slot to an image index, so copies repeat the same index.
             // pieceListIndex restarts at 0 on each page.

@@ -461,10 +461,10 @@ namespace LanveNor.Common.Print
                 if (InfoPrint)
                 {
                     InfoPrintingPosition infoPrintingPosition = InfoPrintingPosition;
-                    if (infoPrintingPosition == InfoPrintingPosition.Lower ||
+                    if (infoPrintingPosition == InfoPrintingPosition.LowerLeft_ImageOutSide ||
                         infoPrintingPosition == InfoPrintingPosition.Auto ||
-                        infoPrintingPosition == InfoPrintingPosition.Side ||
-                        infoPrintingPosition == InfoPrintingPosition.Inner)
+                        infoPrintingPosition == InfoPrintingPosition.LowerCenter_ImageOutSide ||
+                        infoPrintingPosition == InfoPrintingPosition.LowerRight_ImageOutSide)
                     {
                         if (BasicInfoPrint)
                         {
