@@ -184,7 +184,7 @@ namespace LanveNor
                 // about half a second.
                 for (int ctmCount = 0; ctmCount < 5; ctmCount++)
                 {
-                    MainProcess.getInstance().getPreviewImage(item.imageFileInfoItem.imageFileInfo, out img);
+                    MainProcess.getInstance().getPreviewImage(item.imageFileInfoItem.imageFileInfo, ref img);
                     if (img != null)
                     {
                         // Rotation happens before the size cap, so the cap applies to the long
@@ -363,7 +363,7 @@ namespace LanveNor
             fileInfo = m_clvList[m_count].imageFileInfoItem.imageFileInfo;
 
             // ファイルのマーク情報取得
-            if(FileIOUtility.getFileTagMarkValue(fileInfo, out tagValue))
+            if(FileIOUtility.getFileTagMarkValue(fileInfo, ref tagValue))
             {
                 // マーク付与処理
                 if ((tagValue & 1u) != 0)
@@ -1080,11 +1080,11 @@ namespace LanveNor
         {
             UInt32 detail = 0;
 
-            // For JPEG and FPD the rotation comes from the JPEG_INTERCHANGE_FORMAT tag; other
+            // For JPEG and FPD the rotation comes from the header rotation tag; other
             // types use the orientation tag.
             if ((EmFileType.JPEG == fileInfo.FileType) || (EmFileType.NON == fileInfo.FileType))
             {
-                fileInfo.getTagValue(EmTagID.JPEG_INTERCHANGE_FORMAT, ref detail);
+                fileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref detail);
             }
             else
             {
