@@ -1185,7 +1185,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                         // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
-                                        if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
+                                        if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
                                         {
                                             if ((orientationValue == 90) ||
                                                 (orientationValue == 180) ||
@@ -1202,9 +1202,9 @@ namespace LanveNor.Ui.Forms
                                                 orientationValue = 270;
                                             }
 
-                                            if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
+                                            if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, orientationValue) == EmReturn.OK)
                                             {
-                                                Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
+                                                Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, orientationValue);
                                                 this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                             }
 
@@ -1423,7 +1423,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -1436,9 +1436,9 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 270;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, orientationValue) == EmReturn.OK)
                                         {
-                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
+                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                         }
 
@@ -1643,7 +1643,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -1656,9 +1656,9 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 270;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, orientationValue) == EmReturn.OK)
                                         {
-                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
+                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                         }
 
@@ -1848,7 +1848,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                         // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
-                                        if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
+                                        if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
                                         {
                                             if ((orientationValue == 90) ||
                                                 (orientationValue == 180) ||
@@ -1866,9 +1866,9 @@ namespace LanveNor.Ui.Forms
                                                 orientationValue = 0;
                                             }
 
-                                            if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
+                                            if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, orientationValue) == EmReturn.OK)
                                             {
-                                                Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
+                                                Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, orientationValue);
                                                 this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                             }
                                         }
@@ -2061,7 +2061,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -2074,9 +2074,9 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 0;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, orientationValue) == EmReturn.OK)
                                         {
-                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
+                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                         }
                                     }
@@ -2278,7 +2278,7 @@ namespace LanveNor.Ui.Forms
                                 if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
-                                    if (imageFileInfo.getTagValue(EmTagID.ROTATION_ANGLE, ref orientationValue) == EmReturn.OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
                                     {
                                         if ((orientationValue == 90) ||
                                             (orientationValue == 180) ||
@@ -2291,9 +2291,9 @@ namespace LanveNor.Ui.Forms
                                             orientationValue = 0;
                                         }
 
-                                        if (imageFileInfo.setTagValue(EmTagID.ROTATION_ANGLE, orientationValue) == EmReturn.OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, orientationValue) == EmReturn.OK)
                                         {
-                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.ROTATION_ANGLE, orientationValue);
+                                            Ifd ifd = this.setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, orientationValue);
                                             this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                         }
                                     }

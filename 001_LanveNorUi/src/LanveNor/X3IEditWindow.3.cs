@@ -18,11 +18,10 @@ namespace LanveNor
     {
         private void dispThumbPictBox()
         {
-            // During the panel transition states, or when all panels are closed, nothing is shown
+            // In the file list state, or before any state is set, nothing is shown
             // and the cached image is released.
-            if (m_DispStatus == E_DISP_THUMB_STATUS.MULTI_TO_FIXRIGHT
-                || m_DispStatus == E_DISP_THUMB_STATUS.FIXRIGHT_TO_MULTI
-                || m_DispStatus == E_DISP_THUMB_STATUS.AllCLOSE)
+            if (m_DispStatus == E_DISP_THUMB_STATUS.E_DISP_THUMB
+                || m_DispStatus == E_DISP_THUMB_STATUS.E_DISP_Undefined)
             {
                
                 pictBox.m_DisplayMessageMode = CtmPictureBox.DisplayMessageMode.MessageNoImage;
@@ -72,25 +71,25 @@ namespace LanveNor
 
                     LanveNor.Manager.FileIOManager.FileIOManager fl = new LanveNor.Manager.FileIOManager.FileIOManager();
                     ImageFileInfo tmpimageFileInfo = new ImageFileInfo();
-                    var ret1 = fl.readFileInfo(tmpimg, tmpimageFileInfo, false, null, false, false);
+                    var ret1 = fl.readFileInfo(tmpimg, tmpimageFileInfo);
 
                     // If the extracted file cannot be read, the in-camera JPEG is fetched as a
-                    // fallback. getEditImage below still writes Imagetmp as an out argument, so
+                    // fallback. getEditImage below still writes Imagetmp through its ref argument, so
                     // its result replaces that fallback.
-                    if (ret1 != EmReturn.OK && ret1 != EmReturn.RIMG_ERR_ALREADY_LOAD)
+                    if (ret1 != EmReturn.OK && ret1 != EmReturn.EXIST)
                     {
-                        m_mainProcess.getInCameraJPEGImage(item.imageFileInfoItem.imageFileInfo, out Imagetmp);
+                        m_mainProcess.getInCameraJPEGImage(item.imageFileInfoItem.imageFileInfo, ref Imagetmp);
                     }
 
                     imageFileInfoTmp = tmpimageFileInfo;
 
-                    getEditImage(imageFileInfoTmp, out Imagetmp, item.imageFileInfoItem.imageFileInfo, Exposure);
-                    m_mainProcess.finalizeEditImage(imageFileInfoTmp);
+                    getEditImage(imageFileInfoTmp, ref Imagetmp, item.imageFileInfoItem.imageFileInfo, Exposure);
+                    m_mainProcess.finalizeEditImage(imageFileInfoTmp, false);
                 }
 
                 else
                 {
-                    m_mainProcess.getInCameraJPEGImage(item.imageFileInfoItem.imageFileInfo, out Imagetmp);
+                    m_mainProcess.getInCameraJPEGImage(item.imageFileInfoItem.imageFileInfo, ref Imagetmp);
                 }
 
                 if (null != Imagetmp)
@@ -306,7 +305,7 @@ namespace LanveNor
 
             // Re-selecting the current ratio in normal display mode is a no-op, so the scroll
             // position is kept.
-            if (pictBox.m_mode == CtmPictureBox.DisplayMode.NORMAL)
+            if (pictBox.m_mode == (int)CtmPictureBox.ViewDispMode.Normal)
             {
                 if (pictBox.m_fMagnificationOfMw == fDispRatio)
                 {

@@ -39,7 +39,7 @@ namespace LanveNor {
 				m_funcProgressBarCallBack = progressBarCallBack;
 				m_funcImageEditEndCallBack = imageEditEndCallBack;
 				ClassAdjustmentParameters adjustmentParameters = new ClassAdjustmentParameters();
-				adjustmentParameters.eProcessMode = EProcessMode.EProcessMode_QualityPriority;
+				adjustmentParameters.eProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 				IntPtr cpLensInfo = IntPtr.Zero;
 				IntPtr cpCamFile = IntPtr.Zero;
 				stRECT rcInputImagePixel = new stRECT();
@@ -48,8 +48,8 @@ namespace LanveNor {
 				rcInputImagePixel.right = 0;
 				rcInputImagePixel.bottom = 0;
 				AdjustmentParametersIF adjustmentParametersIF = new AdjustmentParametersIF(imageFileInfo);
-				adjustmentParametersIF.setBrirerelSection(E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_BOTH);
-				m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.EmFilterMode_Aor, 0, "無題", adjustmentParametersIF, ref adjustmentParameters);
+				adjustmentParametersIF.setBrirerelSection(E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG);
+				m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.AUTO_MODE, 0, "無題", adjustmentParametersIF, ref adjustmentParameters);
 				// The rectangle was zeroed just above, so this branch always runs. The full file
 				// size becomes the input region.
 				if (rcInputImagePixel.right == 0) {
@@ -62,14 +62,14 @@ namespace LanveNor {
 
 				float fDisplayRatio;
 				// This local shadows the field of the same name inside this method. It receives
-				// the RAWImageType tag, not a process version.
+				// the header rotation tag, not a process version.
 				UInt32 ulProcessVersion = 0;
 				UInt16 ushortValue = 0;
 				{
 					fDisplayRatio = 1.0F;
 
 					imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref ushortValue);
-					imageFileInfoX3F.getTagValue(EmTagID.RAWImageType, ref ulProcessVersion);
+					imageFileInfoX3F.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref ulProcessVersion);
 					// Every branch writes the Orientation tag back, sets ushortValue and picks
 					// eRotate. The header update after the switch depends on all three agreeing.
 					switch (ulProcessVersion) {
@@ -154,9 +154,9 @@ namespace LanveNor {
 				// passes the companion file on to the renderer.
 				try {
 					if (isExp) {
-						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_EVENT_THUMBNAIL, adjustmentParameters, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, imageFileInfoX3F);
+						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjustmentParameters, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, imageFileInfoX3F);
 					} else {
-						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_EVENT_THUMBNAIL, adjustmentParameters, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, null);
+						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjustmentParameters, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, null);
 					}
 				} finally {
 					adjustmentParametersIF.Dispose();
@@ -196,7 +196,7 @@ namespace LanveNor {
 
 						// Camera data is released before the result is examined, whether or not a
 						// bitmap came back.
-						m_mainProcess.finalizeEditImage(imageFileInfoTmp, false, (int)param.clsAdjustmentParameters.usWindowID, E_FREE_DLL.E_FREE_DLL_CAMERA_DATA);
+						m_mainProcess.finalizeEditImage(imageFileInfoTmp, false, (int)param.clsAdjustmentParameters.usWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
 
 						// The window keeps a non-null bitmap as m_ImageBaseQuickCheck. A null
 						// bitmap clears the picture, disposes any previous bitmap and disables the
@@ -348,7 +348,7 @@ namespace LanveNor {
 			// Anything other than success from the re-read is reported as a read error for the
 			// item's file. When a new file info is returned, it replaces the item's one.
 			if (m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref imageFileItem, false) != EmReturn.OK) {
-				LanveNorException ex = new LanveNorException(E_ErrMsgID.E_ErrMsgID_ReadFile);
+				LanveNorException ex = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_05);
 				ex.oWindow = this;
 				ex.strFileName = "[" + m_item.FileName + "]";
 				throw ex;

@@ -180,12 +180,12 @@ namespace LanveNor
 
                     if (result == DialogResult.Yes)
                     {
-                        FileIOManager.EmReturn rslt = FileIOManager.EmReturn.IFD_ERR_OK;
+                        Manager.FileIOManager.EmReturn rslt = Manager.FileIOManager.EmReturn.OK;
                         UInt32 fieldValue = 0;
                         UInt32 TagValue = 0;
 
                         // Get TAG_HEAD_MARK_BITS value
-                        rslt = m_item.imageFileInfoItem.imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, ref fieldValue);
+                        rslt = m_item.imageFileInfoItem.imageFileInfo.getTagValue(Manager.FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, ref fieldValue);
 
                         // Only the low two bits of the existing TAG_HEAD_MARK_BITS value are kept;
                         // everything above them is replaced by the frame choices.
@@ -194,11 +194,11 @@ namespace LanveNor
                         // bits. For example, a tag value of 0x0B keeps 0x3, and a state of 0b101
                         // gives (0b101 << 2) | 0x3 = 0x17.
                         UInt32 compFlagValue = (getCheckedState() << 2) | TagValue;
-                        FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
+                        Manager.FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)Manager.FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
 
-                        FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
+                        Manager.FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new Manager.FileIOManager.FileIOX3ifileInfo();
                         rslt = cls_x3ifileInfo.writeX3iInfo(m_item.imageFileInfoItem.imageFileInfo, UpdateTag);
-                        if (rslt == FileIOManager.EmReturn.IFD_ERR)
+                        if (rslt == Manager.FileIOManager.EmReturn.NG)
                         {
                             LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
                         }
@@ -596,12 +596,12 @@ namespace LanveNor
                         return;
                     }
 
-                    FileIOManager.EmReturn rslt = FileIOManager.EmReturn.IFD_ERR_OK;
+                    Manager.FileIOManager.EmReturn rslt = Manager.FileIOManager.EmReturn.OK;
                     UInt32 fieldValue = 0;
                     UInt32 TagValue = 0;
 
                     // Get TAG_HEAD_MARK_BITS value
-                    rslt = m_item.imageFileInfoItem.imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, ref fieldValue);
+                    rslt = m_item.imageFileInfoItem.imageFileInfo.getTagValue(Manager.FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, ref fieldValue);
 
                     // Keeps the low two bits of the stored tag, as in the other write paths, so
                     // only the frame choices above them change.
@@ -610,11 +610,11 @@ namespace LanveNor
                     // ORed with the kept low bits. Any change to this layout has to be made in all
                     // three places.
                     UInt32 compFlagValue = (getCheckedState() << 2) | TagValue;
-                    FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
+                    Manager.FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)Manager.FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
 
-                    FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
+                    Manager.FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new Manager.FileIOManager.FileIOX3ifileInfo();
                     rslt = cls_x3ifileInfo.writeX3iInfo(m_item.imageFileInfoItem.imageFileInfo, UpdateTag);
-                    if (rslt == FileIOManager.EmReturn.IFD_ERR)
+                    if (rslt == Manager.FileIOManager.EmReturn.NG)
                     {
                         LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
                     }
@@ -664,7 +664,7 @@ namespace LanveNor
                 return;
             }
 
-            FileIOManager.EmReturn _rslt = FileIOManager.EmReturn.IFD_ERR_OK;
+            Manager.FileIOManager.EmReturn _rslt = Manager.FileIOManager.EmReturn.OK;
             System.Byte[] _byData = null;
 
             // One path per selected item, filled in selection order. The list index is also used
@@ -679,9 +679,9 @@ namespace LanveNor
                 var fileInx = ctmListView.SelectedItems[ii].Index;
 
                 // Read from image
-                var cls_fileio = new FileIOManager.FileIOReadWrite();
+                var cls_fileio = new Manager.FileIOManager.FileIOReadWrite();
                 _rslt = cls_fileio.openRead(img.FileName);
-                if (_rslt != FileIOManager.EmReturn.IFD_ERR_OK)
+                if (_rslt != Manager.FileIOManager.EmReturn.OK)
                 {
                     LanveNorUtility.Log("read image failed.", false);
                 }
@@ -699,27 +699,27 @@ namespace LanveNor
                 if (IntPtr.Size == 4)
                 {
                     // 32bit Only
-                    var cls_FileIOX3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
+                    var cls_FileIOX3ifileInfo = new Manager.FileIOManager.FileIOX3ifileInfo();
                     _rslt = cls_FileIOX3ifileInfo.extractX3FData32(cls_fileio, img, img.x3fDataList[fileInx].OrgIndex, fileName);
                 }
                 else
                 {
                     // 64bit Only
-                    var cls_FileIOX3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
+                    var cls_FileIOX3ifileInfo = new Manager.FileIOManager.FileIOX3ifileInfo();
                     _rslt = cls_FileIOX3ifileInfo.extractX3FData(cls_fileio, img, img.x3fDataList[fileInx].OrgIndex, ref _byData);
-                    if (_rslt != FileIOManager.EmReturn.IFD_ERR_OK)
+                    if (_rslt != Manager.FileIOManager.EmReturn.OK)
                     {
                         LanveNorUtility.Log("read image failed.", false);
                     }
 
-                    FileIOManager.FileIOReadWrite fileIORW64 = new FileIOManager.FileIOReadWrite();
+                    Manager.FileIOManager.FileIOReadWrite fileIORW64 = new Manager.FileIOManager.FileIOReadWrite();
                     _rslt = cls_fileio.openWrite(fileName);
-                    if (_rslt != FileIOManager.EmReturn.IFD_ERR_OK)
+                    if (_rslt != Manager.FileIOManager.EmReturn.OK)
                     {
                         LanveNorUtility.Log("read image failed.", false);
                     }
                     _rslt = cls_fileio.writeBytes(_byData);
-                    if (_rslt != FileIOManager.EmReturn.IFD_ERR_OK)
+                    if (_rslt != Manager.FileIOManager.EmReturn.OK)
                     {
                         LanveNorUtility.Log("read image failed.", false);
                     }
@@ -1215,13 +1215,13 @@ namespace LanveNor
                 MainWindow.GetInstance(null).isShowDialog = false;
                 if (result == DialogResult.Yes)
                 {
-                    FileIOManager.EmReturn rslt = FileIOManager.EmReturn.IFD_ERR_OK;
+                    Manager.FileIOManager.EmReturn rslt = Manager.FileIOManager.EmReturn.OK;
                     UInt32 fieldValue = 0;
                     UInt32 TagValue = 0;
 
                     // Get TAG_HEAD_MARK_BITS value
-                    rslt = m_item.imageFileInfoItem.imageFileInfo.getTagValue(FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, ref fieldValue);
-                    if (rslt == FileIOManager.EmReturn.IFD_ERR)
+                    rslt = m_item.imageFileInfoItem.imageFileInfo.getTagValue(Manager.FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, ref fieldValue);
+                    if (rslt == Manager.FileIOManager.EmReturn.NG)
                     {
                         LanveNorUtility.LogDebug("getTagValue error:TAG_HEAD_MARK_BITS");
                         return;
@@ -1233,11 +1233,11 @@ namespace LanveNor
                     // The checked-frame state is placed from bit 2 up and the two original low
                     // bits are kept, e.g. state 0b11 and low bits 0x1 give 0xD.
                     UInt32 compFlagValue = (getCheckedState() << 2) | TagValue;
-                    FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
+                    Manager.FileIOManager.Ifd UpdateTag = BusinessLogic.SetIfdTagHead((UInt32)Manager.FileIOManager.EmTagID.TAG_HEAD_MARK_BITS, compFlagValue);
 
-                    FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new FileIOManager.FileIOX3ifileInfo();
+                    Manager.FileIOManager.FileIOX3ifileInfo cls_x3ifileInfo = new Manager.FileIOManager.FileIOX3ifileInfo();
                     rslt = cls_x3ifileInfo.writeX3iInfo(m_item.imageFileInfoItem.imageFileInfo, UpdateTag);
-                    if (rslt == FileIOManager.EmReturn.IFD_ERR)
+                    if (rslt == Manager.FileIOManager.EmReturn.NG)
                     {
                         LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
                         return;

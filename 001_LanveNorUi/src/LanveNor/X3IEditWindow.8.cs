@@ -55,7 +55,7 @@ namespace LanveNor
         /// Fetched once, when the type initializes, with a null argument; every window then shares
         /// this instance.
         /// </summary>
-        private static MainWindow m_MainWindow = MainWindow.GetInstance((string)null);
+        private static MainWindow m_MainWindow = MainWindow.GetInstance((ApplicationRunInfo)null);
 
         /// <summary>
         /// Lets the designer offer this item on both ToolStrip and StatusStrip.

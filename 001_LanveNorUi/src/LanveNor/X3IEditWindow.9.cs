@@ -109,21 +109,24 @@ namespace LanveNor
             }
         }
 
-        private void showSaveImageDialog()
+        /// <summary>True when the dialog saved (closed with OK).</summary>
+        private bool showSaveImageDialog()
         {
             if (ctmListView.SelectedItems.Count == 0)
             {
-                return;
+                return false;
             }
             SaveImageDialogXE dialog = new SaveImageDialogXE(ctmListView, this);
-            dialog.ShowDialog(this);
+            bool saved = dialog.ShowDialog(this) == DialogResult.OK;
             Thread.Sleep(iDelayMsec);
             dialog.Dispose();
+            return saved;
         }
 
-        private void showPrintDialog()
+        /// <summary>From this window the print source is the one item given (revItem).</summary>
+        private void showPrintDialog(bool isCalledFromReview, ClassAdjustmentParameters clsAdjustParam, CtmListViewItem revItem)
         {
-            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), clsAdjustmentParameters);
+            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), clsAdjustParam, isCalledFromReview, revItem);
             dialog.ShowDialog(this);
             dialog.Dispose();
         }

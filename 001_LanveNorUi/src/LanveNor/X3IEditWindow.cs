@@ -86,7 +86,7 @@ namespace LanveNor
             dispThumbPictBox();
 
             //回転角の算出を行う
-            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_HEADANGLE, ref uIfdTagHEADAngle) == EmReturn.OK))
+            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref uIfdTagHEADAngle) == EmReturn.OK))
             {
                 // This maps 0 to 90, 90 to 180 and 180 to 270. Any value other than 0, 90, 180 or
                 // 270 is written back unchanged.
@@ -101,9 +101,9 @@ namespace LanveNor
                 }
 
                 //回転角更新
-                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.OK))
+                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, uIfdTagHEADAngle) == EmReturn.OK))
                 {
-                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
+                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_HEAD_ROTATION, uIfdTagHEADAngle);
                     // 画面に使用しているObjectに再度設定する
                     m_mainProcess.setImageHeaderInfo(m_item.imageFileInfoItem.imageFileInfo, ifdTag);
                 }
@@ -211,7 +211,7 @@ namespace LanveNor
             dispThumbPictBox();
 
             //回転角の算出を行う
-            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_HEADANGLE, ref uIfdTagHEADAngle) == EmReturn.OK))
+            if ((m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref uIfdTagHEADAngle) == EmReturn.OK))
             {
                 // This maps 270 to 180, 180 to 90 and 90 to 0. Any other value except 0 is written
                 // back unchanged.
@@ -226,9 +226,9 @@ namespace LanveNor
                 }
 
                 //回転角更新
-                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle) == EmReturn.OK))
+                if ((m_item.imageFileInfoItem.imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, uIfdTagHEADAngle) == EmReturn.OK))
                 {
-                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_ID_HEADANGLE, uIfdTagHEADAngle);
+                    Ifd ifdTag = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_HEAD_ROTATION, uIfdTagHEADAngle);
                     
                     // 画面に使用しているObjectに再度設定する。
                     m_mainProcess.setImageHeaderInfo(m_item.imageFileInfoItem.imageFileInfo, ifdTag);
