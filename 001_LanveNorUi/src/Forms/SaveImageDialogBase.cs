@@ -522,7 +522,7 @@ namespace LanveNor.Ui.Forms
             #region 出力イメージサイズ
             int Res = 0;
             IfdEntry entry = new IfdEntry();
-            // The chosen output size goes into the ThumbnailImageLength entry as one SLONG code:
+            // The chosen output size goes into the scaling rate entry as one SLONG code:
             // index 0 gives 0, 1 gives 2, 2 gives 1, and anything else gives 3.
             if (this.ctmComboBoxOutputImageSize.SelectedIndex == 0)
             {
@@ -545,7 +545,7 @@ namespace LanveNor.Ui.Forms
             }
             entry.count = 1;
             entry.fieldType = EmFieldType.SLONG;
-            entry.tagId = (uint)EmTagID.ThumbnailImageLength;
+            entry.tagId = (uint)EmTagID.TAG_PRM_SCALING_RATE;
             entry.Value.Add(Res);
             ifd.addEntry(entry);
             #endregion
@@ -575,15 +575,15 @@ namespace LanveNor.Ui.Forms
                 // the ProPhoto RGB entry added in InitSaveImageDialogBase.
                 stColorSpace = "ROMM RGB";
             }
-            // The colour space is stored as ASCII text in the UserEffects entry, not as a numeric
+            // The colour space is stored as ASCII text in the maker colour space entry, not as a numeric
             // code.
-            BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.UserEffects, stColorSpace);
+            BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.TAG_MAKERCOLORSPACE, stColorSpace);
             #endregion
 
             #region 出力ファイル種別
 
             // 0 stands for JPEG, and 8 and 16 are the TIFF bit depths. The value is written to
-            // TiffBitCount as a SHORT, hence ushort.
+            // the TIFF bit entry as a SHORT, hence ushort.
             ushort tiffBitCount = 0;  //0:JPEG, else:TIFF
 
             if (this.ctmComboBoxOutputFileType.SelectedIndex == 0)
@@ -604,7 +604,7 @@ namespace LanveNor.Ui.Forms
             string fileFormat = null;
             if ( tiffBitCount == (UInt16)0 )
             { /*JPEG*/
-                // The UserLrInfo text is "Qual:" plus the slider value for JPEG, for example
+                // The quality text is "Qual:" plus the slider value for JPEG, for example
                 // "Qual:8" at position 8. For TIFF it is "8bit TIFF" or "16bit TIFF".
                 fileFormat = "Qual:" + this.ctmMultiSliderJpegQuality.SliderValue.ToString();
                 // m_extension is set only here, as a side effect. Callers must run getIfdSetting
@@ -614,10 +614,10 @@ namespace LanveNor.Ui.Forms
                 #region compressionQuality
                 IfdEntry lentry = new IfdEntry();
                 lentry.count = 1;
-                // CompressionQuality carries the raw slider position, 0 to 12, as a 4-byte SLONG.
+                // The quality number carries the raw slider position, 0 to 12, as a 4-byte SLONG.
                 lentry.valueSize = 4;
                 lentry.fieldType = EmFieldType.SLONG;
-                lentry.tagId = (uint)EmTagID.CompressionQuality;
+                lentry.tagId = (uint)EmTagID.TAG_PRM_QUALITYNO;
                 lentry.Value.Add(ctmMultiSliderJpegQuality.SliderValue);
                 ifd.addEntry(lentry);
                 #endregion
@@ -630,7 +630,7 @@ namespace LanveNor.Ui.Forms
                 entry = new IfdEntry();
                 entry.count = 1;
                 entry.fieldType = EmFieldType.SHORT;
-                entry.tagId = (uint)EmTagID.TiffBitCount;
+                entry.tagId = (uint)EmTagID.TAG_PRM_TIFF_BIT;
                 entry.Value.Add(tiffBitCount);
                 ifd.addEntry(entry);
                 m_extension = EXTENSION_TIFF;
@@ -641,7 +641,7 @@ namespace LanveNor.Ui.Forms
                 entry = new IfdEntry();
                 entry.count = 1;
                 entry.fieldType = EmFieldType.SHORT;
-                entry.tagId = (uint)EmTagID.TiffBitCount;
+                entry.tagId = (uint)EmTagID.TAG_PRM_TIFF_BIT;
                 entry.Value.Add(tiffBitCount);
                 ifd.addEntry(entry);
                 m_extension = EXTENSION_TIFF;
@@ -655,18 +655,18 @@ namespace LanveNor.Ui.Forms
             entry = new IfdEntry();
             entry.count = 1;
             entry.fieldType = EmFieldType.ASCII;
-            entry.tagId = (uint)EmTagID.ApplicationVersion;
+            entry.tagId = (uint)EmTagID.TAG_PRM_PHOTOPROVERSIONE;
             const string appName = "DORTANEX Photo Pro";
             // The version entry is the application name, a space, then the FileVersion read from
             // the executing assembly's file each time this runs.
             string appVersion = appName + " " + fileInfo.FileVersion;
             entry.Value.Add(appVersion);
             ifd.addEntry(entry);
-            // tiffBitCount can only be 0, 8 or 16 here, so fileFormat is always set and UserLrInfo
+            // tiffBitCount can only be 0, 8 or 16 here, so fileFormat is always set and the quality text
             // is written on every call.
             if (!string.IsNullOrEmpty(fileFormat))
             {
-                BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.UserLrInfo, fileFormat);                
+                BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.TAG_JPEGQUALITY, fileFormat);                
             }
             #endregion
         }

@@ -48,7 +48,7 @@ namespace LanveNor.Ui.Forms
         /// the SPPA selector and the super-high output size option.
         /// </summary>
         private const uint VERSION_V4CAMERA = 0x40000;
-        private EmFilterMode m_filterMode = EmFilterMode.RAW;            // デフォルトはRAW(X3F)
+        private EmFilterMode m_filterMode = EmFilterMode.X3F_MODE;            // デフォルトはRAW(X3F)
         private EmSource m_source = EmSource.ALL_SOURCE;
 
         private System.ComponentModel.IContainer components = null;
@@ -261,7 +261,7 @@ namespace LanveNor.Ui.Forms
                 // These Enabled and colour states must match the ones set by the three setting
                 // radio handlers.
                 rdbX3fFile.Checked = true;
-                m_filterMode = EmFilterMode.RAW;
+                m_filterMode = EmFilterMode.X3F_MODE;
                 ctmComboBoxColor.Enabled = false;
                 ctmComboBoxBw.Enabled = false;
                 ckbX3fSetting.Enabled = false;
@@ -490,13 +490,13 @@ namespace LanveNor.Ui.Forms
                 case EmFilterMode.CUSTOM_MODE:
                     strFilterMode = "Custom";
                     break;
-                case EmFilterMode.RAW:
+                case EmFilterMode.X3F_MODE:
                     strFilterMode = "RAW";
                     break;
             }
             if (!String.IsNullOrEmpty(strFilterMode))
             {
-                BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.SaveDlgFilterMode, strFilterMode);
+                BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.TAG_PPSETTINGMODE, strFilterMode);
             }
         }
 
@@ -526,7 +526,7 @@ namespace LanveNor.Ui.Forms
             bool bNotOverWriteRAW = false;
             // This flag is passed to every re-read. It is true when X3FChk is off or the save is
             // RAW.
-            if (!X3FChk || m_filterMode == EmFilterMode.RAW)
+            if (!X3FChk || m_filterMode == EmFilterMode.X3F_MODE)
             {
                 bNotOverWriteRAW = true;
             }
@@ -576,7 +576,7 @@ namespace LanveNor.Ui.Forms
                     bSpecialSetting = true;
                     entry.Value.Add((ushort)1);
                     entry.fieldType = EmFieldType.SHORT;
-                    entry.tagId = (uint)Ifd.EmDortanexTag.IFD_TAG_FORCE_ENCODE_FOR_X3F;
+                    entry.tagId = (uint)EmTagID.TAG_PRM_SAVE_X3F;
                     ifd.addEntry(entry);
                 }
 
@@ -589,7 +589,7 @@ namespace LanveNor.Ui.Forms
                 entry = new IfdEntry();
                 entry.Value.Add(ForceCopyRight);
                 entry.fieldType = EmFieldType.SHORT;
-                entry.tagId = (uint)Ifd.EmDortanexTag.IFD_TAG_FORCE_COPYRIGHT;
+                entry.tagId = (uint)EmTagID.TAG_PRM_SAVE_COPYRIGHT;
                 ifd.addEntry(entry);
             }
 
@@ -612,7 +612,7 @@ namespace LanveNor.Ui.Forms
             m_lastDirPath = txbChoose.Text;
 
             
-            ProgressStatusDialogSaveImage fk2 = new ProgressStatusDialogSaveImage(targetfilenames, m_lastDirPath, ifd, m_filterMode, m_extension, bSpecialSetting, null, null, ctmComboBoxColor.SelectedText, ctmComboBoxBw.SelectedText, false, null, ctmSppaSelectorH1.eSelectedGroup,null, E_RPProgressStatusDialogSave.NONE, this.Owner);
+            ProgressStatusDialogSaveImage fk2 = new ProgressStatusDialogSaveImage(targetfilenames, m_lastDirPath, ifd, m_filterMode, m_extension, bSpecialSetting, null, null, ctmComboBoxColor.SelectedText, ctmComboBoxBw.SelectedText, false, null, ctmSppaSelectorH1.eSelectedGroup,null, E_RPProgressStatusDialogSave.E_RP_PROGRESS_STATUS_DIALOG_SAVE_NORMAL, this.Owner);
             // The main window is flagged for exactly as long as the progress window is modal.
             MainWindow.GetInstance().isShowDialog = true;
             fk2.ShowDialog(this);
@@ -712,13 +712,13 @@ namespace LanveNor.Ui.Forms
 
                 if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                 {
-                    // X3I files read Compression from their first x3fDataList entry, so at least
+                    // X3I files read the resolution from their first x3fDataList entry, so at least
                     // one entry is required.
-                    iRet = item.imageFileInfoItem.imageFileInfo.x3fDataList[0].IfdInfo.getTagValue(EmTagID.Compression, ref str);
+                    iRet = item.imageFileInfoItem.imageFileInfo.x3fDataList[0].IfdInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref str);
                 }
                 else
                 {
-                    iRet = item.imageFileInfoItem.imageFileInfo.IfdInfo.getTagValue(EmTagID.Compression, ref str);
+                    iRet = item.imageFileInfoItem.imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref str);
                 }
 
                 if (iRet == EmReturn.OK)
@@ -861,7 +861,7 @@ namespace LanveNor.Ui.Forms
 
         private void CtmX3fFileRadioButton_evtHandlerChangeValue(object sender, CtmRadioButtonEventArgs e)
         {
-            m_filterMode = EmFilterMode.RAW;
+            m_filterMode = EmFilterMode.X3F_MODE;
             // When the checkbox's Enabled value actually changes, EnabledChanged re-evaluates the
             // SPPA selector.
             ckbX3fSetting.Enabled = false;          // RAW保存の場合は調整に対してX3F転送チェックボックスを利用しない

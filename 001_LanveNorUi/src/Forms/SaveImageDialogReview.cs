@@ -33,7 +33,7 @@ namespace LanveNor.Ui.Forms
 
         private const int JPEG_HEIGHT_CORRECTIOM = 83;
 
-        private EmFilterMode m_filterMode = EmFilterMode.EM_MODE_AUTO;
+        private EmFilterMode m_filterMode = EmFilterMode.AUTO_MODE;
         private string m_customName = "";
         private ImageFileInfo m_fileInfo;
         private Image m_image;
@@ -91,7 +91,7 @@ namespace LanveNor.Ui.Forms
             EnterKeyDown += new CtmDialog.EnterKeyEventHandler(btnOk_Click);
 
             InitializeComponentSaveImageDialogReview(fileInfo, null, null, null,
-                EmFilterMode.EM_MODE_NONE, "", E_SPPA_SELECT_GROUP.SPPA_DEF, rotateFlipType, ctmListViewItem);
+                EmFilterMode.NON_MODE, "", E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, rotateFlipType, ctmListViewItem);
 
             foreach (System.Windows.Forms.Control ctl in this.Controls)
             {
@@ -181,14 +181,14 @@ namespace LanveNor.Ui.Forms
                 {
                     emRet = m_fileInfo.getTagValue((EmTagID)0x00080004, ref sDataValue);
                 }
-                if(emRet == EmReturn.EM_F_NORMAL)
+                if(emRet == EmReturn.OK)
                 {
                     // バージョンヒストリー
                     // dp1Merrill 0x00040001
                     // ver 6.7.0 0x00040002
                     // sd1Merrill 0x00050001
                     // ver 6.9.2 0x00050002
-                    if (((EmFileVersion.EM_FILE_VERSION_FILE_FORMAT_6_7_0 <= m_fileInfo.version)
+                    if (((0x00040002u <= m_fileInfo.version)
                         && (EmFileType.FOVb == m_fileInfo.FileType))
                         || (EmFileType.NON == m_fileInfo.FileType) || (EmFileType.NON == m_fileInfo.FileType) || (EmFileType.NON == m_fileInfo.FileType))
                     {
@@ -283,7 +283,7 @@ namespace LanveNor.Ui.Forms
             string surffix = "-";
             StringTxtData adjustModeStringTxt;
             
-            if (EmFilterMode.EM_MODE_AUTO == m_filterMode)
+            if (EmFilterMode.AUTO_MODE == m_filterMode)
             {
                 adjustModeStringTxt = Ui.Utilities.Utility.GetStringTxt4Control("E_STR_SAVEDLG_ADJ_AUTO");
                 // Auto and raw modes show no suffix; custom mode shows "-" plus the custom name,
@@ -298,7 +298,7 @@ namespace LanveNor.Ui.Forms
                 }
 
             }
-            else if (EmFilterMode.EM_MODE_X3F == m_filterMode)
+            else if (EmFilterMode.X3F_MODE == m_filterMode)
             {
                 adjustModeStringTxt = Ui.Utilities.Utility.GetStringTxt4Control("E_STR_SAVEDLG_ADJ_X3F");
                 surffix = "";
@@ -326,7 +326,7 @@ namespace LanveNor.Ui.Forms
 
             // While this request reports normal status, OK stays disabled and Enter is unhooked
             // until MainProcess raises FuncBtnOkEnabledTrue.
-            if (EReturnStatus.EM_STATUS_NORMAL == m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_BTN_OK_ENABLED, null))
+            if (EReturnStatus.E_RTS_NORMAL == m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_SAVE, null))
             {
 
                 // OKボタンを使用不可にする。
@@ -387,7 +387,7 @@ namespace LanveNor.Ui.Forms
             switch( format )
             {
               case (int)ESavedlgFileType.E_SAVEDLG_OP_8TIFF:
-              case (int)ESavedlgFileType.E_SAVEDLG_OP_8TIFF_EXIF:
+              case (int)ESavedlgFileType.E_SAVEDLG_OP_16TIFF:
                   m_extension = EXTENSION_TIFF;
                   break;
               default:
@@ -416,13 +416,13 @@ namespace LanveNor.Ui.Forms
             String emFilterModeStr = null;
             switch (m_filterMode)
             {
-                case EmFilterMode.EM_MODE_AUTO:
+                case EmFilterMode.AUTO_MODE:
                     emFilterModeStr = "Auto";
                     break;
-                case EmFilterMode.EM_MODE_CUSTOM:
+                case EmFilterMode.CUSTOM_MODE:
                     emFilterModeStr = "Custom";
                     break;
-                case EmFilterMode.EM_MODE_X3F:
+                case EmFilterMode.X3F_MODE:
                     emFilterModeStr = "RAW";
                     break;
             }
@@ -469,7 +469,7 @@ namespace LanveNor.Ui.Forms
 
 
             // 保存するプログレスダイアログへの要求引数を作成する
-            E_RPProgressStatusDialogSave eProgStDlgSaveEvent = E_RPProgressStatusDialogSave.E_RP_SAVE_PROGRESSDLG_SHOW_IMG;
+            E_RPProgressStatusDialogSave eProgStDlgSaveEvent = E_RPProgressStatusDialogSave.E_RP_PROGRESS_STATUS_DIALOG_SAVE_NORMAL;
             // A rotated save works on the preview image, rotated in place, instead of the image
             // passed in.
             if (RotateFlipType.RotateNoneFlipNone != m_rotateFlipType)
@@ -485,7 +485,7 @@ namespace LanveNor.Ui.Forms
                 m_image = selectimage;
 
                 // プログレスバー処理へ飛ばす
-                eProgStDlgSaveEvent = E_RPProgressStatusDialogSave.E_RP_SAVE_PROGRESSDLG_SHOW_ROTATE_ADJUST;
+                eProgStDlgSaveEvent = E_RPProgressStatusDialogSave.E_RP_PROGRESS_STATUS_DIALOG_SAVE_OTHER;
             }
 
             //-------------------------------------------------------------------
@@ -518,7 +518,7 @@ namespace LanveNor.Ui.Forms
                 bX3fCorrect           = true;
 
                 ifdEntry.Value.Add((ushort) 0x0001);
-                ifdEntry.fieldType = EmFieldType.EM_SHORT;
+                ifdEntry.fieldType = EmFieldType.SHORT;
                 ifdEntry.tagId     = 0x10000004;
                 ifd.addEntry(ifdEntry);
             }
@@ -536,7 +536,7 @@ namespace LanveNor.Ui.Forms
  
             ifdEntry = new IfdEntry();
             ifdEntry.Value.Add(uCopyrightSave);
-            ifdEntry.fieldType = EmFieldType.EM_SHORT;
+            ifdEntry.fieldType = EmFieldType.SHORT;
             ifdEntry.tagId     = 0x10000006;
             ifd.addEntry(ifdEntry);
 
@@ -691,13 +691,13 @@ namespace LanveNor.Ui.Forms
         {
             // The selector is usable only in raw mode or with keep-raw checked, and then only for
             // the file types and versions listed.
-            if (  (this.m_filterMode == EmFilterMode.EM_MODE_X3F) ||
+            if (  (this.m_filterMode == EmFilterMode.X3F_MODE) ||
                   (this.ckbX3fSetting.Enabled && this.ckbX3fSetting.Checked))
             {
                 // X3fRAW調整
                 if ((
                       (EmFileType.FOVb == m_fileInfo.FileType &&
-                       EmFileVersion.EM_FILE_VERSION_FILE_FORMAT_6_7_0 <= m_fileInfo.version) ||   //ver 6.7.0　　0x00040002
+                       0x00040002u <= m_fileInfo.version) ||   //ver 6.7.0　　0x00040002
                       (EmFileType.NON == m_fileInfo.FileType) ||                           //ver 6.9.2 　 0x00800003の時の0x00050002の為、0x00040002以上と仮定
                       (EmFileType.NON == m_fileInfo.FileType) ||                           //ver 6.9.2　　0x00800006の時の0x00050002の為、0x00040002以上と仮定
                       (EmFileType.NON == m_fileInfo.FileType))                           //ver 6.9.2　　0x00800009の時の0x00050002の為、0x00040002以上と仮定

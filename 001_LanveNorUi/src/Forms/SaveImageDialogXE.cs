@@ -53,7 +53,7 @@ namespace LanveNor.Ui.Forms
         private Int64 m_saveSelectItemSize;                      // 保存リストサイズ(選択)
         private EmSource m_source;                               // ソースファイル
         private Ifd m_ifd = new Ifd();                           // ifd
-        protected EmFilterMode m_filterMode = EmFilterMode.RAW;         // ファイルタイプ
+        protected EmFilterMode m_filterMode = EmFilterMode.X3F_MODE;         // ファイルタイプ
         private IContainer components;
         /// <summary>ソース選択ボックス</summary>
         private CtmGroupBox ctmGroupBoxSource;
@@ -156,12 +156,12 @@ namespace LanveNor.Ui.Forms
                     if (resultType == System.Windows.Forms.DialogResult.Yes)
                     {
                         // サムネイル復旧
-                        EmReturn emReturn = EmReturn.emSuccess;
+                        EmReturn emReturn = EmReturn.OK;
                         uint checkBitValue = 0;
                         uint markBitValue = 0;
                         var fileInfo = m_saveSelectItemList[0].imageFileInfoItem.imageFileInfo;
                         emReturn = fileInfo.getTagValue(EmTagID.TAG_HEAD_MARK_BITS, ref checkBitValue);
-                        if ((int)emReturn == (int)EmReturn.emFailed)
+                        if ((int)emReturn == (int)EmReturn.NG)
                         {
                             LanveNorUtility.LogDebug("getTagValue error:TAG_HEAD_MARK_BITS");
                             // Returning here leaves the dialog open, with no preferences stored
@@ -179,7 +179,7 @@ namespace LanveNor.Ui.Forms
                         Ifd ifd = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_HEAD_MARK_BITS, newTagValue);
                         var fillex3i = new FileIOX3ifileInfo();
                         emReturn = fillex3i.writeX3iInfo(m_xeWindow.m_item.imageFileInfoItem.imageFileInfo, ifd);
-                        if ((int)emReturn == (int)EmReturn.emFailed)
+                        if ((int)emReturn == (int)EmReturn.NG)
                         {
                             LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
                             return;
@@ -306,7 +306,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベント情報を格納したオブジェクト。</param>
         private void CtmX3fFileRadioButton_evtHandlerChangeValue(object sender, Control.CtmRadioButton.CtmRadioButtonEventArgs e)
         {
-            m_filterMode = EmFilterMode.RAW;
+            m_filterMode = EmFilterMode.X3F_MODE;
             // Disabling the checkbox raises EnabledChanged, which recomputes the SPPA selector.
             ckbX3fSetting.Enabled = false;
             ckbX3fSetting.ForeColor = System.Drawing.Color.Gray;
@@ -803,7 +803,7 @@ namespace LanveNor.Ui.Forms
             {
                 rdbX3fFile.Checked = true;
                 //RAWファイルなので無視
-                this.m_filterMode = EmFilterMode.RAW;
+                this.m_filterMode = EmFilterMode.X3F_MODE;
                 this.ctmComboBoxColor.Enabled = false;
                 this.ctmComboBoxBw.Enabled = false;
                 ckbX3fSetting.Enabled = false;
@@ -1025,7 +1025,7 @@ namespace LanveNor.Ui.Forms
                 case EmFilterMode.CUSTOM_MODE:
                     fileType = "Custom";
                     break;
-                case EmFilterMode.RAW:
+                case EmFilterMode.X3F_MODE:
                     fileType = "RAW";
                     break;
                 default:
@@ -1034,7 +1034,7 @@ namespace LanveNor.Ui.Forms
             // Modes outside the three cases add no file type tag.
             if (!string.IsNullOrEmpty(fileType))
             {
-                BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.TAG_EXT_VER2_FILE_TYPE, fileType);
+                BusinessLogic.AddIfdEntryAscii(ifd, EmTagID.TAG_PPSETTINGMODE, fileType);
             }
         }
 
@@ -1058,7 +1058,7 @@ namespace LanveNor.Ui.Forms
                 addDynamicEditTag = true;
                 ((List<object>)entry.Value).Add((ushort)1);
                 entry.fieldType = EmFieldType.SHORT;
-                entry.tagId = (uint)EmTagID.TAG_EXT_FILE_X3B_BOOL;
+                entry.tagId = (uint)EmTagID.TAG_PRM_SAVE_X3F;
                 this.m_ifd.addEntry(entry);
             }
 
@@ -1070,7 +1070,7 @@ namespace LanveNor.Ui.Forms
             entry = new IfdEntry();
             ((List<object>)entry.Value).Add(tmpCopyrightSave_ON);
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)EmTagID.TAG_EXT_COPYRIGHT_SAVE_FLAG;
+            entry.tagId = (uint)EmTagID.TAG_PRM_SAVE_COPYRIGHT;
             this.m_ifd.addEntry(entry);
 
             //保存ディレクトリが存在しないときはメッセージを表示して中断
@@ -1092,7 +1092,7 @@ namespace LanveNor.Ui.Forms
             ProgressStatusDialogSaveImage psd = new ProgressStatusDialogSaveImage(list, savePath, this.m_ifd, m_filterMode, m_extension, addDynamicEditTag, null, null, this.ctmComboBoxColor.SelectedText, this.ctmComboBoxBw.SelectedText,
                 false, null,
             this.ctmSppaSelectorH1.eSelectedGroup, null,
-                E_RPProgressStatusDialogSave.NOT_RAWPOSTPROCESS,
+                E_RPProgressStatusDialogSave.E_RP_PROGRESS_STATUS_DIALOG_SAVE_NORMAL,
                 this.Owner); 
             // isShowDialog is raised only while the modal progress dialog is open.
             MainWindow.GetInstance().isShowDialog = true;
@@ -1168,11 +1168,11 @@ namespace LanveNor.Ui.Forms
                 {
                     // X3F files carry this tag in their first data block, so x3fDataList must not
                     // be empty here.
-                    emRet = item.imageFileInfoItem.imageFileInfo.x3fDataList[0].IfdInfo.getTagValue(EmTagID.TAG_IFD_DORTANEX_QUATTRO_TOP_FINAL_DEVICE, ref strValue);
+                    emRet = item.imageFileInfoItem.imageFileInfo.x3fDataList[0].IfdInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref strValue);
                 }
                 else
                 {
-                    emRet = item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_IFD_DORTANEX_QUATTRO_TOP_FINAL_DEVICE, ref strValue);
+                    emRet = item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref strValue);
                 }
 
                 // The tag is read for every item but counts only for X3F files or files at or
@@ -1180,7 +1180,7 @@ namespace LanveNor.Ui.Forms
                 if (262144u <= item.imageFileInfoItem.imageFileInfo.version ||
                         EmFileType.FOVb == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
-                    if (EmReturn.emSuccess == emRet && "HI" == strValue)
+                    if (EmReturn.OK == emRet && "HI" == strValue)
                     {
                         valid = true;
                     }
