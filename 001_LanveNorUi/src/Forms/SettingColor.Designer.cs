@@ -142,7 +142,7 @@ namespace LanveNor.Ui.Forms
             this.aspectSettingPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.aspectSettingPanel.CbPaletteParam = null;
             this.aspectSettingPanel.CbPaletteParamBatch = null;
-            this.aspectSettingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.aspectSettingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.aspectSettingPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.aspectSettingPanel.IsFirst = false;
             this.aspectSettingPanel.Location = new System.Drawing.Point(475, 541);
@@ -428,7 +428,7 @@ namespace LanveNor.Ui.Forms
             this.fringeCorrectPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.fringeCorrectPanel.CbPaletteParam = null;
             this.fringeCorrectPanel.CbPaletteParamBatch = null;
-            this.fringeCorrectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.fringeCorrectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.fringeCorrectPanel.eHueDefringeGreenId = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.fringeCorrectPanel.eHueDefringeMagentaId = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.fringeCorrectPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
@@ -451,7 +451,7 @@ namespace LanveNor.Ui.Forms
             this.ghostColorPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.ghostColorPanel.CbPaletteParam = null;
             this.ghostColorPanel.CbPaletteParamBatch = null;
-            this.ghostColorPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.ghostColorPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.ghostColorPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.ghostColorPanel.Font = new System.Drawing.Font("MS UI Gothic", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.ghostColorPanel.IsFirst = false;
@@ -471,7 +471,7 @@ namespace LanveNor.Ui.Forms
             this.colorAdjustPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.colorAdjustPanel.CbPaletteParam = null;
             this.colorAdjustPanel.CbPaletteParamBatch = null;
-            this.colorAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.colorAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.colorAdjustPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.colorAdjustPanel.IsFirst = false;
             this.colorAdjustPanel.Location = new System.Drawing.Point(237, 225);
@@ -489,7 +489,7 @@ namespace LanveNor.Ui.Forms
             this.colorModePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.colorModePanel.CbPaletteParam = null;
             this.colorModePanel.CbPaletteParamBatch = null;
-            this.colorModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.colorModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.colorModePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.colorModePanel.IsFirst = false;
             this.colorModePanel.Location = new System.Drawing.Point(237, 129);
@@ -509,7 +509,7 @@ namespace LanveNor.Ui.Forms
             this.batchAdjustModePanel.CbAdjustParamBatch = null;
             this.batchAdjustModePanel.CbPaletteParam = null;
             this.batchAdjustModePanel.CbPaletteParamBatch = null;
-            this.batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.batchAdjustModePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.batchAdjustModePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_Both;
             this.batchAdjustModePanel.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.batchAdjustModePanel.IsFirst = false;
@@ -530,7 +530,7 @@ namespace LanveNor.Ui.Forms
             this.highlightCorrectPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.highlightCorrectPanel.CbPaletteParam = null;
             this.highlightCorrectPanel.CbPaletteParamBatch = null;
-            this.highlightCorrectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.highlightCorrectPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.highlightCorrectPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.highlightCorrectPanel.IsFirst = false;
             this.highlightCorrectPanel.Location = new System.Drawing.Point(476, 464);
@@ -549,7 +549,7 @@ namespace LanveNor.Ui.Forms
             this.totalAdjustPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.totalAdjustPanel.CbPaletteParam = null;
             this.totalAdjustPanel.CbPaletteParamBatch = null;
-            this.totalAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.totalAdjustPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.totalAdjustPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.totalAdjustPanel.IsFirst = false;
             this.totalAdjustPanel.Location = new System.Drawing.Point(1, 186);
@@ -568,7 +568,7 @@ namespace LanveNor.Ui.Forms
             this.residualNoisePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.residualNoisePanel.CbPaletteParam = null;
             this.residualNoisePanel.CbPaletteParamBatch = null;
-            this.residualNoisePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.residualNoisePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.residualNoisePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.residualNoisePanel.IsFirst = false;
             this.residualNoisePanel.Location = new System.Drawing.Point(1, 110);
@@ -730,7 +730,7 @@ namespace LanveNor.Ui.Forms
             this.chromaticAberratePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.chromaticAberratePanel.CbPaletteParam = null;
             this.chromaticAberratePanel.CbPaletteParamBatch = null;
-            this.chromaticAberratePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.chromaticAberratePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.chromaticAberratePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.chromaticAberratePanel.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.chromaticAberratePanel.IsFirst = false;
@@ -750,7 +750,7 @@ namespace LanveNor.Ui.Forms
             this.whiteBalancePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.whiteBalancePanel.CbPaletteParam = null;
             this.whiteBalancePanel.CbPaletteParamBatch = null;
-            this.whiteBalancePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.whiteBalancePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.whiteBalancePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.whiteBalancePanel.IsFirst = false;
             this.whiteBalancePanel.Location = new System.Drawing.Point(237, 27);
@@ -769,7 +769,7 @@ namespace LanveNor.Ui.Forms
             this.noiseReductPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.noiseReductPanel.CbPaletteParam = null;
             this.noiseReductPanel.CbPaletteParamBatch = null;
-            this.noiseReductPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.noiseReductPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.noiseReductPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.noiseReductPanel.IsFirst = false;
             this.noiseReductPanel.Location = new System.Drawing.Point(237, 461);
@@ -788,7 +788,7 @@ namespace LanveNor.Ui.Forms
             this.toneCurvePanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.toneCurvePanel.CbPaletteParam = null;
             this.toneCurvePanel.CbPaletteParamBatch = null;
-            this.toneCurvePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.toneCurvePanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.toneCurvePanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.toneCurvePanel.IsFirst = false;
             this.toneCurvePanel.Location = new System.Drawing.Point(476, 27);
@@ -807,7 +807,7 @@ namespace LanveNor.Ui.Forms
             this.distortionPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.distortionPanel.CbPaletteParam = null;
             this.distortionPanel.CbPaletteParamBatch = null;
-            this.distortionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.distortionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.distortionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.distortionPanel.IsFirst = false;
             this.distortionPanel.Location = new System.Drawing.Point(715, 27);
@@ -826,7 +826,7 @@ namespace LanveNor.Ui.Forms
             this.diffractionCorrectionPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.diffractionCorrectionPanel.CbPaletteParam = null;
             this.diffractionCorrectionPanel.CbPaletteParamBatch = null;
-            this.diffractionCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.diffractionCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.diffractionCorrectionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.diffractionCorrectionPanel.IsFirst = false;
             this.diffractionCorrectionPanel.Location = new System.Drawing.Point(715, 298);
@@ -845,7 +845,7 @@ namespace LanveNor.Ui.Forms
             this.vignettingCorrectionPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.vignettingCorrectionPanel.CbPaletteParam = null;
             this.vignettingCorrectionPanel.CbPaletteParamBatch = null;
-            this.vignettingCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.vignettingCorrectionPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.vignettingCorrectionPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.vignettingCorrectionPanel.IsFirst = false;
             this.vignettingCorrectionPanel.Location = new System.Drawing.Point(715, 348);
@@ -864,7 +864,7 @@ namespace LanveNor.Ui.Forms
             this.colorShadingPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.colorShadingPanel.CbPaletteParam = null;
             this.colorShadingPanel.CbPaletteParamBatch = null;
-            this.colorShadingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.BOTH;
+            this.colorShadingPanel.eAdjustParamProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
             this.colorShadingPanel.eProcessMode = LanveNor.Ui.AdustPalette.EPaletteProcessMode.E_PROCESS_MODE_COLOR;
             this.colorShadingPanel.IsFirst = false;
             this.colorShadingPanel.Location = new System.Drawing.Point(715, 464);

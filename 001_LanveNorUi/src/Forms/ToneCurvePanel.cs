@@ -198,10 +198,10 @@ namespace LanveNor.Ui.Forms
 
                 void setAdjustSlider(CtmAdjustSlider ctmAdjustSlider, ToneCurvePanelLogic.ToneSliderData sliderData)
                 {
-                    // JPEG monochrome always disables the slider and shows 0. Otherwise the slider
+                    // A colour-process image in monochrome colour mode always disables the slider and shows 0. Otherwise the slider
                     // is enabled only when the field exists in the parameters, and its range, step
                     // and value are loaded only in that case.
-                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         ctmAdjustSlider.Enabled = false;
                         ctmAdjustSlider.ctmMultiSlider.SliderValue = 0;
@@ -230,7 +230,7 @@ namespace LanveNor.Ui.Forms
 
                     bool nPrevChanged = false;
 
-                    if (value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
                         {
@@ -284,7 +284,7 @@ namespace LanveNor.Ui.Forms
                     ctlEnable |= mltSliderHighlight.Enabled;
 
                     var rangeDatas = logic.RangeSliderDatas;
-                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         ctmToneCurve.Enabled = false;
                         setSelectIndexPreset(0);
@@ -717,10 +717,10 @@ namespace LanveNor.Ui.Forms
                     if (reviewWindow != null)
                     {
                         var dict = new Dictionary<CtmToneCurveLogic.AreaAdjustType, int>();
-                        // JPEG takes the regular curve fields and every other process mode takes
+                        // The colour process takes the regular curve fields and the monochrome one takes
                         // the monochrome editor fields. The values are set on the sliders before
                         // the curve itself is reset.
-                        if (this.logic.ProcessMode == EProcessMode.E_PROCESS_JPEG )
+                        if (this.logic.ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR )
                         {
                             dict.Add(CtmToneCurveLogic.AreaAdjustType.Shadow, reviewWindow.AdjustParam_forCaptReset.srShadowCurve.slNum);              // 　シャドウ
                             dict.Add(CtmToneCurveLogic.AreaAdjustType.Dark, reviewWindow.AdjustParam_forCaptReset.srDarkCurve.slNum);                     // ダーク

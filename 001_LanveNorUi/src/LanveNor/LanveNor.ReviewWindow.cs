@@ -110,9 +110,9 @@ namespace LanveNor
                 (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT5)) ||
                 (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT7)) 
             {
-                m_eColorSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.color);
-                m_eMonoSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.mono);
-                if (eProcMode == EProcessMode.color)
+                m_eColorSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
+                m_eMonoSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
+                if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     this.m_MultiCtrlMid.eSelectedSection = m_eColorSection;
                 }

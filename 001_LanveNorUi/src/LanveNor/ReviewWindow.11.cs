@@ -546,13 +546,13 @@ namespace LanveNor
                         // histogram, any other mode picks the monochrome one.
                         if (null != param.clsAutoAdjustmentParameters)
                         {
-                            setToneCurveHistogramData((param.clsAutoAdjustmentParameters.eProcessMode == EProcessMode.ePVD_COLOR)
+                            setToneCurveHistogramData((param.clsAutoAdjustmentParameters.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                                             ? param.clsAutoAdjustmentParameters.pToneCurveEditorHistogram
                                             : param.clsAutoAdjustmentParameters.pToneCurveEditorHistogramMonochrome);
                         }
                         else
                         {
-                            setToneCurveHistogramData((param.clsAdjustmentParameters.eProcessMode == EProcessMode.ePVD_COLOR)
+                            setToneCurveHistogramData((param.clsAdjustmentParameters.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                                             ? param.clsAdjustmentParameters.pToneCurveEditorHistogram
                                             : param.clsAdjustmentParameters.pToneCurveEditorHistogramMonochrome);
                         }

@@ -485,7 +485,7 @@ namespace LanveNor {
 
 			// The colour or mono update is chosen by the process mode of the restored parameters,
 			// not the mode in effect before the undo.
-			if (m_AdjustParam.eProcessMode == EProcessMode.CtmConstProcessModeColor) {
+			if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) {
 				// UpdateReviewImage
 				BusinessLogic.UpdateFiledPresentsColor(tempAdjustParam, false, ref m_AdjustParam, true);
 			} else {
@@ -536,7 +536,7 @@ namespace LanveNor {
 			setAspectParam(m_AdjustParam, m_Capability, this.m_CbPaletteParamChange, false);
 
 			// The branch follows the process mode after the redo.
-			if (m_AdjustParam.eProcessMode == EProcessMode.CtmConstProcessModeColor) {
+			if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR) {
 				// UpdateReviewImage
 				BusinessLogic.UpdateFiledPresentsColor(tempAdjustParam, false, ref m_AdjustParam, true);
 			} else {

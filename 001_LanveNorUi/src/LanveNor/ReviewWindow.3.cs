@@ -48,7 +48,7 @@ namespace LanveNor
 				ipAdjustmentParam.Dispose();
 				ClassAdjustmentParameters clsAdjustParamAfter = this.m_AdjustParam.clone();
 				bool isResist = false;
-				if (this.m_AdjustParam.eProcessMode == EProcessMode.EM_PROCESS_MODE_COLOR)
+				if (this.m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 				{
 					isResist = BusinessLogic.UpdateFiledPresentsColor(classAdjustmentParameters, false, ref clsAdjustParamAfter, true);
 				}
@@ -102,7 +102,7 @@ namespace LanveNor
 				clsAdjustParamAfter.ulFieldPresents4 = 0U;
 				clsAdjustParamAfter.ulFieldPresents5 = 0U;
 				bool isResist = false;
-				if (this.m_AdjustParam.eProcessMode == EProcessMode.EM_PROCESS_MODE_COLOR)
+				if (this.m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 				{
 					isResist = BusinessLogic.UpdateFiledPresentsColor(classAdjustmentParameters, false, ref clsAdjustParamAfter, true);
 				}
@@ -182,7 +182,7 @@ namespace LanveNor
 					}
 					// Mono images check the black-and-white backup flag, and color images check
 					// the color one.
-					if (this.m_AdjustParam.eProcessMode == EProcessMode.EM_PROCESS_MODE_MONO)
+					if (this.m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO)
 					{
 						if (this.m_MultiCtrlMid.cmbSetting.SelectedText == "" || this.m_MultiCtrlMid.cmbSetting.SelectedText == null || this.m_MultiCtrlMid.cmbSetting.SelectedText == s)
 						{

@@ -501,7 +501,7 @@ namespace LanveNor
                     // The flag is set only around the merge and the re-render request; it is false
                     // again before this block ends.
                     m_bLoupeLockActiveRelease = true;
-                    if (m_AdjustParam.eProcessMode == EProcessMode.E_ID_STANDARD)
+                    if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         BusinessLogic.UpdateFiledPresentsColor(m_AdjustParamLoupe, false, ref m_AdjustParam, true);
                     }
@@ -593,7 +593,7 @@ namespace LanveNor
                 {
                     // When the loupe is not zoomed and the developing designation is
                     // priority-landscape, the loupe request is not made.
-                    if (m_AdjustParam.uiDevelopingDesignation == (uint)EProcessMode.E_ID_PRIORITY_LANDSCAPE)
+                    if (m_AdjustParam.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_ORG)
                     {
                         return;
                     }

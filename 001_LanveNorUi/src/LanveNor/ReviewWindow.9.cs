@@ -169,7 +169,7 @@ namespace LanveNor
                 if (EmFilterMode.EmFm_FlatColortone == m_MultiCtrlMid.FilterMode)
                 {
                     m_AdjustParam.copy(ref m_AdjustParamCustom);
-                    if (EProcessMode.COLOR_MODE == m_AdjustParam.eProcessMode)
+                    if (EProcessMode.E_PROCESS_MODE_COLOR == m_AdjustParam.eProcessMode)
                     {
                         m_bAdjustParamCustomBackupColor = true;
                     }
@@ -557,7 +557,7 @@ namespace LanveNor
         {
             if (id == (EAdjustmentParameters)this.m_iRulerInLinePos)
             {
-                this.revParam.setPickerStatus((param.usValue == 0) ? EProcessMode.MONOCHROME_MODE : EProcessMode.COLOR_MODE, this.m_eSelfAdjMode);
+                this.revParam.setPickerStatus((param.usValue == 0) ? EProcessMode.E_PROCESS_MODE_MONO : EProcessMode.E_PROCESS_MODE_COLOR, this.m_eSelfAdjMode);
                 if (param.usValue == 0)
                 {
                     this.m_eMonoSection = this.m_MultiCtrlMid.eSelectedSection;
@@ -567,7 +567,7 @@ namespace LanveNor
                     this.m_item.valueChanged -= new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
                     this.m_item.Mono = false;
                     this.m_item.valueChanged += new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
-                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.COLOR_MODE, this.m_Capability);
+                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.E_PROCESS_MODE_COLOR, this.m_Capability);
                     PaletteParam.setPicker(this.m_eSelfAdjMode);
                 }
                 else
@@ -577,7 +577,7 @@ namespace LanveNor
                     this.m_item.valueChanged -= new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
                     this.m_item.Mono = true;
                     this.m_item.valueChanged += new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
-                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.MONOCHROME_MODE, this.m_Capability);
+                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.E_PROCESS_MODE_MONO, this.m_Capability);
                     PaletteParam.setPicker(this.m_eSelfAdjMode);
                 }
                 this.updateComSettingItem();

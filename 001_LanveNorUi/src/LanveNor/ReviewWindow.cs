@@ -157,7 +157,7 @@ namespace LanveNor
         /// <summary>
         /// 動作Mode
         /// </summary>
-        private EProcessMode m_PrevProcessMode = EProcessMode.EPM_COLOR_IMG;
+        private EProcessMode m_PrevProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 
         #endregion
 
@@ -421,7 +421,7 @@ namespace LanveNor
                     #endregion
                 }
                 //ImageProcessによる再現像リクエスト
-                if (m_AdjustParam.uiDevelopingDesignation == (uint)EProcessMode.EPM_NOFILTER_IMG)
+                if (m_AdjustParam.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_OFF)
                 {
                     this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, true);
                 }

@@ -42,7 +42,7 @@ namespace LanveNor.PaletteDialog.Logic
 
         /// <summary>
         /// In Both mode, the mode follows the last value assigned from the settings. Otherwise the
-        /// palette mode decides it: any nonzero value gives Color and zero gives SubjectBrightness.
+        /// palette mode decides it: any nonzero value gives Mono and zero gives Color.
         /// </summary>
         public EProcessMode ProcessMode
         {
@@ -56,7 +56,7 @@ namespace LanveNor.PaletteDialog.Logic
                 // The palette mode is compared as a raw number, so any nonzero member maps to
                 // Color.
                 return ((ushort)this.ProcessModeLogic != 0) ?
-                    EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_SubjectBrightness;
+                    EProcessMode.E_PROCESS_MODE_MONO : EProcessMode.E_PROCESS_MODE_COLOR;
             }
 
             set
@@ -186,11 +186,11 @@ namespace LanveNor.PaletteDialog.Logic
 
             // Both modes get a table up front, so lookups by ProcessMode always find a key for
             // these two modes.
-            this.rangeSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_SubjectBrightness, new RangeSliderCapabilityData());
             this.rangeSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_COLOR, new RangeSliderCapabilityData());
+            this.rangeSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_MONO, new RangeSliderCapabilityData());
 
-            this.toneSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_SubjectBrightness, new ToneSliderCapabilityData());
             this.toneSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_COLOR, new ToneSliderCapabilityData());
+            this.toneSliderCapabilityDatas.Add(EProcessMode.E_PROCESS_MODE_MONO, new ToneSliderCapabilityData());
         }
         #endregion
 
@@ -209,67 +209,67 @@ namespace LanveNor.PaletteDialog.Logic
                     this.rangeSliderCapabilityDatas[mode].sliderData[index].adjustmentParameterId = parameters;
                 }
 
-                // The SubjectBrightness table takes the plain curve parameters and the colour
+                // The Color table takes the plain curve parameters and the colour
                 // preset bits.
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srShadowCurve;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].max = value.srShadowCurveMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].min = value.srShadowCurveMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.SHADOW].step = value.srShadowCurveStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srShadowCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].max = value.srShadowCurveMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].min = value.srShadowCurveMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].step = value.srShadowCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srDarkCurve;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].max = value.srDarkCurveMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].min = value.srDarkCurveMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.DARK].step = value.srDarkCurveStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srDarkCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].max = value.srDarkCurveMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].min = value.srDarkCurveMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].step = value.srDarkCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srLightCurve;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].max = value.srLightCurveMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].min = value.srLightCurveMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.LIGHT].step = value.srLightCurveStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srLightCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].max = value.srLightCurveMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].min = value.srLightCurveMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].step = value.srLightCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srHighlightCurve;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].max = value.srHighlightCurveMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].min = value.srHighlightCurveMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].sliderData[ToneType.HIGHLIGHT].step = value.srHighlightCurveStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srHighlightCurve;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].max = value.srHighlightCurveMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].min = value.srHighlightCurveMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].step = value.srHighlightCurveStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_SubjectBrightness].toneCurveEditorString = value.usToneCurveEditorStringColor;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].toneCurveEditorString = value.usToneCurveEditorStringColor;
 
-                // The Color key takes the monochrome parameters and preset bits. AdjustParam reads
+                // The Mono key takes the monochrome parameters and preset bits. AdjustParam reads
                 // them back under the same key.
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].max = value.srToneCurveEditorShadowMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].min = value.srToneCurveEditorShadowMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.SHADOW].step = value.srToneCurveEditorShadowMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.SHADOW].Id = EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.SHADOW].max = value.srToneCurveEditorShadowMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.SHADOW].min = value.srToneCurveEditorShadowMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.SHADOW].step = value.srToneCurveEditorShadowMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].max = value.srToneCurveEditorDarkMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].min = value.srToneCurveEditorDarkMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.DARK].step = value.srToneCurveEditorDarkMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.DARK].Id = EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.DARK].max = value.srToneCurveEditorDarkMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.DARK].min = value.srToneCurveEditorDarkMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.DARK].step = value.srToneCurveEditorDarkMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].max = value.srToneCurveEditorLightMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].min = value.srToneCurveEditorLightMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.LIGHT].step = value.srToneCurveEditorLightMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.LIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.LIGHT].max = value.srToneCurveEditorLightMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.LIGHT].min = value.srToneCurveEditorLightMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.LIGHT].step = value.srToneCurveEditorLightMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].max = value.srToneCurveEditorHighlightMonochromeMax.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].min = value.srToneCurveEditorHighlightMonochromeMin.slNum;
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].sliderData[ToneType.HIGHLIGHT].step = value.srToneCurveEditorHighlightMonochromeStep.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.HIGHLIGHT].Id = EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.HIGHLIGHT].max = value.srToneCurveEditorHighlightMonochromeMax.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.HIGHLIGHT].min = value.srToneCurveEditorHighlightMonochromeMin.slNum;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].sliderData[ToneType.HIGHLIGHT].step = value.srToneCurveEditorHighlightMonochromeStep.slNum;
 
-                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_COLOR].toneCurveEditorString = value.usToneurveEditorStringMonochrome;
+                this.toneSliderCapabilityDatas[EProcessMode.E_PROCESS_MODE_MONO].toneCurveEditorString = value.usToneurveEditorStringMonochrome;
 
                 // The range slider order 1st to 5th maps to indices 0 to 4, and AdjustParam fills
                 // RangeSliderDatas in the same order.
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st, value.usToneCurveEditorRangeSlider1stMax, value.usToneCurveEditorRangeSlider1stMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd, value.usToneCurveEditorRangeSlider2ndMax, value.usToneCurveEditorRangeSlider2ndMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd, value.usToneCurveEditorRangeSlider3rdMax, value.usToneCurveEditorRangeSlider3rdMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th, value.usToneCurveEditorRangeSlider4thMax, value.usToneCurveEditorRangeSlider4thMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_SubjectBrightness, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th, value.usToneCurveEditorRangeSlider5thMax, value.usToneCurveEditorRangeSlider5thMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st, value.usToneCurveEditorRangeSlider1stMax, value.usToneCurveEditorRangeSlider1stMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd, value.usToneCurveEditorRangeSlider2ndMax, value.usToneCurveEditorRangeSlider2ndMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd, value.usToneCurveEditorRangeSlider3rdMax, value.usToneCurveEditorRangeSlider3rdMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th, value.usToneCurveEditorRangeSlider4thMax, value.usToneCurveEditorRangeSlider4thMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th, value.usToneCurveEditorRangeSlider5thMax, value.usToneCurveEditorRangeSlider5thMin);
 
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome, value.usToneCurveEditorRangeSlider1stMonochromeMax, value.usToneCurveEditorRangeSlider1stMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome, value.usToneCurveEditorRangeSlider2ndMonochromeMax, value.usToneCurveEditorRangeSlider2ndMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome, value.usToneCurveEditorRangeSlider3rdMonochromeMax, value.usToneCurveEditorRangeSlider3rdMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome, value.usToneCurveEditorRangeSlider4thMonochromeMax, value.usToneCurveEditorRangeSlider4thMonochromeMin);
-                updateAreaCapability(EProcessMode.E_PROCESS_MODE_COLOR, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome, value.usToneCurveEditorRangeSlider5thMonochromeMax, value.usToneCurveEditorRangeSlider5thMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_MONO, 0, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome, value.usToneCurveEditorRangeSlider1stMonochromeMax, value.usToneCurveEditorRangeSlider1stMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_MONO, 1, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome, value.usToneCurveEditorRangeSlider2ndMonochromeMax, value.usToneCurveEditorRangeSlider2ndMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_MONO, 2, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome, value.usToneCurveEditorRangeSlider3rdMonochromeMax, value.usToneCurveEditorRangeSlider3rdMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_MONO, 3, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome, value.usToneCurveEditorRangeSlider4thMonochromeMax, value.usToneCurveEditorRangeSlider4thMonochromeMin);
+                updateAreaCapability(EProcessMode.E_PROCESS_MODE_MONO, 4, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome, value.usToneCurveEditorRangeSlider5thMonochromeMax, value.usToneCurveEditorRangeSlider5thMonochromeMin);
             }
         }
 
@@ -296,7 +296,7 @@ namespace LanveNor.PaletteDialog.Logic
                     this.presetComboBoxId = Id;
                 }
 
-                if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_SubjectBrightness)
+                if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     presetCurveInit(value.eToneCurveEditorStringColor, EAdjustmentParameters.ECurveEditorPreset,
                                 this.toneSliderCapabilityDatas[this.ProcessMode].toneCurveEditorString);
@@ -325,7 +325,7 @@ namespace LanveNor.PaletteDialog.Logic
                     this.RangeSliderDatas[index].min = capability[index].min;
                 }
 
-                if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_SubjectBrightness)
+                if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     updateBoundaryDatas(0, value.usToneCurveEditorRangeSlider1st);
                     updateBoundaryDatas(1, value.usToneCurveEditorRangeSlider2nd);
@@ -355,7 +355,7 @@ namespace LanveNor.PaletteDialog.Logic
                     this.ToneSliderDatas[type].step = sliderData[type].step;
                 }
 
-                if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_SubjectBrightness)
+                if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     updateToneAdjustDatas(ToneType.SHADOW, value.srShadowCurve);
                     updateToneAdjustDatas(ToneType.DARK, value.srDarkCurve);

@@ -57,7 +57,7 @@ namespace LanveNor.UiParts.ToneCurve.Logics
         private readonly int[] adjustMax = new int[4];
 
         private ClassDllCapabilityData capability;
-        private EProcessMode processMode = EProcessMode.E_PROCESS_MODE_SubjectBrightness;
+        private EProcessMode processMode = EProcessMode.E_PROCESS_MODE_COLOR;
         private enTornCurveEditorPreset preset = enTornCurveEditorPreset.TORN_CURVE_EDITOR_PRESET_NONE;
 
         /// <param name="size">描画領域の幅(X)と高さ(Y)</param>
@@ -81,7 +81,7 @@ namespace LanveNor.UiParts.ToneCurve.Logics
 
         /// <summary>
         /// Takes the process mode, the preset, the four adjust values and the five range values of
-        /// the curve that the mode edits (the plain curve for SubjectBrightness, the monochrome
+        /// the curve that the mode edits (the plain curve for the colour process, the monochrome
         /// editor curve otherwise).
         /// </summary>
         public ClassAdjustmentParameters AdjustParam
@@ -93,7 +93,7 @@ namespace LanveNor.UiParts.ToneCurve.Logics
                     return;
                 }
                 processMode = value.eProcessMode;
-                if (processMode == EProcessMode.E_PROCESS_MODE_SubjectBrightness)
+                if (processMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     preset = value.eToneCurveEditorStringColor;
                     adjustValues[0] = value.srShadowCurve.slNum;
@@ -210,7 +210,7 @@ namespace LanveNor.UiParts.ToneCurve.Logics
             {
                 return;
             }
-            if (processMode == EProcessMode.E_PROCESS_MODE_SubjectBrightness)
+            if (processMode == EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 setLimit(0, capability.srShadowCurveMin.slNum, capability.srShadowCurveMax.slNum);
                 setLimit(1, capability.srDarkCurveMin.slNum, capability.srDarkCurveMax.slNum);
