@@ -431,8 +431,8 @@ namespace LanveNor.Ui.Forms
         {
             // True only when the current mode is E_NOT_MIXABLE_SPOT and the previous one was E_OFF
             // or E_NOT_MIXABLE_SPOT. With no valid window index both read E_OFF, so this is false.
-            return ( eLastFilterMode == EmFilterMode.NON_MODE  || eLastFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT ) && 
-                eFilterMode == EmFilterMode.E_NOT_MIXABLE_SPOT;
+            return ( eLastFilterMode == EmFilterMode.NON_MODE  || eLastFilterMode == EmFilterMode.CUSTOM_MODE ) && 
+                eFilterMode == EmFilterMode.CUSTOM_MODE;
         }
 
         /// <summary>

@@ -128,8 +128,8 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private bool IsCustomMode()
         {
-            bool before = (eLastFilterMode == EmFilterMode.NON_MODE) || (eLastFilterMode == EmFilterMode.E_TONE);
-            return before && (eFilterMode == EmFilterMode.E_TONE);
+            bool before = (eLastFilterMode == EmFilterMode.NON_MODE) || (eLastFilterMode == EmFilterMode.CUSTOM_MODE);
+            return before && (eFilterMode == EmFilterMode.CUSTOM_MODE);
         }
 
         #region パレット表示能力値

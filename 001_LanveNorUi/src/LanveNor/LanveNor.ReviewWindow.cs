@@ -146,9 +146,9 @@ namespace LanveNor
         /// </summary>
         private void resetLastFilterModeToPanel()
         {
-            // Every panel's last filter mode is reset to HIGH_QUALITY. Each panel is null-checked
+            // Every panel's last filter mode is reset to NON_MODE (no previous mode). Each panel is null-checked
             // on its own, so a missing panel is skipped.
-            EmFilterMode prefFilterMode = EmFilterMode.HIGH_QUALITY;
+            EmFilterMode prefFilterMode = EmFilterMode.NON_MODE;
 
             // カラーモード調整
             if ((LanveNor.Ui.Forms.PaletteParam.Palette1 != null) && (LanveNor.Ui.Forms.PaletteParam.Palette1.PnlColorMode != null))

@@ -574,8 +574,8 @@ namespace LanveNor
                             LanveNorUtility.Log("Buckup.FieldPresents5 : 0x" + m_AdjustParamBackup.ulFieldPresents5.ToString("X8"));
 
                             // 後段でファイルを消すので FilterMode の check が必要
-                            if (m_MultiCtrlMid.FilterMode == EmFilterMode.CLEAN ||
-                                m_MultiCtrlMid.FilterMode == EmFilterMode.FILM)
+                            if (m_MultiCtrlMid.FilterMode == EmFilterMode.X3F_MODE ||
+                                m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE)
                             {
                                 // 書き込みなどフィールドはデフォルトのままの m_AdjustParamBackup に再度パラメータを設定
                                 AdjustmentParametersIF FillAdjust = new AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
@@ -642,7 +642,7 @@ namespace LanveNor
                             if (RetStatus.RET_NORMAL == ((RetStatus)returnStatus))
                             {
                                 if (-1 != param.pickerMode ||
-                                    (m_MultiCtrlMid.FilterMode == EmFilterMode.FILM &&
+                                    (m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE &&
                                      param.clsAdjustmentParameters.uiDevelopingDesignation != 9))
                                 {
                                     //FieldPresentは，フラグとして使用しているため，再生時にコピーしても意味がない。

@@ -55,13 +55,13 @@ namespace LanveNor
         {
             switch (e.Mode)
             {
-                case EmFilterMode.X3F:
+                case EmFilterMode.X3F_MODE:
                     buttonAdjustX3f();
                     break;
-                case EmFilterMode.AUTO:
+                case EmFilterMode.AUTO_MODE:
                     buttonAdjustAuto();
                     break;
-                case EmFilterMode.CUSTM:
+                case EmFilterMode.CUSTOM_MODE:
                     buttonAdjustCustom();
                     break;
             }
@@ -307,7 +307,7 @@ namespace LanveNor
 
             // Adjustment Parameter Acquisition
             // Settings X3F compatible mode
-            if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.X3F)
+            if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.X3F_MODE)
             {
                 // Get the "compatible mode" filter setting value
                 m_mainProcess.getAdjustmentParameters(m_MultiCtrlMid.FilterMode,
@@ -378,7 +378,7 @@ namespace LanveNor
             {
                 // Get adjustment parameters just in case
                 m_mainProcess.getAdjustmentParameters(
-                                        EmFilterMode.X3F,
+                                        EmFilterMode.X3F_MODE,
                                         m_reviewWindowNo,
                                         m_MultiCtrlMid.cmbSetting.SelectedText,
                                         adjustIF,
@@ -427,7 +427,7 @@ namespace LanveNor
             }
 
             // Disable exposure setting changes during compatible mode
-            if (m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTM)
+            if (m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
             {
                 // The setting combo can be changed only in custom mode.
                 m_MultiCtrlMid.cmbSetting.Enabled = false;

@@ -217,7 +217,7 @@ namespace LanveNor {
 			buttonAdjustX3f();
 			
 			// SPPAフィルター表示状態設定 
-			if (FilterMode == EmFilterMode.EmFilterModeSPPA) { // モードがSPPA(SPPAフィルター表示) 
+			if (FilterMode == EmFilterMode.X3F_MODE) { // モードがSPPA(SPPAフィルター表示) 
 				// The group change is forwarded only while the SPPA filter view is showing.
 				m_MultiCtrlMid_ChangeSelectedSection(m_MultiCtrlMid.eSelectedSection);
 			}

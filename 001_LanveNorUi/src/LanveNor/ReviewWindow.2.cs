@@ -527,7 +527,7 @@ namespace LanveNor
 
                 // The group's stored parameters replace tempCustomP, which is then compared with
                 // the current parameters for the active process mode.
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.EM_FILTER_X3F, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out tempCustomP);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out tempCustomP);
 
                 bool changed = false;
 
@@ -640,11 +640,11 @@ namespace LanveNor
 
             switch (m_MultiCtrlMid.FilterMode)
             {
-                case Common.EmFilterMode.EM_FILTER_AUTO:
+                case Common.EmFilterMode.AUTO_MODE:
                     mAdjustAuto.Checked = true;
                     break;
 
-                case Common.EmFilterMode.EM_FILTER_CUSTOM:
+                case Common.EmFilterMode.CUSTOM_MODE:
                     mAdjustCustom.Checked = true;
                     break;
 
@@ -891,11 +891,11 @@ namespace LanveNor
         /// </summary>
         public void buttonAdjustX3f()
         {
-            if (m_MultiCtrlMid.FilterMode != Common.EmFilterMode.EM_FILTER_X3F)
+            if (m_MultiCtrlMid.FilterMode != Common.EmFilterMode.X3F_MODE)
             {
                 m_mainProcess.clearUndoRedoBuffer(m_reviewWindowNo - 1);
                 // クリックしたボタン色の設定
-                m_MultiCtrlMid.FilterMode = Common.EmFilterMode.EM_FILTER_X3F;
+                m_MultiCtrlMid.FilterMode = Common.EmFilterMode.X3F_MODE;
 
                 // X3Fボタンが押されたのでグレーメニューに
                 m_MultiCtrlMid.btnPltSave.Enabled = false;
@@ -910,7 +910,7 @@ namespace LanveNor
                 MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
                 adjustParam.eColorSec = m_eColorSection;
                 adjustParam.eMonoSec = m_eMonoSection;
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.EM_FILTER_X3F, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out m_AdjustParam);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out m_AdjustParam);
                 // The loaded parameters become the baseline that later changes are compared
                 // against.
                 m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsOldAdjustmentParameters = m_AdjustParam.clone();

@@ -20,10 +20,10 @@ namespace LanveNor
 		/// </summary>
 		public void buttonAdjustAuto()
 		{
-			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.EM_FILTER_MODE_AUTO)
+			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.AUTO_MODE)
 			{
 				this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
-				this.m_MultiCtrlMid.FilterMode = EmFilterMode.EM_FILTER_MODE_AUTO;
+				this.m_MultiCtrlMid.FilterMode = EmFilterMode.AUTO_MODE;
 				if (this.pnlAdjustMode != null)
 				{
 					this.pnlAdjustMode.Enable = false;
@@ -34,7 +34,7 @@ namespace LanveNor
 				// fields changed.
 				ClassAdjustmentParameters classAdjustmentParameters = this.m_AdjustParam.clone();
 				AdjustmentParametersIF ipAdjustmentParam = new AdjustmentParametersIF(this.m_item.imageFileInfoItem.imageFileInfo);
-				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_AUTO, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.AUTO_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 				// Aspect ratio and trimming are put back from the copy so the user's crop carries
 				// over into auto mode.
 				this.m_AdjustParam.eAspectRatio = classAdjustmentParameters.eAspectRatio;
@@ -80,10 +80,10 @@ namespace LanveNor
 		/// </summary>
 		public void buttonAdjustCustom()
 		{
-			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.EM_FILTER_MODE_CUSTOMIZE)
+			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
 			{
 				this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
-				this.m_MultiCtrlMid.FilterMode = EmFilterMode.EM_FILTER_MODE_CUSTOMIZE;
+				this.m_MultiCtrlMid.FilterMode = EmFilterMode.CUSTOM_MODE;
 				if (this.pnlAdjustMode != null)
 				{
 					this.pnlAdjustMode.Enable = true;
@@ -161,7 +161,7 @@ namespace LanveNor
 					this.getCustomAdjustParamFromBuckup();
 					return;
 				}
-				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 				return;
 			}
 			else
@@ -191,12 +191,12 @@ namespace LanveNor
 								this.getCustomAdjustParamFromBuckup();
 								return;
 							}
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 							return;
 						}
 						else
 						{
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 						}
 					}
 					else
@@ -208,12 +208,12 @@ namespace LanveNor
 								this.getCustomAdjustParamFromBuckup();
 								return;
 							}
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 							return;
 						}
 						else
 						{
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 						}
 					}
 				}

@@ -84,7 +84,7 @@ namespace LanveNor
             else
             {
                 //  Save
-                if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.EmFilterMode_Unspecified)
+                if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.NON_MODE)
                 {
                     // This check can only turn the save button off. It never turns on a button
                     // that is already disabled.
@@ -104,7 +104,7 @@ namespace LanveNor
                 {
                     // When a RAW exists, the setting dropdown is enabled only in SFD filter mode.
                     // Without a RAW it is always enabled, but it is hidden below.
-                    if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.EmFilterMode_SFD)
+                    if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.CUSTOM_MODE)
                     {
                         this.m_MultiCtrlMid.cmbSetting.Enabled = true;
                     }

@@ -166,7 +166,7 @@ namespace LanveNor
 
                 // In flat colortone mode the current parameters are kept as the custom copy,
                 // flagged per color or monochrome mode.
-                if (EmFilterMode.EmFm_FlatColortone == m_MultiCtrlMid.FilterMode)
+                if (EmFilterMode.CUSTOM_MODE == m_MultiCtrlMid.FilterMode)
                 {
                     m_AdjustParam.copy(ref m_AdjustParamCustom);
                     if (EProcessMode.E_PROCESS_MODE_COLOR == m_AdjustParam.eProcessMode)
@@ -432,7 +432,7 @@ namespace LanveNor
 
                         // Auto processing is turned off in both the live and the sent parameters
                         // unless the filter mode is flat colortone.
-                        if ((EmFilterMode.EmFm_FlatColortone != FilterMode) && (m_AdjustParam.bAutoProcess || adjustParam.bAutoProcess))
+                        if ((EmFilterMode.CUSTOM_MODE != FilterMode) && (m_AdjustParam.bAutoProcess || adjustParam.bAutoProcess))
                         {
                             m_AdjustParam.bAutoProcess = false;
                             adjustParam.bAutoProcess = false;

@@ -475,7 +475,7 @@ namespace LanveNor
             System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★   end getAdjustmentParametersFirstGeneration"}");
 
             //顔C-PID調整用の構造体作成
-            m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.Camera_Custom, m_reviewWindowNo, String.Empty, tmpAdjParamIF, ref m_AdjustParamCustom);
+            m_mainProcess.getAdjustmentParametersFirstGeneration(EmFilterMode.CUSTOM_MODE, m_reviewWindowNo, String.Empty, tmpAdjParamIF, ref m_AdjustParamCustom);
 
             //----------------------
             //カラーモードにあわせて色調を変える
