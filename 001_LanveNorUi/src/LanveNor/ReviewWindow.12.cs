@@ -637,7 +637,7 @@ namespace LanveNor
                         else
                         {
                             // Only a normal result copies parameters back into the window. This
-                            // happens when a picker was used, or in FILM mode for any designation
+                            // happens when a picker was used, or in auto mode for any designation
                             // except 9.
                             if (RetStatus.RET_NORMAL == ((RetStatus)returnStatus))
                             {

@@ -261,8 +261,8 @@ namespace LanveNor
                         {
                             //DORTANEX DNGデータの現像に利用
                             entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
-                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB :
-                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_FULL;
+                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2 :
+                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL;
                         }
                         else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
@@ -271,7 +271,7 @@ namespace LanveNor
                             // ratio is a DC one.
                             if ((byte)((List<Object>)dc_crop.Value)[2] > 0 && aspectData.isDcCrop == false)
                             {
-                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM;
+                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             }
                             ushort[] exifMainCompression = new ushort[4];
                             imageFileInfo.getTagValue(EmTagID.EssentialMainCompression, ref exifMainCompression);
@@ -281,7 +281,7 @@ namespace LanveNor
                             if (exifMainCompression[0] == (int)MainCompression.eEpsgCompress &&
                                 aspectData.isDcCrop == true)
                             {
-                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                             }
                         }
                     }
@@ -299,11 +299,11 @@ namespace LanveNor
                     switch (entry.AspectRatioEnum)
                     {
                         //2.35はフレームサイズ3:2、2.39はカスタムとする
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_35:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9:
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                             break;
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_39:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM;
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             break;
                         default:
                             break;
@@ -316,16 +316,16 @@ namespace LanveNor
                     // CUSTOM. For example, a preset saved as 3:2 or 2.35 is applied as CUSTOM.
                     switch (entry.AspectRatioEnum)
                     {
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_SENSOR_SIZE:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_1_1:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_10:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_9:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_5_4:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_5:
                             break;
                         default:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM;
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             break;
                     }
                 }
@@ -336,15 +336,15 @@ namespace LanveNor
                     // above.
                     switch (entry.AspectRatioEnum)
                     {
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_SENSOR_SIZE:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_1_1:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_10:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_9:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_35:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_39:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                             break;
                         default:
                             break;
@@ -435,14 +435,14 @@ namespace LanveNor
                         {
                             //DORTANEX DNGデータの現像に利用
                             entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
-                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB :
-                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_FULL;
+                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2 :
+                                (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL;
                         }
                         else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             if ((byte)((List<Object>)dc_crop.Value)[2] > 0 && aspectData.isDcCrop == false)
                             {
-                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM;
+                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             }
                             ushort[] exifMainCompression = new ushort[4];
                             imageFileInfo.getTagValue(EmTagID.EssentialMainCompression, ref exifMainCompression);
@@ -452,7 +452,7 @@ namespace LanveNor
                             if (exifMainCompression[0] == (int)MainCompression.eEpsgCompress &&
                                 aspectData.isDcCrop == true)
                             {
-                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                                entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                             }
                         }
                     }
@@ -469,9 +469,9 @@ namespace LanveNor
                     switch (entry.AspectRatioEnum)
                     {
                         //2.35および2.39はフレームサイズ3:2とする
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_35:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_39:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                             break;
                         default:
                             break;
@@ -482,16 +482,16 @@ namespace LanveNor
                 {
                     switch (entry.AspectRatioEnum)
                     {
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_SENSOR_SIZE:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_1_1:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_10:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_9:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_5_4:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_5:
                             break;
                         default:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM;
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             break;
                     }
                 }
@@ -499,15 +499,15 @@ namespace LanveNor
                 {
                     switch (entry.AspectRatioEnum)
                     {
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_SENSOR_SIZE:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_DORTANEX_SRGB:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_CUSTOM:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_1_1:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_10:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_16_9:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_35:
-                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_2_39:
-                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_SETTING_3_2;
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_21_9:
+                        case (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
+                            entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2;
                             break;
                         default:
                             break;

@@ -102,7 +102,7 @@ namespace LanveNor
                 //  ArtPlate dropdown box
                 if (this.ReviewIsRawExist() == true)
                 {
-                    // When a RAW exists, the setting dropdown is enabled only in SFD filter mode.
+                    // When a RAW exists, the setting dropdown is enabled only in custom filter mode.
                     // Without a RAW it is always enabled, but it is hidden below.
                     if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.CUSTOM_MODE)
                     {

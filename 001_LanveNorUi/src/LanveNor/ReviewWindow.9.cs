@@ -164,7 +164,7 @@ namespace LanveNor
                     setAspectParam(m_AdjustParam, m_Capability, m_CbPaletteParamChange);
                 }
 
-                // In flat colortone mode the current parameters are kept as the custom copy,
+                // In custom mode the current parameters are kept as the custom copy,
                 // flagged per color or monochrome mode.
                 if (EmFilterMode.CUSTOM_MODE == m_MultiCtrlMid.FilterMode)
                 {
@@ -431,7 +431,7 @@ namespace LanveNor
                         adjustParam.usHeight = (ushort)DNG_FRAME_FIX_PREVIEW_WIDTH;
 
                         // Auto processing is turned off in both the live and the sent parameters
-                        // unless the filter mode is flat colortone.
+                        // unless the filter mode is custom.
                         if ((EmFilterMode.CUSTOM_MODE != FilterMode) && (m_AdjustParam.bAutoProcess || adjustParam.bAutoProcess))
                         {
                             m_AdjustParam.bAutoProcess = false;
