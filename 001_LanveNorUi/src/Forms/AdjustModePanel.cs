@@ -612,7 +612,7 @@ namespace LanveNor.Ui.Forms
             this.ctmRvToolctrlMid1.BackColor = System.Drawing.Color.Transparent;
             this.ctmRvToolctrlMid1.bPaletteMode = true;
             this.ctmRvToolctrlMid1.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
-            this.ctmRvToolctrlMid1.eSelectedSection = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_UNKNOWN;
+            this.ctmRvToolctrlMid1.eSelectedSection = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             this.ctmRvToolctrlMid1.Extension = LanveNor.Manager.FileIOManager.EmFileType.FOVb;
             this.ctmRvToolctrlMid1.FilterMode = LanveNor.Common.EmFilterMode.X3F_MODE;
             this.ctmRvToolctrlMid1.IconSizeFix = true;

@@ -168,7 +168,7 @@ namespace LanveNor.Ui.Forms
                     m_dicSliderValue[m_iWindowIdx][cmbColorMode.eOriginalMode] = (int)m_srOriginalSliderValue.slNum;
                     this.cmbColorMode.SelectedIndex = this.cmbColorMode.CtmGetSelectItem<EColorMode>(cmbColorMode.eOriginalMode);
 
-                    if (cmbColorMode.eOriginalMode == EColorMode.E_CM_DUO_TONE)
+                    if (cmbColorMode.eOriginalMode == EColorMode.E_COLOR_MODE_SEPIA)
                     {
                         // A reverted duo tone mode also restores the child preset combo to
                         // eOriginalPreset.
@@ -185,7 +185,7 @@ namespace LanveNor.Ui.Forms
             }
             else
             //Silent Filter、Duo Tonを選択した場合は無効化
-            if ( colorMode == EColorMode.E_CM_SILENT_FILTER || colorMode == EColorMode.E_CM_DUO_TONE)
+            if ( colorMode == EColorMode.E_COLOR_MODE_MONOCHROME || colorMode == EColorMode.E_COLOR_MODE_SEPIA)
             {
                 // Silent filter and duo tone have no effect strength. Both sliders and their
                 // container are disabled and both values are zeroed.
@@ -215,7 +215,7 @@ namespace LanveNor.Ui.Forms
                 this.ctmAdjSliderColorMode.Enabled = true;
             }
 
-            if (colorMode == EColorMode.E_CM_709)
+            if (colorMode == EColorMode.E_COLOR_MODE_CINEMA)
             {
                 // BT.709 uses its own slider with a lower limit of 0. The hidden slider gets the
                 // same value so the two never disagree.
@@ -339,7 +339,7 @@ namespace LanveNor.Ui.Forms
             // is absent.
             EColorModeDuoTone colorModeDuo = default(EColorModeDuoTone);
 
-            if (cmbColorMode.CtmSelectedItemValue<EColorMode>() == EColorMode.E_CM_DUO_TONE &&
+            if (cmbColorMode.CtmSelectedItemValue<EColorMode>() == EColorMode.E_COLOR_MODE_SEPIA &&
                 cmbColorMode.comboBoxChild != null)
             {
                 colorModeDuo = this.cmbColorMode.comboBoxChild.CtmSelectedItemValue<EColorModeDuoTone>();
@@ -520,8 +520,8 @@ namespace LanveNor.Ui.Forms
 					this.ctmAdjSliderColorMode.ctmMultiSlider709.SliderStep = value.srColorModeEffectSliderStep.slNum;
                     if (this.cmbColorMode != null && this.cmbColorMode.SelectedItem != null)
                     {
-                        if (this.cmbColorMode.CtmSelectedItemValue<EColorMode>() == EColorMode.E_CM_SILENT_FILTER ||
-                            this.cmbColorMode.CtmSelectedItemValue<EColorMode>() == EColorMode.E_CM_DUO_TONE)
+                        if (this.cmbColorMode.CtmSelectedItemValue<EColorMode>() == EColorMode.E_COLOR_MODE_MONOCHROME ||
+                            this.cmbColorMode.CtmSelectedItemValue<EColorMode>() == EColorMode.E_COLOR_MODE_SEPIA)
                         {
                             this.ctmAdjSliderColorMode.ctmMultiSlider.Enabled = false;
                             this.ctmAdjSliderColorMode.Enabled = false;
@@ -617,7 +617,7 @@ namespace LanveNor.Ui.Forms
                         this.ctmAdjSliderColorMode.Den = value.srColorModeEffectSlider.slDen;
                         int sliderValue = value.srColorModeEffectSlider.slNum;
                         // Only the slider matching the incoming mode receives the value.
-                        if (value.eColorMode == EColorMode.E_CM_709)
+                        if (value.eColorMode == EColorMode.E_COLOR_MODE_CINEMA)
                         {
                             this.ctmAdjSliderColorMode.ctmMultiSlider709.SliderValue = sliderValue;
                         }
@@ -642,8 +642,8 @@ namespace LanveNor.Ui.Forms
                         }
 
                         // Silent Filter、Duo Tone
-                        if ((EColorMode.E_CM_SILENT_FILTER == value.eColorMode) ||
-                            (EColorMode.E_CM_DUO_TONE == value.eColorMode))
+                        if ((EColorMode.E_COLOR_MODE_MONOCHROME == value.eColorMode) ||
+                            (EColorMode.E_COLOR_MODE_SEPIA == value.eColorMode))
                         {
                             this.ctmAdjSliderColorMode.ctmMultiSlider.Enabled = false;
 							this.ctmAdjSliderColorMode.ctmMultiSlider709.Enabled = false;

@@ -68,7 +68,7 @@ namespace LanveNor.Ui.Forms
             this.ctmTextStepperBlue.bClickLoop = true;
             this.ctmTextStepperBlue.bMwStepMode = false;
             this.ctmTextStepperBlue.bStepPointMode = false;
-            this.ctmTextStepperBlue.ButtonSize = LanveNor.Common.EmButtonSize.SIZE_L;
+            this.ctmTextStepperBlue.ButtonSize = LanveNor.Common.EmButtonSize.X150;
             this.ctmTextStepperBlue.ctmEnabled = true;
             this.ctmTextStepperBlue.ctmViewStatus = true;
             this.ctmTextStepperBlue.fMagnification = 0F;
@@ -93,7 +93,7 @@ namespace LanveNor.Ui.Forms
             this.ctmTextStepperRed.bClickLoop = true;
             this.ctmTextStepperRed.bMwStepMode = false;
             this.ctmTextStepperRed.bStepPointMode = false;
-            this.ctmTextStepperRed.ButtonSize = LanveNor.Common.EmButtonSize.SIZE_L;
+            this.ctmTextStepperRed.ButtonSize = LanveNor.Common.EmButtonSize.X150;
             this.ctmTextStepperRed.ctmEnabled = true;
             this.ctmTextStepperRed.ctmViewStatus = true;
             this.ctmTextStepperRed.fMagnification = 0F;

@@ -48,7 +48,7 @@ namespace LanveNor.Ui.Forms
             // Applies to process versions up to and including E_PROCESS_VER_1_3_2_0, compared as
             // numeric enum values. There the panel is active only from ISO 400 up, so ISO 200
             // gives false and ISO 400 gives true. Later versions are always active.
-            if ((ulong)EProcessVersion.E_PROCESS_VER_1_3_2_0 >= (ulong)param.eProcessVersion)
+            if ((ulong)EProcessVersion.E_PROCESS_1320 >= (ulong)param.eProcessVersion)
             {
                 if (400 <= param.ulIsoSpeed)
                 {

@@ -173,7 +173,7 @@ namespace LanveNor.Ui.Forms
             // 
             this.ctmSppaSelectorH1.AutoSize = true;
             this.ctmSppaSelectorH1.bLastSetting = false;
-            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_SELECT_STANDA;
+            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             this.ctmSppaSelectorH1.Location = new System.Drawing.Point(26, 630);
             this.ctmSppaSelectorH1.Name = "ctmSppaSelectorH1";
             this.ctmSppaSelectorH1.Size = new System.Drawing.Size(191, 12);

@@ -195,7 +195,7 @@ namespace LanveNor.Ui.Forms
             ctmCmnButtonMono.bTabStatus = false;
             // This replaces the standard group set by the designer, so the progress dialog gets
             // the batch group unless the user picks another.
-            ctmSppaSelectorH1.eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_BATCH;
+            ctmSppaSelectorH1.eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
         }
         /// <summary>
         /// This connects the palette and adjust callbacks to every panel. The callbacks touch the
@@ -335,7 +335,7 @@ namespace LanveNor.Ui.Forms
             // passed to it reflect the current panel state.
             setUpdateAdjust();
 
-            ProgressStatusDialogBatch dialog = new ProgressStatusDialogBatch(ctmListView, fileList, m_clsAdjustmentParameters, EmColor.BOTH, updataAdjust,this.ctmSppaSelectorH1.eSelectedGroup);
+            ProgressStatusDialogBatch dialog = new ProgressStatusDialogBatch(ctmListView, fileList, m_clsAdjustmentParameters, EmColor.COLOR, updataAdjust,this.ctmSppaSelectorH1.eSelectedGroup);
             // Forms shown with ShowDialog are not disposed when they close, so both paths dispose
             // the dialog. Only Cancel counts as failure.
             if (dialog.ShowDialog(this) == DialogResult.Cancel)
@@ -378,7 +378,7 @@ namespace LanveNor.Ui.Forms
             // 255 and all four curve points at zero.
             if (tmpCol == EColorMode.E_COLOR_MODE_MONOCHROME)
             {
-                m_clsAdjustmentParameters.eWhiteBalancePreset = EWhiteBalancePreset.E_WBP_AS_SHOT;
+                m_clsAdjustmentParameters.eWhiteBalancePreset = EWhiteBalancePreset.E_WB_MONOCHROME;
                 m_clsAdjustmentParameters.srSaturationColor.slNum = (short)0;
                 m_clsAdjustmentParameters.srX3FillLightColor.slNum = (short)0;
                 m_clsAdjustmentParameters.usColorAdjustRed = (ushort)0x8000;
@@ -434,9 +434,9 @@ namespace LanveNor.Ui.Forms
             {
                 updataAdjust.Add(EAdjustmentParameters.ID_WHITE_BALANCE_BAL_ADJ_MASTER);
                 // This test reads the local tmpWb, which still holds the panel's choice. The
-                // black-and-white branch above forces the stored preset to as-shot, but that does
+                // black-and-white branch above forces the stored preset to monochrome, but that does
                 // not decide whether the temperature bias is listed.
-                if(tmpWb == EWhiteBalancePreset.E_WBP_PRESET)
+                if(tmpWb == EWhiteBalancePreset.E_WB_COLOR_TEMP)
                 {
                     updataAdjust.Add(EAdjustmentParameters.E_FID_srWhiteBalanceTemperature);
                 }

@@ -360,7 +360,7 @@ namespace LanveNor.Ui.Forms {
             ctmCmnButtonMono.bTabMode = true; // 必ずTabのコントロールにする
             ctmCmnButtonMono.bTabStatus = true; // 必ずアクティブにする
 
-            ctmSppaSelectorH1.eSelectedGroup = E_SPPA_SELECT_GROUP.MONOCHROME_ONLY;
+            ctmSppaSelectorH1.eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
         }
         /// <summary>
         /// デリゲートを登録する
@@ -507,7 +507,7 @@ namespace LanveNor.Ui.Forms {
             setUpdateAdjust();
 
             ProgressStatusDialogBatch PrgDlgBatch = new ProgressStatusDialogBatch(ctmListView, fileList, 
-				m_clsAdjustmentParameters, EmColor.MONO, updataAdjust, ctmSppaSelectorH1.eSelectedGroup);
+				m_clsAdjustmentParameters, EmColor.MONOCHROME, updataAdjust, ctmSppaSelectorH1.eSelectedGroup);
 
             if (PrgDlgBatch.ShowDialog(this) == DialogResult.Cancel) {
                 PrgDlgBatch.Dispose();
@@ -1228,7 +1228,7 @@ namespace LanveNor.Ui.Forms {
             // ctmSppaSelectorH1
             // 
             this.ctmSppaSelectorH1.bLastSetting = false;
-            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.ALL;
+            this.ctmSppaSelectorH1.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             this.ctmSppaSelectorH1.Location = new System.Drawing.Point(26, 630);
             this.ctmSppaSelectorH1.Name = "ctmSppaSelectorH1";
             this.ctmSppaSelectorH1.Size = new System.Drawing.Size(191, 12);

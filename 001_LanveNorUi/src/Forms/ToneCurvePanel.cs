@@ -356,7 +356,7 @@ namespace LanveNor.Ui.Forms
 
                     // For these two JPEG process versions the whole panel is disabled. The curve's
                     // canShow and the reset button keep whatever state they had before.
-                    if (value.eProcessVersion == EProcessVersion.LANVENOR_50_JPEG || value.eProcessVersion == EProcessVersion.LANVENOR_41_JPEG)
+                    if (value.eProcessVersion == EProcessVersion.E_PROCESS_FFFE || value.eProcessVersion == EProcessVersion.E_PROCESS_FFFE)
                     {
                         Enabled = false;
                     }

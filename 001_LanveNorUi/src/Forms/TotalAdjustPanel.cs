@@ -220,7 +220,7 @@ namespace LanveNor.Ui.Forms
                     // sliders are then forced to 0, so without this check a second X3CHROME update
                     // would overwrite the saved values with 0. The first X3CHROME update after
                     // custom mode keeps the user's values.
-                    if (EColorMode.X3CHROME == value.eColorMode)
+                    if (EColorMode.E_COLOR_MODE_NEUTRAL == value.eColorMode)
                     {
                         if ((int.MaxValue == nPrevFillLight[m_iWindowIdx]) && IsCustomMode())
                         {

@@ -519,7 +519,7 @@ namespace LanveNor.Ui.Guide
 
 
                 FileIOManager clFileIOManager = new FileIOManager();
-                EmColor eColor = EmColor.CLR_DEFAULT;
+                EmColor eColor = EmColor.NON;
                 // Files at version 196608 or above, and the listed JPEG types, read a colour or
                 // monochrome thumbnail by mode. A plain FTYPE_DORTANEX_JPG below that version reads
                 // the default thumbnail for both modes.
@@ -530,11 +530,11 @@ namespace LanveNor.Ui.Guide
                 {
                     if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
-                        eColor = EmColor.CLR_CLR;
+                        eColor = EmColor.COLOR;
                     }
                     else
                     {
-                        eColor = EmColor.CLR_MONO;
+                        eColor = EmColor.MONOCHROME;
                     }
                 }
 

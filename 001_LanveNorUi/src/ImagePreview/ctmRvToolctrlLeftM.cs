@@ -36,7 +36,7 @@ namespace LanveNor.Ui.ImagePreview
             // 
             // txtStepFileNo
             // 
-            this.ctmtxtstepFileNo.ButtonSize = EmButtonSize.Size_SS;
+            this.ctmtxtstepFileNo.ButtonSize = EmButtonSize.X100;
             this.ctmtxtstepFileNo.lblWidth = 113;
             this.ctmtxtstepFileNo.Location = new System.Drawing.Point(66, 45);
             this.ctmtxtstepFileNo.Size = new System.Drawing.Size(153, 21);

@@ -43,27 +43,27 @@ namespace LanveNor
             switch (eColor)
             {
                 case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB:
-                case E_COLOR_SPACE.AdobeRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2ADOBERGB:
                     strColorProfilePath += "\\ICCProfile_AdobeRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_APPLERGB:
-                case E_COLOR_SPACE.AppleRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2APPLERGB:
                     strColorProfilePath += "\\ICCProfile_AppleRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH:
-                case E_COLOR_SPACE.ColorMatchRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2COLORMATCH:
                     strColorProfilePath += "\\ICCProfile_ColorMatchRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO:
-                case E_COLOR_SPACE.ROM_RGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2PROPHOTO:
                     strColorProfilePath += "\\ICCProfile_ROMMRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_SRGB:
-                case E_COLOR_SPACE.sRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2SRGB:
                     {
                         strColorProfilePath += "\\ICCProfile_sRGB.icc";
 
@@ -524,7 +524,7 @@ namespace LanveNor
             if (m_mainProcess.checkFuncImage() && m_mainProcess.reviewWindowInfoManagement.lastActiveWindowNo == reviewWindowNo)
             {
                 EReturnStatus sts = m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
-                if (EReturnStatus.OK_CANCEL == sts)
+                if (EReturnStatus.E_RTS_BUSY_ERROR == sts)
                 {
                     LanveNorUtility.Log("Cancel Return", false);
 
@@ -584,7 +584,7 @@ namespace LanveNor
             //プレビューを表示する予定の場合に移動が発生した場合
             dirChangeItemDispose();
 
-            if (duplicateImage == DuplicateImage.EXISTS)
+            if (duplicateImage == DuplicateImage.Duplicate)
             {        // 現像済み・複製可能
                 BusinessLogic.deleteTempImage(m_item);
             }

@@ -70,7 +70,7 @@ public partial class ReviewWindow : Form
 
 	private Size m_ImageBaseSizeBinning = Size.Empty;
 
-	private EBinningSettingParameters m_eBinningSetting = EBinningSettingParameters.QUALITY_ON;
+	private EBinningSettingParameters m_eBinningSetting = EBinningSettingParameters.E_BINNING_FILE_SETTING;
 
 	private bool m_bGPUProcessing = true;
 
@@ -104,9 +104,9 @@ public partial class ReviewWindow : Form
 
 	private Size m_sizeRevWindow_L = new Size(1190, 620);
 
-	private E_SPPA_SELECT_GROUP m_eColorSection = E_SPPA_SELECT_GROUP.E_SPPA_CAMERA;
+	private E_SPPA_SELECT_GROUP m_eColorSection = E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
 
-	private E_SPPA_SELECT_GROUP m_eMonoSection = E_SPPA_SELECT_GROUP.E_SPPA_CAMERA;
+	private E_SPPA_SELECT_GROUP m_eMonoSection = E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
 
 	private IntPtr m_pOutputImatePtr = IntPtr.Zero;
 
@@ -205,10 +205,10 @@ public partial class ReviewWindow : Form
 		LanveNor.Manager.FileIOManager.ImageFileInfo NewImageFileInfo = null;
 		// On RETURN_ERROR the window is flagged for error close and the constructor throws, so the
 		// caller gets no usable window.
-		if (m_mainProcess.reReadFileInfoIfSkip(item.imageFileInfoItem.imageFileInfo, out NewImageFileInfo) == LanveNor.Manager.FileIOManager.EmReturn.RETURN_ERROR)
+		if (m_mainProcess.reReadFileInfoIfSkip(item.imageFileInfoItem.imageFileInfo, out NewImageFileInfo) == LanveNor.Manager.FileIOManager.EmReturn.NG)
 		{
 			m_reviewWindowErrorClose = true;
-			LanveNor.Common.LanveNorException ex = new LanveNor.Common.LanveNorException(E_ErrMsgID.E_INVALIDATED_IMAGE_ERROR);
+			LanveNor.Common.LanveNorException ex = new LanveNor.Common.LanveNorException(E_ErrMsgID.E_ERRMSG_C_07);
 			ex.oWindow = this;
 			ex.strFileName = "[" + item.FileName + "]";
 			throw ex;

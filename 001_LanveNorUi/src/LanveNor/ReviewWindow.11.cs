@@ -42,16 +42,16 @@ namespace LanveNor
 
             switch (iCtrlID)
             {
-                case E_AppCtrlID.AppCtrlID_ProgressStart_EXECUTIONSTART:
+                case E_AppCtrlID.E_APPCTRL_CANCEL_ID:
                     // Only the execution-start notice latches the cancel request; later progress
                     // callbacks compare m_cancelValue with iApp2DllCancelID and hand the cancel
                     // value back to the library.
                     m_cancelValue = m_mainProcess.iApp2DllCancelID;
                     break;
-                case E_AppCtrlID.AppCtrlID_Core_ForceClose:
-                case E_AppCtrlID.AppCtrlID_Core_Close:
-                case E_AppCtrlID.AppCtrlID_Core_PrintImage:
-                case E_AppCtrlID.AppCtrlID_Core_SaveBtnOkEnabledTrue:
+                case E_AppCtrlID.E_APPCTRL_CLOSE_ID:
+                case E_AppCtrlID.E_APPCTRL_RELOAD_ID:
+                case E_AppCtrlID.E_APPCTRL_PRINT_ID:
+                case E_AppCtrlID.E_APPCTRL_SAVE_ID:
                     // Invoke blocks this callback until cancelFunc has run on the UI thread, so
                     // the library waits for the close, print or save step to finish before it goes
                     // on.
@@ -76,11 +76,11 @@ namespace LanveNor
                 switch (iCtrlID)
                 {
                     // Forced close
-                    case E_AppCtrlID.AppCtrlID_Core_ForceClose:
+                    case E_AppCtrlID.E_APPCTRL_CLOSE_ID:
                         Close();
                         break;
                     // 読み込み中断
-                    case E_AppCtrlID.AppCtrlID_Core_Close:
+                    case E_AppCtrlID.E_APPCTRL_RELOAD_ID:
 
                         if (m_MultiCtrlLeft.ctmtxtstepFileNo.Enabled && null != m_clsItemBackup)
                         {
@@ -105,14 +105,14 @@ namespace LanveNor
                             }
                         }
                         break;
-                    case E_AppCtrlID.AppCtrlID_Core_PrintImage:
+                    case E_AppCtrlID.E_APPCTRL_PRINT_ID:
                         m_mainProcess.PrintImage_Load();
                         break;
-                    case E_AppCtrlID.AppCtrlID_Core_SaveBtnOkEnabledTrue:
+                    case E_AppCtrlID.E_APPCTRL_SAVE_ID:
                         m_mainProcess.SaveBtnOkEnabledTrue();
                         break;
 
-                    case E_AppCtrlID.AppCtrlID_Core_Progress:
+                    case E_AppCtrlID.E_APPCTRL_OTHER_STATUS_ID:
                         // When the full-resolution dialog is finished without an interrupt,
                         // closing it toggles m_bFullResMode. Leaving full-resolution mode restores
                         // the saved zoom index and review mode.
@@ -134,7 +134,7 @@ namespace LanveNor
                                 m_MultiCtrlRight.ctmCmbZoom.SelectedIndex = m_iZoomSelectedIndex;
                                 m_mode = m_fModeBackup;
 
-                                if (m_mode == EReviewMode.RealSize)
+                                if (m_mode == EReviewMode.Zoom)
                                 {
                                     pictBox.ePictureBoxSizeMode = PictureBoxSizeMode.CenterImage;
                                 }
@@ -172,7 +172,7 @@ namespace LanveNor
             }
             catch (Exception ex)
             {
-                LanveNorException eex = new LanveNorException(E_ErrMsgID.MSGID_SYSTEM_ERROR, (E_ErrMsgID.MSGID_MAX).ToString(), ex);
+                LanveNorException eex = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_01, (E_ErrMsgID.E_ERRMSG_C_19).ToString(), ex);
                 throw eex;
             }
         }
@@ -287,7 +287,7 @@ namespace LanveNor
                     {
                         if (null != m_ImageBase)
                         {
-                            if (m_mode == EReviewMode.RealSize)
+                            if (m_mode == EReviewMode.Zoom)
                             {
                                 pictBox.SuspendPaint();
                                 pictBox.ePictureBoxSizeMode = PictureBoxSizeMode.CenterImage;

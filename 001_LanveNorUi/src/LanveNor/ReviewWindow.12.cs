@@ -206,7 +206,7 @@ namespace LanveNor
                         // gManaged_1024 renge end
 
                         Invoke(new setProgressValueDelegate(setProgressValue), 0, null);
-                        Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.EAID_EDITIMAGE);
+                        Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.E_APPCTRL_OTHER_STATUS_ID);
 
                         if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                         {
@@ -302,7 +302,7 @@ namespace LanveNor
                             {
                                 m_reviewWindowErrorClose = true;
                                 m_ResizeOrZoomProcessing = false;
-                                LanveNorException eMsg = new LanveNorException(E_ErrMsgID.EID_SAVE_DATA_NOT_FOUND);
+                                LanveNorException eMsg = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_05);
                                 eMsg.oWindow = this;
                                 throw eMsg;
                             }
@@ -331,7 +331,7 @@ namespace LanveNor
                         // when the file's version is at or above 0x00040000, or when the file is
                         // DNG or X3F.
                         if (param.clsAutoAdjustmentParameters != null
-                            && param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_SETTING_PARAM_AUTO
+                            && param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_FILE_SETTING
                             && m_ImageBaseSizeBinning == Size.Empty)
                         {
                             if (param.fileInfo.version >= 0x00040000u

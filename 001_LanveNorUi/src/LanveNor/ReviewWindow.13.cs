@@ -333,7 +333,7 @@ namespace LanveNor
 		public EmReturn makeDngFrameFixPreview(ref Image image)
 		{
 			// Success is the only return value. Failures leave as exceptions instead.
-			EmReturn returnValue = EmReturn.eFunctionSucceeded;
+			EmReturn returnValue = EmReturn.OK;
 
 			System.Drawing.Bitmap srcIplImage = null;
 			System.Drawing.Graphics graphics = null;

@@ -110,7 +110,7 @@ namespace LanveNor
                     this.MaximumSize = this.Size;
                     this.MinimumSize = this.Size;
 
-                    m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.CLOSEING;
+                    m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE;
 
                     // The base point is refreshed from the click origin before the loupe rectangle
                     // is recomputed, so the locked loupe shows the clicked spot.
@@ -131,7 +131,7 @@ namespace LanveNor
                     setLoupeRect2AdjustParam();
                 }
                 // In case of lock mode
-                else if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.CLOSEING)
+                else if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     // Is it in Loupe?
                     if (m_rectPictLoupe.Left <= m_mNewMouseArgs.X &&
@@ -606,7 +606,7 @@ namespace LanveNor
                 bool switchInfoPage = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(
                     Item, isLock, ((duplicateImage == DuplicateImage.Duplicate) ? true : false));
                 // locupe disable only
-                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.CLOSEING)
+                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     if (switchInfoPage)
                     {

@@ -335,51 +335,51 @@ namespace LanveNor {
 
 			// 回転右 左 
 			mRotateR.Enabled = FuncMenuEnable.IsReviewEditRotateRorL_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 			mRotateL.Enabled = FuncMenuEnable.IsReviewEditRotateRorL_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 			// アクティベート状態設定 
 
 			// 印付け 
 			mMark.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 			mLock.Enabled = FuncMenuEnable.IsReviewEditLock_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 			mDelete.Enabled = FuncMenuEnable.IsReviewEditDelete_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// アクティベート状態設定 
 			this.mMark.Text = BusinessLogicMenu.GetReviewMenuTitleMark(
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair, m_item.Mark);
+				duplicateImage == DuplicateImage.Duplicate, m_item.Mark);
 
 			// The Mark and Lock captions depend on the current flag and on pair mode, so they are
 			// rebuilt each time the menu opens.
 			this.mLock.Text = BusinessLogicMenu.GetReviewMenuTitleLock(
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair, m_item.Lock);
+				duplicateImage == DuplicateImage.Duplicate, m_item.Lock);
 
 			// [☆☆☆☆☆（5つ星）]ボタン
 			this.mRateOne.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [☆☆☆☆（4つ星）]ボタン
 			this.mRateTwo.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [☆☆☆（3つ星）]ボタン
 			this.mRateThree.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [☆☆（2つ星）]ボタン
 			this.mRateFour.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [☆（1つ星）]ボタン
 			this.mRateFive.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [星なし]ボタン
 			this.mRateNone.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			//rateボタンのアクティベート状態から親メニューの状態を決める
 			this.mRate.Enabled = (this.mRateOne.Enabled ||
@@ -391,27 +391,27 @@ namespace LanveNor {
 
 			// [赤ラベル]
 			this.mLabelRed.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [黄ラベル]
 			this.mLabelYellow.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [緑ラベル]
 			this.mLabelGreen.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [青ラベル]
 			this.mLabelBlue.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [紫ラベル]
 			this.mLabelPurple.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			// [ラベル無し]
 			this.mLabelNone.Enabled = FuncMenuEnable.IsReviewEditMark_SEPARATE(m_item, bLoupe,
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				duplicateImage == DuplicateImage.Duplicate);
 
 			//labelボタンのアクティベート状態から親メニューの状態を決める
 			this.mLabel.Enabled = (
@@ -472,9 +472,9 @@ namespace LanveNor {
 			// Undo can change the mark or lock state, so the captions are refreshed from m_item
 			// right after the history step.
 			this.mMark.Text = BusinessLogicMenu.GetReviewMenuTitleMark(
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair, m_item.Mark);
+				duplicateImage == DuplicateImage.Duplicate, m_item.Mark);
 			this.mLock.Text = BusinessLogicMenu.GetReviewMenuTitleLock(
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair, m_item.Lock);
+				duplicateImage == DuplicateImage.Duplicate, m_item.Lock);
 
 			//パレットUI表示状態の値が変わっているのでリセット
 			PaletteParam.setPaletteParam(m_AdjustParam, m_Capability, this.m_CbPaletteParamChange, false);
@@ -524,9 +524,9 @@ namespace LanveNor {
 
 			// Redo can change the mark or lock state, so the captions are refreshed here as well.
 			this.mMark.Text = BusinessLogicMenu.GetReviewMenuTitleMark(
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair, m_item.Mark);
+				duplicateImage == DuplicateImage.Duplicate, m_item.Mark);
 			this.mLock.Text = BusinessLogicMenu.GetReviewMenuTitleLock(
-				duplicateImage == DuplicateImage.CtmConstDuplicateImagePair, m_item.Lock);
+				duplicateImage == DuplicateImage.Duplicate, m_item.Lock);
 
 			//パレットUI表示状態の値が変わっているのでリセット
 			PaletteParam.setPaletteParam(m_AdjustParam, m_Capability, this.m_CbPaletteParamChange, false);
@@ -746,7 +746,7 @@ namespace LanveNor {
 						m_MultiCtrlMid.btnPltSave.Enabled = false;
 						// 保存するボタン Enable 変更 ここまで 
 
-						if (EReturnStatus.Normal != m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW, null)) {
+						if (EReturnStatus.E_RTS_NORMAL != m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW, null)) {
 							//前の画像だけ無い場合は後ろを表示させる。ファイルが無い場合はビューワが上記の処理で閉じてる。
 							//これで後ろがあればそれを選択する。隣がなければさらに前を表示する。
 							if (m_clv.SafeItems.Count == index -1) {
@@ -848,7 +848,7 @@ namespace LanveNor {
 
 			// [写真情報] 
 			this.mInfo.Enabled = FuncMenuEnable.IsReviewFilePhotoInfo_SEPARATE(m_item,
-				bLoupe, duplicateImage == DuplicateImage.CtmConstDuplicateImagePair);
+				bLoupe, duplicateImage == DuplicateImage.Duplicate);
 			// [写真情報] ここまで 
 
 			// [環境設定のインポート] 

@@ -254,7 +254,7 @@ namespace LanveNor
                 {
                     // A file that exists but is not a recognised application file shows an error
                     // and starts without a file.
-                    LanveNor.Ui.Common.ErrDialog.showErrDialog(LanveNor.Common.E_ErrMsgID.eInvalidLSPfilepath, null, null, null);
+                    LanveNor.Ui.Common.ErrDialog.showErrDialog(LanveNor.Common.E_ErrMsgID.E_ERRMSG_C_07, null, null, null);
                     return null;
                 }
             }

@@ -331,13 +331,13 @@ namespace LanveNor
                 {
                     FileIOManager fileio = new FileIOManager();
                     ImageFileInfo imageFileInfo = new ImageFileInfo();
-                    EmReturn emReturn = EmReturn.APP_NG;
+                    EmReturn emReturn = EmReturn.NG;
 
                     emReturn = fileio.readFileInfo(
                                             m_item.imageFileInfoItem.imageFileInfo.FileName,
                                             imageFileInfo,
                                             false);
-                    if (emReturn == EmReturn.APP_OK)
+                    if (emReturn == EmReturn.OK)
                     {
                         m_item.imageFileInfoItem.imageFileInfo.copyFileInfo(imageFileInfo);
                     }

@@ -267,7 +267,7 @@ namespace LanveNor
 		{
 			if (clsAdjustParameterBefore.eDefringeSwitch == clsAdjustParameterAfter.eDefringeSwitch)
 			{
-				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_RGB_BUTTON || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_RGB_NOTBUTTON)
+				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_GM || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_G)
 				{
 					this.m_AdjustParam.eDefringeSwitch = clsAdjustParameterAfter.eDefringeSwitch;
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringeRGBEffectSwitch);
@@ -275,7 +275,7 @@ namespace LanveNor
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBBlueUpper);
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBBlueLower);
 				}
-				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_RGB_BUTTON || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_PURPLE_BUTTON)
+				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_GM || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_M)
 				{
 					this.m_AdjustParam.eDefringeSwitch = clsAdjustParameterAfter.eDefringeSwitch;
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringeRGBEffectSwitch);
@@ -302,7 +302,7 @@ namespace LanveNor
 			}
 			if (clsAdjustParameterBefore.eColorAberrationSwitch == clsAdjustParameterAfter.eColorAberrationSwitch)
 			{
-				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_COLORABERRATION_RB_RG)
+				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_PROFILE)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
@@ -313,7 +313,7 @@ namespace LanveNor
 					// that check must stay last.
 					return;
 				}
-				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_COLORABERRATION_RB)
+				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_MANUAL)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
@@ -321,7 +321,7 @@ namespace LanveNor
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationBSpreadSamplingRange);
 					return;
 				}
-				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_COLORABERRATION_RG)
+				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_OFF)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
 					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);

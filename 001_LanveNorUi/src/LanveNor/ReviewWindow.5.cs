@@ -183,7 +183,7 @@ namespace LanveNor
 
 
             }
-            else if (eID == E_RPEventID.E_RP_EVENT_NEW_PREVIEW && (m_mode == EReviewMode.Single))
+            else if (eID == E_RPEventID.E_RP_EVENT_NEW_PREVIEW && (m_mode == EReviewMode.Fitin))
             {
                 float fBingRatio = 1.0f;
                 float fZoomRatio_Suggested = 1.0f;

@@ -176,7 +176,7 @@ namespace LanveNor
             {
                 if (ELoupeMode.E_LOUPE_MODE_ON == this.m_loupe)
                 {
-                    this.m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_ON_LIGHT;
+                    this.m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
                     this.revfuncChangeLoupeLockMode(false);
                     this.dispLoupeOnOff();
                 }
@@ -551,7 +551,7 @@ namespace LanveNor
             // which marks the window for error close.
             CtmListViewItem reviewItem = (CtmListViewItem)this.m_clv.SafeItems[iIndex - 1];
 
-            E_REVWINDOW_RUN_KIND eReviewKind = E_REVWINDOW_RUN_KIND.COMMAND_EXECUTE_REVIEW;
+            E_REVWINDOW_RUN_KIND eReviewKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
             // Check the review
             MainWindow mainWindow = MainWindow.GetInstance();
 
@@ -563,12 +563,12 @@ namespace LanveNor
             {
 
                 // Jpeg Tiff load
-                case E_REVWINDOW_RUN_KIND.COMMAND_LOAD_REVIEWJPEGTIFF:
-                    this.runReloadForm(reviewItem, DuplicateImage.DUPLICATE_RESI);
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW:
+                    this.runReloadForm(reviewItem, DuplicateImage.Unique);
                     break;
 
                 // Raw of load
-                case E_REVWINDOW_RUN_KIND.COMMAND_LOAD_REVIEWSUBSAMPLE:
+                case E_REVWINDOW_RUN_KIND.E_EXISTING_WINDOW_TEMP:
                     this.runReloadForm(reviewItem, DuplicateImage.Duplicate);
                     break;
                 default:
@@ -663,7 +663,7 @@ namespace LanveNor
                 EReturnStatus eRetSts = this.m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
                 // On cancel, nothing is torn down and the current item stays loaded; only the
                 // toolbar is refreshed.
-                if (eRetSts == EReturnStatus.CANCEL)
+                if (eRetSts == EReturnStatus.E_RTS_BUSY_ERROR)
                 {
                     LanveNorUtility.Log("Cancel", false);
                     this.UpdateToolBarControl();
@@ -704,7 +704,7 @@ namespace LanveNor
 
                     //  Execute the end processing at the image switchover.
                     LanveNorUtility.Log("Start", false);
-                    this.m_mainProcess.finalizeEditImageMain(this.m_Capability, true, this.m_reviewWindowNo, E_FREE_DLL.NONE);
+                    this.m_mainProcess.finalizeEditImageMain(this.m_Capability, true, this.m_reviewWindowNo, E_FREE_DLL.E_FREE_DLL_WINDOW);
 
                     // Refresh the "Edit" column.
                     this.m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].refreshReviewWindowInfoItem();
@@ -765,7 +765,7 @@ namespace LanveNor
             {
                 // Any non-application exception is wrapped as an internal error, so callers only
                 // ever see LanveNorException from this method.
-                LanveNorException exception = new LanveNorException(E_ErrMsgID.DORTANEX_INTERNAL_ERROR, E_ErrMsgID.DORTANEX_UNKNOWN_ERROR.ToString(), e);
+                LanveNorException exception = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_01, E_ErrMsgID.E_ERRMSG_C_02.ToString(), e);
                 throw exception;
             }
             LanveNorUtility.Log("End", false);
@@ -823,16 +823,16 @@ namespace LanveNor
             uint iTagMarkValue = 0;
             // If the tag mark cannot be read, the mode stays Bw. Otherwise the chrome flag alone
             // decides between Color and Mono.
-            EmColor enumProcessMode = EmColor.Bw;
+            EmColor enumProcessMode = EmColor.NON;
             if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref iTagMarkValue))
             {
                 if ((iTagMarkValue & FileIOUtility.TAGMARK_FLG_CHROME) != 0)
                 {
-                    enumProcessMode = EmColor.Color;
+                    enumProcessMode = EmColor.COLOR;
                 }
                 else
                 {
-                    enumProcessMode = EmColor.Mono;
+                    enumProcessMode = EmColor.MONOCHROME;
                 }
             }
 
@@ -864,15 +864,15 @@ namespace LanveNor
                 switch (adjustParam.eRotate)
                 {
                     case ERotate.E_ROTATE_90CCW:
-                    case ERotate.ROTATE_L_P180:
+                    case ERotate.E_ROTATE_90CCW_MIRROR:
                         bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
                         break;
                     case ERotate.E_ROTATE_180:
-                    case ERotate.ROTATE_P180_P180:
+                    case ERotate.E_ROTATE_180_MIRROR:
                         bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                         break;
                     case ERotate.E_ROTATE_90CW:
-                    case ERotate.ROTATE_R_P180:
+                    case ERotate.E_ROTATE_90CW_MIRROR:
                         bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                         break;
                 }
@@ -947,7 +947,7 @@ namespace LanveNor
                 this.m_MultiCtrlRight.ctmCmbLoupe.Enabled = true;
 
                 this.m_GuideCtl.bLoupeMode = true;
-                this.m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_ON_LIGHT;
+                this.m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
 
                 this.revfuncChangeLoupeLockMode(false);
             }

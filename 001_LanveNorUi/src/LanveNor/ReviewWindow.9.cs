@@ -219,7 +219,7 @@ namespace LanveNor
             {
                 if (m_ePrevColorMode != AdjustParam.eColorMode)
                 {
-                    if (m_ePrevColorMode == EColorMode.DUO_TONE || AdjustParam.eColorMode == EColorMode.DUO_TONE)
+                    if (m_ePrevColorMode == EColorMode.E_COLOR_MODE_SEPIA || AdjustParam.eColorMode == EColorMode.E_COLOR_MODE_SEPIA)
                     {
                         resetLastFilterModeToPanel();
                         setFilterModeToPanel();
@@ -602,7 +602,7 @@ namespace LanveNor
                 if (apply)
                 {
 
-                    m_MultiCtrlMid.btnPltSave.Enabled = FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(Item, deletedGroupID, duplicateImage == DuplicateImage.LOUPE_LOCK);
+                    m_MultiCtrlMid.btnPltSave.Enabled = FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(Item, deletedGroupID, duplicateImage == DuplicateImage.Duplicate);
                     if (m_MultiCtrlMid.btnPltSave.Enabled)
                     {
                         if (m_MultiCtrlMid.btnPltSave.Enabled)

@@ -265,9 +265,9 @@ namespace LanveNor
         {
             bool sts = false;
             if (this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW ||
+                this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW_MIRROR ||
                 this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW ||
-                this.m_AdjustParam.eRotate == ERotate.Fw90Rt ||
-                this.m_AdjustParam.eRotate == ERotate.Fw90Lt)
+                this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW_MIRROR)
             {
                 sts = true;
             }
@@ -481,7 +481,7 @@ namespace LanveNor
 
             switch (this.m_AdjustParam.eRotate)
             {
-                case ERotate.E_ROTATE_90CW:
+                case ERotate.E_ROTATE_0_MIRROR:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.X;
                     ptRet.Y = ptBase.Y;
                     break;
@@ -489,21 +489,23 @@ namespace LanveNor
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.X;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.Y;
                     break;
-                case ERotate.E_ROTATE_90CCW:
+                case ERotate.E_ROTATE_180_MIRROR:
                     ptRet.X = ptBase.X;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.Y;
                     break;
-                case ERotate.Fw90Rt:
+                case ERotate.E_ROTATE_90CCW:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.Y;
                     ptRet.Y = ptBase.X;
                     break;
+                case ERotate.E_ROTATE_90CW_MIRROR:
                     ptRet.X = ptBase.Y;
                     ptRet.Y = ptBase.X;
                     break;
+                case ERotate.E_ROTATE_90CW:
                     ptRet.X = ptBase.Y;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.X;
                     break;
-                case ERotate.Fw90Lt:
+                case ERotate.E_ROTATE_90CCW_MIRROR:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.Y;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.X;
                     break;
@@ -532,14 +534,14 @@ namespace LanveNor
                 {
                     switch (this.m_eSelfAdjMode)
                     {
-                        case E_SELF_ADJ.LinearID_WB:
-                        case E_SELF_ADJ.Grayscale_WB:
+                        case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                        case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
                             Curs = m_curLae;
                             break;
-                        case E_SELF_ADJ.BK_WB:
+                        case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
                             Curs = m_curEyeDrop;
                             break;
-                        case E_SELF_ADJ.Horizontal_Check:
+                        case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
                             Curs = m_curFrg;
                             break;
                         default:
@@ -562,8 +564,8 @@ namespace LanveNor
             {
                 if (m_GuideCtl != null)
                 {
-                    if ((m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaExistence) ||
-                        (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaAndValidStatus))
+                    if ((m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STANDBY) ||
+                        (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE))
                     {
                         if (this.m_mouseSts == MouseState.EnterImage)
                         {
@@ -706,15 +708,17 @@ namespace LanveNor
                     rectRet.Y = this.ImageBaseSizeRotate.Height - rectBase.Bottom;
                     break;
 
-                case ERotate.Fw90Rt:
+                case ERotate.E_ROTATE_90CCW:
                     //rect幅＆高さに対して、四角を９０度回した分の回転率が必要
                     rectRet.X = rectBase.Top;
                     rectRet.Y = this.ImageBaseSizeRotate.Height - rectBase.Right;
                     break;
 
                 case ERotate.E_ROTATE_0:
-                case ERotate.E_ROTATE_90CCW:
-                case ERotate.Fw90Lt:
+                case ERotate.E_ROTATE_0_MIRROR:
+                case ERotate.E_ROTATE_180_MIRROR:
+                case ERotate.E_ROTATE_90CW_MIRROR:
+                case ERotate.E_ROTATE_90CCW_MIRROR:
 
                 default:
                     rectRet = rectBase;
@@ -844,7 +848,7 @@ namespace LanveNor
                 // The window is marked for an error close before the exception is thrown.
                 m_reviewWindowErrorClose = true;
                 m_ResizeOrZoomProcessing = false;
-                LanveNorException ex = new LanveNorException(E_ErrMsgID.erMsg_FailReadCache)
+                LanveNorException ex = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_07)
                 {
                     oWindow = this
                 };
@@ -946,7 +950,7 @@ namespace LanveNor
             // #10925対応により各条件を削除し、内部処理で処理を判定
             if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)//Review画面がまだ表示継続中
             {
-                if (ELoupeMode.E_LOUPE_MODE_ON == m_loupe && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaAndValidStatus)
+                if (ELoupeMode.E_LOUPE_MODE_ON == m_loupe && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     return;
                 }

@@ -84,7 +84,7 @@ namespace LanveNor
         private ProgressStatusDialogRevWindowFullRes m_dialogFullRes = null;
         private Boolean btnX3fSaveDisable = false;
 
-        private EColorMode m_ePrevColorMode = EColorMode.EM_COLOR;
+        private EColorMode m_ePrevColorMode = EColorMode.E_COLOR_MODE_STANDARD;
         private ClassAdjustmentParameters m_AdjustParamForToneCurve;
 		#endregion
 		#region 内部定数

@@ -49,7 +49,7 @@ namespace LanveNor
                 // The error-close flag is set before throwing, so the close path that handles this
                 // exception knows the window is closing because of an error. The file name is
                 // wrapped in brackets for the message.
-                LanveNorException spe = new LanveNorException(E_ErrMsgID.emMsgInvalidFileType);
+                LanveNorException spe = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_07);
                 spe.oWindow = this;
                 spe.strFileName = "[" + imageFileInfo.FileName + "]";
                 throw spe;
@@ -64,7 +64,7 @@ namespace LanveNor
                 m_reviewWindowErrorClose = true;
                 // Same exception path as above, for a file of this maker's type whose content is
                 // not recognised as the maker's own image.
-                LanveNorException spe = new LanveNorException(E_ErrMsgID.emMsg_Create_View_ErrFile);
+                LanveNorException spe = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_07);
                 spe.oWindow = this;
                 spe.strFileName = "[" + imageFileInfo.FileName + "]";
                 throw spe;
@@ -73,14 +73,14 @@ namespace LanveNor
             EmReturn emRtn;
             ImageFileInfo retFileInfo = null;
             emRtn = m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref retFileInfo, false);
-            if (emRtn != EmReturn.emNormalEnd)
+            if (emRtn != EmReturn.OK)
             {
                 //想定されたファイル種別が保障されないためException
                 //ただし, X3Fの想定される拡張子でのみ, 再度の使用ファイルの調査が発生することが想定されるため, メッセージはタイプ固定
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
                 // 2015/01/30 要望#1249対応 エラーメッセージ追加
                 m_reviewWindowErrorClose = true;
-                LanveNorException spe = new LanveNorException(E_ErrMsgID.emMsg_Create_View_ErrFile);
+                LanveNorException spe = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_07);
                 spe.oWindow = this;
                 spe.strFileName = "[" + imageFileInfo.FileName + "]";
             }
@@ -127,15 +127,15 @@ namespace LanveNor
             {
                 // A missing Binning key and any nonzero value both mean no binning switch; only an
                 // explicit 0 turns binning display on.
-                m_eBinningSetting = EBinningSettingParameters.None;  // ビニング表示切替なし
+                m_eBinningSetting = EBinningSettingParameters.E_BINNING_ALWAYS_OFF;  // ビニング表示切替なし
             }
             else if (PreferenceManager.getSPhotoproXMLFileIntValue("Preference/Binning") != 0)
             {
-                m_eBinningSetting = EBinningSettingParameters.None;  // ビニング表示切替なし
+                m_eBinningSetting = EBinningSettingParameters.E_BINNING_ALWAYS_OFF;  // ビニング表示切替なし
             }
             else
             {
-                m_eBinningSetting = EBinningSettingParameters.Binning;  // ビニング表示
+                m_eBinningSetting = EBinningSettingParameters.E_BINNING_ALWAYS_ON;  // ビニング表示
             }
 
             //GPU処理
@@ -225,7 +225,7 @@ namespace LanveNor
 
                 // v6.6.1.1 TIFF仕様変更(精細度の調整機能が追加)への対応
                 //----------------------------------
-                if ((getPreview_emRtn != EmReturn.emNormalEnd) &&
+                if ((getPreview_emRtn != EmReturn.OK) &&
                     (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.DNG) &&
                     (m_item.imageFileInfoItem.imageFileInfo.FileMode != "DNG-S")
                     )
@@ -399,7 +399,7 @@ namespace LanveNor
                 uint versionID = 0;
                 m_mainProcess.checkX3FFileVersion(m_item.imageFileInfoItem.imageFileInfo, ref rawMakerName, ref rawCameraModelID, ref versionID);
 
-                ErrDialog.showErrDialog(E_ErrMsgID.emMsgX3FError, null, null, null);//カメラタイプに対応していません。
+                ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_07, null, null, null);//カメラタイプに対応していません。
                 Close();
                 return;
             }

@@ -110,7 +110,7 @@ namespace LanveNor
                     ImageFileInfo imageInfo = new ImageFileInfo();
                     FileIOManager fileIO = new FileIOManager();
                     EmReturn ret = fileIO.readFileInfo(m_item.FileName, imageInfo);//●パターン保存
-                    if (ret != EmReturn.RET_OK)
+                    if (ret != EmReturn.OK)
                     {
                         LanveNorUtility.Log("fileIO.readFileInfo error : filename = " + Path.GetFileName(m_item.FileName));
 
@@ -367,10 +367,10 @@ namespace LanveNor
         {
             switch (m_eSelfAdjMode)
             {
-                case E_SELF_ADJ.E_SelfAdjModeColorWB:
-                case E_SELF_ADJ.E_SelfAdjModeColorWBLoupe:
-                case E_SELF_ADJ.E_SelfAdjModeColorWBLongLoupe:
-                case E_SELF_ADJ.E_SelfAdjModeColorWBCapture:
+                case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
+                case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
                     return true;
 
                 default:
@@ -387,11 +387,11 @@ namespace LanveNor
             if (checkPickerMode() == true)
             {
                 // Picker modes unlock the loupe. All other modes show it as locked.
-                m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.LOUPELOCK_UNLOCK_UNSHOW;
+                m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_DISABLE;
             }
             else
             {
-                m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.LOUPELOCK_SHOW_UNSHOW;
+                m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL;
             }
 
             //ガイドナビCtrlのボタン状態のデータ情報を更新

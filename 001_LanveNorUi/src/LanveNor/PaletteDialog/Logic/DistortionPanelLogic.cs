@@ -44,9 +44,9 @@ namespace LanveNor.PaletteDialog.Logic
             get
             {
                 // With both modes allowed, the mode from the last adjustments wins; otherwise the
-                // palette's fixed mode overrides it, Adobe RGB mapping to color and anything else
+                // palette's fixed mode overrides it, colour mapping to color and anything else
                 // to mono.
-                return ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_Both ? processModeAdjust : (ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_Adobe_RGB ? EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_MONO);
+                return ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_Both ? processModeAdjust : (ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_COLOR ? EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_MONO);
             }
             set
             {

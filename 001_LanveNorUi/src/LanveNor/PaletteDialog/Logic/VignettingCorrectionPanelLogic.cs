@@ -138,7 +138,7 @@ namespace LanveNor.PaletteDialog.Logic
                     // When the palette is fixed to a single mode, this branch decides the mode
                     // from ProcessModeLogic alone, and the mode carried by the adjustment
                     // parameters is ignored.
-                    return (ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_Mono) ? EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_MONO;
+                    return (ProcessModeLogic == EPaletteProcessMode.E_PROCESS_MODE_COLOR) ? EProcessMode.E_PROCESS_MODE_COLOR : EProcessMode.E_PROCESS_MODE_MONO;
                 }
             }
             // The setter only stores the value from the adjustment parameters, so reading
