@@ -42,7 +42,7 @@ namespace LanveNor.Ui.AdustPalette
                     // The preset colour adjustment writes red, green and blue together. Its two
                     // linked fields must be flagged as well, or they would be left out of the
                     // recount and of whatever reads these masks.
-                    if( id == PpCommon.EAdjustmentParameters.PRESET_COLOR_ADJUSTMENT )
+                    if( id == PpCommon.EAdjustmentParameters.E_FID_usColorAdjustBlue )
                     {
                         // 0x20000000 is bit 29 and 0x40000000 is bit 30 of group 0. By the
                         // id-to-bit rule above, these are the bits of ids 29 and 30.
@@ -99,9 +99,9 @@ namespace LanveNor.Ui.AdustPalette
                     AdjustParam.ulFieldPresents2 |= (uint)(1 << ((Int32)id - 64));
 
                     // A crop change always carries all four edges, so the edge fields are flagged
-                    // together with it. This happens only when the id is TRIMMING_ROUND_IMAGE, not
+                    // together with it. This happens only when the id is the bottom edge id, not
                     // when the id is one of the single edge ids.
-                    if (id == PpCommon.EAdjustmentParameters.TRIMMING_ROUND_IMAGE)
+                    if (id == PpCommon.EAdjustmentParameters.E_FID_usTrimmingBottom)
                     {
                         // 0x40, 0x80 and 0x100 are bits 6, 7 and 8 of group 2, the bits of ids 70,
                         // 71 and 72.
@@ -280,7 +280,7 @@ namespace LanveNor.Ui.AdustPalette
                     break;
                 // Red, green and blue are compared one by one, so a change in any single channel
                 // is enough to report true. All three channels are always synchronised.
-                case    PpCommon.EAdjustmentParameters.PRESET_COLOR_ADJUSTMENT:
+                case    PpCommon.EAdjustmentParameters.E_FID_usColorAdjustBlue:
                     if ( AdjustParam.usColorAdjustRed != param.usR )
                     {
                         AdjustParam.usColorAdjustRed = param.usR;
@@ -566,7 +566,7 @@ namespace LanveNor.Ui.AdustPalette
                     }
                     break;
                 // All four crop ids share one handler that writes the whole rectangle.
-                case    PpCommon.EAdjustmentParameters.TRIMMING_ROUND_IMAGE:
+                case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingBottom:
                 case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingLeft:
                 case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingTop:
                 case    PpCommon.EAdjustmentParameters.E_FID_usTrimmingRight:
@@ -654,7 +654,7 @@ namespace LanveNor.Ui.AdustPalette
                     }
                     break;
                 // The enum's 16-bit underlying value comes from iValue truncated to UInt16.
-                case    PpCommon.EAdjustmentParameters.MONOCHROME_TONE_PRESET:
+                case    PpCommon.EAdjustmentParameters.E_FID_eMonochromeTonePreset:
                     if ( AdjustParam.eMonochromeTonePreset != (PpCommon.enMonochromeTorningPreset)(UInt16)param.iValue )
                     {
                         AdjustParam.eMonochromeTonePreset = (PpCommon.enMonochromeTorningPreset)(UInt16)param.iValue;
@@ -962,7 +962,7 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_STRING_COLOR:
+                case PpCommon.EAdjustmentParameters.E_FID_eToneCurveEditorStringColor:
                     // The preset enum is taken from the low 16 bits of iValue.
                     if ( AdjustParam.eToneCurveEditorStringColor != (PpCommon.enTornCurveEditorPreset)(UInt16)param.iValue )
                     {
@@ -970,7 +970,7 @@ namespace LanveNor.Ui.AdustPalette
                         result = true;
                     }
                     break;
-                case PpCommon.EAdjustmentParameters.TONE_CURVE_EDITOR_STRING_MONOCHROME:
+                case PpCommon.EAdjustmentParameters.E_FID_eToneurveEditorStringMonochrome:
                     if ( AdjustParam.eToneurveEditorStringMonochrome != (PpCommon.enTornCurveEditorPreset)(UInt16)param.iValue )
                     {
                         AdjustParam.eToneurveEditorStringMonochrome = (PpCommon.enTornCurveEditorPreset)(UInt16)param.iValue;
@@ -994,7 +994,7 @@ namespace LanveNor.Ui.AdustPalette
 
             switch ( id )
             {
-                case    PpCommon.EAdjustmentParameters.DUATONE_PRESET:
+                case    PpCommon.EAdjustmentParameters.E_FID_eDuoTonePreset:
                     if ( AdjustParam.eDuoTonePreset != (PpCommon.EColorModeDuoTone)(UInt16)param.iValue )
                     {
                         AdjustParam.eDuoTonePreset = (PpCommon.EColorModeDuoTone)(UInt16)param.iValue;

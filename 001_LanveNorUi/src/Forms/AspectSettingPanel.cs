@@ -98,11 +98,11 @@ namespace LanveNor.Ui.Forms
                 {
                     // An absent field leaves the selection and Id unchanged. This setter never
                     // sets Enabled to false.
-                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_PARAM_ID_ASPECT_RATIO_SETTING))
+                    if (Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eAspectRatio))
                     {
                         // This replaces the Id assigned in InitializeComponent. That Id remains if
                         // the field is never present.
-                        cmbAspectStg.Id = EAdjustmentParameters.E_PARAM_ID_ASPECT_RATIO_SETTING;
+                        cmbAspectStg.Id = EAdjustmentParameters.E_FID_eAspectRatio;
                         Int32 setdata = this.cmbAspectStg.CtmGetSelectItem<E_ASPECT_RATIO_SETTING>(value.eAspectRatio);
                         // A negative result means eAspectRatio matched no item, so the previous
                         // selection is kept.
@@ -180,7 +180,7 @@ namespace LanveNor.Ui.Forms
             this.cmbAspectStg.Font = new System.Drawing.Font("Verdana", 6.75F);
             this.cmbAspectStg.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
             this.cmbAspectStg.IconSizeFix = true;
-            this.cmbAspectStg.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_ID_EXPOSURE_AUTO_SWITCH;
+            this.cmbAspectStg.Id = LanveNor.Common.EAdjustmentParameters.E_FID_eAspectRatio;
             this.cmbAspectStg.InputBaseSize = new System.Drawing.Size(0, 0);
             this.cmbAspectStg.Location = new System.Drawing.Point(10, 33);
             this.cmbAspectStg.Name = "cmbAspectStg";

@@ -589,7 +589,7 @@ namespace LanveNor.Ui.Forms
                             }
 
                             //ColorMode Preset設定
-                            this.cmbColorMode.PresetId = EAdjustmentParameters.E_PARAM_ID_COLOR_MODE_DUO_TONE_PRESET;
+                            this.cmbColorMode.PresetId = EAdjustmentParameters.E_FID_eDuoTonePreset;
 
                             //ColorMode
                             int index = this.cmbColorMode.CtmGetSelectItem<EColorMode>(value.eColorMode);
@@ -743,7 +743,7 @@ namespace LanveNor.Ui.Forms
             this.cmbColorMode.eOriginalMode = LanveNor.Common.EColorMode.E_COLOR_MODE_UNKNOWN;
             this.cmbColorMode.Font = new System.Drawing.Font("Verdana", 6.75F);
             this.cmbColorMode.IconSizeFix = true;
-            this.cmbColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;
+            this.cmbColorMode.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.cmbColorMode.Location = new System.Drawing.Point(10, 34);
             this.cmbColorMode.Name = "cmbColorMode";
             this.cmbColorMode.SelectedIndex = -1;

@@ -98,7 +98,7 @@ namespace LanveNor.Ui.Forms
                     }
 
                     // ID設定（スケッチの調整で使用）
-                    this.Id = LanveNor.Common.EAdjustmentParameters.Sketch;
+                    this.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
 
                     // 各ボタン、表示パレットの状態を変更する
                     changeProcessMode(value.eProcessMode);

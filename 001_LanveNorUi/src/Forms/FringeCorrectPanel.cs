@@ -133,7 +133,7 @@ namespace LanveNor.Ui.Forms
                     // would stop ticking the colour boxes.
                     m_bLogicEvent = true;
                     bool bInfoUpdate = false;
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGA) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eDefringeSwitch) == true)
                     {
                         this.ckbGreen.Enabled = true;
                         this.ckbMagenta.Enabled = true;
@@ -141,7 +141,7 @@ namespace LanveNor.Ui.Forms
                         // This call also forwards the loaded switch to image processing through
                         // the callback, not only to the check boxes.
                         this.changeDefringeSwitch();
-                        eSwichId = EAdjustmentParameters.PP_PARAM_FRGA;
+                        eSwichId = EAdjustmentParameters.E_FID_eDefringeSwitch;
 
                         bInfoUpdate = true;
                     }
@@ -150,51 +150,51 @@ namespace LanveNor.Ui.Forms
                         this.ckbGreen.Enabled = false;
                         this.ckbMagenta.Enabled = false;
                     }
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGB) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_ssDefringeGreenHue) == true)
                     {
                         setGreenHueValue(value.ssDefringeGreenHue);
-                        m_eHueDefringeGreenId = EAdjustmentParameters.PP_PARAM_FRGB;
+                        m_eHueDefringeGreenId = EAdjustmentParameters.E_FID_ssDefringeGreenHue;
                         bInfoUpdate = true;
                     }
                     // The assignment inside the condition enables the slider exactly when its
                     // field is present. The value is then loaded only for enabled sliders. Absent
                     // fields leave the slider disabled with its previous value.
-                    if ((this.ctmAdjustSliderHueRangeGreen.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGC)) == true)
+                    if ((this.ctmAdjustSliderHueRangeGreen.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srDefringeGreenRange)) == true)
                     {
                         ctmAdjustSliderHueRangeGreen.Den = value.srDefringeGreenRange.slDen;
                         ctmAdjustSliderHueRangeGreen.ctmMultiSlider.SliderValue = value.srDefringeGreenRange.slNum;
-                        ctmAdjustSliderHueRangeGreen.Id = EAdjustmentParameters.PP_PARAM_FRGC;
+                        ctmAdjustSliderHueRangeGreen.Id = EAdjustmentParameters.E_FID_srDefringeGreenRange;
                         bInfoUpdate = true;
                     }
 
-                    if ((this.ctmAdjustSliderDosageGreen.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGD)) == true)
+                    if ((this.ctmAdjustSliderDosageGreen.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness)) == true)
                     {
                         ctmAdjustSliderDosageGreen.Den = value.srDefringeGreenFuzziness.slDen;
                         ctmAdjustSliderDosageGreen.ctmMultiSlider.SliderValue = value.srDefringeGreenFuzziness.slNum;
-                        ctmAdjustSliderDosageGreen.Id = EAdjustmentParameters.PP_PARAM_FRGD;
+                        ctmAdjustSliderDosageGreen.Id = EAdjustmentParameters.E_FID_srDefringeGreenFuzziness;
                         bInfoUpdate = true;
                     }
 
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGE) == true)
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_ssDefringeMagentaHue) == true)
                     {
                         setMagentaHueValue(value.ssDefringeMagentaHue);
-                        m_eHueDefringeMagentaId = EAdjustmentParameters.PP_PARAM_FRGE;
+                        m_eHueDefringeMagentaId = EAdjustmentParameters.E_FID_ssDefringeMagentaHue;
                         bInfoUpdate = true;
                     }
 
-                    if ((this.ctmAdjustSliderHueRangeMagenta.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGF)) == true)
+                    if ((this.ctmAdjustSliderHueRangeMagenta.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srDefringeMagentaRange)) == true)
                     {
                         ctmAdjustSliderHueRangeMagenta.Den = value.srDefringeMagentaRange.slDen;
                         ctmAdjustSliderHueRangeMagenta.ctmMultiSlider.SliderValue = value.srDefringeMagentaRange.slNum;
-                        ctmAdjustSliderHueRangeMagenta.Id = EAdjustmentParameters.PP_PARAM_FRGF;
+                        ctmAdjustSliderHueRangeMagenta.Id = EAdjustmentParameters.E_FID_srDefringeMagentaRange;
                         bInfoUpdate = true;
                     }
 
-                    if ((this.ctmAdjustSliderDosageMagenta.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.PP_PARAM_FRGG)) == true)
+                    if ((this.ctmAdjustSliderDosageMagenta.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness)) == true)
                     {
                         ctmAdjustSliderDosageMagenta.Den = value.srDefringeMagentaFuzziness.slDen;
                         ctmAdjustSliderDosageMagenta.ctmMultiSlider.SliderValue = value.srDefringeMagentaFuzziness.slNum;
-                        ctmAdjustSliderDosageMagenta.Id = EAdjustmentParameters.PP_PARAM_FRGG;
+                        ctmAdjustSliderDosageMagenta.Id = EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness;
                         bInfoUpdate = true;
                     }
 

@@ -142,7 +142,7 @@ namespace LanveNor.Ui.Forms
                     ctmAdjSliderToning.Den = value.srMonochromeToneEffectSlider.slDen;
 
                     //モノクロトーンプリセット
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.USER_MNTONE))
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eMonochromeTonePreset))
                     {
                         // 先に正しいトーンプリセットに変えておく
                         ctmComboBoxMonoTorning.initTorningItems(usMonoTonePreset);
@@ -155,7 +155,7 @@ namespace LanveNor.Ui.Forms
                         {
                             ctmComboBoxMonoTorning.SelectedIndex = lIndex;
                         }
-                        ctmComboBoxMonoTorning.Id = EAdjustmentParameters.USER_MNTONE;
+                        ctmComboBoxMonoTorning.Id = EAdjustmentParameters.E_FID_eMonochromeTonePreset;
                         bEnableFlg = true;
                     }
 

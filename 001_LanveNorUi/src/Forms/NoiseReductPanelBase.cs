@@ -117,7 +117,7 @@ namespace LanveNor.Ui.Forms
             this.rdbtnColorNoise.BackColor = System.Drawing.Color.Transparent;
             this.rdbtnColorNoise.CbPaletteParam = null;
             this.rdbtnColorNoise.CbPaletteParamBatch = null;
-            this.rdbtnColorNoise.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;
+            this.rdbtnColorNoise.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.rdbtnColorNoise.iSelectItemNo = ((ushort)(65535));
             this.rdbtnColorNoise.Location = new System.Drawing.Point(3, 31);
             this.rdbtnColorNoise.Name = "rdbtnColorNoise";
@@ -131,7 +131,7 @@ namespace LanveNor.Ui.Forms
             this.rdbtnBrightnessNoise.BackColor = System.Drawing.Color.Transparent;
             this.rdbtnBrightnessNoise.CbPaletteParam = null;
             this.rdbtnBrightnessNoise.CbPaletteParamBatch = null;
-            this.rdbtnBrightnessNoise.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;
+            this.rdbtnBrightnessNoise.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.rdbtnBrightnessNoise.iSelectItemNo = ((ushort)(65535));
             this.rdbtnBrightnessNoise.Location = new System.Drawing.Point(4, 75);
             this.rdbtnBrightnessNoise.Name = "rdbtnBrightnessNoise";
@@ -145,7 +145,7 @@ namespace LanveNor.Ui.Forms
             this.rdbtnBandingNoise.BackColor = System.Drawing.Color.Transparent;
             this.rdbtnBandingNoise.CbPaletteParam = null;
             this.rdbtnBandingNoise.CbPaletteParamBatch = null;
-            this.rdbtnBandingNoise.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;
+            this.rdbtnBandingNoise.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.rdbtnBandingNoise.iSelectItemNo = ((ushort)(65535));
             this.rdbtnBandingNoise.Location = new System.Drawing.Point(4, 121);
             this.rdbtnBandingNoise.Name = "rdbtnBandingNoise";

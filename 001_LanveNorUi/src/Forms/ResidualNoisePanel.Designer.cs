@@ -53,7 +53,7 @@ namespace LanveNor.Ui.Forms
             this.ctmHorizon7RadioButton1.BackColor = System.Drawing.Color.Transparent;
             this.ctmHorizon7RadioButton1.CbPaletteParam = null;
             this.ctmHorizon7RadioButton1.CbPaletteParamBatch = null;
-            this.ctmHorizon7RadioButton1.Id = LanveNor.Common.EAdjustmentParameters.E_PARAM_NONE;
+            this.ctmHorizon7RadioButton1.Id = LanveNor.Common.EAdjustmentParameters.E_FID_usWidth;
             this.ctmHorizon7RadioButton1.iSelectItemNo = 0xffff;
             this.ctmHorizon7RadioButton1.Location = new System.Drawing.Point(15, 20);
             this.ctmHorizon7RadioButton1.Name = "ctmHorizon7RadioButton1";

@@ -415,24 +415,24 @@ namespace LanveNor.Ui.Forms
             // 微調整
             if (ctmCheckBoxAdjust.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_GREEN_SATURATION);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_BLUE_SATURATION);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_RED_SATURATION);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_SET_RED);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_SET_YELLOW);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_SET_BRIGHTNESS);
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_SET_BLUE);
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_OVER_WHITE_POINT);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srExposureColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srContrastColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srShadowColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srHighlightColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srSaturationColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srSharpnessColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srX3FillLightColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bColorHPCorrectionSwitch);
             }
             // 白飛び補正
             if (ctmCheckBoxHlc.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_USER_GAIN_DEPTH);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srHighlightCorrection);
             }
             // WB調整
             if (ctmCheckBoxWb.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_WHITE_BALANCE_BAL_ADJ_MASTER);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eWhiteBalancePreset);
                 // This test reads the local tmpWb, which still holds the panel's choice. The
                 // black-and-white branch above forces the stored preset to monochrome, but that does
                 // not decide whether the temperature bias is listed.
@@ -450,19 +450,19 @@ namespace LanveNor.Ui.Forms
             // 彩度・色味調整
             if (ctmCheckBoxCb.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_COLOR_SET_GREEN);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usColorAdjustBlue);
             }
             // ノイズ除去
             if (ctmCheckBoxNr.Checked)
             {
                 updataAdjust.Add(EAdjustmentParameters.E_FID_srLumaNoiseColor);
                 updataAdjust.Add(EAdjustmentParameters.E_FID_srChromaNoiseColor);
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_ISO_400_NEW);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srBandingNoiseColor);
             }
             // 色収差調整
             if (ctmCheckBoxCa.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_CHROMATIC_ABERRATION);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eColorAberrationSwitch);
             }
             //フリンジ補正
             if (ctmCheckBoxFc.Checked)
@@ -472,19 +472,19 @@ namespace LanveNor.Ui.Forms
             //ゴースト低減
             if (ctmCheckBoxGhost.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_GHOST);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usGCRemovalColor);
             }
             //アスペクト設定
             if (ctmCheckBoxAspect.Checked)
             {
                 // The aspect setting is listed as a single ID.
-                updataAdjust.Add(EAdjustmentParameters.ID_ASPECT_MODE);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eAspectRatio);
             }
             //トーンカーブ
             if (ctmCheckBoxToneCurve.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_EDITOR);
-                updataAdjust.Add(EAdjustmentParameters.ID_TONE_CURVE_PRESET);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_pToneCurveEditorPointsColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eToneCurveEditorStringColor);
                 updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st);
                 updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd);
                 updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd);
@@ -498,7 +498,7 @@ namespace LanveNor.Ui.Forms
             //ディストーション
             if (ctmCheckBoxDistortion.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_DISTORTION);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bDistortionProfileSwitchColor);
             }
             //回折補正
             if (ctmCheckBoxDiffractionCorrection.Checked)
@@ -508,15 +508,15 @@ namespace LanveNor.Ui.Forms
             //周辺補正
             if (ctmCheckBoxVignettingCorrection.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_VIGNETTING);
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_VIGNETTING_AMOUNT);
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_VIGNETTING_MIDPOINT);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bVignettingProfileSwitchColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srVignettingManualAmountColor);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srVignettingManualRadiusColor);
 
             }
             //カラーシェーディング補正
             if (ctmCheckBoxColorShading.Checked)
             {
-                updataAdjust.Add(EAdjustmentParameters.ID_CORRECT_COLOR_SHADING);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor);
             }
         }
 

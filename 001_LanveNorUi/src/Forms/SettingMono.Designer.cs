@@ -308,19 +308,19 @@ namespace LanveNor.Ui.Forms {
         {
             switch (id)
             {
-                case LanveNor.Common.EAdjustmentParameters.PRM_SHADOW_CORRECTION_LEVEL:
-                case LanveNor.Common.EAdjustmentParameters.PRM_TONE_COMPENSATION:
-                case LanveNor.Common.EAdjustmentParameters.PRM_BRIGHTNESS_CORRECTION_LEVEL:
-                case LanveNor.Common.EAdjustmentParameters.PRM_BRIGHTNESS_ADJUST:
-                case LanveNor.Common.EAdjustmentParameters.PRM_CONTRAST_ADJUST:
-                case LanveNor.Common.EAdjustmentParameters.PRM_BRIGHTNESS_ADJUST_OFFSET:
-                case LanveNor.Common.EAdjustmentParameters.PRM_DIFFERENTIAL_SUPPRESSION:
-                case LanveNor.Common.EAdjustmentParameters.PRM_ADVANCED_COLOR_CUSTOMIZATION:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srX3FillLightMonochrome:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srMonochromeHPCorrectionLevel:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srExposureMonochrome:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srContrastMonochrome:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srShadowMonochrome:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srHighlightMonochrome:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_usColorMixingRed:
                 case LanveNor.Common.EAdjustmentParameters.E_FID_eColorMode:
-                case LanveNor.Common.EAdjustmentParameters.PRM_MONOCHROME:
-                case LanveNor.Common.EAdjustmentParameters.PRM_FILM_EMULATION:
-                case LanveNor.Common.EAdjustmentParameters.PRM_FILM_EMULATION_LEVEL:
-                case LanveNor.Common.EAdjustmentParameters.PRM_GRAIN_EFFECT_LEVEL:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_usColorMixingBlue:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_bFilmGrainSwitch:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srFilmGrainSize:
+                case LanveNor.Common.EAdjustmentParameters.E_FID_srFilmGrainRoughness:
                     return true;
                 default: break;
             }
@@ -539,34 +539,34 @@ namespace LanveNor.Ui.Forms {
                 /// <summary>
                 /// 一括補正サポート
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_BRIGHTNESS_ADJUST);
-                updataAdjust.Add(EAdjustmentParameters.PRM_CONTRAST_ADJUST);
-                updataAdjust.Add(EAdjustmentParameters.PRM_BRIGHTNESS_ADJUST_OFFSET);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srExposureMonochrome);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srContrastMonochrome);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srShadowMonochrome);
             
-                updataAdjust.Add(EAdjustmentParameters.PRM_DIFFERENTIAL_SUPPRESSION);
-                updataAdjust.Add(EAdjustmentParameters.PRM_SHADOW_CORRECTION_LEVEL);
-                updataAdjust.Add(EAdjustmentParameters.PRM_BRIGHTNESS_CORRECTION_LEVEL);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srHighlightMonochrome);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srX3FillLightMonochrome);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bMonochromeHPCorrectionSwitch);
 
 				/// <summary>
 				/// フォーカスフリー
 				/// </summary>
-				updataAdjust.Add(EAdjustmentParameters.PRM_CLARITY);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srSharpnessMonochrome);
             }
             if (ctmCheckBoxCmx.Checked) 
             {
                 /// <summary>
                 /// 一括補正サポート
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_MONOCHROME);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usColorMixingBlue);
             }
             if (ctmCheckBoxFlmGrn.Checked) 
             {
                 /// <summary>
                 /// 一括補正サポート
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_FILM_EMULATION);
-                updataAdjust.Add(EAdjustmentParameters.PRM_FILM_EMULATION_LEVEL);
-                updataAdjust.Add(EAdjustmentParameters.PRM_GRAIN_EFFECT_LEVEL);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_bFilmGrainSwitch);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srFilmGrainSize);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srFilmGrainRoughness);
             }
             if (ctmCheckBoxNr.Checked) 
             {
@@ -574,7 +574,7 @@ namespace LanveNor.Ui.Forms {
                 /// 内部ノイズ除去
                 /// </summary>
                 updataAdjust.Add(EAdjustmentParameters.E_FID_srLumaNoiseColor);
-                updataAdjust.Add(EAdjustmentParameters.PRM_POINT_NOISE_REDUCTION_C);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srBandingNoiseMonochrome);
 
             }
             if (ctmCheckBoxShadeff.Checked) 
@@ -583,42 +583,42 @@ namespace LanveNor.Ui.Forms {
                 /// 一括補正サポート
                 /// </summary>
                 updataAdjust.Add(EAdjustmentParameters.E_FID_bVignettingEffectSwitch);
-                updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_EFFECT_BALANCE);
-                updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_EFFECT_SIZE);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srVignettingEffectMidpoint);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srVignettingEffectAmount);
 			}
             if (ctmCheckBoxToning.Checked)
             {
                 /// <summary>
                 /// 一括補正サポート
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_TONING_HUE);
-                updataAdjust.Add(EAdjustmentParameters.PRM_TONING_TONE);
-                updataAdjust.Add(EAdjustmentParameters.PRM_UNSHARP_MASK);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_usMonochromeToneBlue);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eMonochromeTonePreset);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider);
             }
             if (this.ctmCheckBoxAspect.Checked)
             {
                 /// <summary>
                 /// アスペクト比選択
                 /// </summary>
-                updataAdjust.Add(EAdjustmentParameters.PRM_ASPECT);
+                updataAdjust.Add(EAdjustmentParameters.E_FID_eAspectRatio);
             }
 			if (this.ctmCheckBoxToneCurve.Checked)
 			{
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_CURVE_MONOCHROME_SPLINE_CONTROL_POINTS);
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_CURVE_RED_SPLINE_CONTROL_POINTS);
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_CURVE_GREEN_SPLINE_CONTROL_POINTS);
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_CURVE_BLUE_SPLINE_CONTROL_POINTS);
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_CURVE_RGB_SPLINE_CONTROL_POINTS);
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_REGROUPING);
-				updataAdjust.Add(EAdjustmentParameters.PRM_RPL_FLAT_SENSITIVE);
-				updataAdjust.Add(EAdjustmentParameters.PRM_RPL_BLACKLEVEL);
-				updataAdjust.Add(EAdjustmentParameters.PRM_RPL_BRIGHTLEVEL);
-				updataAdjust.Add(EAdjustmentParameters.PRM_RPL_ENABLE);
-				updataAdjust.Add(EAdjustmentParameters.PRM_TONE_REGROUPING_ENABLE);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_pToneCurveEditorPointsMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_eToneurveEditorStringMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1stMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2ndMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rdMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4thMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5thMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srToneCurveEditorShadowMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srToneCurveEditorDarkMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srToneCurveEditorLightMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srToneCurveEditorHighlightMonochrome);
 			}
 			if (this.ctmCheckBoxDistortion.Checked)
 			{
-				updataAdjust.Add(EAdjustmentParameters.PRM_DISTOTION_CORRECTION);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_bDistortionProfileSwitchMonochrome);
 			}
 			if (this.ctmCheckBoxDiffractionCorrection.Checked)
 			{
@@ -626,13 +626,13 @@ namespace LanveNor.Ui.Forms {
 			}
 			if (this.ctmCheckBoxVignettingCorrection.Checked)
 			{
-				updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_CORRECTION_INTENSITY);
-				updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_CORRECTION_C);
-				updataAdjust.Add(EAdjustmentParameters.PRM_VIGNETTING_CORRECTION_CONTINUOUS_RATIO);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_bVignettingProfileSwitchMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srVignettingManualAmountMonochrome);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_srVignettingManualRadiusMonochrome);
 			}
 			if (this.ctmCheckBoxColorShading.Checked)
 			{
-				updataAdjust.Add(EAdjustmentParameters.PRM_COLOR_SHADING_CORRECTION);
+				updataAdjust.Add(EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome);
 			}
         }
 

@@ -68,7 +68,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderHighlight.CbPaletteParam = null;
             this.mltSliderHighlight.CbPaletteParamBatch = null;
             this.mltSliderHighlight.Den = 0;
-            this.mltSliderHighlight.Id = LanveNor.Common.EAdjustmentParameters.ToneCurveEditorSaturation;
+            this.mltSliderHighlight.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srHighlightCurve;
             this.mltSliderHighlight.Location = new System.Drawing.Point(15, 362);
             this.mltSliderHighlight.Name = "mltSliderHighlight";
             this.mltSliderHighlight.Size = new System.Drawing.Size(218, 37);
@@ -82,7 +82,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderLight.CbPaletteParam = null;
             this.mltSliderLight.CbPaletteParamBatch = null;
             this.mltSliderLight.Den = 0;
-            this.mltSliderLight.Id = LanveNor.Common.EAdjustmentParameters.ToneCurveEditorBright;
+            this.mltSliderLight.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srLightCurve;
             this.mltSliderLight.Location = new System.Drawing.Point(15, 327);
             this.mltSliderLight.Name = "mltSliderLight";
             this.mltSliderLight.Size = new System.Drawing.Size(218, 37);
@@ -96,7 +96,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderDark.CbPaletteParam = null;
             this.mltSliderDark.CbPaletteParamBatch = null;
             this.mltSliderDark.Den = 0;
-            this.mltSliderDark.Id = LanveNor.Common.EAdjustmentParameters.ToneCurveEditorContrast;
+            this.mltSliderDark.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srDarkCurve;
             this.mltSliderDark.Location = new System.Drawing.Point(15, 292);
             this.mltSliderDark.Name = "mltSliderDark";
             this.mltSliderDark.Size = new System.Drawing.Size(218, 37);
@@ -110,7 +110,7 @@ namespace LanveNor.Ui.Forms
             this.mltSliderShadow.CbPaletteParam = null;
             this.mltSliderShadow.CbPaletteParamBatch = null;
             this.mltSliderShadow.Den = 0;
-            this.mltSliderShadow.Id = LanveNor.Common.EAdjustmentParameters.ToneCurveEditorExposure;
+            this.mltSliderShadow.Id = LanveNor.Common.EAdjustmentParameters.E_FID_srShadowCurve;
             this.mltSliderShadow.Location = new System.Drawing.Point(15, 257);
             this.mltSliderShadow.Name = "mltSliderShadow";
             this.mltSliderShadow.Size = new System.Drawing.Size(218, 37);

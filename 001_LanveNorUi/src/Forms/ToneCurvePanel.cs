@@ -339,7 +339,7 @@ namespace LanveNor.Ui.Forms
                         {
                             var p = new AdjustChangeParam();
                             p.iValue = (int)param.eToneCurveEditorStringColor;
-                            ctmToneCurve.ctmLimitSlider.CbPaletteParam(EAdjustmentParameters.ToneCurveEditorStringColor, p);
+                            ctmToneCurve.ctmLimitSlider.CbPaletteParam(EAdjustmentParameters.E_FID_eToneCurveEditorStringColor, p);
 
                             p.Dispose();
 

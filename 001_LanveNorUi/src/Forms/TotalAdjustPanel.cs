@@ -213,7 +213,7 @@ namespace LanveNor.Ui.Forms
                 try
                 {
                     bool m_bEnabled = false;
-                    bool m_bSaturationEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.EENHANCEDSATURATIONGAIN);
+                    bool m_bSaturationEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srSaturationColor);
                     bool m_bX3FillLightEnabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_srX3FillLightColor);
 
                     // Saved values are written only while the slot holds int.MaxValue. Both
@@ -255,29 +255,29 @@ namespace LanveNor.Ui.Forms
                     // The assignment is intended: Enabled takes the presence result, and the
                     // slider's value, denominator and Id are loaded only when the field is
                     // present.
-                    if (mltSliderExposure.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.EEXPOSURECOLOR))
+                    if (mltSliderExposure.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.E_FID_srExposureColor))
                     {
                         mltSliderExposure.Den = value.srExposureColor.slDen;
                         mltSliderExposure.ctmMultiSlider.SliderValue = value.srExposureColor.slNum;
-                        mltSliderExposure.Id = M.EEXPOSURECOLOR;
+                        mltSliderExposure.Id = M.E_FID_srExposureColor;
                         m_bEnabled = true;
 
                     }
 
 
-                    if (mltSliderContrast.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.ESHADINGCOLOR))
+                    if (mltSliderContrast.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.E_FID_srContrastColor))
                     {
                         mltSliderContrast.Den = value.srContrastColor.slDen;
                         mltSliderContrast.ctmMultiSlider.SliderValue = value.srContrastColor.slNum;
-                        mltSliderContrast.Id = M.ESHADINGCOLOR;
+                        mltSliderContrast.Id = M.E_FID_srContrastColor;
                         m_bEnabled = true;
                     }
 
-                    if (mltSliderShadow.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.ECAWPROTECTORCOLOR))
+                    if (mltSliderShadow.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.E_FID_srShadowColor))
                     {
                         mltSliderShadow.Den = value.srShadowColor.slDen;
                         mltSliderShadow.ctmMultiSlider.SliderValue = value.srShadowColor.slNum;
-                        mltSliderShadow.Id = M.ECAWPROTECTORCOLOR;
+                        mltSliderShadow.Id = M.E_FID_srShadowColor;
                         m_bEnabled = true;
                     }
 
@@ -287,30 +287,30 @@ namespace LanveNor.Ui.Forms
                     {
                         mltSliderSaturation.Den = value.srSaturationColor.slDen;
                         mltSliderSaturation.ctmMultiSlider.SliderValue = value.srSaturationColor.slNum;
-                        mltSliderSaturation.Id = M.EENHANCEDSATURATIONGAIN;
+                        mltSliderSaturation.Id = M.E_FID_srSaturationColor;
                         m_bEnabled = true;
                     }
 
-                    if (mltSliderSharpness.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.EENHANCEDSHARPSATURATIONGAIND))
+                    if (mltSliderSharpness.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.E_FID_srSharpnessColor))
                     {
                         mltSliderSharpness.Den = value.srSharpnessColor.slDen;
                         mltSliderSharpness.ctmMultiSlider.SliderValue = value.srSharpnessColor.slNum;
-                        mltSliderSharpness.Id = M.EENHANCEDSHARPSATURATIONGAIND;
+                        mltSliderSharpness.Id = M.E_FID_srSharpnessColor;
                         m_bEnabled = true;
                     }
 
-                    if (mltSliderHighlight.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.ERECOVERCOLOR))
+                    if (mltSliderHighlight.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.E_FID_srHighlightColor))
                     {
                         mltSliderHighlight.Den = value.srHighlightColor.slDen;
                         mltSliderHighlight.ctmMultiSlider.SliderValue = value.srHighlightColor.slNum;
-                        mltSliderHighlight.Id = M.ERECOVERCOLOR;
+                        mltSliderHighlight.Id = M.E_FID_srHighlightColor;
                         m_bEnabled = true;
                     }
                     if (m_bX3FillLightEnabled)
                     {
                         mltSliderX3FillLight.Den = value.srX3FillLightColor.slDen;
                         mltSliderX3FillLight.ctmMultiSlider.SliderValue = value.srX3FillLightColor.slNum;
-                        mltSliderX3FillLight.Id = M.EX3FILLLIGHTGAIN;
+                        mltSliderX3FillLight.Id = M.E_FID_srX3FillLightColor;
                         m_bEnabled = true;
                     }
 
@@ -321,10 +321,10 @@ namespace LanveNor.Ui.Forms
                         this.chkHlp.Checked = false;
 
                     }
-                    else if (chkHlp.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.ECHKBHLP))
+                    else if (chkHlp.Enabled = SetAdjustmentParameters.IsFieldPresentsOrg(value, M.E_FID_bColorHPCorrectionSwitch))
                     {
                         this.chkHlp.Checked = value.bColorHPCorrectionSwitch;
-                        this.eCkbHlpId = M.ECHKBHLP;
+                        this.eCkbHlpId = M.E_FID_bColorHPCorrectionSwitch;
 
                         m_bEnabled = true;
 

@@ -472,10 +472,10 @@ namespace LanveNor
 
                         // This flag is local to this branch and is never read; the flag that
                         // drives the histogram update is the one declared further down.
-                        bool bNeedToneCurveHistogramUpdate = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.EADJPARAM_DYNAMIC_RANGE)
-                            | SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.EADJPARAM_PICTURE_MODE)
-                            | SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.EADJPARAM_TONT_CURVE)
-                            | SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.EADJPARAM_TONT_CURVE_R);
+                        bool bNeedToneCurveHistogramUpdate = SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_srExposureColor)
+                            | SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_eColorMode)
+                            | SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st)
+                            | SetAdjustmentParameters.IsFieldPresents(param.clsAdjustmentParameters, EAdjustmentParameters.E_FID_srExposureMonochrome);
                         if (m_releaseTemp != null)
                         {
                             m_releaseTemp.Dispose();

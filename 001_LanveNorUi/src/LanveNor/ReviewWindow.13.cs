@@ -256,7 +256,7 @@ namespace LanveNor
 			this.m_MultiCtrlLeft.ctmCmbAspectSetting1.ChangeAspectRatio += ctmCmbAspectSetting1_ChangeAspectRatio;
 
 			// Custom Add Start
-			this.m_MultiCtrlLeft.ctmCmbAspectSetting1.Id = EAdjustmentParameters.E_PARAM_ID_ASPECT_MODE;
+			this.m_MultiCtrlLeft.ctmCmbAspectSetting1.Id = EAdjustmentParameters.E_FID_eAspectRatio;
 			this.m_MultiCtrlLeft.ctmCmbAspectSetting1.CbPaletteParam = this.m_CbPaletteParamChange;
 			this.m_MultiCtrlMid.ChangeSelectedSection += m_MultiCtrlMid_ChangeSelectedSection;
 			// This reads m_item, so the item must be set before this initializer runs.

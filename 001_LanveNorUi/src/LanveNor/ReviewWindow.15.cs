@@ -336,7 +336,7 @@ namespace LanveNor
                     // However, lock the change in aspect ratio.
                     if (SetAdjustmentParameters.IsFieldPresents(
                                                         m_AdjustParam,
-                                                        EAdjustmentParameters.SPPA_AUTO_CROP_RIGHT))
+                                                        EAdjustmentParameters.E_FID_usTrimmingRight))
                     {
                         // Update aspect ratio (XY magnitude ratio) notification
                         changeAspectComboAndDisplayArea(true);
@@ -346,9 +346,9 @@ namespace LanveNor
                     // request uses its result.
                     if (SetAdjustmentParameters.IsFieldPresents(
                                                         m_AdjustParam,
-                                                        EAdjustmentParameters.SPPA_COLOR_FILTER))
+                                                        EAdjustmentParameters.E_FID_eColorMode))
                     {
-                        ProcessForDuoTone(EAdjustmentParameters.SPPA_COLOR_FILTER, m_AdjustParam);
+                        ProcessForDuoTone(EAdjustmentParameters.E_FID_eColorMode, m_AdjustParam);
                     }
 
                     // Request processing image size setting
@@ -493,9 +493,9 @@ namespace LanveNor
             // Display the dialog only once
             if (SetAdjustmentParameters.IsFieldPresents(
                                                 m_AdjustParam,
-                                                EAdjustmentParameters.SPPA_COLOR_FILTER))
+                                                EAdjustmentParameters.E_FID_eColorMode))
             {
-                ProcessForDuoTone(EAdjustmentParameters.SPPA_COLOR_FILTER, m_AdjustParam);
+                ProcessForDuoTone(EAdjustmentParameters.E_FID_eColorMode, m_AdjustParam);
             }
 
             // SelectedIndex is -1 when the combo is cleared, which is not a valid zoom step.
@@ -519,9 +519,9 @@ namespace LanveNor
             // Display the dialog only once
             if (SetAdjustmentParameters.IsFieldPresents(
                                                 m_AdjustParam,
-                                                EAdjustmentParameters.SPPA_COLOR_FILTER))
+                                                EAdjustmentParameters.E_FID_eColorMode))
             {
-                ProcessForDuoTone(EAdjustmentParameters.SPPA_COLOR_FILTER, m_AdjustParam);
+                ProcessForDuoTone(EAdjustmentParameters.E_FID_eColorMode, m_AdjustParam);
             }
 
             // SelectedIndex is -1 when the combo is cleared, which is not a valid loupe step.

@@ -941,7 +941,7 @@ namespace LanveNor
                 m_AdjustParam.ulFieldPresents5 = tempCustom.ulFieldPresents5;
 
                 // パラメータに色がある場合（グレースケール撮影で強制出力はない）
-                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, Common.EAdjustmentParameters.EADJ_PARAM_NO_OFIXCOLOR) == true)
+                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, Common.EAdjustmentParameters.E_FID_eAspectRatio) == true)
                 {
                     changeAspectComboAndDisplayArea(true);
 

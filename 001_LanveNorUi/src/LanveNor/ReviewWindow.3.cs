@@ -64,7 +64,7 @@ namespace LanveNor
 				this.m_AdjustParam.ulFieldPresents3 = clsAdjustParamAfter.ulFieldPresents3;
 				this.m_AdjustParam.ulFieldPresents4 = clsAdjustParamAfter.ulFieldPresents4;
 				this.m_AdjustParam.ulFieldPresents5 = clsAdjustParamAfter.ulFieldPresents5;
-				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_eAspectRatio))
+				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eAspectRatio))
 				{
 					this.changeAspectComboAndDisplayArea(true);
 				}
@@ -116,7 +116,7 @@ namespace LanveNor
 				this.m_AdjustParam.ulFieldPresents3 = clsAdjustParamAfter.ulFieldPresents3;
 				this.m_AdjustParam.ulFieldPresents4 = clsAdjustParamAfter.ulFieldPresents4;
 				this.m_AdjustParam.ulFieldPresents5 = clsAdjustParamAfter.ulFieldPresents5;
-				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_eAspectRatio))
+				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eAspectRatio))
 				{
 					this.changeAspectComboAndDisplayArea(true);
 				}
@@ -270,18 +270,18 @@ namespace LanveNor
 				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_GM || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_G)
 				{
 					this.m_AdjustParam.eDefringeSwitch = clsAdjustParameterAfter.eDefringeSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringeRGBEffectSwitch);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBRedLower);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBBlueUpper);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBBlueLower);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeGreenRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
 				}
 				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_GM || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_M)
 				{
 					this.m_AdjustParam.eDefringeSwitch = clsAdjustParameterAfter.eDefringeSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringeRGBEffectSwitch);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringePurpleEffectSwitch);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringePurpleRSquared);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringePurpleRedMultiplier);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeMagentaRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
 				}
 			}
 			// Film grain and vignetting sub-fields are reset only when the switch was off both
@@ -289,26 +289,26 @@ namespace LanveNor
 			if (clsAdjustParameterBefore.bFilmGrainSwitch == clsAdjustParameterAfter.bFilmGrainSwitch && !clsAdjustParameterBefore.bFilmGrainSwitch)
 			{
 				this.m_AdjustParam.bFilmGrainSwitch = clsAdjustParameterAfter.bFilmGrainSwitch;
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiFilmGrainFrequency);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiFilmGrainStrength);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiFilmGrainSharpness);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srFilmGrainSize);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srFilmGrainRoughness);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srFilmGrainRoughness);
 			}
 			if (clsAdjustParameterBefore.bVignettingEffectSwitch == clsAdjustParameterAfter.bVignettingEffectSwitch && !clsAdjustParameterBefore.bVignettingEffectSwitch)
 			{
 				this.m_AdjustParam.bVignettingEffectSwitch = clsAdjustParameterAfter.bVignettingEffectSwitch;
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usVignettingEffectLightingDegree);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usVignettingEffectRange);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usVignettingEffectVignettingCurbDegree);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srVignettingEffectAmount);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srVignettingEffectMidpoint);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srVignettingEffectAmount);
 			}
 			if (clsAdjustParameterBefore.eColorAberrationSwitch == clsAdjustParameterAfter.eColorAberrationSwitch)
 			{
 				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_PROFILE)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationBCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationRSpreadSamplingRange);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationBSpreadSamplingRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationBlue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationProfile);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationControl);
 					// Once a matching color aberration case is handled, the method returns, so
 					// that check must stay last.
 					return;
@@ -316,16 +316,16 @@ namespace LanveNor
 				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_MANUAL)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationRSpreadSamplingRange);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationBSpreadSamplingRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationProfile);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationControl);
 					return;
 				}
 				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_OFF)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationBCutDegree);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationBlue);
 				}
 			}
 		}

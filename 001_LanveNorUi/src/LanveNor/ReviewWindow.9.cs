@@ -181,7 +181,7 @@ namespace LanveNor
 
                 if (isCalledPaletteCtrl)
                 {
-                    SetAdjustmentParameters.SetFieldPresents(m_AdjustParam, EAdjustmentParameters.FILTER_MODE);
+                    SetAdjustmentParameters.SetFieldPresents(m_AdjustParam, EAdjustmentParameters.E_FID_eProcessMode);
 
                 }
 
@@ -322,15 +322,15 @@ namespace LanveNor
             m_AdjustParamForToneCurve.ulFieldPresents4 = 0;
             m_AdjustParamForToneCurve.ulFieldPresents5 = 0;
 
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.GAMMA);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_TABLE);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_POINT_X);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_POINT_Y);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_POINT_NUM);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.HIGHLIGHT_ADJ);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.SHADOW_ADJ);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.MIDTONE_ADJ);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.BLACK_ADJ);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srHighlightCurve);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srShadowCurve);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srLightCurve);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srDarkCurve);
         }
 
         private void disposeAdjustParamForToneCurve()
@@ -441,7 +441,7 @@ namespace LanveNor
                     else if (10 == adjustParam.uiDevelopingDesignation)
                     {
                         m_isMove = false;
-                        if (SetAdjustmentParameters.IsFieldPresents(adjustParam, EAdjustmentParameters.MOVE_DATA))
+                        if (SetAdjustmentParameters.IsFieldPresents(adjustParam, EAdjustmentParameters.E_FID_usWidth))
                         {
                             // A try-again answer ends the tick early; the presence bits are
                             // already cleared, so this batch is not resent by the timer.

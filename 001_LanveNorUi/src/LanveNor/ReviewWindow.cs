@@ -334,7 +334,7 @@ namespace LanveNor
 			// touched in that case.
 			if (m_mainProcess.checkFuncImage() == true)
             {
-                if (SetAdjustmentParameters.IsFieldPresents(m_mainProcess.CurrentAdjustParam, EAdjustmentParameters.ADP_ROTATE))
+                if (SetAdjustmentParameters.IsFieldPresents(m_mainProcess.CurrentAdjustParam, EAdjustmentParameters.E_FID_eRotate))
                 {
                     return;
                 }
@@ -385,10 +385,10 @@ namespace LanveNor
                             m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
                             this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstFOVb(OrientationInfo);
-                            // The ADP_ROTATE bit marks eRotate as present in the adjustment
+                            // The eRotate bit marks eRotate as present in the adjustment
                             // parameters. The re-develop request below depends on the parameters
                             // carrying the new rotation.
-                            this.m_AdjustParam.ulFieldPresents0 |= (UInt32)EAdjustmentParameters.ADP_ROTATE;
+                            SetAdjustmentParameters.SetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eRotate);
                             pictBoxImageRotate(rotateFlipType);
                         }
                     }
@@ -415,7 +415,7 @@ namespace LanveNor
                         m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
 						this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstJPEG(OrientationInfoJPEG);
-						this.m_AdjustParam.ulFieldPresents0 |= (UInt32)EAdjustmentParameters.ADP_ROTATE;
+						SetAdjustmentParameters.SetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eRotate);
 						pictBoxImageRotate(rotateFlipType);
                     }
                     #endregion

@@ -70,7 +70,7 @@ namespace LanveNor.PaletteDialog.Logic
         /// <summary>
         /// This defaults to the colour preset ID until AdjustParam picks a mode.
         /// </summary>
-        public EAdjustmentParameters presetComboBoxId = EAdjustmentParameters.ECurveEditorPreset;
+        public EAdjustmentParameters presetComboBoxId = EAdjustmentParameters.E_FID_eToneCurveEditorStringColor;
 
         /// <summary>
         /// This is true only while AdjustParam is copying settings into the view.
@@ -298,12 +298,12 @@ namespace LanveNor.PaletteDialog.Logic
 
                 if (this.ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
-                    presetCurveInit(value.eToneCurveEditorStringColor, EAdjustmentParameters.ECurveEditorPreset,
+                    presetCurveInit(value.eToneCurveEditorStringColor, EAdjustmentParameters.E_FID_eToneCurveEditorStringColor,
                                 this.toneSliderCapabilityDatas[this.ProcessMode].toneCurveEditorString);
                 }
                 else
                 {
-                    presetCurveInit(value.eToneurveEditorStringMonochrome, EAdjustmentParameters.EMonochromeCurveEditorPreset,
+                    presetCurveInit(value.eToneurveEditorStringMonochrome, EAdjustmentParameters.E_FID_eToneurveEditorStringMonochrome,
                             this.toneSliderCapabilityDatas[this.ProcessMode].toneCurveEditorString);
                 }
 

@@ -597,7 +597,7 @@ namespace LanveNor.PaletteDialog.Logic
             /// <summary>
             /// パラメーターID
             /// </summary>
-            private EAdjustmentParameters AdjustmentParametersId = EAdjustmentParameters.E_ADJ_000_001_RESERVE;
+            private EAdjustmentParameters AdjustmentParametersId = EAdjustmentParameters.E_FID_usWidth;
             #endregion
 
             #region コンストラクタ
