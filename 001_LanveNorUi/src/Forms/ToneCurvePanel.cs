@@ -198,10 +198,10 @@ namespace LanveNor.Ui.Forms
 
                 void setAdjustSlider(CtmAdjustSlider ctmAdjustSlider, ToneCurvePanelLogic.ToneSliderData sliderData)
                 {
-                    // JPEG monochrome always disables the slider and shows 0. Otherwise the slider
+                    // A colour-process image in monochrome colour mode always disables the slider and shows 0. Otherwise the slider
                     // is enabled only when the field exists in the parameters, and its range, step
                     // and value are loaded only in that case.
-                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         ctmAdjustSlider.Enabled = false;
                         ctmAdjustSlider.ctmMultiSlider.SliderValue = 0;
@@ -230,7 +230,7 @@ namespace LanveNor.Ui.Forms
 
                     bool nPrevChanged = false;
 
-                    if (value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
                         {
@@ -284,7 +284,7 @@ namespace LanveNor.Ui.Forms
                     ctlEnable |= mltSliderHighlight.Enabled;
 
                     var rangeDatas = logic.RangeSliderDatas;
-                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_JPEG)
+                    if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME && value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         ctmToneCurve.Enabled = false;
                         setSelectIndexPreset(0);
@@ -339,7 +339,7 @@ namespace LanveNor.Ui.Forms
                         {
                             var p = new AdjustChangeParam();
                             p.iValue = (int)param.eToneCurveEditorStringColor;
-                            ctmToneCurve.ctmLimitSlider.CbPaletteParam(EAdjustmentParameters.ToneCurveEditorStringColor, p);
+                            ctmToneCurve.ctmLimitSlider.CbPaletteParam(EAdjustmentParameters.E_FID_eToneCurveEditorStringColor, p);
 
                             p.Dispose();
 
@@ -356,7 +356,7 @@ namespace LanveNor.Ui.Forms
 
                     // For these two JPEG process versions the whole panel is disabled. The curve's
                     // canShow and the reset button keep whatever state they had before.
-                    if (value.eProcessVersion == EProcessVersion.LANVENOR_50_JPEG || value.eProcessVersion == EProcessVersion.LANVENOR_41_JPEG)
+                    if (value.eProcessVersion == EProcessVersion.E_PROCESS_FFFE || value.eProcessVersion == EProcessVersion.E_PROCESS_FFFE)
                     {
                         Enabled = false;
                     }
@@ -717,10 +717,10 @@ namespace LanveNor.Ui.Forms
                     if (reviewWindow != null)
                     {
                         var dict = new Dictionary<CtmToneCurveLogic.AreaAdjustType, int>();
-                        // JPEG takes the regular curve fields and every other process mode takes
+                        // The colour process takes the regular curve fields and the monochrome one takes
                         // the monochrome editor fields. The values are set on the sliders before
                         // the curve itself is reset.
-                        if (this.logic.ProcessMode == EProcessMode.E_PROCESS_JPEG )
+                        if (this.logic.ProcessMode == EProcessMode.E_PROCESS_MODE_COLOR )
                         {
                             dict.Add(CtmToneCurveLogic.AreaAdjustType.Shadow, reviewWindow.AdjustParam_forCaptReset.srShadowCurve.slNum);              // 　シャドウ
                             dict.Add(CtmToneCurveLogic.AreaAdjustType.Dark, reviewWindow.AdjustParam_forCaptReset.srDarkCurve.slNum);                     // ダーク

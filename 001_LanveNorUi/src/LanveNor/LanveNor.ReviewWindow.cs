@@ -43,27 +43,27 @@ namespace LanveNor
             switch (eColor)
             {
                 case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB:
-                case E_COLOR_SPACE.AdobeRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2ADOBERGB:
                     strColorProfilePath += "\\ICCProfile_AdobeRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_APPLERGB:
-                case E_COLOR_SPACE.AppleRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2APPLERGB:
                     strColorProfilePath += "\\ICCProfile_AppleRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_COLORMATCH:
-                case E_COLOR_SPACE.ColorMatchRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2COLORMATCH:
                     strColorProfilePath += "\\ICCProfile_ColorMatchRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_PROPHOTO:
-                case E_COLOR_SPACE.ROM_RGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2PROPHOTO:
                     strColorProfilePath += "\\ICCProfile_ROMMRGB.icc";
                     break;
 
                 case E_COLOR_SPACE.E_COLOR_SPACE_SRGB:
-                case E_COLOR_SPACE.sRGB_WhitePoint:
+                case E_COLOR_SPACE.E_COLOR_SPACE_ADOBERGB2SRGB:
                     {
                         strColorProfilePath += "\\ICCProfile_sRGB.icc";
 
@@ -110,9 +110,9 @@ namespace LanveNor
                 (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT5)) ||
                 (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT7)) 
             {
-                m_eColorSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.color);
-                m_eMonoSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.mono);
-                if (eProcMode == EProcessMode.color)
+                m_eColorSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
+                m_eMonoSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
+                if (eProcMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     this.m_MultiCtrlMid.eSelectedSection = m_eColorSection;
                 }
@@ -146,9 +146,9 @@ namespace LanveNor
         /// </summary>
         private void resetLastFilterModeToPanel()
         {
-            // Every panel's last filter mode is reset to HIGH_QUALITY. Each panel is null-checked
+            // Every panel's last filter mode is reset to NON_MODE (no previous mode). Each panel is null-checked
             // on its own, so a missing panel is skipped.
-            EmFilterMode prefFilterMode = EmFilterMode.HIGH_QUALITY;
+            EmFilterMode prefFilterMode = EmFilterMode.NON_MODE;
 
             // カラーモード調整
             if ((LanveNor.Ui.Forms.PaletteParam.Palette1 != null) && (LanveNor.Ui.Forms.PaletteParam.Palette1.PnlColorMode != null))
@@ -524,7 +524,7 @@ namespace LanveNor
             if (m_mainProcess.checkFuncImage() && m_mainProcess.reviewWindowInfoManagement.lastActiveWindowNo == reviewWindowNo)
             {
                 EReturnStatus sts = m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
-                if (EReturnStatus.OK_CANCEL == sts)
+                if (EReturnStatus.E_RTS_BUSY_ERROR == sts)
                 {
                     LanveNorUtility.Log("Cancel Return", false);
 
@@ -584,7 +584,7 @@ namespace LanveNor
             //プレビューを表示する予定の場合に移動が発生した場合
             dirChangeItemDispose();
 
-            if (duplicateImage == DuplicateImage.EXISTS)
+            if (duplicateImage == DuplicateImage.Duplicate)
             {        // 現像済み・複製可能
                 BusinessLogic.deleteTempImage(m_item);
             }

@@ -206,7 +206,7 @@ namespace LanveNor
                         // gManaged_1024 renge end
 
                         Invoke(new setProgressValueDelegate(setProgressValue), 0, null);
-                        Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.EAID_EDITIMAGE);
+                        Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.E_APPCTRL_OTHER_STATUS_ID);
 
                         if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                         {
@@ -302,7 +302,7 @@ namespace LanveNor
                             {
                                 m_reviewWindowErrorClose = true;
                                 m_ResizeOrZoomProcessing = false;
-                                LanveNorException eMsg = new LanveNorException(E_ErrMsgID.EID_SAVE_DATA_NOT_FOUND);
+                                LanveNorException eMsg = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_05);
                                 eMsg.oWindow = this;
                                 throw eMsg;
                             }
@@ -331,7 +331,7 @@ namespace LanveNor
                         // when the file's version is at or above 0x00040000, or when the file is
                         // DNG or X3F.
                         if (param.clsAutoAdjustmentParameters != null
-                            && param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_SETTING_PARAM_AUTO
+                            && param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_FILE_SETTING
                             && m_ImageBaseSizeBinning == Size.Empty)
                         {
                             if (param.fileInfo.version >= 0x00040000u
@@ -574,8 +574,8 @@ namespace LanveNor
                             LanveNorUtility.Log("Buckup.FieldPresents5 : 0x" + m_AdjustParamBackup.ulFieldPresents5.ToString("X8"));
 
                             // 後段でファイルを消すので FilterMode の check が必要
-                            if (m_MultiCtrlMid.FilterMode == EmFilterMode.CLEAN ||
-                                m_MultiCtrlMid.FilterMode == EmFilterMode.FILM)
+                            if (m_MultiCtrlMid.FilterMode == EmFilterMode.X3F_MODE ||
+                                m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE)
                             {
                                 // 書き込みなどフィールドはデフォルトのままの m_AdjustParamBackup に再度パラメータを設定
                                 AdjustmentParametersIF FillAdjust = new AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
@@ -637,12 +637,12 @@ namespace LanveNor
                         else
                         {
                             // Only a normal result copies parameters back into the window. This
-                            // happens when a picker was used, or in FILM mode for any designation
+                            // happens when a picker was used, or in auto mode for any designation
                             // except 9.
                             if (RetStatus.RET_NORMAL == ((RetStatus)returnStatus))
                             {
                                 if (-1 != param.pickerMode ||
-                                    (m_MultiCtrlMid.FilterMode == EmFilterMode.FILM &&
+                                    (m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE &&
                                      param.clsAdjustmentParameters.uiDevelopingDesignation != 9))
                                 {
                                     //FieldPresentは，フラグとして使用しているため，再生時にコピーしても意味がない。

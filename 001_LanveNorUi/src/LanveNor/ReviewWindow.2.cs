@@ -203,7 +203,7 @@ namespace LanveNor
 
                     // The saved section is remembered per process mode, so colour and mono each
                     // keep their own last saved group.
-                    if (m_AdjustParam.eProcessMode == Common.EProcessMode.P_MODE_COLOR)
+                    if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         m_eColorSection = m_MultiCtrlMid.eSelectedSection;
                     }
@@ -288,7 +288,7 @@ namespace LanveNor
 
                         m_mainProcess.saveX3FAdjustmentParametersMain(imageFileInfo, AdjustParam);
 
-                        if (m_AdjustParam.eProcessMode == Common.EProcessMode.P_MODE_COLOR)
+                        if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
                         {
                             m_eColorSection = m_MultiCtrlMid.eSelectedSection;
                         }
@@ -331,13 +331,13 @@ namespace LanveNor
                 {
                     FileIOManager fileio = new FileIOManager();
                     ImageFileInfo imageFileInfo = new ImageFileInfo();
-                    EmReturn emReturn = EmReturn.APP_NG;
+                    EmReturn emReturn = EmReturn.NG;
 
                     emReturn = fileio.readFileInfo(
                                             m_item.imageFileInfoItem.imageFileInfo.FileName,
                                             imageFileInfo,
                                             false);
-                    if (emReturn == EmReturn.APP_OK)
+                    if (emReturn == EmReturn.OK)
                     {
                         m_item.imageFileInfoItem.imageFileInfo.copyFileInfo(imageFileInfo);
                     }
@@ -490,7 +490,7 @@ namespace LanveNor
             m_AdjustParam.copy(ref tempCustomP);
             MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
 
-            if (tempCustomP.eProcessMode == Common.EProcessMode.P_MODE_COLOR)
+            if (tempCustomP.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 adjustParam.eColorSec = m_MultiCtrlMid.eSelectedSection;
                 adjustParam.eMonoSec = m_eMonoSection;
@@ -527,11 +527,11 @@ namespace LanveNor
 
                 // The group's stored parameters replace tempCustomP, which is then compared with
                 // the current parameters for the active process mode.
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.EM_FILTER_X3F, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out tempCustomP);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out tempCustomP);
 
                 bool changed = false;
 
-                if (m_AdjustParam.eProcessMode == Common.EProcessMode.P_MODE_COLOR)
+                if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     changed = Ui.Common.BusinessLogic.UpdateFiledPresentsColor(m_AdjustParam, false, ref tempCustomP, true);
                 }
@@ -640,11 +640,11 @@ namespace LanveNor
 
             switch (m_MultiCtrlMid.FilterMode)
             {
-                case Common.EmFilterMode.EM_FILTER_AUTO:
+                case Common.EmFilterMode.AUTO_MODE:
                     mAdjustAuto.Checked = true;
                     break;
 
-                case Common.EmFilterMode.EM_FILTER_CUSTOM:
+                case Common.EmFilterMode.CUSTOM_MODE:
                     mAdjustCustom.Checked = true;
                     break;
 
@@ -891,11 +891,11 @@ namespace LanveNor
         /// </summary>
         public void buttonAdjustX3f()
         {
-            if (m_MultiCtrlMid.FilterMode != Common.EmFilterMode.EM_FILTER_X3F)
+            if (m_MultiCtrlMid.FilterMode != Common.EmFilterMode.X3F_MODE)
             {
                 m_mainProcess.clearUndoRedoBuffer(m_reviewWindowNo - 1);
                 // クリックしたボタン色の設定
-                m_MultiCtrlMid.FilterMode = Common.EmFilterMode.EM_FILTER_X3F;
+                m_MultiCtrlMid.FilterMode = Common.EmFilterMode.X3F_MODE;
 
                 // X3Fボタンが押されたのでグレーメニューに
                 m_MultiCtrlMid.btnPltSave.Enabled = false;
@@ -910,7 +910,7 @@ namespace LanveNor
                 MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
                 adjustParam.eColorSec = m_eColorSection;
                 adjustParam.eMonoSec = m_eMonoSection;
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.EM_FILTER_X3F, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out m_AdjustParam);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out m_AdjustParam);
                 // The loaded parameters become the baseline that later changes are compared
                 // against.
                 m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsOldAdjustmentParameters = m_AdjustParam.clone();
@@ -941,7 +941,7 @@ namespace LanveNor
                 m_AdjustParam.ulFieldPresents5 = tempCustom.ulFieldPresents5;
 
                 // パラメータに色がある場合（グレースケール撮影で強制出力はない）
-                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, Common.EAdjustmentParameters.EADJ_PARAM_NO_OFIXCOLOR) == true)
+                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, Common.EAdjustmentParameters.E_FID_eAspectRatio) == true)
                 {
                     changeAspectComboAndDisplayArea(true);
 

@@ -164,12 +164,12 @@ namespace LanveNor
                     setAspectParam(m_AdjustParam, m_Capability, m_CbPaletteParamChange);
                 }
 
-                // In flat colortone mode the current parameters are kept as the custom copy,
+                // In custom mode the current parameters are kept as the custom copy,
                 // flagged per color or monochrome mode.
-                if (EmFilterMode.EmFm_FlatColortone == m_MultiCtrlMid.FilterMode)
+                if (EmFilterMode.CUSTOM_MODE == m_MultiCtrlMid.FilterMode)
                 {
                     m_AdjustParam.copy(ref m_AdjustParamCustom);
-                    if (EProcessMode.COLOR_MODE == m_AdjustParam.eProcessMode)
+                    if (EProcessMode.E_PROCESS_MODE_COLOR == m_AdjustParam.eProcessMode)
                     {
                         m_bAdjustParamCustomBackupColor = true;
                     }
@@ -181,7 +181,7 @@ namespace LanveNor
 
                 if (isCalledPaletteCtrl)
                 {
-                    SetAdjustmentParameters.SetFieldPresents(m_AdjustParam, EAdjustmentParameters.FILTER_MODE);
+                    SetAdjustmentParameters.SetFieldPresents(m_AdjustParam, EAdjustmentParameters.E_FID_eProcessMode);
 
                 }
 
@@ -219,7 +219,7 @@ namespace LanveNor
             {
                 if (m_ePrevColorMode != AdjustParam.eColorMode)
                 {
-                    if (m_ePrevColorMode == EColorMode.DUO_TONE || AdjustParam.eColorMode == EColorMode.DUO_TONE)
+                    if (m_ePrevColorMode == EColorMode.E_COLOR_MODE_SEPIA || AdjustParam.eColorMode == EColorMode.E_COLOR_MODE_SEPIA)
                     {
                         resetLastFilterModeToPanel();
                         setFilterModeToPanel();
@@ -322,15 +322,15 @@ namespace LanveNor
             m_AdjustParamForToneCurve.ulFieldPresents4 = 0;
             m_AdjustParamForToneCurve.ulFieldPresents5 = 0;
 
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.GAMMA);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_TABLE);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_POINT_X);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_POINT_Y);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.TONE_CURVE_POINT_NUM);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.HIGHLIGHT_ADJ);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.SHADOW_ADJ);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.MIDTONE_ADJ);
-            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.BLACK_ADJ);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider1st);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider2nd);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider3rd);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider4th);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_usToneCurveEditorRangeSlider5th);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srHighlightCurve);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srShadowCurve);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srLightCurve);
+            SetAdjustmentParameters.SetFieldPresents(m_AdjustParamForToneCurve, EAdjustmentParameters.E_FID_srDarkCurve);
         }
 
         private void disposeAdjustParamForToneCurve()
@@ -431,8 +431,8 @@ namespace LanveNor
                         adjustParam.usHeight = (ushort)DNG_FRAME_FIX_PREVIEW_WIDTH;
 
                         // Auto processing is turned off in both the live and the sent parameters
-                        // unless the filter mode is flat colortone.
-                        if ((EmFilterMode.EmFm_FlatColortone != FilterMode) && (m_AdjustParam.bAutoProcess || adjustParam.bAutoProcess))
+                        // unless the filter mode is custom.
+                        if ((EmFilterMode.CUSTOM_MODE != FilterMode) && (m_AdjustParam.bAutoProcess || adjustParam.bAutoProcess))
                         {
                             m_AdjustParam.bAutoProcess = false;
                             adjustParam.bAutoProcess = false;
@@ -441,7 +441,7 @@ namespace LanveNor
                     else if (10 == adjustParam.uiDevelopingDesignation)
                     {
                         m_isMove = false;
-                        if (SetAdjustmentParameters.IsFieldPresents(adjustParam, EAdjustmentParameters.MOVE_DATA))
+                        if (SetAdjustmentParameters.IsFieldPresents(adjustParam, EAdjustmentParameters.E_FID_usWidth))
                         {
                             // A try-again answer ends the tick early; the presence bits are
                             // already cleared, so this batch is not resent by the timer.
@@ -557,7 +557,7 @@ namespace LanveNor
         {
             if (id == (EAdjustmentParameters)this.m_iRulerInLinePos)
             {
-                this.revParam.setPickerStatus((param.usValue == 0) ? EProcessMode.MONOCHROME_MODE : EProcessMode.COLOR_MODE, this.m_eSelfAdjMode);
+                this.revParam.setPickerStatus((param.usValue == 0) ? EProcessMode.E_PROCESS_MODE_MONO : EProcessMode.E_PROCESS_MODE_COLOR, this.m_eSelfAdjMode);
                 if (param.usValue == 0)
                 {
                     this.m_eMonoSection = this.m_MultiCtrlMid.eSelectedSection;
@@ -567,7 +567,7 @@ namespace LanveNor
                     this.m_item.valueChanged -= new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
                     this.m_item.Mono = false;
                     this.m_item.valueChanged += new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
-                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.COLOR_MODE, this.m_Capability);
+                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.E_PROCESS_MODE_COLOR, this.m_Capability);
                     PaletteParam.setPicker(this.m_eSelfAdjMode);
                 }
                 else
@@ -577,7 +577,7 @@ namespace LanveNor
                     this.m_item.valueChanged -= new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
                     this.m_item.Mono = true;
                     this.m_item.valueChanged += new CtmListViewItem.ValueChangedHandler(this.item_valueChanged);
-                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.MONOCHROME_MODE, this.m_Capability);
+                    this.m_eSelfAdjMode = this.revParam.getPickerStatus(EProcessMode.E_PROCESS_MODE_MONO, this.m_Capability);
                     PaletteParam.setPicker(this.m_eSelfAdjMode);
                 }
                 this.updateComSettingItem();
@@ -602,7 +602,7 @@ namespace LanveNor
                 if (apply)
                 {
 
-                    m_MultiCtrlMid.btnPltSave.Enabled = FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(Item, deletedGroupID, duplicateImage == DuplicateImage.LOUPE_LOCK);
+                    m_MultiCtrlMid.btnPltSave.Enabled = FuncMenuEnable.IsReviewAdjustX3fSave_SEPARATE(Item, deletedGroupID, duplicateImage == DuplicateImage.Duplicate);
                     if (m_MultiCtrlMid.btnPltSave.Enabled)
                     {
                         if (m_MultiCtrlMid.btnPltSave.Enabled)
