@@ -55,6 +55,11 @@ namespace LanveNor.Ui.Forms
         private const bool CANCELSAVE = true;
 
         /// <summary>
+        /// マークビット（ヘッダーのマーク情報の bit0）
+        /// </summary>
+        private const uint TIFF_IFD_XMPTAG_TYPE_MASK_MARK = 0x0001;
+
+        /// <summary>
         /// 処理ファイル
         /// </summary>
         private enum EmSource
@@ -286,7 +291,7 @@ namespace LanveNor.Ui.Forms
             {
                 // 基本は処理を保存元とする
                 emSoucFilesStatus = EmSource.SELECT_SOURCE;
-                createSaveItemList(ctmListViewSelectedItemCollection, m_saveSelectItemList, ref m_saveSelectItemSize);
+                createSaveItemList(new List<CtmListViewItem>(ctmListViewSelectedItemCollection), m_saveSelectItemList, ref m_saveSelectItemSize);
                 if (m_saveSelectItemList.Count == 0)
                 {
                     // 処理保存が出来ないので無効とし全保を保存元とする
@@ -332,7 +337,7 @@ namespace LanveNor.Ui.Forms
             // リストビューのファイルのXmpを取得
             foreach (CtmListViewItem ctmListViewItem in ctmListViewItemCollection)
             {
-                if (FileIOUtility.getFileTagMarkValue(ctmListViewItem.imageFileInfoItem.imageFileInfo, out iType))
+                if (FileIOUtility.getFileTagMarkValue(ctmListViewItem.imageFileInfoItem.imageFileInfo, ref iType))
                 {
                     if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                         ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
@@ -417,7 +422,7 @@ namespace LanveNor.Ui.Forms
                 if (sWrkSaveFileName.Length >= 260 || 
                     Path.GetFileName(sWrkSaveFileName).Length >= 256)
                 {
-                    string errTag = ((StringTextEnums)E_ErrMsgID.ERR_FILE_PATHLENGTH_OVER).ToString();
+                    string errTag = StringTextEnums.E_STR_MESSAGEDLG_FILENAME_ERROR.ToString();
                     MessageBoxDialogOK messageBoxDialogOK = new MessageBoxDialogOK(errTag.ToString(), sWrkSaveFileName);
                     messageBoxDialogOK.ShowDialog();
                     messageBoxDialogOK.Dispose();
@@ -453,7 +458,7 @@ namespace LanveNor.Ui.Forms
                         {
                             // Unlike the checks above, this aborts by exception and leaves
                             // handling to callers further up.
-                            LanveNorException lanveNorException = new LanveNorException(E_ErrMsgID.ERR_FILE_WRITE);
+                            LanveNorException lanveNorException = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_05);
                             lanveNorException.oWindow = null;
                             lanveNorException.strFileName = "[" + sWrkSaveFileName + "]";
                             throw lanveNorException;

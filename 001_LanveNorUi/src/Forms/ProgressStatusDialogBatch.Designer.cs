@@ -20,7 +20,7 @@ namespace LanveNor.Ui.Forms
         private nint cpInputImage = System.IntPtr.Zero;
         private nint cpLensInfo = System.IntPtr.Zero;
         private nint objData = System.IntPtr.Zero;
-        private LanveNor.Common.E_SPPA_SELECT_GROUP m_eSection = LanveNor.Common.E_SPPA_SELECT_GROUP.A;
+        private LanveNor.Common.E_SPPA_SELECT_GROUP m_eSection = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
         private nint cpCamFile = System.IntPtr.Zero;
         private bool m_isCancelClosing = true;
 
@@ -249,7 +249,7 @@ namespace LanveNor.Ui.Forms
                 LanveNor.Manager.FileIOManager.EmFileType.DNG == imageFileInfo.FileType)
             {
                 LanveNor.Manager.ImageProcessingManager.StructAdjustmentParametersFloat stStructAdjustmentParametersOriginal = new LanveNor.Manager.ImageProcessingManager.StructAdjustmentParametersFloat();
-                stStructAdjustmentParametersOriginal.eProcessMode = (m_mono == LanveNor.Manager.FileIOManager.EmColor.MONO) ? 1f : 0f;
+                stStructAdjustmentParametersOriginal.eProcessMode = (m_mono == LanveNor.Manager.FileIOManager.EmColor.MONOCHROME) ? 1f : 0f;
                 m_mainProcess.getAdjustmentParametersFromHeader(new LanveNor.Main.MainProcess.AdjustmentParametersIF(imageFileInfo), ref stStructAdjustmentParametersOriginal);
                 LanveNor.Main.MainProcess.SetAdjustmentParametersUI.AdjustmentParametersStructFloatDataToClassData(defaultAdjust, stStructAdjustmentParametersOriginal, m_mainProcess.getClassDllCapabilityData(imageFileInfo));
             }
@@ -263,7 +263,7 @@ namespace LanveNor.Ui.Forms
             {
                 m_AdjustBatch.eWhiteBalancePreset = defaultAdjust.eWhiteBalancePreset;
                 if (m_AdjustBatch.eWhiteBalancePreset == LanveNor.Common.EWhiteBalancePreset.E_WB_CUSTOM)
-                    m_updataAdjust.Add(LanveNor.Common.EAdjustmentParameters.ACTUAL_WHITE_BALANCE);
+                    m_updataAdjust.Add(LanveNor.Common.EAdjustmentParameters.E_FID_srWhiteBalanceTemperature);
             }
 
             //color mode
@@ -298,7 +298,7 @@ namespace LanveNor.Ui.Forms
             Invoke(new setProgressValueDelegate(setProgressValue), 0);
 
             LanveNor.Common.EProcessMode editFlag = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
-            if (m_mono == LanveNor.Manager.FileIOManager.EmColor.MONO)
+            if (m_mono == LanveNor.Manager.FileIOManager.EmColor.MONOCHROME)
                 editFlag = LanveNor.Common.EProcessMode.E_PROCESS_MODE_MONO;
             m_mainProcess.setSppaLastSection(imageFileInfo, m_eSection, editFlag);
 
@@ -331,7 +331,7 @@ namespace LanveNor.Ui.Forms
                     }
                     else
                     {
-                        if (m_AdjustBatch.eAspectRatio != LanveNor.Common.E_ASPECT_RATIO_SETTING.NEW_MANUAL && m_AdjustBatch.eAspectRatio != LanveNor.Common.E_ASPECT_RATIO_SETTING.LAST_MANUAL)
+                        if (m_AdjustBatch.eAspectRatio != LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN)
                         {
                             generationData.eAspectRatio = LanveNor.Common.LanveNorUtility.GetAspectRatioSetting(
                                 generationData.usTrimmingLeft,
@@ -359,7 +359,7 @@ namespace LanveNor.Ui.Forms
                 //dll parameter setting
                 generationData.uiDevelopingDesignation = 4;
 
-                m_mainProcess.getEditImage(LanveNor.Common.E_RPEventID.RETOUCH_NON, generationData, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
+                m_mainProcess.getEditImage(LanveNor.Common.E_RPEventID.E_RP_EVENT_NONE, generationData, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
             }
         }
 
@@ -422,7 +422,7 @@ namespace LanveNor.Ui.Forms
                                 bmOutputImage = null;
                             }
 
-                            m_mainProcess.finalizeEditImage(imageFileInfo, true, param.clsAdjustmentParameters.usWindowID, LanveNor.Common.E_FREE_DLL.NONE);
+                            m_mainProcess.finalizeEditImage(imageFileInfo, true, param.clsAdjustmentParameters.usWindowID, LanveNor.Common.E_FREE_DLL.E_FREE_DLL_WINDOW);
 
                             if (returnStatus == 0)
                             {
@@ -516,21 +516,14 @@ namespace LanveNor.Ui.Forms
             {
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_2_3:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_2_35_1:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_65_24:
                     if (dataFormat == 41 || dataFormat == 42)
                     {
                         bRet = false;
                     }
                     break;
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_17_6_1:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_1_85_1:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
                 case LanveNor.Common.E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_5:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_5_7:
-                case LanveNor.Common.E_ASPECT_RATIO_SETTING.AR_7_10:
                     if (dataFormat < 39 || dataFormat > 42)
                     {
                         bRet = false;

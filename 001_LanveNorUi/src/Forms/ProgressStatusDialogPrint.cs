@@ -54,7 +54,7 @@ namespace LanveNor.Ui.Forms
         private ClassAdjustmentParameters m_clsAdjustParam = null;
 
         private string m_strFileName = "";
-        private E_SPPA_SELECT_GROUP m_eSection = E_SPPA_SELECT_GROUP.C_SGR_DEV_ALL_UNDEF;
+        private E_SPPA_SELECT_GROUP m_eSection = E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
         private List<int> OrgPicNoList = null;
         private funcPtrPercentage m_funcProgressBarCallBack;
         private int m_cancelValue = 0;
@@ -212,7 +212,7 @@ namespace LanveNor.Ui.Forms
             // background task. Otherwise it waits for FuncPrintImage_Load, which OnClosed
             // unsubscribes.
             if (EReturnStatus.E_RTS_NORMAL !=
-                m_mainProcess.getRequestProcessExecute(E_RPEventID.CheckSave_ID, null))
+                m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_PRINT, null))
             {
                 Task t = Task.Factory.StartNew(() =>
                 {
@@ -318,8 +318,8 @@ namespace LanveNor.Ui.Forms
             catch (Exception ex)
             {
                 LanveNorException se
-                    = new LanveNorException(E_ErrMsgID.AppErr_GetOriginalImage,
-                                                E_ErrMsgID.AppErr_GetOutputIntputInfo.ToString(),
+                    = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_10,
+                                                E_ErrMsgID.E_ERRMSG_C_10.ToString(),
                                                 ex);
                 throw se;
             }
@@ -447,7 +447,7 @@ namespace LanveNor.Ui.Forms
                                 }
                                 else
                                 {
-                                    LanveNorException spge = new LanveNorException(E_ErrMsgID.AppErr_GetOriginalImage);
+                                    LanveNorException spge = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_10);
                                     spge.oWindow = this;
                                     throw spge;
                                 }
@@ -490,7 +490,7 @@ namespace LanveNor.Ui.Forms
                             {
                                 if (m_inputImage == IntPtr.Zero)
                                 {
-                                    m_mainProcess.finalizeEditImage(m_printItemList[m_startOffset].imageFileInfoItem.imageFileInfo, true, param.clsAdjustmentParameters.usWindowID, E_FREE_DLL.rpFunc);
+                                    m_mainProcess.finalizeEditImage(m_printItemList[m_startOffset].imageFileInfoItem.imageFileInfo, true, param.clsAdjustmentParameters.usWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                                 }
                             }
 
@@ -664,18 +664,18 @@ namespace LanveNor.Ui.Forms
                         clsAdjustParam.usWindowID = m_clsAdjustParam.usWindowID;
                     }
                     // With no window ID (no caller parameters, or ID 0), JPEG and TIFF files are
-                    // developed in Normal mode, whatever filter mode was chosen.
+                    // developed with no filter mode, whatever filter mode was chosen.
                     if (clsAdjustParam.usWindowID == 0)
                     {
                         if (imageFileInfo.FileType == EmFileType.JPEG || imageFileInfo.FileType == EmFileType.TIFF)
                         {
-                            modeArg = EmFilterMode.Normal;
+                            modeArg = EmFilterMode.NON_MODE;
                         }
                     }
                     ReviewWindowInfoItem[] windowItems = m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray;
                     if (windowItems[0].ReviewWindowForm == null && windowItems[1].ReviewWindowForm == null && windowItems[2].ReviewWindowForm == null && m_inputImage == IntPtr.Zero)
                     {
-                        m_mainProcess.finalizeEditImage(imageFileInfo, true, clsAdjustParam.usWindowID, E_FREE_DLL.don);
+                        m_mainProcess.finalizeEditImage(imageFileInfo, true, clsAdjustParam.usWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                     }
                     //ビットマップの場合、m_funcImageEditEndCallBackを呼ぶ
                     if (imageFileInfo.FileType == EmFileType.NON)
@@ -775,17 +775,17 @@ namespace LanveNor.Ui.Forms
                     {
                         if (PreferenceManager.getSPhotoproXMLFileStringValue("Preference/Binning") == null)
                         {
-                            clsAdjustParam.eBinningSetting = EBinningSettingParameters.NOT_USED;
+                            clsAdjustParam.eBinningSetting = EBinningSettingParameters.E_BINNING_ALWAYS_OFF;
                         }
                         else
                         {
                             if (PreferenceManager.getSPhotoproXMLFileIntValue("Preference/Binning") != 0)
                             {
-                                clsAdjustParam.eBinningSetting = EBinningSettingParameters.NOT_USED;
+                                clsAdjustParam.eBinningSetting = EBinningSettingParameters.E_BINNING_ALWAYS_OFF;
                             }
                             else
                             {
-                                clsAdjustParam.eBinningSetting = EBinningSettingParameters.USED;
+                                clsAdjustParam.eBinningSetting = EBinningSettingParameters.E_BINNING_ALWAYS_ON;
                             }
                         }
                         if (PreferenceManager.getSPhotoproXMLFileStringValue("Preference/GPU") == null || PreferenceManager.getSPhotoproXMLFileIntValue("Preference/GPU") != 0)                    
@@ -899,7 +899,7 @@ namespace LanveNor.Ui.Forms
                             {
                                 m_clsAdjustParam.usWidth = clsAdjustParam.usWidth;
                                 m_clsAdjustParam.usHeight = clsAdjustParam.usHeight;
-                                m_mainProcess.getEditImage(E_RPEventID.CheckSave_ID, m_clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
+                                m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_PRINT, m_clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
                             }
                             else
                             {
@@ -909,7 +909,7 @@ namespace LanveNor.Ui.Forms
                                 {
                                     m_mainProcess.isEditPrint = true;
                                 }
-                                m_mainProcess.getEditImage(E_RPEventID.CheckSave_ID, clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
+                                m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_PRINT, clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
                             }
                         }
                         else // Custom
@@ -959,11 +959,11 @@ namespace LanveNor.Ui.Forms
                             {
                                 m_clsAdjustParam.usWidth = clsAdjustParam.usWidth;
                                 m_clsAdjustParam.usHeight = clsAdjustParam.usHeight;
-                                m_mainProcess.getEditImage(E_RPEventID.CheckSave_ID, m_clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
+                                m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_PRINT, m_clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, this);
                             }
                             else
                             {
-                                m_mainProcess.getEditImage(E_RPEventID.CheckSave_ID, clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, modeArg, ref defaultClsAdjustParam, this);
+                                m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_PRINT, clsAdjustParam, imageFileInfo, m_funcProgressBarCallBack, objData, m_funcImageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, modeArg, ref defaultClsAdjustParam, this);
                             }
                         }
                     }
@@ -996,8 +996,8 @@ namespace LanveNor.Ui.Forms
             catch (Exception ex)
             {
                 LanveNorException se
-                    = new LanveNorException(E_ErrMsgID.AppErr_GetOriginalImage,
-                                                E_ErrMsgID.AppErr_GetOutputIntputInfo.ToString(),
+                    = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_10,
+                                                E_ErrMsgID.E_ERRMSG_C_10.ToString(),
                                                 ex);
                 throw se;
             }

@@ -95,7 +95,7 @@ namespace LanveNor.Ui.Forms
             // 計算中断のコールバックを実行
             if (Main.MainProcess.CancelManager.funcCancelCallBack != null)
             {
-                Main.MainProcess.CancelManager.funcCancelCallBack(E_AppCtrlID.WINDOWFULLRESOLUTION_BUTTON);
+                Main.MainProcess.CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_CANCEL_ID);
             }
 
             btnCancel.Enabled = false;

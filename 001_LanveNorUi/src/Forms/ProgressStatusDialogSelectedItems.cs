@@ -147,9 +147,9 @@ namespace LanveNor.Ui.Forms
                                     }
 
                                     EmTagID getTagId = FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
-                                    // RESERVED00 is treated as "no tag to forward", and in that
+                                    // NON is treated as "no tag to forward", and in that
                                     // case setImageHeaderInfo is not called.
-                                    if (EmTagID.RESERVED00 != getTagId)
+                                    if (EmTagID.NON != getTagId)
                                     {
                                         // The same tag id and value just written to the file info
                                         // are forwarded to the main process as a one-entry IFD.
@@ -269,7 +269,7 @@ namespace LanveNor.Ui.Forms
                                 }
 
                                 EmTagID getTagId = FileIOUtility.setFileTagMarkValue(imageFileInfo, tagMarkValue);
-                                if (EmTagID.RESERVED00 != getTagId)
+                                if (EmTagID.NON != getTagId)
                                 {
                                     Ifd ifd = this.setIfdTagHead((UInt32) getTagId, tagMarkValue);
                                     this.m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
@@ -643,7 +643,7 @@ namespace LanveNor.Ui.Forms
             this.btnCancel.BackColor = System.Drawing.Color.Transparent;
             this.btnCancel.bSeton = false;
             this.btnCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("btnCancel.clickImage")));
-            this.btnCancel.ePicerMode = ((E_SELF_ADJ)(-1));
+            this.btnCancel.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnCancel.FlatAppearance.BorderSize = 0;
             this.btnCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -855,7 +855,7 @@ namespace LanveNor.Ui.Forms
                         continue;
                     }
 
-                    fileAttributes = ctmListViewItem.imageFileInfoItem.imageFileInfo.getAttributes();
+                    fileAttributes = File.GetAttributes(ctmListViewItem.imageFileInfoItem.imageFileInfo.FileName);
 
                     // The ReadOnly attribute is the lock. Clearing it keeps the other attributes,
                     // so ReadOnly|Archive becomes Archive, and setting it turns Archive into
@@ -873,9 +873,8 @@ namespace LanveNor.Ui.Forms
                         this.Invoke(new setMarkDelegate(this.setMark), ctmListViewItem, true);
                     }
 
-                    // The attributes go to the path from getFileNameConsideration, which is a
-                    // different call from the FileName used in the error report.
-                    File.SetAttributes(ctmListViewItem.imageFileInfoItem.imageFileInfo.getFileNameConsideration() , (FileAttributes)fileAttributes);
+                    // The attributes go back to the item's file, the one they were read from.
+                    File.SetAttributes(ctmListViewItem.imageFileInfoItem.imageFileInfo.FileName , (FileAttributes)fileAttributes);
                 }
 
                 // Rebuilt once after the loop, also after a cancel, so the lock icons on the
@@ -1079,7 +1078,7 @@ namespace LanveNor.Ui.Forms
             // Each IFD holds exactly one entry with a single value, so setImageHeaderInfo receives
             // only the tag that just changed.
             ifdEntry.count = 1;
-            ifdEntry.fieldType = LanveNor.Manager.FileIOManager.EmFieldType.UInt32;
+            ifdEntry.fieldType = LanveNor.Manager.FileIOManager.EmFieldType.LONG;
             ifdEntry.tagId = tagHead;
             ifdEntry.Value.Add(value);
 
@@ -1104,7 +1103,7 @@ namespace LanveNor.Ui.Forms
             LanveNor.Manager.FileIOManager.IfdEntry ifdEntry;
             ifdEntry = new LanveNor.Manager.FileIOManager.IfdEntry();
             ifdEntry.count = 1;
-            ifdEntry.fieldType = LanveNor.Manager.FileIOManager.EmFieldType.UInt16;
+            ifdEntry.fieldType = LanveNor.Manager.FileIOManager.EmFieldType.SHORT;
             ifdEntry.tagId = tagHead;
             ifdEntry.Value.Add(value);
 

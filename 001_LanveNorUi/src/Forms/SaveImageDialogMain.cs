@@ -391,7 +391,7 @@ namespace LanveNor.Ui.Forms
             {
                 // 選択写真が存在するとき
                 tmpSource = EmSource.SELECT_SOURCE;
-                createSaveItemList(selectedItems, m_saveSelectItemList, ref m_saveSelectItemSize);
+                createSaveItemList(new List<CtmListViewItem>(selectedItems), m_saveSelectItemList, ref m_saveSelectItemSize);
 
                 // 選択のうち保存対象となる写真
                 if (m_saveSelectItemList.Count == 0)

@@ -956,7 +956,7 @@ namespace LanveNor.Ui.Forms
                 // A selection outranks marks. A selection holding no saveable file falls back to
                 // ALL_SOURCE.
                 emSorce = EmSource.SELECT_SOURCE;
-                this.createSaveItemList(ctmListViewAdjustmentItemCollection, m_saveSelectItemList, ref m_saveSelectItemSize);
+                this.createSaveItemList(new List<CtmListViewItem>(ctmListViewAdjustmentItemCollection), m_saveSelectItemList, ref m_saveSelectItemSize);
 
                 if (m_saveSelectItemList.Count == 0)
                 {
