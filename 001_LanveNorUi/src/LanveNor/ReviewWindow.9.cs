@@ -119,7 +119,7 @@ namespace LanveNor
                 // Restores the loupe when the preference asks for it but it is not yet shown in
                 // adjust mode.
                 if (m_MultiCtrlRight.btnLoupe.Enabled
-                    && m_eRevWindowSts == E_RevWindowStatus.ADJUST
+                    && m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END
                     && ELoupeMode.E_LOUPE_MODE_ON == RevWindowPreference.eLoupeMode
                     && m_loupe == false)
                 {
@@ -240,7 +240,7 @@ namespace LanveNor
             LanveNorUtility.Log("Start");
             LanveNorUtility.Log("m_eRevWindowSts[" + m_eRevWindowSts + "]");
 
-            if (m_eRevWindowSts == E_RevWindowStatus.NORMAL)
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED)
             {
                 checkProcessMode(id, param, m_AdjustParamBackup);
 
@@ -259,7 +259,7 @@ namespace LanveNor
                 LanveNorUtility.Log("Buckup.FieldPresents4[0x" + m_AdjustParamBackup.ulFieldPresents4.ToString("X8") + "]");
                 LanveNorUtility.Log("Buckup.FieldPresents5[0x" + m_AdjustParamBackup.ulFieldPresents5.ToString("X8") + "]");
 
-                setRequestProcessImageSize(ref m_AdjustParamBackup, E_RPEventID.AdEvent);
+                setRequestProcessImageSize(ref m_AdjustParamBackup, E_RPEventID.E_RP_EVENT_PALETTE);
 
                 if (PaletteParam.bUserAct)
                 {
@@ -267,7 +267,7 @@ namespace LanveNor
                 }
                 ProcessForDuoTone(id, m_AdjustParamBackup);
             }
-            else if (m_eRevWindowSts == E_RevWindowStatus.ADJUST)
+            else if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 checkProcessMode(id, param, m_AdjustParam);
 
@@ -524,7 +524,7 @@ namespace LanveNor
 
                     // Window numbers are 1-based; the per-window info array is indexed with
                     // m_reviewWindowNo - 1.
-                    m_mainProcess.getEditImage(E_RPEventID.AdEvent,
+                    m_mainProcess.getEditImage(E_RPEventID.E_RP_EVENT_PALETTE,
                                                         adjustParam,
                                                         m_item.imageFileInfoItem.imageFileInfo,
                                                         m_funcProgressBarCallBack,
