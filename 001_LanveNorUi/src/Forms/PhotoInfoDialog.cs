@@ -256,7 +256,7 @@ namespace LanveNor.Ui.Forms
             {
                 PhotoInfoImageBase imgInfo = null;
                 int iXAxisDPIMode = 0;
-                imageFileInfo.getTagValue(EmTagID.XAxisDPIMode, ref iXAxisDPIMode);
+                imageFileInfo.getTagValue(EmTagID.NON, ref iXAxisDPIMode);
                 uint version = (uint)0;
                 // Read from entry 0, not orgDataList, so x3fDataList must hold at least one entry.
                 version = imageFileInfo.x3fDataList[0].version;     // FOVb 対応
@@ -517,7 +517,7 @@ namespace LanveNor.Ui.Forms
             PhotoInfoImageBase imageInfo = null;
 
             int iXAxisDPIMode = 0;
-            imageFileInfo.getTagValue(EmTagID.XAxisDPIMode, ref iXAxisDPIMode);
+            imageFileInfo.getTagValue(EmTagID.NON, ref iXAxisDPIMode);
             // Dispatch on file type. X3F is split by version and BRIREREL section. JPEG, TIFF and
             // integrated viewer files are handled only when the XAxisDPIMode tag is 0. The three
             // DNG kinds have their own classes, and every other type gets the NoSupport
@@ -700,7 +700,7 @@ namespace LanveNor.Ui.Forms
             PhotoInfoImageBase imageInfo = null;
 
             int iXAxisDPIMode = 0;
-            imageFileInfo.getTagValue(EmTagID.XAxisDPIMode, ref iXAxisDPIMode);
+            imageFileInfo.getTagValue(EmTagID.NON, ref iXAxisDPIMode);
             if (imageFileInfo.FileType == EmFileType.FOVb)
             {
                 uint version = (uint)0;
