@@ -1067,5 +1067,10 @@ namespace LanveNor.Manager.FileIOManager
         }
         #endregion
         #endregion
+
+        /// <summary>
+        /// JPEG/TIFF として保存した画像か（サムネイル更新前に false にする）
+        /// </summary>
+        public bool SaveJpgTiff { get; set; }
     }
 }

@@ -154,9 +154,9 @@ namespace LanveNor {
 				// passes the companion file on to the renderer.
 				try {
 					if (isExp) {
-						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjustmentParameters, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, imageFileInfoX3F);
+						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjustmentParameters, imageFileInfo, iPercentage => m_funcProgressBarCallBack(iPercentage, IntPtr.Zero), m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, imageFileInfoX3F);
 					} else {
-						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjustmentParameters, imageFileInfo, m_funcProgressBarCallBack, m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, null);
+						m_mainProcess.getEditImageMainX3I(E_RPEventID.E_RP_EVENT_NEW_PREVIEW, adjustmentParameters, imageFileInfo, iPercentage => m_funcProgressBarCallBack(iPercentage, IntPtr.Zero), m_funcImageEditEndCallBack, cpLensInfo, cpCamFile, rcInputImagePixel, this, ref image, null);
 					}
 				} finally {
 					adjustmentParametersIF.Dispose();
