@@ -403,7 +403,7 @@ namespace LanveNor.Ui.Forms
         private bool ExtractionOfJpegDataDialogX3FtoJpegMethod(List<CtmListViewItem> saveList)
         {
             // Jpg保存先を取得
-            string sSaveFolderName = txbChoose.Text + @"\";
+            string sSaveFolderName = txbChoose.Text + Path.DirectorySeparatorChar;
 
             // 保存経路長オーバーチェック
             string sWrkSaveFileName;
@@ -656,7 +656,7 @@ namespace LanveNor.Ui.Forms
             List<string> jpegResult = null;
             foreach (CtmListViewItem ctmListViewItem in saveList)
             {
-                string sWrkSaveFileName = MakeJpegFileName(txbChoose.Text + @"\", ctmListViewItem.ToString());
+                string sWrkSaveFileName = MakeJpegFileName(txbChoose.Text + Path.DirectorySeparatorChar, ctmListViewItem.ToString());
                 // 複数画像保存モードでない場合対象ファイルに重複がないかチェック
                 if (File.Exists(sWrkSaveFileName))
                 {

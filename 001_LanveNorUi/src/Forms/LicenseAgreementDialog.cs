@@ -73,7 +73,7 @@ namespace LanveNor.Ui.Forms
             //ライセンス契約のテキスト位置取得
             string sLicenseAgreementFullPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // The file is looked up beside the executing assembly, not in the current directory.
-            sLicenseAgreementFullPath += @"\";
+            sLicenseAgreementFullPath += Path.DirectorySeparatorChar;
             sLicenseAgreementFullPath += sLicenseAgreementText;
 
             //RichTextBoxの初期化

@@ -601,7 +601,7 @@ namespace LanveNor.Ui.Forms
             if (ret == DialogResult.OK)
             {
                 // saveFileName stays null unless the save returned OK.
-                saveFileName = BusinessLogic.MakeSaveFileName(m_lastDirPath + @"\", m_txbFileName, m_extension);
+                saveFileName = BusinessLogic.MakeSaveFileName(m_lastDirPath + Path.DirectorySeparatorChar, m_txbFileName, m_extension);
 
                 // 上書き保存時はファイルサイズの再取得をする必要がある
                 if (m_fileInfo.FileName == saveFileName)

@@ -263,11 +263,11 @@ namespace LanveNor.Ui.Forms
             // 現在のパスにあるファイル名をnewFileNameに変更する。
             if (m_sFileName != "")
             {
-                sNewFullPath = System.IO.Path.GetDirectoryName(sOldFullPath) + "\\" + textBoxThumbContextRenameDialogFileName.Text + System.IO.Path.GetExtension(sOldFullPath);
+                sNewFullPath = System.IO.Path.GetDirectoryName(sOldFullPath) + System.IO.Path.DirectorySeparatorChar + textBoxThumbContextRenameDialogFileName.Text + System.IO.Path.GetExtension(sOldFullPath);
             }
             else
             {
-                sNewFullPath = System.IO.Path.GetDirectoryName(sOldFullPath) + "\\" + textBoxThumbContextRenameDialogFileName.Text + System.IO.Path.GetExtension(sOldFullPath);
+                sNewFullPath = System.IO.Path.GetDirectoryName(sOldFullPath) + System.IO.Path.DirectorySeparatorChar + textBoxThumbContextRenameDialogFileName.Text + System.IO.Path.GetExtension(sOldFullPath);
             }
 
             string sStringValue = null;

@@ -495,7 +495,7 @@ namespace LanveNor.Ui.Forms
             foreach (var obj in sImageFileList)
             {
                 m_sFileFullPath = Path.GetDirectoryName(obj);
-                m_sFileFullPath += "\\";
+                m_sFileFullPath += Path.DirectorySeparatorChar;
                 break;
             }
 

@@ -61,7 +61,7 @@ namespace LanveNor
                     String appdataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                     String LanveNorPath = appdataPath + System.IO.Path.Combine(Const.DORTANEX_DIRECTORY, LanveNorUtility.ExeProcessname.sExeProcessName);
                     String tmpPath = LanveNorPath + Const.TMP_DIRECTORY;
-                    String tmpimg = tmpPath + @"\Exposure.jpg";
+                    String tmpimg = tmpPath + Path.DirectorySeparatorChar + "Exposure.jpg";
 
                     if (File.Exists(tmpimg))
                     {

@@ -690,7 +690,7 @@ namespace LanveNor
                 // The folder names are joined to the LocalApplicationData path by plain
                 // concatenation, not Path.Combine.
                 string sDortanexDirPath = sExecFileFullPath + System.IO.Path.Combine(Const.DORTANEX_DIRECTORY, LanveNorUtility.ExeProcessname.sExeProcessName);
-                string sTmpDirPath = sDortanexDirPath + Const.TMP_DIRECTORY + @"\";
+                string sTmpDirPath = sDortanexDirPath + Const.TMP_DIRECTORY + Path.DirectorySeparatorChar;
                 // \\TMP\fileName_123.X3F
                 string fileName = sTmpDirPath + System.IO.Path.GetFileNameWithoutExtension(img.FileName) + "_" + (fileInx + 1).ToString() + ".X3F";
 

@@ -604,7 +604,7 @@ namespace LanveNor
                     // and result is Yes.
                     for (int cnt = 0; cnt < m_CopyFilesForExplorer.Count; cnt++)
                     {
-                        monoPath = copyPath + "\\" + Path.GetFileName(m_CopyFilesForExplorer[cnt]);
+                        monoPath = copyPath + Path.DirectorySeparatorChar + Path.GetFileName(m_CopyFilesForExplorer[cnt]);
 
                         if (File.Exists(monoPath))
                         {
@@ -626,7 +626,7 @@ namespace LanveNor
                                           new object[] { m_CopyFilesForExplorer.Count, cnt });
 
                     strFileName = m_CopyFilesForExplorer[cnt];
-                    fullFilePath = copyPath + "\\" + Path.GetFileName(m_CopyFilesForExplorer[cnt]);
+                    fullFilePath = copyPath + Path.DirectorySeparatorChar + Path.GetFileName(m_CopyFilesForExplorer[cnt]);
                     afterCopyPath = fullFilePath;
                     if (File.Exists(fullFilePath) == false)
                     {
