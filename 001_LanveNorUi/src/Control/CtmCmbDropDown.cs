@@ -871,7 +871,7 @@ namespace LanveNor.Ui.Control
             this.btnDropDown.bFocusedMouseOperation = false;
             this.btnDropDown.bSwitch = true;
             this.btnDropDown.bSwitchStatus = false;
-            this.btnDropDown.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnDropDown.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnDropDown.ImageClick = ((System.Drawing.Image)(resources.GetObject("btnDropDown.ImageClick")));
             this.btnDropDown.ImageNonActive = ((System.Drawing.Image)(resources.GetObject("btnDropDown.ImageNonActive")));
             this.btnDropDown.ImageRollover = ((System.Drawing.Image)(resources.GetObject("btnDropDown.ImageRollover")));

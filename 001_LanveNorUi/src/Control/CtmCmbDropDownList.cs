@@ -70,7 +70,7 @@ namespace LanveNor.Ui.Control
         private void CtmCmbDropDownList_Load(object sender, EventArgs e)
         {
             m_CloseFlag = false;
-            grdList.BorderStyle = BorderStyle.None;
+            grdList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grdList.Rows.Clear();
             if (m_CtmComboBox.AllLineDisp)
             {
@@ -298,7 +298,7 @@ namespace LanveNor.Ui.Control
             grdList.AllowUserToResizeColumns = false;
             grdList.AllowUserToResizeRows = false;
             grdList.BackgroundColor = SystemColors.Window;
-            grdList.BorderStyle = BorderStyle.None;
+            grdList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grdList.CellBorderStyle = DataGridViewCellBorderStyle.None;
             grdList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             grdList.ColumnHeadersVisible = false;

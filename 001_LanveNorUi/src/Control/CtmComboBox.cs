@@ -1238,8 +1238,7 @@ namespace LanveNor.Ui.Control
             this.btnDropDown.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.btnDropDown.bSeton = false;
             this.btnDropDown.clickImage = LanveNor.Properties.Resources.uPullDown_Click;
-            this.btnDropDown.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(((LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE | LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE)
-                        | LanveNor.Common.E_SELF_ADJ.E_SELF_MODE_SA)));
+            this.btnDropDown.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)((LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE | LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE)));
             this.btnDropDown.FlatAppearance.BorderSize = 0;
             this.btnDropDown.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnDropDown.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -188,7 +188,7 @@ namespace LanveNor.Ui.Control
             // 閉じるフラグを初期化します。
             m_CloseFlag = false;
 
-            this.grdList.BorderStyle = BorderStyle.None;
+            this.grdList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             // Rows are rebuilt from ListItem on every load.
             grdList.Rows.Clear();
             // リストの高さを調節する

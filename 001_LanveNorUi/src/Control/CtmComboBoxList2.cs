@@ -55,7 +55,7 @@ namespace LanveNor.Ui.Control
 		{
 			m_CloseFlag = false;
 
-			grdList.BorderStyle = BorderStyle.None;
+			grdList.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			grdList.Rows.Clear();
 			grdList.Refresh();
 

@@ -48,7 +48,7 @@ namespace LanveNor.Ui.Control
         protected override void WndProc(ref Message m)
         {
             // UIパーツ利用不可メッセージはスルーする
-            if (Common.LanveNorUtility.isUiPartsUnavailableWMMsg(m.Msg)) { m.Result = (IntPtr)0; return; }
+            if (LanveNor.Common.LanveNorUtility.isUiPartsUnavailableWMMsg(m.Msg)) { m.Result = (IntPtr)0; return; }
 
             base.WndProc(ref m);
         }

@@ -292,7 +292,7 @@ namespace LanveNor.Ui.Control
         {
             // Only pointers 2 to 4 are in Controls, so GetChildAtPoint can return only those, and
             // the mouse never picks pointer 1 or 5.
-            Control itemUnderMouse = base.GetChildAtPoint(e.Location);
+            System.Windows.Forms.Control itemUnderMouse = base.GetChildAtPoint(e.Location);
             if (itemUnderMouse != null && itemUnderMouse.GetType().Equals(typeof(LimitPointer)))
             {
                 if (e.Button == MouseButtons.Left)
@@ -356,7 +356,7 @@ namespace LanveNor.Ui.Control
             if (this.m_eMouseStatus != E_MOUSE_EVENT.E_MOUSE_EVENT_DOWN)
             {
                 Point pointMouse = this.PointToClient(Cursor.Position);
-                Control itemUnderMouse = base.GetChildAtPoint(pointMouse);
+                System.Windows.Forms.Control itemUnderMouse = base.GetChildAtPoint(pointMouse);
                 if (itemUnderMouse == null || !itemUnderMouse.GetType().Equals(typeof(LimitPointer)))//마우스 움직임이면서 지정된 영역이 아닐 목록 아이템이 아니면.
                 {
                     // While the control has focus, the active pointer is kept when the mouse
@@ -421,7 +421,7 @@ namespace LanveNor.Ui.Control
             {
                 // Focus arriving with only Shift held, as with Shift+Tab, starts on pointer 4;
                 // otherwise it starts on pointer 2. This matches the Tab order below.
-                if (Control.ModifierKeys != Keys.Shift)
+                if (System.Windows.Forms.Control.ModifierKeys != Keys.Shift)
                 {
                     this.m_activeSlider = this.limitPointer2;
                 }
@@ -494,7 +494,7 @@ namespace LanveNor.Ui.Control
         /// </summary>
         private void setBtmStatus(LimitPointer slider, LimitPointer.BtmStatus btmsts)
         {
-            foreach (Control item in Controls)
+            foreach (System.Windows.Forms.Control item in Controls)
             {
                 if (item.GetType().Equals(typeof(LimitPointer)))
                 {

@@ -74,7 +74,7 @@ public partial class CtmRvToolCtrl : ContentView
     private void Initialize()
     {
         m_NameList = new List<string>(); 
-        PreferenceManager.StringTxtData txt;
+        LanveNor.Manager.PreferenceManager.StringTxtData txt;
         // The two names are static, so they are looked up once and shared by every instance. If a
         // string is not found, its resource key is used as the displayed text.
         if (kCustomNameNoTitle == null)
@@ -590,7 +590,7 @@ public partial class CtmRvToolCtrl : ContentView
                 }
                 break;
         }
-        PreferenceManager.StringTxtData txt = null;
+        LanveNor.Manager.PreferenceManager.StringTxtData txt = null;
         if ((this.horizon3.displayType == CtmHorizon3RadioButtonCell.Type.X3FMode) ||
             (this.horizon3.displayType == CtmHorizon3RadioButtonCell.Type.DNGProcess6Mode) ||
             (this.horizon3.displayType == CtmHorizon3RadioButtonCell.Type.X3IMode))

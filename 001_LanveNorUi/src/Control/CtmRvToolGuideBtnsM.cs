@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LanveNor.FileIo;
-using LanveNor.PreferenceManager;
 using LanveNor.Properties;
 
 namespace LanveNor.Ui.Control

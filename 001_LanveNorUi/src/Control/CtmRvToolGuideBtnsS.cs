@@ -53,7 +53,7 @@ namespace LanveNor.Ui.Control
 			ToolTip1.AutoPopDelay =10000;
 			ToolTip1.ShowAlways   =false;
 
-			PreferenceManager.StringTxtData data;
+			LanveNor.Manager.PreferenceManager.StringTxtData data;
 
 			for(int i=0; i < this.Controls.Count; i++){
 				// Only CtmButtonRepair children with a non-empty key get a tip. btnUpdateInfo is a
@@ -127,7 +127,7 @@ namespace LanveNor.Ui.Control
 			ToolTip1.ShowAlways=false;
 
 
-			PreferenceManager.StringTxtData data;
+			LanveNor.Manager.PreferenceManager.StringTxtData data;
 
 			for(int i=0; this.Controls.Count>i; i++){
 				if(this.Controls[i] is CtmButtonRepair  && (((CtmButtonRepair)this.Controls[i]).ToolTipText != null)
@@ -248,7 +248,7 @@ namespace LanveNor.Ui.Control
 			this.btnUpdateInfo.bFocusedMouseOperation = false;
 			this.btnUpdateInfo.bSeton = false;
 			this.btnUpdateInfo.clickImage = LanveNor.Properties.Resources.versionBt_S_3;
-			this.btnUpdateInfo.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+			this.btnUpdateInfo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
 			this.btnUpdateInfo.FlatAppearance.BorderSize = 0;
 			this.btnUpdateInfo.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.btnUpdateInfo.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -159,7 +159,7 @@ namespace LanveNor.Ui.Control
 
 			// 他のCtmSppaGroupButton内の
 			// Checked = falseにして、全て再描画を要求
-			foreach(Control c in this.Parent.Controls)
+			foreach(System.Windows.Forms.Control c in this.Parent.Controls)
 			{
 				if (c is CtmSppaGroupButton
 					&& c.Name.CompareTo(this.Name) != 0)
@@ -340,7 +340,7 @@ namespace LanveNor.Ui.Control
 			// Only keys starting with "E_STR_" are looked up; any other text is kept as typed.
 			if(member.StartsWith("E_STR_"))
 			{
-				PreferenceManager.StringTxtData data = Utility.GetStringTxt4Control(member);
+				LanveNor.Manager.PreferenceManager.StringTxtData data = Utility.GetStringTxt4Control(member);
 
 				if(null!=data){
 					

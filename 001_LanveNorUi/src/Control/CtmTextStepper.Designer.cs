@@ -58,7 +58,7 @@ namespace LanveNor.Ui.Control
             this.ctmBtnL.BackColor = System.Drawing.Color.Transparent;
             this.ctmBtnL.bSeton = false;
             this.ctmBtnL.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmBtnL.clickImage")));
-            this.ctmBtnL.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnL.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnL.FlatAppearance.BorderSize = 0;
             this.ctmBtnL.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmBtnL.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -90,7 +90,7 @@ namespace LanveNor.Ui.Control
             this.ctmBtnR.BackColor = System.Drawing.Color.Transparent;
             this.ctmBtnR.bSeton = false;
             this.ctmBtnR.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmBtnR.clickImage")));
-            this.ctmBtnR.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnR.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnR.FlatAppearance.BorderSize = 0;
             this.ctmBtnR.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmBtnR.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -430,7 +430,7 @@ namespace LanveNor.Ui.Control
         {
             switch (m_buttonSize)
             {
-                case EmButtonSize.SIZE_100:
+                case EmButtonSize.X100:
 
                     ctmBtnR.clickImage = global::LanveNor.Properties.Resources.uArrowR_Click;
                     ctmBtnR.stayImage = global::LanveNor.Properties.Resources.uArrowR_Stay;
@@ -444,7 +444,7 @@ namespace LanveNor.Ui.Control
 
                     lblMid.BackgroundImage = global::LanveNor.Properties.Resources.uStrAreaLR_S_Active;
                     break;
-                case EmButtonSize.SIZE_125:
+                case EmButtonSize.X125:
                     ctmBtnR.clickImage = global::LanveNor.Properties.Resources.X125_uArrowR_Click;
                     ctmBtnR.stayImage = global::LanveNor.Properties.Resources.X125_uArrowR_Stay;
                     ctmBtnR.rolloverImage = global::LanveNor.Properties.Resources.X125_uArrowR_Rollover;
@@ -458,7 +458,7 @@ namespace LanveNor.Ui.Control
                     lblMid.BackgroundImage = global::LanveNor.Properties.Resources.X125_uStrAreaLR_S_Active;
                     lblMid.fAlignment = 1;
                     break;
-                case EmButtonSize.SIZE_150:
+                case EmButtonSize.X150:
                     ctmBtnR.clickImage = global::LanveNor.Properties.Resources.X150_uArrowR_Click;
                     ctmBtnR.stayImage = global::LanveNor.Properties.Resources.X150_uArrowR_Stay;
                     ctmBtnR.rolloverImage = global::LanveNor.Properties.Resources.X150_uArrowR_Rollover;
@@ -475,7 +475,7 @@ namespace LanveNor.Ui.Control
                 default:
                     // An unknown size falls back to SIZE_100. The recursive call also lays out
                     // again.
-                    m_buttonSize = EmButtonSize.SIZE_100;
+                    m_buttonSize = EmButtonSize.X100;
                     setIconbySize();
                     break;
             }

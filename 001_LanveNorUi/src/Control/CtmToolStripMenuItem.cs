@@ -31,7 +31,7 @@ namespace LanveNor.Ui.Control
         {
             if (member.StartsWith("E_STR_"))
             {
-                PreferenceManager.StringTxtData getTxt = Utility.GetStringTxt4Control(member);
+                LanveNor.Manager.PreferenceManager.StringTxtData getTxt = Utility.GetStringTxt4Control(member);
 
                 if (getTxt != null)
                 {

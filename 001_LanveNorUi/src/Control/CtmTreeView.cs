@@ -18,7 +18,7 @@ namespace LanveNor.Ui.Control
         {
             treeWnd = new CtmTreeViewWnd();
             treeWnd.Dock = DockStyle.Fill;
-            treeWnd.BorderStyle = BorderStyle.None;
+            treeWnd.BorderStyle = System.Windows.Forms.BorderStyle.None;
             Controls.Add(treeWnd);
             treeWnd.ChangeScrollView += treeWnd_ChangeScrollView;
         }

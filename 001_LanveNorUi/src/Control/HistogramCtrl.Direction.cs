@@ -152,7 +152,7 @@ namespace LanveNor.Ui.Control
             // Setting Resource Txt
             NSUtility.SetupResourceTxt(this.View.Subviews);
 
-            PreferenceManager.StringTxtData ReadStringTxtData;
+            LanveNor.Manager.PreferenceManager.StringTxtData ReadStringTxtData;
             System.Drawing.Color         clDefaultColor;
             AppKit.NSFont                clDefaultFont;
             ReadStringTxtData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_HIST_WARN_SHADOW"));

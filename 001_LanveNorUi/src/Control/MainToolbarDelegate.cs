@@ -96,7 +96,7 @@ namespace LanveNor.Ui.Control
 			// ToolbarItemClicked covers clicks from the toolbar and from the overflow menu.
 			btnTarget.Activated += HandleActivated;
 
-			PreferenceManager.StringTxtData txtData = null;
+			LanveNor.Manager.PreferenceManager.StringTxtData txtData = null;
 			// An identifier with no case here, such as the flexible space, keeps an empty label
 			// and a button with no images or tooltip.
 			switch (itemIdentifier)

@@ -66,7 +66,7 @@ namespace LanveNor.Ui.Control
         {
             base.AwakeFromNib ();
             // ToolTips
-            PreferenceManager.StringTxtData ReadStringTxtData;
+            LanveNor.Manager.PreferenceManager.StringTxtData ReadStringTxtData;
 
             //set PixelPos and Color Value Title Tooltips forecolor after loading file with special mode with dark or black
             ReadStringTxtData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_X"));

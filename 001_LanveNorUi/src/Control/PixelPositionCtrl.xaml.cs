@@ -34,7 +34,7 @@ public partial class PixelPositionCtrl : ContentView
     public void AwakeFromNib()
     {
         // X
-        PreferenceManager.StringTxtData stringTextUtility = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_X"));
+        LanveNor.Manager.PreferenceManager.StringTxtData stringTextUtility = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_X"));
         if (stringTextUtility is not null)
         {
             this.lblXTitle.Text = stringTextUtility.Text;
@@ -49,7 +49,7 @@ public partial class PixelPositionCtrl : ContentView
         }
 
         // Y
-        PreferenceManager.StringTxtData yStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_Y"));
+        LanveNor.Manager.PreferenceManager.StringTxtData yStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_Y"));
         if (yStrData is not null)
         {
             this.lblYTitle.Text = yStrData.Text;
@@ -64,7 +64,7 @@ public partial class PixelPositionCtrl : ContentView
         }
 
         // R
-        PreferenceManager.StringTxtData rStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_R"));
+        LanveNor.Manager.PreferenceManager.StringTxtData rStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_R"));
         if (rStrData is not null)
         {
             this.lblRTitle.Text = rStrData.Text;
@@ -79,7 +79,7 @@ public partial class PixelPositionCtrl : ContentView
         }
 
         // G
-        PreferenceManager.StringTxtData gStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_G"));
+        LanveNor.Manager.PreferenceManager.StringTxtData gStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_G"));
         if (gStrData is not null)
         {
             this.lblGTitle.Text = gStrData.Text;
@@ -93,7 +93,7 @@ public partial class PixelPositionCtrl : ContentView
             this.lblGValue.FontSize = gStrData.StringFont.Size;
         }
 
-        PreferenceManager.StringTxtData bStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_B"));
+        LanveNor.Manager.PreferenceManager.StringTxtData bStrData = PreferenceManager.PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_ADJ_PIXELINFO_B"));
         if (bStrData is not null)
         {
             this.lblBTitle.Text = bStrData.Text;

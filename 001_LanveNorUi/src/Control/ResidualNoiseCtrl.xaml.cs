@@ -77,7 +77,7 @@ namespace LanveNor.Ui.Control
             residualNoise.MatrixSelectionChanged += MatrixSelectionChanged;
 
             residualNoise.Title = "";
-            PreferenceManager.StringTxtData objTxtData = Ui.Utilities.Utility.GetStringTxt4Control(StringTextEnums.E_STR_ADJ_ACUUTANCE.ToString());
+            LanveNor.Manager.PreferenceManager.StringTxtData objTxtData = Ui.Utilities.Utility.GetStringTxt4Control(StringTextEnums.E_STR_ADJ_ACUUTANCE.ToString());
             residualNoise.ToolTip = objTxtData.Text;
 
             // Needs a platform handler on AbsLayout; before it exists the cast yields null.

@@ -305,7 +305,7 @@ public override void AwakeFromNib()
     SetupButtonImage();
 
     // set unit string
-    PreferenceManager.StringTxtData tempTxt = Utility.GetStringTxt4Control("E_STR_ADJ_WB_KELVIN_LABEL");
+    LanveNor.Manager.PreferenceManager.StringTxtData tempTxt = Utility.GetStringTxt4Control("E_STR_ADJ_WB_KELVIN_LABEL");
     if (null != tempTxt)
     {
         m_unitStr = tempTxt.Text;

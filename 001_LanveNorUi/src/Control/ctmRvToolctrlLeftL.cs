@@ -31,7 +31,7 @@ namespace LanveNor.Ui.Control
             // 
             // ctmtxtstepFileNo
             // 
-            ctmtxtstepFileNo.ButtonSize = LanveNor.Common.EmButtonSize.HEIGHT30;
+            ctmtxtstepFileNo.ButtonSize = LanveNor.Common.EmButtonSize.X150;
             ctmtxtstepFileNo.lblWidth = 136;
             ctmtxtstepFileNo.Location = new System.Drawing.Point(76, 52);
             ctmtxtstepFileNo.Size = new System.Drawing.Size(184, 25);

@@ -80,7 +80,7 @@ namespace LanveNor.Ui.Control
             // 
             this.ctmtxtstepFileNo.bClickLoop = false;
             this.ctmtxtstepFileNo.bStepPointMode = false;
-            this.ctmtxtstepFileNo.ButtonSize = LanveNor.Common.EmButtonSize.NORMAL;
+            this.ctmtxtstepFileNo.ButtonSize = LanveNor.Common.EmButtonSize.X100;
             this.ctmtxtstepFileNo.ctmEnabled = true;
             this.ctmtxtstepFileNo.ctmViewStatus = true;
             this.ctmtxtstepFileNo.Enabled = false;

@@ -654,7 +654,7 @@ namespace LanveNor.Ui.Control
             this.cmbSetting.CbPaletteParam = null;
             this.cmbSetting.CbPaletteParamBatch = null;
             this.cmbSetting.DropDownLines = 3;
-            this.cmbSetting.eIconSize = PhotoPro.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
+            this.cmbSetting.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
             this.cmbSetting.Font = new System.Drawing.Font("Verdana", 6.75F);
             this.cmbSetting.IconSizeFix = false;
             this.cmbSetting.Location = new System.Drawing.Point(92, 39);
@@ -748,8 +748,8 @@ namespace LanveNor.Ui.Control
             this.ctmSppaSelector.AutoSize = true;
             this.ctmSppaSelector.BackColor = System.Drawing.Color.Transparent;
             this.ctmSppaSelector.bLastSetting = false;
-            this.ctmSppaSelector.eIconSize = PhotoPro.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
-            this.ctmSppaSelector.eSelectedGroup = PhotoPro.Common.E_SPPA_SELECT_GROUP.BASIC;
+            this.ctmSppaSelector.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_NORMAL;
+            this.ctmSppaSelector.eSelectedGroup = LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             this.ctmSppaSelector.Location = new System.Drawing.Point(49, 8);
             this.ctmSppaSelector.Name = "ctmSppaSelector";
             this.ctmSppaSelector.Size = new System.Drawing.Size(42, 45);

@@ -84,7 +84,7 @@ namespace LanveNor.Ui.UiParts
          ToolTip1.ShowAlways = false;
 
          //ツールチップをつける
-         PreferenceManager.StringTxtData txtData;
+         LanveNor.Manager.PreferenceManager.StringTxtData txtData;
          for (int i = 0; i < this.Controls.Count; i++)
          {
             if ((object)this.Controls[i] is CtmButtonRepair)
@@ -145,7 +145,7 @@ namespace LanveNor.Ui.UiParts
            this.btnAllChek.bFocusedMouseOperation = false;
            this.btnAllChek.bSwitch = false;
            this.btnAllChek.bSwitchStatus = false;
-           this.btnAllChek.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnAllChek.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnAllChek.ImageClick = global::LanveNor.Properties.Resources.All_X3I_click;
            this.btnAllChek.ImageNonActive = global::LanveNor.Properties.Resources.All_X3I_non_active;
            this.btnAllChek.ImageRollover = global::LanveNor.Properties.Resources.All_X3I_rollover;
@@ -168,7 +168,7 @@ namespace LanveNor.Ui.UiParts
            this.btnX3F.bFocusedMouseOperation = false;
            this.btnX3F.bSwitch = false;
            this.btnX3F.bSwitchStatus = false;
-           this.btnX3F.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnX3F.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnX3F.ImageClick = global::LanveNor.Properties.Resources.Cho_X3F_click;
            this.btnX3F.ImageNonActive = global::LanveNor.Properties.Resources.Cho_X3F_non_active;
            this.btnX3F.ImageRollover = global::LanveNor.Properties.Resources.Cho_X3F_rollover;
@@ -191,7 +191,7 @@ namespace LanveNor.Ui.UiParts
            this.btnX3I.bFocusedMouseOperation = false;
            this.btnX3I.bSwitch = false;
            this.btnX3I.bSwitchStatus = false;
-           this.btnX3I.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnX3I.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnX3I.ImageClick = global::LanveNor.Properties.Resources.Flg_X3I_click;
            this.btnX3I.ImageNonActive = global::LanveNor.Properties.Resources.Flg_X3I_non_active;
            this.btnX3I.ImageRollover = global::LanveNor.Properties.Resources.Flg_X3I_rollover;
@@ -214,7 +214,7 @@ namespace LanveNor.Ui.UiParts
            this.btnRotate_R.bFocusedMouseOperation = false;
            this.btnRotate_R.bSwitch = false;
            this.btnRotate_R.bSwitchStatus = false;
-           this.btnRotate_R.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnRotate_R.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnRotate_R.ImageClick = global::LanveNor.Properties.Resources.Rotate_R_click1;
            this.btnRotate_R.ImageNonActive = global::LanveNor.Properties.Resources.Rotate_R_non_active1;
            this.btnRotate_R.ImageRollover = global::LanveNor.Properties.Resources.Rotate_R_rollover1;
@@ -238,7 +238,7 @@ namespace LanveNor.Ui.UiParts
            this.btnRotate_L.bFocusedMouseOperation = false;
            this.btnRotate_L.bSwitch = false;
            this.btnRotate_L.bSwitchStatus = false;
-           this.btnRotate_L.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnRotate_L.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnRotate_L.ImageClick = global::LanveNor.Properties.Resources.Rotate_L_click1;
            this.btnRotate_L.ImageNonActive = global::LanveNor.Properties.Resources.Rotate_L_non_active1;
            this.btnRotate_L.ImageRollover = global::LanveNor.Properties.Resources.Rotate_L_rollover1;
@@ -261,7 +261,7 @@ namespace LanveNor.Ui.UiParts
            this.btnPrt.bFocusedMouseOperation = false;
            this.btnPrt.bSwitch = false;
            this.btnPrt.bSwitchStatus = false;
-           this.btnPrt.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnPrt.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnPrt.ImageClick = global::LanveNor.Properties.Resources.Prt_click1;
            this.btnPrt.ImageNonActive = global::LanveNor.Properties.Resources.Prt_nonActive1;
            this.btnPrt.ImageRollover = global::LanveNor.Properties.Resources.Prt_rollover1;
@@ -284,7 +284,7 @@ namespace LanveNor.Ui.UiParts
            this.btnInfo.bFocusedMouseOperation = false;
            this.btnInfo.bSwitch = false;
            this.btnInfo.bSwitchStatus = false;
-           this.btnInfo.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnInfo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnInfo.ImageClick = global::LanveNor.Properties.Resources.Info_click1;
            this.btnInfo.ImageNonActive = global::LanveNor.Properties.Resources.Info_nonActive;
            this.btnInfo.ImageRollover = global::LanveNor.Properties.Resources.Info_rollover1;
@@ -307,7 +307,7 @@ namespace LanveNor.Ui.UiParts
            this.btnImgSave.bFocusedMouseOperation = false;
            this.btnImgSave.bSwitch = false;
            this.btnImgSave.bSwitchStatus = false;
-           this.btnImgSave.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnImgSave.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnImgSave.ImageClick = global::LanveNor.Properties.Resources.Image_Sv_Click1;
            this.btnImgSave.ImageNonActive = global::LanveNor.Properties.Resources.Image_Sv_nonActive1;
            this.btnImgSave.ImageRollover = global::LanveNor.Properties.Resources.Image_Sv_Rollover1;

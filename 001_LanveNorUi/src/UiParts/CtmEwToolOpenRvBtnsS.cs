@@ -51,7 +51,7 @@ namespace LanveNor.Ui.UiParts
          ToolTip1.ShowAlways = false;
 
          //ツールチップをつける
-         PreferenceManager.StringTxtData txtData;
+         LanveNor.Manager.PreferenceManager.StringTxtData txtData;
          for (int i = 0; i < this.Controls.Count; i++)
          {
             if ((object)this.Controls[i] is CtmButtonRepair)
@@ -104,7 +104,7 @@ namespace LanveNor.Ui.UiParts
            this.btnReview.bFocusedMouseOperation = false;
            this.btnReview.bSwitch = false;
            this.btnReview.bSwitchStatus = false;
-           this.btnReview.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+           this.btnReview.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
            this.btnReview.ImageClick = global::LanveNor.Properties.Resources.Review_click1;
            this.btnReview.ImageNonActive = global::LanveNor.Properties.Resources.Review_non_active1;
            this.btnReview.ImageRollover = global::LanveNor.Properties.Resources.Review_rollover1;

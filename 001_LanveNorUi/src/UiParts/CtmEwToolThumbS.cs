@@ -166,7 +166,7 @@ namespace LanveNor.Ui.UiParts
             this.btnBrightness.bFocusedMouseOperation = false;
             this.btnBrightness.bSwitch = true;
             this.btnBrightness.bSwitchStatus = false;
-            this.btnBrightness.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnBrightness.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnBrightness.ImageClick = global::LanveNor.Properties.Resources.Brtns_stay;
             this.btnBrightness.ImageNonActive = global::LanveNor.Properties.Resources.Brtns_non_active;
             this.btnBrightness.ImageRollover = global::LanveNor.Properties.Resources.Brtns_rollover;
@@ -189,7 +189,7 @@ namespace LanveNor.Ui.UiParts
             this.btnBtmList.bFocusedMouseOperation = false;
             this.btnBtmList.bSwitch = true;
             this.btnBtmList.bSwitchStatus = false;
-            this.btnBtmList.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnBtmList.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnBtmList.ImageClick = global::LanveNor.Properties.Resources.Thumb_List_click1;
             this.btnBtmList.ImageNonActive = global::LanveNor.Properties.Resources.Thumb_List_non_active1;
             this.btnBtmList.ImageRollover = global::LanveNor.Properties.Resources.Thumb_List_rollover1;
@@ -234,7 +234,7 @@ namespace LanveNor.Ui.UiParts
             this.btnFitin.bFocusedMouseOperation = false;
             this.btnFitin.bSwitch = false;
             this.btnFitin.bSwitchStatus = false;
-            this.btnFitin.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnFitin.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnFitin.ImageClick = global::LanveNor.Properties.Resources.Fitin_Click1;
             this.btnFitin.ImageNonActive = global::LanveNor.Properties.Resources.Fitin_nonActive1;
             this.btnFitin.ImageRollover = global::LanveNor.Properties.Resources.Fitin_Rollover1;
@@ -257,7 +257,7 @@ namespace LanveNor.Ui.UiParts
             this.btnSame.bFocusedMouseOperation = false;
             this.btnSame.bSwitch = false;
             this.btnSame.bSwitchStatus = false;
-            this.btnSame.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnSame.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnSame.ImageClick = global::LanveNor.Properties.Resources._1_1_click;
             this.btnSame.ImageNonActive = global::LanveNor.Properties.Resources._1_1_nonactive;
             this.btnSame.ImageRollover = global::LanveNor.Properties.Resources._1_1_rollover;

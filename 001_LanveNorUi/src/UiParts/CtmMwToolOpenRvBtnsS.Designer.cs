@@ -42,7 +42,7 @@ namespace LanveNor.Ui.UiParts
             this.ToolTip1.ReshowDelay = 1000;
             this.ToolTip1.AutoPopDelay = 10000;
             this.ToolTip1.ShowAlways = false;
-            PreferenceManager.StringTxtData rStringTxtData;
+            LanveNor.Manager.PreferenceManager.StringTxtData rStringTxtData;
 
             for (int i = 0; i < this.Controls.Count; ++i)
             {
@@ -108,7 +108,7 @@ namespace LanveNor.Ui.UiParts
             this.ToolTip1.ReshowDelay = 1000;
             this.ToolTip1.AutoPopDelay = 10000;
             this.ToolTip1.ShowAlways = false;
-            PreferenceManager.StringTxtData rStringTxtData;
+            LanveNor.Manager.PreferenceManager.StringTxtData rStringTxtData;
 
             for (int i = 0; i < this.Controls.Count; ++i)
             {
@@ -232,7 +232,7 @@ namespace LanveNor.Ui.UiParts
             this.btnUpdateInfo.bFocusedMouseOperation = false;
             this.btnUpdateInfo.bSeton = false;
             this.btnUpdateInfo.clickImage = global::LanveNor.Properties.Resources.versionBt_S_3;
-            this.btnUpdateInfo.ePicerMode = Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
+            this.btnUpdateInfo.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnUpdateInfo.FlatAppearance.BorderSize = 0;
             this.btnUpdateInfo.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnUpdateInfo.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -172,7 +172,7 @@ namespace LanveNor.Ui.UiParts
             this.ctmBtnThumbVertical.bFocusedMouseOperation = false;
             this.ctmBtnThumbVertical.bSwitch = true;
             this.ctmBtnThumbVertical.bSwitchStatus = false;
-            this.ctmBtnThumbVertical.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnThumbVertical.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnThumbVertical.ImageClick = global::LanveNor.Properties.Resources.Thumb_V_click;
             this.ctmBtnThumbVertical.ImageNonActive = global::LanveNor.Properties.Resources.Thumb_V_non_active;
             this.ctmBtnThumbVertical.ImageRollover = global::LanveNor.Properties.Resources.Thumb_V_rollover;
@@ -196,7 +196,7 @@ namespace LanveNor.Ui.UiParts
             this.ctmBtnThumbHorizontal.bFocusedMouseOperation = false;
             this.ctmBtnThumbHorizontal.bSwitch = true;
             this.ctmBtnThumbHorizontal.bSwitchStatus = false;
-            this.ctmBtnThumbHorizontal.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnThumbHorizontal.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnThumbHorizontal.ImageClick = global::LanveNor.Properties.Resources.Thumb_H_click;
             this.ctmBtnThumbHorizontal.ImageNonActive = global::LanveNor.Properties.Resources.Thumb_H_non_active;
             this.ctmBtnThumbHorizontal.ImageRollover = global::LanveNor.Properties.Resources.Thumb_H_rollover;
@@ -220,7 +220,7 @@ namespace LanveNor.Ui.UiParts
             this.ctmBtnDispThumb.bFocusedMouseOperation = false;
             this.ctmBtnDispThumb.bSwitch = true;
             this.ctmBtnDispThumb.bSwitchStatus = false;
-            this.ctmBtnDispThumb.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnDispThumb.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnDispThumb.ImageClick = global::LanveNor.Properties.Resources.Thumb_O_click;
             this.ctmBtnDispThumb.ImageNonActive = global::LanveNor.Properties.Resources.Thumb_O_non_active;
             this.ctmBtnDispThumb.ImageRollover = global::LanveNor.Properties.Resources.Thumb_O_rollover;
@@ -244,7 +244,7 @@ namespace LanveNor.Ui.UiParts
             this.btnBtmList.bFocusedMouseOperation = false;
             this.btnBtmList.bSwitch = true;
             this.btnBtmList.bSwitchStatus = false;
-            this.btnBtmList.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnBtmList.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnBtmList.ImageClick = global::LanveNor.Properties.Resources.Thumb_List_click;
             this.btnBtmList.ImageNonActive = global::LanveNor.Properties.Resources.Thumb_List_non_active1;
             this.btnBtmList.ImageRollover = global::LanveNor.Properties.Resources.Thumb_List_rollover1;
@@ -290,7 +290,7 @@ namespace LanveNor.Ui.UiParts
             this.btnSame.bFocusedMouseOperation = false;
             this.btnSame.bSwitch = false;
             this.btnSame.bSwitchStatus = false;
-            this.btnSame.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnSame.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnSame.ImageClick = global::LanveNor.Properties.Resources._1_1_click;
             this.btnSame.ImageNonActive = global::LanveNor.Properties.Resources._1_1_nonactive;
             this.btnSame.ImageRollover = global::LanveNor.Properties.Resources._1_1_rollover;
@@ -314,7 +314,7 @@ namespace LanveNor.Ui.UiParts
             this.btnFitin.bFocusedMouseOperation = false;
             this.btnFitin.bSwitch = false;
             this.btnFitin.bSwitchStatus = false;
-            this.btnFitin.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnFitin.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnFitin.ImageClick = global::LanveNor.Properties.Resources.Fitin_Click1;
             this.btnFitin.ImageNonActive = global::LanveNor.Properties.Resources.Fitin_nonActive1;
             this.btnFitin.ImageRollover = global::LanveNor.Properties.Resources.Fitin_Rollover1;
@@ -338,7 +338,7 @@ namespace LanveNor.Ui.UiParts
             this.ctmBtnImgComp.bFocusedMouseOperation = false;
             this.ctmBtnImgComp.bSwitch = false;
             this.ctmBtnImgComp.bSwitchStatus = false;
-            this.ctmBtnImgComp.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnImgComp.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnImgComp.ImageClick = global::LanveNor.Properties.Resources.compare_click;
             this.ctmBtnImgComp.ImageNonActive = global::LanveNor.Properties.Resources.compare_stay;
             this.ctmBtnImgComp.ImageRollover = global::LanveNor.Properties.Resources.compare_rollover;
@@ -362,7 +362,7 @@ namespace LanveNor.Ui.UiParts
             this.ctmBtnDispSync.bFocusedMouseOperation = false;
             this.ctmBtnDispSync.bSwitch = false;
             this.ctmBtnDispSync.bSwitchStatus = false;
-            this.ctmBtnDispSync.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmBtnDispSync.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmBtnDispSync.ImageClick = global::LanveNor.Properties.Resources.link_click;
             this.ctmBtnDispSync.ImageNonActive = global::LanveNor.Properties.Resources.link_nonactive;
             this.ctmBtnDispSync.ImageRollover = global::LanveNor.Properties.Resources.link_rollover;

@@ -106,7 +106,7 @@ namespace LanveNor.Ui.UiParts
                         chkG2.Checked = true; break;
                     case E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3:
                         chkG3.Checked = true; break;
-                    // NONE and any unlisted value check the last-setting button, even while it is
+                    // LAST_STG and any unlisted value check the last-setting button, even while it is
                     // hidden.
                     default:
                         chkLastSetting.Checked = true; break;
@@ -151,7 +151,7 @@ namespace LanveNor.Ui.UiParts
             }
             else if (chkLastSetting.Name == ((CtmSppaGroupButton)sender).Name)
             {
-                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_NONE;
+                m_eSelectedGroup = E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG;
             }
 
             this.Refresh();
