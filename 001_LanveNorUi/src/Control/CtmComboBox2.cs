@@ -753,7 +753,7 @@ namespace LanveNor.Ui.Control
 			this.btnDropDown.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this.btnDropDown.bSeton = false;
 			this.btnDropDown.clickImage = global::LanveNor.Properties.Resources.uPullDown_Click;
-			this.btnDropDown.ePicerMode = uncheckedLanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
+			this.btnDropDown.ePicerMode = unchecked((LanveNor.Common.E_SELF_ADJ)(-1));
 			this.btnDropDown.FlatAppearance.BorderSize = 0;
 			this.btnDropDown.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
 			this.btnDropDown.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
