@@ -35,7 +35,7 @@ namespace LanveNor.Ui.Control
         private UInt16 m_usCropRight;
         private UInt16 m_usCropBottom;
         private Size m_InputBaseSize = Size.Empty;
-        private E_ASPECT_RATIO_SETTING m_origAspectRatioEnum = E_ASPECT_RATIO_SETTING.DNG_SELECT;
+        private E_ASPECT_RATIO_SETTING m_origAspectRatioEnum = E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL;
         private IContainer components;
         /// <summary>
         /// Factory2ݒ肷錾ԍPvribg
@@ -73,9 +73,9 @@ namespace LanveNor.Ui.Control
                 {
                     var select = base.CtmSelectedItemValue<E_ASPECT_RATIO_SETTING>();
 
-                    // DNG_SELECT has no crop of its own, so the ratio held in OrigAspectRatioEnum
+                    // The DNG entry (ORIGINAL) has no crop of its own, so the ratio held in OrigAspectRatioEnum
                     // is used instead.
-                    if (select == E_ASPECT_RATIO_SETTING.DNG_SELECT)
+                    if (select == E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL)
                         select = this.OrigAspectRatioEnum;
                     // Each fixed-size check compares against entry 3 of its size table. A match
                     // uses the fixed HI or Tiger routine and returns before any table lookup.
@@ -202,13 +202,11 @@ namespace LanveNor.Ui.Control
                 string text = data.AspectString;
                 switch (value)
                 {
-                    case E_ASPECT_RATIO_SETTING.LIMIT_AUTO:
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3:
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2:
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_16_9:
-                    case E_ASPECT_RATIO_SETTING.DONTCARE:
-                    case E_ASPECT_RATIO_SETTING.DNG_SELECT:
+                    case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL:
                         this.CtmAdd(value, text);
                         break;
                 }
@@ -219,7 +217,6 @@ namespace LanveNor.Ui.Control
                 switch (this.ImageInfoDataformat)
                 {
                     case Const.F23_HI_IMAGE_NORMAL:
-                    case (uint)DortanexPhotoData.BitDepth.SUPERDEPTH:
                     case Const.COL5_SIGHI_LOW_IMAGE_NORMAL:
                     case Const.COL5_SIGHI_HI_IMAGE_NORMAL:
                         {
@@ -227,9 +224,6 @@ namespace LanveNor.Ui.Control
                             {
                                 case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2:
                                 case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_16_9:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_16_10:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_17_9:
-                                case E_ASPECT_RATIO_SETTING.LIMIT_HI_18_9:
                                 case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_21_9:
                                     {
                                         this.CtmAdd(value, text);
@@ -310,8 +304,8 @@ namespace LanveNor.Ui.Control
                     this.CtmAdd(value, text);
                 }
             }
-            // DNG_SELECT is always appended last, after the entries without isDcCrop.
-            this.CtmAdd(E_ASPECT_RATIO_SETTING.DNG_SELECT, StringTextEnums.Idx_ASPECT_16_DNGv7.ToString());
+            // The DNG entry (ORIGINAL) is always appended last, after the entries without isDcCrop.
+            this.CtmAdd(E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL, StringTextEnums.Idx_ASPECT_16_DNGv7.ToString());
 
             this.NotSelectedCmbList = notSelectedCmbList.ToArray();
             this.fileType = fileType;
@@ -343,9 +337,9 @@ namespace LanveNor.Ui.Control
             const int highCropOnIndex = 10;
 
             E_ASPECT_RATIO_SETTING selectValue = base.CtmSelectedItemValue<E_ASPECT_RATIO_SETTING>();
-            // OrigAspectRatioEnum defaults to DNG_SELECT, so unless it has been set, the
-            // substitution leaves DNG_SELECT in place.
-            if (selectValue == E_ASPECT_RATIO_SETTING.DNG_SELECT)
+            // OrigAspectRatioEnum defaults to ORIGINAL, so unless it has been set, the
+            // substitution leaves ORIGINAL in place.
+            if (selectValue == E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL)
             {
                 selectValue = this.OrigAspectRatioEnum;
                 // Moving the selection to the substituted entry may raise this handler again with
@@ -362,7 +356,6 @@ namespace LanveNor.Ui.Control
                 switch (this.ImageInfoDataformat)
                 {
                     case Const.F23_HI_IMAGE_NORMAL:
-                    case (uint)DortanexPhotoData.BitDepth.SUPERDEPTH:
                         {
                             // Any size other than the Tiger HI crop-off size takes the Tiger LO
                             // routine, with no table lookup.

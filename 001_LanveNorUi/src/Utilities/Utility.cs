@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Utilities
         {
             // Fails when the key has no text data, or when obj is neither a menu item nor a
             // Control.
-            EReturnStatus ret = EReturnStatus.FUNCTION_SUCCESS;
+            EReturnStatus ret = EReturnStatus.E_RTS_NORMAL;
             StringTxtData pData = PreferenceManager.getStringTxtData(StringTextUtility.GetStringText(str));
 
             if (pData != null)
@@ -61,13 +61,13 @@ namespace LanveNor.Ui.Utilities
                 }
                 else
                 {
-                    ret = EReturnStatus.FUNCTION_FAILED;
+                    ret = EReturnStatus.E_RTS_ERROR;
                 }
             }
             else
             {
                 // error
-                ret = EReturnStatus.FUNCTION_FAILED;
+                ret = EReturnStatus.E_RTS_ERROR;
             }
             return ret;
         }
@@ -279,7 +279,7 @@ namespace LanveNor.Ui.Utilities
             // the default.
             switch ((EReturnStatus)code)
             {
-                case EReturnStatus.ERR_ILLIGALE_FORMAT:
+                case EReturnStatus.E_RTS_FILE_INVALID_ERROR:
                     iRet = E_ErrMsgID.E_ErrMsg_IlligaleFormat;
                     break;
                 case EReturnStatus.ERR_NOT_SUPPORT:
@@ -311,7 +311,7 @@ namespace LanveNor.Ui.Utilities
                 case EReturnStatus.ERR_XDEVICE_DISCONNECTED:
                     iRet = E_ErrMsgID.E_ErrMsg_NoDevice;
                     break;
-                case EReturnStatus.ERR_MEM_FULL:
+                case EReturnStatus.E_RTS_MEMORY_GET_ERROR:
                     iRet = E_ErrMsgID.E_ErrMsg_MemFull;
                     break;
                 case EReturnStatus.ERR_NETWORK_LIMIT:
@@ -338,10 +338,10 @@ namespace LanveNor.Ui.Utilities
                 case EReturnStatus.ERR_MEMORY_ACCESS:
                     iRet = E_ErrMsgID.E_ErrMsg_Memory_Access;
                     break;
-                case EReturnStatus.ERR_NOT_FOUND:
+                case EReturnStatus.E_RTS_FILE_NOT_FOUND_ERROR:
                     iRet = E_ErrMsgID.E_ErrMsg_NotFound;
                     break;
-                case EReturnStatus.ERR_FILE_PROTECTED:
+                case EReturnStatus.E_RTS_FILE_PROTECTED_ERROR:
                     iRet = E_ErrMsgID.E_ErrMsg_File_ReadOnly;
                     break;
                 case EReturnStatus.ERR_FILE_STATUS:
