@@ -1501,6 +1501,26 @@ namespace LanveNor.Common
             }
             return blret;
         }
+
+        /// <summary>
+        /// Crop of one size table (the crops of one image size, entry 0 the whole image) at the
+        /// setting's index; a setting past the table gives the whole image. A null table (no table
+        /// of the image's size) leaves the positions as they were.
+        /// </summary>
+        public static void setCropPosFromAspectRate(ReadOnlyCollection<Const.ASPECT_CROP_VALUE> crops, E_ASPECT_RATIO_SETTING setting,
+            ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)
+        {
+            if (crops == null || crops.Count == 0)
+            {
+                return;
+            }
+            int iSet = (int)setting;
+            Const.ASPECT_CROP_VALUE crop = (0 <= iSet && iSet < crops.Count) ? crops[iSet] : crops[0];
+            left = crop.usLeft;
+            top = crop.usTop;
+            right = crop.usRight;
+            bottom = crop.usBottom;
+        }
     }
 
 }

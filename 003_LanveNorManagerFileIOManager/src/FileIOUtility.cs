@@ -1152,5 +1152,60 @@ namespace LanveNor.Manager.FileIOManager
             return true;
         }
         #endregion
+
+        /// <summary>The process version bits that tell the DNG 3.0 kinds apart.</summary>
+        private const UInt64 DNG_PROCESS_VER_MASK = 0xFFFF000000000000UL;
+        /// <summary>DNG 3.0 of the crop zoom image and of the sensor without blur filter: they have tables of their own.</summary>
+        private const UInt64 DNG30_CROP_ZOOM_VER = 0x0007000000000000UL;
+        private const UInt64 DNG30_BF_VER = 0x0008000000000000UL;
+
+        /// <summary>
+        /// DNGバージョンによって切り出し位置を補正: a DNG of an earlier version holds the raw frame (the
+        /// image with its margin); its crop is the developed image's crop of the setting, moved by half
+        /// the margin, so that it cuts the same place. Other files, the DNG 3.0 kinds and sizes that are
+        /// no raw frame keep their crop.
+        /// </summary>
+        public static void checkDngVer(EmFileType fileType, UInt64 processVer, E_ASPECT_RATIO_SETTING setting, int width, int height,
+            ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)
+        {
+            if (fileType != EmFileType.DNG)
+            {
+                return;
+            }
+            UInt64 masked = LanveNorUtility.GetMaskedProcessVarsion(processVer, DNG_PROCESS_VER_MASK);
+            if (masked == DNG30_CROP_ZOOM_VER || masked == DNG30_BF_VER)
+            {
+                return;
+            }
+            foreach (var frame in Const.BAYER_FRAME_NOMAL_DATAS)
+            {
+                if (frame.Value[0].usRight != width || frame.Value[0].usBottom != height)
+                {
+                    continue;
+                }
+                var image = Const.BAYER_IMAGE_NOMAL_DATAS[frame.Key];
+                int iSet = (int)setting;
+                Const.ASPECT_CROP_VALUE crop = (0 <= iSet && iSet < image.Count) ? image[iSet] : image[0];
+                ushort marginX = (ushort)((width - image[0].usRight) / 2);
+                ushort marginY = (ushort)((height - image[0].usBottom) / 2);
+                left = (ushort)(crop.usLeft + marginX);
+                top = (ushort)(crop.usTop + marginY);
+                right = (ushort)(crop.usRight + marginX);
+                bottom = (ushort)(crop.usBottom + marginY);
+                // ※原因個所が処理本体に近いため、関数内でログ出力を行っている.
+                LanveNorUtility.Log("checkDngVer: DNG frame " + width + "x" + height + " ver " + processVer.ToString("X16") + " crop " + left + "," + top + "," + right + "," + bottom, false);
+                return;
+            }
+        }
+
+        /// <summary>checkDngVer of a file's type and process version (major, minor, revision, build: 16 bits each).</summary>
+        public static void checkDngVer(ImageFileInfo imageFileInfo, E_ASPECT_RATIO_SETTING setting, int width, int height,
+            ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)
+        {
+            Header header = imageFileInfo.FileHeader;
+            UInt64 processVer = ((UInt64)(header.processMajorVersion & 0xFFFF) << 48) | ((UInt64)(header.processMinorVersion & 0xFFFF) << 32)
+                | ((UInt64)(header.processRevision & 0xFFFF) << 16) | (header.processBuildVersion & 0xFFFF);
+            checkDngVer(imageFileInfo.FileType, processVer, setting, width, height, ref left, ref top, ref right, ref bottom);
+        }
     }
 }

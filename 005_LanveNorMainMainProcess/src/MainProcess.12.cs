@@ -301,5 +301,51 @@ namespace LanveNor.Main.MainProcess
             COLOR = 0,
             MONO,
         }
+
+        /// <summary>
+        /// A CinemaDNG clip folder: its DNG files are the clip's frames, each named after the folder
+        /// with an underscore and the frame number (CLIP_000001.DNG in folder CLIP). Other files (the
+        /// sound) may stand beside them. The folder tree leaves such folders out.
+        /// </summary>
+        public bool isCinemaDNGFolder(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
+            {
+                return false;
+            }
+            string clip = Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
+            bool found = false;
+            string[] files;
+            try
+            {
+                files = Directory.GetFiles(path);
+            }
+            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
+            {
+                // A folder that cannot be read is shown as a folder.
+                return false;
+            }
+            foreach (string file in files)
+            {
+                if (!string.Equals(Path.GetExtension(file), ".dng", StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                string name = Path.GetFileNameWithoutExtension(file);
+                if (name.Length <= clip.Length + 1 || !name.StartsWith(clip + "_", StringComparison.OrdinalIgnoreCase))
+                {
+                    return false;
+                }
+                for (int i = clip.Length + 1; i < name.Length; i++)
+                {
+                    if (!char.IsDigit(name[i]))
+                    {
+                        return false;
+                    }
+                }
+                found = true;
+            }
+            return found;
+        }
     }
 }
