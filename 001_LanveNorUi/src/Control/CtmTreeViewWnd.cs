@@ -36,6 +36,13 @@ namespace LanveNor.Ui.Control
 
             m_defaultColor = BackColor;
 
+            // ドラッグ＆ドロップ用イベント登録
+            AllowDrop = true;
+            DragDrop += treeView1_DragDrop;
+            DragEnter += treeView1_DragEnter;
+            DragOver += treeView1_DragOver;
+            DragLeave += treeView1_DragLeave;
+
             return;
         }
 
