@@ -220,15 +220,15 @@ namespace LanveNor.Ui.Control
         {
             LanveNorUtility.Log("Start", false);
 
-            // Does nothing unless warnings are on and the window status is IMAGE_NORMAL or
-            // IMAGE_ZOOM_CONTRAST.
+            // Does nothing unless warnings are on and the window status is REQUESTPROCESS_END or
+            // REQUESTPROCESS_ACK_RECV.
             if (false == bWarning)
             {
                 return;
             }
 
-            if ((param.clForm.eRevWindowSts != Common.E_RevWindowStatus.IMAGE_NORMAL) &&
-                (param.clForm.eRevWindowSts != Common.E_RevWindowStatus.IMAGE_ZOOM_CONTRAST))
+            if ((param.clForm.eRevWindowSts != LanveNor.Common.E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END) &&
+                (param.clForm.eRevWindowSts != LanveNor.Common.E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_ACK_RECV))
             {
                 return;
             }
