@@ -73,7 +73,7 @@ namespace LanveNor.Ui.Forms
             //ライセンス契約のテキスト位置取得
             string sLicenseAgreementFullPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // The file is looked up beside the executing assembly, not in the current directory.
-            sLicenseAgreementFullPath += @"\";
+            sLicenseAgreementFullPath += Path.DirectorySeparatorChar;
             sLicenseAgreementFullPath += sLicenseAgreementText;
 
             //RichTextBoxの初期化
@@ -93,7 +93,7 @@ namespace LanveNor.Ui.Forms
             {
                 // Any failure, such as a missing or locked file, shows the localized message
                 // instead. Text is only assigned after a full read, so no partial content remains.
-                PreferenceManager.StringTxtData strdataLicence = PhotoPro.Ui.Utilities.Utility.GetStringTxt4Control("E_STR_LICENCEDLG_CANNOT_READ");
+                LanveNor.Manager.PreferenceManager.StringTxtData strdataLicence = LanveNor.Ui.Utilities.Utility.GetStringTxt4Control("E_STR_LICENCEDLG_CANNOT_READ");
                 richTextBoxLicenseAgreement.Text = strdataLicence.Text;
             }
         }

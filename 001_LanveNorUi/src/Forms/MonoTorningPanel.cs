@@ -142,7 +142,7 @@ namespace LanveNor.Ui.Forms
                     ctmAdjSliderToning.Den = value.srMonochromeToneEffectSlider.slDen;
 
                     //モノクロトーンプリセット
-                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.USER_MNTONE))
+                    if (SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_eMonochromeTonePreset))
                     {
                         // 先に正しいトーンプリセットに変えておく
                         ctmComboBoxMonoTorning.initTorningItems(usMonoTonePreset);
@@ -155,7 +155,7 @@ namespace LanveNor.Ui.Forms
                         {
                             ctmComboBoxMonoTorning.SelectedIndex = lIndex;
                         }
-                        ctmComboBoxMonoTorning.Id = EAdjustmentParameters.USER_MNTONE;
+                        ctmComboBoxMonoTorning.Id = EAdjustmentParameters.E_FID_eMonochromeTonePreset;
                         bEnableFlg = true;
                     }
 
@@ -453,7 +453,7 @@ namespace LanveNor.Ui.Forms
                 }
                 ctmAdjSliderToning.ctmMultiSlider.SliderValue = 0;
             }
-            else if (Ui.Common.CommonPreference.eResetMode == Ui.Common.EPaletteReset.E_PALETTE_RESET_1_RESET)
+            else if (Ui.Common.CommonPreference.eResetMode == Ui.Common.EPaletteReset.E_PALETTE_RESET_CAMERA)
             {
                 // ここカスタマイズなし画面の場合は分からず撮影画像の値を使うしかない
                 ctmAdjSliderToning.ctmMultiSlider.SliderValue = reviewWindow.AdjustParam_forCaptReset.srMonochromeToneEffectSlider.slNum;

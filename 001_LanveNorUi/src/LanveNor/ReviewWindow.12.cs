@@ -62,7 +62,7 @@ namespace LanveNor
             get { return m_item.imageFileInfoItem.imageFileInfo;}
         }
 
-        private E_RevWindowStatus m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGELOAD;
+        private E_RevWindowStatus m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED;
 
         /// <summary>
         /// フルレゾルーション表示ボタン
@@ -170,8 +170,8 @@ namespace LanveNor
 
                     //Bug_No.2254(No.11)
                     //編集終了処理
-                    if( m_eRevWindowSts == E_RevWindowStatus.EMR_IMAGEEDIT ){
-                        m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGEEDIT_END;
+                    if( m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED ){
+                        m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                     }
 
                     LanveNorUtility.Log(m_eRevWindowSts.ToString());
@@ -206,11 +206,11 @@ namespace LanveNor
                         // gManaged_1024 renge end
 
                         Invoke(new setProgressValueDelegate(setProgressValue), 0, null);
-                        Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.EAID_EDITIMAGE);
+                        Invoke(new cancelFuncDelegate(cancelFunc), E_AppCtrlID.E_APPCTRL_OTHER_STATUS_ID);
 
-                        if (m_eRevWindowSts != E_RevWindowStatus.EMR_IMAGECNANCEL_END)
+                        if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                         {
-                            m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGECNANCEL_END;
+                            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                         }
                         // The old input surface is handed back only when it is set and differs
                         // from the new one. If it is the same surface, returning it would release
@@ -257,9 +257,9 @@ namespace LanveNor
                         // the UI thread.
                         BeginInvoke(new setProgressValueDelegate(setProgressValue), 100, param);
 
-                        if (m_eRevWindowSts != E_RevWindowStatus.EMR_IMAGECNANCEL_END)
+                        if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                         {
-                            m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGECNANCEL_END;
+                            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                         }
                         // Same surface hand-back rule as in the no-data branch.
                         if (IntPtr.Zero != m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpInputImage
@@ -302,7 +302,7 @@ namespace LanveNor
                             {
                                 m_reviewWindowErrorClose = true;
                                 m_ResizeOrZoomProcessing = false;
-                                LanveNorException eMsg = new LanveNorException(E_ErrMsgID.EID_SAVE_DATA_NOT_FOUND);
+                                LanveNorException eMsg = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_05);
                                 eMsg.oWindow = this;
                                 throw eMsg;
                             }
@@ -331,7 +331,7 @@ namespace LanveNor
                         // when the file's version is at or above 0x00040000, or when the file is
                         // DNG or X3F.
                         if (param.clsAutoAdjustmentParameters != null
-                            && param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_SETTING_PARAM_AUTO
+                            && param.clsAutoAdjustmentParameters.eBinningSetting == EBinningSettingParameters.E_BINNING_FILE_SETTING
                             && m_ImageBaseSizeBinning == Size.Empty)
                         {
                             if (param.fileInfo.version >= 0x00040000u
@@ -553,9 +553,9 @@ namespace LanveNor
 
                         // A finished edit is moved on to the cancel-end state, the state the other
                         // branches also leave behind.
-                        if (E_RevWindowStatus.EMR_IMAGEEDIT_END == m_eRevWindowSts)
+                        if (E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END == m_eRevWindowSts)
                         {
-                            m_eRevWindowSts = E_RevWindowStatus.EMR_IMAGECNANCEL_END;
+                            m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
                         }
 
                         LanveNorUtility.Log("m_eRevWindowSts["+ m_eRevWindowSts.ToString() + "]");
@@ -574,8 +574,8 @@ namespace LanveNor
                             LanveNorUtility.Log("Buckup.FieldPresents5 : 0x" + m_AdjustParamBackup.ulFieldPresents5.ToString("X8"));
 
                             // 後段でファイルを消すので FilterMode の check が必要
-                            if (m_MultiCtrlMid.FilterMode == EmFilterMode.CLEAN ||
-                                m_MultiCtrlMid.FilterMode == EmFilterMode.FILM)
+                            if (m_MultiCtrlMid.FilterMode == EmFilterMode.X3F_MODE ||
+                                m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE)
                             {
                                 // 書き込みなどフィールドはデフォルトのままの m_AdjustParamBackup に再度パラメータを設定
                                 AdjustmentParametersIF FillAdjust = new AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
@@ -637,12 +637,12 @@ namespace LanveNor
                         else
                         {
                             // Only a normal result copies parameters back into the window. This
-                            // happens when a picker was used, or in FILM mode for any designation
+                            // happens when a picker was used, or in auto mode for any designation
                             // except 9.
                             if (RetStatus.RET_NORMAL == ((RetStatus)returnStatus))
                             {
                                 if (-1 != param.pickerMode ||
-                                    (m_MultiCtrlMid.FilterMode == EmFilterMode.FILM &&
+                                    (m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE &&
                                      param.clsAdjustmentParameters.uiDevelopingDesignation != 9))
                                 {
                                     //FieldPresentは，フラグとして使用しているため，再生時にコピーしても意味がない。
@@ -696,7 +696,7 @@ namespace LanveNor
                             // gManaged_1024 end nested
                             this.BeginInvoke(new updateReviewWindow(UpdateReviewWindow), false);
 
-                            if (m_mainProcess.eRpFirstRetryDlgOrder != E_RPEventID.EVPID_RETRY)
+                            if (m_mainProcess.eRpFirstRetryDlgOrder != E_RPEventID.E_RP_EVENT_NONE)
                             {
                                 m_mainProcess.getRequestProcessExecuteDlgFirstRetry(m_mainProcess.eRpFirstRetryDlgOrder, null);
                             }
@@ -742,7 +742,7 @@ namespace LanveNor
                                 //Ridx削除. UserAdjustに反映__2014/04/14
                                 System.IO.File.Delete(m_strCachePath);
                                 Invoke(new getEditImageRequestDelegate(getEditImageRequestQuick),
-                                       E_RPEventID.EVPID_APPLYEDIT);
+                                       E_RPEventID.E_RP_EVENT_PALETTE);
                             }
                             else
                             {

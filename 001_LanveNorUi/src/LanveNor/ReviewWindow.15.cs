@@ -55,13 +55,13 @@ namespace LanveNor
         {
             switch (e.Mode)
             {
-                case EmFilterMode.X3F:
+                case EmFilterMode.X3F_MODE:
                     buttonAdjustX3f();
                     break;
-                case EmFilterMode.AUTO:
+                case EmFilterMode.AUTO_MODE:
                     buttonAdjustAuto();
                     break;
-                case EmFilterMode.CUSTM:
+                case EmFilterMode.CUSTOM_MODE:
                     buttonAdjustCustom();
                     break;
             }
@@ -110,7 +110,7 @@ namespace LanveNor
                     this.MaximumSize = this.Size;
                     this.MinimumSize = this.Size;
 
-                    m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.CLOSEING;
+                    m_GuideCtl.eLoupeLockStatus = E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE;
 
                     // The base point is refreshed from the click origin before the loupe rectangle
                     // is recomputed, so the locked loupe shows the clicked spot.
@@ -123,7 +123,7 @@ namespace LanveNor
 
                     // The loupe rectangle is set before the edit image request and set again after
                     // the mode change, because both steps can move it.
-                    getEditImageRequest(E_RPEventID.E_RPEVENTID_REQUEST_EDIT_IMAGE, false);
+                    getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
 
                     revfuncChangeLoupeLockMode(false);
 
@@ -131,7 +131,7 @@ namespace LanveNor
                     setLoupeRect2AdjustParam();
                 }
                 // In case of lock mode
-                else if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.CLOSEING)
+                else if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     // Is it in Loupe?
                     if (m_rectPictLoupe.Left <= m_mNewMouseArgs.X &&
@@ -227,7 +227,7 @@ namespace LanveNor
         private void pictBox_SizeChanged(object sender, System.EventArgs e)
         {
             // In the OTHER status no resize work is queued.
-            if (m_eRevWindowSts == E_RevWindowStatus.OTHER)
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED)
             {
                 return;
             }
@@ -307,7 +307,7 @@ namespace LanveNor
 
             // Adjustment Parameter Acquisition
             // Settings X3F compatible mode
-            if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.X3F)
+            if (this.m_MultiCtrlMid.FilterMode == EmFilterMode.X3F_MODE)
             {
                 // Get the "compatible mode" filter setting value
                 m_mainProcess.getAdjustmentParameters(m_MultiCtrlMid.FilterMode,
@@ -336,7 +336,7 @@ namespace LanveNor
                     // However, lock the change in aspect ratio.
                     if (SetAdjustmentParameters.IsFieldPresents(
                                                         m_AdjustParam,
-                                                        EAdjustmentParameters.SPPA_AUTO_CROP_RIGHT))
+                                                        EAdjustmentParameters.E_FID_usTrimmingRight))
                     {
                         // Update aspect ratio (XY magnitude ratio) notification
                         changeAspectComboAndDisplayArea(true);
@@ -346,17 +346,17 @@ namespace LanveNor
                     // request uses its result.
                     if (SetAdjustmentParameters.IsFieldPresents(
                                                         m_AdjustParam,
-                                                        EAdjustmentParameters.SPPA_COLOR_FILTER))
+                                                        EAdjustmentParameters.E_FID_eColorMode))
                     {
-                        ProcessForDuoTone(EAdjustmentParameters.SPPA_COLOR_FILTER, m_AdjustParam);
+                        ProcessForDuoTone(EAdjustmentParameters.E_FID_eColorMode, m_AdjustParam);
                     }
 
                     // Request processing image size setting
-                    setRequestProcessImageSize(ref m_AdjustParam, E_RPEventID.E_RPEVENTID_REQUEST_EDIT_IMAGE);
+                    setRequestProcessImageSize(ref m_AdjustParam, E_RPEventID.E_RP_EVENT_PALETTE);
 
                     // Get edited image
                     m_mainProcess.getEditImage(
-                                    E_RPEventID.E_RPEVENTID_REQUEST_EDIT_IMAGE,
+                                    E_RPEventID.E_RP_EVENT_PALETTE,
                                     m_AdjustParam,
                                     m_item.imageFileInfoItem.imageFileInfo,
                                     m_funcProgressBarCallBack,
@@ -378,7 +378,7 @@ namespace LanveNor
             {
                 // Get adjustment parameters just in case
                 m_mainProcess.getAdjustmentParameters(
-                                        EmFilterMode.X3F,
+                                        EmFilterMode.X3F_MODE,
                                         m_reviewWindowNo,
                                         m_MultiCtrlMid.cmbSetting.SelectedText,
                                         adjustIF,
@@ -427,7 +427,7 @@ namespace LanveNor
             }
 
             // Disable exposure setting changes during compatible mode
-            if (m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTM)
+            if (m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
             {
                 // The setting combo can be changed only in custom mode.
                 m_MultiCtrlMid.cmbSetting.Enabled = false;
@@ -443,7 +443,7 @@ namespace LanveNor
 
             // As long as the status is save completed, an adjustment parameter backup for fixing the aspect
             // ratio is required.
-            if (m_eRevWindowSts == E_RevWindowStatus.SAVE_DONE)
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED)
             {
                 m_bAdjustParamBackup = true;
             }
@@ -493,9 +493,9 @@ namespace LanveNor
             // Display the dialog only once
             if (SetAdjustmentParameters.IsFieldPresents(
                                                 m_AdjustParam,
-                                                EAdjustmentParameters.SPPA_COLOR_FILTER))
+                                                EAdjustmentParameters.E_FID_eColorMode))
             {
-                ProcessForDuoTone(EAdjustmentParameters.SPPA_COLOR_FILTER, m_AdjustParam);
+                ProcessForDuoTone(EAdjustmentParameters.E_FID_eColorMode, m_AdjustParam);
             }
 
             // SelectedIndex is -1 when the combo is cleared, which is not a valid zoom step.
@@ -519,9 +519,9 @@ namespace LanveNor
             // Display the dialog only once
             if (SetAdjustmentParameters.IsFieldPresents(
                                                 m_AdjustParam,
-                                                EAdjustmentParameters.SPPA_COLOR_FILTER))
+                                                EAdjustmentParameters.E_FID_eColorMode))
             {
-                ProcessForDuoTone(EAdjustmentParameters.SPPA_COLOR_FILTER, m_AdjustParam);
+                ProcessForDuoTone(EAdjustmentParameters.E_FID_eColorMode, m_AdjustParam);
             }
 
             // SelectedIndex is -1 when the combo is cleared, which is not a valid loupe step.
@@ -606,7 +606,7 @@ namespace LanveNor
                 bool switchInfoPage = FuncMenuEnable.IsReviewViewPageChange_SEPARATE(
                     Item, isLock, ((duplicateImage == DuplicateImage.Duplicate) ? true : false));
                 // locupe disable only
-                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.CLOSEING)
+                if (m_GuideCtl.eLoupeLockStatus != E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     if (switchInfoPage)
                     {
@@ -862,7 +862,7 @@ namespace LanveNor
                 mSaveDataConText.Enabled = FuncMenuEnable.IsReviewFileSaveDocument_SEPARATE(m_item, isLock);
 
                 mDispLoupeConText.Enabled = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
 
 
                 // All loupe size entries share one enable flag.
@@ -876,7 +876,7 @@ namespace LanveNor
                 // The same-size entry and the fixed zoom entries share one enable flag, which
                 // depends on the current zoom index.
                 bool b = FuncMenuEnable.IsReviewContextReviewSameSize_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode, m_MultiCtrlRight.ctmCmbZoom.SelectedIndex, (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode, m_MultiCtrlRight.ctmCmbZoom.SelectedIndex, (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
                 mDispZoomSameSizeConText.Enabled = b;
                 mPictBoxZoom25.Enabled = b;
                 mPictBoxZoom50.Enabled = b;
@@ -884,7 +884,7 @@ namespace LanveNor
                 mPictBoxZoom400.Enabled = b;
 
                 mDispZoomFitConText.Enabled = FuncMenuEnable.IsReviewContextReviewFitIn_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode, (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
 
                 mPrintConText.Enabled = FuncMenuEnable.IsReviewFilePrint_SEPARATE(m_item, isLock);
 
@@ -953,7 +953,7 @@ namespace LanveNor
             int iLoupeLock = 0;
             bool isLock = MainWindow.GetReviewLoupeLock(ref iLoupeLock);
             bool isEnable = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(
-                        m_item, isLock, m_Capability, m_bFullResMode,  (m_eRevWindowSts == E_RevWindowStatus.GENUINE_DUP));
+                        m_item, isLock, m_Capability, m_bFullResMode,  (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END));
             if (!isEnable)
                 return;
 

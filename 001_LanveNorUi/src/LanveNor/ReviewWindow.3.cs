@@ -20,10 +20,10 @@ namespace LanveNor
 		/// </summary>
 		public void buttonAdjustAuto()
 		{
-			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.EM_FILTER_MODE_AUTO)
+			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.AUTO_MODE)
 			{
 				this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
-				this.m_MultiCtrlMid.FilterMode = EmFilterMode.EM_FILTER_MODE_AUTO;
+				this.m_MultiCtrlMid.FilterMode = EmFilterMode.AUTO_MODE;
 				if (this.pnlAdjustMode != null)
 				{
 					this.pnlAdjustMode.Enable = false;
@@ -34,7 +34,7 @@ namespace LanveNor
 				// fields changed.
 				ClassAdjustmentParameters classAdjustmentParameters = this.m_AdjustParam.clone();
 				AdjustmentParametersIF ipAdjustmentParam = new AdjustmentParametersIF(this.m_item.imageFileInfoItem.imageFileInfo);
-				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_AUTO, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.AUTO_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 				// Aspect ratio and trimming are put back from the copy so the user's crop carries
 				// over into auto mode.
 				this.m_AdjustParam.eAspectRatio = classAdjustmentParameters.eAspectRatio;
@@ -48,7 +48,7 @@ namespace LanveNor
 				ipAdjustmentParam.Dispose();
 				ClassAdjustmentParameters clsAdjustParamAfter = this.m_AdjustParam.clone();
 				bool isResist = false;
-				if (this.m_AdjustParam.eProcessMode == EProcessMode.EM_PROCESS_MODE_COLOR)
+				if (this.m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 				{
 					isResist = BusinessLogic.UpdateFiledPresentsColor(classAdjustmentParameters, false, ref clsAdjustParamAfter, true);
 				}
@@ -64,12 +64,12 @@ namespace LanveNor
 				this.m_AdjustParam.ulFieldPresents3 = clsAdjustParamAfter.ulFieldPresents3;
 				this.m_AdjustParam.ulFieldPresents4 = clsAdjustParamAfter.ulFieldPresents4;
 				this.m_AdjustParam.ulFieldPresents5 = clsAdjustParamAfter.ulFieldPresents5;
-				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_eAspectRatio))
+				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eAspectRatio))
 				{
 					this.changeAspectComboAndDisplayArea(true);
 				}
 				this.m_bHistogramUpdate = this.isHistogramUpdate(this.m_AdjustParam);
-				this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ID_AUTO_BUTTN, false);
+				this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
 			}
 		}
 
@@ -80,10 +80,10 @@ namespace LanveNor
 		/// </summary>
 		public void buttonAdjustCustom()
 		{
-			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.EM_FILTER_MODE_CUSTOMIZE)
+			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
 			{
 				this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
-				this.m_MultiCtrlMid.FilterMode = EmFilterMode.EM_FILTER_MODE_CUSTOMIZE;
+				this.m_MultiCtrlMid.FilterMode = EmFilterMode.CUSTOM_MODE;
 				if (this.pnlAdjustMode != null)
 				{
 					this.pnlAdjustMode.Enable = true;
@@ -102,7 +102,7 @@ namespace LanveNor
 				clsAdjustParamAfter.ulFieldPresents4 = 0U;
 				clsAdjustParamAfter.ulFieldPresents5 = 0U;
 				bool isResist = false;
-				if (this.m_AdjustParam.eProcessMode == EProcessMode.EM_PROCESS_MODE_COLOR)
+				if (this.m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 				{
 					isResist = BusinessLogic.UpdateFiledPresentsColor(classAdjustmentParameters, false, ref clsAdjustParamAfter, true);
 				}
@@ -116,7 +116,7 @@ namespace LanveNor
 				this.m_AdjustParam.ulFieldPresents3 = clsAdjustParamAfter.ulFieldPresents3;
 				this.m_AdjustParam.ulFieldPresents4 = clsAdjustParamAfter.ulFieldPresents4;
 				this.m_AdjustParam.ulFieldPresents5 = clsAdjustParamAfter.ulFieldPresents5;
-				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_eAspectRatio))
+				if (SetAdjustmentParameters.IsFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eAspectRatio))
 				{
 					this.changeAspectComboAndDisplayArea(true);
 				}
@@ -125,7 +125,7 @@ namespace LanveNor
 				if (this.m_AdjustParam.ulFieldPresents0 != 0U || this.m_AdjustParam.ulFieldPresents1 != 0U || this.m_AdjustParam.ulFieldPresents2 != 0U || this.m_AdjustParam.ulFieldPresents3 != 0U || this.m_AdjustParam.ulFieldPresents4 != 0U || this.m_AdjustParam.ulFieldPresents5 != 0U)
 				{
 					this.m_bHistogramUpdate = this.isHistogramUpdate(this.m_AdjustParam);
-					this.getEditImageRequest(E_RPEventID.E_RP_EVENT_ID_AUTO_BUTTN, false);
+					this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, false);
 				}
 			}
 		}
@@ -161,7 +161,7 @@ namespace LanveNor
 					this.getCustomAdjustParamFromBuckup();
 					return;
 				}
-				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 				return;
 			}
 			else
@@ -182,7 +182,7 @@ namespace LanveNor
 					}
 					// Mono images check the black-and-white backup flag, and color images check
 					// the color one.
-					if (this.m_AdjustParam.eProcessMode == EProcessMode.EM_PROCESS_MODE_MONO)
+					if (this.m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO)
 					{
 						if (this.m_MultiCtrlMid.cmbSetting.SelectedText == "" || this.m_MultiCtrlMid.cmbSetting.SelectedText == null || this.m_MultiCtrlMid.cmbSetting.SelectedText == s)
 						{
@@ -191,12 +191,12 @@ namespace LanveNor
 								this.getCustomAdjustParamFromBuckup();
 								return;
 							}
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 							return;
 						}
 						else
 						{
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 						}
 					}
 					else
@@ -208,12 +208,12 @@ namespace LanveNor
 								this.getCustomAdjustParamFromBuckup();
 								return;
 							}
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 							return;
 						}
 						else
 						{
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.EM_FILTER_MODE_CUSTOMIZE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 						}
 					}
 				}
@@ -267,21 +267,21 @@ namespace LanveNor
 		{
 			if (clsAdjustParameterBefore.eDefringeSwitch == clsAdjustParameterAfter.eDefringeSwitch)
 			{
-				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_RGB_BUTTON || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_RGB_NOTBUTTON)
+				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_GM || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_G)
 				{
 					this.m_AdjustParam.eDefringeSwitch = clsAdjustParameterAfter.eDefringeSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringeRGBEffectSwitch);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBRedLower);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBBlueUpper);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringeRGBBlueLower);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeGreenRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
 				}
-				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_RGB_BUTTON || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_FRINGECORRECTION_PURPLE_BUTTON)
+				if (clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_GM || clsAdjustParameterAfter.eDefringeSwitch == EFringeCorrectionSwitch.E_DEFRINGE_M)
 				{
 					this.m_AdjustParam.eDefringeSwitch = clsAdjustParameterAfter.eDefringeSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringeRGBEffectSwitch);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_bDefringePurpleEffectSwitch);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringePurpleRSquared);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_ucDefringePurpleRedMultiplier);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_ssDefringeGreenHue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_ssDefringeMagentaHue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeMagentaRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srDefringeMagentaFuzziness);
 				}
 			}
 			// Film grain and vignetting sub-fields are reset only when the switch was off both
@@ -289,43 +289,43 @@ namespace LanveNor
 			if (clsAdjustParameterBefore.bFilmGrainSwitch == clsAdjustParameterAfter.bFilmGrainSwitch && !clsAdjustParameterBefore.bFilmGrainSwitch)
 			{
 				this.m_AdjustParam.bFilmGrainSwitch = clsAdjustParameterAfter.bFilmGrainSwitch;
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiFilmGrainFrequency);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiFilmGrainStrength);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiFilmGrainSharpness);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srFilmGrainSize);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srFilmGrainRoughness);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srFilmGrainRoughness);
 			}
 			if (clsAdjustParameterBefore.bVignettingEffectSwitch == clsAdjustParameterAfter.bVignettingEffectSwitch && !clsAdjustParameterBefore.bVignettingEffectSwitch)
 			{
 				this.m_AdjustParam.bVignettingEffectSwitch = clsAdjustParameterAfter.bVignettingEffectSwitch;
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usVignettingEffectLightingDegree);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usVignettingEffectRange);
-				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usVignettingEffectVignettingCurbDegree);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srVignettingEffectAmount);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srVignettingEffectMidpoint);
+				SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srVignettingEffectAmount);
 			}
 			if (clsAdjustParameterBefore.eColorAberrationSwitch == clsAdjustParameterAfter.eColorAberrationSwitch)
 			{
-				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_COLORABERRATION_RB_RG)
+				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_PROFILE)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationBCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationRSpreadSamplingRange);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationBSpreadSamplingRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationBlue);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationProfile);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationControl);
 					// Once a matching color aberration case is handled, the method returns, so
 					// that check must stay last.
 					return;
 				}
-				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_COLORABERRATION_RB)
+				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_MANUAL)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationRSpreadSamplingRange);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_uiColorAberrationBSpreadSamplingRange);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationProfile);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationControl);
 					return;
 				}
-				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_COLORABERRATION_RG)
+				if (clsAdjustParameterAfter.eColorAberrationSwitch == EColorAberrationSwitch.E_ABERRATION_OFF)
 				{
 					this.m_AdjustParam.eColorAberrationSwitch = clsAdjustParameterAfter.eColorAberrationSwitch;
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationRCutDegree);
-					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_AP_usColorAberrationBCutDegree);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationRed);
+					SetAdjustmentParameters.ReSetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_srColorAberrationBlue);
 				}
 			}
 		}
@@ -400,7 +400,7 @@ namespace LanveNor
 			float num2 = 1f;
 			Rectangle zoomRect = this.getParamCallDecision(ref paramAdjustmentParam, ref num, ref num2, true);
 			this.m_mainProcess.m_pre_fitin_ratio = num2;
-			EDevelopingDesignation edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ID_ZOOM_BUTTON, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
+			EDevelopingDesignation edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
 			// Full-resolution mode stays on once it is set. It becomes set when the full-res
 			// button is visible and the designation comes back as 1.
 			this.m_bFullResMode = (this.m_bFullResMode || (this.btnFullres.Visible && paramAdjustmentParam.uiDevelopingDesignation == 1U));

@@ -265,9 +265,9 @@ namespace LanveNor
         {
             bool sts = false;
             if (this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW ||
+                this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW_MIRROR ||
                 this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW ||
-                this.m_AdjustParam.eRotate == ERotate.Fw90Rt ||
-                this.m_AdjustParam.eRotate == ERotate.Fw90Lt)
+                this.m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW_MIRROR)
             {
                 sts = true;
             }
@@ -481,7 +481,7 @@ namespace LanveNor
 
             switch (this.m_AdjustParam.eRotate)
             {
-                case ERotate.E_ROTATE_90CW:
+                case ERotate.E_ROTATE_0_MIRROR:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.X;
                     ptRet.Y = ptBase.Y;
                     break;
@@ -489,21 +489,23 @@ namespace LanveNor
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.X;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.Y;
                     break;
-                case ERotate.E_ROTATE_90CCW:
+                case ERotate.E_ROTATE_180_MIRROR:
                     ptRet.X = ptBase.X;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.Y;
                     break;
-                case ERotate.Fw90Rt:
+                case ERotate.E_ROTATE_90CCW:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.Y;
                     ptRet.Y = ptBase.X;
                     break;
+                case ERotate.E_ROTATE_90CW_MIRROR:
                     ptRet.X = ptBase.Y;
                     ptRet.Y = ptBase.X;
                     break;
+                case ERotate.E_ROTATE_90CW:
                     ptRet.X = ptBase.Y;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.X;
                     break;
-                case ERotate.Fw90Lt:
+                case ERotate.E_ROTATE_90CCW_MIRROR:
                     ptRet.X = this.m_ImageBaseSizeOffRotateOnAspect.Width - ptBase.Y;
                     ptRet.Y = this.m_ImageBaseSizeOffRotateOnAspect.Height - ptBase.X;
                     break;
@@ -532,14 +534,14 @@ namespace LanveNor
                 {
                     switch (this.m_eSelfAdjMode)
                     {
-                        case E_SELF_ADJ.LinearID_WB:
-                        case E_SELF_ADJ.Grayscale_WB:
+                        case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_COLOR:
+                        case E_SELF_ADJ.E_SELF_ADJ_EXPOSURE_MONOCHROME:
                             Curs = m_curLae;
                             break;
-                        case E_SELF_ADJ.BK_WB:
+                        case E_SELF_ADJ.E_SELF_ADJ_COLOR_BALANCE:
                             Curs = m_curEyeDrop;
                             break;
-                        case E_SELF_ADJ.Horizontal_Check:
+                        case E_SELF_ADJ.E_SELF_ADJ_DEFRINGE:
                             Curs = m_curFrg;
                             break;
                         default:
@@ -562,8 +564,8 @@ namespace LanveNor
             {
                 if (m_GuideCtl != null)
                 {
-                    if ((m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaExistence) ||
-                        (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaAndValidStatus))
+                    if ((m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_STANDBY) ||
+                        (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE))
                     {
                         if (this.m_mouseSts == MouseState.EnterImage)
                         {
@@ -706,15 +708,17 @@ namespace LanveNor
                     rectRet.Y = this.ImageBaseSizeRotate.Height - rectBase.Bottom;
                     break;
 
-                case ERotate.Fw90Rt:
+                case ERotate.E_ROTATE_90CCW:
                     //rect幅＆高さに対して、四角を９０度回した分の回転率が必要
                     rectRet.X = rectBase.Top;
                     rectRet.Y = this.ImageBaseSizeRotate.Height - rectBase.Right;
                     break;
 
                 case ERotate.E_ROTATE_0:
-                case ERotate.E_ROTATE_90CCW:
-                case ERotate.Fw90Lt:
+                case ERotate.E_ROTATE_0_MIRROR:
+                case ERotate.E_ROTATE_180_MIRROR:
+                case ERotate.E_ROTATE_90CW_MIRROR:
+                case ERotate.E_ROTATE_90CCW_MIRROR:
 
                 default:
                     rectRet = rectBase;
@@ -732,7 +736,7 @@ namespace LanveNor
         /// <returns>表示中ならtrue</returns>
         private bool checkDrawStatus()
         {
-            if (this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo)
+            if (this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
                 return true;
             else
                 return false;
@@ -844,7 +848,7 @@ namespace LanveNor
                 // The window is marked for an error close before the exception is thrown.
                 m_reviewWindowErrorClose = true;
                 m_ResizeOrZoomProcessing = false;
-                LanveNorException ex = new LanveNorException(E_ErrMsgID.erMsg_FailReadCache)
+                LanveNorException ex = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_07)
                 {
                     oWindow = this
                 };
@@ -888,7 +892,7 @@ namespace LanveNor
             btnAdjutPalette.Enabled = FuncMenuEnable.IsReviewAdjustPalette_SEPARATE(m_item, isLoupleLock);
 
             //画素数合わせボタン
-            btnFullres.Enabled = FuncMenuEnable.IsReviewBtnFullRes_SEPARATE(m_item, isLoupleLock, m_Capability, m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            btnFullres.Enabled = FuncMenuEnable.IsReviewBtnFullRes_SEPARATE(m_item, isLoupleLock, m_Capability, m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
 
             // For these data formats and file types the button is hidden, matching the types that
             // get a computed zoom window.
@@ -908,20 +912,20 @@ namespace LanveNor
             
             // The fit button result also enables the zoom controls; the loupe list is enabled
             // again below by its own check, which replaces this value.
-            bool fnadjUseRest = FuncMenuEnable.IsReviewContextReviewFitIn_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            bool fnadjUseRest = FuncMenuEnable.IsReviewContextReviewFitIn_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
             m_MultiCtrlRight.btnFitin.Enabled = fnadjUseRest;
 
             m_MultiCtrlRight.btnSame.Enabled = fnadjUseRest;
             m_MultiCtrlRight.ctmCmbZoom.Enabled = fnadjUseRest;
             m_MultiCtrlRight.ctmCmbLoupe.Enabled = fnadjUseRest;
-            fnadjUseRest = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            fnadjUseRest = FuncMenuEnable.IsReviewBtnLoupeDisplay_SEPARATE(m_item, isLoupleLock,  m_Capability, this.m_bFullResMode, this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
             m_MultiCtrlRight.btnLoupe.Enabled = fnadjUseRest;
-            fnadjUseRest = FuncMenuEnable.IsReviewBtnTextStepLoupe_SEPARATE(m_item, isLoupleLock , this.m_loupe == ELoupeMode.E_LOUPE_MODE_ON , this.m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo);
+            fnadjUseRest = FuncMenuEnable.IsReviewBtnTextStepLoupe_SEPARATE(m_item, isLoupleLock , this.m_loupe == ELoupeMode.E_LOUPE_MODE_ON , this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END);
             m_MultiCtrlRight.ctmCmbLoupe.Enabled = fnadjUseRest;
 
             // While no image info is shown, the zoom and full resolution controls are disabled
             // whatever the checks above returned.
-            if (m_eRevWindowSts != E_RevWindowStatus.DisplayWInfo)
+            if (m_eRevWindowSts != E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 btnFullres.Enabled = false;
                 m_MultiCtrlRight.btnFitin.Enabled = false;
@@ -944,9 +948,9 @@ namespace LanveNor
         public void UpdateFullResStatus()
         {
             // #10925対応により各条件を削除し、内部処理で処理を判定
-            if (m_eRevWindowSts == E_RevWindowStatus.DisplayWInfo)//Review画面がまだ表示継続中
+            if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)//Review画面がまだ表示継続中
             {
-                if (ELoupeMode.E_LOUPE_MODE_ON == m_loupe && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.LoupeLockAreaAndValidStatus)
+                if (ELoupeMode.E_LOUPE_MODE_ON == m_loupe && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
                 {
                     return;
                 }

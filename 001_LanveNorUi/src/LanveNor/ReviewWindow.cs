@@ -7,10 +7,7 @@ namespace LanveNor
     using System.Drawing.Drawing2D;
     using System.IO;
     using System.Threading;
-    using System.Windows;
     using System.Windows.Forms;
-    using System.Windows.Input;
-    using System.Windows.Media;
     using System.Windows.Threading;
 
     using LanveNor.Common;
@@ -87,7 +84,7 @@ namespace LanveNor
         private ProgressStatusDialogRevWindowFullRes m_dialogFullRes = null;
         private Boolean btnX3fSaveDisable = false;
 
-        private EColorMode m_ePrevColorMode = EColorMode.EM_COLOR;
+        private EColorMode m_ePrevColorMode = EColorMode.E_COLOR_MODE_STANDARD;
         private ClassAdjustmentParameters m_AdjustParamForToneCurve;
 		#endregion
 		#region 内部定数
@@ -160,7 +157,7 @@ namespace LanveNor
         /// <summary>
         /// 動作Mode
         /// </summary>
-        private EProcessMode m_PrevProcessMode = EProcessMode.EPM_COLOR_IMG;
+        private EProcessMode m_PrevProcessMode = EProcessMode.E_PROCESS_MODE_COLOR;
 
         #endregion
 
@@ -337,7 +334,7 @@ namespace LanveNor
 			// touched in that case.
 			if (m_mainProcess.checkFuncImage() == true)
             {
-                if (SetAdjustmentParameters.IsFieldPresents(m_mainProcess.CurrentAdjustParam, EAdjustmentParameters.ADP_ROTATE))
+                if (SetAdjustmentParameters.IsFieldPresents(m_mainProcess.CurrentAdjustParam, EAdjustmentParameters.E_FID_eRotate))
                 {
                     return;
                 }
@@ -388,10 +385,10 @@ namespace LanveNor
                             m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
                             this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstFOVb(OrientationInfo);
-                            // The ADP_ROTATE bit marks eRotate as present in the adjustment
+                            // The eRotate bit marks eRotate as present in the adjustment
                             // parameters. The re-develop request below depends on the parameters
                             // carrying the new rotation.
-                            this.m_AdjustParam.ulFieldPresents0 |= (UInt32)EAdjustmentParameters.ADP_ROTATE;
+                            SetAdjustmentParameters.SetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eRotate);
                             pictBoxImageRotate(rotateFlipType);
                         }
                     }
@@ -418,19 +415,19 @@ namespace LanveNor
                         m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
 						this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstJPEG(OrientationInfoJPEG);
-						this.m_AdjustParam.ulFieldPresents0 |= (UInt32)EAdjustmentParameters.ADP_ROTATE;
+						SetAdjustmentParameters.SetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eRotate);
 						pictBoxImageRotate(rotateFlipType);
                     }
                     #endregion
                 }
                 //ImageProcessによる再現像リクエスト
-                if (m_AdjustParam.uiDevelopingDesignation == (uint)EProcessMode.EPM_NOFILTER_IMG)
+                if (m_AdjustParam.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_OFF)
                 {
-                    this.getEditImageRequest(E_RPEventID.RPEID_REVIEW_OPTION_REVIEWROTATE_RIGHT, true);
+                    this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, true);
                 }
                 else
                 {
-                    this.getEditImageRequest(E_RPEventID.RPEID_REVIEW_OPTION_REVIEWROTATE_RIGHT, true);
+                    this.getEditImageRequest(E_RPEventID.E_RP_EVENT_PALETTE, true);
                 }
             }
             //ファイル読込所属先がMainWindowの場合
