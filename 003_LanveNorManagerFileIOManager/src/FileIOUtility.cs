@@ -1168,32 +1168,6 @@ namespace LanveNor.Manager.FileIOManager
             return imageFileInfo.FileType == EmFileType.FOVb && 39 <= imageFileInfo.DataFormat && imageFileInfo.DataFormat <= 42;
         }
 
-        /// <summary>
-        /// クロップズームのトリミング表 (X3I はフレームの大きさの表)
-        /// </summary>
-        public static System.Collections.Generic.Dictionary<Const.CropType, System.Collections.ObjectModel.ReadOnlyCollection<Const.ASPECT_CROP_VALUE>> getCropZoomNomalSizeDataTables(EmFileType fileType)
-        {
-            return (fileType == EmFileType.FOVi) ? Const.BAYER_CROP_ZOOM_FRAME_NOMAL_DATAS : Const.BAYER_CROP_ZOOM_IMAGE_NOMAL_DATAS;
-        }
-
-        /// <summary>
-        /// DNG のトリミング位置の確認: 画像 (baseW x baseH) の中に収まらない、または空のトリミングは画像全体にする
-        /// </summary>
-        public static void checkDngVer(ImageFileInfo imageFileInfo, E_ASPECT_RATIO_SETTING eAspectRatio, int baseW, int baseH,
-            ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)
-        {
-            if (imageFileInfo.FileType != EmFileType.DNG)
-            {
-                return;
-            }
-            if (right <= left || bottom <= top || baseW < right || baseH < bottom)
-            {
-                left = 0;
-                top = 0;
-                right = (ushort)baseW;
-                bottom = (ushort)baseH;
-            }
-        }
         #endregion
 
         /// <summary>The process version bits that tell the DNG 3.0 kinds apart.</summary>

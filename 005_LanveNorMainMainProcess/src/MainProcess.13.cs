@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 
@@ -20,11 +19,6 @@ namespace LanveNor.Main.MainProcess
     public partial class MainProcess
     {
         /// <summary>
-        /// CinemaDNG フォルダのメタデータファイル名
-        /// </summary>
-        public const string CINEMADNG_METADATA_FILE = "BRIREREL_metadata.xmp";
-
-        /// <summary>
         /// SPPA のグループ → そのグループの調整値のタグ種別 (タグ ID の上位)
         /// </summary>
         public readonly Dictionary<E_SPPA_SELECT_GROUP, EmTagKind> SPPA_GROUP_TAG_KIND_MAP = new Dictionary<E_SPPA_SELECT_GROUP, EmTagKind>
@@ -33,19 +27,6 @@ namespace LanveNor.Main.MainProcess
             { E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2, EmTagKind.TAG_KIND_BRIREREL2 },
             { E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3, EmTagKind.TAG_KIND_BRIREREL3 },
         };
-
-        /// <summary>
-        /// CinemaDNG (DNG の連番) のフォルダか: メタデータファイルを持つフォルダ
-        /// </summary>
-        /// <param name="folderPath">フォルダのパス</param>
-        public bool isCinemaDNGFolder(string folderPath)
-        {
-            if (String.IsNullOrEmpty(folderPath) || !Directory.Exists(folderPath))
-            {
-                return false;
-            }
-            return File.Exists(Path.Combine(folderPath, CINEMADNG_METADATA_FILE));
-        }
 
         /// <summary>
         /// DNG の切り出しサイズ (DefaultCropSize) のタグ ID
