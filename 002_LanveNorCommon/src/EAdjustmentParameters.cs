@@ -170,6 +170,10 @@ namespace LanveNor.Common
     , E_FID_usToneCurveEditorRangeSlider3rdMonochrome = 153
     , E_FID_usToneCurveEditorRangeSlider4thMonochrome = 154
     , E_FID_usToneCurveEditorRangeSlider5thMonochrome = 155
+    , E_FID_pToneCurveEditorPointsColor = 156
+    , E_FID_pToneCurveEditorPointsMonochrome = 157
     , E_FID_usInCameraToneControl = 158
+    // アスペクト比 (トリミングと共に変わる現像要求の項目): パレットの項目の次のビット
+    , E_FID_eAspectRatio = 159
   };
 }
