@@ -374,22 +374,22 @@ namespace LanveNor {
                     // 警告が抑制されている場合は確認ダイアログを表示せずに削除
                     if (strWarning == "0")
                     {
-                        ShellAPI.SHFILEOPSTRUCT fileOpsStruct = new ShellAPI.SHFILEOPSTRUCT();
+                        LanveNorUtility.SHFILEOPSTRUCT fileOpsStruct = new LanveNorUtility.SHFILEOPSTRUCT();
                         fileOpsStruct.hwnd = this.Handle;
-                        fileOpsStruct.wFunc = ShellAPI.FOFunc.FO_DELETE;
+                        fileOpsStruct.wFunc = LanveNorUtility.FOFunc.FO_DELETE;
                         // SHFileOperation reads pFrom as a list of strings ended by a double NUL.
                         // The marshaller adds one terminator and this '\0' supplies the second
                         // one.
                         fileOpsStruct.pFrom = shItem.Path + '\0';
                         fileOpsStruct.pTo = null;
-                        fileOpsStruct.fFlags = ShellAPI.FOFlags.FOF_ALLOWUNDO | ShellAPI.FOFlags.FOF_NOCONFIRMATION;
+                        fileOpsStruct.fFlags = LanveNorUtility.FOFlags.FOF_ALLOWUNDO | LanveNorUtility.FOFlags.FOF_NOCONFIRMATION;
                         fileOpsStruct.fAnyOperationsAborted = false;
                         fileOpsStruct.hNameMappings = IntPtr.Zero;
                         fileOpsStruct.lpszProgressTitle = "Hello";
 
                         // The return value is not checked, so the tree node is removed even when
                         // the shell delete fails or is cancelled.
-                        int retVal = ShellAPI.SHFileOperation(ref fileOpsStruct);
+                        int retVal = LanveNorUtility.SHFileOperation(ref fileOpsStruct);
 
                         // TreeNodeの一個上のノードを選択
                         treeView.treeWnd.SelectedNode = delNode.Parent;
@@ -425,17 +425,17 @@ namespace LanveNor {
                         if (dlgResult == DialogResult.Yes)
                         {
                             // 確認ダイアログを表示し、[はい]が押された場合のみ、削除処理
-                            ShellAPI.SHFILEOPSTRUCT fileOpsStruct = new ShellAPI.SHFILEOPSTRUCT();
+                            LanveNorUtility.SHFILEOPSTRUCT fileOpsStruct = new LanveNorUtility.SHFILEOPSTRUCT();
                             fileOpsStruct.hwnd = this.Handle;
-                            fileOpsStruct.wFunc = ShellAPI.FOFunc.FO_DELETE;
+                            fileOpsStruct.wFunc = LanveNorUtility.FOFunc.FO_DELETE;
                             fileOpsStruct.pFrom = shItem.Path + '\0';
                             fileOpsStruct.pTo = null;
-                            fileOpsStruct.fFlags = ShellAPI.FOFlags.FOF_ALLOWUNDO | ShellAPI.FOFlags.FOF_NOCONFIRMATION;
+                            fileOpsStruct.fFlags = LanveNorUtility.FOFlags.FOF_ALLOWUNDO | LanveNorUtility.FOFlags.FOF_NOCONFIRMATION;
                             fileOpsStruct.fAnyOperationsAborted = false;
                             fileOpsStruct.hNameMappings = IntPtr.Zero;
                             fileOpsStruct.lpszProgressTitle = "Hello";
 
-                            int retVal = ShellAPI.SHFileOperation(ref fileOpsStruct);
+                            int retVal = LanveNorUtility.SHFileOperation(ref fileOpsStruct);
 
                             // TreeNodeの一個上のノードを選択
                             treeView.treeWnd.SelectedNode = delNode.Parent;
