@@ -1198,6 +1198,15 @@ namespace LanveNor.Manager.FileIOManager
             }
         }
 
+        /// <summary>
+        /// Crop zoom size tables of a file type: a DNG or JPEG holds the developed image, other files
+        /// the raw frame.
+        /// </summary>
+        public static System.Collections.Generic.Dictionary<Const.CropType, System.Collections.ObjectModel.ReadOnlyCollection<Const.ASPECT_CROP_VALUE>> getCropZoomNomalSizeDataTables(EmFileType fileType)
+        {
+            return (fileType == EmFileType.DNG || fileType == EmFileType.JPEG) ? Const.BAYER_CROP_ZOOM_IMAGE_NOMAL_DATAS : Const.BAYER_CROP_ZOOM_FRAME_NOMAL_DATAS;
+        }
+
         /// <summary>checkDngVer of a file's type and process version (major, minor, revision, build: 16 bits each).</summary>
         public static void checkDngVer(ImageFileInfo imageFileInfo, E_ASPECT_RATIO_SETTING setting, int width, int height,
             ref ushort left, ref ushort top, ref ushort right, ref ushort bottom)

@@ -624,7 +624,7 @@ namespace LanveNor.Ui.Forms
         {
             // Capture-time reset applies only outside batch setting. In batch mode the button
             // always falls through to the fixed defaults below.
-            if ((this.batchSetting == false) && (CommonPreference.eResetMode == EAdjustmentResetMode.PP_PARAM_ADJUSTMENT_RESET_CAPT_TIME))
+            if ((this.batchSetting == false) && (CommonPreference.eResetMode == EPaletteReset.E_PALETTE_RESET_CAMERA))
             {
                 paletteResetShootingAdjust();
                 return;

@@ -160,9 +160,9 @@ namespace LanveNor
             // numbers start at 1, so window 1 uses entry 0.
             switch (returnStatus)
             {
-                case (int)RetStatus.RET_NORMAL:
-                case (int)RetStatus.RET_NODATA:
-                case (int)RetStatus.RET_CANCEL_NOPARAMCHANGE:
+                case (int)EIFReturnCode.Success:
+                case (int)EIFReturnCode.Compose_Complete:
+                case (int)EIFReturnCode.Cancel_Success:
                     //Bug_No.874(No4) 2013/10/28
                     try
                     {
@@ -190,7 +190,7 @@ namespace LanveNor
 
                     // No image data came back. The progress bar is reset and the edit is cancelled
                     // synchronously, before the window's stored handles are replaced.
-                    if (returnStatus == (int)RetStatus.RET_NODATA)
+                    if (returnStatus == (int)EIFReturnCode.Compose_Complete)
                     {
                         // gManaged_1024 renge
                         if (IsDisposed == true)
@@ -228,7 +228,7 @@ namespace LanveNor
                         m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpCamFile = cpCamFile;
                         m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpImageUniqueID = param.clsAdjustmentParameters.pImageUniqueID;
                     }
-                    else if (returnStatus == (int)RetStatus.RET_CANCEL_NOPARAMCHANGE)
+                    else if (returnStatus == (int)EIFReturnCode.Cancel_Success)
                     {
                         // Cancelled with no parameter change and no output image. For designations
                         // 0, 1, 11 and 12, the current base image is redrawn at the picture box
@@ -639,7 +639,7 @@ namespace LanveNor
                             // Only a normal result copies parameters back into the window. This
                             // happens when a picker was used, or in auto mode for any designation
                             // except 9.
-                            if (RetStatus.RET_NORMAL == ((RetStatus)returnStatus))
+                            if (EIFReturnCode.Success == ((EIFReturnCode)returnStatus))
                             {
                                 if (-1 != param.pickerMode ||
                                     (m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE &&
@@ -734,7 +734,7 @@ namespace LanveNor
                         // file and requests the edit synchronously. In every other case the
                         // pending quick adjustment is cleared.
                         if (param.clsAdjustmentParameters.uiDevelopingDesignation != 9 &&
-                            returnStatus != (int)RetStatus.RET_NODATA)
+                            returnStatus != (int)EIFReturnCode.Compose_Complete)
                         {
                             if ((param.clsAdjustmentParameters.uiDevelopingDesignation == 10) &&
                                 (m_QuickAdjustParam != null))

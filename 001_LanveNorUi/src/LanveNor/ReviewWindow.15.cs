@@ -71,7 +71,7 @@ namespace LanveNor
         {
             // The picker request is sent before the drag checks, so a picker click is handled even
             // when a drag follows.
-            if (m_eSelfAdjMode != E_SELFADJ_MODE.E_SELFADJ_MODE_NONE &&
+            if (m_eSelfAdjMode != E_SELF_ADJ.E_SELF_ADJ_NONE &&
                 m_mNewMouseArgs != null &&
                 checkPictBoxArea(m_mNewMouseArgs.X, m_mNewMouseArgs.Y) == true)
             {

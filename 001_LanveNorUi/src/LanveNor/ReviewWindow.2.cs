@@ -42,9 +42,9 @@ namespace LanveNor
                 }
 
                 // The returned tag id is reused to build the header entry for the cached file
-                // info; on CnvError the header and thumbnails are left as they were.
+                // info; on NON the header and thumbnails are left as they were.
                 EmTagID emTagID = FileIOUtility.setFileTagMarkValue(imageFileInfo, markValue);
-                if (emTagID != EmTagID.CnvError)
+                if (emTagID != EmTagID.NON)
                 {
                     Ifd head = setIfdTagHead((uint)emTagID, markValue);
                     m_mainProcess.setImageHeaderInfo(imageFileInfo, head);

@@ -347,7 +347,7 @@ namespace LanveNor
 				ushort num4 = 0;
 				ushort num5 = 0;
 				ushort[] array = new ushort[4];
-				this.Item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_ID_SCENE_MODE, ref array);
+				this.Item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_SCENEMODE, ref array);
 				if (array[0] == 8)
 				{
 					LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref num2, ref num3, ref num4, ref num5);
@@ -394,13 +394,13 @@ namespace LanveNor
 		/// rectangle and display ratio back into m_AdjustParam, even when a different parameter
 		/// object is passed in.
 		/// </summary>
-		public EDevelopingDesignation callMainProcessDecision(ref ClassAdjustmentParameters paramAdjustmentParam, bool isSavePreValue)
+		public ushort callMainProcessDecision(ref ClassAdjustmentParameters paramAdjustmentParam, bool isSavePreValue)
 		{
 			float num = 1f;
 			float num2 = 1f;
 			Rectangle zoomRect = this.getParamCallDecision(ref paramAdjustmentParam, ref num, ref num2, true);
 			this.m_mainProcess.m_pre_fitin_ratio = num2;
-			EDevelopingDesignation edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
+			ushort edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
 			// Full-resolution mode stays on once it is set. It becomes set when the full-res
 			// button is visible and the designation comes back as 1.
 			this.m_bFullResMode = (this.m_bFullResMode || (this.btnFullres.Visible && paramAdjustmentParam.uiDevelopingDesignation == 1U));
@@ -537,7 +537,7 @@ namespace LanveNor
 		private void setEnableDispLoupeConText()
 		{
 			string text = null;
-			if (this.m_loupe == EDispLoupeConText.EM_DISP_LOUPE_CONTEXT_ON)
+			if (this.m_loupe == ELoupeMode.E_LOUPE_MODE_ON)
 			{
 				text = StringTextUtility.GetStringText("E_STR_REVIEW_CONTEXT_LOUPE_ON");
 			}

@@ -274,7 +274,7 @@ namespace LanveNor
                                 entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             }
                             ushort[] exifMainCompression = new ushort[4];
-                            imageFileInfo.getTagValue(EmTagID.EssentialMainCompression, ref exifMainCompression);
+                            imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifMainCompression);
 
                             //Adobe製、非DCRAW製のDNGの特別ルール
                             //切出し設定が『通常サイズ(DC)』の場合はフレームサイズを"3:2"にする
@@ -360,7 +360,7 @@ namespace LanveNor
                     ushort usTrimmingBottom = 0;
 
                     ushort[] exifSensor = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.EssentialMainCompression, ref exifSensor);
+                    imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifSensor);
                     // The crop table is picked by the main compression tag: CFA uses the Bayer
                     // table, EPSG the per-file-type zoom table, and anything else is computed from
                     // the aspect ratio and then corrected by DNG version.
@@ -377,8 +377,7 @@ namespace LanveNor
                     else
                     {
                         LanveNorUtility.getCropPosFromAspectRate((int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
-                            , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom
-                            , FileIOUtility.getCropNomalSizeDataTables(imageFileInfo.FileType));
+                            , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
                         //DNGバージョンによって切り出し位置を補正
                         //※原因個所が処理本体に近いため、関数内でログ出力を行っている.
                         FileIOUtility.checkDngVer(imageFileInfo, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum, (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns
@@ -445,7 +444,7 @@ namespace LanveNor
                                 entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             }
                             ushort[] exifMainCompression = new ushort[4];
-                            imageFileInfo.getTagValue(EmTagID.EssentialMainCompression, ref exifMainCompression);
+                            imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifMainCompression);
 
                             //Adobe製、非DCRAW製のDNGの特別ルール
                             //切出し設定が『通常サイズ(DC)』の場合はフレームサイズを"3:2"にする
@@ -523,7 +522,7 @@ namespace LanveNor
                     ushort usTrimmingBottom = 0;
 
                     ushort[] exifSensor = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.EssentialMainCompression, ref exifSensor);
+                    imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifSensor);
                     if (exifSensor[0] == (int)(MainCompression.eCFACompress))
                     {
                         LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
@@ -537,8 +536,7 @@ namespace LanveNor
                     else
                     {
                         LanveNorUtility.getCropPosFromAspectRate((int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
-                            , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom
-                            , FileIOUtility.getCropNomalSizeDataTables(imageFileInfo.FileType));
+                            , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
                         //DNGバージョンによって切り出し位置を補正
                         //※原因個所が処理本体に近いため、関数内でログ出力を行っている.
                         FileIOUtility.checkDngVer(imageFileInfo, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum, (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns
@@ -637,7 +635,7 @@ namespace LanveNor
         {
             string strVal = null;
             // コントラスト
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteContrast, ref strVal) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKE_CONTRAST, ref strVal) == EmReturn.OK)
             {
                 // Reset before parsing only when the tag exists. A missing tag leaves the caller's
                 // value as it was.
@@ -645,13 +643,13 @@ namespace LanveNor
                 LanveNorUtility.floatParse(strVal, ref contDesc);
             }
             // シャープ
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSharp, ref strVal) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKE_SHARPNESS, ref strVal) == EmReturn.OK)
             {
                 sharpDesc = 0;//初期化
                 LanveNorUtility.floatParse(strVal, ref sharpDesc);
             }
             // 彩度
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.MakerNoteSat, ref strVal) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKE_SATURATION, ref strVal) == EmReturn.OK)
             {
                 satuDesc = 0;//初期化
                 LanveNorUtility.floatParse(strVal, ref satuDesc);
@@ -669,17 +667,17 @@ namespace LanveNor
         {
             int[] sign = new int[2];
             // コントラスト
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexContrast, ref sign) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_CONTRAST, ref sign) == EmReturn.OK)
             {
                 contDesc = sign[0] / sign[1];
             }
             // シャープ
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSharpness, ref sign) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_SHARPNESS, ref sign) == EmReturn.OK)
             {
                 sharpDesc = sign[0] / sign[1];
             }
             // 彩度
-            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.ExifDortanexSaturation, ref sign) == EmReturn.OK)
+            if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_SATURATION, ref sign) == EmReturn.OK)
             {
                 satuDesc = sign[0] / sign[1];
             }
@@ -877,7 +875,7 @@ namespace LanveNor
             m_GuideCtl.strNormalgCachePath = tmpFolderPath + Const.TMP_CACHE_BIN + reviewWindowNo + Const.TMP_CACHE_EXT;
 
             /* 警告情報を設定ファイルから取得 */
-            Guide.setGuideHistInfoUpdate(m_GuideCtl);
+            m_GuideCtl.setGuideHistInfoUpdate();
         }
 
         void setGuideParam()

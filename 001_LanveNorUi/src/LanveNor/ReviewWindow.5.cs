@@ -564,8 +564,8 @@ namespace LanveNor
             {
                 UInt16 width = 0;
                 UInt16 height = 0;
-                imageFileInfo.getTagValue(EmTagID.TAG_TIFF_IMAGEWIDTH, ref width);
-                imageFileInfo.getTagValue(EmTagID.TAG_TIFF_IMAGELENGTH, ref height);
+                imageFileInfo.getTagValue(EmTagID.TAG_IMAGEWIDTH, ref width);
+                imageFileInfo.getTagValue(EmTagID.TAG_IMAGEHEIGHT, ref height);
                 ImageSize.Width = (int)width;
                 ImageSize.Height = (int)height;
             }

@@ -445,7 +445,7 @@ namespace LanveNor
                         {
                             // A try-again answer ends the tick early; the presence bits are
                             // already cleared, so this batch is not resent by the timer.
-                            if (EmRpReturn.EmRp_Return_GetEditImage_Request_try_again == callMainProcessDecision(ref adjustParam, true))return;
+                            if ((ushort)E_RET_CODE.RET_PROC_SYNC_EDITING == callMainProcessDecision(ref adjustParam, true))return;
                         }
                         m_QuickAdjustParam = adjustParam.clone();
                         adjustParam.ulFieldPresents3 |= 0x00000200;
@@ -510,7 +510,7 @@ namespace LanveNor
                         }
                         if (isCheckCallMainProcessDecision)
                         {
-                            if (EmRpReturn.EmRp_Return_GetEditImage_Request_try_again == callMainProcessDecision(ref adjustParam, true)) return;
+                            if ((ushort)E_RET_CODE.RET_PROC_SYNC_EDITING == callMainProcessDecision(ref adjustParam, true)) return;
                             // When the main process chose quick mode, m_QuickAdjustParam is cloned
                             // from m_AdjustParam, whose presence bits are zero at this point.
                             if (10 == adjustParam.uiDevelopingDesignation)

@@ -133,7 +133,7 @@ namespace LanveNor
         /// <summary>
         /// 現在選択中のパレットのｓｓｐファイルIndex値
         /// </summary>
-        short m_ssEProcessMode = (short)ESsFileNameMode.ESFN_SSP_CUSTOM;
+        short m_ssEProcessMode = (short)EProcessMode.E_PROCESS_MODE_COLOR;
 
 
         #endregion
@@ -350,7 +350,7 @@ namespace LanveNor
             OrientationInfoJPEG = 0;
             // The return value is ignored. If the tag cannot be read, OrientationInfoJPEG stays 0,
             // and that sends JPEG, TIFF, X3F and DNG files to the save-dialog path below.
-            imageFileInfo.getTagValue(EmTagID.EMID_JPEG_ORIENTATION, ref OrientationInfoJPEG);
+            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref OrientationInfoJPEG);
 
 			//（FOVb orJPEG）&& 回転タグあり→メイン＋メタファイルを書き換える
 			if ((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType) ||
@@ -365,7 +365,7 @@ namespace LanveNor
                     // view of the old orientation is not shown over the rotated one.
                     pictBox.ClearZoomImage();
 
-                    if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.OK)
+                    if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref OrientationInfo) == EmReturn.OK)
                     {
                         // When the item's Rotate flag is set, the next orientation value is not
                         // computed. The value that was read is written back unchanged.
@@ -377,11 +377,11 @@ namespace LanveNor
                         // The header update, the rotate field in m_AdjustParam and the on-screen
                         // rotation all run only when the tag write returns RETURN_OK. If the write
                         // fails, the view and the parameters stay as they were.
-                        if (imageFileInfo.setTagValue(EmTagID.EMID_ORIENTATION, OrientationInfo) == EmReturn.OK)
+                        if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, OrientationInfo) == EmReturn.OK)
                         {
                             // The same value is also handed to the main process as a one-entry
                             // IFD, so the header it holds matches imageFileInfo.
-                            Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_ORIENTATION, OrientationInfo);
+                            Ifd ifd = setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, OrientationInfo);
                             m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
                             this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstFOVb(OrientationInfo);
@@ -409,9 +409,9 @@ namespace LanveNor
                     // Item.Rotate the way the FOVb branch does.
                     OrientationInfoJPEG = BusinessLogic.GetRotateNextValueJPEG(OrientationInfoJPEG, isAddition);
 
-                    if (imageFileInfo.setTagValue(EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG) == EmReturn.OK)
+                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, OrientationInfoJPEG) == EmReturn.OK)
                     {
-                        Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG);
+                        Ifd ifd = setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, OrientationInfoJPEG);
                         m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
 						this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstJPEG(OrientationInfoJPEG);
@@ -542,7 +542,7 @@ namespace LanveNor
                             ImageFileInfo imageFileInfo = partnerItem.imageFileInfoItem.imageFileInfo;
 
                             OrientationInfoJPEG = 0;
-                            imageFileInfo.getTagValue(EmTagID.EMID_JPEG_ORIENTATION, ref OrientationInfoJPEG);
+                            imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref OrientationInfoJPEG);
 
                             // The grouping here differs from the earlier check. FOVb, HPR, JPEG
                             // and TIFF always take the tag-rewrite path, and only X3F and DNG need
@@ -554,15 +554,15 @@ namespace LanveNor
                                 //  FOVb
                                 if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType)
                                 {
-                                    if (imageFileInfo.getTagValue(EmTagID.EMID_ORIENTATION, ref OrientationInfo) == EmReturn.OK)
+                                    if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref OrientationInfo) == EmReturn.OK)
                                     {
                                         if (!Item.Rotate)
                                         {
                                             OrientationInfo = BusinessLogic.GetRotateNextValueFOVb(OrientationInfo, isAddition);
                                         }
-                                        if (imageFileInfo.setTagValue(EmTagID.EMID_ORIENTATION, OrientationInfo) == EmReturn.OK)
+                                        if (imageFileInfo.setTagValue(EmTagID.TAG_HEAD_ROTATION, OrientationInfo) == EmReturn.OK)
                                         {
-                                            Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_ORIENTATION, OrientationInfo);
+                                            Ifd ifd = setIfdTagHead((UInt32)EmTagID.TAG_HEAD_ROTATION, OrientationInfo);
                                             m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                             // Only the FOVb or HPR partner has its thumbnail
                                             // bitmap rotated. The JPEG-orientation branch below
@@ -580,9 +580,9 @@ namespace LanveNor
                                     // advanced without checking Item.Rotate.
                                     OrientationInfoJPEG = BusinessLogic.GetRotateNextValueJPEG(OrientationInfoJPEG, isAddition);
 
-                                    if (imageFileInfo.setTagValue(EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG) == EmReturn.OK)
+                                    if (imageFileInfo.setTagValue(EmTagID.TAG_ORIENTATION, OrientationInfoJPEG) == EmReturn.OK)
                                     {
-                                        Ifd ifd = setIfdTagHead((UInt32)EmTagID.EMID_JPEG_ORIENTATION, OrientationInfoJPEG);
+                                        Ifd ifd = setIfdTagHead((UInt32)EmTagID.TAG_ORIENTATION, OrientationInfoJPEG);
                                         m_mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
                                         m_clv.thumbnailCacheRebuild();
                                     }

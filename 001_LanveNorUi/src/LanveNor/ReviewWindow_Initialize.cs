@@ -186,7 +186,7 @@ namespace LanveNor
 
             //メインコントロールのアスペクト、フルサイズの設定も行う
             UInt16[] pusVal = new UInt16[4];
-            imageFileInfo.IfdInfo.getTagValue(EmTagID.GS_PARMID_IMAGE_EXTENSION, ref pusVal);
+            imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_PHOTOPROVERSION, ref pusVal);
             // The four 16-bit tag words are packed high to low into one 64-bit version. For
             // example, {1, 2, 3, 4} gives 0x0001000200030004.
             ulong version = ((ulong)pusVal[0]) << 48 | ((ulong)pusVal[1]) << 32 | ((ulong)pusVal[2]) << 16 | (ulong)pusVal[3];
@@ -275,7 +275,7 @@ namespace LanveNor
                     // 16-bit case is above the threshold and falls back to the thumbnail.
                     int fileRegulation = fileSize.Width * fileSize.Height * 3;
                     ushort uswData = 0;
-                    m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.GS_PARMID_BITS_PER_SAMPLE, ref uswData);
+                    m_item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref uswData);
 
                     if (uswData == 16)
                     {

@@ -794,7 +794,7 @@ namespace LanveNor
             {
                 // Indexes beyond 100% use the given size as it is. Smaller indexes scale by the
                 // step table.
-                if (m_MultiCtrlRight.ctmCmbZoom.SelectedIndex > (int)E_REVIEW_MODE.E_ZOOM_100_PERCENT)
+                if (m_MultiCtrlRight.ctmCmbZoom.SelectedIndex > Array.IndexOf(m_fDisplayMagnificationStepRw, 1f))
                 {
                     imageSize = new Size(width, height);
                 }
