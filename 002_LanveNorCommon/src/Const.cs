@@ -366,6 +366,8 @@ namespace LanveNor.Common
             public ushort R;
             public ushort G;
             public ushort B;
+            /// <summary>The toning effect slider moves the colour away from grey (see MonoTorningPanel).</summary>
+            public bool bDoCalc;
 
             public MonoTornCalcData(enMonochromeTorningPreset preset, ushort r, ushort g, ushort b)
             {
@@ -380,6 +382,8 @@ namespace LanveNor.Common
         public static readonly List<MonoTornCalcData> MONOTONE_CALC_DATAS = new List<MonoTornCalcData>
         {
             new MonoTornCalcData(enMonochromeTorningPreset.eMONOCHROME_TONE_PRESET_BLACKWHITE, 0, 0, 0),
+            new MonoTornCalcData(enMonochromeTorningPreset.NONE, 0, 0, 0),
+            new MonoTornCalcData(enMonochromeTorningPreset.USER, 0, 0, 0),
         };
 
         /// <summary>A tone curve preset: its list position, its preset and the key of its text.</summary>

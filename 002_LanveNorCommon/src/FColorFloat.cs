@@ -75,6 +75,12 @@ namespace LanveNor.Common
         {
             return new FColorFloat(a.R / d, a.G / d, a.B / d);
         }
+
+        /// <summary>The luma of R, G and B (ITU-R BT.601 weights), in the same range as the channels.</summary>
+        public double Luminance()
+        {
+            return 0.299 * R + 0.587 * G + 0.114 * B;
+        }
     }
 
     /// <summary>

@@ -45,5 +45,43 @@ namespace LanveNor.Main.MainProcess
             funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
             return this.getEditImage(eRpEventId, clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, filterMode, ref clsAutoAdjustmentParameters, oRevForm);
         }
+
+        /// <summary>
+        /// 編集画像の取得（ウィンドウ、フィルター指定、Windows フォームの進捗コールバック）.
+        /// </summary>
+        public int getEditImage(E_RPEventID eRpEventId,
+                                ClassAdjustmentParameters clsAdjustmentParameters,
+                                ImageFileInfo fileInfo,
+                                funcPtrPercentage progressBarCallBack,
+                                IntPtr objData,
+                                funcImageEditEndPtr imageEditEndCallBack,
+                                IntPtr cpInputImage,
+                                IntPtr cpLensInfo,
+                                stRECT rcInputImagePixel,
+                                Object oRevForm,
+                                EmFilterMode mode)
+        {
+            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+            return this.getEditImage(eRpEventId, clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, oRevForm, mode);
+        }
+
+        /// <summary>
+        /// 初めの要求の退避（Windows フォームの進捗コールバック）.
+        /// </summary>
+        public void setOrDerParamFirstRetry(ClassAdjustmentParameters clsAdjustmentParameters,
+                                            ImageFileInfo fileInfo,
+                                            funcPtrPercentage progressBarCallBack,
+                                            IntPtr objData,
+                                            funcImageEditEndPtr imageEditEndCallBack,
+                                            IntPtr cpInputImage,
+                                            IntPtr cpLensInfo,
+                                            stRECT rcInputImagePixel,
+                                            EmFilterMode filterMode,
+                                            ClassAdjustmentParameters clsAutoAdjustmentParameters,
+                                            Object oRevForm)
+        {
+            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+            this.setOrDerParamFirstRetry(clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, filterMode, clsAutoAdjustmentParameters, oRevForm);
+        }
     }
 }

@@ -139,7 +139,7 @@ namespace LanveNor.Ui.Forms
         {
             // The owner is re-read on every event so that the window current at that time receives
             // the section change.
-            this.reviewWindow = this.PaletteParam.Owner;
+            this.reviewWindow = PaletteParam.Owner;
             reviewWindow.m_MultiCtrlMid_ChangeSelectedSection(eSelectedSection);
         }
 
@@ -151,7 +151,7 @@ namespace LanveNor.Ui.Forms
                 return;
 
             this.mainProcess = MainProcess.getInstance();
-            this.reviewWindow = this.PaletteParam.Owner;
+            this.reviewWindow = PaletteParam.Owner;
             this.m_item = this.reviewWindow.Item;
 
             List<String> strList = null;
@@ -257,7 +257,7 @@ namespace LanveNor.Ui.Forms
             //登録名称に対するパラメータの登録・更新
             addSetting(addName);
             //パレット画面更新
-            this.reviewWindow = this.PaletteParam.Owner;
+            this.reviewWindow = PaletteParam.Owner;
             reviewWindow.addSetting(addName);
         }
 
@@ -377,7 +377,7 @@ namespace LanveNor.Ui.Forms
             removeSetting(deleteName);
 
             // パレット画面更新
-            this.reviewWindow = this.PaletteParam.Owner;
+            this.reviewWindow = PaletteParam.Owner;
             // The owner window's list is updated before this panel's combo. Only the first entry
             // whose text matches deleteName is removed.
             reviewWindow.removeCmbSetting(deleteName);
@@ -425,7 +425,7 @@ namespace LanveNor.Ui.Forms
             if (e.Mode != ctmRvToolctrlMid1.FilterMode)
             {
                 this.mainProcess = MainProcess.getInstance();
-                this.reviewWindow = this.PaletteParam.Owner;
+                this.reviewWindow = PaletteParam.Owner;
                 if (e.Mode == EmFilterMode.X3F_MODE || e.Mode == 0)
                 {
                     reviewWindow.buttonAdjustX3f();
@@ -449,7 +449,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e"></param>
         private void mX3fSetting_Click(object sender, System.EventArgs e)
         {
-            reviewWindow = this.PaletteParam.Owner;
+            reviewWindow = PaletteParam.Owner;
             reviewWindow.x3fSettingFunc();
             ctmRvToolctrlMid1.btnPltSave.bFocusedMouseOperation = true;
         }
@@ -561,7 +561,7 @@ namespace LanveNor.Ui.Forms
             this.btnSaveSetting.BackColor = System.Drawing.Color.Transparent;
             this.btnSaveSetting.bSeton = false;
             this.btnSaveSetting.clickImage = ((System.Drawing.Image)(resources.GetObject("btnSaveSetting.clickImage")));
-            this.btnSaveSetting.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnSaveSetting.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnSaveSetting.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnSaveSetting.ForeColor = System.Drawing.Color.White;
             this.btnSaveSetting.Location = new System.Drawing.Point(8, 99);
@@ -586,7 +586,7 @@ namespace LanveNor.Ui.Forms
             this.btnDeleteSetting.BackColor = System.Drawing.Color.Transparent;
             this.btnDeleteSetting.bSeton = false;
             this.btnDeleteSetting.clickImage = ((System.Drawing.Image)(resources.GetObject("btnDeleteSetting.clickImage")));
-            this.btnDeleteSetting.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnDeleteSetting.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnDeleteSetting.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnDeleteSetting.ForeColor = System.Drawing.Color.White;
             this.btnDeleteSetting.Location = new System.Drawing.Point(118, 99);

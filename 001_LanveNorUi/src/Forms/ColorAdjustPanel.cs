@@ -150,7 +150,7 @@ namespace LanveNor.Ui.Forms
 								};
 								nPrevColorValid[m_iWindowIdx] = true;
 							}
-							ctmColorChartRGBA.Reset(bUseAdjPrm: true);
+							ctmColorChartRGBA.Reset(isInit: true);
 							Enable(bEnable: false);
 							flag2 = false;
 						}
@@ -158,7 +158,7 @@ namespace LanveNor.Ui.Forms
 						{
 							if (IsCustomMode())
 							{
-								ctmColorChartRGBA.UpdateFromGBAMgains(nPrevColor[m_iWindowIdx], bSelectedPatch: false);
+								ctmColorChartRGBA.UpdateFromGBAMgains(nPrevColor[m_iWindowIdx], bUpdate: false);
 								clearPrevColor();
 								flag2 = false;
 							}
@@ -189,9 +189,9 @@ namespace LanveNor.Ui.Forms
 								// gains are applied.
 								if (color.R == color.G && color.G == color.B && (double)color.B != 0.0)
 								{
-									ctmColorChartRGBA.Reset(bUseAdjPrm: true);
+									ctmColorChartRGBA.Reset(isInit: true);
 								}
-								ctmColorChartRGBA.UpdateFromGBAMgains(color, bSelectedPatch: true);
+								ctmColorChartRGBA.UpdateFromGBAMgains(color, bUpdate: true);
 							}
 						}
 						ctmColorChartRGBA.Id = EAdjustmentParameters.E_FID_usColorAdjustBlue;
@@ -336,11 +336,11 @@ namespace LanveNor.Ui.Forms
 			// values copied just above, when a review window exists.
 			if (m_batchSetting)
 			{
-				ctmColorChartRGBA.Reset(bUseAdjPrm: true);
+				ctmColorChartRGBA.Reset(isInit: true);
 			}
 			else
 			{
-				ctmColorChartRGBA.Reset(bUseAdjPrm: false);
+				ctmColorChartRGBA.Reset(isInit: false);
 			}
 		}
 

@@ -229,7 +229,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }

@@ -144,7 +144,7 @@ namespace LanveNor.Ui.Forms
     {
       int Height = 0;
       bool bVisible = true;
-      foreach (Control localControl in this.Controls)
+      foreach (System.Windows.Forms.Control localControl in this.Controls)
       {
         // A control is hidden when the panel is disabled, or when the panel's own mode is not Both
         // and differs from the current adjust mode; the same test at 167 shrinks the panel to
@@ -300,7 +300,7 @@ namespace LanveNor.Ui.Forms
       {
         // Only direct children receive the callback; controls nested inside containers are not
         // reached.
-        foreach (Control ctrl in this.Controls)
+        foreach (System.Windows.Forms.Control ctrl in this.Controls)
         {
           if (ctrl is CtmAdjustSlider)
             ((CtmAdjustSlider)ctrl).CbPaletteParam = value;
@@ -331,7 +331,7 @@ namespace LanveNor.Ui.Forms
       get { return m_CbPaletteParamBatch; }
       set
       {
-        foreach (Control ctrl in this.Controls)
+        foreach (System.Windows.Forms.Control ctrl in this.Controls)
         {
           if (ctrl is CtmAdjustSlider)
             ((CtmAdjustSlider)ctrl).CbPaletteParamBatch = value;

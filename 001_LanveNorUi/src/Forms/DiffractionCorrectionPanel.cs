@@ -38,7 +38,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }
@@ -54,7 +54,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }

@@ -9,6 +9,7 @@ using LanveNor.Manager;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Guide;
 using LanveNor.Properties;
+using FileIOManager = LanveNor.Manager.FileIOManager;
 
 namespace LanveNor.Ui.Forms
 {

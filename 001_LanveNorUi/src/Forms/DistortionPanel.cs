@@ -204,7 +204,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }
@@ -223,7 +223,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }

@@ -1337,7 +1337,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonReset.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonReset.bSeton = false;
             this.ctmCmnButtonReset.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonReset.clickImage")));
-            this.ctmCmnButtonReset.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonReset.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonReset.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonReset.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonReset.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -159,7 +159,7 @@ namespace LanveNor.Ui.Forms
             // With Shift held, Tab moves focus back to the guide's tail control.
             if (System.Windows.Forms.Control.ModifierKeys == Keys.Shift)
             {
-                this.PaletteParam.Guide.TailControl.Focus();
+                PaletteParam.Guide.TailControl.Focus();
                 this.BtnPaletteOpen.TabKeyFlag = true;
             }
         }

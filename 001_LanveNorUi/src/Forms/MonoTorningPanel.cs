@@ -635,7 +635,7 @@ namespace LanveNor.Ui.Forms
             this.btnReset.BackColor = System.Drawing.Color.Transparent;
             this.btnReset.bSeton = false;
             this.btnReset.clickImage = ((System.Drawing.Image)(resources.GetObject("btnReset.clickImage")));
-            this.btnReset.ePicerMode = ((E_SELF_ADJ)((-1)));
+            this.btnReset.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnReset.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnReset.Font = new System.Drawing.Font("MS UI Gothic", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.btnReset.ForeColor = System.Drawing.Color.White;

@@ -40,7 +40,7 @@ namespace LanveNor.Ui.Forms
             {
                 // ModifierKeys must equal Shift exactly, so Ctrl+Shift+Tab or Alt+Shift+Tab do not
                 // take this path.
-                this.PaletteParam.Palette2.TailControl.Focus();
+                PaletteParam.Palette2.TailControl.Focus();
                 this.BtnPaletteOpen.TabKeyFlag = true;// TABでこのボタンにフォーカスを戻したときの特別処理
             }
         }

@@ -379,7 +379,7 @@ namespace LanveNor.Ui.Forms
             this.ctmRadioButtonAllImage.TabStop = false;
             this.ctmRadioButtonAllImage.Text = "E_STR_SAVEDLG_FI_ALL";
             this.ctmRadioButtonAllImage.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.ctmRadioButtonAllImage.usItemNo = ((short)(0));
+            this.ctmRadioButtonAllImage.usItemNo = ((ushort)(0));
             // 
             // ctmRadioButtonMarkImage
             // 
@@ -399,7 +399,7 @@ namespace LanveNor.Ui.Forms
             this.ctmRadioButtonMarkImage.TabStop = false;
             this.ctmRadioButtonMarkImage.Text = "E_STR_SAVEDLG_FI_MARK";
             this.ctmRadioButtonMarkImage.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.ctmRadioButtonMarkImage.usItemNo = ((short)(0));
+            this.ctmRadioButtonMarkImage.usItemNo = ((ushort)(0));
             // 
             // ctmRadioButtonSelectImage
             // 
@@ -419,7 +419,7 @@ namespace LanveNor.Ui.Forms
             this.ctmRadioButtonSelectImage.TabStop = false;
             this.ctmRadioButtonSelectImage.Text = "E_STR_SAVEDLG_FI_SELECT";
             this.ctmRadioButtonSelectImage.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.ctmRadioButtonSelectImage.usItemNo = ((short)(0));
+            this.ctmRadioButtonSelectImage.usItemNo = ((ushort)(0));
             // 
             // fringeCorrectPanel
             // 
@@ -612,7 +612,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonCancel.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonCancel.bSeton = false;
             this.ctmCmnButtonCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonCancel.clickImage")));
-            this.ctmCmnButtonCancel.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -641,7 +641,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonSave.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonSave.bSeton = false;
             this.ctmCmnButtonSave.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonSave.clickImage")));
-            this.ctmCmnButtonSave.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonSave.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonSave.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonSave.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonSave.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -670,7 +670,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonAllOn.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOn.bSeton = false;
             this.ctmCmnButtonAllOn.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonSave.clickImage")));
-            this.ctmCmnButtonAllOn.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonAllOn.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonAllOn.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonAllOn.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOn.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -699,7 +699,7 @@ namespace LanveNor.Ui.Forms
             this.ctmCmnButtonAllOff.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOff.bSeton = false;
             this.ctmCmnButtonAllOff.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonSave.clickImage")));
-            this.ctmCmnButtonAllOff.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonAllOff.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonAllOff.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonAllOff.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOff.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -102,7 +102,7 @@ namespace LanveNor.Ui.Forms
 	            // receive it with that mode.
 	            ClassAdjustmentParameters w_param;
 		        w_param = value;
-                w_param.eProcessMode = Common.EProcessMode.E_PROCESS_MODE_COLOR;
+                w_param.eProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR;
 	            
                 toneCurvePanel.AdjustParam = w_param;
                 distortionPanel.AdjustParam = w_param;

@@ -717,7 +717,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonAllOn.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOn.bSeton = false;
             this.ctmCmnButtonAllOn.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonSave.clickImage")));
-            this.ctmCmnButtonAllOn.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonAllOn.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonAllOn.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonAllOn.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOn.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -746,7 +746,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonAllOff.BackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOff.bSeton = false;
             this.ctmCmnButtonAllOff.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonSave.clickImage")));
-            this.ctmCmnButtonAllOff.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonAllOff.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonAllOff.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonAllOff.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonAllOff.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -1083,7 +1083,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonCancel.bFocusedMouseOperation = false;
             this.ctmCmnButtonCancel.bSeton = false;
             this.ctmCmnButtonCancel.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonCancel.clickImage")));
-            this.ctmCmnButtonCancel.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonCancel.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonCancel.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonCancel.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -1113,7 +1113,7 @@ namespace LanveNor.Ui.Forms {
             this.ctmCmnButtonSave.bFocusedMouseOperation = false;
             this.ctmCmnButtonSave.bSeton = false;
             this.ctmCmnButtonSave.clickImage = ((System.Drawing.Image)(resources.GetObject("ctmCmnButtonSave.clickImage")));
-            this.ctmCmnButtonSave.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.ctmCmnButtonSave.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.ctmCmnButtonSave.FlatAppearance.BorderSize = 0;
             this.ctmCmnButtonSave.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.ctmCmnButtonSave.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -455,7 +455,7 @@ namespace LanveNor.Ui.Forms
             this.btnSpuit.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.btnSpuit.bSwitch = true;
             this.btnSpuit.bSwitchStatus = false;
-            this.btnSpuit.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnSpuit.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnSpuit.ImageClick = global::LanveNor.Properties.Resources.LAE_OnRollOver;
             this.btnSpuit.ImageNonActive = global::LanveNor.Properties.Resources.LAE_Unactive;
             this.btnSpuit.ImageRollover = global::LanveNor.Properties.Resources.LAE_OffRollOver;
@@ -473,7 +473,7 @@ namespace LanveNor.Ui.Forms
             this.btnTotalAdjustReset.BackColor = System.Drawing.Color.Transparent;
             this.btnTotalAdjustReset.bSeton = false;
             this.btnTotalAdjustReset.clickImage = ((System.Drawing.Image)(resources.GetObject("btnTotalAdjustReset.clickImage")));
-            this.btnTotalAdjustReset.ePicerMode = ((LanveNor.Common.E_SELF_ADJ)(-1));
+            this.btnTotalAdjustReset.ePicerMode = LanveNor.Common.E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnTotalAdjustReset.FlatAppearance.BorderSize = 0;
             this.btnTotalAdjustReset.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.btnTotalAdjustReset.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -68,7 +68,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (Exception ex)
                 {
-                    Common.LanveNorUtility.Log(ex.ToString(), false);
+                    LanveNor.Common.LanveNorUtility.Log(ex.ToString(), false);
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjustSliderVignettingRadius.CbPaletteParam = null;
             this.ctmAdjustSliderVignettingRadius.CbPaletteParamBatch = null;
             this.ctmAdjustSliderVignettingRadius.Den = 0;
-            this.ctmAdjustSliderVignettingRadius.Id = default(Common.EAdjustmentParameters);
+            this.ctmAdjustSliderVignettingRadius.Id = default(LanveNor.Common.EAdjustmentParameters);
             this.ctmAdjustSliderVignettingRadius.Location = new System.Drawing.Point(17, 45);
             this.ctmAdjustSliderVignettingRadius.Name = "ctmAdjustSliderVignettingRadius";
             this.ctmAdjustSliderVignettingRadius.Size = new System.Drawing.Size(212, 37);
@@ -315,7 +315,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjustSliderVignettingAmount.CbPaletteParam = null;
             this.ctmAdjustSliderVignettingAmount.CbPaletteParamBatch = null;
             this.ctmAdjustSliderVignettingAmount.Den = 0;
-            this.ctmAdjustSliderVignettingAmount.Id = default(Common.EAdjustmentParameters);
+            this.ctmAdjustSliderVignettingAmount.Id = default(LanveNor.Common.EAdjustmentParameters);
             this.ctmAdjustSliderVignettingAmount.Location = new System.Drawing.Point(17, 81);
             this.ctmAdjustSliderVignettingAmount.Name = "ctmAdjustSliderVignettingAmount";
             this.ctmAdjustSliderVignettingAmount.Size = new System.Drawing.Size(212, 37);

@@ -18,6 +18,8 @@ using LanveNor.Ui.Control;
 using static LanveNor.Ui.Common.BusinessLogic;
 using System.Security.Policy;
 using System.Timers;
+using FileIOManager = LanveNor.Manager.FileIOManager;
+using MainProcess = LanveNor.Main.MainProcess;
 
 namespace LanveNor
 {
@@ -600,7 +602,7 @@ namespace LanveNor
                 if (!m_isFinalizeCalled)
                 {
                     m_isFinalizeCalled = true;
-                    m_mainProcess.finalizeEditImageMain(m_Capability, true, this.reviewWindowNo);
+                    m_mainProcess.finalizeEditImageMain(m_Capability, true, this.reviewWindowNo, E_FREE_DLL.E_FREE_DLL_WINDOW);
                 }
             }
             catch (LanveNorException ex)

@@ -205,7 +205,7 @@ public partial class ReviewWindow : Form
 		LanveNor.Manager.FileIOManager.ImageFileInfo NewImageFileInfo = null;
 		// On RETURN_ERROR the window is flagged for error close and the constructor throws, so the
 		// caller gets no usable window.
-		if (m_mainProcess.reReadFileInfoIfSkip(item.imageFileInfoItem.imageFileInfo, out NewImageFileInfo) == LanveNor.Manager.FileIOManager.EmReturn.NG)
+		if (m_mainProcess.reReadFileInfoIfSkip(item.imageFileInfoItem.imageFileInfo, ref NewImageFileInfo) == LanveNor.Manager.FileIOManager.EmReturn.NG)
 		{
 			m_reviewWindowErrorClose = true;
 			LanveNor.Common.LanveNorException ex = new LanveNor.Common.LanveNorException(E_ErrMsgID.E_ERRMSG_C_07);

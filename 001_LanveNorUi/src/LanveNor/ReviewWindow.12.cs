@@ -109,7 +109,7 @@ namespace LanveNor
         {
             get
             {
-                return pictBox.rectImage;
+                return pictBox.ImageRectangle;
             }
         }
 
@@ -641,13 +641,13 @@ namespace LanveNor
                             // except 9.
                             if (EIFReturnCode.Success == ((EIFReturnCode)returnStatus))
                             {
-                                if (-1 != param.pickerMode ||
+                                if (E_SELF_ADJ.E_SELF_ADJ_NONE != param.pickerMode ||
                                     (m_MultiCtrlMid.FilterMode == EmFilterMode.AUTO_MODE &&
                                      param.clsAdjustmentParameters.uiDevelopingDesignation != 9))
                                 {
                                     //FieldPresentは，フラグとして使用しているため，再生時にコピーしても意味がない。
                                     //保持しておいて、coryしてから再生する
-                                    if (-1 != param.pickerMode)
+                                    if (E_SELF_ADJ.E_SELF_ADJ_NONE != param.pickerMode)
                                     {
                                         uint uiFieldPresent0 = m_AdjustParam.ulFieldPresents0;
                                         uint uiFieldPresent1 = m_AdjustParam.ulFieldPresents1;

@@ -203,7 +203,7 @@ namespace LanveNor
 
                     // The saved section is remembered per process mode, so colour and mono each
                     // keep their own last saved group.
-                    if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+                    if (m_AdjustParam.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         m_eColorSection = m_MultiCtrlMid.eSelectedSection;
                     }
@@ -288,7 +288,7 @@ namespace LanveNor
 
                         m_mainProcess.saveX3FAdjustmentParametersMain(imageFileInfo, AdjustParam);
 
-                        if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+                        if (m_AdjustParam.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
                         {
                             m_eColorSection = m_MultiCtrlMid.eSelectedSection;
                         }
@@ -490,7 +490,7 @@ namespace LanveNor
             m_AdjustParam.copy(ref tempCustomP);
             MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
 
-            if (tempCustomP.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+            if (tempCustomP.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 adjustParam.eColorSec = m_MultiCtrlMid.eSelectedSection;
                 adjustParam.eMonoSec = m_eMonoSection;
@@ -531,7 +531,7 @@ namespace LanveNor
 
                 bool changed = false;
 
-                if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+                if (m_AdjustParam.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     changed = Ui.Common.BusinessLogic.UpdateFiledPresentsColor(m_AdjustParam, false, ref tempCustomP, true);
                 }
@@ -941,7 +941,7 @@ namespace LanveNor
                 m_AdjustParam.ulFieldPresents5 = tempCustom.ulFieldPresents5;
 
                 // パラメータに色がある場合（グレースケール撮影で強制出力はない）
-                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, Common.EAdjustmentParameters.E_FID_eAspectRatio) == true)
+                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, LanveNor.Common.EAdjustmentParameters.E_FID_eAspectRatio) == true)
                 {
                     changeAspectComboAndDisplayArea(true);
 

@@ -22,7 +22,7 @@ namespace LanveNor
 		{
 			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.AUTO_MODE)
 			{
-				this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
+				m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
 				this.m_MultiCtrlMid.FilterMode = EmFilterMode.AUTO_MODE;
 				if (this.pnlAdjustMode != null)
 				{
@@ -34,7 +34,7 @@ namespace LanveNor
 				// fields changed.
 				ClassAdjustmentParameters classAdjustmentParameters = this.m_AdjustParam.clone();
 				AdjustmentParametersIF ipAdjustmentParam = new AdjustmentParametersIF(this.m_item.imageFileInfoItem.imageFileInfo);
-				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.AUTO_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+				m_mainProcess.getAdjustmentParameters(EmFilterMode.AUTO_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 				// Aspect ratio and trimming are put back from the copy so the user's crop carries
 				// over into auto mode.
 				this.m_AdjustParam.eAspectRatio = classAdjustmentParameters.eAspectRatio;
@@ -44,7 +44,7 @@ namespace LanveNor
 				this.m_AdjustParam.usTrimmingBottom = classAdjustmentParameters.usTrimmingBottom;
 				// The old-parameters slot is written after the crop is restored, so later
 				// comparisons start from the auto values with the user's crop.
-				this.m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].clsOldAdjustmentParameters = this.m_AdjustParam.clone();
+				m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].clsOldAdjustmentParameters = this.m_AdjustParam.clone();
 				ipAdjustmentParam.Dispose();
 				ClassAdjustmentParameters clsAdjustParamAfter = this.m_AdjustParam.clone();
 				bool isResist = false;
@@ -82,7 +82,7 @@ namespace LanveNor
 		{
 			if (this.m_MultiCtrlMid.FilterMode != EmFilterMode.CUSTOM_MODE)
 			{
-				this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
+				m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
 				this.m_MultiCtrlMid.FilterMode = EmFilterMode.CUSTOM_MODE;
 				if (this.pnlAdjustMode != null)
 				{
@@ -92,7 +92,7 @@ namespace LanveNor
 				ClassAdjustmentParameters classAdjustmentParameters = this.m_AdjustParam.clone();
 				this.getCustomFilterModeAdjustParam();
 				ClassAdjustmentParameters clsAdjustParamAfter = this.m_AdjustParam.clone();
-				this.m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].clsOldAdjustmentParameters = this.m_AdjustParam.clone();
+				m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].clsOldAdjustmentParameters = this.m_AdjustParam.clone();
 				// The masks are zeroed so that, after the comparison, only the fields that differ
 				// from the pre-switch parameters are marked.
 				clsAdjustParamAfter.ulFieldPresents0 = 0U;
@@ -161,7 +161,7 @@ namespace LanveNor
 					this.getCustomAdjustParamFromBuckup();
 					return;
 				}
-				this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+				m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 				return;
 			}
 			else
@@ -191,12 +191,12 @@ namespace LanveNor
 								this.getCustomAdjustParamFromBuckup();
 								return;
 							}
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+							m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 							return;
 						}
 						else
 						{
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+							m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 						}
 					}
 					else
@@ -208,12 +208,12 @@ namespace LanveNor
 								this.getCustomAdjustParamFromBuckup();
 								return;
 							}
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
+							m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, "", ipAdjustmentParam, ref this.m_AdjustParam);
 							return;
 						}
 						else
 						{
-							this.m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
+							m_mainProcess.getAdjustmentParameters(EmFilterMode.CUSTOM_MODE, this.m_reviewWindowNo, this.m_MultiCtrlMid.cmbSetting.SelectedText, ipAdjustmentParam, ref this.m_AdjustParam);
 						}
 					}
 				}
@@ -399,8 +399,8 @@ namespace LanveNor
 			float num = 1f;
 			float num2 = 1f;
 			Rectangle zoomRect = this.getParamCallDecision(ref paramAdjustmentParam, ref num, ref num2, true);
-			this.m_mainProcess.m_pre_fitin_ratio = num2;
-			ushort edevelopingDesignation = this.m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
+			m_mainProcess.m_pre_fitin_ratio = num2;
+			ushort edevelopingDesignation = m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
 			// Full-resolution mode stays on once it is set. It becomes set when the full-res
 			// button is visible and the designation comes back as 1.
 			this.m_bFullResMode = (this.m_bFullResMode || (this.btnFullres.Visible && paramAdjustmentParam.uiDevelopingDesignation == 1U));

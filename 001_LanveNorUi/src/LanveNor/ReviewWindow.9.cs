@@ -748,7 +748,7 @@ namespace LanveNor
             {
                 m_item = value;
                 ImageFileInfo refImageFileInfo = null;
-                EmReturn emRet = m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, out refImageFileInfo, false);
+                EmReturn emRet = m_mainProcess.reReadFileInfoIfSkip(m_item.imageFileInfoItem.imageFileInfo, ref refImageFileInfo, false);
                 if (emRet == EmReturn.OK)
                 {
                     if (refImageFileInfo != null)
