@@ -445,9 +445,9 @@ namespace LanveNor
             dialog.Dispose();
         }
 
-        public void showPrintDialog()
+        public void showPrintDialog(bool isCalledFromReview = false, LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters adjustParam = null, CtmListViewItem revItem = null)
         {
-            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), clsAdjustmentParameters);
+            PrintReviewDialog dialog = new PrintReviewDialog(ctmListView, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(), adjustParam ?? clsAdjustmentParameters, isCalledFromReview, revItem);
             isShowDialog = true;
             dialog.ShowDialog(this);
             isShowDialog = false;

@@ -16,6 +16,7 @@ using LanveNor.Ui.Forms;
 using LanveNor.Ui.Guide;
 using LanveNor.Ui.Utilities;
 using LanveNor.Ui.View;
+using LanveNor.Ui.ImagePreview;
 
 namespace LanveNor
 {

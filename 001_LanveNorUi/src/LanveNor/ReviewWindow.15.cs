@@ -114,7 +114,7 @@ namespace LanveNor
 
                     // The base point is refreshed from the click origin before the loupe rectangle
                     // is recomputed, so the locked loupe shows the clicked spot.
-                    setCroppingAreaFromBaseImage(OriginX, OriginY);
+                    setCroppingAreaFromBaseImage((float)OriginX, (float)OriginY);
                     iNowX = m_ptBasePoint.X;
                     iNowY = m_ptBasePoint.Y;
 
@@ -289,8 +289,8 @@ namespace LanveNor
             // which fields have changed.
             m_AdjustParam.copy(ref clsAdjTmp);
 
-            MainProcess.AdjustmentParametersIF adjustIF =
-                new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
+            LanveNor.Main.MainProcess.AdjustmentParametersIF adjustIF =
+                new LanveNor.Main.MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
 
             // Only the section of the current process mode changes. The other mode keeps the
             // section it had before.

@@ -69,7 +69,7 @@ namespace LanveNor
         {
             Application.ApplicationExit += LanveNor.Common.LanveNorUtility.LogServerStopEventHandler;
             LanveNor.Common.LanveNorUtility.StartLogServerDefalutSetting();
-            LanveNor.Common.LanveNorUtility.InitLog("Main() start", bAddLocalTime: false);
+            LanveNor.Common.LanveNorUtility.InitLog("Main() start", isSave: false);
             string[] commandLineArgs = Environment.GetCommandLineArgs();
             // The named mutex is the single-instance guard; createdNew is false when another
             // process already holds it. Only the first instance owns it and releases it after the
@@ -77,7 +77,7 @@ namespace LanveNor
             Mutex mutex = new Mutex(initiallyOwned: true, "Processes", out var createdNew);
             if (!createdNew)
             {
-                LanveNor.Common.LanveNorUtility.InitLog("Process already started", bAddLocalTime: false);
+                LanveNor.Common.LanveNorUtility.InitLog("Process already started", isSave: false);
                 if (1 < commandLineArgs.Length)
                 {
                     // A second launch with a file argument waits before handing the arguments to
@@ -105,13 +105,13 @@ namespace LanveNor
             }
             catch (TypeInitializationException)
             {
-                LanveNor.Common.LanveNorUtility.InitLog("necessary dlls NOT found", bAddLocalTime: false);
+                LanveNor.Common.LanveNorUtility.InitLog("necessary dlls NOT found", isSave: false);
                 MessageBox.Show(getErrorMsgWithEnvironmentLang());
                 Application.Exit();
             }
             catch (FileNotFoundException)
             {
-                LanveNor.Common.LanveNorUtility.InitLog("necessary dlls NOT found", bAddLocalTime: false);
+                LanveNor.Common.LanveNorUtility.InitLog("necessary dlls NOT found", isSave: false);
                 MessageBox.Show(getErrorMsgWithEnvironmentLang());
                 Application.Exit();
             }
@@ -120,7 +120,7 @@ namespace LanveNor
             if (flag)
             {
                 StrutUp strutUp2 = new StrutUp(m_mainWindow);
-                LanveNor.Common.LanveNorUtility.InitLog("run application", bAddLocalTime: false);
+                LanveNor.Common.LanveNorUtility.InitLog("run application", isSave: false);
                 strutUp2.Run(commandLineArgs);
             }
             mutex.ReleaseMutex();
@@ -149,9 +149,9 @@ namespace LanveNor
 
         private static void HandleException(Exception e)
         {
-            LanveNor.Common.LanveNorUtility.InitLog("Exception TargetSite.Name = " + e.TargetSite.Name, bAddLocalTime: false);
-            LanveNor.Common.LanveNorUtility.InitLog("Exception HResult = " + e.HResult.ToString(), bAddLocalTime: false);
-            LanveNor.Common.LanveNorUtility.InitLog(e.ToString(), bAddLocalTime: false);
+            LanveNor.Common.LanveNorUtility.InitLog("Exception TargetSite.Name = " + e.TargetSite.Name, isSave: false);
+            LanveNor.Common.LanveNorUtility.InitLog("Exception HResult = " + e.HResult.ToString(), isSave: false);
+            LanveNor.Common.LanveNorUtility.InitLog(e.ToString(), isSave: false);
             LogStackTrace();
             string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             folderPath += "\\DORTANEX\\NorvaTro";
@@ -207,7 +207,7 @@ namespace LanveNor
                 }
                 text = text + name2 + "::" + name + "\r\n";
             }
-            LanveNor.Common.LanveNorUtility.InitLog(text, bAddLocalTime: false);
+            LanveNor.Common.LanveNorUtility.InitLog(text, isSave: false);
         }
 
         private static string getErrorMsgWithEnvironmentLang()

@@ -26,7 +26,7 @@ namespace LanveNor
         {
             uint markValue = 0;
  
-            if (FileIOUtility.getFileTagMarkValue (imageFileInfo , out markValue))
+            if (FileIOUtility.getFileTagMarkValue (imageFileInfo , ref markValue))
             {
                 // Bit 0 of the tag mark value is the mark flag; only that bit is flipped, so any
                 // other bits read from the file are written back unchanged.
@@ -335,8 +335,7 @@ namespace LanveNor
 
                     emReturn = fileio.readFileInfo(
                                             m_item.imageFileInfoItem.imageFileInfo.FileName,
-                                            imageFileInfo,
-                                            false);
+                                            imageFileInfo);
                     if (emReturn == EmReturn.OK)
                     {
                         m_item.imageFileInfoItem.imageFileInfo.copyFileInfo(imageFileInfo);
@@ -527,7 +526,7 @@ namespace LanveNor
 
                 // The group's stored parameters replace tempCustomP, which is then compared with
                 // the current parameters for the active process mode.
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out tempCustomP);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, ref tempCustomP);
 
                 bool changed = false;
 
@@ -578,7 +577,7 @@ namespace LanveNor
             ImageFileInfo imageFileInfo = m_item.imageFileInfoItem.imageFileInfo;
 
             uint markValue = 0;
-            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, out markValue))
+            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref markValue))
             {
                 return true;
             }
@@ -910,7 +909,7 @@ namespace LanveNor
                 MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
                 adjustParam.eColorSec = m_eColorSection;
                 adjustParam.eMonoSec = m_eMonoSection;
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out m_AdjustParam);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, ref m_AdjustParam);
                 // The loaded parameters become the baseline that later changes are compared
                 // against.
                 m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsOldAdjustmentParameters = m_AdjustParam.clone();

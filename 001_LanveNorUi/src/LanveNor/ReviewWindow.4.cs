@@ -640,19 +640,19 @@ namespace LanveNor
                 // Reset before parsing only when the tag exists. A missing tag leaves the caller's
                 // value as it was.
                 contDesc = 0;//初期化
-                LanveNorUtility.floatParse(strVal, ref contDesc);
+                LanveNorUtility.floatParse(strVal, out contDesc);
             }
             // シャープ
             if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKE_SHARPNESS, ref strVal) == EmReturn.OK)
             {
                 sharpDesc = 0;//初期化
-                LanveNorUtility.floatParse(strVal, ref sharpDesc);
+                LanveNorUtility.floatParse(strVal, out sharpDesc);
             }
             // 彩度
             if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_MAKE_SATURATION, ref strVal) == EmReturn.OK)
             {
                 satuDesc = 0;//初期化
-                LanveNorUtility.floatParse(strVal, ref satuDesc);
+                LanveNorUtility.floatParse(strVal, out satuDesc);
             }
         }
 
