@@ -847,6 +847,19 @@ namespace LanveNor.Manager.FileIOManager
         public string FileNameBase { get; set; }
 
         /// <summary>
+        /// The file mode that the camera recorded (the FILEMODE tag, "DNG-S" for example); null
+        /// when the file holds none.
+        /// </summary>
+        public string FileMode
+        {
+            get
+            {
+                string value = null;
+                return (getTagValue(EmTagID.TAG_FILEMODE, ref value) == EmReturn.OK) ? value : null;
+            }
+        }
+
+        /// <summary>
         /// 重複画像 or 非重複画像の格納
         /// </summary>
         public bool DuplicateImage { get; set; }

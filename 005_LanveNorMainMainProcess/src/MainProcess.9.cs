@@ -1018,6 +1018,10 @@ namespace LanveNor.Main.MainProcess
                         }
 
                         DeployOutputImage(outputImg, isOutputImageSetDLL, ImageAdjParam, ref outBitmap, ref lastWriteSize, isInputBufferAllocated, true, fileInfo);
+                        if (ImageAdjParam.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_QUICKPREVIEW_DEVELOPING)
+                        {
+                            setQuickImage(outBitmap);
+                        }
 
                         if (changeIGRReadFlag)
                         {

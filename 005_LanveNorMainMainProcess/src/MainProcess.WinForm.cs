@@ -83,5 +83,22 @@ namespace LanveNor.Main.MainProcess
             funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
             this.setOrDerParamFirstRetry(clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, filterMode, clsAutoAdjustmentParameters, oRevForm);
         }
+            /// <summary>
+        /// 編集画像の取得（スポイト指定、Windows フォームの進捗コールバック）.
+        /// </summary>
+        public int getEditImage(ClassAdjustmentParameters clsAdjustmentParameters,
+                                ImageFileInfo fileInfo,
+                                funcPtrPercentage progressBarCallBack,
+                                funcImageEditEndPtr imageEditEndCallBack,
+                                IntPtr cpInputImage,
+                                IntPtr cpLensInfo,
+                                stRECT rcInputImagePixel,
+                                E_SELF_ADJ eType,
+                                ushort usPositionX,
+                                ushort usPositionY)
+        {
+            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, IntPtr.Zero));
+            return this.getEditImage(clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, eType, usPositionX, usPositionY);
+        }
     }
 }

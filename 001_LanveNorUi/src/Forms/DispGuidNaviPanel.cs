@@ -157,7 +157,7 @@ namespace LanveNor.Ui.Forms
 					return;
 				}
 			}
-			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.HEIF || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb)
+			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.NON || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb)
 			{
 				chkProcessMode.Enabled = true;
 				return;

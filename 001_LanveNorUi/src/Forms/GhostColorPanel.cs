@@ -103,8 +103,8 @@ namespace LanveNor.Ui.Forms
 
                     // This check runs apart from the branch above, so the whole panel is disabled
                     // for these two process versions even when the field is present.
-                    if (value.eProcessVersion == LanveNor.Common.EProcessVersion.EPVConsumerColorAllArea
-                        || value.eProcessVersion == LanveNor.Common.EProcessVersion.EPVXV3ColorNewEngineAllArea)
+                    if (value.eProcessVersion == LanveNor.Common.EProcessVersion.E_PROCESS_FFFE
+                        || value.eProcessVersion == LanveNor.Common.EProcessVersion.E_PROCESS_FFFE)
                     {
                         this.Enabled = false;
                     }

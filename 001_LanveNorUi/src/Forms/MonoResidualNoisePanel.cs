@@ -79,8 +79,8 @@ namespace LanveNor.Ui.Forms
                         this.lblLeft.Enabled = true;
                         this.lblRight.Enabled = true;
                     }
-                    else if (value.eProcessVersion == LanveNor.Common.EProcessVersion.EPVConsumerColorAllArea
-                        || value.eProcessVersion == LanveNor.Common.EProcessVersion.EPVXV3ColorNewEngineAllArea)
+                    else if (value.eProcessVersion == LanveNor.Common.EProcessVersion.E_PROCESS_FFFE
+                        || value.eProcessVersion == LanveNor.Common.EProcessVersion.E_PROCESS_FFFE)
                     {
                         // Disabling the panel itself greys out all of its children, so the labels
                         // need no separate handling here.

@@ -108,9 +108,9 @@ namespace LanveNor
             // Section selection runs only for files with a version of 262144 or more, or of type
             // SPD, JT5 or JT7. Otherwise the current sections are kept.
             if ((((262144 <= m_item.imageFileInfoItem.imageFileInfo.version) || 
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.SPD)) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT5)) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT7)) 
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)) ||
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)) ||
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)) 
             {
                 m_eColorSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
                 m_eMonoSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
@@ -564,9 +564,9 @@ namespace LanveNor
             // The filter mode is remembered separately for X3F-family files and for the other
             // formats.
             if ((FileIOManager.EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
-                (FileIOManager.EmFileType.SPD == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
-                (FileIOManager.EmFileType.JT5 == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
-                (FileIOManager.EmFileType.JT7 == m_item.imageFileInfoItem.imageFileInfo.FileType))
+                (FileIOManager.EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
+                (FileIOManager.EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
+                (FileIOManager.EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType))
             {
                 AdjustPreference.eX3F_FilterMode = m_MultiCtrlMid.FilterMode;
             }

@@ -358,7 +358,7 @@ namespace LanveNor
 				}
 				else
 				{
-					LanveNorUtility.getCropPosFromAspectRate((int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref num2, ref num3, ref num4, ref num5, FileIOUtility.getCropNomalSizeDataTables(this.imageFileInfo.FileType));
+					LanveNorUtility.getCropPosFromAspectRate((int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref num2, ref num3, ref num4, ref num5);
 					FileIOUtility.checkDngVer(this.Item.imageFileInfoItem.imageFileInfo, this.m_AdjustParam.eAspectRatio, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, ref num2, ref num3, ref num4, ref num5);
 				}
 				// Crop corners come back as left, top, right, bottom, so the unrotated size is

@@ -586,7 +586,7 @@ namespace LanveNor
             System.Drawing.Image img = null;
             FileIOManager fileIOManager = new FileIOManager();
 
-            fileIOManager.readThumbnail(imageFileInfo.FileName, m_AdjustParam.eProcessMode, ref img, imageFileInfo);
+            fileIOManager.readThumbnail(imageFileInfo.FileName, (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO) ? EmColor.MONOCHROME : EmColor.COLOR, ref img, imageFileInfo);
 
             return img;
         }

@@ -217,7 +217,7 @@ namespace LanveNor
 
             // While a function image is busy, the dialog is told to interrupt first instead of the
             // full-screen request being sent at once.
-            if (this.m_mainProcess.checkFuncImage() == true)
+            if (m_mainProcess.checkFuncImage() == true)
             {
                 this.m_dialogFullRes.isInterruptStart = true;
             }
@@ -660,7 +660,7 @@ namespace LanveNor
                 }
                 LanveNorUtility.Log("Start", false);
                 // End decoding processing
-                EReturnStatus eRetSts = this.m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
+                EReturnStatus eRetSts = m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_FINISH_REV_WINDOW, null);
                 // On cancel, nothing is torn down and the current item stays loaded; only the
                 // toolbar is refreshed.
                 if (eRetSts == EReturnStatus.E_RTS_BUSY_ERROR)
@@ -670,7 +670,7 @@ namespace LanveNor
                 }
                 else
                 {
-                    this.m_mainProcess.delRequestProcessExecuteInfo();
+                    m_mainProcess.delRequestProcessExecuteInfo();
 
                     //--- The saved Lenz uses the compatibility data, because it is no longer in use, so it is deleted.
                     System.IO.File.Delete(this.m_GuideCtl.strNormalgCachePath);
@@ -704,10 +704,10 @@ namespace LanveNor
 
                     //  Execute the end processing at the image switchover.
                     LanveNorUtility.Log("Start", false);
-                    this.m_mainProcess.finalizeEditImageMain(this.m_Capability, true, this.m_reviewWindowNo, E_FREE_DLL.E_FREE_DLL_WINDOW);
+                    m_mainProcess.finalizeEditImageMain(this.m_Capability, true, this.m_reviewWindowNo, E_FREE_DLL.E_FREE_DLL_WINDOW);
 
                     // Refresh the "Edit" column.
-                    this.m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].refreshReviewWindowInfoItem();
+                    m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].refreshReviewWindowInfoItem();
 
                     if (PaletteParam.Initialized == true)
                     {
@@ -801,7 +801,7 @@ namespace LanveNor
             }
 
             // Proceed if the image doesn't exists
-            if (this.m_mainProcess.isExistDNGPrivateDataImageByColorMode(imageFileInfo, adjustParam.eProcessMode) == true)
+            if (m_mainProcess.isExistDNGPrivateDataImageByColorMode(imageFileInfo, adjustParam.eProcessMode) == true)
             {
                 return;
             }
@@ -821,12 +821,12 @@ namespace LanveNor
 
             // Crop/rotate
             uint iTagMarkValue = 0;
-            // If the tag mark cannot be read, the mode stays Bw. Otherwise the chrome flag alone
-            // decides between Color and Mono.
+            // If the tag mark cannot be read, the mode stays NON. Otherwise the monochrome flag
+            // (bit 1 of the mark) alone decides between Color and Mono.
             EmColor enumProcessMode = EmColor.NON;
             if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref iTagMarkValue))
             {
-                if ((iTagMarkValue & FileIOUtility.TAGMARK_FLG_CHROME) != 0)
+                if ((iTagMarkValue & 2u) == 0)
                 {
                     enumProcessMode = EmColor.COLOR;
                 }
@@ -880,7 +880,7 @@ namespace LanveNor
                 // SaveJpgTiff is cleared on the shared imageFileInfo before the thumbnail is
                 // handed over. The change stays on that object after this call.
                 imageFileInfo.SaveJpgTiff = false;
-                this.m_mainProcess.setThumbnailImage(
+                m_mainProcess.setThumbnailImage(
                                     imageFileInfo, enumProcessMode, bitmap);
             }
 

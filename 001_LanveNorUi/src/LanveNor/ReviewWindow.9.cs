@@ -121,7 +121,7 @@ namespace LanveNor
                 if (m_MultiCtrlRight.btnLoupe.Enabled
                     && m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END
                     && ELoupeMode.E_LOUPE_MODE_ON == RevWindowPreference.eLoupeMode
-                    && m_loupe == false)
+                    && m_loupe == ELoupeMode.E_LOUPE_MODE_OFF)
                 {
                     dispLoupeOnOff();
                 }
@@ -160,8 +160,8 @@ namespace LanveNor
                         PaletteParam.Palette1.PnlToneCurve.usWindowID = m_reviewWindowNo;
                     }
                     setFilterModeToPanel();
-                    PaletteParam.setPaletteParam(m_AdjustParam, m_Capability, m_CbPaletteParamChange);
-                    setAspectParam(m_AdjustParam, m_Capability, m_CbPaletteParamChange);
+                    PaletteParam.setPaletteParam(m_AdjustParam, m_Capability, m_CbPaletteParamChange, false);
+                    setAspectParam(m_AdjustParam, m_Capability, m_CbPaletteParamChange, false);
                 }
 
                 // In custom mode the current parameters are kept as the custom copy,
@@ -298,10 +298,10 @@ namespace LanveNor
             // The id equal to m_iRulerInLinePos is treated as the process mode switch: undo/redo
             // is cleared and the current parameters become the new old-parameter baseline, since
             // history across modes is not kept.
-            if (id == (EAdjustmentParameters)this.m_iRulerInLinePos)
+            if (id == (EAdjustmentParameters)m_iRulerInLinePos)
             {
-                this.m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
-                this.m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].clsOldAdjustmentParameters = this.m_AdjustParam.clone();
+                m_mainProcess.clearUndoRedoBuffer(this.m_reviewWindowNo - 1);
+                m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[this.m_reviewWindowNo - 1].clsOldAdjustmentParameters = this.m_AdjustParam.clone();
                 BusinessLogic.SaveProcessModeOfFile((EProcessMode)param.usValue, ref this.m_item);
             }
             LanveNorUtility.Log("End");
@@ -379,7 +379,7 @@ namespace LanveNor
 
             // While the quick result is being processed the tick returns without disabling the
             // timer, so the send is retried on the next tick instead of being dropped.
-            if (m_mainProcess.isRunQuick)
+            if (m_mainProcess.isQuick)
             {
                 Console.WriteLine("簡易結果処理中のアクセスを防ぐ: " + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff"));
                 return;
@@ -555,7 +555,7 @@ namespace LanveNor
         /// </summary>
         private void checkProcessMode(EAdjustmentParameters id, AdjustChangeParam param, ClassAdjustmentParameters AdjustParam)
         {
-            if (id == (EAdjustmentParameters)this.m_iRulerInLinePos)
+            if (id == (EAdjustmentParameters)m_iRulerInLinePos)
             {
                 this.revParam.setPickerStatus((param.usValue == 0) ? EProcessMode.E_PROCESS_MODE_MONO : EProcessMode.E_PROCESS_MODE_COLOR, this.m_eSelfAdjMode);
                 if (param.usValue == 0)

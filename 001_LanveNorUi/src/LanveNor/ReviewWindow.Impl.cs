@@ -824,7 +824,7 @@ namespace LanveNor
                 Bitmap bmp = new Bitmap(tempCachWidth, tempCachHeight, PixelFormat.Format24bppRgb);
                 // The cache is read into a 24 bit bitmap, because the display is drawn wrongly
                 // when resizing in the other format.
-                FileIOUtility.readCacheBmp(m_tmpPath, ref bmp);
+                FileIOUtility.readCacheBmp(m_tmpPath, ref bmp, false);
                 m_ImageBase = bmp;
                 pictBox.Image = m_ImageBase;
                 m_ResizeOrZoomProcessing = false;

@@ -302,7 +302,7 @@ namespace LanveNor
             Ifd ifd = new Ifd();
             IfdEntry ifd_entry = new IfdEntry();
             ifd_entry.count = 1;
-            ifd_entry.fieldType = EmFieldType.EMFT_LONG;
+            ifd_entry.fieldType = EmFieldType.LONG;
             ifd_entry.tagId = tagHead;
             ifd_entry.Value.Add(value);
             ifd.addEntry(ifd_entry);
@@ -313,7 +313,7 @@ namespace LanveNor
             Ifd ifd = new Ifd();
             IfdEntry ifd_entry = new IfdEntry();
             ifd_entry.count = 1;
-            ifd_entry.fieldType = EmFieldType.EMFT_SHORT;
+            ifd_entry.fieldType = EmFieldType.SHORT;
             ifd_entry.tagId = tagHead;
             ifd_entry.Value.Add(value);
             ifd.addEntry(ifd_entry);

@@ -657,7 +657,7 @@ namespace LanveNor
             lblReviewUpper.Text = m_item.Text;
             // The parameters have just been rebuilt, so older undo steps for this slot no longer
             // apply and are cleared.
-            this.m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].undoRedo.ClearHistoy();
+            m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].undoRedo.ClearHistoy();
             // レビューパレットテーブル初期化
             PaletteParam.setOriginalValuePalettePanelItem(m_clsAdjustParam_forCaptReset.eColorMode, m_clsAdjustParam_forCaptReset.eWhiteBalancePreset);
             // The reset values are stored in the palette table as the original values for colour

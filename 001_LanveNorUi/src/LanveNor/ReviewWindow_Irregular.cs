@@ -269,7 +269,7 @@ namespace LanveNor
                         // readCacheBmp fills the bitmap passed by ref. m_ResizeOrZoomProcessing
                         // brackets the load so other handlers can tell that a load is in progress.
                         Bitmap bmp = (Bitmap)pictBox.Image;
-                        FileIOUtility.readCacheBmp(m_GuideCtl.strWarningCachePath, ref bmp);
+                        FileIOUtility.readCacheBmp(m_GuideCtl.strWarningCachePath, ref bmp, false);
                         m_ResizeOrZoomProcessing = false;
 
                         // Only one of orgImage and resImage is kept at a time. Which one is set
@@ -296,7 +296,7 @@ namespace LanveNor
                     // Normal view is always reloaded from the normal cache file; no in-memory copy
                     // is used.
                     Bitmap bmp = (Bitmap)pictBox.Image;
-                    FileIOUtility.readCacheBmp(m_GuideCtl.strNormalgCachePath, ref bmp);
+                    FileIOUtility.readCacheBmp(m_GuideCtl.strNormalgCachePath, ref bmp, false);
                     m_ResizeOrZoomProcessing = false;
 
                     m_GuideCtl.resImage = null;
