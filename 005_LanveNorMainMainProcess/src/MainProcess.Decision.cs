@@ -147,6 +147,21 @@ namespace LanveNor.Main.MainProcess
             }
         }
 
+        /// <summary>
+        /// ファイルがカラーモード（カラー／モノクロ）の現像済み画像を持っているか
+        /// </summary>
+        public bool isExistDNGPrivateDataImageByColorMode(ImageFileInfo fileInfo, EProcessMode eProcessMode)
+        {
+            Image img = null;
+            EmColor color = (eProcessMode == EProcessMode.E_PROCESS_MODE_MONO) ? EmColor.MONOCHROME : EmColor.COLOR;
+            bool bExist = m_fileIoManager.readThumbnail(fileInfo.FileName, color, ref img, fileInfo) == EmReturn.OK && img != null;
+            if (img != null)
+            {
+                img.Dispose();
+            }
+            return bExist;
+        }
+
         /// <summary>簡易プレビュー現像の結果を残す（複製）</summary>
         private void setQuickImage(Bitmap image)
         {
