@@ -9,6 +9,7 @@ using LanveNor.Manager;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.Guide;
 using LanveNor.Properties;
+using FileIOManager = LanveNor.Manager.FileIOManager;
 
 namespace LanveNor.Ui.Forms
 {
@@ -156,7 +157,7 @@ namespace LanveNor.Ui.Forms
 					return;
 				}
 			}
-			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.HEIF || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb)
+			else if (m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.NON || m_clGuideParam.FileInfo.FileType == FileIOManager.EmFileType.FOVb)
 			{
 				chkProcessMode.Enabled = true;
 				return;

@@ -18,6 +18,8 @@ using LanveNor.Ui.Control;
 using static LanveNor.Ui.Common.BusinessLogic;
 using System.Security.Policy;
 using System.Timers;
+using FileIOManager = LanveNor.Manager.FileIOManager;
+using MainProcess = LanveNor.Main.MainProcess;
 
 namespace LanveNor
 {
@@ -106,9 +108,9 @@ namespace LanveNor
             // Section selection runs only for files with a version of 262144 or more, or of type
             // SPD, JT5 or JT7. Otherwise the current sections are kept.
             if ((((262144 <= m_item.imageFileInfoItem.imageFileInfo.version) || 
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.SPD)) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT5)) ||
-                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.JT7)) 
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)) ||
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)) ||
+                (m_item.imageFileInfoItem.imageFileInfo.FileType == FileIOManager.EmFileType.NON)) 
             {
                 m_eColorSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_COLOR);
                 m_eMonoSection = m_mainProcess.getSppaLastSection(m_item.imageFileInfoItem.imageFileInfo, EProcessMode.E_PROCESS_MODE_MONO);
@@ -562,9 +564,9 @@ namespace LanveNor
             // The filter mode is remembered separately for X3F-family files and for the other
             // formats.
             if ((FileIOManager.EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
-                (FileIOManager.EmFileType.SPD == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
-                (FileIOManager.EmFileType.JT5 == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
-                (FileIOManager.EmFileType.JT7 == m_item.imageFileInfoItem.imageFileInfo.FileType))
+                (FileIOManager.EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
+                (FileIOManager.EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType) ||
+                (FileIOManager.EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType))
             {
                 AdjustPreference.eX3F_FilterMode = m_MultiCtrlMid.FilterMode;
             }
@@ -600,7 +602,7 @@ namespace LanveNor
                 if (!m_isFinalizeCalled)
                 {
                     m_isFinalizeCalled = true;
-                    m_mainProcess.finalizeEditImageMain(m_Capability, true, this.reviewWindowNo);
+                    m_mainProcess.finalizeEditImageMain(m_Capability, true, this.reviewWindowNo, E_FREE_DLL.E_FREE_DLL_WINDOW);
                 }
             }
             catch (LanveNorException ex)

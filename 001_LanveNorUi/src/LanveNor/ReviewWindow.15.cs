@@ -71,7 +71,7 @@ namespace LanveNor
         {
             // The picker request is sent before the drag checks, so a picker click is handled even
             // when a drag follows.
-            if (m_eSelfAdjMode != E_SELFADJ_MODE.E_SELFADJ_MODE_NONE &&
+            if (m_eSelfAdjMode != E_SELF_ADJ.E_SELF_ADJ_NONE &&
                 m_mNewMouseArgs != null &&
                 checkPictBoxArea(m_mNewMouseArgs.X, m_mNewMouseArgs.Y) == true)
             {
@@ -114,7 +114,7 @@ namespace LanveNor
 
                     // The base point is refreshed from the click origin before the loupe rectangle
                     // is recomputed, so the locked loupe shows the clicked spot.
-                    setCroppingAreaFromBaseImage(OriginX, OriginY);
+                    setCroppingAreaFromBaseImage((float)OriginX, (float)OriginY);
                     iNowX = m_ptBasePoint.X;
                     iNowY = m_ptBasePoint.Y;
 
@@ -289,8 +289,8 @@ namespace LanveNor
             // which fields have changed.
             m_AdjustParam.copy(ref clsAdjTmp);
 
-            MainProcess.AdjustmentParametersIF adjustIF =
-                new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
+            LanveNor.Main.MainProcess.AdjustmentParametersIF adjustIF =
+                new LanveNor.Main.MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
 
             // Only the section of the current process mode changes. The other mode keeps the
             // section it had before.

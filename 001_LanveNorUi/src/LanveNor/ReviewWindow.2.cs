@@ -26,7 +26,7 @@ namespace LanveNor
         {
             uint markValue = 0;
  
-            if (FileIOUtility.getFileTagMarkValue (imageFileInfo , out markValue))
+            if (FileIOUtility.getFileTagMarkValue (imageFileInfo , ref markValue))
             {
                 // Bit 0 of the tag mark value is the mark flag; only that bit is flipped, so any
                 // other bits read from the file are written back unchanged.
@@ -42,9 +42,9 @@ namespace LanveNor
                 }
 
                 // The returned tag id is reused to build the header entry for the cached file
-                // info; on CnvError the header and thumbnails are left as they were.
+                // info; on NON the header and thumbnails are left as they were.
                 EmTagID emTagID = FileIOUtility.setFileTagMarkValue(imageFileInfo, markValue);
-                if (emTagID != EmTagID.CnvError)
+                if (emTagID != EmTagID.NON)
                 {
                     Ifd head = setIfdTagHead((uint)emTagID, markValue);
                     m_mainProcess.setImageHeaderInfo(imageFileInfo, head);
@@ -203,7 +203,7 @@ namespace LanveNor
 
                     // The saved section is remembered per process mode, so colour and mono each
                     // keep their own last saved group.
-                    if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+                    if (m_AdjustParam.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
                     {
                         m_eColorSection = m_MultiCtrlMid.eSelectedSection;
                     }
@@ -288,7 +288,7 @@ namespace LanveNor
 
                         m_mainProcess.saveX3FAdjustmentParametersMain(imageFileInfo, AdjustParam);
 
-                        if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+                        if (m_AdjustParam.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
                         {
                             m_eColorSection = m_MultiCtrlMid.eSelectedSection;
                         }
@@ -335,8 +335,7 @@ namespace LanveNor
 
                     emReturn = fileio.readFileInfo(
                                             m_item.imageFileInfoItem.imageFileInfo.FileName,
-                                            imageFileInfo,
-                                            false);
+                                            imageFileInfo);
                     if (emReturn == EmReturn.OK)
                     {
                         m_item.imageFileInfoItem.imageFileInfo.copyFileInfo(imageFileInfo);
@@ -490,7 +489,7 @@ namespace LanveNor
             m_AdjustParam.copy(ref tempCustomP);
             MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
 
-            if (tempCustomP.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+            if (tempCustomP.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
             {
                 adjustParam.eColorSec = m_MultiCtrlMid.eSelectedSection;
                 adjustParam.eMonoSec = m_eMonoSection;
@@ -527,11 +526,11 @@ namespace LanveNor
 
                 // The group's stored parameters replace tempCustomP, which is then compared with
                 // the current parameters for the active process mode.
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out tempCustomP);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, ref tempCustomP);
 
                 bool changed = false;
 
-                if (m_AdjustParam.eProcessMode == Common.EProcessMode.E_PROCESS_MODE_COLOR)
+                if (m_AdjustParam.eProcessMode == LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     changed = Ui.Common.BusinessLogic.UpdateFiledPresentsColor(m_AdjustParam, false, ref tempCustomP, true);
                 }
@@ -578,7 +577,7 @@ namespace LanveNor
             ImageFileInfo imageFileInfo = m_item.imageFileInfoItem.imageFileInfo;
 
             uint markValue = 0;
-            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, out markValue))
+            if (FileIOUtility.getFileTagMarkValue(imageFileInfo, ref markValue))
             {
                 return true;
             }
@@ -910,7 +909,7 @@ namespace LanveNor
                 MainProcess.AdjustmentParametersIF adjustParam = new MainProcess.AdjustmentParametersIF(m_item.imageFileInfoItem.imageFileInfo);
                 adjustParam.eColorSec = m_eColorSection;
                 adjustParam.eMonoSec = m_eMonoSection;
-                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, out m_AdjustParam);
+                m_mainProcess.getAdjustmentParameters(Common.EmFilterMode.X3F_MODE, m_reviewWindowNo, m_MultiCtrlMid.cmbSetting.SelectedText, adjustParam, ref m_AdjustParam);
                 // The loaded parameters become the baseline that later changes are compared
                 // against.
                 m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].clsOldAdjustmentParameters = m_AdjustParam.clone();
@@ -941,7 +940,7 @@ namespace LanveNor
                 m_AdjustParam.ulFieldPresents5 = tempCustom.ulFieldPresents5;
 
                 // パラメータに色がある場合（グレースケール撮影で強制出力はない）
-                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, Common.EAdjustmentParameters.E_FID_eAspectRatio) == true)
+                if (ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(m_AdjustParam, LanveNor.Common.EAdjustmentParameters.E_FID_eAspectRatio) == true)
                 {
                     changeAspectComboAndDisplayArea(true);
 

@@ -564,8 +564,8 @@ namespace LanveNor
             {
                 UInt16 width = 0;
                 UInt16 height = 0;
-                imageFileInfo.getTagValue(EmTagID.TAG_TIFF_IMAGEWIDTH, ref width);
-                imageFileInfo.getTagValue(EmTagID.TAG_TIFF_IMAGELENGTH, ref height);
+                imageFileInfo.getTagValue(EmTagID.TAG_IMAGEWIDTH, ref width);
+                imageFileInfo.getTagValue(EmTagID.TAG_IMAGEHEIGHT, ref height);
                 ImageSize.Width = (int)width;
                 ImageSize.Height = (int)height;
             }
@@ -586,7 +586,7 @@ namespace LanveNor
             System.Drawing.Image img = null;
             FileIOManager fileIOManager = new FileIOManager();
 
-            fileIOManager.readThumbnail(imageFileInfo.FileName, m_AdjustParam.eProcessMode, ref img, imageFileInfo);
+            fileIOManager.readThumbnail(imageFileInfo.FileName, (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_MONO) ? EmColor.MONOCHROME : EmColor.COLOR, ref img, imageFileInfo);
 
             return img;
         }
