@@ -3,26 +3,31 @@ using System.Windows.Forms;
 namespace LanveNor.Ui.Control
 {
     /// <summary>
-    /// ツールバーのボタン
+    /// ツールバーボタン: a CtmButtonRepair whose click handler may keep it pressed after the
+    /// mouse-up (isStayAfterMouseUp), so that it shows its click image while what it opened stays
+    /// open. The flag holds for one mouse-up; leaving the button draws it as usual again.
     /// </summary>
-    /// <remarks>
-    /// A Click handler that sets isStayAfterMouseUp keeps the button drawn pressed after the mouse
-    /// is released (for a button whose drop-down stays open); the flag is used up by that release.
-    /// </remarks>
-    public class CtmToolBarButton : CtmButton
+    public class CtmToolBarButton : CtmButtonRepair
     {
-        /// <summary>このマウスアップ後も押下表示のままにする</summary>
-        public bool isStayAfterMouseUp = false;
+        /// <summary>
+        /// マウスアップ後も押下状態を保持する (set by the click handler, which runs before the mouse-up)
+        /// </summary>
+        public bool isStayAfterMouseUp { get; set; }
 
+        /// <summary>
+        /// マウスアップメソッド
+        /// </summary>
+        /// <param name="e">MouseEventargs</param>
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            // The base raises Click, where a handler may set the flag.
             base.OnMouseUp(e);
             if (isStayAfterMouseUp)
             {
                 isStayAfterMouseUp = false;
-                Sts = 1;
-                Invalidate();
+                if (ImageClick != null)
+                {
+                    BackgroundImage = ImageClick;
+                }
             }
         }
     }
