@@ -27,14 +27,6 @@ namespace LanveNor.Main.MainProcess
             { E_SPPA_SELECT_GROUP.E_SPPA_GROUP_2, EmTagKind.TAG_KIND_BRIREREL2 },
             { E_SPPA_SELECT_GROUP.E_SPPA_GROUP_3, EmTagKind.TAG_KIND_BRIREREL3 },
         };
-
-        /// <summary>
-        /// DNG の切り出しサイズ (DefaultCropSize) のタグ ID
-        /// </summary>
-        public EmTagID getTagIDDefaultCropSize(ImageFileInfo imageFileInfo)
-        {
-            return EmTagID.DefaultCropSize;
-        }
     }
 
     public partial class SetAdjustmentParametersFileIO
