@@ -168,7 +168,7 @@ namespace LanveNor {
             string pasteDirName = destDirName;
             // The source is split on '\' only. A trailing backslash would leave an empty last
             // part, and the destination would then equal the parent target path.
-            string[] dirNames = sourceDirName.Split('\\');
+            string[] dirNames = sourceDirName.Split(Path.DirectorySeparatorChar);
             // Example: source C:\P\Shots with target D:\Out gives D:\Out\Shots.
             pasteDirName += "\\" + dirNames[dirNames.Length - 1];
             // 移動先のサブフォルダ下のリスト取得

@@ -246,9 +246,9 @@ namespace LanveNor
                 {
                     applicationRunInfo = new ApplicationRunInfo();
                     applicationRunInfo.strPathFile = cmds[1];
-                    // The directory is everything before the last backslash, e.g. "C:\a\b.x" gives
+                    // The directory is everything before the last separator, e.g. "C:\a\b.x" gives
                     // "C:\a".
-                    applicationRunInfo.strPathDirectory = cmds[1].Substring(0, cmds[1].LastIndexOf("\\"));
+                    applicationRunInfo.strPathDirectory = cmds[1].Substring(0, cmds[1].LastIndexOf(Path.DirectorySeparatorChar));
                 }
                 else
                 {
