@@ -8,7 +8,7 @@ namespace LanveNor.Main.MainProcess
         /// <summary>
         /// One Frame Check window can be open at a time; callers address it as item 0.
         /// </summary>
-        const int FRAMECHECKWINDOWLIMIT = 1;
+        const int FRAMECHECKWINDOWLIMIT = 3;
         FrameCheckWindowInfoItem[] m_frameCheckWindowInfoItemArray = new FrameCheckWindowInfoItem[FRAMECHECKWINDOWLIMIT];
 
         public FrameCheckWindowInfoManagement()
