@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using System.Windows.Threading;
 
 using LanveNor.Properties;
 using LanveNor.Common;
@@ -48,7 +47,7 @@ namespace LanveNor
 		private CtmLabel lblReviewUpper;
 		private GeneralPurposeControl frmToolStripUpper;
 		private ProgressBar prgBar;
-		private System.Windows.Threading.DispatcherTimer timAdjustChangeSend;
+		private System.Windows.Forms.Timer timAdjustChangeSend;
 		public CtmSpritControl pnlDockBaseLeft;
 		public Splitter splitLeft;
 		public CtmSpritControl pnlDockBaseRight;
@@ -92,9 +91,8 @@ namespace LanveNor
 			this.eRulerMode = RevWindowPreference.eRulerMode;
 			pictBox.SizeChanged += pictBox_SizeChanged;
 
-			// TimeSpan ticks are 100 ns, so 1000 * 500 = 500,000 ticks, which gives a 0.5 second
-			// delay before adjustment changes are sent.
-			this.timAdjustChangeSend.Interval = new TimeSpan(1000 * 500);
+			// 500,000 ticks of 100 ns: a 50 ms delay before adjustment changes are sent.
+			this.timAdjustChangeSend.Interval = 50;
 			this.timAdjustChangeSend.Tick += tickAdjustParamsend;
 
 			this.lblReviewUpper.AutoSize = false;

@@ -97,7 +97,7 @@ namespace LanveNor
             // In the case of setting the machining target selection mode
             if (m_mouseSts == MouseState.EnterImage &&
                 m_mainProcess.checkFuncImage() == false &&
-                timAdjustChangeSend.IsEnabled == false)
+                timAdjustChangeSend.Enabled == false)
             {
                 // Mode is unlocked
                 if (m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_NORMAL)
@@ -328,7 +328,7 @@ namespace LanveNor
                 }
                 // A re-render is requested only if something changed and no adjustment send is
                 // waiting on the timer, so two edit requests do not overlap.
-                if (flag && !timAdjustChangeSend.IsEnabled)
+                if (flag && !timAdjustChangeSend.Enabled)
                 {
                     // If the “Aspect ratio (XY magnitude ratio)” or “Aspect ratio (AutoCrop)” have changed.
                     // Apply the changed aspect ratio, image editing size, and display range.

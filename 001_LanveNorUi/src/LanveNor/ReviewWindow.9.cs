@@ -279,9 +279,9 @@ namespace LanveNor
                 {
                     // Starting the timer only when idle keeps a burst of slider moves inside one
                     // send interval rather than restarting it on each move.
-                    if (!timAdjustChangeSend.IsEnabled)
+                    if (!timAdjustChangeSend.Enabled)
                     {
-                        timAdjustChangeSend.IsEnabled = true;
+                        timAdjustChangeSend.Enabled = true;
                         LanveNorUtility.Log("**AdjustChanged Timer Start**");
                     }
 
@@ -387,7 +387,7 @@ namespace LanveNor
 
             // Stop the timer before sending, so edits that arrive while the request is in flight
             // re-arm it and go out as a new batch.
-            timAdjustChangeSend.IsEnabled = false;
+            timAdjustChangeSend.Enabled = false;
 
             // Work on a snapshot so the field-presence bits can be cleared on m_AdjustParam while
             // this request is still built from the pending set.

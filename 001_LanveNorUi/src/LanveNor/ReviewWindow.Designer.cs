@@ -66,7 +66,9 @@ namespace LanveNor
             this.mAboutBRIREREL = new LanveNor.Ui.Control.CtmToolStripMenuItem();
             this.mUpdateBRIREREL = new LanveNor.Ui.Control.CtmToolStripMenuItem();
             this.mSWN = new LanveNor.Ui.Control.CtmToolStripMenuItem();
-            this.timAdjustChangeSend = new System.Windows.Threading.DispatcherTimer();
+            // A Windows Forms timer: the window's message loop drives it (a WPF DispatcherTimer
+            // needs a WPF dispatcher loop, which Mono's Windows Forms does not run).
+            this.timAdjustChangeSend = new System.Windows.Forms.Timer(this.components);
             this.splitLeft = new System.Windows.Forms.Splitter();
             this.splitRight = new System.Windows.Forms.Splitter();
             this.contextMenuStripPictureBox = new System.Windows.Forms.ContextMenuStrip(this.components);

@@ -8,7 +8,6 @@ namespace LanveNor
     using System.IO;
     using System.Threading;
     using System.Windows.Forms;
-    using System.Windows.Threading;
 
     using LanveNor.Common;
     using LanveNor.Main.MainProcess;
