@@ -146,6 +146,10 @@ namespace LanveNor.Common
     , E_FID_srVignettingManualRadiusMonochrome = 129
     , E_FID_srVignettingManualAmountMonochrome = 130
     , E_FID_srColorAberrationControl = 131
+    , E_FID_eDuoTonePreset = 132
+    , E_FID_eMonochromeTonePreset = 133
+    , E_FID_eToneCurveEditorStringColor = 134
+    , E_FID_eToneurveEditorStringMonochrome = 135
     , E_FID_srColorModeEffectSlider = 136
     , E_FID_srMonochromeToneEffectSlider = 137
     , E_FID_srDarkCurve = 138
@@ -166,6 +170,10 @@ namespace LanveNor.Common
     , E_FID_usToneCurveEditorRangeSlider3rdMonochrome = 153
     , E_FID_usToneCurveEditorRangeSlider4thMonochrome = 154
     , E_FID_usToneCurveEditorRangeSlider5thMonochrome = 155
+    , E_FID_pToneCurveEditorPointsColor = 156
+    , E_FID_pToneCurveEditorPointsMonochrome = 157
     , E_FID_usInCameraToneControl = 158
+    // アスペクト比 (トリミングと共に変わる現像要求の項目): パレットの項目の次のビット
+    , E_FID_eAspectRatio = 159
   };
 }

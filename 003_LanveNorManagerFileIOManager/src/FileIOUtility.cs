@@ -1151,6 +1151,23 @@ namespace LanveNor.Manager.FileIOManager
 
             return true;
         }
+
+        /// <summary>
+        /// Quattro 形式の X3F か (データ形式 0x23)
+        /// </summary>
+        public static bool IsX3fF23Quatoro(ImageFileInfo imageFileInfo)
+        {
+            return imageFileInfo.FileType == EmFileType.FOVb && imageFileInfo.DataFormat == 0x23;
+        }
+
+        /// <summary>
+        /// Tiger 形式の X3F か (データ形式 39～42: クロップなし 39, 40、クロップあり 41, 42)
+        /// </summary>
+        public static bool IsX3fF23Tiger(ImageFileInfo imageFileInfo)
+        {
+            return imageFileInfo.FileType == EmFileType.FOVb && 39 <= imageFileInfo.DataFormat && imageFileInfo.DataFormat <= 42;
+        }
+
         #endregion
 
         /// <summary>The process version bits that tell the DNG 3.0 kinds apart.</summary>

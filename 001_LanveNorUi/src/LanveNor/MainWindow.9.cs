@@ -124,7 +124,7 @@ namespace LanveNor
         private string downAppVer = "";
         public string localLensVer = "";
         private string downLensVer = "";
-        private LanveNor.Manager.ImageProcessingManager.funcPtrPercentage m_funcProgressBarCallBack = null;
+        private LanveNor.Main.MainProcess.funcProgressBarPtr m_funcProgressBarCallBack = null;
         private LanveNor.Main.MainProcess.funcImageEditEndPtr m_funcImageEditEndCallBack = null;
         private LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters clsAdjustmentParameters;
         private LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData clsDllCapabilityData;
@@ -527,7 +527,7 @@ namespace LanveNor
                             // way.
                             m_mainProcess.checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref inputX3Ffile, ref sizeX3Ffile, ref headerX3Ffile);
                         }
-                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, notUseExceptionMsg, null, null);
+                        LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, null, null, notUseExceptionMsg);
                     }
                 }
             }
