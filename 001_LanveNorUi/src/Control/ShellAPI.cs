@@ -104,7 +104,7 @@ namespace LanveNor.Ui.Control
         }
 
         [DllImport("shell32.dll")]
-        public static extern int SHGetDesktopFolder(ref IShellFolder ppshf);
+        public static extern int SHGetDesktopFolder(out IShellFolder ppshf);
 
         [DllImport("shell32.dll")]
         public static extern int SHGetSpecialFolderLocation(IntPtr hwndOwner, CSIDL nFolder, ref IntPtr ppidl);
