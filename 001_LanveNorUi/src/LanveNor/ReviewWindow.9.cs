@@ -723,8 +723,8 @@ namespace LanveNor
         {
             get
             {
-                // X3FPAIR files take capability data from their first x3f entry.
-                if (EmFileType.FOVb == m_item.imageFileInfoItem.imageFileInfo.FileType)
+                // X3I files take capability data from their first x3f entry.
+                if (EmFileType.FOVi == m_item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     return m_mainProcess.getClassDllCapabilityData(m_item.imageFileInfoItem.imageFileInfo.x3fDataList[0]);
                 }
