@@ -41,6 +41,8 @@ namespace LanveNor.Ui.View
             mImageFileInfoX3I = imageFileInfoX3I;
             readFileState();
             readMarkState();
+            // A frame is ticked when the X3I composes it (its bit in the X3I's mark bits).
+            Checked = InitialChecked = imageFileInfo.Compose;
         }
 
         internal Guid Guid { get; private set; }
