@@ -1,7 +1,9 @@
 /*
- * Stand-in for Shell32.dll's SHFileOperation (Unicode), which 002's LanveNorUtility declares
- * and the program calls to move, copy and delete files and folders (the folder tree's drag and
- * drop, the browse window's folder and file delete). Mono's dllmap points "Shell32.dll" here.
+ * Stand-in for Shell32.dll's SHFileOperation (Unicode), which 002's LanveNorUtility and 001's
+ * ShellAPI declare and the program calls to move, copy and delete files and folders (the folder
+ * tree's drag and drop, the browse window's folder and file delete), and for the shell namespace
+ * calls of the folder tree (001's ShellItem: see "the shell namespace" below). Mono's dllmaps
+ * point "Shell32.dll" here.
  *
  * The structure is SHFILEOPSTRUCTW as LanveNorUtility.SHFILEOPSTRUCT marshals it; pFrom and
  * pTo are UTF-16 lists of paths, each ended by a NUL, the list by an empty one.
@@ -560,4 +562,594 @@ int SHFileOperation(SHFILEOPSTRUCTW *op)
     freeList(sources);
     freeList(dests);
     return result;
+}
+
+/* ---- the shell namespace of the folder tree (001's ShellAPI and ShellItem) ----
+ *
+ * SHGetDesktopFolder, SHGetSpecialFolderLocation, SHGetFileInfoW, SHGetPathFromIDListW,
+ * ILCombine and the IShellFolder and IEnumIDList objects, over the file system: the desktop is
+ * the root folder "/", and an item id list (PIDL) holds one SHITEMID per path part (the name in
+ * UTF-8), so a PIDL of the desktop is the path from "/", one of a folder the path from that
+ * folder. PIDLs are malloc'd (Mono's FreeCoTaskMem frees them). Folders list their folders
+ * (SHCONTF_FOLDERS) and files (SHCONTF_NONFOLDERS), names starting with a dot only with
+ * SHCONTF_INCLUDEHIDDEN. The virtual folders (recycle bin, control panel, network) have no
+ * location here: SHGetSpecialFolderLocation answers E_FAIL for them. A folder's system icon
+ * index is 3 (the closed folder), a file's 0. Calls the program makes no use of answer E_NOTIMPL.
+ */
+
+#define S_OK 0
+#define S_FALSE 1
+#define E_NOTIMPL ((int32_t)0x80004001)
+#define E_NOINTERFACE ((int32_t)0x80004002)
+#define E_POINTER ((int32_t)0x80004003)
+#define E_FAIL ((int32_t)0x80004005)
+#define E_OUTOFMEMORY ((int32_t)0x8007000E)
+#define E_INVALIDARG ((int32_t)0x80070057)
+#define E_ACCESSDENIED ((int32_t)0x80070005)
+
+#define CSIDL_DESKTOP 0x0000
+#define SHCONTF_FOLDERS 0x0020
+#define SHCONTF_NONFOLDERS 0x0040
+#define SHCONTF_INCLUDEHIDDEN 0x0080
+#define SFGAO_FOLDER 0x20000000u
+#define SFGAO_FILESYSTEM 0x40000000u
+#define SFGAO_HASSUBFOLDER 0x80000000u
+#define SHGFI_DISPLAYNAME 0x000000200u
+#define SHGFI_SYSICONINDEX 0x000004000u
+#define SHGFI_PIDL 0x000000008u
+#define MAX_PATH_W 260
+#define ICON_FOLDER 3
+#define ICON_FILE 0
+
+typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } GUID_;
+static const GUID_ IID_IUnknown_ = { 0x00000000, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
+static const GUID_ IID_IShellFolder_ = { 0x000214E6, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
+static const GUID_ IID_IEnumIDList_ = { 0x000214F2, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
+
+/* PIDL: { uint16 cb (with itself); name bytes } ... { 0 } */
+static size_t pidlSize(const uint8_t *pidl)
+{
+    size_t n = 0;
+    uint16_t cb;
+
+    if (pidl == NULL)
+        return 0;
+    for (;;) {
+        memcpy(&cb, pidl + n, 2);
+        if (cb == 0)
+            return n + 2;
+        n += cb;
+    }
+}
+
+/* The path of `pidl` taken from folder `base`; malloc'd. */
+static char *pidlPath(const char *base, const uint8_t *pidl)
+{
+    size_t len = strlen(base) + pidlSize(pidl) + 2, at;
+    char *out = malloc(len);
+    uint16_t cb;
+    const uint8_t *p = pidl;
+
+    if (out == NULL)
+        return NULL;
+    strcpy(out, base);
+    at = strlen(out);
+    while (p != NULL) {
+        memcpy(&cb, p, 2);
+        if (cb == 0)
+            break;
+        if (at == 0 || out[at - 1] != '/')
+            out[at++] = '/';
+        memcpy(out + at, p + 2, cb - 2);
+        at += cb - 2;
+        p += cb;
+    }
+    out[at] = 0;
+    return out;
+}
+
+/* A one-part PIDL of `name`. */
+static uint8_t *pidlOfName(const char *name)
+{
+    size_t n = strlen(name);
+    uint8_t *pidl = malloc(n + 4);
+    uint16_t cb = (uint16_t)(n + 2), end = 0;
+
+    if (pidl == NULL)
+        return NULL;
+    memcpy(pidl, &cb, 2);
+    memcpy(pidl + 2, name, n);
+    memcpy(pidl + 2 + n, &end, 2);
+    return pidl;
+}
+
+static int isFolder(const char *path)
+{
+    struct stat st;
+
+    return stat(path, &st) == 0 && S_ISDIR(st.st_mode);
+}
+
+static int hasSubFolder(const char *path)
+{
+    DIR *dir = opendir(path);
+    struct dirent *e;
+    int found = 0;
+
+    if (dir == NULL)
+        return 0;
+    while (!found && (e = readdir(dir)) != NULL) {
+        char *child;
+        if (e->d_name[0] == '.')
+            continue;
+        if (e->d_type != DT_DIR && e->d_type != DT_LNK && e->d_type != DT_UNKNOWN)
+            continue;
+        child = joinPath(path, e->d_name);
+        found = child != NULL && isFolder(child);
+        free(child);
+    }
+    closedir(dir);
+    return found;
+}
+
+/* UTF-8 into a UTF-16 buffer of `size` units, NUL ended. */
+static void toUtf16(const char *s, uint16_t *out, size_t size)
+{
+    const unsigned char *p = (const unsigned char *)s;
+    size_t o = 0;
+
+    while (*p != 0 && o + 1 < size) {
+        uint32_t c = *p++;
+        if (c >= 0xF0 && p[0] && p[1] && p[2]) {
+            c = ((c & 0x07) << 18) | ((p[0] & 0x3F) << 12) | ((p[1] & 0x3F) << 6) | (p[2] & 0x3F);
+            p += 3;
+        } else if (c >= 0xE0 && p[0] && p[1]) {
+            c = ((c & 0x0F) << 12) | ((p[0] & 0x3F) << 6) | (p[1] & 0x3F);
+            p += 2;
+        } else if (c >= 0xC0 && p[0]) {
+            c = ((c & 0x1F) << 6) | (p[0] & 0x3F);
+            p += 1;
+        }
+        if (c >= 0x10000) {
+            if (o + 2 >= size)
+                break;
+            out[o++] = (uint16_t)(0xD800 + ((c - 0x10000) >> 10));
+            out[o++] = (uint16_t)(0xDC00 + ((c - 0x10000) & 0x3FF));
+        } else {
+            out[o++] = (uint16_t)c;
+        }
+    }
+    out[o] = 0;
+}
+
+/* ---- IEnumIDList ---- */
+
+typedef struct EnumIDList EnumIDList;
+typedef struct {
+    int32_t (*QueryInterface)(EnumIDList *, const GUID_ *, void **);
+    uint32_t (*AddRef)(EnumIDList *);
+    uint32_t (*Release)(EnumIDList *);
+    int32_t (*Next)(EnumIDList *, uint32_t, uint8_t **, uint32_t *);
+    int32_t (*Skip)(EnumIDList *, uint32_t);
+    int32_t (*Reset)(EnumIDList *);
+    int32_t (*Clone)(EnumIDList *, EnumIDList **);
+} EnumIDListVtbl;
+struct EnumIDList {
+    const EnumIDListVtbl *vt;
+    int refs;
+    char **names;
+    uint32_t count, pos;
+};
+
+static int32_t enumQueryInterface(EnumIDList *self, const GUID_ *iid, void **out)
+{
+    if (out == NULL)
+        return E_POINTER;
+    if (memcmp(iid, &IID_IUnknown_, sizeof(GUID_)) != 0 && memcmp(iid, &IID_IEnumIDList_, sizeof(GUID_)) != 0) {
+        *out = NULL;
+        return E_NOINTERFACE;
+    }
+    __sync_add_and_fetch(&self->refs, 1);
+    *out = self;
+    return S_OK;
+}
+
+static uint32_t enumAddRef(EnumIDList *self)
+{
+    return (uint32_t)__sync_add_and_fetch(&self->refs, 1);
+}
+
+static uint32_t enumRelease(EnumIDList *self)
+{
+    int left = __sync_sub_and_fetch(&self->refs, 1);
+    uint32_t i;
+
+    if (left == 0) {
+        for (i = 0; i < self->count; i++)
+            free(self->names[i]);
+        free(self->names);
+        free(self);
+    }
+    return (uint32_t)left;
+}
+
+static int32_t enumNext(EnumIDList *self, uint32_t celt, uint8_t **rgelt, uint32_t *fetched)
+{
+    uint32_t n = 0;
+
+    if (rgelt == NULL)
+        return E_POINTER;
+    while (n < celt && self->pos < self->count) {
+        rgelt[n] = pidlOfName(self->names[self->pos]);
+        if (rgelt[n] == NULL)
+            break;
+        n++;
+        self->pos++;
+    }
+    if (n < celt)
+        rgelt[n] = NULL;
+    if (fetched != NULL)
+        *fetched = n;
+    return n == celt ? S_OK : S_FALSE;
+}
+
+static int32_t enumSkip(EnumIDList *self, uint32_t celt)
+{
+    uint32_t left = self->count - self->pos;
+
+    self->pos += celt < left ? celt : left;
+    return celt <= left ? S_OK : S_FALSE;
+}
+
+static int32_t enumReset(EnumIDList *self)
+{
+    self->pos = 0;
+    return S_OK;
+}
+
+static int32_t enumClone(EnumIDList *self, EnumIDList **out)
+{
+    (void)self;
+    if (out != NULL)
+        *out = NULL;
+    return E_NOTIMPL;
+}
+
+static const EnumIDListVtbl enumVtbl = {
+    enumQueryInterface, enumAddRef, enumRelease, enumNext, enumSkip, enumReset, enumClone
+};
+
+/* ---- IShellFolder ---- */
+
+typedef struct ShellFolder ShellFolder;
+typedef struct {
+    int32_t (*QueryInterface)(ShellFolder *, const GUID_ *, void **);
+    uint32_t (*AddRef)(ShellFolder *);
+    uint32_t (*Release)(ShellFolder *);
+    int32_t (*ParseDisplayName)(ShellFolder *, void *, void *, const uint16_t *, uint32_t *, uint8_t **, uint32_t *);
+    int32_t (*EnumObjects)(ShellFolder *, void *, uint32_t, EnumIDList **);
+    int32_t (*BindToObject)(ShellFolder *, const uint8_t *, void *, const GUID_ *, ShellFolder **);
+    int32_t (*BindToStorage)(ShellFolder *, const uint8_t *, void *, const GUID_ *, void **);
+    int32_t (*CompareIDs)(ShellFolder *, intptr_t, const uint8_t *, const uint8_t *);
+    int32_t (*CreateViewObject)(ShellFolder *, void *, const GUID_ *, void **);
+    int32_t (*GetAttributesOf)(ShellFolder *, uint32_t, const uint8_t **, uint32_t *);
+    int32_t (*GetUIObjectOf)(ShellFolder *, void *, uint32_t, const uint8_t **, const GUID_ *, uint32_t *, void **);
+    int32_t (*GetDisplayNameOf)(ShellFolder *, const uint8_t *, uint32_t, void *);
+    int32_t (*SetNameOf)(ShellFolder *, void *, const uint8_t *, const uint16_t *, uint32_t, uint8_t **);
+} ShellFolderVtbl;
+struct ShellFolder {
+    const ShellFolderVtbl *vt;
+    int refs;
+    char *path;
+};
+
+static ShellFolder *newFolder(char *path);
+
+static int32_t folderQueryInterface(ShellFolder *self, const GUID_ *iid, void **out)
+{
+    if (out == NULL)
+        return E_POINTER;
+    if (memcmp(iid, &IID_IUnknown_, sizeof(GUID_)) != 0 && memcmp(iid, &IID_IShellFolder_, sizeof(GUID_)) != 0) {
+        *out = NULL;
+        return E_NOINTERFACE;
+    }
+    __sync_add_and_fetch(&self->refs, 1);
+    *out = self;
+    return S_OK;
+}
+
+static uint32_t folderAddRef(ShellFolder *self)
+{
+    return (uint32_t)__sync_add_and_fetch(&self->refs, 1);
+}
+
+static uint32_t folderRelease(ShellFolder *self)
+{
+    int left = __sync_sub_and_fetch(&self->refs, 1);
+
+    if (left == 0) {
+        free(self->path);
+        free(self);
+    }
+    return (uint32_t)left;
+}
+
+static int32_t folderEnumObjects(ShellFolder *self, void *hwnd, uint32_t flags, EnumIDList **out)
+{
+    DIR *dir;
+    struct dirent *e;
+    EnumIDList *list;
+    uint32_t cap = 0;
+
+    (void)hwnd;
+    if (out == NULL)
+        return E_POINTER;
+    *out = NULL;
+    dir = opendir(self->path);
+    if (dir == NULL)
+        return errno == EACCES ? E_ACCESSDENIED : E_FAIL;
+    list = calloc(1, sizeof *list);
+    if (list == NULL) {
+        closedir(dir);
+        return E_OUTOFMEMORY;
+    }
+    list->vt = &enumVtbl;
+    list->refs = 1;
+    while ((e = readdir(dir)) != NULL) {
+        char *child;
+        int folder;
+        if (strcmp(e->d_name, ".") == 0 || strcmp(e->d_name, "..") == 0)
+            continue;
+        if (e->d_name[0] == '.' && !(flags & SHCONTF_INCLUDEHIDDEN))
+            continue;
+        child = joinPath(self->path, e->d_name);
+        folder = child != NULL && isFolder(child);
+        free(child);
+        if (!(folder ? (flags & SHCONTF_FOLDERS) : (flags & SHCONTF_NONFOLDERS)))
+            continue;
+        if (list->count == cap) {
+            char **grown = realloc(list->names, (cap = cap ? cap * 2 : 16) * sizeof(char *));
+            if (grown == NULL)
+                break;
+            list->names = grown;
+        }
+        list->names[list->count] = strdup(e->d_name);
+        if (list->names[list->count] != NULL)
+            list->count++;
+    }
+    closedir(dir);
+    *out = list;
+    return S_OK;
+}
+
+static int32_t folderBindToObject(ShellFolder *self, const uint8_t *pidl, void *pbc, const GUID_ *iid, ShellFolder **out)
+{
+    char *path;
+
+    (void)pbc;
+    if (out == NULL)
+        return E_POINTER;
+    *out = NULL;
+    if (pidl == NULL)
+        return E_INVALIDARG;
+    if (iid != NULL && memcmp(iid, &IID_IShellFolder_, sizeof(GUID_)) != 0)
+        return E_NOINTERFACE;
+    path = pidlPath(self->path, pidl);
+    if (path == NULL)
+        return E_OUTOFMEMORY;
+    if (!isFolder(path)) {
+        free(path);
+        return E_FAIL;
+    }
+    *out = newFolder(path);
+    return *out == NULL ? E_OUTOFMEMORY : S_OK;
+}
+
+static int32_t folderCompareIDs(ShellFolder *self, intptr_t lParam, const uint8_t *pidl1, const uint8_t *pidl2)
+{
+    char *a, *b;
+    int cmp;
+
+    (void)lParam;
+    if (pidl1 == NULL || pidl2 == NULL)
+        return E_INVALIDARG;
+    a = pidlPath(self->path, pidl1);
+    b = pidlPath(self->path, pidl2);
+    cmp = (a == NULL || b == NULL) ? 0 : strcmp(a, b);
+    free(a);
+    free(b);
+    if (cmp == 0)
+        return S_OK;
+    return cmp < 0 ? 0x0000FFFF : 0x00000001;
+}
+
+static int32_t folderGetAttributesOf(ShellFolder *self, uint32_t cidl, const uint8_t **apidl, uint32_t *inOut)
+{
+    uint32_t asked, result = 0xFFFFFFFFu, i;
+
+    if (inOut == NULL || (cidl > 0 && apidl == NULL))
+        return E_INVALIDARG;
+    asked = *inOut;
+    for (i = 0; i < cidl; i++) {
+        char *path = pidlPath(self->path, apidl[i]);
+        uint32_t attrs = 0;
+        struct stat st;
+        if (path == NULL)
+            return E_OUTOFMEMORY;
+        if (stat(path, &st) == 0) {
+            attrs |= SFGAO_FILESYSTEM;
+            if (S_ISDIR(st.st_mode)) {
+                attrs |= SFGAO_FOLDER;
+                if ((asked & SFGAO_HASSUBFOLDER) && hasSubFolder(path))
+                    attrs |= SFGAO_HASSUBFOLDER;
+            }
+        }
+        free(path);
+        result &= attrs;
+    }
+    *inOut = asked & result;
+    return S_OK;
+}
+
+static int32_t folderParseDisplayName(ShellFolder *self, void *hwnd, void *pbc, const uint16_t *name, uint32_t *eaten, uint8_t **pidl, uint32_t *attrs)
+{
+    (void)self; (void)hwnd; (void)pbc; (void)name; (void)eaten; (void)attrs;
+    if (pidl != NULL)
+        *pidl = NULL;
+    return E_NOTIMPL;
+}
+
+static int32_t folderBindToStorage(ShellFolder *self, const uint8_t *pidl, void *pbc, const GUID_ *iid, void **out)
+{
+    (void)self; (void)pidl; (void)pbc; (void)iid;
+    if (out != NULL)
+        *out = NULL;
+    return E_NOTIMPL;
+}
+
+static int32_t folderCreateViewObject(ShellFolder *self, void *hwnd, const GUID_ *iid, void **out)
+{
+    (void)self; (void)hwnd; (void)iid;
+    if (out != NULL)
+        *out = NULL;
+    return E_NOTIMPL;
+}
+
+static int32_t folderGetUIObjectOf(ShellFolder *self, void *hwnd, uint32_t cidl, const uint8_t **apidl, const GUID_ *iid, uint32_t *reserved, void **out)
+{
+    (void)self; (void)hwnd; (void)cidl; (void)apidl; (void)iid; (void)reserved;
+    if (out != NULL)
+        *out = NULL;
+    return E_NOTIMPL;
+}
+
+static int32_t folderGetDisplayNameOf(ShellFolder *self, const uint8_t *pidl, uint32_t flags, void *name)
+{
+    (void)self; (void)pidl; (void)flags; (void)name;
+    return E_NOTIMPL;
+}
+
+static int32_t folderSetNameOf(ShellFolder *self, void *hwnd, const uint8_t *pidl, const uint16_t *name, uint32_t flags, uint8_t **out)
+{
+    (void)self; (void)hwnd; (void)pidl; (void)name; (void)flags;
+    if (out != NULL)
+        *out = NULL;
+    return E_NOTIMPL;
+}
+
+static const ShellFolderVtbl folderVtbl = {
+    folderQueryInterface, folderAddRef, folderRelease, folderParseDisplayName, folderEnumObjects,
+    folderBindToObject, folderBindToStorage, folderCompareIDs, folderCreateViewObject,
+    folderGetAttributesOf, folderGetUIObjectOf, folderGetDisplayNameOf, folderSetNameOf
+};
+
+/* Takes `path` (malloc'd). */
+static ShellFolder *newFolder(char *path)
+{
+    ShellFolder *f = calloc(1, sizeof *f);
+
+    if (f == NULL) {
+        free(path);
+        return NULL;
+    }
+    f->vt = &folderVtbl;
+    f->refs = 1;
+    f->path = path;
+    return f;
+}
+
+/* ---- the calls ---- */
+
+int32_t SHGetDesktopFolder(ShellFolder **out)
+{
+    char *root = strdup("/");
+
+    if (out == NULL) {
+        free(root);
+        return E_INVALIDARG;
+    }
+    *out = root == NULL ? NULL : newFolder(root);
+    return *out == NULL ? E_OUTOFMEMORY : S_OK;
+}
+
+int32_t SHGetSpecialFolderLocation(void *hwnd, int32_t csidl, uint8_t **out)
+{
+    (void)hwnd;
+    if (out == NULL)
+        return E_INVALIDARG;
+    *out = NULL;
+    if (csidl != CSIDL_DESKTOP)
+        return E_FAIL;
+    *out = calloc(1, 2);
+    return *out == NULL ? E_OUTOFMEMORY : S_OK;
+}
+
+uint8_t *ILCombine(const uint8_t *pidl1, const uint8_t *pidl2)
+{
+    size_t n1 = pidl1 == NULL ? 0 : pidlSize(pidl1) - 2;
+    size_t n2 = pidl2 == NULL ? 2 : pidlSize(pidl2);
+    uint8_t *out;
+
+    if (pidl1 == NULL && pidl2 == NULL)
+        return NULL;
+    out = malloc(n1 + n2);
+    if (out == NULL)
+        return NULL;
+    if (n1 > 0)
+        memcpy(out, pidl1, n1);
+    if (pidl2 != NULL)
+        memcpy(out + n1, pidl2, n2);
+    else
+        memset(out + n1, 0, 2);
+    return out;
+}
+
+/* SHFILEINFOW */
+typedef struct {
+    void *hIcon;
+    int32_t iIcon;
+    uint32_t dwAttributes;
+    uint16_t szDisplayName[MAX_PATH_W];
+    uint16_t szTypeName[80];
+} SHFILEINFOW_;
+
+uintptr_t SHGetFileInfo(const void *pathOrPidl, uint32_t attributes, SHFILEINFOW_ *info, uint32_t cb, uint32_t flags)
+{
+    char *path;
+    const char *name;
+
+    (void)attributes;
+    if (info != NULL && cb >= sizeof *info)
+        memset(info, 0, sizeof *info);
+    /* only the PIDL form is asked for */
+    if (pathOrPidl == NULL || !(flags & SHGFI_PIDL) || info == NULL || cb < sizeof *info)
+        return 0;
+    path = pidlPath("/", pathOrPidl);
+    if (path == NULL || access(path, F_OK) != 0) {
+        free(path);
+        return 0;
+    }
+    if (flags & SHGFI_DISPLAYNAME) {
+        name = strcmp(path, "/") == 0 ? path : baseName(path);
+        toUtf16(name, info->szDisplayName, MAX_PATH_W);
+    }
+    if (flags & SHGFI_SYSICONINDEX)
+        info->iIcon = isFolder(path) ? ICON_FOLDER : ICON_FILE;
+    free(path);
+    return 1;
+}
+
+int32_t SHGetPathFromIDList(const uint8_t *pidl, uint16_t *buf)
+{
+    char *path;
+
+    if (pidl == NULL || buf == NULL)
+        return 0;
+    path = pidlPath("/", pidl);
+    if (path == NULL)
+        return 0;
+    /* the callers' buffers hold 256 characters */
+    toUtf16(path, buf, 256);
+    free(path);
+    return 1;
 }

@@ -103,7 +103,19 @@ namespace LanveNor.Ui.Control
                 watcher.Error += watcher_Error;
                 watcher.Renamed += watcher_Renamed;
                 watcher.IncludeSubdirectories = true;
-                watcher.EnableRaisingEvents = true;
+                try
+                {
+                    watcher.EnableRaisingEvents = true;
+                }
+                catch (Exception)
+                {
+                    // A drive that cannot be watched with its subfolders (Mono watches "/" folder
+                    // by folder and stops at one it may not read) is left as an invalid path
+                    // leaves it: a new watcher, unconfigured and not raising events.
+                    watcher.Dispose();
+                    watcher = new FileSystemWatcher();
+                    LanveNorUtility.Watcher = watcher;
+                }
                 CallChangeScrollView();
             }
         }
@@ -178,7 +190,18 @@ namespace LanveNor.Ui.Control
             watcher.Error += watcher_Error;
             watcher.Renamed += watcher_Renamed;
             watcher.IncludeSubdirectories = true;
-            watcher.EnableRaisingEvents = true;
+            try
+            {
+                watcher.EnableRaisingEvents = true;
+            }
+            catch (Exception)
+            {
+                // As an invalid path above: the drive cannot be watched, the new watcher stays
+                // unconfigured.
+                watcher.Dispose();
+                watcher = new FileSystemWatcher();
+                LanveNorUtility.Watcher = watcher;
+            }
             CallChangeScrollView();
         }
 

@@ -74,7 +74,7 @@ namespace LanveNor.Ui.Control
             FOF_NOCONFIRMMKDIR = 0x0200,
         }
 
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public struct SHFILEINFO
         {
             public IntPtr hIcon;
@@ -86,7 +86,7 @@ namespace LanveNor.Ui.Control
             public string szTypeName;
         }
 
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public struct SHFILEOPSTRUCT
         {
             public IntPtr hwnd;
@@ -104,21 +104,21 @@ namespace LanveNor.Ui.Control
         }
 
         [DllImport("shell32.dll")]
-        public static extern int SHGetDesktopFolder(ref IShellFolder ppshf);
+        public static extern int SHGetDesktopFolder(out IShellFolder ppshf);
 
         [DllImport("shell32.dll")]
         public static extern int SHGetSpecialFolderLocation(IntPtr hwndOwner, CSIDL nFolder, ref IntPtr ppidl);
 
-        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
         public static extern IntPtr SHGetFileInfo(IntPtr pIDL, uint dwFileAttributes, out SHFILEINFO psfi, uint cbFileInfo, SHGFI uFlags);
 
-        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
         public static extern bool SHGetPathFromIDList(IntPtr pidl, StringBuilder pszPath);
 
         [DllImport("shell32.dll")]
         public static extern IntPtr ILCombine(IntPtr pidl1, IntPtr pidl2);
 
-        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
         public static extern int SHFileOperation(ref SHFILEOPSTRUCT lpFileOp);
 
         [ComImport]

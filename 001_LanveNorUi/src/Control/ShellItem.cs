@@ -58,7 +58,7 @@ namespace LanveNor.Ui.Control
 			}
 
 			// get the root shell folder
-			int hr = ShellAPI.SHGetDesktopFolder(ref m_shRootShell);
+			int hr = ShellAPI.SHGetDesktopFolder(out m_shRootShell);
 
 			if (hr!=0)
 			{
