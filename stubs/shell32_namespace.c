@@ -10,7 +10,9 @@
  * one path component (UTF-8, NUL included), so the list of a folder is its path below "/".
  * Lists are malloc'd, which is what Mono's Marshal.FreeCoTaskMem frees.
  * IShellFolder lists the subfolders of its folder (SHCONTF_FOLDERS) and, on request, the files
- * (SHCONTF_NONFOLDERS); names starting with a dot are hidden (SHCONTF_INCLUDEHIDDEN shows them).
+ * (SHCONTF_NONFOLDERS); names starting with a dot and the system folders of the root (proc, sys,
+ * dev, run) are hidden (SHCONTF_INCLUDEHIDDEN shows them); a folder that cannot be read lists
+ * nothing (S_FALSE, as the shell answers for a folder it cannot enumerate).
  * GetAttributesOf reports SFGAO_FOLDER and SFGAO_HASSUBFOLDER (a listed subfolder); BindToObject
  * opens the folder of a relative list; CompareIDs orders by name. The special folders (recycle
  * bin, control panel, network) do not exist: SHGetSpecialFolderLocation fails for them. The
@@ -32,7 +34,6 @@ typedef int32_t HRESULT;
 #define E_FAIL ((HRESULT)0x80004005)
 #define E_OUTOFMEMORY ((HRESULT)0x8007000E)
 #define E_INVALIDARG ((HRESULT)0x80070057)
-#define E_ACCESSDENIED ((HRESULT)0x80070005)
 
 #define CSIDL_DESKTOP 0x0000
 #define SHCONTF_FOLDERS 0x0020
@@ -128,11 +129,22 @@ static int isFolder(const char *path)
     return stat(path, &st) == 0 && S_ISDIR(st.st_mode);
 }
 
-static int listed(const char *name, uint32_t flags)
+/* the kernel's and the system's own folders of the root, hidden like the shell's protected
+   operating system folders */
+static const char *const s_systemFolders[] = { "proc", "sys", "dev", "run", NULL };
+
+static int listed(const char *folder, const char *name, uint32_t flags)
 {
+    int i;
     if (strcmp(name, ".") == 0 || strcmp(name, "..") == 0)
         return 0;
-    return name[0] != '.' || (flags & SHCONTF_INCLUDEHIDDEN);
+    if (flags & SHCONTF_INCLUDEHIDDEN)
+        return 1;
+    if (strcmp(folder, "/") == 0)
+        for (i = 0; s_systemFolders[i] != NULL; i++)
+            if (strcmp(name, s_systemFolders[i]) == 0)
+                return 0;
+    return name[0] != '.';
 }
 
 static int hasSubFolder(const char *path)
@@ -143,7 +155,7 @@ static int hasSubFolder(const char *path)
     if (dir == NULL)
         return 0;
     while (!found && (e = readdir(dir)) != NULL) {
-        if (listed(e->d_name, 0)) {
+        if (listed(path, e->d_name, 0)) {
             char *child = malloc(strlen(path) + strlen(e->d_name) + 2);
             if (child == NULL)
                 break;
@@ -258,9 +270,8 @@ static HRESULT sfEnumObjects(ShellFolder *self, void *hwnd, uint32_t flags, Enum
     if (ppenum == NULL)
         return E_INVALIDARG;
     *ppenum = enumNew(self->path, flags);
-    if (*ppenum == NULL)
-        return isFolder(self->path) ? E_ACCESSDENIED : E_FAIL;
-    return S_OK;
+    /* a folder that cannot be read (no access, gone) has nothing to list: S_FALSE, no list */
+    return *ppenum == NULL ? S_FALSE : S_OK;
 }
 
 static HRESULT sfBindToObject(ShellFolder *self, const uint8_t *pidl, void *pbc, const GUID *riid, void **ppv)
@@ -479,7 +490,7 @@ static EnumIDList *enumNew(const char *path, uint32_t flags)
     while ((e = readdir(dir)) != NULL) {
         char *child;
         int folder;
-        if (!listed(e->d_name, flags))
+        if (!listed(path, e->d_name, flags))
             continue;
         child = malloc(strlen(path) + strlen(e->d_name) + 2);
         if (child == NULL)
