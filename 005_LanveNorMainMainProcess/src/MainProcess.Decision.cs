@@ -15,6 +15,7 @@ namespace LanveNor.Main.MainProcess
     /// display ratio set in the parameters); full-resolution mode develops the original
     /// (DECISION_ORG); a locked loupe its fixed frame (DECISION_FIXFRAME_LOUPE). A request that
     /// repeats the developing the same window is still running returns RET_PROC_SYNC_EDITING.
+    /// A loupe request the window already gave a fixed frame (DECISION_FIXFRAME) keeps it.
     /// </remarks>
     public partial class MainProcess
     {
@@ -52,6 +53,14 @@ namespace LanveNor.Main.MainProcess
                                bool bFirst, bool isZoomReviewMode, bool isSavePreValue, bool bFullResMode, bool bFullResVisible, bool bFitIn,
                                E_LOUPELOCK_STATUS eLoupeLockStatus)
         {
+            if (eID == E_RPEventID.E_RP_EVENT_LOUPE
+                && (param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_FIXFRAME
+                    || param.uiDevelopingDesignation == (uint)E_DecisionProcessType.DECISION_FIXFRAME_LOUPE))
+            {
+                // A loupe request keeps the fixed frame the window set (its loupe rectangle and
+                // frame size); it is not a view of its own, so the previous view stays recorded.
+                return 0;
+            }
             if (eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)
             {
                 param.uiDevelopingDesignation = (uint)E_DecisionProcessType.DECISION_FIXFRAME_LOUPE;
