@@ -314,7 +314,7 @@ namespace LanveNor.Main.MainProcess
             // For bracket files, parameters are filled from the first entry of x3fDataList, so
             // that list must not be empty. eProcessMode is saved and restored because the fill
             // overwrites it.
-            if (fileInfo.FileType == EmFileType.FOVb)
+            if (fileInfo.FileType == EmFileType.FOVi)
             {
                 EProcessMode eTmp = clsAdjustmentParameters.eProcessMode;
                 fillAdjustParamFromFileInfo(fileInfo.x3fDataList[0], uiImageDataType, ref clsAdjustmentParameters);
@@ -327,7 +327,7 @@ namespace LanveNor.Main.MainProcess
 
             // This runs after the fill, so the color space written into the header is the one just
             // filled in, not the one passed in.
-            if (fileInfo.FileType != EmFileType.FOVb && fileInfo.FileType != EmFileType.FOVb)
+            if (fileInfo.FileType != EmFileType.FOVb && fileInfo.FileType != EmFileType.FOVi)
             {
                 byte[] bitData = BitConverter.GetBytes((UInt16)clsAdjustmentParameters.eColorSpace);
                 byte[] headerData = new byte[8];
