@@ -221,6 +221,19 @@ namespace LanveNor.Ui.Forms
                 return m_mainProcess.saveImageFile(fileInfo, outFile, new Bitmap(m_image), ifd, param, true);
             }
 
+            // A save develops the whole picture: the save designation for the chosen bit depth, the
+            // colour space of the dialog, and for the same output size no size of its own (005 then
+            // takes the input image's size).
+            param.uiDevelopingDesignation = BusinessLogic.GetDevelopingDesignation(m_filterMode, ifd);
+            param.eColorSpace = BusinessLogic.GetColorSpace(ifd);
+            int scalingRate = 0;
+            ifd.getTagValue(EmTagID.TAG_PRM_SCALING_RATE, ref scalingRate);
+            if (scalingRate == 0)
+            {
+                param.usWidth = 0;
+                param.usHeight = 0;
+            }
+
             Bitmap developed = null;
             int status = -1;
             ManualResetEvent done = new ManualResetEvent(false);

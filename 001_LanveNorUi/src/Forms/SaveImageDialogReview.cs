@@ -171,10 +171,10 @@ namespace LanveNor.Ui.Forms
             {
                 String sDataValue = null;
                 EmReturn emRet;
-                if (m_fileInfo.FileType == EmFileType.FOVb)
+                if (m_fileInfo.FileType == EmFileType.FOVi)
                 {
-                    // For X3F the tag is read from the first data entry's IFD, for the other types
-                    // from the file info itself.
+                    // For X3I (frames in x3fDataList) the tag is read from the first frame's IFD,
+                    // for the other types from the file info itself.
                     emRet = m_fileInfo.x3fDataList[0].IfdInfo.getTagValue((EmTagID)0x00080004, ref sDataValue);
                 }
                 else
@@ -234,7 +234,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="e">イベントパラメータ</param>
         private void SaveImageDialogReview_Load(object sender, EventArgs e)
         {
-            char[] splitChar = { '\\' };
+            char[] splitChar = { Path.DirectorySeparatorChar };
             m_mainProcess = MainProcess.getInstance();
             int iLast = 0;
 
