@@ -170,11 +170,12 @@ namespace LanveNor.Ui.Common
             SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorAdjustGreen) &&
             SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorAdjustBlue))
         {
-          // The preset holds a fraction that is scaled by the camera's maximum, and the ushort
-          // cast truncates. For example, 0.5 × 200 = 100, and 0.333 × 200 = 66.6 becomes 66.
-          adjustParam.usColorAdjustRed = (ushort)((float)entry.ColorAdjustR * (float)capability.usColorAdjustRedMax);
-          adjustParam.usColorAdjustGreen = (ushort)((float)entry.ColorAdjustG * (float)capability.usColorAdjustGreenMax);
-          adjustParam.usColorAdjustBlue = (ushort)((float)entry.ColorAdjustB * (float)capability.usColorAdjustBlueMax);
+          // The preset holds the float form of StructAdjustmentParametersFloat (gain / 32768, 1.0
+          // = unchanged), turned back the way 005 does it and kept within the camera's maximum;
+          // the ushort cast truncates.
+          adjustParam.usColorAdjustRed = (ushort)Math.Min((float)entry.ColorAdjustR * 32768f, (float)capability.usColorAdjustRedMax);
+          adjustParam.usColorAdjustGreen = (ushort)Math.Min((float)entry.ColorAdjustG * 32768f, (float)capability.usColorAdjustGreenMax);
+          adjustParam.usColorAdjustBlue = (ushort)Math.Min((float)entry.ColorAdjustB * 32768f, (float)capability.usColorAdjustBlueMax);
         }
         // Highlight Correction
         if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightCorrection))

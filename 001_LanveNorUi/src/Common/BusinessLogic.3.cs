@@ -131,11 +131,11 @@ namespace LanveNor.Ui.Common
                 // preset.
                 if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorMixingRed) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorMixingGreen) && SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_usColorMixingBlue))
                 {
-                    // Each channel is the entry fraction scaled by the channel maximum. The cast
-                    // truncates toward zero, so 0.5 × 200 gives 100 and 0.999 × 100 gives 99.
-                    adjustParam.usColorMixingRed = (ushort)((double)entry.ColorAdjustR * (double)capability.usColorMixingRedMax);
-                    adjustParam.usColorMixingGreen = (ushort)((double)entry.ColorAdjustG * (double)capability.usColorMixingGreenMax);
-                    adjustParam.usColorMixingBlue = (ushort)((double)entry.ColorAdjustB * (double)capability.usColorMixingBlueMax);
+                    // Each channel is the entry's float form (mix / 32768) turned back the way 005
+                    // does it, kept within the channel maximum. The cast truncates toward zero.
+                    adjustParam.usColorMixingRed = (ushort)Math.Min((double)entry.ColorAdjustR * 32768.0, (double)capability.usColorMixingRedMax);
+                    adjustParam.usColorMixingGreen = (ushort)Math.Min((double)entry.ColorAdjustG * 32768.0, (double)capability.usColorMixingGreenMax);
+                    adjustParam.usColorMixingBlue = (ushort)Math.Min((double)entry.ColorAdjustB * 32768.0, (double)capability.usColorMixingBlueMax);
                 }
                 if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bFilmGrainSwitch))
                     adjustParam.bFilmGrainSwitch = entry.State;
