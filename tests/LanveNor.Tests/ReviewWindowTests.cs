@@ -255,5 +255,279 @@ namespace LanveNor.Tests
             Assert.InRange((double)r[6], (double)r[1] - 2, (double)r[1] + 2);
             Assert.Equal(10, r[7]);
         }
+
+        private static void Call(object o, string method, params object[] args)
+        {
+            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        private static ClassAdjustmentParameters Param(LanveNor.ReviewWindow rw)
+        {
+            return Field<ClassAdjustmentParameters>(rw, "m_AdjustParam");
+        }
+
+        /// <summary>Answers the first modal dialog of type T that shows with the given action.</summary>
+        private static System.Windows.Forms.Timer Answer<T>(Action<T> action) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    action(dialog);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void ColorModeBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            LanveNor.Ui.UiParts.CtmCmbColorMode combo = Field<LanveNor.Ui.UiParts.CtmCmbColorMode>(PaletteParam.Palette1.PnlColorMode, "cmbColorMode");
+            Image before = rw.pictBox.Image;
+            combo.SelectedIndex = combo.CtmGetSelectItem<EColorMode>(EColorMode.E_COLOR_MODE_MONOCHROME);
+            bool developed = NextImage(rw, before);
+            using (Bitmap shown = new Bitmap(rw.pictBox.Image))
+            {
+                Color left = shown.GetPixel(shown.Width / 4, shown.Height / 2);
+                Color right = shown.GetPixel(shown.Width * 3 / 4, shown.Height / 2);
+                Result(Param(rw).eColorMode.ToString(), developed, (int)left.R, (int)left.G, (int)left.B, (int)right.R, (int)right.B);
+            }
+        }
+
+        [Fact]
+        public void ColorModePalette_MonochromeDevelopsTheImageGrey()
+        {
+            object[] r = Run(ColorModeBody);
+            Assert.Equal("E_COLOR_MODE_MONOCHROME", r[0]);
+            Assert.True((bool)r[1], "no new image after the colour mode changed");
+            // The blue half and the brown half turn grey.
+            Assert.InRange((int)r[2] - (int)r[4], -3, 3);
+            Assert.InRange((int)r[3] - (int)r[4], -3, 3);
+            Assert.InRange((int)r[5] - (int)r[6], -3, 3);
+        }
+
+        private static void ZoomBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            Image fitted = rw.pictBox.Image;
+            Size fit = fitted.Size;
+            Click(rw, "mDispZoomSameSizeConText");
+            bool zoomed = NextImage(rw, fitted);
+            Image same = rw.pictBox.Image;
+            string zoomMode = Field<object>(rw, "m_mode").ToString();
+            uint zoomDesignation = Param(rw).uiDevelopingDesignation;
+            Size actual = same.Size;
+            Click(rw, "mDispZoomFitConText");
+            bool back = NextImage(rw, same);
+            Result(fit.Width, fit.Height, zoomed, zoomMode, zoomDesignation, actual.Width, actual.Height,
+                   back, Field<object>(rw, "m_mode").ToString(), rw.pictBox.Image.Width, rw.pictBox.Image.Height);
+        }
+
+        [Fact]
+        public void ZoomToActualSize_ThenFitAgain()
+        {
+            object[] r = Run(ZoomBody);
+            Assert.True((int)r[0] < W && (int)r[1] < H);
+            Assert.True((bool)r[2], "zooming developed nothing");
+            Assert.Equal("Zoom", r[3]);
+            Assert.Equal((uint)E_DecisionProcessType.DECISION_ZOOM, r[4]);
+            // 100 %: the picture developed at its own size.
+            Assert.Equal(W, r[5]);
+            Assert.Equal(H, r[6]);
+            Assert.True((bool)r[7], "fitting developed nothing");
+            Assert.Equal("Fitin", r[8]);
+            Assert.Equal(r[0], r[9]);
+            Assert.Equal(r[1], r[10]);
+        }
+
+        /// <summary>Moves the cursor to a quarter of the shown image's width, half its height.</summary>
+        private static Point MoveOverLeftHalf(LanveNor.ReviewWindow rw)
+        {
+            Rectangle shown = rw.pictBox.ImageRectangle;
+            Point at = new Point(shown.X + shown.Width / 4, shown.Y + shown.Height / 2);
+            Cursor.Position = rw.pictBox.PointToScreen(at);
+            Call(rw, "pictBox_MouseMove", rw.pictBox, new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0));
+            Call(rw, "pictBox_MouseMove", rw.pictBox, new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0));
+            return at;
+        }
+
+        private static void LoupeBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            Call(rw, "btnLoupe_Click", null, EventArgs.Empty);
+            string mode = Field<object>(rw, "m_loupe").ToString();
+            MoveOverLeftHalf(rw);
+            bool developed = Pump(() => Field<Image>(rw, "m_LoupeImage") != null, 20);
+            Image loupe = Field<Image>(rw, "m_LoupeImage");
+            using (Bitmap bmp = new Bitmap(loupe))
+            {
+                Color c = bmp.GetPixel(bmp.Width / 2, bmp.Height / 2);
+                Result(mode, rw.GuideCtl.bLoupeMode, developed, bmp.Width, bmp.Height, (int)c.R, (int)c.B);
+            }
+        }
+
+        [Fact]
+        public void Loupe_DevelopsTheAreaUnderTheCursor()
+        {
+            object[] r = Run(LoupeBody);
+            Assert.Equal("E_LOUPE_MODE_ON", r[0]);
+            Assert.True((bool)r[1]);
+            Assert.True((bool)r[2], "no loupe image came");
+            // The fixed loupe frame, developed from the blue half under the cursor.
+            Assert.Equal(600, r[3]);
+            Assert.Equal(600, r[4]);
+            Assert.True((int)r[6] > 200 && (int)r[5] < 40, "loupe R " + r[5] + " B " + r[6]);
+        }
+
+        private static void GuideBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            MoveOverLeftHalf(rw);
+            Point position = rw.GuideCtl.Position;
+            Color color = rw.GuideCtl.PositionColor;
+            HistogramPanel histogram = PaletteParam.Guide.Histogram;
+            int[][] counts = Field<int[][]>(histogram, "colorCount");
+            Size shown = rw.pictBox.Image.Size;
+            int pixels = shown.Width * shown.Height;
+            // channel order RED, GREEN, BLUE, INTENSITY
+            Result(position.X, position.Y, (int)color.R, (int)color.B, histogram.orgImage.Width, histogram.orgImage.Height, pixels,
+                   counts[0].Sum(), counts[2].Skip(200).Sum(), counts[0].Take(40).Sum());
+        }
+
+        [Fact]
+        public void HistogramAndPixelPosition_FollowTheImage()
+        {
+            object[] r = Run(GuideBody);
+            // A quarter across and half down the picture, in its own pixels.
+            Assert.InRange((int)r[0], W / 4 - 8, W / 4 + 8);
+            Assert.InRange((int)r[1], H / 2 - 8, H / 2 + 8);
+            Assert.True((int)r[3] > 200 && (int)r[2] < 40, "R " + r[2] + " B " + r[3]);
+            // The histogram counts the shown image: every pixel once, half of them deep blue.
+            Assert.Equal((int)r[6], (int)r[4] * (int)r[5]);
+            Assert.Equal(r[6], r[7]);
+            Assert.InRange((int)r[8], (int)r[6] * 45 / 100, (int)r[6] * 55 / 100);
+            Assert.InRange((int)r[9], (int)r[6] * 45 / 100, (int)r[6] * 55 / 100);
+        }
+
+        private static void AutoBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            TotalAdjustPanel panel = PaletteParam.Palette1.PnlTotalAdjust;
+            string modeBefore = rw.m_MultiCtrlMid.FilterMode.ToString();
+            Image before = rw.pictBox.Image;
+            Click(rw, "mAdjustAuto");
+            bool developed = NextImage(rw, before);
+            ClassAdjustmentParameters p = Param(rw);
+            Result(modeBefore, rw.m_MultiCtrlMid.FilterMode.ToString(), Field<ToolStripMenuItem>(rw, "mAdjustAuto").Checked, developed,
+                   p.srExposureColor.slNum, p.srExposureColor.slDen, panel.mltSliderExposure.ctmMultiSlider.SliderValue,
+                   (int)p.usColorAdjustRed, (int)p.usColorAdjustGreen, (int)p.usColorAdjustBlue);
+        }
+
+        [Fact]
+        public void AutoAdjustment_TakesTheEnginesExposureAndColour()
+        {
+            object[] r = Run(AutoBody);
+            Assert.Equal("X3F_MODE", r[0]);
+            Assert.Equal("AUTO_MODE", r[1]);
+            Assert.True((bool)r[2]);
+            Assert.True((bool)r[3], "auto adjustment developed nothing");
+            // The engine brings the dark picture's mean to middle grey: +0.8 EV, shown on the slider.
+            Assert.Equal(8, r[4]);
+            Assert.Equal(10, r[5]);
+            Assert.Equal(8, r[6]);
+            // and greys its colour: less red and blue than green.
+            Assert.True((int)r[7] < (int)r[8] && (int)r[9] < (int)r[8], r[7] + "," + r[8] + "," + r[9]);
+        }
+
+        private static void SettingBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            TotalAdjustPanel panel = PaletteParam.Palette1.PnlTotalAdjust;
+            Image image = rw.pictBox.Image;
+            panel.mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+            NextImage(rw, image);
+            double bright = Brightness(rw.pictBox.Image);
+
+            System.Windows.Forms.Timer answer = Answer<AdjustModeSaveDialog>(dialog =>
+            {
+                Field<TextBox>(dialog, "textBoxSetName").Text = "Bright";
+                Call(dialog, "ctmCmnButtonOK_Click", null, EventArgs.Empty);
+            });
+            Call(PaletteParam.Palette1.PnlAdjustMode, "btnSaveSetting_Click", null, EventArgs.Empty);
+            answer.Stop();
+            MainProcess mp = MainProcess.getInstance();
+            bool saved = mp.customAdjust.colorList.ContainsKey("Bright");
+            float savedExposure = saved ? mp.customAdjust.colorList["Bright"].Exposure : float.NaN;
+            string shownName = rw.m_MultiCtrlMid.cmbSetting.SelectedText;
+
+            image = rw.pictBox.Image;
+            panel.mltSliderExposure.ctmMultiSlider.SliderValue = 0;
+            NextImage(rw, image);
+            double dark = Brightness(rw.pictBox.Image);
+
+            image = rw.pictBox.Image;
+            rw.chgSetting("Bright");
+            bool loaded = NextImage(rw, image);
+            ClassAdjustmentParameters p = Param(rw);
+            Result(saved, savedExposure, shownName, bright, dark, loaded, Brightness(rw.pictBox.Image),
+                   panel.mltSliderExposure.ctmMultiSlider.SliderValue, (int)p.usColorAdjustRed, (int)p.usColorAdjustBlue);
+        }
+
+        [Fact]
+        public void SaveAndLoadASetting_BringsItsAdjustmentBack()
+        {
+            object[] r = Run(SettingBody);
+            Assert.True((bool)r[0], "the setting was not saved");
+            Assert.Equal(1.0f, (float)r[1]);
+            Assert.Equal("Bright", r[2]);
+            Assert.True((double)r[4] < (double)r[3] - 5);
+            Assert.True((bool)r[5], "loading the setting developed nothing");
+            Assert.Equal(10, r[7]);
+            Assert.Equal(32768, r[8]);
+            Assert.Equal(32768, r[9]);
+            Assert.True((double)r[6] > (double)r[4] + 5, r[4] + " -> " + r[6]);
+        }
+
+        private static void SaveImageBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            string output = Path.Combine(Folder, "out");
+            Directory.CreateDirectory(output);
+            string name = null;
+            System.Windows.Forms.Timer answer = Answer<SaveImageDialogReview>(dialog =>
+            {
+                name = Field<TextBox>(dialog, "txbFileName").Text;
+                Field<Control>(dialog, "txbChoose").Text = output;
+                Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            });
+            Click(rw, "mSaveData");
+            answer.Stop();
+            string[] files = Directory.GetFiles(output);
+            object[] result = { name, files.Length, 0, 0, 0, 0 };
+            if (files.Length == 1)
+            {
+                using (Bitmap saved = new Bitmap(files[0]))
+                {
+                    Color left = saved.GetPixel(saved.Width / 4, saved.Height / 2);
+                    result = new object[] { name, files.Length, saved.Width, saved.Height, (int)left.R, (int)left.B };
+                }
+            }
+            Result(result);
+        }
+
+        [Fact]
+        public void SaveImage_WritesTheDevelopedPictureAsJpeg()
+        {
+            object[] r = Run(SaveImageBody);
+            Assert.Equal("a.jpg", r[0]);
+            Assert.Equal(1, r[1]);
+            Assert.Equal(W, r[2]);
+            Assert.Equal(H, r[3]);
+            Assert.True((int)r[5] > 200 && (int)r[4] < 40, "R " + r[4] + " B " + r[5]);
+        }
     }
 }
