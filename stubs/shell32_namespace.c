@@ -13,8 +13,9 @@
  * (SHCONTF_NONFOLDERS); names starting with a dot and the system folders of the root (proc, sys,
  * dev, run) are hidden (SHCONTF_INCLUDEHIDDEN shows them); a folder that cannot be read lists
  * nothing (S_FALSE, as the shell answers for a folder it cannot enumerate).
- * GetAttributesOf reports SFGAO_FOLDER and SFGAO_HASSUBFOLDER (a listed subfolder); BindToObject
- * opens the folder of a relative list; CompareIDs orders by name. The special folders (recycle
+ * GetAttributesOf reports SFGAO_FOLDER and SFGAO_HASSUBFOLDER (a listed subfolder), and fails for
+ * an item removed since it was listed; BindToObject opens the folder of a relative list (a folder
+ * that is gone lists nothing); CompareIDs orders by name. The special folders (recycle
  * bin, control panel, network) do not exist: SHGetSpecialFolderLocation fails for them. The
  * other methods answer E_NOTIMPL. The icon index is the shell's folder icon (3), or the
  * document icon (0) for a file.
@@ -25,6 +26,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <sys/stat.h>
+#include <unistd.h>
 
 typedef int32_t HRESULT;
 #define S_OK 0
@@ -286,7 +288,8 @@ static HRESULT sfBindToObject(ShellFolder *self, const uint8_t *pidl, void *pbc,
     path = pidlPath(self->path, pidl);
     if (path == NULL)
         return E_OUTOFMEMORY;
-    if (!isFolder(path)) {
+    /* a folder that is gone is still bound: it lists nothing */
+    if (access(path, F_OK) == 0 && !isFolder(path)) {
         free(path);
         return E_INVALIDARG;
     }
@@ -337,8 +340,14 @@ static HRESULT sfGetAttributesOf(ShellFolder *self, uint32_t cidl, const uint8_t
     for (i = 0; i < cidl; i++) {
         char *path = pidlPath(self->path, apidl[i]);
         uint32_t one = 0;
+        struct stat st;
         if (path == NULL)
             return E_OUTOFMEMORY;
+        if (lstat(path, &st) != 0) {
+            /* the item is gone (removed since it was listed): fail, leaving the flags as asked */
+            free(path);
+            return E_FAIL;
+        }
         if (isFolder(path)) {
             one |= SFGAO_FOLDER;
             if ((asked & SFGAO_HASSUBFOLDER) && hasSubFolder(path))
