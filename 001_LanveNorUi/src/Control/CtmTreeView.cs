@@ -14,6 +14,9 @@ namespace LanveNor.Ui.Control
     {
         public CtmTreeViewWnd treeWnd;
 
+        /// <summary>The shell has one desktop (ShellItem makes it once): every tree shows that item.</summary>
+        private static ShellItem s_desktop;
+
         public CtmTreeView()
         {
             treeWnd = new CtmTreeViewWnd();
@@ -30,7 +33,7 @@ namespace LanveNor.Ui.Control
         {
             treeWnd.BeginUpdate();
             treeWnd.Nodes.Clear();
-            ShellItem desktop = new ShellItem();
+            ShellItem desktop = s_desktop ?? (s_desktop = new ShellItem());
             TreeNode root = createNode(desktop);
             treeWnd.Nodes.Add(root);
             treeWnd.EndUpdate();
