@@ -74,7 +74,7 @@ namespace LanveNor.Ui.Control
             FOF_NOCONFIRMMKDIR = 0x0200,
         }
 
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct SHFILEINFO
         {
             public IntPtr hIcon;
@@ -109,10 +109,10 @@ namespace LanveNor.Ui.Control
         [DllImport("shell32.dll")]
         public static extern int SHGetSpecialFolderLocation(IntPtr hwndOwner, CSIDL nFolder, ref IntPtr ppidl);
 
-        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SHGetFileInfo(IntPtr pIDL, uint dwFileAttributes, out SHFILEINFO psfi, uint cbFileInfo, SHGFI uFlags);
 
-        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern bool SHGetPathFromIDList(IntPtr pidl, StringBuilder pszPath);
 
         [DllImport("shell32.dll")]
