@@ -35,7 +35,7 @@ namespace LanveNor.Tests
         [InlineData(false, 1, DragDropEffects.None)]
         public void TreeDragEnterPicksMoveOrCopy(bool files, int keyState, DragDropEffects expected)
         {
-            DataObject data = files ? new DataObject(DataFormats.FileDrop, new[] { m_root }) : new DataObject(DataFormats.Text, "x");
+            DataObject data = files ? new DataObject(DataFormats.FileDrop, new[] { Path.GetTempPath() }) : new DataObject(DataFormats.Text, "x");
             using (DropTree tree = new DropTree())
             {
                 Assert.Equal(expected, tree.Enter(data, keyState));
