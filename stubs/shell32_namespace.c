@@ -58,35 +58,9 @@ typedef struct {
     void *hIcon;
     int32_t iIcon;
     uint32_t dwAttributes;
-    uint16_t szDisplayName[MAX_PATH];
-    uint16_t szTypeName[80];
-} SHFILEINFOW;
-
-/* UTF-8 to UTF-16 into out[size] (NUL ended, cut at size - 1 units) */
-static void toUtf16(const char *in, uint16_t *out, size_t size)
-{
-    const unsigned char *p = (const unsigned char *)in;
-    size_t n = 0;
-    while (*p && n + 1 < size) {
-        uint32_t c = *p++;
-        int more = 0;
-        if (c >= 0xF0) { c &= 0x07; more = 3; }
-        else if (c >= 0xE0) { c &= 0x0F; more = 2; }
-        else if (c >= 0xC0) { c &= 0x1F; more = 1; }
-        while (more-- > 0 && (*p & 0xC0) == 0x80)
-            c = (c << 6) | (*p++ & 0x3F);
-        if (c >= 0x10000) {
-            if (n + 2 >= size)
-                break;
-            c -= 0x10000;
-            out[n++] = (uint16_t)(0xD800 | (c >> 10));
-            out[n++] = (uint16_t)(0xDC00 | (c & 0x3FF));
-        } else {
-            out[n++] = (uint16_t)c;
-        }
-    }
-    out[n] = 0;
-}
+    char szDisplayName[MAX_PATH];
+    char szTypeName[80];
+} SHFILEINFOA;
 
 /* ---- item ID lists ---- */
 
@@ -588,7 +562,7 @@ uint8_t *ILCombine(const uint8_t *pidl1, const uint8_t *pidl2)
     return p;
 }
 
-int SHGetPathFromIDList(const uint8_t *pidl, uint16_t *pszPath)
+int SHGetPathFromIDList(const uint8_t *pidl, char *pszPath)
 {
     char *path;
     if (pszPath == NULL)
@@ -596,24 +570,24 @@ int SHGetPathFromIDList(const uint8_t *pidl, uint16_t *pszPath)
     pszPath[0] = 0;
     if (pidl == NULL || (path = pidlPath("/", pidl)) == NULL)
         return 0;
-    /* the program hands a buffer of 256 characters (ShellItem.GetPath) */
-    toUtf16(path, pszPath, 256);
+    strncpy(pszPath, path, MAX_PATH - 1);
+    pszPath[MAX_PATH - 1] = 0;
     free(path);
     return 1;
 }
 
-intptr_t SHGetFileInfo(const uint8_t *pidl, uint32_t attrs, SHFILEINFOW *psfi, uint32_t cbFileInfo, uint32_t flags)
+intptr_t SHGetFileInfo(const uint8_t *pidl, uint32_t attrs, SHFILEINFOA *psfi, uint32_t cbFileInfo, uint32_t flags)
 {
     char *path;
     (void)attrs;
-    if (psfi == NULL || cbFileInfo < sizeof(SHFILEINFOW))
+    if (psfi == NULL || cbFileInfo < sizeof(SHFILEINFOA))
         return 0;
-    memset(psfi, 0, sizeof(SHFILEINFOW));
+    memset(psfi, 0, sizeof(SHFILEINFOA));
     if (!(flags & SHGFI_PIDL) || pidl == NULL || (path = pidlPath("/", pidl)) == NULL)
         return 0;
     if (flags & SHGFI_DISPLAYNAME) {
         const char *name = pidlLastName(pidl);
-        toUtf16(name[0] ? name : "/", psfi->szDisplayName, MAX_PATH);
+        strncpy(psfi->szDisplayName, name[0] ? name : "/", MAX_PATH - 1);
     }
     psfi->iIcon = isFolder(path) ? ICON_FOLDER : ICON_DOCUMENT;
     free(path);
