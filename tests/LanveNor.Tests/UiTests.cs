@@ -8,6 +8,8 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows.Forms;
 using LanveNor.Manager.PreferenceManager;
+using LanveNor.Ui.Common;
+using LanveNor.Ui.Control;
 using LanveNor.Ui.View;
 using Xunit;
 
@@ -46,7 +48,7 @@ namespace LanveNor.Tests
             program.SetEntryPoint(main);
             program.Save("UiHost.exe");
 
-            AppDomain domain = AppDomain.CreateDomain("UiHost", null, new AppDomainSetup { ApplicationBase = build });
+            AppDomain domain = AppDomain.CreateDomain("UiHost", null, new AppDomainSetup { ApplicationBase = build.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar });
             try
             {
                 domain.ExecuteAssembly(Path.Combine(folder, "UiHost.exe"));
@@ -184,6 +186,189 @@ namespace LanveNor.Tests
         {
             object[] r = Run(KeyBody);
             Assert.Equal(new object[] { "c.jpg", "a.jpg", "b.jpg,c.jpg", "d.jpg", "a.jpg,b.jpg", "a.jpg,b.jpg,c.jpg,d.jpg" }, r);
+        }
+
+        // ---- the browse window (MainWindow) ----
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Pump(Func<bool> done, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end && !done())
+            {
+                // The program's message loop raises Idle when its queue is empty; the window
+                // does its put-off work (the list of a start file) there.
+                Application.DoEvents();
+                Application.RaiseIdle(EventArgs.Empty);
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// The browse window as the program starts it, with the user's settings in the test
+        /// folder; the update check reads its information from a folder of the test (no newer
+        /// program, no lens data offered), so that no dialog waits for an answer.
+        /// </summary>
+        private static MainWindow Browse(string[] commandLine = null)
+        {
+            Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
+            PreferenceManager.m_strPreferenceFilePath = Path.Combine(Folder, "user", "preference.xml");
+            string update = Path.Combine(Folder, "update");
+            Directory.CreateDirectory(update);
+            File.WriteAllText(Path.Combine(update, "UpdInfoA.txt"), "0.0\n");
+            File.WriteAllText(Path.Combine(update, "UpdInfoL.txt"), "");
+            PreferenceManager.setSPhotoproXMLFileValue("Update/URL", new Uri(update).AbsoluteUri);
+            PreferenceManager.setSPhotoproXMLFileValue("Preference/SCPLinkage", "1");
+            // Program.Main reads the command line through Program.setApplicationRunKind.
+            ApplicationRunInfo info = commandLine == null ? null : (ApplicationRunInfo)typeof(MainWindow).Assembly.GetType("LanveNor.Program")
+                .GetMethod("setApplicationRunKind", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { commandLine });
+            MainWindow window = MainWindow.GetInstance(info);
+            window.Show();
+            CtmTreeView tree = Field<CtmTreeView>(window, "treeView");
+            Pump(() => tree.treeWnd.Nodes.Count > 0 && Field<bool>(window, "m_initialized"));
+            return window;
+        }
+
+        /// <summary>The folder chosen in the tree, and the list once its thumbnails are read.</summary>
+        private static CtmListView Choose(MainWindow window, string folder)
+        {
+            Field<CtmTreeView>(window, "treeView").setTreeViewTargetPath(folder);
+            CtmListView list = Field<CtmListView>(window, "ctmListView");
+            Pump(() => list.FolderPath == folder && list.isThumbnailCacheComp());
+            return list;
+        }
+
+        private static string Names(CtmListView list)
+        {
+            return string.Join(",", list.Items.Select(i => i.Text));
+        }
+
+        private static void WindowBody()
+        {
+            MainWindow window = Browse();
+            CtmTreeView tree = Field<CtmTreeView>(window, "treeView");
+            TreeNode root = tree.treeWnd.Nodes[0];
+            MenuStrip menu = Field<MenuStrip>(window, "menuStrip");
+            Control toolbar = Field<Control>(window, "frmToolStripUpper");
+            Result(window.Visible, ((ShellItem)root.Tag).Path, root.Nodes.Cast<TreeNode>().Any(n => n.Text == "tmp"),
+                   Field<CtmListView>(window, "ctmListView").Visible, menu.Items.Count, toolbar.Controls.Count > 0);
+        }
+
+        [Fact]
+        public void TheProgramStarts_ShowingTheBrowseWindowWithTreeListMenusAndToolbar()
+        {
+            object[] r = Run(WindowBody);
+            Assert.Equal(true, r[0]);
+            // The tree starts at the file system's root and holds its folders.
+            Assert.Equal("/", r[1]);
+            Assert.Equal(true, r[2]);
+            Assert.Equal(true, r[3]);
+            Assert.True((int)r[4] >= 4, "menus " + r[4]);
+            Assert.Equal(true, r[5]);
+        }
+
+        private static void FolderBody()
+        {
+            Jpeg("b.jpg", 64, 48, Color.Blue);
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            using (Bitmap tif = new Bitmap(30, 20))
+            {
+                tif.Save(Path.Combine(Folder, "images", "c.tif"), ImageFormat.Tiff);
+            }
+            File.WriteAllText(Path.Combine(Folder, "images", "notes.txt"), "not an image");
+            MainWindow window = Browse();
+            string folder = Path.Combine(Folder, "images");
+            CtmListView list = Choose(window, folder);
+            Result(Field<CtmTreeView>(window, "treeView").CtmGetSelectdDirectory(), Names(list), list.Items.Count(i => i.ThumbnailImage != null));
+        }
+
+        [Fact]
+        public void ChoosingAFolderInTheTree_ListsItsImages()
+        {
+            object[] r = Run(FolderBody);
+            Assert.Equal("a.jpg,b.jpg,c.tif", r[1]);
+            Assert.Equal(3, r[2]);
+            Assert.EndsWith("images", (string)r[0]);
+        }
+
+        private static void InfoBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string b = Jpeg("b.jpg", 64, 48, Color.Blue);
+            MainWindow window = Browse();
+            CtmListView list = Choose(window, Path.Combine(Folder, "images"));
+            CtmLabel label = Field<CtmLabel>(window, "lblThumbUpper");
+            string before = label.Text;
+            list.SelectFileName(b);
+            Pump(() => label.Text != before);
+            Result(before, label.Text);
+        }
+
+        [Fact]
+        public void SelectingAnImage_ShowsItsInformation()
+        {
+            object[] r = Run(InfoBody);
+            Assert.Equal("", r[0]);
+            Assert.Contains("b.jpg", (string)r[1]);
+        }
+
+        private static void SortFilterBody()
+        {
+            // By file size: b.jpg, c.jpg, then the uncompressed a.tif.
+            Jpeg("b.jpg", 40, 30, Color.Red);
+            Jpeg("c.jpg", 400, 300, Color.Blue);
+            using (Bitmap tif = new Bitmap(200, 160))
+            {
+                tif.Save(Path.Combine(Folder, "images", "a.tif"), ImageFormat.Tiff);
+            }
+            MainWindow window = Browse();
+            CtmListView list = Choose(window, Path.Combine(Folder, "images"));
+            List<object> orders = new List<object> { Names(list) };
+            MainWindowPreference.eSortMode = EListViewSortMode.E_SIZE;
+            window.updateListView();
+            orders.Add(Names(list));
+            MainWindowPreference.bSortInvert = true;
+            window.updateListView();
+            orders.Add(Names(list));
+            MainWindowPreference.eSortMode = EListViewSortMode.E_NAME;
+            MainWindowPreference.bSortInvert = false;
+            MainWindowPreference.eFileState = (uint)(BRIREREL_DEFINE.BRIREREL_THUMB_DISP_FLAG.FORMAT | BRIREREL_DEFINE.BRIREREL_THUMB_DISP_FLAG.JPG);
+            window.updateListView();
+            orders.Add(Names(list));
+            Result(orders.ToArray());
+        }
+
+        [Fact]
+        public void SortAndFilter_ChangeTheList()
+        {
+            object[] r = Run(SortFilterBody);
+            Assert.Equal("a.tif,b.jpg,c.jpg", r[0]);
+            Assert.Equal("b.jpg,c.jpg,a.tif", r[1]);
+            Assert.Equal("a.tif,c.jpg,b.jpg", r[2]);
+            // Only the JPEG pictures pass the file type filter.
+            Assert.Equal("b.jpg,c.jpg", r[3]);
+        }
+
+        private static void CommandLineBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string b = Jpeg("b.jpg", 64, 48, Color.Blue);
+            MainWindow window = Browse(new[] { "LanveNor.exe", b });
+            CtmListView list = Field<CtmListView>(window, "ctmListView");
+            Pump(() => list.SelectedItems.Count == 1);
+            Result(list.FolderPath, string.Join(",", list.SelectedItems.Select(i => i.FileName)));
+        }
+
+        [Fact]
+        public void AFileOnTheCommandLine_IsOpenedInItsFolder()
+        {
+            object[] r = Run(CommandLineBody);
+            Assert.EndsWith("images", (string)r[0]);
+            Assert.EndsWith("b.jpg", (string)r[1]);
         }
     }
 }
