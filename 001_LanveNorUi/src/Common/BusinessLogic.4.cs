@@ -464,7 +464,7 @@ namespace LanveNor.Ui.Common
         {
             E_COLOR_SPACE ret = E_COLOR_SPACE.E_COLOR_SPACE_SRGB;
             string value = string.Empty;
-            ifd.getTagValue(EmTagID.EM_TAGID_IPPARAMETERS, ref value);
+            ifd.getTagValue(EmTagID.TAG_MAKERCOLORSPACE, ref value);
 
             // The match is exact and case-sensitive. Empty or unrecognised names fall back to
             // sRGB.

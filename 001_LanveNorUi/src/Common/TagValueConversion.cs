@@ -887,9 +887,9 @@ namespace LanveNor.Ui.Common
             }
 
             System.Text.StringBuilder sb = new System.Text.StringBuilder(dateTimeString);
-            // Only the first 9 characters are searched, so the colons in the date part
+            // Only the first 9 characters (or fewer in a shorter value) are searched, so the colons in the date part
             // "YYYY:MM:DD" become slashes while the time colons in "hh:mm:ss" are kept.
-            sb.Replace(":", "/", 0, 9);
+            sb.Replace(":", "/", 0, Math.Min(9, sb.Length));
             dateTimeString = sb.ToString();
 
             return dateTimeString;

@@ -233,6 +233,10 @@ namespace LanveNor.Ui.Forms
                 param.usWidth = 0;
                 param.usHeight = 0;
             }
+            else
+            {
+                setSaveSize((EmImageScalingRate)scalingRate, fileInfo, param);
+            }
 
             Bitmap developed = null;
             int status = -1;
@@ -296,6 +300,33 @@ namespace LanveNor.Ui.Forms
             paramIf.Dispose();
             param.eProcessMode = item.Mono ? EProcessMode.E_PROCESS_MODE_MONO : EProcessMode.E_PROCESS_MODE_COLOR;
             return param;
+        }
+
+        /// <summary>
+        /// 出力画像サイズ：トリミング範囲（無ければ画像全体）に保存設定の倍率（2倍、1/2、約16MP）を掛ける
+        /// </summary>
+        private static void setSaveSize(EmImageScalingRate scalingRate, ImageFileInfo fileInfo, ClassAdjustmentParameters param)
+        {
+            Size size = FileIOUtility.GetImageSize(fileInfo);
+            if (param.usTrimmingRight > param.usTrimmingLeft && param.usTrimmingBottom > param.usTrimmingTop)
+            {
+                size = new Size(param.usTrimmingRight - param.usTrimmingLeft, param.usTrimmingBottom - param.usTrimmingTop);
+            }
+            double scale = 1.0;
+            switch (scalingRate)
+            {
+                case EmImageScalingRate.DOUBLE:
+                    scale = 2.0;
+                    break;
+                case EmImageScalingRate.HALF:
+                    scale = 0.5;
+                    break;
+                case EmImageScalingRate.MP39:
+                    scale = Math.Sqrt(16.0 / 39.0);
+                    break;
+            }
+            param.usWidth = (ushort)Math.Max(1, Math.Round(size.Width * scale));
+            param.usHeight = (ushort)Math.Max(1, Math.Round(size.Height * scale));
         }
 
         private void setPage(int index, CtmListViewItem item, string outFile)

@@ -412,7 +412,7 @@ namespace LanveNor.Ui.Forms
 
         /// <summary>
         /// Appends to saveItemList and adds to size without resetting either. JPEG counts only when
-        /// IsDortanexImage is set. X3I, DNG and DNGANDJPG always count.
+        /// IsDortanexImage is set. X3I, X3F and DNG always count.
         /// </summary>
         private void createSaveItemList(IList<CtmListViewItem> ctmListViewItemCollection, List<CtmListViewItem> saveItemList, ref long size)
         {
@@ -420,7 +420,7 @@ namespace LanveNor.Ui.Forms
             {
                 if ((EmFileType.JPEG == item.imageFileInfoItem.imageFileInfo.FileType && item.imageFileInfoItem.imageFileInfo.IsDortanexImage)
                     || EmFileType.FOVi == item.imageFileInfoItem.imageFileInfo.FileType
-                    || EmFileType.DNG == item.imageFileInfoItem.imageFileInfo.FileType
+                    || EmFileType.FOVb == item.imageFileInfoItem.imageFileInfo.FileType
                     || EmFileType.DNG == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     saveItemList.Add(item);
@@ -434,7 +434,7 @@ namespace LanveNor.Ui.Forms
         }
 
         /// <summary>
-        /// File types other than JPEG, X3I, DNG and DNGANDJPG are skipped. Files whose mark value
+        /// File types other than JPEG, X3I, X3F and DNG are skipped. Files whose mark value
         /// cannot be read are skipped too.
         /// </summary>
         private void createSaveMackItemList(IList<CtmListViewItem> ctmListViewItemCollection)
@@ -445,7 +445,7 @@ namespace LanveNor.Ui.Forms
             {
                 if (EmFileType.JPEG != item.imageFileInfoItem.imageFileInfo.FileType
                     && EmFileType.FOVi != item.imageFileInfoItem.imageFileInfo.FileType
-                    && EmFileType.DNG != item.imageFileInfoItem.imageFileInfo.FileType
+                    && EmFileType.FOVb != item.imageFileInfoItem.imageFileInfo.FileType
                     && EmFileType.DNG != item.imageFileInfoItem.imageFileInfo.FileType)
                 {
                     // 何もしません。

@@ -744,6 +744,8 @@ namespace LanveNor
             {
                 LanveNorUtility.InitLog("try MainProcess.getInstance() ", false);
                 m_mainProcess = MainProcess.getInstance();
+                // The settings file and the developing surfaces are made ready before any window develops.
+                m_mainProcess.initializeProcess();
                 
             }
             catch (Exception err)
