@@ -50,6 +50,9 @@ namespace LanveNor.Ui.View
         /// <summary>Full path of the file.</summary>
         public string FileName { get; private set; }
 
+        /// <summary>The item stands for its file: the full path.</summary>
+        public override string ToString() { return FileName; }
+
         /// <summary>Folder of the file.</summary>
         public string FilePath { get { return Path.GetDirectoryName(FileName); } }
 
