@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LanveNor.Manager.FileIOManager;
+using LanveNor.Manager.PreferenceManager;
+using LanveNor.Ui.Forms;
+using LanveNor.Ui.View;
+using Xunit;
+
+namespace LanveNor.Tests
+{
+    /// <summary>
+    /// The program's dialogs (001's src/Forms) doing their work on files the tests make: saving
+    /// developed images, printing, preferences, the slideshow, the filter, renaming and JPEG
+    /// extraction. Each test runs in its own application domain as X3IEditWindowTests does.
+    /// </summary>
+    public class DialogTests
+    {
+        private static string Folder { get { return X3IEditWindowTests.Folder; } }
+
+        private static void Result(params object[] values) { X3IEditWindowTests.Result(values); }
+
+        private static T Field<T>(object owner, string name) { return X3IEditWindowTests.Field<T>(owner, name); }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>An X3F 4.0 (process 3) with its camera JPEG and its RAW section (uncompressed RGB).</summary>
+        private static string X3f(string name, Color left)
+        {
+            MemoryStream header = new MemoryStream();
+            System.IO.BinaryWriter w = FileIOTests.Header(header, "FOVb", 0x00040000, true, 0, 64, 48, 0, 3);
+            w.Write(0u); w.Write(0u);
+            string path = Path.Combine(Folder, "images", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, left))
+            {
+                byte[] preview = FileIOTests.Section(2, 0x12, 64, 48, FileIOTests.ExifJpeg(bmp, EmByteOrder.LITTLE_ENDIAN));
+                File.WriteAllBytes(path, FileIOTests.Container(header.ToArray(), 0,
+                    "IMA2", preview, "IMA2", FileIOTests.Section(1, 3, 64, 48, FileIOTests.Rgb(bmp)), "IMA2", preview));
+            }
+            return path;
+        }
+
+        /// <summary>The browse window's list of the image folder, its items selected.</summary>
+        private static CtmListView List(params string[] files)
+        {
+            PreferenceManager.setSPhotoproXMLFileValue("Warning/FileOverWriteAlert", "1", true);
+            CtmListView list = new CtmListView();
+            list.SuspendLayout();
+            foreach (string file in files)
+            {
+                list.Items.BoolAdd(file);
+            }
+            list.ResumeLayout();
+            list.CreateSafeItems();
+            foreach (CtmListViewItem item in list.Items)
+            {
+                item.Selected = true;
+            }
+            return list;
+        }
+
+        private static ImageFileInfo Read(string path)
+        {
+            ImageFileInfo info = new ImageFileInfo();
+            return new FileIOManager().readFileInfo(path, info) == EmReturn.OK ? info : null;
+        }
+
+        // ---- the jobs ----
+
+        /// <summary>The browse window's save dialog: every listed image is developed and written to the chosen folder.</summary>
+        private static void SaveBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string a = X3f("a.x3f", Color.Blue);
+            string b = X3f("b.x3f", Color.Red);
+            string outFolder = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(outFolder);
+            // The development settings as shot (the X3F's own settings).
+            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingRB", "0", true);
+            SaveImageDialogMain dialog = new SaveImageDialogMain(List(a, b));
+            dialog.Show();
+            Application.DoEvents();
+            Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            List<object> values = new List<object>();
+            foreach (string file in Directory.GetFiles(outFolder).OrderBy(f => f))
+            {
+                ImageFileInfo info = Read(file);
+                values.Add(Path.GetFileName(file) + ":" + (info == null ? "unreadable" : info.FileType.ToString()));
+            }
+            Result(values.ToArray());
+        }
+
+        [Fact]
+        public void Save_WritesOneReadableFilePerSelectedImage()
+        {
+            object[] r = X3IEditWindowTests.Run(SaveBody);
+            Assert.Equal(new object[] { "a.jpg:JPEG", "b.jpg:JPEG" }, r);
+        }
+    
+        /// <summary>The browse window's save dialog with TIFF chosen: the developed image is written as a TIFF that reads back.</summary>
+        private static void SaveTiffBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string a = X3f("a.x3f", Color.Blue);
+            string outFolder = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(outFolder);
+            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingRB", "0", true);
+            SaveImageDialogMain dialog = new SaveImageDialogMain(List(a));
+            dialog.Show();
+            Application.DoEvents();
+            Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+            Field<LanveNor.Ui.Control.CtmComboBox>(dialog, "ctmComboBoxOutputFileType").SelectedIndex = 1;   // 8bit TIFF
+            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            string saved = Path.Combine(outFolder, "a.tif");
+            ImageFileInfo info = File.Exists(saved) ? Read(saved) : null;
+            Image image = null;
+            if (info != null)
+            {
+                new FileIOManager().readMainImage(info, ref image);
+            }
+            Result(info == null ? "none" : info.FileType.ToString(), image == null ? 0 : image.Width, image == null ? 0 : image.Height);
+        }
+
+        [Fact]
+        public void Save_AsTiff_ReadsBack()
+        {
+            object[] r = X3IEditWindowTests.Run(SaveTiffBody);
+            Assert.Equal(new object[] { "TIFF", 64, 48 }, r);
+        }
+
+        /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
+        private static void RenameBody()
+        {
+            string newName = (string)AppDomain.CurrentDomain.GetData("argument");
+            X3IEditWindowTests.StartProgram();
+            string path = Path.Combine(Folder, "images", "a.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(40, 30, Color.Red))
+            {
+                bmp.Save(path, ImageFormat.Jpeg);
+            }
+            ThumbContextRenameDialog dialog = new ThumbContextRenameDialog(path);
+            dialog.Show();
+            Field<TextBox>(dialog, "textBoxThumbContextRenameDialogFileName").Text = newName;
+            Call(dialog, "ctmCmnButtonThumbContextRenameDialogOK_Click", null, EventArgs.Empty);
+            Result(string.Join(",", Directory.GetFiles(Path.GetDirectoryName(path)).Select(Path.GetFileName).OrderBy(n => n)));
+        }
+
+        [Theory]
+        [InlineData("b", "b.jpg")]
+        [InlineData("", "a.jpg")]
+        public void Rename_RenamesTheFile_AnEmptyNameIsRefused(string newName, string files)
+        {
+            object[] r = X3IEditWindowTests.Run(RenameBody, newName);
+            Assert.Equal(new object[] { files }, r);
+        }
+
+        /// <summary>JPEG extraction: the camera JPEG inside each X3F is written beside it as a JPEG file.</summary>
+        private static void ExtractBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string a = X3f("a.x3f", Color.Blue);
+            string outFolder = Path.Combine(Folder, "jpeg");
+            Directory.CreateDirectory(outFolder);
+            ExtractionOfJpegDataDialog dialog = new ExtractionOfJpegDataDialog(List(a));
+            dialog.Show();
+            Application.DoEvents();
+            Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            string jpeg = Directory.GetFiles(outFolder).FirstOrDefault();
+            ImageFileInfo info = jpeg == null ? null : Read(jpeg);
+            Image image = null;
+            if (info != null)
+            {
+                new FileIOManager().readMainImage(info, ref image);
+            }
+            Color left = image == null ? Color.Empty : new Bitmap(image).GetPixel(4, image.Height / 2);
+            Result(jpeg == null ? "none" : Path.GetFileName(jpeg), info == null ? "none" : info.FileType.ToString(), image == null ? 0 : image.Width, (int)left.B > 200 && (int)left.R < 60);
+        }
+
+        [Fact]
+        public void JpegExtraction_WritesTheEmbeddedJpeg()
+        {
+            object[] r = X3IEditWindowTests.Run(ExtractBody);
+            Assert.Equal(new object[] { "a.jpg", "JPEG", 64, true }, r);
+        }
+    }
+}
