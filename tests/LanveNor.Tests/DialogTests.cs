@@ -17,7 +17,7 @@ namespace LanveNor.Tests
     /// <summary>
     /// The program's dialogs (001's src/Forms) doing their work on files the tests make: saving
     /// developed images, printing, preferences, the slideshow, the filter, renaming and JPEG
-    /// extraction. Each test runs in its own application domain as X3IEditWindowTests does.
+    /// extraction. Each test runs in its own process as X3IEditWindowTests does.
     /// </summary>
     public class DialogTests
     {

@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using LanveNor.Common;
@@ -23,50 +22,17 @@ namespace LanveNor.Tests
     /// window's list, developed by 005 and the engine stand-in, and its palettes, zoom, loupe, guide,
     /// undo and redo, automatic adjustment and settings work on the developed image. MainProcess is
     /// a singleton that finds the engine libraries beside the entry program, so each test runs in its
-    /// own application domain started from a small program in a temp folder with copies of the
+    /// own process (ProgramHost) started from a small program in a temp folder with copies of the
     /// stand-in engines (stubs/). Runs under Xvfb.
     /// </summary>
     public class ReviewWindowTests
     {
         private static object[] Run(CrossAppDomainDelegate body)
         {
-            string build = AppDomain.CurrentDomain.BaseDirectory;
-            string folder = Path.Combine(Path.GetTempPath(), "LanveNorReview_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "sensor"));
-            foreach (string lib in new[] { "SurfaceManager.dylib", "HuffmanDll.dylib" })
-            {
-                File.Copy(Path.Combine(build, lib), Path.Combine(folder, lib));
-            }
-            foreach (string engine in Directory.GetFiles(Path.Combine(build, "sensor"), "*.dylib"))
-            {
-                File.Copy(engine, Path.Combine(folder, "sensor", Path.GetFileName(engine)));
-            }
-            AssemblyBuilder program = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ReviewHost"), AssemblyBuilderAccess.Save, folder);
-            TypeBuilder type = program.DefineDynamicModule("ReviewHost", "ReviewHost.exe").DefineType("ReviewHost", TypeAttributes.Public);
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            ILGenerator il = main.GetILGenerator();
-            il.Emit(OpCodes.Ldc_I4_0);
-            il.Emit(OpCodes.Ret);
-            type.CreateType();
-            program.SetEntryPoint(main);
-            program.Save("ReviewHost.exe");
-
-            AppDomain domain = AppDomain.CreateDomain("ReviewHost", null, new AppDomainSetup { ApplicationBase = build });
-            try
-            {
-                domain.ExecuteAssembly(Path.Combine(folder, "ReviewHost.exe"));
-                domain.SetData("folder", folder);
-                domain.DoCallBack(body);
-                return (object[])domain.GetData("result");
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Directory.Delete(folder, true);
-            }
+            return ProgramHost.Run(body);
         }
 
-        // ---- inside the program's domain ----
+        // ---- inside the program's process ----
 
         private static string Folder { get { return (string)AppDomain.CurrentDomain.GetData("folder"); } }
 

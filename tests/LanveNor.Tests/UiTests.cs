@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Ui.Common;
@@ -20,51 +19,17 @@ namespace LanveNor.Tests
     /// the tests make: the folder's images are listed with their information and thumbnails, and
     /// the keyboard selects in the list. The list reads files through 005's MainProcess, a
     /// singleton that finds the engine libraries beside the entry program, so each test runs in
-    /// its own application domain started from a small program in a temp folder with copies of
+    /// its own process (ProgramHost) started from a small program in a temp folder with copies of
     /// the stand-in engines (stubs/). Runs under Xvfb.
     /// </summary>
     public class UiTests
     {
         private static object[] Run(CrossAppDomainDelegate body, object argument = null)
         {
-            string build = AppDomain.CurrentDomain.BaseDirectory;
-            string folder = Path.Combine(Path.GetTempPath(), "LanveNorUi_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "sensor"));
-            foreach (string lib in new[] { "SurfaceManager.dylib", "HuffmanDll.dylib" })
-            {
-                File.Copy(Path.Combine(build, lib), Path.Combine(folder, lib));
-            }
-            foreach (string engine in Directory.GetFiles(Path.Combine(build, "sensor"), "*.dylib"))
-            {
-                File.Copy(engine, Path.Combine(folder, "sensor", Path.GetFileName(engine)));
-            }
-            AssemblyBuilder program = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("UiHost"), AssemblyBuilderAccess.Save, folder);
-            TypeBuilder type = program.DefineDynamicModule("UiHost", "UiHost.exe").DefineType("UiHost", TypeAttributes.Public);
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            ILGenerator il = main.GetILGenerator();
-            il.Emit(OpCodes.Ldc_I4_0);
-            il.Emit(OpCodes.Ret);
-            type.CreateType();
-            program.SetEntryPoint(main);
-            program.Save("UiHost.exe");
-
-            AppDomain domain = AppDomain.CreateDomain("UiHost", null, new AppDomainSetup { ApplicationBase = build.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar });
-            try
-            {
-                domain.ExecuteAssembly(Path.Combine(folder, "UiHost.exe"));
-                domain.SetData("folder", folder);
-                domain.SetData("argument", argument);
-                domain.DoCallBack(body);
-                return (object[])domain.GetData("result");
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Directory.Delete(folder, true);
-            }
+            return ProgramHost.Run(body, argument);
         }
 
-        // ---- inside the program's domain ----
+        // ---- inside the program's process ----
 
         private static string Folder { get { return (string)AppDomain.CurrentDomain.GetData("folder"); } }
 
