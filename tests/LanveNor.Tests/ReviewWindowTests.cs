@@ -122,7 +122,7 @@ namespace LanveNor.Tests
         /// Starts as the program does (settings, process, browse window), lists the X3F in a browse
         /// list and opens it in a review window, then waits for its first developed image.
         /// </summary>
-        private static LanveNor.ReviewWindow Open()
+        internal static LanveNor.ReviewWindow Open()
         {
             LanveNor.Manager.PreferenceManager.PreferenceManager.m_strPreferenceFilePath = Path.Combine(Folder, "user", "preference.xml");
             MainProcess mp = MainProcess.getInstance();
@@ -233,7 +233,7 @@ namespace LanveNor.Tests
         }
 
         /// <summary>Answers the first modal dialog of type T that shows with the given action.</summary>
-        private static System.Windows.Forms.Timer Answer<T>(Action<T> action) where T : Form
+        internal static System.Windows.Forms.Timer Answer<T>(Action<T> action) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
