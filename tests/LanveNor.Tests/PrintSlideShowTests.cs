@@ -31,13 +31,14 @@ namespace LanveNor.Tests
             return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
         }
 
-        /// <summary>A camera JPEG (Exif: 1/250 s, F2.8, ISO 400) in the image folder.</summary>
-        private static string Jpeg(string name, Color left)
+        /// <summary>A camera JPEG of one colour (Exif: 1/250 s, F2.8, ISO 400) in the image folder.</summary>
+        private static string Jpeg(string name, Color color)
         {
             string path = Path.Combine(Folder, "images", name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, left))
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, color))
             {
+                Graphics.FromImage(bmp).Clear(color);
                 File.WriteAllBytes(path, FileIOTests.ExifJpeg(bmp, EmByteOrder.LITTLE_ENDIAN));
             }
             return path;
@@ -123,6 +124,52 @@ namespace LanveNor.Tests
         {
             object[] r = X3IEditWindowTests.Run(AdjustModeBody);
             Assert.Equal(new object[] { true, "Mine", false, false }, r);
+        }
+
+        /// <summary>The browse window's slideshow menu: started from its dialog, the slideshow shows the folder's images in turn, then closes.</summary>
+        private static void SlideshowBody()
+        {
+            Jpeg("a.jpg", Color.Red);
+            Jpeg("b.jpg", Color.Lime);
+            string c = Jpeg("c.jpg", Color.Blue);
+            MainWindow window = Browse(c);
+            List<string> shown = new List<string>();
+            Timer watch = new Timer { Interval = 50 };
+            watch.Tick += (s, e) =>
+            {
+                LanveNor.SlideshowScreen screen = Application.OpenForms.OfType<LanveNor.SlideshowScreen>().FirstOrDefault();
+                Image image = screen == null ? null : Field<Image>(screen, "m_currentImage");
+                if (image != null)
+                {
+                    Color centre = ((Bitmap)image).GetPixel(image.Width / 2, image.Height / 2);
+                    string name = centre.R > 200 ? "red" : centre.G > 200 ? "green" : centre.B > 200 ? "blue" : "other";
+                    if (shown.Count == 0 || shown[shown.Count - 1] != name)
+                    {
+                        shown.Add(name);
+                    }
+                }
+            };
+            watch.Start();
+            Timer answer = ReviewWindowTests.Answer<SlideshowDialog>(dialog =>
+            {
+                Field<LanveNor.Ui.Control.CtmComboBox>(dialog, "cmbDuration").SelectedIndex = 0;   // 1 second
+                Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ckbLoop").Checked = false;
+                Call(dialog, "btnStart_Click", null, EventArgs.Empty);
+            });
+            DateTime start = DateTime.Now;
+            Call(window, "mSlide_Click", null, EventArgs.Empty);
+            watch.Stop();
+            Result(string.Join(",", shown), (DateTime.Now - start).TotalSeconds, Application.OpenForms.OfType<LanveNor.SlideshowScreen>().Count());
+        }
+
+        [Fact]
+        public void Slideshow_StepsThroughTheFolder()
+        {
+            object[] r = X3IEditWindowTests.Run(SlideshowBody);
+            Assert.Equal("red,green,blue", r[0]);
+            // One second a slide, and the show closes after the last one.
+            Assert.InRange((double)r[1], 2.5, 20);
+            Assert.Equal(0, r[2]);
         }
     }
 }
