@@ -33,7 +33,7 @@ namespace LanveNor.Tests
         }
 
         /// <summary>An X3F 4.0 (process 3) with its camera JPEG and its RAW section (uncompressed RGB).</summary>
-        private static string X3f(string name, Color left)
+        internal static string X3f(string name, Color left)
         {
             MemoryStream header = new MemoryStream();
             System.IO.BinaryWriter w = FileIOTests.Header(header, "FOVb", 0x00040000, true, 0, 64, 48, 0, 3);

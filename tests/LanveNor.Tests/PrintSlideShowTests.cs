@@ -171,5 +171,130 @@ namespace LanveNor.Tests
             Assert.InRange((double)r[1], 2.5, 20);
             Assert.Equal(0, r[2]);
         }
+
+        /// <summary>
+        /// The browse window's print button: the dialog lays the selected photo out on the page, and
+        /// the print, sent to a file as the printer dialog's "print to file" does, holds the photo.
+        /// </summary>
+        private static void PrintBody()
+        {
+            string a = DialogTests.X3f("a.x3f", Color.Blue);
+            MainWindow window = Browse(a);
+            string output = Path.Combine(Folder, "print.ps");
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (sender, e) =>
+            {
+                // The dialog is ready once its preview shows the page.
+                PrintReviewDialog dialog = Application.OpenForms.OfType<PrintReviewDialog>().FirstOrDefault();
+                System.Drawing.Printing.PrintDocument document = dialog == null ? null : Field<PrintPreviewControl>(dialog, "ppcPrintReview").Document;
+                if (document != null)
+                {
+                    answer.Stop();
+                    document.PrinterSettings.PrintToFile = true;
+                    document.PrinterSettings.PrintFileName = output;
+                    Call(dialog, "btnPrint_Click", null, EventArgs.Empty);
+                }
+            };
+            answer.Start();
+            Call(window, "btnPrt_Click", null, EventArgs.Empty);
+            answer.Stop();
+            string ps = File.Exists(output) ? File.ReadAllText(output) : "";
+            // The page's image: PostScript image data, ASCII85 and then zlib encoded.
+            int start = ps.IndexOf("cairo_image") >= 0 ? ps.IndexOf('\n', ps.IndexOf("cairo_image\n")) + 1 : 0;
+            byte[] rgb = start > 0 ? Inflate(Ascii85(ps.Substring(start, ps.IndexOf("~>", start) - start))) : new byte[0];
+            Func<int, int, Color> pixel = (x, y) => Color.FromArgb(rgb[(y * 64 + x) * 3], rgb[(y * 64 + x) * 3 + 1], rgb[(y * 64 + x) * 3 + 2]);
+            // Where the image is put: the translation of its matrix, on the page.
+            System.Text.RegularExpressions.Match place = System.Text.RegularExpressions.Regex.Match(ps, @"\[ \S+ 0 0 \S+ (\S+) (\S+) \] concat");
+            bool onPage = place.Success && double.Parse(place.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) >= 0
+                && double.Parse(place.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) >= 0;
+            Result(ps.Contains("%%Pages: 1") && onPage, ps.Contains("/Width 64") && ps.Contains("/Height 48"), rgb.Length,
+                   rgb.Length < 64 * 48 * 3 ? Color.Empty.ToArgb() : pixel(8, 24).ToArgb(), rgb.Length < 64 * 48 * 3 ? Color.Empty.ToArgb() : pixel(56, 24).ToArgb());
+        }
+
+        private static byte[] Ascii85(string text)
+        {
+            MemoryStream bytes = new MemoryStream();
+            uint value = 0;
+            int count = 0;
+            foreach (char c in text.Where(c => !char.IsWhiteSpace(c)))
+            {
+                if (c == 'z' && count == 0)
+                {
+                    bytes.Write(new byte[4], 0, 4);
+                    continue;
+                }
+                value = value * 85 + (uint)(c - '!');
+                if (++count == 5)
+                {
+                    bytes.Write(new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }, 0, 4);
+                    value = 0;
+                    count = 0;
+                }
+            }
+            if (count > 0)
+            {
+                for (int i = count; i < 5; i++)
+                {
+                    value = value * 85 + 84;
+                }
+                bytes.Write(new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }, 0, count - 1);
+            }
+            return bytes.ToArray();
+        }
+
+        private static byte[] Inflate(byte[] zlib)
+        {
+            using (System.IO.Compression.DeflateStream inflate = new System.IO.Compression.DeflateStream(new MemoryStream(zlib, 2, zlib.Length - 2), System.IO.Compression.CompressionMode.Decompress))
+            {
+                MemoryStream raw = new MemoryStream();
+                inflate.CopyTo(raw);
+                return raw.ToArray();
+            }
+        }
+
+        [Fact]
+        public void Print_LaysThePhotoOutAndPrintsItToAFile()
+        {
+            // Printing needs a printer: a print queue of a CUPS server of the test's own (Debian's
+            // cups-daemon), with a PostScript description of A4 paper.
+            string cups = Path.Combine(Path.GetTempPath(), "cups_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(Path.Combine(cups, "ppd"));
+            File.WriteAllText(Path.Combine(cups, "cupsd.conf"), "Listen " + cups + "/cups.sock\nLogLevel warn\n<Location />\nOrder allow,deny\nAllow all\n</Location>\n");
+            File.WriteAllText(Path.Combine(cups, "cups-files.conf"), string.Join("\n", "ServerRoot " + cups, "RequestRoot " + cups, "CacheDir " + cups,
+                "StateDir " + cups, "TempDir " + cups, "ErrorLog " + cups + "/error_log", "AccessLog " + cups + "/access_log", "PageLog " + cups + "/page_log") + "\n");
+            File.WriteAllText(Path.Combine(cups, "printers.conf"), "<DefaultPrinter Print>\nDeviceURI file:///dev/null\nState Idle\nAccepting Yes\n</DefaultPrinter>\n");
+            File.WriteAllText(Path.Combine(cups, "ppd", "Print.ppd"), string.Join("\n", "*PPD-Adobe: \"4.3\"", "*FormatVersion: \"4.3\"", "*FileVersion: \"1.0\"",
+                "*LanguageVersion: English", "*LanguageEncoding: ISOLatin1", "*PCFileName: \"PRINT.PPD\"", "*Manufacturer: \"Test\"", "*Product: \"(Print)\"",
+                "*ModelName: \"Print\"", "*ShortNickName: \"Print\"", "*NickName: \"Print\"", "*PSVersion: \"(3010.000) 0\"", "*LanguageLevel: \"3\"",
+                "*ColorDevice: True", "*DefaultColorSpace: RGB", "*OpenUI *PageSize/Media Size: PickOne", "*DefaultPageSize: A4",
+                "*PageSize A4/A4: \"<</PageSize[595 842]>>setpagedevice\"", "*CloseUI: *PageSize", "*DefaultImageableArea: A4",
+                "*ImageableArea A4/A4: \"0 0 595 842\"", "*DefaultPaperDimension: A4", "*PaperDimension A4/A4: \"595 842\"") + "\n");
+            System.Diagnostics.Process cupsd = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/sbin/cupsd",
+                "-f -c " + cups + "/cupsd.conf -s " + cups + "/cups-files.conf") { UseShellExecute = false });
+            string server = Environment.GetEnvironmentVariable("CUPS_SERVER");
+            try
+            {
+                for (int i = 0; i < 100 && !File.Exists(Path.Combine(cups, "cups.sock")); i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+                Environment.SetEnvironmentVariable("CUPS_SERVER", Path.Combine(cups, "cups.sock"));
+                object[] r = X3IEditWindowTests.Run(PrintBody);
+                Assert.Equal(true, r[0]);
+                // The page holds the developed photo, 64 x 48, left half blue, right half brown.
+                Assert.Equal(true, r[1]);
+                Assert.Equal(64 * 48 * 3, r[2]);
+                Color left = Color.FromArgb((int)r[3]), right = Color.FromArgb((int)r[4]);
+                Assert.True(left.B > 200 && left.R < 60, "left " + left);
+                Assert.True(right.R > right.B + 20, "right " + right);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CUPS_SERVER", server);
+                cupsd.Kill();
+                cupsd.WaitForExit();
+                Directory.Delete(cups, true);
+            }
+        }
     }
 }

@@ -299,6 +299,8 @@ namespace LanveNor.Ui.Forms
 
             // Any close that doesn't go through Print or a failed initialization reports Cancel.
             DialogResult = DialogResult.Cancel;
+            // The designer leaves the form disabled; a disabled form cannot be shown modally.
+            Enabled = true;
         }
 
         /// ---------------------------------------------------------------------

@@ -208,10 +208,10 @@ namespace LanveNor.Ui.Forms
         private void ProgressStatusDialogPrint_Load(object sender, EventArgs e)
         {
             setPageValue(1, m_iPrintCountPerPage);
-            // When CheckSave reports any status other than NoProblem, loading starts at once on a
+            // Unless the request is queued behind running work (BUSY), loading starts at once on a
             // background task. Otherwise it waits for FuncPrintImage_Load, which OnClosed
             // unsubscribes.
-            if (EReturnStatus.E_RTS_NORMAL !=
+            if (EReturnStatus.E_RTS_BUSY_ERROR !=
                 m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_PRINT, null))
             {
                 Task t = Task.Factory.StartNew(() =>

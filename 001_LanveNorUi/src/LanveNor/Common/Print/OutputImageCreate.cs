@@ -124,11 +124,13 @@ namespace LanveNor.Common.Print
             if (Target.Printer == m_PrintParam.Target)
             {
                 // The printer's visible clip bounds are used as the drawing area, so all later
-                // layout starts at this origin.
-                originX = e.Graphics.VisibleClipBounds.X;
-                originY = e.Graphics.VisibleClipBounds.Y;
-                strWidth = e.Graphics.VisibleClipBounds.Width;
-                strHeight = e.Graphics.VisibleClipBounds.Height;
+                // layout starts at this origin. Mono's PostScript printer graphics report empty
+                // bounds; the page is the drawing area there.
+                RectangleF visible = e.Graphics.VisibleClipBounds.IsEmpty ? (RectangleF)e.PageBounds : e.Graphics.VisibleClipBounds;
+                originX = visible.X;
+                originY = visible.Y;
+                strWidth = visible.Width;
+                strHeight = visible.Height;
             }
             else 
             {

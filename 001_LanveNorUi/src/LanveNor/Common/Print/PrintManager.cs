@@ -601,11 +601,14 @@ namespace LanveNor.Common.Print
 
             try
             {
+                // The shared document is also the preview's, and Mono's preview control leaves its
+                // preview controller on it; the pages go to the printer through a standard one.
+                m_defaultPrintDocument.PrintController = new StandardPrintController();
                 m_defaultPrintDocument.Print();
             }
             catch (Exception ex)
             {
-                LanveNorUtility.Log("Exception occurred exec print in PrintManager. Message:" + ex.Message , false);    
+                LanveNorUtility.Log("Exception occurred exec print in PrintManager. Message:" + ex.Message , false);
             }
             m_printOutput.deletePrintEvent();
 
