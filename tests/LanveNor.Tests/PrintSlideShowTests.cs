@@ -296,5 +296,56 @@ namespace LanveNor.Tests
                 Directory.Delete(cups, true);
             }
         }
+
+        /// <summary>
+        /// The program's other dialogs open from their places without throwing: the help menu's about
+        /// box with its licence agreement, the lens data update, the update check's message; the
+        /// message boxes, the guide and the information print settings as their
+        /// callers make them.
+        /// </summary>
+        private static void OtherDialogsBody()
+        {
+            MainWindow window = UiTests.Browse();
+            List<string> opened = new List<string>();
+            Action<Form> seen = f => opened.Add(f.GetType().Name);
+            Timer about = ReviewWindowTests.Answer<AboutBRIRERELDialog>(f =>
+            {
+                seen(f);
+                Timer licence = ReviewWindowTests.Answer<LicenseAgreementDialog>(l =>
+                {
+                    opened.Add(l.GetType().Name + (Field<RichTextBox>(l, "richTextBoxLicenseAgreement").Text.Length > 0 ? "" : " empty"));
+                    l.Close();
+                });
+                Call(f, "ctmCmnButtonLicenseAgreement_Click", null, EventArgs.Empty);
+                licence.Stop();
+                f.Close();
+            });
+            Call(window, "mAboutBRIREREL_Click", null, EventArgs.Empty);
+            about.Stop();
+            Timer lens = ReviewWindowTests.Answer<LensDownloadingDialog>(f => { seen(f); f.Close(); });
+            Call(window, "mUpdateLens_Click", null, EventArgs.Empty);
+            lens.Stop();
+            Timer update = ReviewWindowTests.Answer<MessageBoxDialogOK>(f => { seen(f); f.Close(); });
+            Call(window, "mUpdateBRIREREL_Click", null, EventArgs.Empty);
+            update.Stop();
+            foreach (Form f in new Form[] { new MessageBoxDialogWarningSingular("E_STR_MSGDLG_WARNING", "E_STR_THUMB_MESSAGE_DELFOLDER"),
+                new MessageBoxDialogWarningMultiple("E_STR_MSGDLG_OVERWRITE_MSG1", "a.jpg"), new MessageBoxDialogCloseReview("E_STR_MSGDLG_CLOSING_REVIEW_MSG", window),
+                new MessageBoxDialogGeneralPurpose("message"), new GuideDialog(), new InfoPrintDialog() })
+            {
+                f.Show();
+                Application.DoEvents();
+                seen(f);
+                f.Close();
+            }
+            Result(string.Join(",", opened));
+        }
+
+        [Fact]
+        public void OtherDialogs_OpenFromTheirPlaces()
+        {
+            object[] r = X3IEditWindowTests.Run(OtherDialogsBody);
+            Assert.Equal("AboutBRIRERELDialog,LicenseAgreementDialog,LensDownloadingDialog,MessageBoxDialogOK,MessageBoxDialogWarningSingular,MessageBoxDialogWarningMultiple,"
+                + "MessageBoxDialogCloseReview,MessageBoxDialogGeneralPurpose,GuideDialog,InfoPrintDialog", r[0]);
+        }
     }
 }
