@@ -160,7 +160,7 @@ namespace LanveNor.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
         }
 
-        private static void Pump(Func<bool> done, int seconds = 30)
+        internal static void Pump(Func<bool> done, int seconds = 30)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < end && !done())
