@@ -194,5 +194,41 @@ namespace LanveNor.Tests
             object[] r = X3IEditWindowTests.Run(ExtractBody);
             Assert.Equal(new object[] { "a.jpg", "JPEG", 64, true }, r);
         }
+    
+        /// <summary>
+        /// The preference dialog: a changed setting is stored with OK; at the next start (a new
+        /// program given the stored settings file) the dialog shows it again.
+        /// </summary>
+        private static void PreferenceBody()
+        {
+            string stored = (string)AppDomain.CurrentDomain.GetData("argument");
+            if (stored != null)
+            {
+                Directory.CreateDirectory(Path.Combine(Folder, "user"));
+                File.WriteAllText(Path.Combine(Folder, "user", "preference.xml"), stored);
+            }
+            X3IEditWindowTests.StartProgram();
+            PreferenceDialog dialog = new PreferenceDialog();
+            dialog.Show();
+            Application.DoEvents();
+            LanveNor.Ui.Control.CtmCheckBox copyright = Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ctmCheckBoxCopyrightSave");
+            bool shown = copyright.Checked;
+            if (stored == null)
+            {
+                copyright.Checked = !shown;
+                Call(dialog, "ctmCmnButtonOK_Click", null, EventArgs.Empty);
+            }
+            string file = Path.Combine(Folder, "user", "preference.xml");
+            Result(shown, File.Exists(file) ? File.ReadAllText(file) : null);
+        }
+
+        [Fact]
+        public void Preference_ChangedSettingSurvivesARestart()
+        {
+            object[] first = X3IEditWindowTests.Run(PreferenceBody);
+            object[] second = X3IEditWindowTests.Run(PreferenceBody, first[1]);
+            Assert.NotNull(first[1]);
+            Assert.Equal(!(bool)first[0], (bool)second[0]);
+        }
     }
 }
