@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LanveNor.Manager.FileIOManager;
+using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
@@ -229,6 +230,82 @@ namespace LanveNor.Tests
             object[] second = X3IEditWindowTests.Run(PreferenceBody, first[1]);
             Assert.NotNull(first[1]);
             Assert.Equal(!(bool)first[0], (bool)second[0]);
+        }
+
+        /// <summary>The white balance as the developing of the file starts from it (its stored settings).</summary>
+        private static string WhiteBalance(string file)
+        {
+            ClassAdjustmentParameters p = new ClassAdjustmentParameters();
+            LanveNor.Main.MainProcess.MainProcess.getInstance().getAdjustmentParametersFirstGeneration(LanveNor.Common.EmFilterMode.X3F_MODE, 1, "",
+                new LanveNor.Main.MainProcess.AdjustmentParametersIF(Read(file)), ref p);
+            return p.eWhiteBalancePreset.ToString();
+        }
+
+        /// <summary>
+        /// The browse window's Batch menu: the batch dialog's colour page with a white balance chosen
+        /// and ticked writes that setting into every selected X3F.
+        /// </summary>
+        private static void BatchBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            string b = X3f("b.x3f", Color.Red);
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(a));
+            foreach (CtmListViewItem item in list.Items)
+            {
+                item.Selected = true;
+            }
+            string before = WhiteBalance(a);
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<BatchSettingDialog>(dialog =>
+            {
+                SettingColor color = Field<SettingColor>(dialog, "m_SettingColor");
+                LanveNor.Ui.UiParts.CtmCmbWhiteBalance combo = Field<LanveNor.Ui.UiParts.CtmCmbWhiteBalance>(Field<WhiteBalancePanel>(color, "whiteBalancePanel"), "cmbWhiteBalance");
+                combo.SelectedIndex = combo.CtmGetSelectItem(LanveNor.Common.EWhiteBalancePreset.E_WB_SHADE);
+                Field<LanveNor.Ui.Control.CtmCheckBox>(color, "ctmCheckBoxWb").Checked = true;
+                Call(color, "ctmCmnButtonSave_Click", null, EventArgs.Empty);
+            });
+            Call(window, "BatchToolStripMenuItem_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(before, WhiteBalance(a), WhiteBalance(b));
+        }
+
+        [Fact]
+        public void Batch_WritesTheSettingIntoEachSelectedImage()
+        {
+            object[] r = X3IEditWindowTests.Run(BatchBody);
+            Assert.NotEqual("E_WB_SHADE", r[0]);
+            Assert.Equal(new object[] { "E_WB_SHADE", "E_WB_SHADE" }, r.Skip(1).ToArray());
+        }
+
+        /// <summary>The browse window's filter dialog: with TIFF unticked the list keeps only the JPEG.</summary>
+        private static void FilterBody()
+        {
+            string folder = Path.Combine(Folder, "images");
+            Directory.CreateDirectory(folder);
+            using (Bitmap bmp = X3IEditWindowTests.Picture(40, 30, Color.Red))
+            {
+                bmp.Save(Path.Combine(folder, "a.jpg"), ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(folder, "b.tif"), ImageFormat.Tiff);
+            }
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, folder);
+            string before = string.Join(",", list.Items.Select(i => i.Text));
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<FilterDialog>(dialog =>
+            {
+                Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ckbFile").Checked = true;
+                Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ckbFileTIFF").Checked = false;
+                Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Call(window, "mFilter_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(before, string.Join(",", list.Items.Select(i => i.Text)));
+        }
+
+        [Fact]
+        public void Filter_NarrowsTheList()
+        {
+            object[] r = X3IEditWindowTests.Run(FilterBody);
+            Assert.Equal(new object[] { "a.jpg,b.tif", "a.jpg" }, r);
         }
     }
 }

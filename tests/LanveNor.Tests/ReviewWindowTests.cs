@@ -233,7 +233,7 @@ namespace LanveNor.Tests
         }
 
         /// <summary>Answers the first modal dialog of type T that shows with the given action.</summary>
-        private static System.Windows.Forms.Timer Answer<T>(Action<T> action) where T : Form
+        internal static System.Windows.Forms.Timer Answer<T>(Action<T> action) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>

@@ -161,7 +161,9 @@ namespace LanveNor.Ui.Forms
 
             // Batch
             // image view update
-            pictImage.Image = m_clv.Items[m_clvPos[iPage - 1]].ThumbnailImage;
+            // A copy of the list's thumbnail: the page's picture is disposed when the next page shows.
+            System.Drawing.Image thumbnail = m_clv.Items[m_clvPos[iPage - 1]].ThumbnailImage;
+            pictImage.Image = thumbnail == null ? null : new System.Drawing.Bitmap(thumbnail);
             lblFileName.Text = System.IO.Path.GetFileName(imageFileInfo.FileName);
 
             // Force update

@@ -489,6 +489,8 @@ namespace LanveNor {
             // Fresh capability and adjustment objects are built for each call, so no earlier batch
             // state carries over. The white balance temperature step is 10/1.
             this.clsDllCapabilityData = new ClassDllCapabilityData();
+            // The ranges offered are those of the engine library, read afresh so that the step set below stays the batch's own.
+            new ClassImageProcessingManager().getDllCapabilityData(this.clsDllCapabilityData, this.clsDllCapabilityDataList[0].hdlDortanexDll);
             this.clsDllCapabilityData.srWhiteBalanceTemperatureStep.slNum = 10;
             this.clsDllCapabilityData.srWhiteBalanceTemperatureStep.slDen = 1;
 
@@ -496,7 +498,7 @@ namespace LanveNor {
             BusinessLogic.InitAdjustParam(this.clsDllCapabilityData, this.clsAdjustmentParameters);
             // The process version is fixed after InitAdjustParam, so it overrides whatever the
             // init chose.
-            this.clsAdjustmentParameters.eProcessVersion = EProcessVersion.E_PROCESS_FFFF;
+            this.clsAdjustmentParameters.eProcessVersion = EProcessVersion.E_PROCESS_4010;
             batchSettingDialog.Capability = this.clsDllCapabilityData;
             batchSettingDialog.AdjustParam = this.clsAdjustmentParameters;
 
