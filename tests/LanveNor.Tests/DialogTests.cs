@@ -307,5 +307,36 @@ namespace LanveNor.Tests
             object[] r = X3IEditWindowTests.Run(FilterBody);
             Assert.Equal(new object[] { "a.jpg,b.tif", "a.jpg" }, r);
         }
+
+        /// <summary>The browse window's Rename menu (all files): the numbered names are given and the list shows them.</summary>
+        private static void RenameAllBody()
+        {
+            string folder = Path.Combine(Folder, "images");
+            Directory.CreateDirectory(folder);
+            using (Bitmap bmp = X3IEditWindowTests.Picture(40, 30, Color.Red))
+            {
+                bmp.Save(Path.Combine(folder, "a.jpg"), ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(folder, "b.jpg"), ImageFormat.Jpeg);
+            }
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, folder);
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<ThumbMenuFileRenameDialog>(dialog =>
+            {
+                Field<TextBox>(dialog, "textBoxThumbMenuFileRenameDialogRenameDlgName").Text = "trip";
+                Field<TextBox>(dialog, "textBoxThumbMenuFileRenameDialogRenameDlgNumber").Text = "1";
+                Call(dialog, "ctmCmnButtonThumbMenuFileRenameDialogOK_Click", null, EventArgs.Empty);
+            });
+            Call(window, "mAllRename_Click", null, EventArgs.Empty);
+            answer.Stop();
+            UiTests.Pump(() => list.Items.Any(i => i.Text == "trip1.jpg"), 10);
+            Result(string.Join(",", Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n)), string.Join(",", list.Items.Select(i => i.Text)));
+        }
+
+        [Fact]
+        public void RenameAll_NumbersTheFiles()
+        {
+            object[] r = X3IEditWindowTests.Run(RenameAllBody);
+            Assert.Equal(new object[] { "trip1.jpg,trip2.jpg", "trip1.jpg,trip2.jpg" }, r);
+        }
     }
 }
