@@ -338,5 +338,37 @@ namespace LanveNor.Tests
             object[] r = X3IEditWindowTests.Run(RenameAllBody);
             Assert.Equal(new object[] { "trip1.jpg,trip2.jpg", "trip1.jpg,trip2.jpg" }, r);
         }
+
+        /// <summary>The multi-frame editor's Save: the chosen frames are composed and written as a JPEG that reads back.</summary>
+        private static void SaveXeBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingRB", "0", true);
+            X3IEditWindow editor = X3IEditWindowTests.Open(X3IEditWindowTests.X3i("a.x3i"));
+            Field<CtmListView>(editor, "ctmListView").Items[0].Selected = true;
+            string outFolder = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(outFolder);
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<SaveImageDialogXE>(dialog =>
+            {
+                Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+                Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            });
+            Field<ToolStripItem>(editor, "mSaveData").PerformClick();
+            answer.Stop();
+            List<object> values = new List<object>();
+            foreach (string file in Directory.GetFiles(outFolder))
+            {
+                ImageFileInfo info = Read(file);
+                values.Add(Path.GetFileName(file) + ":" + (info == null ? "unreadable" : info.FileType.ToString()));
+            }
+            Result(values.ToArray());
+        }
+
+        [Fact]
+        public void SaveFromTheMultiFrameEditor_WritesTheComposedImage()
+        {
+            object[] r = X3IEditWindowTests.Run(SaveXeBody);
+            Assert.Equal(new object[] { "a.jpg:JPEG" }, r);
+        }
     }
 }

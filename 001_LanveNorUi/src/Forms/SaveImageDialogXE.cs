@@ -1164,10 +1164,10 @@ namespace LanveNor.Ui.Forms
             {
                 String strValue = null;
                 EmReturn emRet;
-                if (EmFileType.FOVb == item.imageFileInfoItem.imageFileInfo.FileType)
+                if (EmFileType.FOVi == item.imageFileInfoItem.imageFileInfo.FileType)
                 {
-                    // X3F files carry this tag in their first data block, so x3fDataList must not
-                    // be empty here.
+                    // As the browse window's save dialog reads it: an X3I from its first frame, a
+                    // frame or another file from its own tags.
                     emRet = item.imageFileInfoItem.imageFileInfo.x3fDataList[0].IfdInfo.getTagValue(EmTagID.TAG_PROP_RESOLUTION, ref strValue);
                 }
                 else
