@@ -370,5 +370,29 @@ namespace LanveNor.Tests
             object[] r = X3IEditWindowTests.Run(SaveXeBody);
             Assert.Equal(new object[] { "a.jpg:JPEG" }, r);
         }
+
+        /// <summary>The browse window's Mark on the selected picture: its progress dialog marks the file (read back from it).</summary>
+        private static void MarkBody()
+        {
+            string folder = Path.GetDirectoryName(X3f("a.x3f", Color.Blue));
+            X3f("b.x3f", Color.Red);
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, folder);
+            list.Items[0].Selected = true;
+            Call(window, "mMark_Click", null, EventArgs.Empty);
+            CtmListView again = new CtmListView();
+            foreach (string file in Directory.GetFiles(folder).OrderBy(f => f))
+            {
+                again.Items.BoolAdd(file);
+            }
+            Result(string.Join(",", again.Items.Select(i => i.Text + ":" + i.Mark)));
+        }
+
+        [Fact]
+        public void Mark_MarksTheSelectedFile()
+        {
+            object[] r = X3IEditWindowTests.Run(MarkBody);
+            Assert.Equal(new object[] { "a.x3f:True,b.x3f:False" }, r);
+        }
     }
 }
