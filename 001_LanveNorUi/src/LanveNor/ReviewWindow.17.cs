@@ -156,6 +156,7 @@ namespace LanveNor
             string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             folderPath += "\\DORTANEX\\NorvaTro";
             folderPath += "\\Log";
+            Directory.CreateDirectory(folderPath);
             folderPath += "\\CrashDump.dmp";
             // FileMode.Create overwrites the previous dump, so only the most recent crash is kept.
             using (FileStream fileStream = new FileStream(folderPath, FileMode.Create, FileAccess.ReadWrite, FileShare.Write))
