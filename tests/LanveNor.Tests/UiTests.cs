@@ -335,5 +335,49 @@ namespace LanveNor.Tests
             Assert.EndsWith("images", (string)r[0]);
             Assert.EndsWith("b.jpg", (string)r[1]);
         }
+
+        private static void HandOverBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string b = Jpeg("b.jpg", 64, 48, Color.Blue);
+            MainWindow window = Browse();
+            CtmListView list = Field<CtmListView>(window, "ctmListView");
+            // The first instance runs as Program.Main runs it; a second launch with a file hands
+            // its command line over (StrutUp's single-instance pipe) and returns at once. The pipe
+            // is named after the user and the build, so no program of this build may run meanwhile.
+            Type strutUp = typeof(MainWindow).Assembly.GetType("LanveNor.StrutUp");
+            MethodInfo run = strutUp.GetMethod("Run", new[] { typeof(string[]) });
+            object first = Activator.CreateInstance(strutUp, window);
+            bool secondReturned = false;
+            string selected = null;
+            Timer timer = new Timer { Interval = 200 };
+            DateTime end = DateTime.Now.AddSeconds(40);
+            timer.Tick += (s, e) =>
+            {
+                if (!secondReturned)
+                {
+                    run.Invoke(Activator.CreateInstance(strutUp, window), new object[] { new[] { "LanveNor.exe", b } });
+                    secondReturned = true;
+                }
+                else if (list.SelectedItems.Count == 1 || DateTime.Now > end)
+                {
+                    selected = string.Join(",", list.SelectedItems.Select(i => i.FileName));
+                    timer.Stop();
+                    Application.ExitThread();
+                }
+            };
+            timer.Start();
+            run.Invoke(first, new object[] { new[] { "LanveNor.exe" } });
+            Result(secondReturned, list.FolderPath, selected);
+        }
+
+        [Fact]
+        public void AFileGivenToASecondInstance_IsOpenedInTheFirst()
+        {
+            object[] r = Run(HandOverBody);
+            Assert.Equal(true, r[0]);
+            Assert.EndsWith("images", (string)r[1]);
+            Assert.EndsWith("b.jpg", (string)r[2]);
+        }
     }
 }
