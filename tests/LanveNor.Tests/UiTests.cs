@@ -379,5 +379,50 @@ namespace LanveNor.Tests
             Assert.EndsWith("images", (string)r[1]);
             Assert.EndsWith("b.jpg", (string)r[2]);
         }
+
+        private static void MenuBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string b = Jpeg("b.jpg", 64, 48, Color.Blue);
+            MainWindow window = Browse();
+            CtmListView list = Choose(window, Path.Combine(Folder, "images"));
+            MenuStrip menu = Field<MenuStrip>(window, "menuStrip");
+            List<object> states = new List<object>();
+            foreach (bool select in new[] { false, true })
+            {
+                if (select)
+                {
+                    list.SelectFileName(b);
+                }
+                // Opening a top menu runs its DropDownOpening handler, which sets its items' states.
+                string enabled = "";
+                foreach (ToolStripMenuItem top in menu.Items)
+                {
+                    top.ShowDropDown();
+                    Application.DoEvents();
+                    top.HideDropDown();
+                    enabled += string.Join("", top.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.Enabled).Select(i => i.Name + ","));
+                }
+                states.Add(enabled);
+            }
+            Result(states.ToArray());
+        }
+
+        [Fact]
+        public void TheMenus_OpenAndFollowTheSelection()
+        {
+            object[] r = Run(MenuBody);
+            foreach (string item in new[] { "mInfo,", "mAllSelect,", "mSortOfName,", "mFilter,", "mAboutBRIREREL," })
+            {
+                Assert.Contains(item, (string)r[0]);
+                Assert.Contains(item, (string)r[1]);
+            }
+            // Review, copy, delete and rotation need a selected picture.
+            foreach (string item in new[] { "mNewReview,", "mCopy,", "mDelete,", "mRotateExec_R," })
+            {
+                Assert.DoesNotContain(item, (string)r[0]);
+                Assert.Contains(item, (string)r[1]);
+            }
+        }
     }
 }
