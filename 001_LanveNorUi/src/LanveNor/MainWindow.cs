@@ -837,7 +837,7 @@ namespace LanveNor {
             }
 
             // ファイル形式がX3-F channel imageの場合、Reviewで表示できないので、処理を抜ける
-            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.AVI)
+            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
             {
                 return;
             }
