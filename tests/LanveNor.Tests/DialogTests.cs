@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LanveNor.Manager.FileIOManager;
+using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.PreferenceManager;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
@@ -193,6 +194,205 @@ namespace LanveNor.Tests
         {
             object[] r = X3IEditWindowTests.Run(ExtractBody);
             Assert.Equal(new object[] { "a.jpg", "JPEG", 64, true }, r);
+        }
+    
+        /// <summary>
+        /// The preference dialog: a changed setting is stored with OK; at the next start (a new
+        /// program given the stored settings file) the dialog shows it again.
+        /// </summary>
+        private static void PreferenceBody()
+        {
+            string stored = (string)AppDomain.CurrentDomain.GetData("argument");
+            if (stored != null)
+            {
+                Directory.CreateDirectory(Path.Combine(Folder, "user"));
+                File.WriteAllText(Path.Combine(Folder, "user", "preference.xml"), stored);
+            }
+            X3IEditWindowTests.StartProgram();
+            PreferenceDialog dialog = new PreferenceDialog();
+            dialog.Show();
+            Application.DoEvents();
+            LanveNor.Ui.Control.CtmCheckBox copyright = Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ctmCheckBoxCopyrightSave");
+            bool shown = copyright.Checked;
+            if (stored == null)
+            {
+                copyright.Checked = !shown;
+                Call(dialog, "ctmCmnButtonOK_Click", null, EventArgs.Empty);
+            }
+            string file = Path.Combine(Folder, "user", "preference.xml");
+            Result(shown, File.Exists(file) ? File.ReadAllText(file) : null);
+        }
+
+        [Fact]
+        public void Preference_ChangedSettingSurvivesARestart()
+        {
+            object[] first = X3IEditWindowTests.Run(PreferenceBody);
+            object[] second = X3IEditWindowTests.Run(PreferenceBody, first[1]);
+            Assert.NotNull(first[1]);
+            Assert.Equal(!(bool)first[0], (bool)second[0]);
+        }
+
+        /// <summary>The white balance as the developing of the file starts from it (its stored settings).</summary>
+        private static string WhiteBalance(string file)
+        {
+            ClassAdjustmentParameters p = new ClassAdjustmentParameters();
+            LanveNor.Main.MainProcess.MainProcess.getInstance().getAdjustmentParametersFirstGeneration(LanveNor.Common.EmFilterMode.X3F_MODE, 1, "",
+                new LanveNor.Main.MainProcess.AdjustmentParametersIF(Read(file)), ref p);
+            return p.eWhiteBalancePreset.ToString();
+        }
+
+        /// <summary>
+        /// The browse window's Batch menu: the batch dialog's colour page with a white balance chosen
+        /// and ticked writes that setting into every selected X3F.
+        /// </summary>
+        private static void BatchBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            string b = X3f("b.x3f", Color.Red);
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(a));
+            foreach (CtmListViewItem item in list.Items)
+            {
+                item.Selected = true;
+            }
+            string before = WhiteBalance(a);
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<BatchSettingDialog>(dialog =>
+            {
+                SettingColor color = Field<SettingColor>(dialog, "m_SettingColor");
+                LanveNor.Ui.UiParts.CtmCmbWhiteBalance combo = Field<LanveNor.Ui.UiParts.CtmCmbWhiteBalance>(Field<WhiteBalancePanel>(color, "whiteBalancePanel"), "cmbWhiteBalance");
+                combo.SelectedIndex = combo.CtmGetSelectItem(LanveNor.Common.EWhiteBalancePreset.E_WB_SHADE);
+                Field<LanveNor.Ui.Control.CtmCheckBox>(color, "ctmCheckBoxWb").Checked = true;
+                Call(color, "ctmCmnButtonSave_Click", null, EventArgs.Empty);
+            });
+            Call(window, "BatchToolStripMenuItem_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(before, WhiteBalance(a), WhiteBalance(b));
+        }
+
+        [Fact]
+        public void Batch_WritesTheSettingIntoEachSelectedImage()
+        {
+            object[] r = X3IEditWindowTests.Run(BatchBody);
+            Assert.NotEqual("E_WB_SHADE", r[0]);
+            Assert.Equal(new object[] { "E_WB_SHADE", "E_WB_SHADE" }, r.Skip(1).ToArray());
+        }
+
+        /// <summary>The browse window's filter dialog: with TIFF unticked the list keeps only the JPEG.</summary>
+        private static void FilterBody()
+        {
+            string folder = Path.Combine(Folder, "images");
+            Directory.CreateDirectory(folder);
+            using (Bitmap bmp = X3IEditWindowTests.Picture(40, 30, Color.Red))
+            {
+                bmp.Save(Path.Combine(folder, "a.jpg"), ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(folder, "b.tif"), ImageFormat.Tiff);
+            }
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, folder);
+            string before = string.Join(",", list.Items.Select(i => i.Text));
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<FilterDialog>(dialog =>
+            {
+                Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ckbFile").Checked = true;
+                Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ckbFileTIFF").Checked = false;
+                Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Call(window, "mFilter_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(before, string.Join(",", list.Items.Select(i => i.Text)));
+        }
+
+        [Fact]
+        public void Filter_NarrowsTheList()
+        {
+            object[] r = X3IEditWindowTests.Run(FilterBody);
+            Assert.Equal(new object[] { "a.jpg,b.tif", "a.jpg" }, r);
+        }
+
+        /// <summary>The browse window's Rename menu (all files): the numbered names are given and the list shows them.</summary>
+        private static void RenameAllBody()
+        {
+            string folder = Path.Combine(Folder, "images");
+            Directory.CreateDirectory(folder);
+            using (Bitmap bmp = X3IEditWindowTests.Picture(40, 30, Color.Red))
+            {
+                bmp.Save(Path.Combine(folder, "a.jpg"), ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(folder, "b.jpg"), ImageFormat.Jpeg);
+            }
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, folder);
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<ThumbMenuFileRenameDialog>(dialog =>
+            {
+                Field<TextBox>(dialog, "textBoxThumbMenuFileRenameDialogRenameDlgName").Text = "trip";
+                Field<TextBox>(dialog, "textBoxThumbMenuFileRenameDialogRenameDlgNumber").Text = "1";
+                Call(dialog, "ctmCmnButtonThumbMenuFileRenameDialogOK_Click", null, EventArgs.Empty);
+            });
+            Call(window, "mAllRename_Click", null, EventArgs.Empty);
+            answer.Stop();
+            UiTests.Pump(() => list.Items.Any(i => i.Text == "trip1.jpg"), 10);
+            Result(string.Join(",", Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n)), string.Join(",", list.Items.Select(i => i.Text)));
+        }
+
+        [Fact]
+        public void RenameAll_NumbersTheFiles()
+        {
+            object[] r = X3IEditWindowTests.Run(RenameAllBody);
+            Assert.Equal(new object[] { "trip1.jpg,trip2.jpg", "trip1.jpg,trip2.jpg" }, r);
+        }
+
+        /// <summary>The multi-frame editor's Save: the chosen frames are composed and written as a JPEG that reads back.</summary>
+        private static void SaveXeBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingRB", "0", true);
+            X3IEditWindow editor = X3IEditWindowTests.Open(X3IEditWindowTests.X3i("a.x3i"));
+            Field<CtmListView>(editor, "ctmListView").Items[0].Selected = true;
+            string outFolder = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(outFolder);
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<SaveImageDialogXE>(dialog =>
+            {
+                Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+                Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            });
+            Field<ToolStripItem>(editor, "mSaveData").PerformClick();
+            answer.Stop();
+            List<object> values = new List<object>();
+            foreach (string file in Directory.GetFiles(outFolder))
+            {
+                ImageFileInfo info = Read(file);
+                values.Add(Path.GetFileName(file) + ":" + (info == null ? "unreadable" : info.FileType.ToString()));
+            }
+            Result(values.ToArray());
+        }
+
+        [Fact]
+        public void SaveFromTheMultiFrameEditor_WritesTheComposedImage()
+        {
+            object[] r = X3IEditWindowTests.Run(SaveXeBody);
+            Assert.Equal(new object[] { "a.jpg:JPEG" }, r);
+        }
+
+        /// <summary>The browse window's Mark on the selected picture: its progress dialog marks the file (read back from it).</summary>
+        private static void MarkBody()
+        {
+            string folder = Path.GetDirectoryName(X3f("a.x3f", Color.Blue));
+            X3f("b.x3f", Color.Red);
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, folder);
+            list.Items[0].Selected = true;
+            Call(window, "mMark_Click", null, EventArgs.Empty);
+            CtmListView again = new CtmListView();
+            foreach (string file in Directory.GetFiles(folder).OrderBy(f => f))
+            {
+                again.Items.BoolAdd(file);
+            }
+            Result(string.Join(",", again.Items.Select(i => i.Text + ":" + i.Mark)));
+        }
+
+        [Fact]
+        public void Mark_MarksTheSelectedFile()
+        {
+            object[] r = X3IEditWindowTests.Run(MarkBody);
+            Assert.Equal(new object[] { "a.x3f:True,b.x3f:False" }, r);
         }
     }
 }

@@ -335,5 +335,94 @@ namespace LanveNor.Tests
             Assert.EndsWith("images", (string)r[0]);
             Assert.EndsWith("b.jpg", (string)r[1]);
         }
+
+        private static void HandOverBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string b = Jpeg("b.jpg", 64, 48, Color.Blue);
+            MainWindow window = Browse();
+            CtmListView list = Field<CtmListView>(window, "ctmListView");
+            // The first instance runs as Program.Main runs it; a second launch with a file hands
+            // its command line over (StrutUp's single-instance pipe) and returns at once. The pipe
+            // is named after the user and the build, so no program of this build may run meanwhile.
+            Type strutUp = typeof(MainWindow).Assembly.GetType("LanveNor.StrutUp");
+            MethodInfo run = strutUp.GetMethod("Run", new[] { typeof(string[]) });
+            object first = Activator.CreateInstance(strutUp, window);
+            bool secondReturned = false;
+            string selected = null;
+            Timer timer = new Timer { Interval = 200 };
+            DateTime end = DateTime.Now.AddSeconds(40);
+            timer.Tick += (s, e) =>
+            {
+                if (!secondReturned)
+                {
+                    run.Invoke(Activator.CreateInstance(strutUp, window), new object[] { new[] { "LanveNor.exe", b } });
+                    secondReturned = true;
+                }
+                else if (list.SelectedItems.Count == 1 || DateTime.Now > end)
+                {
+                    selected = string.Join(",", list.SelectedItems.Select(i => i.FileName));
+                    timer.Stop();
+                    Application.ExitThread();
+                }
+            };
+            timer.Start();
+            run.Invoke(first, new object[] { new[] { "LanveNor.exe" } });
+            Result(secondReturned, list.FolderPath, selected);
+        }
+
+        [Fact]
+        public void AFileGivenToASecondInstance_IsOpenedInTheFirst()
+        {
+            object[] r = Run(HandOverBody);
+            Assert.Equal(true, r[0]);
+            Assert.EndsWith("images", (string)r[1]);
+            Assert.EndsWith("b.jpg", (string)r[2]);
+        }
+
+        private static void MenuBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string b = Jpeg("b.jpg", 64, 48, Color.Blue);
+            MainWindow window = Browse();
+            CtmListView list = Choose(window, Path.Combine(Folder, "images"));
+            MenuStrip menu = Field<MenuStrip>(window, "menuStrip");
+            List<object> states = new List<object>();
+            foreach (bool select in new[] { false, true })
+            {
+                if (select)
+                {
+                    list.SelectFileName(b);
+                }
+                // Opening a top menu runs its DropDownOpening handler, which sets its items' states.
+                string enabled = "";
+                foreach (ToolStripMenuItem top in menu.Items)
+                {
+                    top.ShowDropDown();
+                    Application.DoEvents();
+                    top.HideDropDown();
+                    enabled += string.Join("", top.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.Enabled).Select(i => i.Name + ","));
+                }
+                states.Add(enabled);
+            }
+            Result(states.ToArray());
+        }
+
+        [Fact]
+        public void TheMenus_OpenAndFollowTheSelection()
+        {
+            object[] r = Run(MenuBody);
+            foreach (string item in new[] { "mInfo,", "mAllSelect,", "mSortOfName,", "mFilter,", "mAboutBRIREREL," })
+            {
+                Assert.Contains(item, (string)r[0]);
+                Assert.Contains(item, (string)r[1]);
+            }
+            // Review, copy, delete and rotation need a selected picture.
+            foreach (string item in new[] { "mNewReview,", "mCopy,", "mDelete,", "mRotateExec_R," })
+            {
+                Assert.DoesNotContain(item, (string)r[0]);
+                Assert.Contains(item, (string)r[1]);
+            }
+        }
     }
 }
