@@ -126,6 +126,30 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, "Mine", false, false }, r);
         }
 
+        /// <summary>The save dialog of an adjustment mode takes no empty name and not the name of the original setting.</summary>
+        private static void AdjustModeNameBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string name = (string)AppDomain.CurrentDomain.GetData("argument");
+            string original = Field<string>(new AdjustModeSaveDialog(new List<string>()), "formerSetting");
+            AdjustModeSaveDialog dialog = new AdjustModeSaveDialog(new List<string> { "Mine" });
+            dialog.Show();
+            Application.DoEvents();
+            Field<TextBox>(dialog, "textBoxSetName").Text = name ?? original;
+            Call(dialog, "ctmCmnButtonOK_Click", null, EventArgs.Empty);
+            Result(original != "", dialog.addName);
+        }
+
+        [Theory]
+        [InlineData("Bright", "Bright")]
+        [InlineData("", "")]
+        [InlineData(null, "")]
+        public void AdjustModeName_EmptyOrTheOriginalSettingsNameIsRefused(string name, string saved)
+        {
+            object[] r = X3IEditWindowTests.Run(AdjustModeNameBody, name);
+            Assert.Equal(new object[] { true, saved }, r);
+        }
+
         /// <summary>The browse window's slideshow menu: started from its dialog, the slideshow shows the folder's images in turn, then closes.</summary>
         private static void SlideshowBody()
         {
