@@ -249,6 +249,8 @@ namespace LanveNor.Main.MainProcess
             m_brirerelPath = Path.Combine(m_localAppDataPath, LanveNorUtility.ExeProcessname.sExeProcessName);
             m_tmpPath = m_brirerelPath + TMP_DIRECTORY;
             Directory.CreateDirectory(m_tmpPath);
+            // The work folder of the image savers (003) and of the engines (004) is made at start too.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + Const.LIBRALY_DIRECTORY + Const.APP_SUPPORT_DIRECTORY, LanveNorUtility.ExeProcessname.sExeProcessName) + Const.TMP_DIRECTORY);
             m_adjustmentParametersSettingFile = new AdjustmentParametersSettingFile(m_brirerelPath);
 
             m_pretAdjustParam = new ClassAdjustmentParameters();
