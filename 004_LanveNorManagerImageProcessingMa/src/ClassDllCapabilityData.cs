@@ -358,12 +358,11 @@ namespace LanveNor.Manager.ImageProcessingManager
 
         /// <summary>
         /// 解放処理
-        /// The library handle belongs to the list that loaded it and is released there, so only
-        /// this object's reference to it is dropped.
+        /// The library handle belongs to the list that loaded it and is released there; callers
+        /// dispose the list's own object after a probe, so the handle is kept.
         /// </summary>
         public void Dispose()
         {
-            hdlDortanexDll = null;
         }
     }
 }

@@ -76,7 +76,7 @@ namespace LanveNor.Ui.Common
                     // DNGProcess6. The first group that yields true ends the method, so later
                     // groups are only reached when earlier ones are absent or fail the capability
                     // check.
-                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG).ToList();
+                    checkedFileList = SelectFileList.Where(emp => emp.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb).ToList();
                     // If there are X3F files and sensor DLL functions are not possible, exit operation processing.
                     if (checkedFileList != null && checkedFileList.Count > 0)
                     {
@@ -308,7 +308,7 @@ namespace LanveNor.Ui.Common
             if (item != null)
             {
 
-                if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                     item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi ||
                     item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
                     item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.TIFF ||
@@ -320,7 +320,7 @@ namespace LanveNor.Ui.Common
                     // each type must also yield capability data.
                     if (bSensorDllCapability)
                     {
-                        if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
+                        if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                             item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVi)
                         {
                             return IsX3FExistAndCapability(item, bSensorDllCapability);
@@ -780,7 +780,7 @@ namespace LanveNor.Ui.Common
                     MainProcess mainObj = MainProcess.getInstance();
                     // Only X3F_IMA_JPEG is queried with its own info. Other X3F or X3I kinds use
                     // x3fDataList[0].
-                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG)
+                    if (item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
                     {
                         dllCapabilityData = mainObj.getClassDllCapabilityData(item.imageFileInfoItem.imageFileInfo);
                     }
@@ -812,7 +812,7 @@ namespace LanveNor.Ui.Common
 
             // X3F made after Ver 3.0 and X3I, DNGProcess6 is possible to monochrome
             uint version_3_0 = 196608;
-            if ((fileInfo.FileType == EmFileType.JPEG && version_3_0 < fileInfo.version) ||
+            if ((fileInfo.FileType == EmFileType.FOVb && version_3_0 < fileInfo.version) ||
                    fileInfo.FileType == EmFileType.FOVi ||
                    fileInfo.FileType == EmFileType.DNG ||
                    fileInfo.FileType == EmFileType.DNG)

@@ -836,13 +836,8 @@ namespace LanveNor {
                 }
             }
 
-            // ファイル形式がX3-F channel imageの場合、Reviewで表示できないので、処理を抜ける
-            if    (clsTempItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb)
-            {
-                return;
-            }
             // ファイル形式がFoveon-BASIC画像の場合は起動アプリケーションを使用してみる。[RLV-0807]
-            else if (EmFileType.NON == clsTempItem.imageFileInfoItem.imageFileInfo.FileType)
+            if (EmFileType.NON == clsTempItem.imageFileInfoItem.imageFileInfo.FileType)
             {
                 executeAnimationAppl();
                 return;
