@@ -167,6 +167,55 @@ namespace LanveNor.Tests
             Assert.True((int)(byte)r[4] > (int)(byte)r[5], "right R " + r[4] + " B " + r[5]);
         }
 
+        private static void BrowseOpenBody()
+        {
+            string name = (string)AppDomain.CurrentDomain.GetData("argument");
+            string path = Path.Combine(Folder, "images", name);
+            if (name.EndsWith(".x3f"))
+            {
+                X3f(name);
+            }
+            else
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (Bitmap picture = X3IEditWindowTests.Picture(600, 400, Color.Blue))
+                {
+                    picture.Save(path, ImageFormat.Tiff);
+                }
+            }
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(path));
+            list.SelectFileName(path);
+            // What a double-click on the item calls.
+            Call(window, "ctmListView_ItemDoubleClick", list, new ItemClickEventArgs(list.SelectedItems[0], Point.Empty, MouseButtons.Left));
+            LanveNor.ReviewWindow rw = Application.OpenForms.OfType<LanveNor.ReviewWindow>().FirstOrDefault();
+            if (rw == null || !NextImage(rw, null))
+            {
+                Result(rw != null, false);
+                return;
+            }
+            using (Bitmap shown = new Bitmap(rw.pictBox.Image))
+            {
+                Color left = shown.GetPixel(shown.Width / 4, shown.Height / 2);
+                Color right = shown.GetPixel(shown.Width * 3 / 4, shown.Height / 2);
+                Result(true, true, rw.Visible, Field<CtmListViewItem>(rw, "m_item").FileName == path, (int)left.B, (int)left.R, (int)right.R, (int)right.B);
+            }
+        }
+
+        [Theory]
+        [InlineData("a.x3f")]
+        [InlineData("c.tif")]
+        public void DoubleClickInTheBrowseList_OpensTheImageDevelopedInTheReviewWindow(string name)
+        {
+            object[] r = ProgramHost.Run(BrowseOpenBody, name);
+            Assert.True((bool)r[0], "no review window opened");
+            Assert.True((bool)r[1], "no developed image came");
+            Assert.Equal(new object[] { true, true }, r.Skip(2).Take(2).ToArray());
+            // Left half blue, right half brown, as in the file.
+            Assert.True((int)r[4] > 200 && (int)r[5] < 40, "left B " + r[4] + " R " + r[5]);
+            Assert.True((int)r[6] > (int)r[7] + 20, "right R " + r[6] + " B " + r[7]);
+        }
+
         private static void PaletteBody()
         {
             LanveNor.ReviewWindow rw = Open();

@@ -178,7 +178,7 @@ namespace LanveNor.Tests
         /// folder; the update check reads its information from a folder of the test (no newer
         /// program, no lens data offered), so that no dialog waits for an answer.
         /// </summary>
-        private static MainWindow Browse(string[] commandLine = null)
+        internal static MainWindow Browse(string[] commandLine = null)
         {
             Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
             PreferenceManager.m_strPreferenceFilePath = Path.Combine(Folder, "user", "preference.xml");
@@ -199,7 +199,7 @@ namespace LanveNor.Tests
         }
 
         /// <summary>The folder chosen in the tree, and the list once its thumbnails are read.</summary>
-        private static CtmListView Choose(MainWindow window, string folder)
+        internal static CtmListView Choose(MainWindow window, string folder)
         {
             Field<CtmTreeView>(window, "treeView").setTreeViewTargetPath(folder);
             CtmListView list = Field<CtmListView>(window, "ctmListView");
