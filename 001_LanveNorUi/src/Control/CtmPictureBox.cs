@@ -1472,7 +1472,9 @@ namespace LanveNor.Ui.Control
       this.BackColor = Color.Gray;
       this.Controls.Add(this.VScroll);
       this.Controls.Add(this.HScroll);
-      this.DoubleBuffered = true;
+      // customPaint draws the image after the base WM_PAINT; a double buffer of the empty OnPaint,
+      // blitted under Mono after it, would cover the image with black.
+      this.DoubleBuffered = false;
       this.Name = "CtmPictureBox";
       this.Size = new Size(359, 384);
       this.DoubleClick += new EventHandler(this.CtmPictureBox_DoubleClick);
