@@ -194,10 +194,18 @@ namespace LanveNor.Tests
                 Result(rw != null, false);
                 return;
             }
-            using (Bitmap shown = new Bitmap(rw.pictBox.Image))
+            // On the screen, also after the window is painted again.
+            rw.pictBox.Invalidate();
+            Pump(() => false, 1);
+            Rectangle image = rw.pictBox.ImageRectangle;
+            using (Bitmap screen = new Bitmap(image.Width, image.Height))
             {
-                Color left = shown.GetPixel(shown.Width / 4, shown.Height / 2);
-                Color right = shown.GetPixel(shown.Width * 3 / 4, shown.Height / 2);
+                using (Graphics g = Graphics.FromImage(screen))
+                {
+                    g.CopyFromScreen(rw.pictBox.PointToScreen(image.Location), Point.Empty, image.Size);
+                }
+                Color left = screen.GetPixel(screen.Width / 4, screen.Height / 2);
+                Color right = screen.GetPixel(screen.Width * 3 / 4, screen.Height / 2);
                 Result(true, true, rw.Visible, Field<CtmListViewItem>(rw, "m_item").FileName == path, (int)left.B, (int)left.R, (int)right.R, (int)right.B);
             }
         }
