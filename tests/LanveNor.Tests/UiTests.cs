@@ -412,13 +412,14 @@ namespace LanveNor.Tests
         public void TheMenus_OpenAndFollowTheSelection()
         {
             object[] r = Run(MenuBody);
-            foreach (string item in new[] { "mInfo,", "mAllSelect,", "mSortOfName,", "mFilter,", "mAboutBRIREREL," })
+            // New review opens the list's first picture when none is selected.
+            foreach (string item in new[] { "mInfo,", "mAllSelect,", "mSortOfName,", "mFilter,", "mAboutBRIREREL,", "mNewReview," })
             {
                 Assert.Contains(item, (string)r[0]);
                 Assert.Contains(item, (string)r[1]);
             }
-            // Review, copy, delete and rotation need a selected picture.
-            foreach (string item in new[] { "mNewReview,", "mCopy,", "mDelete,", "mRotateExec_R," })
+            // Copy, delete and rotation need a selected picture.
+            foreach (string item in new[] { "mCopy,", "mDelete,", "mRotateExec_R," })
             {
                 Assert.DoesNotContain(item, (string)r[0]);
                 Assert.Contains(item, (string)r[1]);
