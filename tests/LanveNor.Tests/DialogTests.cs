@@ -139,6 +139,36 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { "TIFF", 64, 48 }, r);
         }
 
+        /// <summary>
+        /// The review window's File > Save once its picture is developed: OK is offered (nothing runs)
+        /// and clicking it writes the picture.
+        /// </summary>
+        private static void SaveFromReviewBody()
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            string outFolder = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(outFolder);
+            bool offered = false;
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<SaveImageDialogReview>(dialog =>
+            {
+                Button ok = Field<Button>(dialog, "btnOk");
+                UiTests.Pump(() => ok.Enabled, 5);
+                offered = ok.Enabled;
+                Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+                if (offered) { ok.PerformClick(); } else { dialog.Close(); }
+            });
+            Field<ToolStripItem>(rw, "mSaveData").PerformClick();
+            answer.Stop();
+            Result(offered, string.Join(",", Directory.GetFiles(outFolder).Select(Path.GetFileName)));
+        }
+
+        [Fact]
+        public void SaveFromTheReviewWindow_OkIsOfferedAndWritesThePicture()
+        {
+            object[] r = X3IEditWindowTests.Run(SaveFromReviewBody);
+            Assert.Equal(new object[] { true, "a.jpg" }, r);
+        }
+
         /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
         private static void RenameBody()
         {

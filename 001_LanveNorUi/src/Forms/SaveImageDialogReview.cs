@@ -324,9 +324,9 @@ namespace LanveNor.Ui.Forms
             // 画像サイズの設定
             lblIfSourcesizeText.Text = BusinessLogic.GetImageSizeMP(m_fileInfo);
 
-            // While this request reports normal status, OK stays disabled and Enter is unhooked
-            // until MainProcess raises FuncBtnOkEnabledTrue.
-            if (EReturnStatus.E_RTS_NORMAL == m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_SAVE, null))
+            // While this request is queued behind running work (BUSY), OK stays disabled and Enter
+            // is unhooked until MainProcess raises FuncBtnOkEnabledTrue.
+            if (EReturnStatus.E_RTS_BUSY_ERROR == m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_SAVE, null))
             {
 
                 // OKボタンを使用不可にする。
