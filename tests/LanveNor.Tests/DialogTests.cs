@@ -262,18 +262,18 @@ namespace LanveNor.Tests
             Assert.Equal(!(bool)first[0], (bool)second[0]);
         }
 
-        /// <summary>The white balance as the developing of the file starts from it (its stored settings).</summary>
+        /// <summary>The white balance and exposure as the developing of the file starts from them (its stored settings).</summary>
         private static string WhiteBalance(string file)
         {
             ClassAdjustmentParameters p = new ClassAdjustmentParameters();
             LanveNor.Main.MainProcess.MainProcess.getInstance().getAdjustmentParametersFirstGeneration(LanveNor.Common.EmFilterMode.X3F_MODE, 1, "",
                 new LanveNor.Main.MainProcess.AdjustmentParametersIF(Read(file)), ref p);
-            return p.eWhiteBalancePreset.ToString();
+            return p.eWhiteBalancePreset + " " + ((float)p.srExposureColor.slNum / p.srExposureColor.slDen).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
         /// The browse window's Batch menu: the batch dialog's colour page with a white balance chosen
-        /// and ticked writes that setting into every selected X3F.
+        /// and the exposure slider at 10 (+1.0 as in the review window), both ticked, writes them into every selected X3F.
         /// </summary>
         private static void BatchBody()
         {
@@ -292,6 +292,8 @@ namespace LanveNor.Tests
                 LanveNor.Ui.UiParts.CtmCmbWhiteBalance combo = Field<LanveNor.Ui.UiParts.CtmCmbWhiteBalance>(Field<WhiteBalancePanel>(color, "whiteBalancePanel"), "cmbWhiteBalance");
                 combo.SelectedIndex = combo.CtmGetSelectItem(LanveNor.Common.EWhiteBalancePreset.E_WB_SHADE);
                 Field<LanveNor.Ui.Control.CtmCheckBox>(color, "ctmCheckBoxWb").Checked = true;
+                Field<TotalAdjustPanel>(color, "totalAdjustPanel").mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+                Field<LanveNor.Ui.Control.CtmCheckBox>(color, "ctmCheckBoxAdjust").Checked = true;
                 Call(color, "ctmCmnButtonSave_Click", null, EventArgs.Empty);
             });
             Call(window, "BatchToolStripMenuItem_Click", null, EventArgs.Empty);
@@ -303,8 +305,8 @@ namespace LanveNor.Tests
         public void Batch_WritesTheSettingIntoEachSelectedImage()
         {
             object[] r = X3IEditWindowTests.Run(BatchBody);
-            Assert.NotEqual("E_WB_SHADE", r[0]);
-            Assert.Equal(new object[] { "E_WB_SHADE", "E_WB_SHADE" }, r.Skip(1).ToArray());
+            Assert.NotEqual("E_WB_SHADE 1.0", r[0]);
+            Assert.Equal(new object[] { "E_WB_SHADE 1.0", "E_WB_SHADE 1.0" }, r.Skip(1).ToArray());
         }
 
         /// <summary>The browse window's filter dialog: with TIFF unticked the list keeps only the JPEG.</summary>

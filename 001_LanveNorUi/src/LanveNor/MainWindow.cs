@@ -499,6 +499,9 @@ namespace LanveNor {
             // The process version is fixed after InitAdjustParam, so it overrides whatever the
             // init chose.
             this.clsAdjustmentParameters.eProcessVersion = EProcessVersion.E_PROCESS_4010;
+            // The values start from the original setting, in the engine's steps as the review window's.
+            BusinessLogic.ChangeAdjustParamColor(this.clsAdjustmentParameters, new CustomAdjustColorEntry(), this.clsDllCapabilityData);
+            BusinessLogic.ChangeAdjustParamBw(this.clsAdjustmentParameters, new CustomAdjustBWEntry(), this.clsDllCapabilityData);
             batchSettingDialog.Capability = this.clsDllCapabilityData;
             batchSettingDialog.AdjustParam = this.clsAdjustmentParameters;
 
