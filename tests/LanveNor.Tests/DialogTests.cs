@@ -169,6 +169,36 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, "a.jpg" }, r);
         }
 
+        /// <summary>
+        /// The print dialog's picture loading (its progress dialog) opened while a review window
+        /// develops: it waits for the developing and then loads the picture (the dialog is closed
+        /// after 15 s if it never starts).
+        /// </summary>
+        private static void PrintWhileDevelopingBody()
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            LanveNor.Main.MainProcess.MainProcess mp = LanveNor.Main.MainProcess.MainProcess.getInstance();
+            PaletteParam.Palette1.PnlTotalAdjust.mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+            UiTests.Pump(() => mp.checkFuncImage(), 5);
+            bool developing = mp.checkFuncImage();
+            List<Image> images = new List<Image>();
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { rw.Item }, images, new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            Timer stop = new Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); dialog.Close(); };
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            Result(developing, images.Count == 1 && images[0] != null ? images[0].Width : 0);
+        }
+
+        [Fact]
+        public void PrintLoading_WhileAReviewWindowDevelops_StartsWhenItEnds()
+        {
+            object[] r = X3IEditWindowTests.Run(PrintWhileDevelopingBody);
+            Assert.Equal(new object[] { true, 200 }, r);
+        }
+
         /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
         private static void RenameBody()
         {
