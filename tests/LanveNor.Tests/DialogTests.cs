@@ -139,6 +139,66 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { "TIFF", 64, 48 }, r);
         }
 
+        /// <summary>
+        /// The review window's File > Save once its picture is developed: OK is offered (nothing runs)
+        /// and clicking it writes the picture.
+        /// </summary>
+        private static void SaveFromReviewBody()
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            string outFolder = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(outFolder);
+            bool offered = false;
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<SaveImageDialogReview>(dialog =>
+            {
+                Button ok = Field<Button>(dialog, "btnOk");
+                UiTests.Pump(() => ok.Enabled, 5);
+                offered = ok.Enabled;
+                Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+                if (offered) { ok.PerformClick(); } else { dialog.Close(); }
+            });
+            Field<ToolStripItem>(rw, "mSaveData").PerformClick();
+            answer.Stop();
+            Result(offered, string.Join(",", Directory.GetFiles(outFolder).Select(Path.GetFileName)));
+        }
+
+        [Fact]
+        public void SaveFromTheReviewWindow_OkIsOfferedAndWritesThePicture()
+        {
+            object[] r = X3IEditWindowTests.Run(SaveFromReviewBody);
+            Assert.Equal(new object[] { true, "a.jpg" }, r);
+        }
+
+        /// <summary>
+        /// The print dialog's picture loading (its progress dialog) opened while a review window
+        /// develops: it waits for the developing and then loads the picture (the dialog is closed
+        /// after 15 s if it never starts).
+        /// </summary>
+        private static void PrintWhileDevelopingBody()
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            LanveNor.Main.MainProcess.MainProcess mp = LanveNor.Main.MainProcess.MainProcess.getInstance();
+            PaletteParam.Palette1.PnlTotalAdjust.mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+            UiTests.Pump(() => mp.checkFuncImage(), 5);
+            bool developing = mp.checkFuncImage();
+            List<Image> images = new List<Image>();
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { rw.Item }, images, new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            Timer stop = new Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); dialog.Close(); };
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            Result(developing, images.Count == 1 && images[0] != null ? images[0].Width : 0);
+        }
+
+        [Fact]
+        public void PrintLoading_WhileAReviewWindowDevelops_StartsWhenItEnds()
+        {
+            object[] r = X3IEditWindowTests.Run(PrintWhileDevelopingBody);
+            Assert.Equal(new object[] { true, 200 }, r);
+        }
+
         /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
         private static void RenameBody()
         {
@@ -232,18 +292,18 @@ namespace LanveNor.Tests
             Assert.Equal(!(bool)first[0], (bool)second[0]);
         }
 
-        /// <summary>The white balance as the developing of the file starts from it (its stored settings).</summary>
+        /// <summary>The white balance and exposure as the developing of the file starts from them (its stored settings).</summary>
         private static string WhiteBalance(string file)
         {
             ClassAdjustmentParameters p = new ClassAdjustmentParameters();
             LanveNor.Main.MainProcess.MainProcess.getInstance().getAdjustmentParametersFirstGeneration(LanveNor.Common.EmFilterMode.X3F_MODE, 1, "",
                 new LanveNor.Main.MainProcess.AdjustmentParametersIF(Read(file)), ref p);
-            return p.eWhiteBalancePreset.ToString();
+            return p.eWhiteBalancePreset + " " + ((float)p.srExposureColor.slNum / p.srExposureColor.slDen).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
         /// The browse window's Batch menu: the batch dialog's colour page with a white balance chosen
-        /// and ticked writes that setting into every selected X3F.
+        /// and the exposure slider at 10 (+1.0 as in the review window), both ticked, writes them into every selected X3F.
         /// </summary>
         private static void BatchBody()
         {
@@ -262,6 +322,8 @@ namespace LanveNor.Tests
                 LanveNor.Ui.UiParts.CtmCmbWhiteBalance combo = Field<LanveNor.Ui.UiParts.CtmCmbWhiteBalance>(Field<WhiteBalancePanel>(color, "whiteBalancePanel"), "cmbWhiteBalance");
                 combo.SelectedIndex = combo.CtmGetSelectItem(LanveNor.Common.EWhiteBalancePreset.E_WB_SHADE);
                 Field<LanveNor.Ui.Control.CtmCheckBox>(color, "ctmCheckBoxWb").Checked = true;
+                Field<TotalAdjustPanel>(color, "totalAdjustPanel").mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+                Field<LanveNor.Ui.Control.CtmCheckBox>(color, "ctmCheckBoxAdjust").Checked = true;
                 Call(color, "ctmCmnButtonSave_Click", null, EventArgs.Empty);
             });
             Call(window, "BatchToolStripMenuItem_Click", null, EventArgs.Empty);
@@ -273,8 +335,8 @@ namespace LanveNor.Tests
         public void Batch_WritesTheSettingIntoEachSelectedImage()
         {
             object[] r = X3IEditWindowTests.Run(BatchBody);
-            Assert.NotEqual("E_WB_SHADE", r[0]);
-            Assert.Equal(new object[] { "E_WB_SHADE", "E_WB_SHADE" }, r.Skip(1).ToArray());
+            Assert.NotEqual("E_WB_SHADE 1.0", r[0]);
+            Assert.Equal(new object[] { "E_WB_SHADE 1.0", "E_WB_SHADE 1.0" }, r.Skip(1).ToArray());
         }
 
         /// <summary>The browse window's filter dialog: with TIFF unticked the list keeps only the JPEG.</summary>
