@@ -498,7 +498,8 @@ namespace LanveNor.Main.MainProcess{
 						// 同じ要求: 最初の要求の完了を待つ
 						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_FIRST_REQ_WAITE;
 					} else if (eOld == E_RPEventID.E_RP_EVENT_SAVE || eOld == E_RPEventID.E_RP_EVENT_PRINT
-						|| eNew == E_RPEventID.E_RP_EVENT_SAVE || eNew == E_RPEventID.E_RP_EVENT_PRINT) {
+						|| eNew == E_RPEventID.E_RP_EVENT_SAVE || eNew == E_RPEventID.E_RP_EVENT_PRINT
+						|| eNew == E_RPEventID.E_RP_EVENT_SAVE_RUN || eNew == E_RPEventID.E_RP_EVENT_PRINT_RUN) {
 						// 保存・印刷はキャンセルせず、終わってから次の要求を実行する
 						table[iNew, iOld] = E_RPEventProcessID.E_RP_PROCESS_NO_CANCEL_RUN_REQ;
 					} else if (eOld == E_RPEventID.E_RP_EVENT_NONE) {
@@ -526,7 +527,7 @@ namespace LanveNor.Main.MainProcess{
 			if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
 				&& m_lockTaken) {
 				//もし最初に、ロックされている場合
-				if (order == E_RPEventID.E_RP_EVENT_ZOOM || order == E_RPEventID.E_RP_EVENT_LOUPE) {
+				if (order == E_RPEventID.E_RP_EVENT_PRINT_RUN || order == E_RPEventID.E_RP_EVENT_SAVE_RUN) {
 					m_eRpFirstRetryDlgOrder = order;
 					return;
 				}
@@ -588,7 +589,7 @@ namespace LanveNor.Main.MainProcess{
 				// setNewOrder arranged them.
 				if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
 					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
-					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
+					&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_CLOSE_AFTER_SAVE) {
 					// A print or save cancel parked during the first retry blocks further
 					// requests, and the caller gets QueuingError.
 					if (m_eRpFirstRetryDlgOrder != E_RPEventID.E_RP_EVENT_NONE) {
@@ -780,13 +781,16 @@ namespace LanveNor.Main.MainProcess{
 					case E_RPEventID.E_RP_EVENT_SETTING:
 					case E_RPEventID.E_RP_EVENT_PRINT:
 					case E_RPEventID.E_RP_EVENT_SAVE:
+					case E_RPEventID.E_RP_EVENT_ZOOM:
+					case E_RPEventID.E_RP_EVENT_LOUPE:
+					case E_RPEventID.E_RP_EVENT_RESIZE:
 						// These orders re-run the edit with the merged parameters. The flag is
 						// cleared only after the call returns.
 						getEditImageMainRetry(m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam.clsAdjustmentParameters,
 						                      m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_OrderParam); 
 						m_bReRequestProcess = false;
 						break;
-                    case E_RPEventID.E_RP_EVENT_RESIZE:
+                    case E_RPEventID.E_RP_EVENT_CLOSE_AFTER_SAVE:
                         m_bReRequestProcess = false;
                         LanveNorUtility.Log( "+++MainProcess : Review Window Close Run", false );
                         if (CancelManager.funcCancelCallBack != null) {
@@ -800,7 +804,7 @@ namespace LanveNor.Main.MainProcess{
 							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_RELOAD_ID);
 						}
 						break;
-					case E_RPEventID.E_RP_EVENT_ZOOM:
+					case E_RPEventID.E_RP_EVENT_PRINT_RUN:
 						// 印刷実行時
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log("+++MainProcess : Review Window Print Run", false);
@@ -808,7 +812,7 @@ namespace LanveNor.Main.MainProcess{
 							CancelManager.funcCancelCallBack(E_AppCtrlID.E_APPCTRL_PRINT_ID);
 						}
 						break;
-					case E_RPEventID.E_RP_EVENT_LOUPE:
+					case E_RPEventID.E_RP_EVENT_SAVE_RUN:
 						m_bReRequestProcess = false;
 						LanveNorUtility.Log( "+++MainProcess : Review Window Save Run", false );
 						if (CancelManager.funcCancelCallBack != null) {
@@ -923,7 +927,7 @@ namespace LanveNor.Main.MainProcess{
 			// on a private copy.
 			if (m_stRpOrder[(int)(E_RPOrderNo.E_OLD)].m_eRpOrder == E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
 				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_NEW_REV_WINDOW
-				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_RESIZE) {
+				&& m_stRpOrder[(int)(E_RPOrderNo.E_NEW)].m_eRpOrder != E_RPEventID.E_RP_EVENT_CLOSE_AFTER_SAVE) {
 				bRet = false;
 			}
 			return bRet;

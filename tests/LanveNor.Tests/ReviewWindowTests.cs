@@ -406,6 +406,43 @@ namespace LanveNor.Tests
             Assert.True((int)r[6] > 200 && (int)r[5] < 40, "loupe R " + r[5] + " B " + r[6]);
         }
 
+        /// <summary>
+        /// A loupe asked while the print dialog's picture is developed waits for it and is then
+        /// developed as a loupe (not taken for the print or save dialog's wait).
+        /// </summary>
+        private static void LoupeWhilePrintDevelopsBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            MainProcess mp = MainProcess.getInstance();
+            Call(rw, "btnLoupe_Click", null, EventArgs.Empty);
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { rw.Item }, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(W, H), 1, EmFilterMode.X3F_MODE, "", "", 0, true, E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            bool asked = false;
+            System.Windows.Forms.Timer loupe = new System.Windows.Forms.Timer { Interval = 10 };
+            loupe.Tick += (s, e) =>
+            {
+                if (mp.checkFuncImage())
+                {
+                    loupe.Stop();
+                    asked = true;
+                    MoveOverLeftHalf(rw);
+                }
+            };
+            System.Windows.Forms.Timer stop = new System.Windows.Forms.Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); dialog.Close(); };
+            loupe.Start();
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            Result(asked, Pump(() => Field<Image>(rw, "m_LoupeImage") != null, 20));
+        }
+
+        [Fact]
+        public void Loupe_AskedWhilePrintDevelops_IsDevelopedWhenItEnds()
+        {
+            Assert.Equal(new object[] { true, true }, Run(LoupeWhilePrintDevelopsBody));
+        }
+
         private static void GuideBody()
         {
             LanveNor.ReviewWindow rw = Open();

@@ -211,9 +211,9 @@ namespace LanveNor.Ui.Forms
             // Unless the request is queued behind running work (BUSY), loading starts at once on a
             // background task. Otherwise it waits for FuncPrintImage_Load, which OnClosed
             // unsubscribes; MainProcess raises it when the running work ends for the request it
-            // takes as the print dialog's wait (E_RP_EVENT_ZOOM; E_RP_EVENT_PRINT is a print's developing).
+            // takes as the print dialog's wait (E_RP_EVENT_PRINT_RUN; E_RP_EVENT_PRINT is a print's developing).
             if (EReturnStatus.E_RTS_BUSY_ERROR !=
-                m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_ZOOM, null))
+                m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_PRINT_RUN, null))
             {
                 Task t = Task.Factory.StartNew(() =>
                 {

@@ -326,7 +326,7 @@ namespace LanveNor.Ui.Forms
 
             // While this request is queued behind running work (BUSY), OK stays disabled and Enter
             // is unhooked until MainProcess raises FuncBtnOkEnabledTrue.
-            if (EReturnStatus.E_RTS_BUSY_ERROR == m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_SAVE, null))
+            if (EReturnStatus.E_RTS_BUSY_ERROR == m_mainProcess.getRequestProcessExecute(E_RPEventID.E_RP_EVENT_SAVE_RUN, null))
             {
 
                 // OKボタンを使用不可にする。
