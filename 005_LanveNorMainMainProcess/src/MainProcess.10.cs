@@ -646,7 +646,7 @@ namespace LanveNor.Main.MainProcess
                     case EIFReturnCode.tempfile_Error:
                         retcode = 13;
                         break;
-                    case EIFReturnCode.gpuProcess_Error:
+                    case EIFReturnCode.Cancel_Success:
                         retcode = 12;
                         break;
                     default:

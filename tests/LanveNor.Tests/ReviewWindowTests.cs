@@ -443,6 +443,51 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, true }, Run(LoupeWhilePrintDevelopsBody));
         }
 
+        /// <summary>
+        /// A loupe asked while the window's palette develop runs cancels that develop: the cancel
+        /// is no error (no error dialog), and the loupe is developed.
+        /// </summary>
+        private static void LoupeWhilePaletteDevelopsBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            MainProcess mp = MainProcess.getInstance();
+            Call(rw, "btnLoupe_Click", null, EventArgs.Empty);
+            bool error = false;
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (MessageBoxDialogOK dialog in Application.OpenForms.OfType<MessageBoxDialogOK>().Where(f => f.Visible).ToList())
+                {
+                    error = true;
+                    dialog.Close();
+                }
+            };
+            answer.Start();
+            bool asked = false;
+            System.Windows.Forms.Timer loupe = new System.Windows.Forms.Timer { Interval = 5 };
+            loupe.Tick += (s, e) =>
+            {
+                if (mp.checkFuncImage())
+                {
+                    loupe.Stop();
+                    asked = true;
+                    MoveOverLeftHalf(rw);
+                }
+            };
+            loupe.Start();
+            PaletteParam.Palette1.PnlTotalAdjust.mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+            Pump(() => asked, 20);
+            bool developed = Pump(() => error || Field<Image>(rw, "m_LoupeImage") != null, 20);
+            Pump(() => error, 2);
+            Result(asked, error, Field<bool>(rw, "m_reviewWindowErrorClose"), developed && !error);
+        }
+
+        [Fact]
+        public void Loupe_AskedWhilePaletteDevelops_CancelsItWithoutErrorAndIsDeveloped()
+        {
+            Assert.Equal(new object[] { true, false, false, true }, Run(LoupeWhilePaletteDevelopsBody));
+        }
+
         private static void GuideBody()
         {
             LanveNor.ReviewWindow rw = Open();

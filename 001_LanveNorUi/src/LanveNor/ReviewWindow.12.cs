@@ -162,7 +162,7 @@ namespace LanveNor
             {
                 case (int)EIFReturnCode.Success:
                 case (int)EIFReturnCode.Compose_Complete:
-                case (int)EIFReturnCode.Cancel_Success:
+                case (int)EReturnStatus.E_RTS_REQPRO_RTN_CANCEL_SUCCESS:
                     //Bug_No.874(No4) 2013/10/28
                     try
                     {
@@ -228,7 +228,7 @@ namespace LanveNor
                         m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpCamFile = cpCamFile;
                         m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray[m_reviewWindowNo - 1].cpImageUniqueID = param.clsAdjustmentParameters.pImageUniqueID;
                     }
-                    else if (returnStatus == (int)EIFReturnCode.Cancel_Success)
+                    else if (returnStatus == (int)EReturnStatus.E_RTS_REQPRO_RTN_CANCEL_SUCCESS)
                     {
                         // Cancelled with no parameter change and no output image. For designations
                         // 0, 1, 11 and 12, the current base image is redrawn at the picture box
