@@ -367,6 +367,33 @@ namespace LanveNor.Tests
             Assert.Equal(r[1], r[10]);
         }
 
+        /// <summary>
+        /// At actual size the palette's develop is a zoom develop (designation 10): its picture is
+        /// laid over the shown image as the picture box's zoom image.
+        /// </summary>
+        private static void ZoomExposureBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            Click(rw, "mDispZoomSameSizeConText");
+            bool zoomed = NextImage(rw, rw.pictBox.Image);
+            Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10);
+            Image before = Field<Image>(rw.pictBox, "m_ZoomImage");
+            double dark = Brightness(before);
+            PaletteParam.Palette1.PnlTotalAdjust.mltSliderExposure.ctmMultiSlider.SliderValue = 10;
+            bool developed = Pump(() => Field<Image>(rw.pictBox, "m_ZoomImage") != null && Field<Image>(rw.pictBox, "m_ZoomImage") != before, 30);
+            Result(zoomed, developed, Param(rw).uiDevelopingDesignation, dark, Brightness(Field<Image>(rw.pictBox, "m_ZoomImage")));
+        }
+
+        [Fact]
+        public void ExposureInZoom_DevelopsTheZoomedImageBrighter()
+        {
+            object[] r = Run(ZoomExposureBody);
+            Assert.True((bool)r[0], "zooming developed nothing");
+            Assert.True((bool)r[1], "no new zoom image after the slider moved");
+            Assert.Equal((uint)E_DecisionProcessType.DECISION_ZOOM, r[2]);
+            Assert.True((double)r[4] > (double)r[3] + 5, r[3] + " -> " + r[4]);
+        }
+
         /// <summary>Moves the cursor to a quarter of the shown image's width, half its height.</summary>
         private static Point MoveOverLeftHalf(LanveNor.ReviewWindow rw)
         {
