@@ -8,6 +8,14 @@ namespace LanveNor.Main.MainProcess
     public partial class MainProcess
     {
         /// <summary>
+        /// The engine's progress callback made from the Windows forms' one, which also takes objData.
+        /// </summary>
+        private static funcProgressBarPtr formsProgress(funcPtrPercentage progressBarCallBack, IntPtr objData)
+        {
+            return (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+        }
+
+        /// <summary>
         /// 編集画像の取得（Windows フォームの進捗コールバック：進捗と objData を受け取る形）.
         /// The progress reports go to progressBarCallBack together with objData.
         /// </summary>
@@ -22,7 +30,7 @@ namespace LanveNor.Main.MainProcess
                                 stRECT rcInputImagePixel,
                                 Object oRevForm)
         {
-            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+            funcProgressBarPtr progress = formsProgress(progressBarCallBack, objData);
             return this.getEditImage(eRpEventId, clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, oRevForm);
         }
 
@@ -42,7 +50,7 @@ namespace LanveNor.Main.MainProcess
                                 ref ClassAdjustmentParameters clsAutoAdjustmentParameters,
                                 Object oRevForm)
         {
-            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+            funcProgressBarPtr progress = formsProgress(progressBarCallBack, objData);
             return this.getEditImage(eRpEventId, clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, filterMode, ref clsAutoAdjustmentParameters, oRevForm);
         }
 
@@ -61,7 +69,7 @@ namespace LanveNor.Main.MainProcess
                                 Object oRevForm,
                                 EmFilterMode mode)
         {
-            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+            funcProgressBarPtr progress = formsProgress(progressBarCallBack, objData);
             return this.getEditImage(eRpEventId, clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, oRevForm, mode);
         }
 
@@ -80,10 +88,11 @@ namespace LanveNor.Main.MainProcess
                                             ClassAdjustmentParameters clsAutoAdjustmentParameters,
                                             Object oRevForm)
         {
-            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, objData));
+            funcProgressBarPtr progress = formsProgress(progressBarCallBack, objData);
             this.setOrDerParamFirstRetry(clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, filterMode, clsAutoAdjustmentParameters, oRevForm);
         }
-            /// <summary>
+
+        /// <summary>
         /// 編集画像の取得（スポイト指定、Windows フォームの進捗コールバック）.
         /// </summary>
         public int getEditImage(ClassAdjustmentParameters clsAdjustmentParameters,
@@ -97,7 +106,7 @@ namespace LanveNor.Main.MainProcess
                                 ushort usPositionX,
                                 ushort usPositionY)
         {
-            funcProgressBarPtr progress = (progressBarCallBack == null) ? null : new funcProgressBarPtr(iPercentage => progressBarCallBack(iPercentage, IntPtr.Zero));
+            funcProgressBarPtr progress = formsProgress(progressBarCallBack, IntPtr.Zero);
             return this.getEditImage(clsAdjustmentParameters, fileInfo, progress, imageEditEndCallBack, cpInputImage, cpLensInfo, rcInputImagePixel, eType, usPositionX, usPositionY);
         }
     }
