@@ -12,6 +12,7 @@ using LanveNor.Manager.PreferenceManager;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -22,17 +23,6 @@ namespace LanveNor.Tests
     /// </summary>
     public class DialogTests
     {
-        private static string Folder { get { return X3IEditWindowTests.Folder; } }
-
-        private static void Result(params object[] values) { X3IEditWindowTests.Result(values); }
-
-        private static T Field<T>(object owner, string name) { return X3IEditWindowTests.Field<T>(owner, name); }
-
-        private static object Call(object owner, string name, params object[] args)
-        {
-            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
-        }
-
         /// <summary>An X3F 4.0 (process 3) with its camera JPEG and its RAW section (uncompressed RGB).</summary>
         internal static string X3f(string name, Color left)
         {
@@ -104,7 +94,7 @@ namespace LanveNor.Tests
         [Fact]
         public void Save_WritesOneReadableFilePerSelectedImage()
         {
-            object[] r = X3IEditWindowTests.Run(SaveBody);
+            object[] r = Run(SaveBody);
             Assert.Equal(new object[] { "a.jpg:JPEG", "b.jpg:JPEG" }, r);
         }
     
@@ -135,7 +125,7 @@ namespace LanveNor.Tests
         [Fact]
         public void Save_AsTiff_ReadsBack()
         {
-            object[] r = X3IEditWindowTests.Run(SaveTiffBody);
+            object[] r = Run(SaveTiffBody);
             Assert.Equal(new object[] { "TIFF", 64, 48 }, r);
         }
 
@@ -165,7 +155,7 @@ namespace LanveNor.Tests
         [Fact]
         public void SaveFromTheReviewWindow_OkIsOfferedAndWritesThePicture()
         {
-            object[] r = X3IEditWindowTests.Run(SaveFromReviewBody);
+            object[] r = Run(SaveFromReviewBody);
             Assert.Equal(new object[] { true, "a.jpg" }, r);
         }
 
@@ -195,7 +185,7 @@ namespace LanveNor.Tests
         [Fact]
         public void PrintLoading_WhileAReviewWindowDevelops_StartsWhenItEnds()
         {
-            object[] r = X3IEditWindowTests.Run(PrintWhileDevelopingBody);
+            object[] r = Run(PrintWhileDevelopingBody);
             Assert.Equal(new object[] { true, 200 }, r);
         }
 
@@ -222,7 +212,7 @@ namespace LanveNor.Tests
         [InlineData("", "a.jpg")]
         public void Rename_RenamesTheFile_AnEmptyNameIsRefused(string newName, string files)
         {
-            object[] r = X3IEditWindowTests.Run(RenameBody, newName);
+            object[] r = Run(RenameBody, newName);
             Assert.Equal(new object[] { files }, r);
         }
 
@@ -252,7 +242,7 @@ namespace LanveNor.Tests
         [Fact]
         public void JpegExtraction_WritesTheEmbeddedJpeg()
         {
-            object[] r = X3IEditWindowTests.Run(ExtractBody);
+            object[] r = Run(ExtractBody);
             Assert.Equal(new object[] { "a.jpg", "JPEG", 64, true }, r);
         }
     
@@ -286,8 +276,8 @@ namespace LanveNor.Tests
         [Fact]
         public void Preference_ChangedSettingSurvivesARestart()
         {
-            object[] first = X3IEditWindowTests.Run(PreferenceBody);
-            object[] second = X3IEditWindowTests.Run(PreferenceBody, first[1]);
+            object[] first = Run(PreferenceBody);
+            object[] second = Run(PreferenceBody, first[1]);
             Assert.NotNull(first[1]);
             Assert.Equal(!(bool)first[0], (bool)second[0]);
         }
@@ -334,7 +324,7 @@ namespace LanveNor.Tests
         [Fact]
         public void Batch_WritesTheSettingIntoEachSelectedImage()
         {
-            object[] r = X3IEditWindowTests.Run(BatchBody);
+            object[] r = Run(BatchBody);
             Assert.NotEqual("E_WB_SHADE 1.0", r[0]);
             Assert.Equal(new object[] { "E_WB_SHADE 1.0", "E_WB_SHADE 1.0" }, r.Skip(1).ToArray());
         }
@@ -366,7 +356,7 @@ namespace LanveNor.Tests
         [Fact]
         public void Filter_NarrowsTheList()
         {
-            object[] r = X3IEditWindowTests.Run(FilterBody);
+            object[] r = Run(FilterBody);
             Assert.Equal(new object[] { "a.jpg,b.tif", "a.jpg" }, r);
         }
 
@@ -397,7 +387,7 @@ namespace LanveNor.Tests
         [Fact]
         public void RenameAll_NumbersTheFiles()
         {
-            object[] r = X3IEditWindowTests.Run(RenameAllBody);
+            object[] r = Run(RenameAllBody);
             Assert.Equal(new object[] { "trip1.jpg,trip2.jpg", "trip1.jpg,trip2.jpg" }, r);
         }
 
@@ -429,7 +419,7 @@ namespace LanveNor.Tests
         [Fact]
         public void SaveFromTheMultiFrameEditor_WritesTheComposedImage()
         {
-            object[] r = X3IEditWindowTests.Run(SaveXeBody);
+            object[] r = Run(SaveXeBody);
             Assert.Equal(new object[] { "a.jpg:JPEG" }, r);
         }
 
@@ -453,7 +443,7 @@ namespace LanveNor.Tests
         [Fact]
         public void Mark_MarksTheSelectedFile()
         {
-            object[] r = X3IEditWindowTests.Run(MarkBody);
+            object[] r = Run(MarkBody);
             Assert.Equal(new object[] { "a.x3f:True,b.x3f:False" }, r);
         }
     }

@@ -9,6 +9,7 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -20,17 +21,6 @@ namespace LanveNor.Tests
     /// </summary>
     public class PrintSlideShowTests
     {
-        private static string Folder { get { return X3IEditWindowTests.Folder; } }
-
-        private static void Result(params object[] values) { X3IEditWindowTests.Result(values); }
-
-        private static T Field<T>(object owner, string name) { return X3IEditWindowTests.Field<T>(owner, name); }
-
-        private static object Call(object owner, string name, params object[] args)
-        {
-            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
-        }
-
         /// <summary>A camera JPEG of one colour (Exif: 1/250 s, F2.8, ISO 400) in the image folder.</summary>
         private static string Jpeg(string name, Color color)
         {
@@ -82,7 +72,7 @@ namespace LanveNor.Tests
         [Fact]
         public void PhotoInfo_ShowsTheSelectedFilesValues()
         {
-            object[] r = X3IEditWindowTests.Run(PhotoInfoBody);
+            object[] r = Run(PhotoInfoBody);
             Assert.EndsWith(" - a.jpg", (string)r[0]);
             // The camera's Exif values: shutter speed, aperture, exposure compensation, model.
             foreach (string value in new[] { "|1/250", "2.8|", "|-0.7|", "|TEST-1" })
@@ -122,7 +112,7 @@ namespace LanveNor.Tests
         [Fact]
         public void AdjustMode_IsSavedUnderANameAndDeletedAgain()
         {
-            object[] r = X3IEditWindowTests.Run(AdjustModeBody);
+            object[] r = Run(AdjustModeBody);
             Assert.Equal(new object[] { true, "Mine", false, false }, r);
         }
 
@@ -146,7 +136,7 @@ namespace LanveNor.Tests
         [InlineData(null, "")]
         public void AdjustModeName_EmptyOrTheOriginalSettingsNameIsRefused(string name, string saved)
         {
-            object[] r = X3IEditWindowTests.Run(AdjustModeNameBody, name);
+            object[] r = Run(AdjustModeNameBody, name);
             Assert.Equal(new object[] { true, saved }, r);
         }
 
@@ -189,7 +179,7 @@ namespace LanveNor.Tests
         [Fact]
         public void Slideshow_StepsThroughTheFolder()
         {
-            object[] r = X3IEditWindowTests.Run(SlideshowBody);
+            object[] r = Run(SlideshowBody);
             Assert.Equal("red,green,blue", r[0]);
             // One second a slide, and the show closes after the last one.
             Assert.InRange((double)r[1], 2.5, 20);
@@ -303,7 +293,7 @@ namespace LanveNor.Tests
                     System.Threading.Thread.Sleep(50);
                 }
                 Environment.SetEnvironmentVariable("CUPS_SERVER", Path.Combine(cups, "cups.sock"));
-                object[] r = X3IEditWindowTests.Run(PrintBody);
+                object[] r = Run(PrintBody);
                 Assert.Equal(true, r[0]);
                 // The page holds the developed photo, 64 x 48, left half blue, right half brown.
                 Assert.Equal(true, r[1]);
@@ -367,7 +357,7 @@ namespace LanveNor.Tests
         [Fact]
         public void OtherDialogs_OpenFromTheirPlaces()
         {
-            object[] r = X3IEditWindowTests.Run(OtherDialogsBody);
+            object[] r = Run(OtherDialogsBody);
             Assert.Equal("AboutBRIRERELDialog,LicenseAgreementDialog,LensDownloadingDialog,MessageBoxDialogOK,MessageBoxDialogWarningSingular,MessageBoxDialogWarningMultiple,"
                 + "MessageBoxDialogCloseReview,MessageBoxDialogGeneralPurpose,GuideDialog,InfoPrintDialog", r[0]);
         }

@@ -86,6 +86,27 @@ namespace LanveNor.Tests
             }
         }
 
+        // ---- inside the program's process ----
+
+        internal static string Folder { get { return (string)AppDomain.CurrentDomain.GetData("folder"); } }
+
+        internal static void Result(params object[] values)
+        {
+            AppDomain.CurrentDomain.SetData("result", values);
+        }
+
+        /// <summary>A field of one of the program's objects, as its own code reads it.</summary>
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>A handler or method of one of the program's objects, called as its events call it.</summary>
+        internal static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
         /// <summary>The made program's start: runs the body named on its command line.</summary>
         public static int Main(string[] args)
         {

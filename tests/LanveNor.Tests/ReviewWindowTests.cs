@@ -14,6 +14,7 @@ using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Ui.Forms;
 using LanveNor.Ui.View;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -27,19 +28,7 @@ namespace LanveNor.Tests
     /// </summary>
     public class ReviewWindowTests
     {
-        private static object[] Run(CrossAppDomainDelegate body)
-        {
-            return ProgramHost.Run(body);
-        }
-
         // ---- inside the program's process ----
-
-        private static string Folder { get { return (string)AppDomain.CurrentDomain.GetData("folder"); } }
-
-        private static void Result(params object[] values)
-        {
-            AppDomain.CurrentDomain.SetData("result", values);
-        }
 
         /// <summary>Width and height of a raw image the review window takes (the half-size F23 image).</summary>
         private const int W = 2352, H = 1568;
@@ -100,11 +89,6 @@ namespace LanveNor.Tests
                 }
                 return sum / (3.0 * n);
             }
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         private static void Click(LanveNor.ReviewWindow rw, string menuItem)
@@ -215,7 +199,7 @@ namespace LanveNor.Tests
         [InlineData("c.tif")]
         public void DoubleClickInTheBrowseList_OpensTheImageDevelopedInTheReviewWindow(string name)
         {
-            object[] r = ProgramHost.Run(BrowseOpenBody, name);
+            object[] r = Run(BrowseOpenBody, name);
             Assert.True((bool)r[0], "no review window opened");
             Assert.True((bool)r[1], "no developed image came");
             Assert.Equal(new object[] { true, true }, r.Skip(2).Take(2).ToArray());

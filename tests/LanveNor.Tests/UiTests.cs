@@ -11,6 +11,7 @@ using LanveNor.Ui.Common;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.View;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -24,19 +25,7 @@ namespace LanveNor.Tests
     /// </summary>
     public class UiTests
     {
-        private static object[] Run(CrossAppDomainDelegate body, object argument = null)
-        {
-            return ProgramHost.Run(body, argument);
-        }
-
         // ---- inside the program's process ----
-
-        private static string Folder { get { return (string)AppDomain.CurrentDomain.GetData("folder"); } }
-
-        private static void Result(params object[] values)
-        {
-            AppDomain.CurrentDomain.SetData("result", values);
-        }
 
         private static string Jpeg(string name, int width, int height, Color color)
         {
@@ -154,11 +143,6 @@ namespace LanveNor.Tests
         }
 
         // ---- the browse window (MainWindow) ----
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
 
         internal static void Pump(Func<bool> done, int seconds = 30)
         {
