@@ -5,7 +5,6 @@ using System.ComponentModel;
 using LanveNor.Ui;
 using System.Drawing;
 using LanveNor.Manager;
-using LanveNor.Ui.Event;
 using LanveNor.Ui.Control;
 using LanveNor.Common;
 
@@ -117,7 +116,7 @@ namespace LanveNor.Ui.Forms
         /// <summary>
         /// Capability data assigned to this panel is discarded; nothing is stored.
         /// </summary>
-        public override ImageProcessingManager.ClassDllCapabilityData CapabilityData
+        public override Manager.ImageProcessingManager.ClassDllCapabilityData CapabilityData
         {
             set
             {
@@ -127,7 +126,7 @@ namespace LanveNor.Ui.Forms
         /// <summary>
         /// Adjustment parameters assigned to this panel are discarded; nothing is stored.
         /// </summary>
-        public override ImageProcessingManager.ClassAdjustmentParameters AdjustParam
+        public override Manager.ImageProcessingManager.ClassAdjustmentParameters AdjustParam
         {
             set
             {
