@@ -244,6 +244,34 @@ namespace LanveNor.Tests
             Assert.EndsWith("images", (string)r[0]);
         }
 
+        private static void LeftClickBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string images = Path.Combine(Folder, "images");
+            MainWindow window = Browse();
+            CtmTreeViewWnd tree = Field<CtmTreeView>(window, "treeView").treeWnd;
+            // The tree opened down to the folder (its parent selected), then a left click on the folder's node.
+            Choose(window, Folder);
+            tree.SelectedNode.Expand();
+            TreeNode node = tree.SelectedNode.Nodes.Cast<TreeNode>().First(n => ((ShellItem)n.Tag).Path == images);
+            node.EnsureVisible();
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0);
+            Call(tree, "OnMouseDown", click);
+            Call(tree, "OnMouseUp", click);
+            CtmListView list = Field<CtmListView>(window, "ctmListView");
+            Pump(() => list.FolderPath == images && list.isThumbnailCacheComp());
+            Result(tree.SelectedNode == node, list.FolderPath, Names(list));
+        }
+
+        [Fact]
+        public void ALeftClickOnAFolderInTheTree_ListsIt()
+        {
+            object[] r = Run(LeftClickBody);
+            Assert.Equal(true, r[0]);
+            Assert.EndsWith("images", (string)r[1]);
+            Assert.Equal("a.jpg", r[2]);
+        }
+
         private static void InfoBody()
         {
             Jpeg("a.jpg", 40, 30, Color.Red);

@@ -1173,13 +1173,13 @@ namespace LanveNor.Ui.Control
         // マウスボタンが伏せられたとき
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            // Every button reaches the base class before the hit test: Mono's TreeView selects
+            // the clicked node (AfterSelect) from its MouseUp.
+            base.OnMouseUp(e);
             // 右マウスボタンのとき
             if (e.Button == MouseButtons.Right)
             {
                 // 右クリックされたノードを求める
-                base.OnMouseUp(e);
-                // base.OnMouseUp runs before the hit test only for right clicks; other buttons
-                // never reach the base class.
                 TreeNode currentNode = GetNodeAt(new Point(e.X, e.Y));
                 if (currentNode != null && SelectedNode != null)
                 {
