@@ -1,8 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using LanveNor.Common;
+using LanveNor.Ui.Control;
+using LanveNor.Ui.View;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -10,7 +15,8 @@ namespace LanveNor.Tests
     /// The program's jobs that go through Windows calls, run here through the stand-ins that the
     /// dllmaps of LanveNor.Common's config point at: the folder tree's drag and drop (move or copy
     /// of folders by SHFileOperation, built as CtmTreeViewWnd builds it), the browse window's
-    /// delete to the recycle bin, and the crash dump written before the error dialog.
+    /// delete to the recycle bin, the crash dump written before the error dialog, and the folder
+    /// tree's scroll information (user32) read when a path is typed above the tree.
     /// </summary>
     public class Win32StubTests : IDisposable
     {
@@ -116,6 +122,32 @@ namespace LanveNor.Tests
             string trash = Path.Combine(m_root, "data", "Trash");
             Assert.Equal("one/sub", File.ReadAllText(Path.Combine(trash, "files", "one", "sub", "b.jpg")));
             Assert.Contains("Path=" + one + "\n", File.ReadAllText(Path.Combine(trash, "info", "one.trashinfo")));
+        }
+
+        private static void TypedPathBody()
+        {
+            string folder = Path.Combine(Folder, "images", "a folder with a name long enough to scroll the tree sideways");
+            Directory.CreateDirectory(folder);
+            MainWindow window = UiTests.Browse();
+            CtmTreeView tree = Field<CtmTreeView>(window, "treeView");
+            // The path typed in the box above the tree, then Enter.
+            CtmCmbDropDown box = Field<CtmCmbDropDown>(window, "cmbTreeUpper");
+            box.editSelectedItem.Text = folder;
+            Call(window, "editSelectedItem_KeyDown", box.editSelectedItem, new KeyEventArgs(Keys.Return));
+            UiTests.Pump(() => Field<CtmListView>(window, "ctmListView").FolderPath == folder);
+            // The tree's scroll information is its Mono scroll bar's.
+            HScrollBar bar = (HScrollBar)typeof(TreeView).GetField("hbar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tree.treeWnd);
+            Result(tree.CtmGetSelectdDirectory(), tree.GetHScrollMaxValue(), bar.Visible ? bar.Maximum : 0, bar.Value);
+        }
+
+        [Fact]
+        public void TypingAPathAboveTheTree_SelectsItsFolderAndReadsTheTreesScrollRange()
+        {
+            object[] r = Run(TypedPathBody);
+            Assert.EndsWith("sideways", (string)r[0]);
+            Assert.True((int)r[1] > 0, "range " + r[1]);
+            Assert.Equal(r[2], r[1]);
+            Assert.Equal(0, r[3]);
         }
 
         [Fact]
