@@ -272,6 +272,27 @@ namespace LanveNor.Tests
             Assert.Equal("a.jpg", r[2]);
         }
 
+        private static void NewFolderBody()
+        {
+            string images = Path.Combine(Folder, "images");
+            Directory.CreateDirectory(images);
+            MainWindow window = Browse();
+            CtmTreeViewWnd tree = Field<CtmTreeView>(window, "treeView").treeWnd;
+            // The tree's menu on a folder without subfolders: New folder.
+            Choose(window, images);
+            TreeNode parent = tree.SelectedNode;
+            Call(window, "contextMenuStripNewDirTreeView", null, EventArgs.Empty);
+            TreeNode made = tree.SelectedNode;
+            Result(Directory.GetDirectories(images).Length, made.Parent == parent, ((ShellItem)made.Tag).Path == Directory.GetDirectories(images).FirstOrDefault(), made.IsEditing);
+        }
+
+        [Fact]
+        public void NewFolderInTheTree_ShowsTheFolderAndEditsItsName()
+        {
+            object[] r = Run(NewFolderBody);
+            Assert.Equal(new object[] { 1, true, true, true }, r);
+        }
+
         private static void InfoBody()
         {
             Jpeg("a.jpg", 40, 30, Color.Red);

@@ -220,8 +220,11 @@ namespace LanveNor
                 m.Dispose();
                 return;
             }
-            // The node is read again so that the new folder shows, then its name is edited.
+            // The node is read again so that the new folder shows, then its name is edited. A
+            // placeholder child lets a node without subfolders open (Mono's TreeNode.Expand
+            // raises no BeforeExpand for a node without children); reading replaces it.
             node.Collapse();
+            node.Nodes.Add("Dummy");
             node.Expand();
             foreach (TreeNode child in node.Nodes)
             {
