@@ -293,6 +293,32 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { 1, true, true, true }, r);
         }
 
+        private static void ContextMenuBody()
+        {
+            MainWindow window = Browse();
+            List<string> unreadable = new List<string>();
+            foreach (string name in new[] { "contextMenuStripTreeView", "contextMenuStripListView", "contextMenuStripPictBox" })
+            {
+                ContextMenuStrip menu = Field<ContextMenuStrip>(window, name);
+                // Each item's text is drawn in its colour on the menu's background.
+                foreach (ToolStripMenuItem item in menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(i.DropDownItems.OfType<ToolStripMenuItem>())))
+                {
+                    if (Math.Abs(item.ForeColor.GetBrightness() - menu.BackColor.GetBrightness()) < 0.5f)
+                    {
+                        unreadable.Add(item.Name);
+                    }
+                }
+            }
+            Result(string.Join(",", unreadable));
+        }
+
+        [Fact]
+        public void TheContextMenus_TextsStandOutFromTheirBackground()
+        {
+            object[] r = Run(ContextMenuBody);
+            Assert.Equal("", r[0]);
+        }
+
         private static void InfoBody()
         {
             Jpeg("a.jpg", 40, 30, Color.Red);
