@@ -244,6 +244,81 @@ namespace LanveNor.Tests
             Assert.EndsWith("images", (string)r[0]);
         }
 
+        private static void LeftClickBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            string images = Path.Combine(Folder, "images");
+            MainWindow window = Browse();
+            CtmTreeViewWnd tree = Field<CtmTreeView>(window, "treeView").treeWnd;
+            // The tree opened down to the folder (its parent selected), then a left click on the folder's node.
+            Choose(window, Folder);
+            tree.SelectedNode.Expand();
+            TreeNode node = tree.SelectedNode.Nodes.Cast<TreeNode>().First(n => ((ShellItem)n.Tag).Path == images);
+            node.EnsureVisible();
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0);
+            Call(tree, "OnMouseDown", click);
+            Call(tree, "OnMouseUp", click);
+            CtmListView list = Field<CtmListView>(window, "ctmListView");
+            Pump(() => list.FolderPath == images && list.isThumbnailCacheComp());
+            Result(tree.SelectedNode == node, list.FolderPath, Names(list));
+        }
+
+        [Fact]
+        public void ALeftClickOnAFolderInTheTree_ListsIt()
+        {
+            object[] r = Run(LeftClickBody);
+            Assert.Equal(true, r[0]);
+            Assert.EndsWith("images", (string)r[1]);
+            Assert.Equal("a.jpg", r[2]);
+        }
+
+        private static void NewFolderBody()
+        {
+            string images = Path.Combine(Folder, "images");
+            Directory.CreateDirectory(images);
+            MainWindow window = Browse();
+            CtmTreeViewWnd tree = Field<CtmTreeView>(window, "treeView").treeWnd;
+            // The tree's menu on a folder without subfolders: New folder.
+            Choose(window, images);
+            TreeNode parent = tree.SelectedNode;
+            Call(window, "contextMenuStripNewDirTreeView", null, EventArgs.Empty);
+            TreeNode made = tree.SelectedNode;
+            Result(Directory.GetDirectories(images).Length, made.Parent == parent, ((ShellItem)made.Tag).Path == Directory.GetDirectories(images).FirstOrDefault(), made.IsEditing);
+        }
+
+        [Fact]
+        public void NewFolderInTheTree_ShowsTheFolderAndEditsItsName()
+        {
+            object[] r = Run(NewFolderBody);
+            Assert.Equal(new object[] { 1, true, true, true }, r);
+        }
+
+        private static void ContextMenuBody()
+        {
+            MainWindow window = Browse();
+            List<string> unreadable = new List<string>();
+            foreach (string name in new[] { "contextMenuStripTreeView", "contextMenuStripListView", "contextMenuStripPictBox" })
+            {
+                ContextMenuStrip menu = Field<ContextMenuStrip>(window, name);
+                // Each item's text is drawn in its colour on the menu's background.
+                foreach (ToolStripMenuItem item in menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(i.DropDownItems.OfType<ToolStripMenuItem>())))
+                {
+                    if (Math.Abs(item.ForeColor.GetBrightness() - menu.BackColor.GetBrightness()) < 0.5f)
+                    {
+                        unreadable.Add(item.Name);
+                    }
+                }
+            }
+            Result(string.Join(",", unreadable));
+        }
+
+        [Fact]
+        public void TheContextMenus_TextsStandOutFromTheirBackground()
+        {
+            object[] r = Run(ContextMenuBody);
+            Assert.Equal("", r[0]);
+        }
+
         private static void InfoBody()
         {
             Jpeg("a.jpg", 40, 30, Color.Red);
