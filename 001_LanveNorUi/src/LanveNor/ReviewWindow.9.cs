@@ -48,11 +48,11 @@ namespace LanveNor
         }
 
         /// <summary>
-        /// Frees the cached thumbnail and print preview only when the direction is Original.
+        /// Frees the cached thumbnail and print preview only when the direction has changed.
         /// </summary>
         private void dirChangeItemDispose()
         {
-            if (chgDir == ChgDir.Original)
+            if (chgDir == ChgDir.Change)
             {
                 if (m_item.imageFileInfoItem.imageThumb != null)
                 {
