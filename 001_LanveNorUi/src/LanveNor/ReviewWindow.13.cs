@@ -533,7 +533,7 @@ namespace LanveNor
 		public void multipleStepFileNo()
 		{
 			// With a single duplicate image the stepper shows no index and is disabled.
-			if (duplicateImage == DuplicateImage.Non)
+			if (duplicateImage == DuplicateImage.Duplicate)
 			{
 				m_MultiCtrlLeft.ctmtxtstepFileNo.IndexStr = "";
 				m_MultiCtrlLeft.ctmtxtstepFileNo.IntValue = 0;

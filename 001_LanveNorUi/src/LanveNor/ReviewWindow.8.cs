@@ -389,7 +389,7 @@ namespace LanveNor
             this.mNextImage.Enabled = false;
 
             // If there are no images to display next/prev
-            if (this.m_chgDir == ChgDir.Original)
+            if (this.m_chgDir == ChgDir.Change)
             {
                 return;
             }
