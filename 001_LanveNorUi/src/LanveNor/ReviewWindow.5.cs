@@ -550,7 +550,7 @@ namespace LanveNor
         {
             System.Drawing.Size ImageSize = System.Drawing.Size.Empty;
 
-            if (imageFileInfo.FileType == EmFileType.FOVb ||
+            if (imageFileInfo.FileType == EmFileType.FOVb || imageFileInfo.FileType == EmFileType.FOVi ||
                 imageFileInfo.FileType == EmFileType.DNG)
             {
                 ImageSize = new System.Drawing.Size((int)m_item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)m_item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns);
