@@ -235,12 +235,13 @@ namespace LanveNor.Ui.Control
 
             Bitmap srcBmp = null;
 
-            // Uses orgImage when it is present. Otherwise resImage is used and reloaded from
-            // strNormalgCachePath.
+            // Uses orgImage when it is present, after keeping its normal pixels in
+            // strNormalgCachePath (read back on warn off). Otherwise resImage is used and reloaded
+            // from strNormalgCachePath.
             if (param.orgImage != null)
             {
                 srcBmp = (Bitmap)param.orgImage;
-
+                srcBmp.Save(param.strNormalgCachePath, System.Drawing.Imaging.ImageFormat.Bmp);
             }
             else
             {
