@@ -317,6 +317,25 @@ namespace LanveNor.Tests
             Assert.InRange((int)r[5] - (int)r[6], -3, 3);
         }
 
+        /// <summary>The colour mode chosen from the combo's opened list, as a click on its row chooses it.</summary>
+        private static void ColorModeListBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            LanveNor.Ui.UiParts.CtmCmbColorMode combo = Field<LanveNor.Ui.UiParts.CtmCmbColorMode>(PaletteParam.Palette1.PnlColorMode, "cmbColorMode");
+            // A click on the combo's label, the handler of its base class.
+            typeof(LanveNor.Ui.Control.CtmComboBox).GetMethod("lblSelectedItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo, new object[] { null, EventArgs.Empty });
+            LanveNor.Ui.Control.CtmComboBoxList list = Application.OpenForms.OfType<LanveNor.Ui.Control.CtmComboBoxList>().First();
+            Image before = rw.pictBox.Image;
+            Call(list, "grdList_CellClick", null, new DataGridViewCellEventArgs(0, combo.CtmGetSelectItem<EColorMode>(EColorMode.E_COLOR_MODE_MONOCHROME)));
+            Result(NextImage(rw, before), Param(rw).eColorMode.ToString());
+        }
+
+        [Fact]
+        public void ColorModeList_OpensAndItsRowDevelopsTheChosenMode()
+        {
+            Assert.Equal(new object[] { true, "E_COLOR_MODE_MONOCHROME" }, Run(ColorModeListBody));
+        }
+
         private static void ZoomBody()
         {
             LanveNor.ReviewWindow rw = Open();

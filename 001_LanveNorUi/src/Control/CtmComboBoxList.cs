@@ -475,6 +475,8 @@ namespace LanveNor.Ui.Control
         /// <param name="e">EventArgs</param>
         private void grdList_CurrentCellChanged(object sender, EventArgs e)
         {
+            // Mono raises this inside Rows.Add, before the new row's value is set: nothing to follow yet.
+            if (grdList.CurrentCell.Value == null) return;
             // The scroll bar works in pixels, so the row index is scaled by row height to keep the
             // thumb in step with the current row.
             this.ctmVScrollBar.iValue = grdList.CurrentCell.RowIndex * grdList.Rows[0].Height;
