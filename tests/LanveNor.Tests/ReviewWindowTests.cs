@@ -151,6 +151,17 @@ namespace LanveNor.Tests
             Assert.True((int)(byte)r[4] > (int)(byte)r[5], "right R " + r[4] + " B " + r[5]);
         }
 
+        /// <summary>The browse window on the folder of path, and the review window a double-click on path's item opens.</summary>
+        private static LanveNor.ReviewWindow DoubleClick(string path)
+        {
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(path));
+            list.SelectFileName(path);
+            // What a double-click on the item calls.
+            Call(window, "ctmListView_ItemDoubleClick", list, new ItemClickEventArgs(list.SelectedItems[0], Point.Empty, MouseButtons.Left));
+            return Application.OpenForms.OfType<LanveNor.ReviewWindow>().FirstOrDefault();
+        }
+
         private static void BrowseOpenBody()
         {
             string name = (string)AppDomain.CurrentDomain.GetData("argument");
@@ -167,12 +178,7 @@ namespace LanveNor.Tests
                     picture.Save(path, ImageFormat.Tiff);
                 }
             }
-            MainWindow window = UiTests.Browse();
-            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(path));
-            list.SelectFileName(path);
-            // What a double-click on the item calls.
-            Call(window, "ctmListView_ItemDoubleClick", list, new ItemClickEventArgs(list.SelectedItems[0], Point.Empty, MouseButtons.Left));
-            LanveNor.ReviewWindow rw = Application.OpenForms.OfType<LanveNor.ReviewWindow>().FirstOrDefault();
+            LanveNor.ReviewWindow rw = DoubleClick(path);
             if (rw == null || !NextImage(rw, null))
             {
                 Result(rw != null, false);
@@ -206,6 +212,81 @@ namespace LanveNor.Tests
             // Left half blue, right half brown, as in the file.
             Assert.True((int)r[4] > 200 && (int)r[5] < 40, "left B " + r[4] + " R " + r[5]);
             Assert.True((int)r[6] > (int)r[7] + 20, "right R " + r[6] + " B " + r[7]);
+        }
+
+        /// <summary>The list's item after closing its review window (File > close): its thumbnail is still drawable.</summary>
+        private static void CloseBody()
+        {
+            LanveNor.ReviewWindow rw = DoubleClick(X3f("a.x3f"));
+            NextImage(rw, null);
+            CtmListViewItem item = rw.Item;
+            Click(rw, "mClose");
+            Pump(() => rw.IsDisposed, 10);
+            Result(rw.IsDisposed, item.imageFileInfoItem.imageThumb.Width > 0);
+        }
+
+        [Fact]
+        public void ClosingTheReviewWindow_LeavesTheListItemsThumbnail()
+        {
+            Assert.Equal(new object[] { true, true }, Run(CloseBody));
+        }
+
+        /// <summary>A window opened on the middle of three files steps to the next and the previous file of the list.</summary>
+        private static void NextPreviousBody()
+        {
+            X3f("a.x3f");
+            X3f("c.x3f");
+            LanveNor.ReviewWindow rw = DoubleClick(X3f("b.x3f"));
+            NextImage(rw, null);
+            object[] shown = { Field<ToolStripItem>(rw, "mPrevImage").Enabled, Field<ToolStripItem>(rw, "mNextImage").Enabled, null, null };
+            Click(rw, "mNextImage");
+            Pump(() => Path.GetFileName(rw.Item.FileName) == "c.x3f" && NextImage(rw, null), 30);
+            shown[2] = Path.GetFileName(rw.Item.FileName);
+            Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10);
+            Click(rw, "mPrevImage");
+            Pump(() => Path.GetFileName(rw.Item.FileName) == "b.x3f", 30);
+            shown[3] = Path.GetFileName(rw.Item.FileName);
+            Result(shown);
+        }
+
+        [Fact]
+        public void NextAndPreviousImage_StepThroughTheBrowseList()
+        {
+            Assert.Equal(new object[] { true, true, "c.x3f", "b.x3f" }, Run(NextPreviousBody));
+        }
+
+        private static void X3iZoomBody()
+        {
+            LanveNor.ReviewWindow rw = DoubleClick(X3IEditWindowTests.X3i("a.x3i"));
+            Result(NextImage(rw, null), Field<LanveNor.Ui.Control.ctmRvToolctrlRightS>(rw, "m_MultiCtrlRight").ctmCmbZoom.SelectedText);
+        }
+
+        [Fact]
+        public void X3iInTheReviewWindow_ShowsItsZoomAsAPercentage()
+        {
+            object[] r = Run(X3iZoomBody);
+            Assert.True((bool)r[0], "no developed image came");
+            Assert.Matches(@"^[0-9][0-9.,]* %", (string)r[1]);
+        }
+
+        /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>
+        private static void WarnBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            // The program's work folder, where the warning and normal pictures are kept.
+            Directory.CreateDirectory(Path.GetDirectoryName(rw.GuideCtl.strNormalgCachePath));
+            Func<Color> right = () => { using (Bitmap b = new Bitmap(rw.pictBox.Image)) return b.GetPixel(b.Width * 3 / 4, b.Height / 2); };
+            Color normal = right();
+            Click(rw, "mAdjuctDispWarning");
+            Color warned = right();
+            Click(rw, "mAdjuctDispWarning");
+            Result(warned != normal, right() == normal);
+        }
+
+        [Fact]
+        public void WarnOnThenOff_TakesTheWarningOverlayOffAgain()
+        {
+            Assert.Equal(new object[] { true, true }, Run(WarnBody));
         }
 
         private static void PaletteBody()
