@@ -586,7 +586,7 @@ namespace LanveNor
         }
 
         /// <summary>
-        /// 64-bit processes rotate the bitmap in place. 32-bit processes only swap the base size
+        /// 64-bit processes show the bitmap turned. 32-bit processes only swap the base size
         /// and drop the image, with collections before and after to free memory, leaving the redraw
         /// to reload it.
         /// </summary>
@@ -595,7 +595,16 @@ namespace LanveNor
             //x64
             if (IntPtr.Size != 4)
             {
-                pictBox.Image.RotateFlip(flipType);
+                // The shown image has been drawn (picture box, guide), and libgdiplus frees a drawn
+                // 24-bit image twice when it turns it: a copy is turned and shown in its place,
+                // and stays the base image when the base was shown.
+                Image turned = new Bitmap(pictBox.Image);
+                turned.RotateFlip(flipType);
+                if (pictBox.Image == m_ImageBase)
+                {
+                    m_ImageBase = turned;
+                }
+                pictBox.Image = turned;
                 CalcuImageSize(ImageBaseSizeRotate.Width, ImageBaseSizeRotate.Height);
             }
             //x86
