@@ -35,8 +35,8 @@ namespace LanveNor.Common
         public const string TMP_CACHE_PICT = "/cache_pict_";
         /// <summary>Extension of the cache files (raw 24-bit pixel rows).</summary>
         public const string TMP_CACHE_EXT = ".bin";
-        /// <summary>Developed input image (a bitmap) in the main process' temporary folder; joined with "/".</summary>
-        public const string TMP_INPUT_NAME = "input.bmp";
+        /// <summary>Developed image that 005 dumps (a bitmap, e.g. 48-bit) in the main process' temporary folder; joined with "/".</summary>
+        public const string TMP_INPUT_NAME = "temp.bin";
         /// <summary>Thumbnail written before it is embedded in a saved file; appended to the temporary folder.</summary>
         public const string TMP_THUMB_NAME = "/thumb.jpg";
         /// <summary>JPEG written before the EXIF is added; appended to the temporary folder.</summary>

@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using LanveNor.Manager.FileIOManager;
+using LanveNor.Ui.Forms;
 using Xunit;
 using static LanveNor.Tests.ProgramHost;
 
@@ -47,6 +50,71 @@ namespace LanveNor.Tests
             Assert.True((int)r[1] > 200 && (int)r[2] < 40, "top B " + r[1] + " R " + r[2]);
             Assert.True((int)r[3] > (int)r[4], "bottom R " + r[3] + " B " + r[4]);
             Assert.True((bool)r[5], "the develop after the turn did not end");
+        }
+
+        /// <summary>
+        /// File > save from the review window into the folder "out" with the file type of the given
+        /// index of the dialog's list (0 JPEG, 1 8-bit TIFF, 2 16-bit TIFF); the overwrite question,
+        /// if it comes, is answered Yes once the program has drawn it. Gives the written file.
+        /// </summary>
+        private static string Save(int fileType, bool existing)
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            string output = Path.Combine(Folder, "out");
+            Directory.CreateDirectory(output);
+            string name = null;
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<SaveImageDialogReview>(dialog =>
+            {
+                Field<LanveNor.Ui.Control.CtmComboBox>(dialog, "ctmComboBoxOutputFileType").SelectedIndex = fileType;
+                Field<Control>(dialog, "txbChoose").Text = output;
+                name = Path.Combine(output, Field<TextBox>(dialog, "txbFileName").Text);
+                if (existing)
+                {
+                    File.WriteAllText(name, "old");
+                }
+                Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            });
+            System.Windows.Forms.Timer overwrite = ReviewWindowTests.Answer<MessageBoxDialogWarningMultiple>(question =>
+            {
+                Pump(() => false, 1);
+                Field<Button>(question, "ctmCmnButtonMessageBoxYes").PerformClick();
+            });
+            Field<ToolStripItem>(rw, "mSaveData").PerformClick();
+            answer.Stop();
+            overwrite.Stop();
+            return name;
+        }
+
+        /// <summary>The 16-bit TIFF: 48-bit pixels of the developed picture.</summary>
+        private static void Save16Body()
+        {
+            string file = Save(2, false);
+            ImageFileInfo info = new ImageFileInfo();
+            ushort bits = 0;
+            if (!File.Exists(file) || new FileIOManager().readFileInfo(file, info) != EmReturn.OK)
+            {
+                Result(file, 0, 0, 0, 0, 0);
+                return;
+            }
+            info.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref bits);
+            using (Bitmap saved = new Bitmap(file))
+            {
+                Color left = saved.GetPixel(saved.Width / 4, saved.Height / 2);
+                Color right = saved.GetPixel(saved.Width * 3 / 4, saved.Height / 2);
+                Result(Path.GetFileName(file), (int)bits, saved.Width, saved.Height, (int)left.B, (int)right.R);
+            }
+        }
+
+        [Fact]
+        public void SaveAs16BitTiff_WritesTheDevelopedPicture()
+        {
+            object[] r = Run(Save16Body);
+            Assert.Equal("a.tif", r[0]);
+            Assert.Equal(16, r[1]);
+            Assert.Equal(2352, r[2]);
+            Assert.Equal(1568, r[3]);
+            // Left half blue, right half brown, as developed.
+            Assert.True((int)r[4] > 200 && (int)r[5] > 100, "left B " + r[4] + " right R " + r[5]);
         }
     }
 }

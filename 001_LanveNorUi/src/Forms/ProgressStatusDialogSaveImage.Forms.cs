@@ -264,7 +264,8 @@ namespace LanveNor.Ui.Forms
                 return -1;
             }
             done.WaitOne();
-            if (status != 0 || developed == null)
+            // A 16-bit develop hands no Bitmap on: 005 dumped it to its temp file, which saveImageFile reads.
+            if (status != 0)
             {
                 return -1;
             }
@@ -278,7 +279,7 @@ namespace LanveNor.Ui.Forms
                 m_mainProcess.saveX3FAdjustmentParametersMain(fileInfo, param);
             }
             int ret = m_mainProcess.saveImageFile(fileInfo, outFile, developed, ifd, param, !bWriteX3f);
-            developed.Dispose();
+            developed?.Dispose();
             return ret;
         }
 
