@@ -116,5 +116,22 @@ namespace LanveNor.Tests
             // Left half blue, right half brown, as developed.
             Assert.True((int)r[4] > 200 && (int)r[5] > 100, "left B " + r[4] + " right R " + r[5]);
         }
+
+        /// <summary>Saving over a file that is there: the question is answered Yes and the file is replaced by the picture.</summary>
+        private static void OverwriteBody()
+        {
+            string file = Save(0, true);
+            using (Bitmap saved = new Bitmap(file))
+            {
+                Result(saved.Width, saved.Height);
+            }
+        }
+
+        [Fact]
+        public void SaveOverAnExistingFile_OverwritesIt()
+        {
+            object[] r = Run(OverwriteBody);
+            Assert.Equal(new object[] { 2352, 1568 }, r);
+        }
     }
 }

@@ -381,6 +381,7 @@ namespace LanveNor.Ui.Forms
             this.btnCancel.clickImage = global::LanveNor.Properties.Resources.Universal_Btn_click;
             this.btnCancel.stayImage = global::LanveNor.Properties.Resources.Universal_Btn_stay;
             this.btnCancel.rolloverImage = global::LanveNor.Properties.Resources.Universal_Btn_rollover;
+            this.btnCancel.nonactive = global::LanveNor.Properties.Resources.Universal_Btn_stay;
             this.btnCancel.ePicerMode = E_SELF_ADJ.E_SELF_ADJ_NONE;
             this.btnCancel.FlatAppearance.BorderSize = 0;
             this.btnCancel.FlatStyle = FlatStyle.Flat;
