@@ -104,8 +104,8 @@ namespace LanveNor.Manager.FileIOManager
         /// </summary>
         private IfdEntry makeAscii(EmTagID tagId, string value)
         {
-            IfdEntry entry = makeEntry(tagId, EmFieldType.ASCII, value.Length);
-            entry.valueSize = (value.Length > 4) ? value.Length : 0;
+            IfdEntry entry = makeEntry(tagId, EmFieldType.ASCII, value.Length + 1);
+            entry.valueSize = (entry.count > 4) ? entry.count : 0;
             entry.Value.Add(value);
             return entry;
         }

@@ -1114,9 +1114,9 @@ namespace LanveNor.Manager.FileIOManager {
                 sTemp = "DORTANEX Photo Pro " + strPhotoProVersion[0] + "." + strPhotoProVersion[1] + "." + strPhotoProVersion[2];
             }
             entry.Value.Add( sTemp );
-            entry.count = sTemp.Length;
+            entry.count = sTemp.Length + 1;
             if (entry.count > 4) {
-                entry.valueSize = sTemp.Length;
+                entry.valueSize = entry.count;
             } else {
                 entry.valueSize = 0;
             }
@@ -1126,9 +1126,9 @@ namespace LanveNor.Manager.FileIOManager {
             // --- DateTime 0x0132
             entry = new IfdEntry();
             entry.Value.Add( strTime );
-            entry.count = strTime.Length;
+            entry.count = strTime.Length + 1;
             if (entry.count > 4) {
-                entry.valueSize = strTime.Length;
+                entry.valueSize = entry.count;
             } else {
                 entry.valueSize = 0;
             }

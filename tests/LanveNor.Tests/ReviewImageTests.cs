@@ -133,5 +133,43 @@ namespace LanveNor.Tests
             object[] r = Run(OverwriteBody);
             Assert.Equal(new object[] { 2352, 1568 }, r);
         }
+
+        /// <summary>The text tags that the program writes into a TIFF (software, date and time, digitized) count their closing NUL.</summary>
+        private static void TagsBody()
+        {
+            byte[] tiff = File.ReadAllBytes(Save(1, false));
+            Func<int, int> u32 = o => BitConverter.ToInt32(tiff, o);
+            Func<int, int> u16 = o => BitConverter.ToUInt16(tiff, o);
+            System.Collections.Generic.List<object> found = new System.Collections.Generic.List<object>();
+            Action<int> ifd = null;
+            ifd = start =>
+            {
+                for (int e = start + 2; e < start + 2 + u16(start) * 12; e += 12)
+                {
+                    int tag = u16(e);
+                    if (tag == 0x8769)
+                    {
+                        ifd(u32(e + 8));
+                    }
+                    else if (tag == 0x131 || tag == 0x132 || tag == 0x9004)
+                    {
+                        int count = u32(e + 4);
+                        found.Add(tag.ToString("X") + ":" + count + ":" + tiff[u32(e + 8) + count - 1]);
+                    }
+                }
+            };
+            ifd(u32(4));
+            Result(found.ToArray());
+        }
+
+        [Fact]
+        public void TiffTextTags_EndWithTheirNul()
+        {
+            object[] r = Run(TagsBody);
+            Assert.Equal(3, r.Length);
+            // "2026:12:14 00:41:34" and its NUL are 20 bytes.
+            Assert.Contains(r, t => ((string)t).StartsWith("132:20:"));
+            Assert.All(r, t => Assert.EndsWith(":0", (string)t));
+        }
     }
 }

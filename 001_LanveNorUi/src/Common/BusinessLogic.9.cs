@@ -365,11 +365,11 @@ namespace LanveNor.Ui.Common
         public static void AddIfdEntryAscii(Ifd ifd, EmTagID setTag, string strVal)
         {
             var entry = new IfdEntry();
-            entry.count = strVal.Length;
-            // A value of four characters or fewer gets valueSize 0, so it fits in the entry
-            // itself. "ABC" gives 0, while "ABCDEF" gives 6. The count is the character count with
-            // no terminator added.
-            entry.valueSize = (strVal.Length <= 4) ? 0 : strVal.Length;
+            entry.count = strVal.Length + 1;
+            // The count takes the closing NUL in, as TIFF counts text. A value of three characters
+            // or fewer (four bytes with the NUL) gets valueSize 0, so it fits in the entry itself.
+            // "ABC" gives 0, while "ABCDEF" gives 7.
+            entry.valueSize = (entry.count <= 4) ? 0 : entry.count;
             entry.fieldType = EmFieldType.ASCII;
             entry.tagId = (uint)setTag;
             entry.Value.Add(strVal);
