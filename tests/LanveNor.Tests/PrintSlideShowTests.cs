@@ -140,7 +140,11 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, saved }, r);
         }
 
-        /// <summary>The browse window's slideshow menu: started from its dialog, the slideshow shows the folder's images in turn, then closes.</summary>
+        /// <summary>
+        /// The browse window's slideshow menu: started from its dialog with the settings as shipped
+        /// (their duration), the slideshow shows the folder's images in turn, then closes and gives
+        /// the browse window back.
+        /// </summary>
         private static void SlideshowBody()
         {
             Jpeg("a.jpg", Color.Red);
@@ -166,14 +170,13 @@ namespace LanveNor.Tests
             watch.Start();
             Timer answer = ReviewWindowTests.Answer<SlideshowDialog>(dialog =>
             {
-                Field<LanveNor.Ui.Control.CtmComboBox>(dialog, "cmbDuration").SelectedIndex = 0;   // 1 second
                 Field<LanveNor.Ui.Control.CtmCheckBox>(dialog, "ckbLoop").Checked = false;
                 Call(dialog, "btnStart_Click", null, EventArgs.Empty);
             });
             DateTime start = DateTime.Now;
             Call(window, "mSlide_Click", null, EventArgs.Empty);
             watch.Stop();
-            Result(string.Join(",", shown), (DateTime.Now - start).TotalSeconds, Application.OpenForms.OfType<LanveNor.SlideshowScreen>().Count());
+            Result(string.Join(",", shown), (DateTime.Now - start).TotalSeconds, Application.OpenForms.OfType<LanveNor.SlideshowScreen>().Count(), window.Enabled);
         }
 
         [Fact]
@@ -181,9 +184,10 @@ namespace LanveNor.Tests
         {
             object[] r = Run(SlideshowBody);
             Assert.Equal("red,green,blue", r[0]);
-            // One second a slide, and the show closes after the last one.
-            Assert.InRange((double)r[1], 2.5, 20);
+            // Three seconds a slide (the shipped SlideShow/Duration), and the show closes after the last one.
+            Assert.InRange((double)r[1], 6, 40);
             Assert.Equal(0, r[2]);
+            Assert.Equal(true, r[3]);
         }
 
         /// <summary>

@@ -130,9 +130,9 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private void btnStart_Click(object sender, EventArgs e)
         {
-            // The dialog is hidden and disabled while the slideshow runs.
+            // The dialog is hidden while the slideshow runs (the slideshow's ShowDialog disables it);
+            // a disabled dialog would ignore Close() under Mono and never give back the browse window.
             this.Visible = false;
-            this.Enabled = false;
 
             // トランジション
             this.m_slideshowScreen.transition = (LanveNor.SlideshowScreen.EmTransition)this.cmbTransition.SelectedIndex;
