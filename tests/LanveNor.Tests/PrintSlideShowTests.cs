@@ -316,8 +316,36 @@ namespace LanveNor.Tests
         }
 
         /// <summary>
+        /// The help menu's lens data update, with nothing newer offered at the update address (101):
+        /// the download dialog closes by itself (a watchdog closes it after 15 s otherwise).
+        /// </summary>
+        private static void LensUpdateBody()
+        {
+            MainWindow window = UiTests.Browse();
+            bool forced = false;
+            Timer watchdog = new Timer { Interval = 15000 };
+            watchdog.Tick += (s, e) =>
+            {
+                watchdog.Stop();
+                forced = true;
+                Application.OpenForms.OfType<LensDownloadingDialog>().First().Close();
+            };
+            watchdog.Start();
+            Call(window, "mUpdateLens_Click", null, EventArgs.Empty);
+            watchdog.Stop();
+            Result(forced);
+        }
+
+        [Fact]
+        public void LensUpdate_DialogClosesWithItsResult()
+        {
+            object[] r = Run(LensUpdateBody);
+            Assert.Equal(false, r[0]);
+        }
+
+        /// <summary>
         /// The program's other dialogs open from their places without throwing: the help menu's about
-        /// box with its licence agreement, the lens data update, the update check's message; the
+        /// box with its licence agreement, the update check's message; the
         /// message boxes, the guide and the information print settings as their
         /// callers make them.
         /// </summary>
@@ -340,9 +368,6 @@ namespace LanveNor.Tests
             });
             Call(window, "mAboutBRIREREL_Click", null, EventArgs.Empty);
             about.Stop();
-            Timer lens = ReviewWindowTests.Answer<LensDownloadingDialog>(f => { seen(f); f.Close(); });
-            Call(window, "mUpdateLens_Click", null, EventArgs.Empty);
-            lens.Stop();
             Timer update = ReviewWindowTests.Answer<MessageBoxDialogOK>(f => { seen(f); f.Close(); });
             Call(window, "mUpdateBRIREREL_Click", null, EventArgs.Empty);
             update.Stop();
@@ -362,7 +387,7 @@ namespace LanveNor.Tests
         public void OtherDialogs_OpenFromTheirPlaces()
         {
             object[] r = Run(OtherDialogsBody);
-            Assert.Equal("AboutBRIRERELDialog,LicenseAgreementDialog,LensDownloadingDialog,MessageBoxDialogOK,MessageBoxDialogWarningSingular,MessageBoxDialogWarningMultiple,"
+            Assert.Equal("AboutBRIRERELDialog,LicenseAgreementDialog,MessageBoxDialogOK,MessageBoxDialogWarningSingular,MessageBoxDialogWarningMultiple,"
                 + "MessageBoxDialogCloseReview,MessageBoxDialogGeneralPurpose,GuideDialog,InfoPrintDialog", r[0]);
         }
     }

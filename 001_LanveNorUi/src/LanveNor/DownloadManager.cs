@@ -141,7 +141,8 @@ namespace LanveNor.Manager.DownloadManager
         /// <summary>
         /// Result of a download started in the background: 0 done, -1 cancelled, 101 nothing
         /// newer to fetch, 102 the update address cannot be reached, 201 no room to unpack, 301
-        /// no update address set.
+        /// no update address set. It is reported on the thread that started the download (the
+        /// window's), as the window's timers and boxes need.
         /// </summary>
         public delegate bool NotifyDownloadResult(Int32 code);
 
@@ -154,6 +155,7 @@ namespace LanveNor.Manager.DownloadManager
         public void startFileDownloadUpdInfoLTxt(NotifyDownloadResult notify)
         {
             m_bCancel = false;
+            SynchronizationContext caller = SynchronizationContext.Current;
             new Thread(() =>
             {
                 int code;
@@ -167,7 +169,7 @@ namespace LanveNor.Manager.DownloadManager
                     UPDATE_APP result = startFileDownloadUpdInfoLTxtForCheck(ref local, ref offered);
                     code = (result == UPDATE_APP.DISCONNECTED) ? 102 : (result == UPDATE_APP.LENS ? 0 : 101);
                 }
-                notify(m_bCancel ? -1 : code);
+                caller.Post(state => notify(m_bCancel ? -1 : code), null);
             }) { IsBackground = true }.Start();
         }
 
@@ -180,6 +182,7 @@ namespace LanveNor.Manager.DownloadManager
         /// <summary>Fetches and unpacks the lens data in the background and reports the result.</summary>
         public void startFileDownloadLpdUpdZip(NotifyDownloadResult notify)
         {
+            SynchronizationContext caller = SynchronizationContext.Current;
             new Thread(() =>
             {
                 int code;
@@ -202,7 +205,7 @@ namespace LanveNor.Manager.DownloadManager
                         code = 201;
                     }
                 }
-                notify(code);
+                caller.Post(state => notify(code), null);
             }) { IsBackground = true }.Start();
         }
 
