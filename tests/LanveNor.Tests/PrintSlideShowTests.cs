@@ -191,23 +191,38 @@ namespace LanveNor.Tests
         }
 
         /// <summary>
-        /// The browse window's print button: the dialog lays the selected photo out on the page, and
-        /// the print, sent to a file as the printer dialog's "print to file" does, holds the photo.
+        /// The browse window's print button: the dialog lays the selected photo out on the page (its
+        /// picture lies on the page that the preview draws), and the print, sent to a file as the
+        /// printer dialog's "print to file" does, holds the photo inside its frame.
         /// </summary>
         private static void PrintBody()
         {
             string a = DialogTests.X3f("a.x3f", Color.Blue);
             MainWindow window = Browse(a);
             string output = Path.Combine(Folder, "print.ps");
+            bool onPreviewPage = false;
             Timer answer = new Timer { Interval = 100 };
             answer.Tick += (sender, e) =>
             {
-                // The dialog is ready once its preview shows the page.
+                // The dialog is ready once its preview shows the page with the photo's picture on it.
                 PrintReviewDialog dialog = Application.OpenForms.OfType<PrintReviewDialog>().FirstOrDefault();
-                System.Drawing.Printing.PrintDocument document = dialog == null ? null : Field<PrintPreviewControl>(dialog, "ppcPrintReview").Document;
-                if (document != null)
+                PrintPreviewControl preview = dialog == null ? null : Field<PrintPreviewControl>(dialog, "ppcPrintReview");
+                System.Drawing.Printing.PrintDocument document = preview == null ? null : preview.Document;
+                Control picture = dialog == null ? null : dialog.Controls.OfType<LanveNor.Ui.UiParts.CtmDraggablePictBox>().FirstOrDefault();
+                if (document != null && picture != null)
                 {
                     answer.Stop();
+                    // Just outside each side of the picture the preview shows the page (white, or
+                    // the light frame line), not the grey around the page.
+                    using (Bitmap shown = new Bitmap(preview.Width, preview.Height))
+                    {
+                        preview.DrawToBitmap(shown, new Rectangle(0, 0, preview.Width, preview.Height));
+                        Rectangle box = picture.Bounds;
+                        box.Offset(-preview.Left, -preview.Top);
+                        onPreviewPage = new[] { new Point(box.Left - 2, box.Top + box.Height / 2), new Point(box.Right + 1, box.Top + box.Height / 2),
+                            new Point(box.Left + box.Width / 2, box.Top - 2), new Point(box.Left + box.Width / 2, box.Bottom + 1) }
+                            .All(pt => pt.X >= 0 && pt.Y >= 0 && pt.X < shown.Width && pt.Y < shown.Height && shown.GetPixel(pt.X, pt.Y).GetBrightness() > 0.7);
+                    }
                     document.PrinterSettings.PrintToFile = true;
                     document.PrinterSettings.PrintFileName = output;
                     Call(dialog, "btnPrint_Click", null, EventArgs.Empty);
@@ -225,8 +240,16 @@ namespace LanveNor.Tests
             System.Text.RegularExpressions.Match place = System.Text.RegularExpressions.Regex.Match(ps, @"\[ \S+ 0 0 \S+ (\S+) (\S+) \] concat");
             bool onPage = place.Success && double.Parse(place.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) >= 0
                 && double.Parse(place.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) >= 0;
+            // The image's rectangle (its matrix [w 0 0 -h x y+h]) lies in the frame the page draws around it (x y w h re S), within a point.
+            Func<string, double> number = v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
+            System.Text.RegularExpressions.Match image = System.Text.RegularExpressions.Regex.Match(ps, @"\[ (\S+) 0 0 (\S+) (\S+) (\S+) \] concat");
+            System.Text.RegularExpressions.Match frame = System.Text.RegularExpressions.Regex.Match(ps, @"(\S+) (\S+) (\S+) (\S+) re S");
+            bool inFrame = image.Success && frame.Success
+                && number(image.Groups[3].Value) >= number(frame.Groups[1].Value) - 1 && number(image.Groups[3].Value) + number(image.Groups[1].Value) <= number(frame.Groups[1].Value) + number(frame.Groups[3].Value) + 1
+                && number(image.Groups[4].Value) + number(image.Groups[2].Value) >= number(frame.Groups[2].Value) - 1 && number(image.Groups[4].Value) <= number(frame.Groups[2].Value) + number(frame.Groups[4].Value) + 1;
             Result(ps.Contains("%%Pages: 1") && onPage, ps.Contains("/Width 64") && ps.Contains("/Height 48"), rgb.Length,
-                   rgb.Length < 64 * 48 * 3 ? Color.Empty.ToArgb() : pixel(8, 24).ToArgb(), rgb.Length < 64 * 48 * 3 ? Color.Empty.ToArgb() : pixel(56, 24).ToArgb());
+                   rgb.Length < 64 * 48 * 3 ? Color.Empty.ToArgb() : pixel(8, 24).ToArgb(), rgb.Length < 64 * 48 * 3 ? Color.Empty.ToArgb() : pixel(56, 24).ToArgb(),
+                   inFrame, onPreviewPage);
         }
 
         private static byte[] Ascii85(string text)
@@ -305,6 +328,9 @@ namespace LanveNor.Tests
                 Color left = Color.FromArgb((int)r[3]), right = Color.FromArgb((int)r[4]);
                 Assert.True(left.B > 200 && left.R < 60, "left " + left);
                 Assert.True(right.R > right.B + 20, "right " + right);
+                // The photo lies inside its frame on the printed page and on the preview's page.
+                Assert.Equal(true, r[5]);
+                Assert.Equal(true, r[6]);
             }
             finally
             {

@@ -450,6 +450,10 @@ namespace LanveNor.Ui.Forms
                 // restoring saved values toggles the controls.
                 m_printDocument = m_printManager.getPrintReviewPrintDocument();
                 ppcPrintReview.Document = m_printDocument;
+                // Mono's PrintPreviewControl lays its pages out for Rows + 1 rows (one page takes
+                // the upper half at half size); 0 gives the one row that this dialog's frames and
+                // pictures are laid over.
+                ppcPrintReview.Rows = 0;
                 ppcPrintReview.InvalidatePreview();
             }
 

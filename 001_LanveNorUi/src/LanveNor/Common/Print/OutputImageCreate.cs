@@ -121,11 +121,12 @@ namespace LanveNor.Common.Print
             float originY = 0;
             float strWidth = 0;
             float strHeight = 0;
-            if (Target.Printer == m_PrintParam.Target)
+            if (Target.Printer == m_PrintParam.Target || e.PageSettings.PrintableArea.IsEmpty)
             {
                 // The printer's visible clip bounds are used as the drawing area, so all later
                 // layout starts at this origin. Mono's PostScript printer graphics report empty
-                // bounds; the page is the drawing area there.
+                // bounds; the page is the drawing area there. Mono never sets PrintableArea, so
+                // its preview takes its drawing area from here too.
                 RectangleF visible = e.Graphics.VisibleClipBounds.IsEmpty ? (RectangleF)e.PageBounds : e.Graphics.VisibleClipBounds;
                 originX = visible.X;
                 originY = visible.Y;
@@ -642,7 +643,12 @@ namespace LanveNor.Common.Print
                         rectOrg = new RectangleF(orgRectImgX, orgRectImgY, img.Width, orgRectImgHeight);
                     }
                 }
-                e.Graphics.DrawImage(img, (RectangleF)frameRect, (RectangleF)rectOrg, GraphicsUnit.Pixel);
+                // libgdiplus draws an image on its PostScript page in the page's points, without
+                // the page unit (Display, 1/100 inch) that the frame lines get: the image is given
+                // in points.
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.DrawImage(img, new RectangleF(frameRect.X * 0.72f, frameRect.Y * 0.72f, frameRect.Width * 0.72f, frameRect.Height * 0.72f), (RectangleF)rectOrg, GraphicsUnit.Pixel);
+                e.Graphics.PageUnit = GraphicsUnit.Display;
             }
             else
             {
