@@ -55,6 +55,12 @@ namespace LanveNor.Main.MainProcess
             get { return m_clsDllCapabilityDataList; }
         }
 
+        //the image processing manager of the process, whose surface library all share
+        public ClassImageProcessingManager clsImageProcessingManager
+        {
+            get { return m_clsImageProcessingManager; }
+        }
+
         //for customAdjust
         public CustomAdjust customAdjust
         {

@@ -1,9 +1,16 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using LanveNor.Common;
 using LanveNor.Manager.ImageProcessingManager;
+using LanveNor.Manager.PreferenceManager;
+using LanveNor.Ui.Forms;
+using LanveNor.Ui.View;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -153,6 +160,38 @@ namespace LanveNor.Tests
             Assert.True(SetAdjustmentParameters.IsFieldPresents(clsOld, EAdjustmentParameters.E_FID_srExposureColor));
             Assert.True(SetAdjustmentParameters.IsFieldPresents(clsOld, EAdjustmentParameters.E_FID_srContrastColor));
             Assert.Equal(2, clsOld.usNumberOfFieldsInner);
+        }
+
+        /// <summary>
+        /// The browse window's Batch dialog opened and cancelled, its objects collected, then the save
+        /// dialog: the image is still developed through the engine's surfaces and written.
+        /// </summary>
+        private static void BatchThenSaveBody()
+        {
+            string a = DialogTests.X3f("a.x3f", Color.Blue);
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(a));
+            list.Items[0].Selected = true;
+            Timer answer = ReviewWindowTests.Answer<BatchSettingDialog>(dialog => dialog.DialogResult = DialogResult.Cancel);
+            Call(window, "BatchToolStripMenuItem_Click", null, EventArgs.Empty);
+            answer.Stop();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            string saved = Path.Combine(Folder, "saved");
+            Directory.CreateDirectory(saved);
+            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingRB", "0", true);
+            SaveImageDialogMain save = new SaveImageDialogMain(list);
+            save.Show();
+            Application.DoEvents();
+            Field<TextBox>(save, "txbChoose").Text = saved;
+            Call(save, "btnOk_Click", null, EventArgs.Empty);
+            Result(File.Exists(Path.Combine(saved, "a.jpg")));
+        }
+
+        [Fact]
+        public void SaveAfterTheBatchDialog_WritesTheImage()
+        {
+            Assert.Equal(new object[] { true }, Run(BatchThenSaveBody));
         }
     }
 }

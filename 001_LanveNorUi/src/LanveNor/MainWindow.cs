@@ -489,8 +489,9 @@ namespace LanveNor {
             // Fresh capability and adjustment objects are built for each call, so no earlier batch
             // state carries over. The white balance temperature step is 10/1.
             this.clsDllCapabilityData = new ClassDllCapabilityData();
-            // The ranges offered are those of the engine library, read afresh so that the step set below stays the batch's own.
-            new ClassImageProcessingManager().getDllCapabilityData(this.clsDllCapabilityData, this.clsDllCapabilityDataList[0].hdlDortanexDll);
+            // The ranges offered are those of the engine library, read afresh so that the step set below stays the batch's own,
+            // through the main process's manager: a throwaway one would, when finalized, end the surface library all share.
+            m_mainProcess.clsImageProcessingManager.getDllCapabilityData(this.clsDllCapabilityData, this.clsDllCapabilityDataList[0].hdlDortanexDll);
             this.clsDllCapabilityData.srWhiteBalanceTemperatureStep.slNum = 10;
             this.clsDllCapabilityData.srWhiteBalanceTemperatureStep.slDen = 1;
 
