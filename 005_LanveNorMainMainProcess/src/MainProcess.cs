@@ -257,6 +257,8 @@ namespace LanveNor.Main.MainProcess
             Directory.CreateDirectory(m_tmpPath);
             // The work folder of the image savers (003) and of the engines (004) is made at start too.
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + Const.LIBRALY_DIRECTORY + Const.APP_SUPPORT_DIRECTORY, LanveNorUtility.ExeProcessname.sExeProcessName) + Const.TMP_DIRECTORY);
+            // The work folder of the windows (the editor's frame copies and exposure view, the review window's print and warning) too.
+            Directory.CreateDirectory(m_localAppDataPath + Path.Combine(Const.DORTANEX_DIRECTORY, LanveNorUtility.ExeProcessname.sExeProcessName) + Const.TMP_DIRECTORY);
             m_adjustmentParametersSettingFile = new AdjustmentParametersSettingFile(m_brirerelPath);
 
             m_pretAdjustParam = new ClassAdjustmentParameters();
