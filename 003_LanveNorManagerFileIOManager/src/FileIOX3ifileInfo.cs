@@ -357,7 +357,15 @@ namespace LanveNor.Manager.FileIOManager
                 {
                     return emRet;
                 }
-                buf = tempByteData;
+                //フレームは"SECf"に続くX3Fで、オフセットは"SECf"から数える: それを除き、ディレクトリの位置と各セクションのオフセットをX3Fの先頭から数え直す
+                buf = new byte[extractDataLength - 4];
+                Array.Copy(tempByteData, 4, buf, 0, buf.Length);
+                uint dir = BitConverter.ToUInt32(buf, buf.Length - 4) - 4;
+                BitConverter.GetBytes(dir).CopyTo(buf, buf.Length - 4);
+                for (int at = (int)dir + 12; at < (int)dir + 12 + BitConverter.ToUInt32(buf, (int)dir + 8) * 12; at += 12)
+                {
+                    BitConverter.GetBytes(BitConverter.ToUInt32(buf, at) - 4).CopyTo(buf, at);
+                }
 
                 return emRet;
             }
