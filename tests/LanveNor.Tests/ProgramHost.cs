@@ -58,6 +58,8 @@ namespace LanveNor.Tests
                 };
                 // The test build's assemblies are found through MONO_PATH, with their dllmaps beside them.
                 start.EnvironmentVariables["MONO_PATH"] = build;
+                // Its own data folder (LocalApplicationData), as the work folder's caches are named by window number only.
+                start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
                 using (Process process = Process.Start(start))
                 {
                     System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
