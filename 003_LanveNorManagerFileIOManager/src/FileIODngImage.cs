@@ -342,7 +342,7 @@ namespace LanveNor.Manager.FileIOManager
                     hImageFileStream.Seek(stripbyteOffsets, SeekOrigin.Begin);
 
                     byte[] bmpData = null;
-                    if (bitsPerSample != 8)
+                    if (bitsPerSample == 8)
                     {
                         bmpData = new byte[stripbyteCounts + 54];
                         bitmapinfoheader.CopyTo(bmpData, 0);
