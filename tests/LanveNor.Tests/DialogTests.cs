@@ -446,5 +446,24 @@ namespace LanveNor.Tests
             object[] r = Run(MarkBody);
             Assert.Equal(new object[] { "a.x3f:True,b.x3f:False" }, r);
         }
+
+        /// <summary>The browse window's Delete (no warning set): the selected file goes to the desktop trash, the shell32 stand-in's recycle bin.</summary>
+        private static void DeleteBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Folder, "data"));
+            MainWindow window = UiTests.Browse();
+            PreferenceManager.setSPhotoproXMLFileValue("Warning/FileDeleteAlert", "0", true);
+            UiTests.Choose(window, Path.GetDirectoryName(a)).Items[0].Selected = true;
+            Call(window, "mDelete_Click", null, EventArgs.Empty);
+            Result(File.Exists(a), File.Exists(Path.Combine(Folder, "data", "Trash", "files", "a.x3f")));
+        }
+
+        [Fact]
+        public void Delete_MovesTheSelectedFileToTheTrash()
+        {
+            object[] r = Run(DeleteBody);
+            Assert.Equal(new object[] { false, true }, r);
+        }
     }
 }

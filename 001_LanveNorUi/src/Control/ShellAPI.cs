@@ -91,15 +91,15 @@ namespace LanveNor.Ui.Control
         {
             public IntPtr hwnd;
             public FOFunc wFunc;
-            [MarshalAs(UnmanagedType.LPTStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string pFrom;
-            [MarshalAs(UnmanagedType.LPTStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string pTo;
             public FOFlags fFlags;
             [MarshalAs(UnmanagedType.Bool)]
             public bool fAnyOperationsAborted;
             public IntPtr hNameMappings;
-            [MarshalAs(UnmanagedType.LPTStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string lpszProgressTitle;
         }
 
