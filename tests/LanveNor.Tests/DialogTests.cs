@@ -465,5 +465,26 @@ namespace LanveNor.Tests
             object[] r = Run(DeleteBody);
             Assert.Equal(new object[] { false, true }, r);
         }
+
+        /// <summary>The browse window's Copy of the selected file, then Paste in another folder chosen in the tree.</summary>
+        private static void PasteBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            string other = Path.Combine(Folder, "other");
+            Directory.CreateDirectory(other);
+            MainWindow window = UiTests.Browse();
+            UiTests.Choose(window, Path.GetDirectoryName(a)).Items[0].Selected = true;
+            Call(window, "mCopy_Click", null, EventArgs.Empty);
+            UiTests.Choose(window, other);
+            Call(window, "mPast_Click", null, EventArgs.Empty);
+            Result(File.Exists(a), File.Exists(Path.Combine(other, "a.x3f")));
+        }
+
+        [Fact]
+        public void CopyAndPaste_CopiesTheFileIntoTheChosenFolder()
+        {
+            object[] r = Run(PasteBody);
+            Assert.Equal(new object[] { true, true }, r);
+        }
     }
 }

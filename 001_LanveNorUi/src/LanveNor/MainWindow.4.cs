@@ -64,7 +64,7 @@ namespace LanveNor
                     // Otherwise the previously stored list is pasted as it stands.
                     m_CopyFilesForExplorer.Clear();
 
-                    m_CopyFilesForExplorer = Clipboard.GetFileDropList();
+                    m_CopyFilesForExplorer.AddRange((string[])Clipboard.GetData(DataFormats.FileDrop));
 
                     //move or copy
                     IDataObject dataObject = Clipboard.GetDataObject();
