@@ -486,5 +486,29 @@ namespace LanveNor.Tests
             object[] r = Run(PasteBody);
             Assert.Equal(new object[] { true, true }, r);
         }
+
+        /// <summary>The browse window's rotate right on a plain TIFF: its Exif orientation turns from 1 (normal) to 6 (90 degrees right).</summary>
+        private static void RotateTiffBody()
+        {
+            string path = Path.Combine(Folder, "images", "a.tif");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                File.WriteAllBytes(path, FileIOTests.RgbTiff(bmp));
+            }
+            MainWindow window = UiTests.Browse();
+            UiTests.Choose(window, Path.GetDirectoryName(path)).Items[0].Selected = true;
+            Call(window, "mRotateExec_R_Click", null, EventArgs.Empty);
+            ushort orientation = 0;
+            Read(path).getTagValue(EmTagID.TAG_ORIENTATION, ref orientation);
+            Result((int)orientation);
+        }
+
+        [Fact]
+        public void RotateRight_TurnsATiffByItsExifOrientation()
+        {
+            object[] r = Run(RotateTiffBody);
+            Assert.Equal(new object[] { 6 }, r);
+        }
     }
 }

@@ -1162,12 +1162,11 @@ namespace LanveNor.Ui.Forms
                             // orientation" and does not reuse the previous item's value.
                             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
-                            // RAW and TIFF_DORTANEX always take the tag path. The other listed
+                            // RAW (X3F) always takes the tag path. The other listed
                             // types take it only when a nonzero orientation was read. Every other
                             // case, including a listed type with orientation 0, goes to the review
                             // dialog in the else branch instead of changing a tag.
-                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
-                                (EmFileType.FOVb == imageFileInfo.FileType) ||
+                            if ((EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
                                   (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
@@ -1178,10 +1177,10 @@ namespace LanveNor.Ui.Forms
                                 )
                             {
 
-                                // RAW and TIFF_DORTANEX files record the turn as a ROTATION_ANGLE
+                                // RAW (X3F) files record the turn as a ROTATION_ANGLE
                                 // in degrees. All other types that reach this branch record it in
                                 // the SHORT274 orientation tag instead.
-                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
+                                if (EmFileType.FOVb == imageFileInfo.FileType)
                                 {
                                         // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
                                         if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
@@ -1407,8 +1406,7 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
-                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
-                                (EmFileType.FOVb == imageFileInfo.FileType) ||
+                            if ((EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
                                   (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
@@ -1419,7 +1417,7 @@ namespace LanveNor.Ui.Forms
                                 )
                             {
 
-                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
+                                if (EmFileType.FOVb == imageFileInfo.FileType)
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
@@ -1628,8 +1626,7 @@ namespace LanveNor.Ui.Forms
                             
                             // DIRECTORY is not listed here, unlike in the non-sync versions, so a
                             // directory entry goes to the review dialog instead.
-                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
-                                (EmFileType.FOVb == imageFileInfo.FileType) ||
+                            if ((EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
                                   (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
@@ -1639,7 +1636,7 @@ namespace LanveNor.Ui.Forms
                               )
                             {
 
-                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
+                                if (EmFileType.FOVb == imageFileInfo.FileType)
                                 {
                                     // rotation angle in degrees, left cycle ⇒ 0 → 270 → 180 → 90 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
@@ -1833,8 +1830,7 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
-                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
-                                (EmFileType.FOVb == imageFileInfo.FileType) ||
+                            if ((EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
                                   (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
@@ -1844,7 +1840,7 @@ namespace LanveNor.Ui.Forms
                                  (rotateValue != 0))
                                 )
                             {
-                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
+                                if (EmFileType.FOVb == imageFileInfo.FileType)
                                 {
                                         // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
                                         if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
@@ -2046,8 +2042,7 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
-                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
-                                (EmFileType.FOVb == imageFileInfo.FileType) ||
+                            if ((EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
                                   (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
@@ -2057,7 +2052,7 @@ namespace LanveNor.Ui.Forms
                                  (rotateValue != 0))
                                  )
                             {
-                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
+                                if (EmFileType.FOVb == imageFileInfo.FileType)
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
@@ -2263,8 +2258,7 @@ namespace LanveNor.Ui.Forms
                             rotateValue = 0;
                             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
 
-                            if ((EmFileType.TIFF == imageFileInfo.FileType) ||
-                                (EmFileType.FOVb == imageFileInfo.FileType) ||
+                            if ((EmFileType.FOVb == imageFileInfo.FileType) ||
                                 (((EmFileType.JPEG == imageFileInfo.FileType) ||
                                   (EmFileType.NON == imageFileInfo.FileType) ||
                                   (EmFileType.TIFF == imageFileInfo.FileType) ||
@@ -2274,7 +2268,7 @@ namespace LanveNor.Ui.Forms
                                 )
                             {
 
-                                if ((EmFileType.TIFF == imageFileInfo.FileType) || (EmFileType.FOVb == imageFileInfo.FileType))
+                                if (EmFileType.FOVb == imageFileInfo.FileType)
                                 {
                                     // rotation angle in degrees, right cycle ⇒ 0 → 90 → 180 → 270 → 0
                                     if (imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref orientationValue) == EmReturn.OK)
