@@ -510,5 +510,30 @@ namespace LanveNor.Tests
             object[] r = Run(RotateTiffBody);
             Assert.Equal(new object[] { 6 }, r);
         }
+
+        /// <summary>The photo information window of the selected file, opened from the browse window's File menu.</summary>
+        private static PhotoInfoDialog Info(string path)
+        {
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(path));
+            list.SelectFileName(path);
+            UiTests.Pump(() => list.SelectedItems.Count == 1, 10);
+            Call(window, "mInfo_Click", null, EventArgs.Empty);
+            return Application.OpenForms.OfType<PhotoInfoDialog>().Single();
+        }
+
+        /// <summary>With the shipped settings the photo information window opens at their size (Info/WindowRight, Info/WindowBottom).</summary>
+        private static void InfoSizeBody()
+        {
+            PhotoInfoDialog dialog = Info(X3f("a.x3f", Color.Blue));
+            Result(dialog.Width, dialog.Height);
+        }
+
+        [Fact]
+        public void PhotoInfo_OpensAtTheShippedSize()
+        {
+            object[] r = Run(InfoSizeBody);
+            Assert.Equal(new object[] { 476, 680 }, r);
+        }
     }
 }
