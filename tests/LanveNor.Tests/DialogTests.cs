@@ -535,5 +535,27 @@ namespace LanveNor.Tests
             object[] r = Run(InfoSizeBody);
             Assert.Equal(new object[] { 476, 680 }, r);
         }
+
+        /// <summary>The photo information of an X3F 3.0 of an SD1 Merrill lists its settings (the engine of its generation gives the capability).</summary>
+        private static void InfoX3f30Body()
+        {
+            string path = Path.Combine(Folder, "images", "a.x3f");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                File.WriteAllBytes(path, FileIOTests.X3f30(bmp, "DORTANEX SD1 Merrill"));
+            }
+            PhotoInfoDialog dialog = Info(path);
+            DataGridView grid = Field<LanveNor.Ui.UiParts.PhotoInfoDataGrid>(dialog, "InfoGrid").gridSettingInfo.Grid;
+            Result(dialog.Text, grid.Rows.Cast<DataGridViewRow>().Count(row => row.Cells[2].Value != null));
+        }
+
+        [Fact]
+        public void PhotoInfo_OfAnX3f30_ListsItsSettings()
+        {
+            object[] r = Run(InfoX3f30Body);
+            Assert.EndsWith(" - a.x3f", (string)r[0]);
+            Assert.True((int)r[1] > 10);
+        }
     }
 }

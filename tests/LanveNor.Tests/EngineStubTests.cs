@@ -202,7 +202,7 @@ namespace LanveNor.Tests
             object[] result = Run<object[]>(FindLibraries);
 
             Assert.Equal(0, (int)result[0]);
-            Assert.Equal(new[] { "0003000000000000 ready", "FFFE000000000000 ready", "FFFF000000000000 ready" }, (string[])result[2]);
+            Assert.Equal(new[] { "0002000000000000 ready", "0002000100000000 ready", "0003000000000000 ready", "FFFE000000000000 ready", "FFFF000000000000 ready" }, (string[])result[2]);
             // a second call loads nothing again
             Assert.Equal(5, (int)result[1]);
         }
