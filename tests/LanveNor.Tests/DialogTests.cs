@@ -446,5 +446,116 @@ namespace LanveNor.Tests
             object[] r = Run(MarkBody);
             Assert.Equal(new object[] { "a.x3f:True,b.x3f:False" }, r);
         }
+
+        /// <summary>The browse window's Delete (no warning set): the selected file goes to the desktop trash, the shell32 stand-in's recycle bin.</summary>
+        private static void DeleteBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Folder, "data"));
+            MainWindow window = UiTests.Browse();
+            PreferenceManager.setSPhotoproXMLFileValue("Warning/FileDeleteAlert", "0", true);
+            UiTests.Choose(window, Path.GetDirectoryName(a)).Items[0].Selected = true;
+            Call(window, "mDelete_Click", null, EventArgs.Empty);
+            Result(File.Exists(a), File.Exists(Path.Combine(Folder, "data", "Trash", "files", "a.x3f")));
+        }
+
+        [Fact]
+        public void Delete_MovesTheSelectedFileToTheTrash()
+        {
+            object[] r = Run(DeleteBody);
+            Assert.Equal(new object[] { false, true }, r);
+        }
+
+        /// <summary>The browse window's Copy of the selected file, then Paste in another folder chosen in the tree.</summary>
+        private static void PasteBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            string other = Path.Combine(Folder, "other");
+            Directory.CreateDirectory(other);
+            MainWindow window = UiTests.Browse();
+            UiTests.Choose(window, Path.GetDirectoryName(a)).Items[0].Selected = true;
+            Call(window, "mCopy_Click", null, EventArgs.Empty);
+            UiTests.Choose(window, other);
+            Call(window, "mPast_Click", null, EventArgs.Empty);
+            Result(File.Exists(a), File.Exists(Path.Combine(other, "a.x3f")));
+        }
+
+        [Fact]
+        public void CopyAndPaste_CopiesTheFileIntoTheChosenFolder()
+        {
+            object[] r = Run(PasteBody);
+            Assert.Equal(new object[] { true, true }, r);
+        }
+
+        /// <summary>The browse window's rotate right on a plain TIFF: its Exif orientation turns from 1 (normal) to 6 (90 degrees right).</summary>
+        private static void RotateTiffBody()
+        {
+            string path = Path.Combine(Folder, "images", "a.tif");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                File.WriteAllBytes(path, FileIOTests.RgbTiff(bmp));
+            }
+            MainWindow window = UiTests.Browse();
+            UiTests.Choose(window, Path.GetDirectoryName(path)).Items[0].Selected = true;
+            Call(window, "mRotateExec_R_Click", null, EventArgs.Empty);
+            ushort orientation = 0;
+            Read(path).getTagValue(EmTagID.TAG_ORIENTATION, ref orientation);
+            Result((int)orientation);
+        }
+
+        [Fact]
+        public void RotateRight_TurnsATiffByItsExifOrientation()
+        {
+            object[] r = Run(RotateTiffBody);
+            Assert.Equal(new object[] { 6 }, r);
+        }
+
+        /// <summary>The photo information window of the selected file, opened from the browse window's File menu.</summary>
+        private static PhotoInfoDialog Info(string path)
+        {
+            MainWindow window = UiTests.Browse();
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(path));
+            list.SelectFileName(path);
+            UiTests.Pump(() => list.SelectedItems.Count == 1, 10);
+            Call(window, "mInfo_Click", null, EventArgs.Empty);
+            return Application.OpenForms.OfType<PhotoInfoDialog>().Single();
+        }
+
+        /// <summary>With the shipped settings the photo information window opens at their size (Info/WindowRight, Info/WindowBottom).</summary>
+        private static void InfoSizeBody()
+        {
+            PhotoInfoDialog dialog = Info(X3f("a.x3f", Color.Blue));
+            Result(dialog.Width, dialog.Height);
+        }
+
+        [Fact]
+        public void PhotoInfo_OpensAtTheShippedSize()
+        {
+            object[] r = Run(InfoSizeBody);
+            Assert.Equal(new object[] { 476, 680 }, r);
+        }
+
+        /// <summary>The photo information of an X3F 3.0 of an SD1 Merrill lists its settings (the engine of its generation gives the capability).</summary>
+        private static void InfoX3f30Body()
+        {
+            string path = Path.Combine(Folder, "images", "a.x3f");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                File.WriteAllBytes(path, FileIOTests.X3f30(bmp, "DORTANEX SD1 Merrill"));
+            }
+            PhotoInfoDialog dialog = Info(path);
+            DataGridView grid = Field<LanveNor.Ui.UiParts.PhotoInfoDataGrid>(dialog, "InfoGrid").gridSettingInfo.Grid;
+            Result(dialog.Text, grid.Rows.Cast<DataGridViewRow>().Count(row => row.Cells[2].Value != null));
+        }
+
+        [Fact]
+        public void PhotoInfo_OfAnX3f30_ListsItsSettings()
+        {
+            object[] r = Run(InfoX3f30Body);
+            Assert.EndsWith(" - a.x3f", (string)r[0]);
+            Assert.True((int)r[1] > 10);
+        }
     }
 }
