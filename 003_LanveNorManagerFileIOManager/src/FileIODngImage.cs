@@ -348,6 +348,13 @@ namespace LanveNor.Manager.FileIOManager
                         bitmapinfoheader.CopyTo(bmpData, 0);
 
                         hImageFileStream.Read(bmpData, 54, (int)stripbyteCounts);
+                        // RGB -> BGR, the order of a BMP's pixels
+                        for (int i = 54; i + 2 < bmpData.Length; i += 3)
+                        {
+                            byte wbyte = bmpData[i];
+                            bmpData[i] = bmpData[i + 2];
+                            bmpData[i + 2] = wbyte;
+                        }
                     }
                     else
                     {

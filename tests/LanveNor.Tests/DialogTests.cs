@@ -536,7 +536,7 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { 476, 680 }, r);
         }
 
-        /// <summary>The photo information of an X3F 3.0 of an SD1 Merrill lists its settings (the engine of its generation gives the capability).</summary>
+        /// <summary>The photo information of an X3F 3.0 of an SD1 Merrill lists its settings, readable (the engine of its generation gives the capability).</summary>
         private static void InfoX3f30Body()
         {
             string path = Path.Combine(Folder, "images", "a.x3f");
@@ -547,7 +547,8 @@ namespace LanveNor.Tests
             }
             PhotoInfoDialog dialog = Info(path);
             DataGridView grid = Field<LanveNor.Ui.UiParts.PhotoInfoDataGrid>(dialog, "InfoGrid").gridSettingInfo.Grid;
-            Result(dialog.Text, grid.Rows.Cast<DataGridViewRow>().Count(row => row.Cells[2].Value != null));
+            Result(dialog.Text, grid.Rows.Cast<DataGridViewRow>().Count(row => row.Cells[2].Value != null),
+                grid.Rows[0].Cells[2].Style.ForeColor.GetBrightness(), grid.RowsDefaultCellStyle.BackColor.GetBrightness());
         }
 
         [Fact]
@@ -556,6 +557,8 @@ namespace LanveNor.Tests
             object[] r = Run(InfoX3f30Body);
             Assert.EndsWith(" - a.x3f", (string)r[0]);
             Assert.True((int)r[1] > 10);
+            // The settings are written dark on the grid's light rows.
+            Assert.True((float)r[2] < 0.5f && (float)r[3] > 0.5f);
         }
     }
 }
