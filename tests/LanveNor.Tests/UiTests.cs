@@ -207,6 +207,13 @@ namespace LanveNor.Tests
                    Field<CtmListView>(window, "ctmListView").Visible, menu.Items.Count, toolbar.Controls.Count > 0);
         }
 
+        /// <summary>The program is built under the process name that its controls check before they take their texts from the string data.</summary>
+        [Fact]
+        public void TheProgramIsBuiltUnderTheProcessNameItsControlsRead()
+        {
+            Assert.StartsWith(LanveNor.Common.LanveNorUtility.ExeProcessname.sExeProcessName, typeof(LanveNor.MainWindow).Assembly.GetName().Name);
+        }
+
         [Fact]
         public void TheProgramStarts_ShowingTheBrowseWindowWithTreeListMenusAndToolbar()
         {
