@@ -247,6 +247,9 @@ namespace LanveNor.Manager.FileIOManager
 
 			int lockCnt;
 
+			// The flag that a case takes is given back in the finally below, also when its reader throws.
+			try
+			{
 			switch(FileType)
 			{
 				case EmFileType.FOVb:
@@ -346,11 +349,8 @@ namespace LanveNor.Manager.FileIOManager
 			}
 
 			fileRead.close();
-
-			// ロック解放
-			try
-			{
 			}
+			// ロック解放
 			finally
 			{
 				// Each flag set in the switch above is cleared by its own case here. A format
