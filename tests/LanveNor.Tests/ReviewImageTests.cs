@@ -7,6 +7,7 @@ using LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.Forms;
 using Xunit;
 using static LanveNor.Tests.ProgramHost;
+using static LanveNor.Tests.ReviewWindowTests;
 
 namespace LanveNor.Tests
 {
@@ -16,17 +17,6 @@ namespace LanveNor.Tests
     /// </summary>
     public class ReviewImageTests
     {
-        private static bool Pump(Func<bool> until, int seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (DateTime.Now < end && !until())
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
         /// <summary>Edit > rotate cw: the shown picture is turned a quarter right, and the window goes on developing it.</summary>
         private static void RotateBody()
         {

@@ -61,7 +61,7 @@ namespace LanveNor.Tests
             return path;
         }
 
-        private static bool Pump(Func<bool> until, int seconds)
+        internal static bool Pump(Func<bool> until, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < end && !until())
