@@ -662,9 +662,9 @@ namespace LanveNor.Manager.FileIOManager {
             }
 
             entry.Value.Add(strSoftware);
-            entry.count = strSoftware.Length;
+            entry.count = strSoftware.Length + 1;
             if ( entry.count > 4) {
-                entry.valueSize = strSoftware.Length;
+                entry.valueSize = entry.count;
             }
             else {
                 entry.valueSize = 0; 
@@ -676,9 +676,9 @@ namespace LanveNor.Manager.FileIOManager {
             // 8. 日付タグの追加
             entry = new IfdEntry();
             entry.Value.Add(strTime);
-            entry.count = strTime.Length;
+            entry.count = strTime.Length + 1;
             if (entry.count > 4) {
-                entry.valueSize = strTime.Length;
+                entry.valueSize = entry.count;
             }
             else {
                 entry.valueSize = 0;
