@@ -487,7 +487,7 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, true }, r);
         }
 
-        /// <summary>The browse window's rotate right on a plain TIFF: its Exif orientation turns from 1 (normal) to 6 (90 degrees right).</summary>
+        /// <summary>The browse window's rotate right on a plain TIFF: its Exif orientation turns from 1 (normal) to 6 (90 degrees right), and its list thumbnail with it.</summary>
         private static void RotateTiffBody()
         {
             string path = Path.Combine(Folder, "images", "a.tif");
@@ -497,18 +497,22 @@ namespace LanveNor.Tests
                 File.WriteAllBytes(path, FileIOTests.RgbTiff(bmp));
             }
             MainWindow window = UiTests.Browse();
-            UiTests.Choose(window, Path.GetDirectoryName(path)).Items[0].Selected = true;
+            CtmListView list = UiTests.Choose(window, Path.GetDirectoryName(path));
+            list.Items[0].Selected = true;
             Call(window, "mRotateExec_R_Click", null, EventArgs.Empty);
             ushort orientation = 0;
             Read(path).getTagValue(EmTagID.TAG_ORIENTATION, ref orientation);
-            Result((int)orientation);
+            // The list reads the thumbnail again and shows it turned: taller than wide.
+            UiTests.Pump(() => list.Items[0].ThumbnailImage != null && list.isThumbnailCacheComp(), 10);
+            Image thumb = list.Items[0].ThumbnailImage;
+            Result((int)orientation, thumb != null && thumb.Height > thumb.Width);
         }
 
         [Fact]
         public void RotateRight_TurnsATiffByItsExifOrientation()
         {
             object[] r = Run(RotateTiffBody);
-            Assert.Equal(new object[] { 6 }, r);
+            Assert.Equal(new object[] { 6, true }, r);
         }
 
         /// <summary>The photo information window of the selected file, opened from the browse window's File menu.</summary>

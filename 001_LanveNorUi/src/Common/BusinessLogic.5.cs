@@ -446,13 +446,13 @@ namespace LanveNor.Ui.Common
         {
             try
             {
-                // X3F/X3I store orientation as degrees in Orientation, while the other formats use
+                // X3F/X3I store orientation as degrees in the header's rotation, while the other formats use
                 // the Exif 1–8 code in Orientationexif. The two paths must not be mixed.
                 if (EmFileType.FOVb == imageFileInfo.FileType ||
                     EmFileType.FOVi == imageFileInfo.FileType)
                 {
                     uint rotateValue = 0;
-                    EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref rotateValue);
+                    EmReturn ret = imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotateValue);
                     if (ret == EmReturn.OK)
                     {
                         // 回転

@@ -1184,6 +1184,8 @@ namespace LanveNor.Ui.View
                     {
                         EmColor color = item.Mono ? EmColor.MONOCHROME : EmColor.COLOR;
                         MainProcess.getInstance().getThumbnailImage(item.FileName, color, ref img, item.imageFileInfoItem.imageFileInfo);
+                        // The file keeps its thumbnail unturned: a read one is turned by the file's rotation, as the item's thumbnail is kept.
+                        if (img != null) LanveNor.Ui.Common.BusinessLogic.ImageRotate(img, item.imageFileInfoItem.imageFileInfo);
                     }
                     catch (Exception ex)
                     {
