@@ -22,7 +22,7 @@ namespace LanveNor.Common
         /// <summary>Application support folder under LIBRALY_DIRECTORY.</summary>
         public const string APP_SUPPORT_DIRECTORY = "/Application Support";
         /// <summary>The maker's folder under the local application data folder.</summary>
-        public const string DORTANEX_DIRECTORY = "/Dortanex";
+        public const string DORTANEX_DIRECTORY = "/DORTANEX";
         /// <summary>Temporary folder under the program's data folder.</summary>
         public const string TMP_DIRECTORY = "/tmp";
         /// <summary>Folder under TMP_DIRECTORY for copies shown in the multi preview; file names are appended to it.</summary>

@@ -50,6 +50,23 @@ namespace LanveNor.Tests
             Assert.Equal("1", PreferenceManager.getSPhotoproXMLFileStringValue("Warning/FileDeleteAlert"));
         }
 
+        /// <summary>A program process: its start makes the work folders, then it reads the settings and saves one.</summary>
+        private static void SavedSettingBody()
+        {
+            LanveNor.Main.MainProcess.MainProcess.getInstance().initializePreferenceMgr();
+            string shown = PreferenceManager.getSPhotoproXMLFileStringValue("Thumb/ThumbDir");
+            PreferenceManager.setSPhotoproXMLFileValue("Thumb/ThumbDir", "/photos/2024", true);
+            ProgramHost.Result(shown);
+        }
+
+        [Fact]
+        public void SettingSavedByOneProcess_IsReadByTheNext()
+        {
+            string data = Path.Combine(m_tempDir, "data");
+            ProgramHost.Run(SavedSettingBody, null, data);
+            Assert.Equal("/photos/2024", ProgramHost.Run(SavedSettingBody, null, data)[0]);
+        }
+
         [Fact]
         public void ValueSetWithoutSave_IsWrittenByEnd()
         {

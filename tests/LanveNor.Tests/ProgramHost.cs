@@ -17,7 +17,7 @@ namespace LanveNor.Tests
     /// </summary>
     public static class ProgramHost
     {
-        internal static object[] Run(CrossAppDomainDelegate body, object argument = null)
+        internal static object[] Run(CrossAppDomainDelegate body, object argument = null, string data = null)
         {
             string build = AppDomain.CurrentDomain.BaseDirectory;
             string folder = Path.Combine(Path.GetTempPath(), "LanveNorHost_" + Guid.NewGuid().ToString("N"));
@@ -58,8 +58,9 @@ namespace LanveNor.Tests
                 };
                 // The test build's assemblies are found through MONO_PATH, with their dllmaps beside them.
                 start.EnvironmentVariables["MONO_PATH"] = build;
-                // Its own data folder (LocalApplicationData), as the work folder's caches are named by window number only.
-                start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
+                // Its own data folder (LocalApplicationData), as the work folder's caches are named by window number only,
+                // unless the test hands one over from an earlier process.
+                start.EnvironmentVariables["XDG_DATA_HOME"] = data ?? Path.Combine(folder, "data");
                 using (Process process = Process.Start(start))
                 {
                     System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
