@@ -227,13 +227,13 @@ static void reportedSize(const StructAdjustmentParameters *p, int w, int h, uint
     *oh = th > 0 ? th : 1;
 }
 
-/* Size of the developed image, as 004 sizes the output buffer from the reported size */
+/* Size of the developed image, as 004 sizes the output buffer from the reported size; a quick develop fits it in 1024 x 768 */
 static void outputSize(const StructAdjustmentParameters *p, int w, int h, uint32_t designation, int quick, int *ow, int *oh)
 {
     reportedSize(p, w, h, designation, ow, oh);
     if (quick) {
-        if (*ow > 1024) *ow = 1024;
-        if (*oh > 1024) *oh = 768;
+        if (*ow > 1024) { *oh = *oh * 1024 / *ow; *ow = 1024; }
+        if (*oh > 768) { *ow = *ow * 768 / *oh; *oh = 768; }
     }
     if (rotated(p) && (designation == DES_LOUPE || designation == DES_LOUPE_LOCK)) {
         int t = *ow; *ow = *oh; *oh = t;

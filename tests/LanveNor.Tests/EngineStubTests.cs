@@ -113,17 +113,9 @@ namespace LanveNor.Tests
             return 0;
         }
 
-        /// <summary>Develops a gradient as 005 does, once per exposure; per exposure the result holds the output's width, height and mean red, green and blue.</summary>
-        private static void Develop()
+        /// <summary>The input: a 24-bit bitmap of a gradient, as 005 hands JPEG and TIFF images to the engine.</summary>
+        private static byte[] Gradient()
         {
-            List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
-            s_versionCheckManager = new ClassVersionCheckManager();
-            s_versionCheckManager.makeDllCapabilityDataList(list);
-            ClassDllCapabilityData engine = list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
-            ClassImageProcessingManager manager = s_imageProcessingManager = new ClassImageProcessingManager();
-            int[] status = new int[] { manager.initSurface(), 0, 0, 0 };
-
-            // the input: a 24-bit bitmap, as 005 hands JPEG and TIFF images to the engine
             int stride = (Width * 3 + 3) & ~3;
             byte[] input = new byte[54 + stride * Height];
             input[0] = (byte)'B';
@@ -145,7 +137,20 @@ namespace LanveNor.Tests
                     input[at + 2] = (byte)(40 + x * 2);  // red
                 }
             }
-            GCHandle pinned = GCHandle.Alloc(input, GCHandleType.Pinned);
+            return input;
+        }
+
+        /// <summary>Develops a gradient as 005 does, once per exposure; per exposure the result holds the output's width, height and mean red, green and blue.</summary>
+        private static void Develop()
+        {
+            List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
+            s_versionCheckManager = new ClassVersionCheckManager();
+            s_versionCheckManager.makeDllCapabilityDataList(list);
+            ClassDllCapabilityData engine = list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
+            ClassImageProcessingManager manager = s_imageProcessingManager = new ClassImageProcessingManager();
+            int[] status = new int[] { manager.initSurface(), 0, 0, 0 };
+            int stride = (Width * 3 + 3) & ~3;
+            GCHandle pinned = GCHandle.Alloc(Gradient(), GCHandleType.Pinned);
             List<double> figures = new List<double>();
             try
             {
@@ -194,6 +199,32 @@ namespace LanveNor.Tests
             AppDomain.CurrentDomain.SetData("result", new object[] { status, figures.ToArray() });
         }
 
+        /// <summary>
+        /// A quick develop (designation 9, as 005 does after a colour mode pick) at the size the review
+        /// window asks: a 2352 x 1568 picture fitted into 1530 x 1020. The result is the output's width and height.
+        /// </summary>
+        private static void DevelopQuick()
+        {
+            List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
+            s_versionCheckManager = new ClassVersionCheckManager();
+            s_versionCheckManager.makeDllCapabilityDataList(list);
+            ClassDllCapabilityData engine = list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
+            ClassImageProcessingManager manager = s_imageProcessingManager = new ClassImageProcessingManager();
+            manager.initSurface();
+            StructAdjustmentParameters parameters = new StructAdjustmentParameters { usWidth = 1530, usHeight = 1020 };
+            stRECT whole = new stRECT(0, 0, Width, Height);
+            int size = 0;
+            manager.getOutputImageSizeQuick(parameters, engine, 0, "", 0xFFFF000000000000, whole, 3, 9, "", ref size);
+            IntPtr output = Marshal.AllocHGlobal(size);
+            GCHandle pinned = GCHandle.Alloc(Gradient(), GCHandleType.Pinned);
+            bool useSurfaceManager = false;
+            manager.editImage_quick(parameters, engine, whole, 3, new stRECT(-1, -1, -1, -1), 9, pinned.AddrOfPinnedObject(),
+                                    new funcPtrPercentage(Progress), ref output, ref useSurfaceManager, "", 0);
+            pinned.Free();
+            AppDomain.CurrentDomain.SetData("result", new[] { Marshal.ReadInt32(output, 18), Marshal.ReadInt32(output, 22) });
+            Marshal.FreeHGlobal(output);
+        }
+
         // ---- tests ----
 
         [Fact]
@@ -226,6 +257,13 @@ namespace LanveNor.Tests
             {
                 Assert.True(bright[c] > dark[c] + 20, "channel " + (c - 2) + ": " + dark[c] + " -> " + bright[c]);
             }
+        }
+
+        [Fact]
+        public void QuickDevelopKeepsThePicturesAspect()
+        {
+            int[] size = Run<int[]>(DevelopQuick);
+            Assert.InRange((double)size[0] / size[1], 1.49, 1.51);
         }
 
         [Theory]
