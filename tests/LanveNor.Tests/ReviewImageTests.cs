@@ -42,6 +42,26 @@ namespace LanveNor.Tests
             Assert.True((bool)r[5], "the develop after the turn did not end");
         }
 
+        /// <summary>Edit > rotate cw, then ccw: whether each develop that follows the turn is taller than wide.</summary>
+        private static void TurnFrameBody()
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            Func<string, bool> turn = item =>
+            {
+                Field<ToolStripItem>(rw, item).PerformClick();
+                Pump(() => false, 2);
+                Pump(() => rw.eRevWindowSts == LanveNor.Common.E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 30);
+                return rw.pictBox.Image.Height > rw.pictBox.Image.Width;
+            };
+            Result(turn("mRotateR"), turn("mRotateL"));
+        }
+
+        [Fact]
+        public void RotateCwThenCcw_DevelopsIntoATurnedFrame()
+        {
+            Assert.Equal(new object[] { true, false }, Run(TurnFrameBody));
+        }
+
         /// <summary>
         /// File > save from the review window into the folder "out" with the file type of the given
         /// index of the dialog's list (0 JPEG, 1 8-bit TIFF, 2 16-bit TIFF); the overwrite question,

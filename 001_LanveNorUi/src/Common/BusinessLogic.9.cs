@@ -57,12 +57,12 @@ namespace LanveNor.Ui.Common
             UInt16 uOrientation = 0;
             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref uOrientation);
 
-            if (imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.FOVi)
+            if (imageFileInfo.FileType == EmFileType.DNG || imageFileInfo.FileType == EmFileType.FOVb || imageFileInfo.FileType == EmFileType.FOVi)
             {
-                // For DNG and X3III files the rotation comes from this tag as a degree value, not
-                // from the orientation tag. Only 90 and 270 swap width and height. Any other
-                // value, or a failed read, keeps the base size.
-                if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAGID_CHROMAACTIVEDIAMETER, ref uRotation))
+                // For DNG, X3F and X3I files the rotation comes from the header's rotation (which the
+                // rotate writes) as a degree value, not from the orientation tag. Only 90 and 270
+                // swap width and height. Any other value, or a failed read, keeps the base size.
+                if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref uRotation))
                 {
                     switch (uRotation)
                     {
