@@ -487,6 +487,8 @@ intptr_t querySelfAdjustment(StructAdjustmentParameters *stpSAPD, uint32_t uiDev
 
     if (stpSAPD == NULL || !openImage(cpInputImage, &im))
         return IF_INVALID_PARAMETER;
+    /* the analysed size is the input's own, which 005 fits the window's request into */
+    stpSAPD->usWidth = (uint16_t)im.width; stpSAPD->usHeight = (uint16_t)im.height;
     if (eType > ADJ_COLOR_BALANCE)
         return IF_REQUEST_NO_SUPPORT;
     if (progress(funcProgressCallback, 0))

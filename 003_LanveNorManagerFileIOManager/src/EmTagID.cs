@@ -737,6 +737,7 @@ namespace LanveNor.Manager.FileIOManager
         SHADING_CORRECTION_RED         = 0x20000042, // 536870978
         SHADING_CORRECTION_RED_MONO    = 0x20000043, // 536870979
         SPEED_UP_VALUE_BRIREREL        = 0x20000044, // 536870980
+        TAGID_CHROMAACTIVEDIAMETER     = TAG_HEAD_ROTATION, // the header's rotation in degrees, as the rotate writes it
         TAGID_MODIFICATIONDATE         = 0x20000046, // 536870982
         TAGID_MODIFICATIONTIME         = 0x20000047, // 536870983
         TAGID_SPPADNG                  = 0x20000048, // 536870984

@@ -23,8 +23,9 @@ namespace LanveNor.Main.MainProcess
 
 			if (_fileInfo.FileType == EmFileType.FOVi)
 			{
-				// A concatenated file is described by its first part, so every tag below comes
-				// from x3fDataList[0]. An empty list throws here.
+				// A concatenated file is described by its first part, so every tag below but the
+				// rotation (the file's own header, which the rotate writes) comes from
+				// x3fDataList[0]. An empty list throws here.
 				targetInfo = _fileInfo.x3fDataList[0];
 			}
 			else
@@ -208,7 +209,7 @@ namespace LanveNor.Main.MainProcess
 			{
 				//0で0度回転、90で左90度回転、180で180度回転、270で右90度回転
 				uint rotateFilp = 0;
-				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotateFilp);
+				_fileInfo.IfdInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotateFilp);
 				switch (rotateFilp)
 				{
 					case 0:

@@ -62,7 +62,7 @@ namespace LanveNor.Ui.Common
                 // For DNG, X3F and X3I files the rotation comes from the header's rotation (which the
                 // rotate writes) as a degree value, not from the orientation tag. Only 90 and 270
                 // swap width and height. Any other value, or a failed read, keeps the base size.
-                if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref uRotation))
+                if (EmReturn.OK == imageFileInfo.getTagValue(EmTagID.TAGID_CHROMAACTIVEDIAMETER, ref uRotation))
                 {
                     switch (uRotation)
                     {
