@@ -67,7 +67,8 @@ namespace LanveNor.Ui.Forms
 
         #region timer 制御
         /// <summary>
-        /// Started after showing, so the review window closes while this notice is visible.
+        /// Started after showing, so the ticks are counted while this notice is visible. MainWindow and
+        /// X3IEditWindow close the review windows before showing it and pass no main form.
         /// </summary>
         protected override void OnShown(EventArgs e)
         {

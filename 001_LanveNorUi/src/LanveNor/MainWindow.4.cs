@@ -531,6 +531,10 @@ namespace LanveNor
           */
         private void showClosingReviewWindowMsgDialog()
         {
+            // The review windows are closed before the notice is shown modally: under Mono, Close()
+            // does nothing for a form that a modal dialog disables. The notice only counts its ticks.
+            closeReviewWindow(false);
+
             //Create a title of the message dialog
             string messageDialogCaption = StringTextUtility.GetStringText("E_STR_MSGDLG_TITLE_CAUTION");
 
@@ -538,7 +542,7 @@ namespace LanveNor
             StringTxtData strTxtData = PreferenceManager.getStringTxtData(messageDialogCaption);
 
             // Set the title of the message dialog
-            MessageBoxDialogCloseReview messageBoxDialogCloseReview = new MessageBoxDialogCloseReview("E_STR_MSGDLG_CLOSING_REVIEW_MSG", this);
+            MessageBoxDialogCloseReview messageBoxDialogCloseReview = new MessageBoxDialogCloseReview("E_STR_MSGDLG_CLOSING_REVIEW_MSG", null);
             messageBoxDialogCloseReview.Text = strTxtData.Text;
 
             // Display a message dialog

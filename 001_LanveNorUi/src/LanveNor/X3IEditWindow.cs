@@ -1037,7 +1037,13 @@ namespace LanveNor
 
         private void showClosingReviewWindowMsgDialog()
         {
+            // As in MainWindow: the review windows are closed before the notice is shown modally,
+            // since under Mono Close() does nothing for a form that a modal dialog disables.
+            closeReviewWindow();
 
+            MessageBoxDialogCloseReview messageBoxDialogCloseReview = new MessageBoxDialogCloseReview("E_STR_MSGDLG_CLOSING_REVIEW_MSG", null);
+            messageBoxDialogCloseReview.Text = PreferenceManager.getStringTxtData(StringTextUtility.GetStringText("E_STR_MSGDLG_TITLE_CAUTION")).Text;
+            messageBoxDialogCloseReview.ShowDialog();
         }
 
         /// <summary>
