@@ -255,18 +255,40 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, true, "c.x3f", "b.x3f" }, Run(NextPreviousBody));
         }
 
-        private static void X3iZoomBody()
+        /// <summary>The zoom shown and the navigator's picture (its long side) for an X3I, or for a camera-size TIFF of the camera.</summary>
+        private static void ZoomShownBody()
         {
-            LanveNor.ReviewWindow rw = DoubleClick(X3IEditWindowTests.X3i("a.x3i"));
-            Result(NextImage(rw, null), Field<LanveNor.Ui.Control.ctmRvToolctrlRightS>(rw, "m_MultiCtrlRight").ctmCmbZoom.SelectedText);
+            string name = (string)AppDomain.CurrentDomain.GetData("argument");
+            string path = Path.Combine(Folder, "images", name);
+            if (name.EndsWith(".x3i"))
+            {
+                X3IEditWindowTests.X3i(name);
+            }
+            else
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (Bitmap picture = X3IEditWindowTests.Picture(W, H, Color.Blue))
+                {
+                    File.WriteAllBytes(path, FileIOTests.RgbTiff(picture));
+                }
+            }
+            LanveNor.ReviewWindow rw = DoubleClick(path);
+            bool developed = NextImage(rw, null);
+            Pump(() => rw.GuideCtl.imageNaviColor != null, 20);
+            Image navi = rw.GuideCtl.imageNaviColor;
+            Result(developed, Field<LanveNor.Ui.Control.ctmRvToolctrlRightS>(rw, "m_MultiCtrlRight").ctmCmbZoom.SelectedText,
+                   navi == null ? 0 : Math.Max(navi.Width, navi.Height));
         }
 
-        [Fact]
-        public void X3iInTheReviewWindow_ShowsItsZoomAsAPercentage()
+        [Theory]
+        [InlineData("a.x3i")]
+        [InlineData("a.tif")]
+        public void InTheReviewWindow_ShowsItsZoomAsAPercentageAndANavigatorPicture(string name)
         {
-            object[] r = Run(X3iZoomBody);
+            object[] r = Run(ZoomShownBody, name);
             Assert.True((bool)r[0], "no developed image came");
             Assert.Matches(@"^[0-9][0-9.,]* %", (string)r[1]);
+            Assert.InRange((int)r[2], 200, 232);
         }
 
         /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>

@@ -560,7 +560,7 @@ namespace LanveNor
                 FileIOJpgInfo jpgInfo = new FileIOJpgInfo();
                 ImageSize = jpgInfo.getJpegImageSize(m_item.FileName);
             }
-            else if (imageFileInfo.FileType == EmFileType.NON)
+            else if (imageFileInfo.FileType == EmFileType.TIFF)
             {
                 UInt16 width = 0;
                 UInt16 height = 0;
