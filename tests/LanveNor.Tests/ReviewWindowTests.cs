@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using LanveNor.Common;
@@ -108,12 +109,20 @@ namespace LanveNor.Tests
         /// </summary>
         internal static LanveNor.ReviewWindow Open()
         {
+            LanveNor.ReviewWindow rw = ShowReview(X3f("a.x3f"));
+            Assert.True(NextImage(rw, null), "the first developed image did not come");
+            Assert.True(Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10));
+            return rw;
+        }
+
+        /// <summary>Starts as the program does (settings, process, browse window) and shows a review window on path, listed in a browse list.</summary>
+        private static LanveNor.ReviewWindow ShowReview(string path)
+        {
             LanveNor.Manager.PreferenceManager.PreferenceManager.m_strPreferenceFilePath = Path.Combine(Folder, "user", "preference.xml");
             MainProcess mp = MainProcess.getInstance();
             Assert.Equal(0, mp.initializePreferenceMgr());
             Assert.Equal(0, mp.initializeProcess());
             LanveNor.MainWindow.GetInstance(null);
-            string path = X3f("a.x3f");
             Form host = new Form { ClientSize = new Size(400, 300) };
             CtmListView list = new CtmListView { Dock = DockStyle.Fill, ThumbnailSize = new Size(60, 60) };
             host.Controls.Add(list);
@@ -122,8 +131,6 @@ namespace LanveNor.Tests
             list.CreateSafeItems();
             LanveNor.ReviewWindow rw = new LanveNor.ReviewWindow(list, list.Items[0], 1, (short)EProcessMode.E_PROCESS_MODE_COLOR, DuplicateImage.Unique);
             rw.Show();
-            Assert.True(NextImage(rw, null), "the first developed image did not come");
-            Assert.True(Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10));
             return rw;
         }
 
@@ -289,6 +296,38 @@ namespace LanveNor.Tests
             Assert.True((bool)r[0], "no developed image came");
             Assert.Matches(@"^[0-9][0-9.,]* %", (string)r[1]);
             Assert.InRange((int)r[2], 200, 232);
+        }
+
+        /// <summary>An X3I whose frames carry no raw data nor process version (as FileIOTests makes it), shown in a review window: the message it shows.</summary>
+        private static void X3iNoRawBody()
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = FileIOTests.Header(ms, "FOVi", 0x00010000, true, 0x4 | 0x8, 64, 48, 0, 3);
+            w.Write((byte)2); w.Write(new byte[15]);
+            w.Write(0u); w.Write(0u);
+            MemoryStream frame = new MemoryStream();
+            frame.Write(Encoding.ASCII.GetBytes("SECf"), 0, 4);
+            FileIOTests.Header(frame, "FOVb", 0x00040000, true, 0, 64, 48, 0).Write(new byte[8]);
+            string path = Path.Combine(Folder, "images", "a.x3i");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap picture = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                byte[] jpeg = FileIOTests.Section(2, 0x12, 64, 48, FileIOTests.ExifJpeg(picture, EmByteOrder.LITTLE_ENDIAN));
+                byte[] f = FileIOTests.Container(frame.ToArray(), 0, "IMA2", jpeg);
+                File.WriteAllBytes(path, FileIOTests.Container(ms.ToArray(), 0, "FRAM", f, "FRAM", f, "IMA2", jpeg));
+            }
+            string shown = null;
+            Answer<MessageBoxDialogOK>(d => { shown = Field<Control>(d, "ctmShadowLabelDialogMessage1").Text; d.Close(); });
+            ShowReview(path);
+            Pump(() => shown != null, 20);
+            Result(shown);
+        }
+
+        [Fact]
+        public void X3iWithoutRawData_IsRefusedWithTheUnsupportedCameraMessage()
+        {
+            // C-07 (E_STR_MSG_ERR_017, 002), without the file name that a failed develop adds.
+            Assert.StartsWith("Msg err 017\r\nMsg err 002\r\n\r\n", (string)Run(X3iNoRawBody)[0]);
         }
 
         /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>

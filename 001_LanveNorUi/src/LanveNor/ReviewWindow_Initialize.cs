@@ -377,7 +377,7 @@ namespace LanveNor
             //キャパビリティの取得
             System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★ start capabilityの取得"}");
             //2019/09/04 Quattro 追加
-            if (EmFileType.NON == m_item.imageFileInfoItem.imageFileInfo.FileType)
+            if (EmFileType.FOVi == m_item.imageFileInfoItem.imageFileInfo.FileType)
             {
                 // For a multi-frame file, capabilities are taken from the first frame only.
                 m_Capability = m_mainProcess.getClassDllCapabilityData(m_item.imageFileInfoItem.imageFileInfo.x3fDataList[0]);
