@@ -330,6 +330,28 @@ namespace LanveNor.Tests
             Assert.StartsWith("Msg err 017\r\nMsg err 002\r\n\r\n", (string)Run(X3iNoRawBody)[0]);
         }
 
+        /// <summary>Edit > rotate cw on an X3I: whether the save dialog (for files that cannot be turned) came, and the header rotation then in the file.</summary>
+        private static void X3iRotateBody()
+        {
+            LanveNor.ReviewWindow rw = DoubleClick(X3IEditWindowTests.X3i("a.x3i"));
+            NextImage(rw, null);
+            Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10);
+            bool dialog = false;
+            Answer<SaveImageDialogReview>(d => { dialog = true; d.Close(); });
+            Click(rw, "mRotateR");
+            ImageFileInfo info = new ImageFileInfo();
+            new FileIOManager(true).readFileInfo(rw.Item.FileName, info);
+            uint rotation = 0;
+            info.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotation);
+            Result(dialog, (int)rotation);
+        }
+
+        [Fact]
+        public void X3iRotateCw_WritesItsHeaderRotation()
+        {
+            Assert.Equal(new object[] { false, 90 }, Run(X3iRotateBody));
+        }
+
         /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>
         private static void WarnBody()
         {

@@ -352,12 +352,12 @@ namespace LanveNor
             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref OrientationInfoJPEG);
 
 			//（FOVb orJPEG）&& 回転タグあり→メイン＋メタファイルを書き換える
-			if ((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType) ||
+			if ((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.FOVi == imageFileInfo.FileType) ||
 				(EmFileType.JPEG == imageFileInfo.FileType || EmFileType.TIFF == imageFileInfo.FileType ||
 				(EmFileType.FOVb == imageFileInfo.FileType || EmFileType.DNG == imageFileInfo.FileType)) && OrientationInfoJPEG != 0)
             {
                 //  FOVb
-                if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType)
+                if (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.FOVi == imageFileInfo.FileType)
                 {
                     #region 歯抜けMap対応　レビューウィンドウ回転時のプレビュー上方への画像移動部対応
                     // The cached zoom image is cleared before the orientation changes, so a zoomed
