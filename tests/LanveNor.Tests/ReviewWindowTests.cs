@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using LanveNor.Common;
@@ -108,12 +109,20 @@ namespace LanveNor.Tests
         /// </summary>
         internal static LanveNor.ReviewWindow Open()
         {
+            LanveNor.ReviewWindow rw = ShowReview(X3f("a.x3f"));
+            Assert.True(NextImage(rw, null), "the first developed image did not come");
+            Assert.True(Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10));
+            return rw;
+        }
+
+        /// <summary>Starts as the program does (settings, process, browse window) and shows a review window on path, listed in a browse list.</summary>
+        private static LanveNor.ReviewWindow ShowReview(string path)
+        {
             LanveNor.Manager.PreferenceManager.PreferenceManager.m_strPreferenceFilePath = Path.Combine(Folder, "user", "preference.xml");
             MainProcess mp = MainProcess.getInstance();
             Assert.Equal(0, mp.initializePreferenceMgr());
             Assert.Equal(0, mp.initializeProcess());
             LanveNor.MainWindow.GetInstance(null);
-            string path = X3f("a.x3f");
             Form host = new Form { ClientSize = new Size(400, 300) };
             CtmListView list = new CtmListView { Dock = DockStyle.Fill, ThumbnailSize = new Size(60, 60) };
             host.Controls.Add(list);
@@ -122,8 +131,6 @@ namespace LanveNor.Tests
             list.CreateSafeItems();
             LanveNor.ReviewWindow rw = new LanveNor.ReviewWindow(list, list.Items[0], 1, (short)EProcessMode.E_PROCESS_MODE_COLOR, DuplicateImage.Unique);
             rw.Show();
-            Assert.True(NextImage(rw, null), "the first developed image did not come");
-            Assert.True(Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10));
             return rw;
         }
 
@@ -255,18 +262,94 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, true, "c.x3f", "b.x3f" }, Run(NextPreviousBody));
         }
 
-        private static void X3iZoomBody()
+        /// <summary>The zoom shown and the navigator's picture (its long side) for an X3I, or for a camera-size TIFF of the camera.</summary>
+        private static void ZoomShownBody()
         {
-            LanveNor.ReviewWindow rw = DoubleClick(X3IEditWindowTests.X3i("a.x3i"));
-            Result(NextImage(rw, null), Field<LanveNor.Ui.Control.ctmRvToolctrlRightS>(rw, "m_MultiCtrlRight").ctmCmbZoom.SelectedText);
+            string name = (string)AppDomain.CurrentDomain.GetData("argument");
+            string path = Path.Combine(Folder, "images", name);
+            if (name.EndsWith(".x3i"))
+            {
+                X3IEditWindowTests.X3i(name);
+            }
+            else
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (Bitmap picture = X3IEditWindowTests.Picture(W, H, Color.Blue))
+                {
+                    File.WriteAllBytes(path, FileIOTests.RgbTiff(picture));
+                }
+            }
+            LanveNor.ReviewWindow rw = DoubleClick(path);
+            bool developed = NextImage(rw, null);
+            Pump(() => rw.GuideCtl.imageNaviColor != null, 20);
+            Image navi = rw.GuideCtl.imageNaviColor;
+            Result(developed, Field<LanveNor.Ui.Control.ctmRvToolctrlRightS>(rw, "m_MultiCtrlRight").ctmCmbZoom.SelectedText,
+                   navi == null ? 0 : Math.Max(navi.Width, navi.Height));
+        }
+
+        [Theory]
+        [InlineData("a.x3i")]
+        [InlineData("a.tif")]
+        public void InTheReviewWindow_ShowsItsZoomAsAPercentageAndANavigatorPicture(string name)
+        {
+            object[] r = Run(ZoomShownBody, name);
+            Assert.True((bool)r[0], "no developed image came");
+            Assert.Matches(@"^[0-9][0-9.,]* %", (string)r[1]);
+            Assert.InRange((int)r[2], 200, 232);
+        }
+
+        /// <summary>An X3I whose frames carry no raw data nor process version (as FileIOTests makes it), shown in a review window: the message it shows.</summary>
+        private static void X3iNoRawBody()
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = FileIOTests.Header(ms, "FOVi", 0x00010000, true, 0x4 | 0x8, 64, 48, 0, 3);
+            w.Write((byte)2); w.Write(new byte[15]);
+            w.Write(0u); w.Write(0u);
+            MemoryStream frame = new MemoryStream();
+            frame.Write(Encoding.ASCII.GetBytes("SECf"), 0, 4);
+            FileIOTests.Header(frame, "FOVb", 0x00040000, true, 0, 64, 48, 0).Write(new byte[8]);
+            string path = Path.Combine(Folder, "images", "a.x3i");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap picture = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                byte[] jpeg = FileIOTests.Section(2, 0x12, 64, 48, FileIOTests.ExifJpeg(picture, EmByteOrder.LITTLE_ENDIAN));
+                byte[] f = FileIOTests.Container(frame.ToArray(), 0, "IMA2", jpeg);
+                File.WriteAllBytes(path, FileIOTests.Container(ms.ToArray(), 0, "FRAM", f, "FRAM", f, "IMA2", jpeg));
+            }
+            string shown = null;
+            Answer<MessageBoxDialogOK>(d => { shown = Field<Control>(d, "ctmShadowLabelDialogMessage1").Text; d.Close(); });
+            ShowReview(path);
+            Pump(() => shown != null, 20);
+            Result(shown);
         }
 
         [Fact]
-        public void X3iInTheReviewWindow_ShowsItsZoomAsAPercentage()
+        public void X3iWithoutRawData_IsRefusedWithTheUnsupportedCameraMessage()
         {
-            object[] r = Run(X3iZoomBody);
-            Assert.True((bool)r[0], "no developed image came");
-            Assert.Matches(@"^[0-9][0-9.,]* %", (string)r[1]);
+            // C-07 (E_STR_MSG_ERR_017, 002), without the file name that a failed develop adds.
+            Assert.StartsWith("Msg err 017\r\nMsg err 002\r\n\r\n", (string)Run(X3iNoRawBody)[0]);
+        }
+
+        /// <summary>Edit > rotate cw on an X3I: whether the save dialog (for files that cannot be turned) came, and the header rotation then in the file.</summary>
+        private static void X3iRotateBody()
+        {
+            LanveNor.ReviewWindow rw = DoubleClick(X3IEditWindowTests.X3i("a.x3i"));
+            NextImage(rw, null);
+            Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10);
+            bool dialog = false;
+            Answer<SaveImageDialogReview>(d => { dialog = true; d.Close(); });
+            Click(rw, "mRotateR");
+            ImageFileInfo info = new ImageFileInfo();
+            new FileIOManager(true).readFileInfo(rw.Item.FileName, info);
+            uint rotation = 0;
+            info.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref rotation);
+            Result(dialog, (int)rotation);
+        }
+
+        [Fact]
+        public void X3iRotateCw_WritesItsHeaderRotation()
+        {
+            Assert.Equal(new object[] { false, 90 }, Run(X3iRotateBody));
         }
 
         /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>
