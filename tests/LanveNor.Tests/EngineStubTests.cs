@@ -140,14 +140,21 @@ namespace LanveNor.Tests
             return input;
         }
 
-        /// <summary>Develops a gradient as 005 does, once per exposure; per exposure the result holds the output's width, height and mean red, green and blue.</summary>
-        private static void Develop()
+        /// <summary>The engine of JPEG and 8-bit TIFF files as 007 finds it, and the manager that drives it (both kept for the engine's callbacks).</summary>
+        private static ClassDllCapabilityData Engine(out ClassImageProcessingManager manager)
         {
             List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
             s_versionCheckManager = new ClassVersionCheckManager();
             s_versionCheckManager.makeDllCapabilityDataList(list);
-            ClassDllCapabilityData engine = list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
-            ClassImageProcessingManager manager = s_imageProcessingManager = new ClassImageProcessingManager();
+            manager = s_imageProcessingManager = new ClassImageProcessingManager();
+            return list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
+        }
+
+        /// <summary>Develops a gradient as 005 does, once per exposure; per exposure the result holds the output's width, height and mean red, green and blue.</summary>
+        private static void Develop()
+        {
+            ClassImageProcessingManager manager;
+            ClassDllCapabilityData engine = Engine(out manager);
             int[] status = new int[] { manager.initSurface(), 0, 0, 0 };
             int stride = (Width * 3 + 3) & ~3;
             GCHandle pinned = GCHandle.Alloc(Gradient(), GCHandleType.Pinned);
@@ -205,11 +212,8 @@ namespace LanveNor.Tests
         /// </summary>
         private static void DevelopQuick()
         {
-            List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
-            s_versionCheckManager = new ClassVersionCheckManager();
-            s_versionCheckManager.makeDllCapabilityDataList(list);
-            ClassDllCapabilityData engine = list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
-            ClassImageProcessingManager manager = s_imageProcessingManager = new ClassImageProcessingManager();
+            ClassImageProcessingManager manager;
+            ClassDllCapabilityData engine = Engine(out manager);
             manager.initSurface();
             StructAdjustmentParameters parameters = new StructAdjustmentParameters { usWidth = 1530, usHeight = 1020 };
             stRECT whole = new stRECT(0, 0, Width, Height);
