@@ -42,9 +42,10 @@ namespace LanveNor.Ui
             // Root children 1 to 3 are treated as the edit-window menus. Walking them from 3 down
             // to 1 means removing one entry never shifts an index that is still to be read. Each
             // element is parked in menuXE so it can be restored later.
+            int xeBase = menuXE.Count;
             for (int i = 3; i >= 1; i--)
             {
-                menuXE.Add(children[i]);
+                menuXE.Insert(xeBase, children[i]);
                 if (children[i] is UIMenu menu)
                 {
                     builder.RemoveMenu(menu.Identifier.GetConstant());
@@ -228,13 +229,14 @@ namespace LanveNor.Ui
             var children = builder.GetMenu(UIMenuIdentifier.Root.GetConstant()).Children;
 
             //mainMenuの項目を失う
+            int reviewBase = menuReview.Count;
             for (int i = 3; i >= 1; i--)
             {
                 if (children[i] is UIMenu menu)
                 {
                     builder.RemoveMenu(menu.Identifier.GetConstant());
                 }
-                menuReview.Add(children[i]);
+                menuReview.Insert(reviewBase, children[i]);
             }
 
             var arr = menuXE.ToArray();
@@ -363,19 +365,19 @@ namespace LanveNor.Ui
                     string newTxt = c.Title;
 
                     //x3iscreative
-                    if (fileInfo.FileType == EmFileType.X3I_FILE && c.Title == txtView2.Text)
+                    if (fileInfo?.FileType == EmFileType.X3I_FILE && c.Title == txtView2.Text)
                     {
                         newTxt = txtView4.Text;
                     }
-                    if (fileInfo.FileType == EmFileType.X3I_FILE && c.Title == txtView3.Text)
+                    if (fileInfo?.FileType == EmFileType.X3I_FILE && c.Title == txtView3.Text)
                     {
                         newTxt = txtView5.Text;
                     }
-                    if (fileInfo.FileType == EmFileType.X3F_FILE && c.Title == txtView4.Text)
+                    if (fileInfo?.FileType == EmFileType.X3F_FILE && c.Title == txtView4.Text)
                     {
                         newTxt = txtView2.Text;
                     }
-                    if (fileInfo.FileType == EmFileType.X3F_FILE && c.Title == txtView5.Text)
+                    if (fileInfo?.FileType == EmFileType.X3F_FILE && c.Title == txtView5.Text)
                     {
                         newTxt = txtView3.Text;
                     }
@@ -457,7 +459,7 @@ namespace LanveNor.Ui
 
                     // X3I files override the label picked above, whether or not creative selection
                     // is enabled.
-                    if (fileInfo.FileType == EmFileType.X3I_FILE)
+                    if (fileInfo?.FileType == EmFileType.X3I_FILE)
                     {
                         txtView = Utility.GetStringTxt4Control(StringTextEnums.E_STR_REVMENU_EDIT_X3I.ToString());
                     }
@@ -487,19 +489,19 @@ namespace LanveNor.Ui
                 {
                     //x3iscreative
                     string newTxt = c.Title;
-                    if (fileInfo.FileType == EmFileType.X3I_FILE && c.Title == txtView0.Text)
+                    if (fileInfo?.FileType == EmFileType.X3I_FILE && c.Title == txtView0.Text)
                     {
                         newTxt = txtView2.Text;
                     }
-                    if (fileInfo.FileType == EmFileType.X3I_FILE && c.Title == txtView1.Text)
+                    if (fileInfo?.FileType == EmFileType.X3I_FILE && c.Title == txtView1.Text)
                     {
                         newTxt = txtView3.Text;
                     }
-                    if (fileInfo.FileType == EmFileType.X3F_FILE && c.Title == txtView2.Text)
+                    if (fileInfo?.FileType == EmFileType.X3F_FILE && c.Title == txtView2.Text)
                     {
                         newTxt = txtView0.Text;
                     }
-                    if (fileInfo.FileType == EmFileType.X3F_FILE && c.Title == txtView3.Text)
+                    if (fileInfo?.FileType == EmFileType.X3F_FILE && c.Title == txtView3.Text)
                     {
                         newTxt = txtView1.Text;
                     }
