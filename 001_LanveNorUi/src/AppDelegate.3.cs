@@ -225,7 +225,7 @@ namespace LanveNor.Ui
 
 
                 var windows = builder.GetMenu(UIMenuIdentifier.OpenRecent.GetConstant());
-                var windowChildren = windows.Children;
+                var windowChildren = windows?.Children;
                 
             }
         }
@@ -276,10 +276,14 @@ namespace LanveNor.Ui
                 {
                     Directory.CreateDirectory(localPath);
                 }
-                // The message text is built with the log folder path added, but in this branch it
-                // is never shown; launch simply returns false.
+                // The message text is built with the log folder path added and shown in a modal
+                // warning before the application ends.
                 if (!string.IsNullOrEmpty(localPath)) errorText += "\n[ " + localPath + " ]";
 
+                Forms.MessageBoxDialogOK em = new("E_STR_MSGDLG_WARNING", errorText, null, true);
+                em.RunModal();
+                em.Dispose();
+                MacOSUtilsMgr.TerminateApplication();
                 return false;
             }
 
