@@ -640,7 +640,7 @@ public partial class AppDelegate : Microsoft.Maui.MauiUIApplicationDelegate
             }
             if (item != null)
             {
-                if (menuItem != null)
+                if (menuItem != null && menuItem.PropertyList != null)
                 {
                     BusinessLogic.SaveProcessModeOfFile((EProcessMode)(UInt16)((menuItem.PropertyList as NSNumber).Int32Value), ref item);
                 }
