@@ -127,7 +127,7 @@ public partial class AppDelegate : MauiUIApplicationDelegate
             ModalWnd.BeforeOpened += new CtmModalWnd.EventHandlerAsync(printController.PrintDialog_Opened);
             // The modal is parented to the catalog window for catalog printing and to the active
             // review window otherwise.
-            ModalWnd.ParentWnd = execPrint4CurrentReview ? mainWindowController.Window : GetActiveReveiwWindow().Window;
+            ModalWnd.ParentWnd = execPrint4CurrentReview ? mainWindowController.Window : (GetActiveReveiwWindow()?.Window ?? mainWindowController.Window);
             await ModalWnd.RunModal();
             int retcode = (int)printController.retCode;
         }
@@ -144,8 +144,8 @@ public partial class AppDelegate : MauiUIApplicationDelegate
 	public void Undo(Foundation.NSObject sender)
 	{
 		// Undo always targets the newest review window.
-		ReviewWindow revWin = GetActiveReveiwWindow();
-		revWin.undoAdjust();
+		ReviewWindow? revWin = GetActiveReveiwWindow();
+		revWin?.undoAdjust();
 	}
 
 	[Action("updateLenzsData:")]
