@@ -605,10 +605,8 @@ namespace LanveNor.Ui
         bool LaunchExternalApp(CtmListViewItem item)
         {
             NSUrl url = NSUrl.CreateFileUrl("/Applications/QuickTime Player.app", null);
-            NSError error;
-            NSDictionary x = new NSDictionary(new NSUrl(item.FileName, false), out error);
-            UIApplication.SharedApplication.OpenUrl(url, x, null);
-            return true;
+            NSUrl movieUrl = new NSUrl(item.FileName, false);
+            return UIApplication.SharedApplication.OpenUrl(movieUrl);
         }
         public int IsExistReviewWindow(string filePath)
         {
@@ -943,7 +941,7 @@ namespace LanveNor.Ui
                     ReviewWindow rw = m_mainProsess.oProcessingFrom as ReviewWindow;
                     if (m_mainProsess.oProcessingFrom != null && rw != null)
                     {
-                        if (foundAt > -1 && reviewWindows[foundAt].Controller != m_mainProsess.oProcessingFrom)
+                        if (foundAt > -1 && foundAt < reviewWindows.Count && reviewWindows[foundAt].Controller != m_mainProsess.oProcessingFrom)
                         {
                             UIWindow window = rw.Window.Handler?.PlatformView as UIWindow;
                             if (window != null)
@@ -965,7 +963,7 @@ namespace LanveNor.Ui
                 }
 
                 // i.e. if an another modal window is closed, the foreground review window is trigerred to become front, so call RetryRequestProcess()
-                if (foundAt > -1)
+                if (foundAt > -1 && foundAt < reviewWindows.Count)
                 {
                     reviewWindows[foundAt].Controller.RetryRequestProcess();
                 }
@@ -991,7 +989,7 @@ namespace LanveNor.Ui
                 }
 
                 // Update info
-                if (_photoInfoDialogController != null)
+                if (_photoInfoDialogController != null && rwi != null)
                 {
                     List<CtmListViewItem> l = new List<CtmListViewItem>();
                     l.Add(rwi.Controller.Item);
