@@ -77,7 +77,8 @@ namespace LanveNor.Ui.Common
             // is shown.
             if (i < imageFileInfoItemList.Count)
             {
-                sRetText = StringTextEnums._SW_COMMON_IMAGESIZE_MULTISELECT.ToString();
+                StringTxtData multiTxtData = Utility.GetStringTxt4Control(StringTextEnums._SW_COMMON_IMAGESIZE_MULTISELECT.ToString());
+                sRetText = (multiTxtData is null) ? StringTextEnums._SW_COMMON_IMAGESIZE_MULTISELECT.ToString() : multiTxtData.Text;
             }
             else
             {
