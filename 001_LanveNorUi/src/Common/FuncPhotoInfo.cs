@@ -1187,7 +1187,7 @@ namespace LanveNor.Ui.Common
 			{
 				// サムネイル表示用撮影情報セット・・・最終撮影画像の場合
 				// 元画像ファイルを取得する
-				imageFileInfo = item.imageFileInfoItem.imageFileInfo.x3fDataList[0];
+				imageFileInfo = item.imageFileInfoItem.imageFileInfo.x3fDataList[index];
 			}
 			else
 			{
