@@ -109,33 +109,33 @@ namespace LanveNor.Ui.Common
 
 				// Every capability limit is recomputed from its rational when the capability is
 				// set. Until then the defaults below apply: ±2, and ±5 for fill light.
-				fExposureColorMax = clsDllCapabilityData.srExposureColorMax.slDen / clsDllCapabilityData.srExposureColorMax.slNum;
-				fExposureColorMin = clsDllCapabilityData.srExposureColorMin.slDen / clsDllCapabilityData.srExposureColorMin.slNum;
-				fContrastColorMax = clsDllCapabilityData.srContrastColorMax.slDen / clsDllCapabilityData.srContrastColorMax.slNum;
-				fContrastColorMin = clsDllCapabilityData.srContrastColorMin.slDen / clsDllCapabilityData.srContrastColorMin.slNum;
-				fShadowColorMax = clsDllCapabilityData.srShadowColorMax.slDen / clsDllCapabilityData.srShadowColorMax.slNum;
-				fShadowColorMin = clsDllCapabilityData.srShadowColorMin.slDen / clsDllCapabilityData.srShadowColorMin.slNum;
-				fHighlightColorMax = clsDllCapabilityData.srHighlightColorMax.slDen / clsDllCapabilityData.srHighlightColorMax.slNum;
-				fHighlightColorMin = clsDllCapabilityData.srHighlightColorMin.slDen / clsDllCapabilityData.srHighlightColorMin.slNum;
-				fSaturationColorMax = clsDllCapabilityData.srSaturationColorMax.slDen / clsDllCapabilityData.srSaturationColorMax.slNum;
-				fSaturationColorMin = clsDllCapabilityData.srSaturationColorMin.slDen / clsDllCapabilityData.srSaturationColorMin.slNum;
-				fSharpnessColorMax = clsDllCapabilityData.srSharpnessColorMax.slDen / clsDllCapabilityData.srSharpnessColorMax.slNum;
-				fSharpnessColorMin = clsDllCapabilityData.srSharpnessColorMin.slDen / clsDllCapabilityData.srSharpnessColorMin.slNum;
-				fX3FillLightColorMax = clsDllCapabilityData.srX3FillLightColorMax.slDen / clsDllCapabilityData.srX3FillLightColorMax.slNum;
-				fX3FillLightColorMin = clsDllCapabilityData.srX3FillLightColorMin.slDen / clsDllCapabilityData.srX3FillLightColorMin.slNum;
+				fExposureColorMax = (float)clsDllCapabilityData.srExposureColorMax.slNum / clsDllCapabilityData.srExposureColorMax.slDen;
+				fExposureColorMin = (float)clsDllCapabilityData.srExposureColorMin.slNum / clsDllCapabilityData.srExposureColorMin.slDen;
+				fContrastColorMax = (float)clsDllCapabilityData.srContrastColorMax.slNum / clsDllCapabilityData.srContrastColorMax.slDen;
+				fContrastColorMin = (float)clsDllCapabilityData.srContrastColorMin.slNum / clsDllCapabilityData.srContrastColorMin.slDen;
+				fShadowColorMax = (float)clsDllCapabilityData.srShadowColorMax.slNum / clsDllCapabilityData.srShadowColorMax.slDen;
+				fShadowColorMin = (float)clsDllCapabilityData.srShadowColorMin.slNum / clsDllCapabilityData.srShadowColorMin.slDen;
+				fHighlightColorMax = (float)clsDllCapabilityData.srHighlightColorMax.slNum / clsDllCapabilityData.srHighlightColorMax.slDen;
+				fHighlightColorMin = (float)clsDllCapabilityData.srHighlightColorMin.slNum / clsDllCapabilityData.srHighlightColorMin.slDen;
+				fSaturationColorMax = (float)clsDllCapabilityData.srSaturationColorMax.slNum / clsDllCapabilityData.srSaturationColorMax.slDen;
+				fSaturationColorMin = (float)clsDllCapabilityData.srSaturationColorMin.slNum / clsDllCapabilityData.srSaturationColorMin.slDen;
+				fSharpnessColorMax = (float)clsDllCapabilityData.srSharpnessColorMax.slNum / clsDllCapabilityData.srSharpnessColorMax.slDen;
+				fSharpnessColorMin = (float)clsDllCapabilityData.srSharpnessColorMin.slNum / clsDllCapabilityData.srSharpnessColorMin.slDen;
+				fX3FillLightColorMax = (float)clsDllCapabilityData.srX3FillLightColorMax.slNum / clsDllCapabilityData.srX3FillLightColorMax.slDen;
+				fX3FillLightColorMin = (float)clsDllCapabilityData.srX3FillLightColorMin.slNum / clsDllCapabilityData.srX3FillLightColorMin.slDen;
 
-				fExposureMonochromeMax = clsDllCapabilityData.srExposureMonochromeMax.slDen / clsDllCapabilityData.srExposureMonochromeMax.slNum;
-				fExposureMonochromeMin = clsDllCapabilityData.srExposureMonochromeMin.slDen / clsDllCapabilityData.srExposureMonochromeMin.slNum;
-				fContrastMonochromeMax = clsDllCapabilityData.srContrastMonochromeMax.slDen / clsDllCapabilityData.srContrastMonochromeMax.slNum;
-				fContrastMonochromeMin = clsDllCapabilityData.srContrastMonochromeMin.slDen / clsDllCapabilityData.srContrastMonochromeMin.slNum;
-				fShadowMonochromeMax = clsDllCapabilityData.srShadowMonochromeMax.slDen / clsDllCapabilityData.srShadowMonochromeMax.slNum;
-				fShadowMonochromeMin = clsDllCapabilityData.srShadowMonochromeMin.slDen / clsDllCapabilityData.srShadowMonochromeMin.slNum;
-				fHighlightMonochromeMax = clsDllCapabilityData.srHighlightMonochromeMax.slDen / clsDllCapabilityData.srHighlightMonochromeMax.slNum;
-				fHighlightMonochromeMin = clsDllCapabilityData.srHighlightMonochromeMin.slDen / clsDllCapabilityData.srHighlightMonochromeMin.slNum;
-				fSharpnessMonochromeMax = clsDllCapabilityData.srSharpnessMonochromeMax.slDen / clsDllCapabilityData.srSharpnessMonochromeMax.slNum;
-				fSharpnessMonochromeMin = clsDllCapabilityData.srSharpnessMonochromeMin.slDen / clsDllCapabilityData.srSharpnessMonochromeMin.slNum;
-				fX3FillLightMonochromeMax = clsDllCapabilityData.srX3FillLightMonochromeMax.slDen / clsDllCapabilityData.srX3FillLightMonochromeMax.slNum;
-				fX3FillLightMonochromeMin = clsDllCapabilityData.srX3FillLightMonochromeMin.slDen / clsDllCapabilityData.srX3FillLightMonochromeMin.slNum;
+				fExposureMonochromeMax = (float)clsDllCapabilityData.srExposureMonochromeMax.slNum / clsDllCapabilityData.srExposureMonochromeMax.slDen;
+				fExposureMonochromeMin = (float)clsDllCapabilityData.srExposureMonochromeMin.slNum / clsDllCapabilityData.srExposureMonochromeMin.slDen;
+				fContrastMonochromeMax = (float)clsDllCapabilityData.srContrastMonochromeMax.slNum / clsDllCapabilityData.srContrastMonochromeMax.slDen;
+				fContrastMonochromeMin = (float)clsDllCapabilityData.srContrastMonochromeMin.slNum / clsDllCapabilityData.srContrastMonochromeMin.slDen;
+				fShadowMonochromeMax = (float)clsDllCapabilityData.srShadowMonochromeMax.slNum / clsDllCapabilityData.srShadowMonochromeMax.slDen;
+				fShadowMonochromeMin = (float)clsDllCapabilityData.srShadowMonochromeMin.slNum / clsDllCapabilityData.srShadowMonochromeMin.slDen;
+				fHighlightMonochromeMax = (float)clsDllCapabilityData.srHighlightMonochromeMax.slNum / clsDllCapabilityData.srHighlightMonochromeMax.slDen;
+				fHighlightMonochromeMin = (float)clsDllCapabilityData.srHighlightMonochromeMin.slNum / clsDllCapabilityData.srHighlightMonochromeMin.slDen;
+				fSharpnessMonochromeMax = (float)clsDllCapabilityData.srSharpnessMonochromeMax.slNum / clsDllCapabilityData.srSharpnessMonochromeMax.slDen;
+				fSharpnessMonochromeMin = (float)clsDllCapabilityData.srSharpnessMonochromeMin.slNum / clsDllCapabilityData.srSharpnessMonochromeMin.slDen;
+				fX3FillLightMonochromeMax = (float)clsDllCapabilityData.srX3FillLightMonochromeMax.slNum / clsDllCapabilityData.srX3FillLightMonochromeMax.slDen;
+				fX3FillLightMonochromeMin = (float)clsDllCapabilityData.srX3FillLightMonochromeMin.slNum / clsDllCapabilityData.srX3FillLightMonochromeMin.slDen;
 
 
 			}
@@ -1022,7 +1022,7 @@ namespace LanveNor.Ui.Common
 			float value = stAdjust.eProcessMode == 0 ? stAdjust.bColorHPCorrectionSwitch : stAdjust.bMonochromeHPCorrectionSwitch;
 			// For data formats 35 and 36 a differing shooting state is shown as " (ex- ...)".
 			// Those formats are listed in ShowShootingHighlightPxcelCameraNames.
-			float ex_value = stAdjust.eProcessMode == 0 ? (float)shootingAdjust?.bColorHPCorrectionSwitch : (float)shootingAdjust?.bMonochromeHPCorrectionSwitch;
+			float ex_value = stAdjust.eProcessMode == 0 ? (shootingAdjust?.bColorHPCorrectionSwitch ?? value) : (shootingAdjust?.bMonochromeHPCorrectionSwitch ?? value);
 
 			Row.DisplayItem.oData = ONOFF_STRING[(value != 0)];
 			if (ShowShootingHighlightPxcelCameraNames.Contains(m_ImageFileInfo.DataFormat) && value != ex_value)
@@ -2403,7 +2403,7 @@ namespace LanveNor.Ui.Common
 				var shootData = Const.ASPECT_STRING_DATAS.Find(date => (int)date.Aspect == shootingAdjust.Value.eAspectRatioEnum);
 				// The shooting text is added only when a shooting entry exists and its text key
 				// differs from the adjusted one.
-				if (shootData != null && data.AspectString.CompareTo(shootData.AspectString) != 0)
+				if (shootData != null && (data == null || data.AspectString.CompareTo(shootData.AspectString) != 0))
 				{
 					strAspect += string.Format(" (ex- {0})", getStringText(shootData.AspectString));
 				}
