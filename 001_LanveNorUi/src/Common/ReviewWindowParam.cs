@@ -35,9 +35,10 @@ namespace LanveNor.Ui.Common
 
                 eStatus = getInitPickerStatus(eProcMode, clsCapability);
 
-                // The result of this first call is not written back to eGrayPointMode, so a later
-                // call still starts from the constructor's eDefault unless setPickerStatus has
-                // run.
+                // The saved preferences are copied into the fields, so a later call starts from
+                // the remembered picker.
+                bExposurePickerMode = RevWindowPreference.bExposurePickerMode;
+                eGrayPointMode = RevWindowPreference.eGrayPointMode;
                 bPicerInit = true;
             }
             else
