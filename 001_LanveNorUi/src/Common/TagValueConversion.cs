@@ -1018,7 +1018,8 @@ namespace LanveNor.Ui.Common
 
             // The name ends at the first NUL, and the padding after it is removed.
             int index = lensName.IndexOf("\0");
-            lensName = lensName.Remove(index, lensName.Length - index);
+            if (index >= 0)
+                lensName = lensName.Remove(index, lensName.Length - index);
 
             return lensName;
         }
