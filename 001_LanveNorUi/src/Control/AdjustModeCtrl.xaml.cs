@@ -266,9 +266,9 @@ namespace LanveNor.Ui.Control
                 else
                 {
                     btnSave.IsVisible = true;
-                    btnSave.Enabled   = true;
+                    btnSave.Enabled   = !(window != null && window.IsLoupeLocking);
                     btnDelete.IsVisible = true;
-                    btnDelete.Enabled   = true;
+                    btnDelete.Enabled   = !(window != null && window.IsLoupeLocking);
 
                     if (ResetViewSizeEvent is not null)
                     {
