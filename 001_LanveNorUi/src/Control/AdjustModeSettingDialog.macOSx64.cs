@@ -61,8 +61,8 @@ namespace LanveNor.Ui.Control
         }
 
         /// <summary>
-        /// Calling this twice would attach each click handler twice, because the earlier
-        /// subscriptions are not removed.
+        /// Calling this again does not attach each click handler twice, because the earlier
+        /// subscriptions are removed first.
         /// </summary>
         protected void InitializeButtons(CtmButton btnSave, CtmButton btnDelete)
         {
@@ -76,7 +76,9 @@ namespace LanveNor.Ui.Control
 			ad.SetupButtonImage(m_btnDelete, "universal_btn_stay108.png", "universal_btn_rollover108.png", "universal_btn_click108.png", "");
 
 			// ボタンイベント
+			btnSave.Activated -= HandleActivatedSave;
 			btnSave.Activated += HandleActivatedSave;
+			btnDelete.Activated -= HandleActivatedDelete;
 			btnDelete.Activated += HandleActivatedDelete;
         }
         protected List<string> GetNameList()
@@ -183,6 +185,7 @@ namespace LanveNor.Ui.Control
             // The drop-down sits above the buttons, which start at y 36 in the layout.
             lst.Frame = new CoreGraphics.CGRect(8, 10, 221, 26);
             lst.UpdateSize();
+            lst.SelectionChanged -= HandleSelectionChanged;
             lst.SelectionChanged += HandleSelectionChanged;
             InitializeNameList(nameList);
 			// The platform view exists only once a handler is attached, which is why this runs
