@@ -80,6 +80,8 @@ namespace LanveNor.Ui.Control
 
 		protected override void Dispose(bool disposing)
 		{
+            if (disposing)
+            {
             if (lst != null)
             {
                 lst.SelectionChanged -= HandleSelectionChanged;
@@ -87,8 +89,12 @@ namespace LanveNor.Ui.Control
 
             // The view and outlets are released before base.Dispose, while the outlet properties
             // are still reachable.
-            View.Dispose();
+            if (ViewLoaded)
+            {
+                View.Dispose();
+            }
             ReleaseDesignerOutlets();
+            }
 
             base.Dispose(disposing);
 		}
