@@ -29,6 +29,7 @@ namespace LanveNor.Ui.Control
         private UIImage _disableImage;
         private CtmCmbDropDown m_parent;
         private bool bInitial = false;
+        private bool m_reloading = false;
         private ECharIconSize m_displaySize = ECharIconSize.E_CHARICON_SIZE_NORMAL;
 
         public UIImage stayImage
@@ -124,8 +125,13 @@ namespace LanveNor.Ui.Control
         {
             // Reloads all four images if any is missing, so a state image is never returned as
             // null when its file can be loaded.
-            if (stayImage == null || downImage == null || rolloverImage == null || disableImage == null) {
-                updateSize();
+            if (!m_reloading && (stayImage == null || downImage == null || rolloverImage == null || disableImage == null)) {
+                m_reloading = true;
+                try {
+                    updateSize();
+                } finally {
+                    m_reloading = false;
+                }
             }
             if (Enabled == false) {
                 return disableImage;
