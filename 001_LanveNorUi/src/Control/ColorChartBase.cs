@@ -132,6 +132,7 @@ namespace LanveNor.Ui.Control
             // when the point did not change.
             if (this.m_eMouseStatus == E_MOUSE_EVENT.E_MOUSE_EVENT_DOWN)
             {
+                this.timMoveWait.Enabled = false;
                 int tmpX = e.X - e.X % CONST_POINT_PIBOT_MARGIN;
                 int tmpY = e.Y - e.Y % CONST_POINT_PIBOT_MARGIN;
 
