@@ -195,13 +195,13 @@ namespace LanveNor.Ui.Control
             this.AwakeFromNib();
             bHandlerChanged = true;
 
-            if (tmpAdjParam != null)
-            {
-                AdjustParams(tmpAdjParam);
-            }
             if (tmpCapaData != null)
             {
                 CapabilityData(tmpCapaData);
+            }
+            if (tmpAdjParam != null)
+            {
+                AdjustParams(tmpAdjParam);
             }
         }
 
@@ -378,9 +378,10 @@ namespace LanveNor.Ui.Control
                     StringTxtData strData = Utility.GetStringTxt4Control(StringTextEnums.STRID_IpUiLib_ConfirmationMessageReset.ToString());
                     if (strData != null && m_dataSource.IndexOfItem(strData.Text) == dropDownlist.SelectedIndex)
                     {
+                        m_Timer?.Dispose();
                         m_Timer = new System.Threading.Timer((state) =>
                         {
-                            timerDelayDisplayChange_Tick(sender);
+                            dropDnColorModeList.BeginInvokeOnMainThread(() => timerDelayDisplayChange_Tick(sender));
                         }, null, 500, 500);
                     }
                 }
