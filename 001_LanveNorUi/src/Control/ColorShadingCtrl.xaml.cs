@@ -335,7 +335,7 @@ public partial class ColorShadingCtrl : ContentView
     /// <param name="param">送る値</param>
     private void sendAdjustParamChangeMessage(EAdjustmentParameters id, AdjustChangeParam param)
     {
-        this.adjustParamChanged(id, param);
+        this.adjustParamChanged?.Invoke(id, param);
     }
 
     /// <summary>
