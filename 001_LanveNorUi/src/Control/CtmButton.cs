@@ -450,7 +450,7 @@ namespace LanveNor.Ui.Control
 				}
 			}
 			// Universal or Tab stretches the skin to the client area. Otherwise it is drawn at the
-			// non-active image's size, so NonActiveImg must be set on this path.
+			// non-active image's size, and only when both images are set.
 			if ((true == Universal ||  Tab == true)
 				&& (null != m_SelfImage))
 			{
@@ -461,7 +461,7 @@ namespace LanveNor.Ui.Control
                                     , ClientRectangle.Height
 									);
 			}
-			else
+			else if ((null != m_SelfImage) && (null != NonActiveImg))
 			{
 				pe.Graphics.DrawImage(m_SelfImage
 									, 0
