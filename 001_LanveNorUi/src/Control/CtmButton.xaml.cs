@@ -75,8 +75,8 @@ public partial class CtmButton : ContentView
     }
     #region Mouse Action
     /// <summary>
-    /// Hover always shows HoverImage, ignoring State and Enabled, and leaving restores ImageStay,
-    /// not the image Display would pick.
+    /// Hover always shows HoverImage, ignoring State and Enabled, and leaving restores
+    /// the image Display would pick.
     /// </summary>
     private void _PointerEntered(object sender, EventArgs e)
     {
@@ -84,7 +84,7 @@ public partial class CtmButton : ContentView
     }
     private void _PointerExited(object sender, EventArgs e)
     {
-        this.Image.Source = this.ImageStay;
+        Display();
     }
     private void _PointerPressed(object sender, EventArgs e)
     {
