@@ -85,7 +85,7 @@ public partial class CtmCmbDropDown : ContentView
     public void OnCompleted(object sender, EventArgs e)
     { //完了イベント 
 
-        CmbSelectMenuItem(this, new EventArgs());
+        CmbSelectMenuItem?.Invoke(this, new EventArgs());
 
 
     }
