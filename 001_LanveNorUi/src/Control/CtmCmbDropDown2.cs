@@ -382,8 +382,8 @@ namespace LanveNor.Ui.Control
 			mouseState = 0;
 			SetNeedsDisplay();
 
-			// Raised with a null sender and null args. It throws if no handler is attached.
-			CmbSelectMenuItem.Invoke( null,null );
+			// Raised with a null sender and null args when a handler is attached.
+			CmbSelectMenuItem?.Invoke( null,null );
 		}
 
 		public override void TouchesBegan( NSSet touches, UIEvent evt )
@@ -441,7 +441,7 @@ namespace LanveNor.Ui.Control
 			UIKey key = presses.ToArray().First().Key;
 			if( key?.KeyCode == UIKeyboardHidUsage.KeyboardReturn ) {
 				if( string.IsNullOrEmpty( StringValue )) return;
-				CmbSelectMenuItem.Invoke( null, null );
+				CmbSelectMenuItem?.Invoke( null, null );
 				return;
 			}
 		}
