@@ -350,7 +350,7 @@ namespace LanveNor.Ui.Control
                     (float)this.m_usCaptResetGreen / (float)usColorAdjustGreenMax,
                     (float)this.m_usCaptResetBlue / (float)usColorAdjustBlueMax);
 
-                CalcurateAutoAdjustSettingWrapper.calculatingGBAMValues(ref this.m_dbGreenPosition, ref this.m_dbBluePosition, ref this.m_dbAmberPosition, ref this.m_dbMagentaPosition, m_RGB);
+                CalcurateAutoAdjustSettingWrapper.calculatingGBAMValues(ref dbGreenTemp, ref dbBlueTemp, ref dbAmberTemp, ref dbMagentaTemp, m_RGB);
 
                 if ((DbJudgementBorder > dbGreenTemp && DbJudgementBorder > dbBlueTemp && DbJudgementBorder > dbAmberTemp && DbJudgementBorder > dbMagentaTemp))
                 {
