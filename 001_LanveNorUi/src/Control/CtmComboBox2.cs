@@ -192,6 +192,10 @@ namespace LanveNor.Ui.Control
 				{
 					m_SelectedIndex = value;
 					setlblSelectedItem(m_SelectedIndex);
+					if (0 <= value && value < Items.Count)
+					{
+						grdList.Text = Items[value].ToString();
+					}
 				}
 				else if (0 < Items.Count)
 				{
@@ -218,9 +222,9 @@ namespace LanveNor.Ui.Control
 			{
 				for (int i = 0; i < Items.Count; i++)
 				{
-					if (Items[i].ToString() == (string)value)
+					if (Items[i].ToString() == value?.ToString())
 					{
-						grdList.Text = (string)value;
+						grdList.Text = value?.ToString();
 					}
 				}
 			}
