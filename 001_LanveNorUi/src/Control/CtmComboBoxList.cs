@@ -271,7 +271,7 @@ namespace LanveNor.Ui.Control
                     grdList.FirstDisplayedScrollingRowIndex = (i / m_CtmComboBox.DropDownLines) * m_CtmComboBox.DropDownLines;
                     if (ctmVScrollBar.Visible)
                     {
-                        ctmVScrollBar.iValue = grdList.CurrentCell.RowIndex;
+                        ctmVScrollBar.iValue = grdList.FirstDisplayedScrollingRowIndex * grdList.Rows[0].Height;
                     }
                     break;
                 }
