@@ -60,5 +60,28 @@ namespace LanveNor.Tests
                 Assert.Equal(expected, slider.SliderValue);
             }
         }
+
+        /// <summary>A row of the two-column combo's list taken with the arrow keys and Enter becomes the combo's selected index, as a click makes it.</summary>
+        [Fact]
+        public void ComboList2EnterTakesTheRowsIndex()
+        {
+            using (CtmComboBox2 combo = new CtmComboBox2())
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    combo.CtmAdd(i, new[] { "v" + i, "", "" });
+                }
+                combo.SelectedIndex = 0;
+                using (CtmComboBoxList2 list = new CtmComboBoxList2(combo))
+                {
+                    list.Show();
+                    DataGridView grid = (DataGridView)typeof(CtmComboBoxList2).GetField("grdList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                    grid.CurrentCell = grid[0, 2];
+                    typeof(CtmComboBoxList2).GetMethod("grdList_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(list, new object[] { grid, new KeyEventArgs(Keys.Return) });
+                    Assert.Equal(2, combo.SelectedIndex);
+                }
+            }
+        }
     }
 }

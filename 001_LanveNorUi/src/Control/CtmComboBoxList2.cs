@@ -144,7 +144,7 @@ namespace LanveNor.Ui.Control
 
 					if (ctmVScrollBar.Visible)
 					{
-						ctmVScrollBar.iValue = grdList.CurrentCell.RowIndex;
+						ctmVScrollBar.iValue = grdList.CurrentCell.RowIndex * grdList.Rows[0].Height;
 					}
 
 					return;
@@ -242,6 +242,7 @@ namespace LanveNor.Ui.Control
 			{
 				//　エンター
 				m_CtmComboBox.SelectedText = grdList.Rows[grdList.CurrentCell.RowIndex].Cells["name"].Value.ToString();
+				m_CtmComboBox.SelectedIndex = grdList.CurrentCell.RowIndex;
 				m_CloseFlag = true;
 				this.Close();
 
