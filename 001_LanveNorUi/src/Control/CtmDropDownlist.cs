@@ -258,6 +258,8 @@ namespace LanveNor.Ui.Control
             set
             {
                 m_DataSource = value;
+                m_nSelectedIndex = -1;
+                textField.Text = "";
 
                 // On Mac Catalyst 15 and later the menu is built here, up front, because
                 // SelectItem later only toggles states on existing entries.
