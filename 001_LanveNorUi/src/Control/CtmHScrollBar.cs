@@ -402,6 +402,8 @@ namespace LanveNor.Ui.Control
                         {
                             if (0 < m_iValue)
                                 m_iValue = 0;
+                            m_fValue = m_iValue;
+                            ChangeHScrollTreeView(SB_THUMBPOSITION);
                             setPartsLocation(true);
                             return;
                         }
