@@ -42,6 +42,19 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>The folder tree's scroll covers draw a thumb for content far longer than the view.</summary>
+        [Theory]
+        [InlineData(6000)]
+        [InlineData(300000)]
+        public void ScrollCoverDrawsSmallThumb(int inner)
+        {
+            using (CtmHScrollBarCover h = new CtmHScrollBarCover { Width = 300, iOuterSize = 300, iInnerSize = inner, bVHVisible = true })
+            {
+                h.CreatelBackgroundColor();
+                Assert.Equal(300, h.BackgroundImage.Width);
+            }
+        }
+
         /// <summary>The toolbar's thumbnail slider keeps its value in 0..10 and its buttons step by one up to the ends.</summary>
         [Theory]
         [InlineData(15, true, 10)]

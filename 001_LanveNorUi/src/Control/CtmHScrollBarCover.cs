@@ -167,12 +167,12 @@ namespace LanveNor.Ui.Control
         /// </summary>
         private void setRectScMid(Bitmap bmp)
         {
-            // Thumb offset as a fraction of the content size. It is 1 when the content fits.
+            // Thumb offset as a fraction of the content size. It is 0 when the content fits.
             float iPer = 0;
             if (m_iOuterSize >= m_iInnerSize)
             {
                 //サイズが存在しない
-                iPer = 1;
+                iPer = 0;
             }
             else
             {
@@ -231,8 +231,9 @@ namespace LanveNor.Ui.Control
                                      m_ImageScLeftBtn.Height + (m_BoaderSizeScBackgroundSurroundings*2));
 
             
-            // Reads the button rectangles set further down, so it uses the values from the
-            // previous call. On the first call both are RectangleF.Empty.
+            // Reads the button rectangles, so both are set first.
+            setRectScLeftBtn();
+            setRectScRightBtn();
             setRectScBackground();
 
             g.FillRectangle(new SolidBrush(m_ColorScBackground), m_RectScBackground);
@@ -277,8 +278,9 @@ namespace LanveNor.Ui.Control
                 iWidth = (int)Math.Round(iWidth * fPer);
             }
 
-            // Shrinks by m_iBackSizeBase, while setRectScMid subtracts m_iBackSize. A result of
-            // zero or less makes the Bitmap constructor throw.
+            // Shrinks by m_iBackSizeBase, while setRectScMid subtracts m_iBackSize. The width is
+            // kept at least as wide as the two caps so the Bitmap constructor never gets zero.
+            iWidth = Math.Max(iWidth, m_ImageScLauretteLeft.Width + m_ImageScLauretteRight.Width + (m_bVHVisible ? m_iBackSizeBase : 0));
             Bitmap bmp = new Bitmap(m_bVHVisible ? iWidth - m_iBackSizeBase : iWidth, m_ImageScLeftBtn.Height + (m_BoaderSizeScBackgroundSurroundings*2)); 
             Graphics g = Graphics.FromImage(bmp);
 
@@ -533,7 +535,7 @@ namespace LanveNor.Ui.Control
                 parent.ExStyle |= 0x00080000;//WS_EX_LAYERED 
                 parent.ExStyle |= 0x00000020;//WS_EX_TRANSPARENT
 
-                return base.CreateParams;
+                return parent;
             }
         }
 
