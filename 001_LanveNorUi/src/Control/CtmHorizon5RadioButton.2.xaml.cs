@@ -55,6 +55,7 @@ namespace LanveNor.Ui.Control
                                 break;
                             }
                     }
+                    idSelectioned = value;
                 } 
             }
 
@@ -67,7 +68,7 @@ namespace LanveNor.Ui.Control
             }
 
             /// <summary>
-            /// Like SelectedColumn but also records idSelectioned, which the plus/minus handlers
+            /// Like SelectedColumn, it records idSelectioned, which the plus/minus handlers
             /// read; values outside 0..4 skip the switch yet are still stored.
             /// </summary>
             public int Value
@@ -127,17 +128,17 @@ namespace LanveNor.Ui.Control
             public bool Enabled { set { IsEnabled = value; } }
 
             /// <summary>
-            /// A true value makes the labels visible; the name reads the other way.
+            /// A true value hides the labels.
             /// </summary>
             public bool HiddenLabels
             {
                 set
                 {
-                    box0Label.IsVisible = value;
-                    box1Label.IsVisible = value;
-                    box2Label.IsVisible = value;
-                    box3Label.IsVisible = value;
-                    box4Label.IsVisible = value;
+                    box0Label.IsVisible = !value;
+                    box1Label.IsVisible = !value;
+                    box2Label.IsVisible = !value;
+                    box3Label.IsVisible = !value;
+                    box4Label.IsVisible = !value;
                 }
             }
             #endregion properties
@@ -235,14 +236,18 @@ namespace LanveNor.Ui.Control
                     }
 
                 // Up and down only announce a change, for a parent that moves between rows; reset
-                // returns to the middle column 2 through Value, which does not clear the other
+                // returns to the middle column 2 through Value, after clearing the other
                 // flags.
                 if (evt.KeyCode == EKeyCode.EKC_ARROW_UP)
                     MatrixSelectionChanged(this, EventArgs.Empty);
                 else if(evt.KeyCode == EKeyCode.EKC_ARROW_DOWN)
                     MatrixSelectionChanged(this, EventArgs.Empty);
                 else if(evt.KeyCode == EKeyCode.EKC_RESET)
+                    {
+                    box0State = false; box1State = false; box3State = false; box4State = false;
                     Value = 2;
+                    SelectionValueChanged();
+                    }
                 }
 
             public void ActiveMatrixChanged()
