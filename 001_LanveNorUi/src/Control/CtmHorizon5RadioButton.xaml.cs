@@ -145,10 +145,7 @@ public partial class CtmHorizon5RadioButton : ContentView
             case (int)UIKit.UIKeyboardHidUsage.KeyboardRightArrow://右矢印キー
                 {
                     //+ボタン相当のイベントを発生させる
-                    if(HandleButtonActivatedPlus!=null)
-                    {
-                        HandleButtonActivatedPlus(null, null);
-                    }
+                    HandleButtonActivatedPlus(null, null);
 
                     // Marks the key as handled, even when the value is already at its end and does
                     // not move.
@@ -158,10 +155,7 @@ public partial class CtmHorizon5RadioButton : ContentView
             case (int)UIKit.UIKeyboardHidUsage.KeyboardLeftArrow://左矢印キー
                 {
                     //-ボタン相当のイベントを発生させる
-                    if (HandleButtonActivatedMinus != null)
-                    {
-                        HandleButtonActivatedMinus(null, null);
-                    }
+                    HandleButtonActivatedMinus(null, null);
 
                     ret = true;
                 }
