@@ -1,3 +1,4 @@
+using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls;
 using System;
@@ -11,7 +12,7 @@ public partial class CtmHorizon5RadioButtonCell : RadioButton
     /// </summary>
     public ImageSource IconImageSource { set => iconImage.Source = value; }
     public bool IconImageVisible { set => iconImage.IsVisible = value; }
-    public Rect IconLayout { set => iconImage.Bounds = value; }
+    public Rect IconLayout { set => ((IView)iconImage).Arrange(value); }
     public bool Enabled { set => SetIsValid(value); }
 
 
