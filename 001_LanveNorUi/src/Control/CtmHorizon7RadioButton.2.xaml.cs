@@ -80,13 +80,13 @@ namespace LanveNor.Ui.Control
             {
             set
                 {
-                this.box0Label.IsVisible = value;
-                this.box1Label.IsVisible = value;
-                this.box2Label.IsVisible = value;
-                this.box3Label.IsVisible = value;
-                this.box4Label.IsVisible = value;
-                this.box5Label.IsVisible = value;
-                this.box6Label.IsVisible = value;
+                this.box0Label.IsVisible = !value;
+                this.box1Label.IsVisible = !value;
+                this.box2Label.IsVisible = !value;
+                this.box3Label.IsVisible = !value;
+                this.box4Label.IsVisible = !value;
+                this.box5Label.IsVisible = !value;
+                this.box6Label.IsVisible = !value;
                 }
             }
         #endregion properties
