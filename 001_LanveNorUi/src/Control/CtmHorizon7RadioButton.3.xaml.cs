@@ -105,7 +105,7 @@ public partial class CtmHorizon7RadioButton : ContentView
 
     public EAdjustmentParameters Id { set => radioButton.ReleaseId = (int)value; }
     public bool Enabled { set => radioButton.SetIsValid(value); }
-    public bool HiddenLabels { set => textFieldTitle.IsVisible = value; }
+    public bool HiddenLabels { set => textFieldTitle.IsVisible = !value; }
 
     void SelectionChanged(object sender, CheckedChangedEventArgs evt)
     {
