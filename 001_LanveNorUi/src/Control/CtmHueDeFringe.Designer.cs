@@ -44,7 +44,6 @@ namespace LanveNor.Ui.Control
 		        // Liquid Compoentsの読み込み
 		        LC_CommonLib.LC_LibException.Assert(LC_CommonLib.LC_Ultimate.LOADED);
 		        LC_CommonLib.LC_LibException.Assert(dpi > 0);
-		        if (this.Handler == null) return;
 
 		        // 背景画像の設定
 		        AbsLayout.BackgroundImage = _iBkImage;
@@ -186,7 +185,7 @@ namespace LanveNor.Ui.Control
 		private void HandleValueChanged(object sender, EventArgs e)
 		{
 			// 値の変更通知を行う
-			ValueChanged(this, new EventArgs());
+			ValueChanged?.Invoke(this, new EventArgs());
 		}
 
 		/// <summary>
