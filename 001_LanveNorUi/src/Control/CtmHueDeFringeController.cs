@@ -92,10 +92,9 @@ public new CtmHueDeFringe View
 
             m_viewRight = new Ui.View.CtmTransparentView(gray, gray, gray, (float)(0x80 / 255.0));
             CGRect rectRight = slider.Frame;
-            rectRight.Width = (slider.Frame.Width / 2) + (kRange[m_hueRange] / 2);
+            rectRight.Width = (slider.Frame.Width / 2) - (kRange[m_hueRange] / 2);
             // The right shade ends at the slider's right edge and starts where the left shade's
-            // mirror begins. Its width is the half width plus half the range, so it reaches past
-            // the right edge by the full range.
+            // mirror begins. Its width matches the left shade, so the unshaded gap stays centred.
             rectRight.X = slider.Frame.Width - rectLeft.Width;
             rectRight.Height = slider.Frame.Height / 2;
             m_viewRight.Frame = rectRight;
@@ -109,25 +108,35 @@ public new CtmHueDeFringe View
 
         protected override void Dispose(bool disposing)
         {
-            View.HandleButtonActivatedPlus -= HandleButtonActivatedPlus;
-            View.HandleButtonActivatedMinus -= HandleButtonActivatedMinus;
-            slider.ValueChanged -= HandleValueChanged;
+            bool viewLoaded = disposing && null != m_viewLeft;
+            if (viewLoaded)
+            {
+                View.HandleButtonActivatedPlus -= HandleButtonActivatedPlus;
+                View.HandleButtonActivatedMinus -= HandleButtonActivatedMinus;
+                slider.ValueChanged -= HandleValueChanged;
+            }
 
-            if (null != m_viewLeft)
+            if (disposing && null != m_viewLeft)
             {
                 m_viewLeft.Dispose();
                 m_viewLeft = null;
             }
 
-            if (null != m_viewRight)
+            if (disposing && null != m_viewRight)
             {
                 m_viewRight.Dispose();
                 m_viewRight = null;
             }
 
-            View.Dispose();
+            if (viewLoaded)
+            {
+                View.Dispose();
+            }
 
-            ReleaseDesignerOutlets();
+            if (disposing)
+            {
+                ReleaseDesignerOutlets();
+            }
 
             base.Dispose(disposing);
         }
@@ -178,14 +187,14 @@ public new CtmHueDeFringe View
             {
                 // The slider works on a 0 to 100 scale and this property maps it to
                 // MinValue..MaxValue; for example, with a span of 50 each slider step is half a
-                // unit. The span must not be zero, and the formula ignores MinValue as an offset.
+                // unit. The span must not be zero, and MinValue is applied as an offset.
                 float range = 100f / (MaxValue - MinValue);
-                return (int)(slider.IntValue / range);
+                return (int)(slider.IntValue / range) + MinValue;
             }
             set
             {
                 float range = 100f / (MaxValue - MinValue);
-                slider.IntValue = (int)(value * range);
+                slider.IntValue = (int)((value - MinValue) * range);
             }
         }
 
