@@ -265,13 +265,13 @@ namespace LanveNor.Ui.Control
             setSliderLimit(this.limitPointer4);
             setSliderLimit(this.limitPointer5);
 
-            // Fixed values replace the derived ones, and the locations placed above are kept. For
-            // the range 0 to 255 both sets are equal.
-            this.limitPointer1.Value = 0;
-            this.limitPointer2.Value = 64;
-            this.limitPointer3.Value = 128;
-            this.limitPointer4.Value = 192;
-            this.limitPointer5.Value = 255;
+            // The derived values are set again, so they match the locations placed above. For
+            // the range 0 to 255 they are 0, 64, 128, 192 and 255.
+            this.limitPointer1.Value = this.m_sliderLowerLimit;
+            this.limitPointer2.Value = (int)Math.Round((SliderSpace));
+            this.limitPointer3.Value = (int)Math.Round((SliderSpace * 2));
+            this.limitPointer4.Value = (int)Math.Round((SliderSpace * 3));
+            this.limitPointer5.Value = this.m_sliderUpperLimit;
 
             // Reports all five values through the palette callbacks. From the constructor no
             // callback is set yet, so this only repaints.
