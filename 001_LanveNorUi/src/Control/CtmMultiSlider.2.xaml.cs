@@ -113,13 +113,15 @@ public partial class CtmMultiSlider : ContentView
 
     void OnHandlerChanged(object sender, EventArgs evt)
     {
-        // Each call adds another KeyDown subscription, so repeated handler changes step the value
-        // several times per key.
-        MainPage.KeyEvent += KeyDown;
+        // Keeps at most one KeyDown subscription, and drops it while the control has no handler.
+        MainPage.KeyEvent -= KeyDown;
+        if (Handler != null)
+            MainPage.KeyEvent += KeyDown;
     }
 
     public void AwakeFromNib()
     {
+        MainPage.KeyEvent -= KeyDown;
         MainPage.KeyEvent += KeyDown;
     }
 
@@ -240,9 +242,10 @@ public partial class CtmMultiSlider : ContentView
 
     public void SetValues(int max, int min, int step)
     {
-        // Maximum is set before Minimum; step is ignored.
+        // Maximum is set before Minimum.
         slider.Maximum = max;
         slider.Minimum = min;
+        slider.Step = step;
     }
 
     public int TickMarksCount { set => slider.TicksFrequency = value; }
@@ -391,9 +394,8 @@ public partial class CtmMultiSlider : ContentView
             if (val.Contains(","))
                 val = val.Replace(",", ".");
 
-            // int.Parse throws on a decimal string such as "1.5", so these formats need integer
-            // output.
-            int dLocal = int.Parse(val);
+            // A decimal string such as "1.5" parses as a number and keeps its own text.
+            double dLocal = double.Parse(val, CultureInfo.InvariantCulture);
             if (val.Contains("."))
             {
 
@@ -435,19 +437,19 @@ public partial class CtmMultiSlider : ContentView
             if (val.Contains(","))
                 val = val.Replace(",", ".");
 
-            int dLocal = int.Parse(val);
+            double dLocal = double.Parse(val, CultureInfo.InvariantCulture);
             if (dLocal > 0)
             {
                 // Only positives get an explicit plus: 7 becomes "+7", 0 stays "0".
-                val = "+" + Math.Abs(dLocal);
+                val = "+" + Math.Abs(dLocal).ToString(CultureInfo.InvariantCulture);
             }
             else if (dLocal == 0)
             {
-                val = Math.Abs(dLocal).ToString();
+                val = Math.Abs(dLocal).ToString(CultureInfo.InvariantCulture);
             }
             else if (dLocal < 0)
             {
-                val = "-" + Math.Abs(dLocal);
+                val = "-" + Math.Abs(dLocal).ToString(CultureInfo.InvariantCulture);
             }
         }
         else if (format.Contains("PHASE"))
@@ -455,7 +457,7 @@ public partial class CtmMultiSlider : ContentView
             if (val.Contains(","))
                 val = val.Replace(",", ".");
 
-            int dLocal = int.Parse(val);
+            double dLocal = double.Parse(val, CultureInfo.InvariantCulture);
             // Only 1 to 9 are zero-padded: 5 becomes "05"; zero and negatives are left as they
             // are.
             if (dLocal > 0 && dLocal < 10)
