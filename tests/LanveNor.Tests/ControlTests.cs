@@ -55,6 +55,21 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>A palette slider's plus button stops at a maximum that is no multiple of its step.</summary>
+        [Theory]
+        [InlineData(false)]
+        public void SliderButtonStopsAtUnevenMaximum(bool half)
+        {
+            CtmMultiSlider multi = half ? null : new CtmMultiSlider { SliderMax = 13, SliderStep = 5, SliderValue = 10 };
+            CtmHalfSlider halfSlider = half ? new CtmHalfSlider { SliderMax = 13, SliderStep = 5, SliderValue = 10 } : null;
+            using (System.Windows.Forms.Control owner = half ? (System.Windows.Forms.Control)halfSlider : multi)
+            {
+                typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(half ? halfSlider.ctmButtonR : multi.ctmButtonR, new object[] { EventArgs.Empty });
+                Assert.Equal(13, half ? halfSlider.SliderValue : multi.SliderValue);
+            }
+        }
+
         /// <summary>The toolbar's thumbnail slider keeps its value in 0..10 and its buttons step by one up to the ends.</summary>
         [Theory]
         [InlineData(15, true, 10)]

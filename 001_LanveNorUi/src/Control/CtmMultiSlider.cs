@@ -363,11 +363,11 @@ namespace LanveNor.Ui.Control
 		/// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
 		private void ctmButtonR_Click(object sender, System.EventArgs e)
 		{
-			// Moves by SliderStep, or by 1 when the step is zero or negative, and only while the
-			// value is below Maximum.
+			// Moves by SliderStep, or by 1 when the step is zero or negative, stopping at Maximum,
+			// and only while the value is below Maximum.
 			if(ctmSlider.Maximum > ctmSlider.Value)
 			{
-				ctmSlider.Value	= ctmSlider.Value + ((SliderStep > 0)? SliderStep: 1);
+				ctmSlider.Value	= Math.Min(ctmSlider.Value + ((SliderStep > 0)? SliderStep: 1), ctmSlider.Maximum);
 				ctmSlider.Invalidate();
 			}
 		}
@@ -381,7 +381,7 @@ namespace LanveNor.Ui.Control
 			// Same step as the right button, downwards, and only while the value is above Minimum.
 			if(ctmSlider.Minimum < ctmSlider.Value)
 			{
-				ctmSlider.Value = ctmSlider.Value - ((SliderStep > 0)? SliderStep: 1);
+				ctmSlider.Value = Math.Max(ctmSlider.Value - ((SliderStep > 0)? SliderStep: 1), ctmSlider.Minimum);
 				ctmSlider.Invalidate();
 			}
 		}
@@ -393,7 +393,7 @@ namespace LanveNor.Ui.Control
 			{
 				if(ctmSlider.Maximum > ctmSlider.Value)
 				{
-					ctmSlider.Value	= ctmSlider.Value + ((SliderStep > 0)? SliderStep: 1);
+					ctmSlider.Value	= Math.Min(ctmSlider.Value + ((SliderStep > 0)? SliderStep: 1), ctmSlider.Maximum);
 					ctmSlider.Invalidate();
 				}
 			}
@@ -405,7 +405,7 @@ namespace LanveNor.Ui.Control
 			{
 				if(ctmSlider.Minimum < ctmSlider.Value)
 				{
-					ctmSlider.Value = ctmSlider.Value - ((SliderStep > 0)? SliderStep: 1);
+					ctmSlider.Value = Math.Max(ctmSlider.Value - ((SliderStep > 0)? SliderStep: 1), ctmSlider.Minimum);
 					ctmSlider.Invalidate();
 				}
 			}
