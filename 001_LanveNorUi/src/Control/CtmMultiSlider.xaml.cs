@@ -431,7 +431,7 @@ namespace LanveNor.Ui.Control
 
                 case EAdjustmentParameters.EAJP_WHITEBALANCE_TEMPERATURE:  // ±100 (1 strength)
                 case EAdjustmentParameters.EAJP_WHITEBALANCE_TWIN:      // ±100 (1 strength)
-                    textFiledValue.Text = slider.Value.ToString("0");
+                    textFiledValue.Text = (slider.Value * den).ToString("0");
                     break;
                 }
             }
@@ -442,7 +442,20 @@ namespace LanveNor.Ui.Control
                 SliderDragging(this, EventArgs.Empty);
             }
 
-        public void ValueChanged(Object sender, EventArgs evt) => updateValueLabel();
+        public void ValueChanged(Object sender, EventArgs evt)
+            {
+            updateValueLabel();
+
+            if (indicator != null && this.slider.Handler?.PlatformView is UIView view)
+                {
+                var ratio = (this.slider.Value - this.slider.Minimum) / (this.slider.Maximum - this.slider.Minimum);
+                indicator.Position = new CGPoint
+                    {
+                    X = view.Bounds.Width * ratio,
+                    Y = view.Bounds.Height / 2
+                    };
+                }
+            }
 
         private void HandleButtonActivatedPlus(Object sender, EventArgs e)
             {
@@ -450,8 +463,7 @@ namespace LanveNor.Ui.Control
                 SliderDragging(this, EventArgs.Empty);
 
             // Buttons move the raw slider value, not the scaled integer: exposure moves by a whole
-            // 1.0 (100 hundredths), and white balance by 100, which spans the whole ±100 range in
-            // one press.
+            // 1.0 (100 hundredths), and white balance by 1.0 (10 tenths).
             var delta = 1;
 
             switch(idParameter)
@@ -484,7 +496,7 @@ namespace LanveNor.Ui.Control
                 case EAdjustmentParameters.EAJP_WHITEBALANCE_TEMPERATURE:  // ±100 (1 strength)
                 case EAdjustmentParameters.EAJP_WHITEBALANCE_TWIN:      // ±100 (1 strength)
                     {
-                    delta = 100;
+                    delta = 1;
                     break;
                     }
                 }
@@ -530,7 +542,7 @@ namespace LanveNor.Ui.Control
                 case EAdjustmentParameters.EAJP_WHITEBALANCE_TEMPERATURE:  // ±100 (1 strength)
                 case EAdjustmentParameters.EAJP_WHITEBALANCE_TWIN:      // ±100 (1 strength)
                     {
-                    delta = -100;
+                    delta = -1;
                     break;
                     }
                 }
