@@ -120,17 +120,25 @@ namespace LanveNor.Ui.Control
         /// </summary>
         protected override void Dispose (bool disposing)
         {
-            this.btnMinus.HandleButtonMouseDown -= HandleButtonActivated;
-            this.btnPlus.HandleButtonMouseDown -= HandleButtonActivated;
-            this.View.HandleButtonActivatedPlus -= HandleButtonActivatedPlus;
-            this.View.HandleButtonActivatedMinus -= HandleButtonActivatedMinus;
-            this.slider.Target = null;
-            this.slider.Action = null;
+            if ( disposing && null != this.slider && this.ViewLoaded ) {
+                if ( null != this.btnMinus ) {
+                    this.btnMinus.HandleButtonMouseDown -= HandleButtonActivated;
+                }
+                if ( null != this.btnPlus ) {
+                    this.btnPlus.HandleButtonMouseDown -= HandleButtonActivated;
+                }
+                this.View.HandleButtonActivatedPlus -= HandleButtonActivatedPlus;
+                this.View.HandleButtonActivatedMinus -= HandleButtonActivatedMinus;
+                this.slider.Target = null;
+                this.slider.Action = null;
 
-            // Must run before View.Dispose, since it reads this.View.
-            this.slider.HandleMouseDown -= this.View.HandleChildSliderMouseDown;
-            this.View.Dispose();
-            ReleaseDesignerOutlets ();
+                // Must run before View.Dispose, since it reads this.View.
+                this.slider.HandleMouseDown -= this.View.HandleChildSliderMouseDown;
+                this.View.Dispose();
+            }
+            if ( disposing ) {
+                ReleaseDesignerOutlets ();
+            }
             
             base.Dispose (disposing);
         }
