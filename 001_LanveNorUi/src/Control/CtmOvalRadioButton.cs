@@ -132,6 +132,7 @@ namespace LanveNor.Ui.Control
             }
         }
         private bool m_bEnabled = true;
+        private bool m_bGrayApplied;
         public bool Enabled
         {
             get
@@ -211,10 +212,15 @@ namespace LanveNor.Ui.Control
             Microsoft.Maui.Graphics.Color color;
             Microsoft.Maui.Font font;
 
-            // With no colour, the default font and the control enabled, nothing is applied and the
-            // platform text style stays as it is.
+            // With no colour, the default font and the control enabled, only a grey left from the
+            // disabled state is removed and the platform text style otherwise stays as it is.
             if (this.StringColor == null)
             {
+                if (this.Enabled && m_bGrayApplied)
+                {
+                    this.ClearValue(RadioButton.TextColorProperty);
+                    m_bGrayApplied = false;
+                }
                 font = this.StringFont;
                 if (font.IsDefault && this.Enabled)
                 {
@@ -227,6 +233,7 @@ namespace LanveNor.Ui.Control
             if (!this.Enabled)
             {
                 color = Microsoft.Maui.Graphics.Colors.Gray;
+                m_bGrayApplied = true;
             }
             else
             {
