@@ -179,6 +179,7 @@ namespace LanveNor.Ui.Control
 				else{
 					m_sizeViewArea.Width = this.Width;
 				}
+				m_sizeViewArea.Height = this.Height;
 				return m_sizeViewArea;
 			}
 
