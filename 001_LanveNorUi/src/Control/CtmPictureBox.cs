@@ -594,7 +594,7 @@ namespace LanveNor.Ui.Control
           }
           else
           {
-            g = Graphics.FromHdc(Handle);
+            g = Graphics.FromHwnd(Handle);
           }
           g.InterpolationMode = m_InterpolationMode;
         }
@@ -626,7 +626,7 @@ namespace LanveNor.Ui.Control
             }
             else
             {
-              g = Graphics.FromHdc(Handle);
+              g = Graphics.FromHwnd(Handle);
             }
             g.InterpolationMode = m_InterpolationMode;
           }
