@@ -411,15 +411,28 @@ namespace LanveNor.Ui.Control {
             }
         }
 
+        NSObject boundsChangedObserver;
+        NSObject resizeObserver;
+
         public void AddObservers()
         {
-            NotificationCenter.DefaultCenter.AddObserver(new NSString("BoundsChangedSignal"), OnBoundsChanged);
-            NotificationCenter.DefaultCenter.AddObserver(new NSString("ResizeSignal"), OnResize);
+            boundsChangedObserver = NotificationCenter.DefaultCenter.AddObserver(new NSString("BoundsChangedSignal"), OnBoundsChanged);
+            resizeObserver = NotificationCenter.DefaultCenter.AddObserver(new NSString("ResizeSignal"), OnResize);
         }
 
         public void RemoveObservers()
         {
             NotificationCenter.DefaultCenter.RemoveObserver(this);
+            if (boundsChangedObserver != null)
+            {
+                NotificationCenter.DefaultCenter.RemoveObserver(boundsChangedObserver);
+                boundsChangedObserver = null;
+            }
+            if (resizeObserver != null)
+            {
+                NotificationCenter.DefaultCenter.RemoveObserver(resizeObserver);
+                resizeObserver = null;
+            }
         }
 
         public void InitScrollView()
@@ -473,7 +486,11 @@ namespace LanveNor.Ui.Control {
         {
             if (NotificationCenter.DefaultCenter != null && notification is NSNotification)
             {
-                NotificationCenter.DefaultCenter.RemoveObserver(this, new NSString("ResizeSignal"), notification);
+                if (resizeObserver != null)
+                {
+                    NotificationCenter.DefaultCenter.RemoveObserver(resizeObserver);
+                    resizeObserver = null;
+                }
             }
             var headSize = controller.headSize;
             KsImageWindow imageWindow = GetImageWindow(notification);
@@ -494,7 +511,7 @@ namespace LanveNor.Ui.Control {
                 rulerRedraw();
                 if (NotificationCenter.DefaultCenter != null && notification is NSNotification)
                 {
-                    NotificationCenter.DefaultCenter.AddObserver(new NSString("ResizeSignal"), OnResize);
+                    resizeObserver = NotificationCenter.DefaultCenter.AddObserver(new NSString("ResizeSignal"), OnResize);
                 }
             }
         }
@@ -505,7 +522,11 @@ namespace LanveNor.Ui.Control {
             var headSize = controller.headSize;
             if (NotificationCenter.DefaultCenter != null && notification is NSNotification)
             {
-                NotificationCenter.DefaultCenter.RemoveObserver(this, new NSString("BoundsChangedSignal"), notification);
+                if (boundsChangedObserver != null)
+                {
+                    NotificationCenter.DefaultCenter.RemoveObserver(boundsChangedObserver);
+                    boundsChangedObserver = null;
+                }
             }
             
             KsImageWindow imageWindow = GetImageWindow(notification);
@@ -527,7 +548,7 @@ namespace LanveNor.Ui.Control {
                 rulerRedraw();
                 if (NotificationCenter.DefaultCenter != null && notification is NSNotification)
                 {
-                    NotificationCenter.DefaultCenter.AddObserver(new NSString("BoundsChangedSignal"), OnBoundsChanged);
+                    boundsChangedObserver = NotificationCenter.DefaultCenter.AddObserver(new NSString("BoundsChangedSignal"), OnBoundsChanged);
                 }
             }
         }
