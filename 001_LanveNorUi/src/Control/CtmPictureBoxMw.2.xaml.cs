@@ -32,6 +32,10 @@ public partial class CtmPictureBoxMw : ContentView
 
     CIImage image;
 
+    CIImage zoomSourceImage;
+
+    CIImage zoomedImage;
+
     internal event PictDragEventHandler PictDragged;
     internal event PictClickEventHandler PictOneClick;
     internal event EventHandler MagnificationChanged;
@@ -402,17 +406,22 @@ public partial class CtmPictureBoxMw : ContentView
 
         CGRect afterBounds = this.EnclosingScrollView.Bounds.AsCGRect();
 
-        this.WidthRequest = this.DocumentSize.Width * this.GetMagnification;
-        this.HeightRequest = this.DocumentSize.Height * this.GetMagnification;
+        pictureView.WidthRequest = this.DocumentSize.Width * this.GetMagnification;
+        pictureView.HeightRequest = this.DocumentSize.Height * this.GetMagnification;
 
-        // Each zoom resizes the image that the previous zoom already resized, so repeated zooms
-        // start from the last result and not from a fresh source.
+        // Each zoom resizes the image last set outside Zoom, so repeated zooms start from that
+        // source and not from the previous zoom's result.
+        if (!ReferenceEquals(image, zoomedImage))
+        {
+            zoomSourceImage = image;
+        }
         image = transformService.ConvertUIImageToCIImage(transformService.resize(
             PixelSize,
             (int)(DocumentSize.Width * this.GetMagnification),
             (int)(DocumentSize.Height * this.GetMagnification), 
-            image!
+            zoomSourceImage!
         ))!;
+        zoomedImage = image;
 
         var imageRef = Context.CreateCGImage(image,image.Extent);
         imageView.Source = ImageSource.FromStream(() => new MemoryStream(new UIImage(imageRef).AsPNG().ToArray()));
