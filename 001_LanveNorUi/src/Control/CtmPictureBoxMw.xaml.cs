@@ -451,7 +451,7 @@ public partial class CtmPictureBoxMw : ContentView {
       // When the zoomed image exceeds the frame on either axis, the reported rectangle becomes the
       // scrolled region rather than the whole image.
       if (szz.Width > ss.Width || szz.Height > ss.Height)
-        rect = new Microsoft.Maui.Graphics.Rect(new Microsoft.Maui.Graphics.Point(sv.ScrollX, sv.ScrollY), sv.ContentSize);
+        rect = new Microsoft.Maui.Graphics.Rect(new Microsoft.Maui.Graphics.Point(sv.ScrollX, sv.ScrollY), ss);
       // An offset beyond the content size is treated as bad data and no update is raised.
       if (sv.ScrollX > sv.ContentSize.Width || sv.ScrollY > sv.ContentSize.Height) return;     //! ゴミを掴んだのか？
       DispRectUpdated(this, new DispRectUpdatedEventArgs((cfSize)szz, (cfRect)rect));
