@@ -23,15 +23,23 @@ namespace LanveNor.Ui.Control
 
         private float magnification = 1.0f;
 
+        private double noImageBaseWidth = double.NaN;
+
+        private double noImageBaseHeight = double.NaN;
+
         public CGPoint nowPoint
         {
             set
             {
                 // Maps a point given in image pixels to scroll offsets in view units. PixelSize
                 // must be set first. For example, a pixel width of 4000 in a view 1000 wide gives
-                // a scale of 4, so the point (100, 50) scrolls to (400, 200). Only the width ratio
+                // a scale of 0.25, so the point (100, 50) scrolls to (25, 12.5). Only the width ratio
                 // is used, so both axes share the horizontal scale.
-                float scale = (float)(set_frame.Width / imageView.Width);
+                if (set_frame.Width <= 0 || imageView.Width <= 0)
+                {
+                    return;
+                }
+                float scale = (float)(imageView.Width / set_frame.Width);
 
                 // The scroll task is not awaited and the jump is not animated, so the setter
                 // returns before the scroll has finished.
@@ -326,18 +334,29 @@ namespace LanveNor.Ui.Control
             if (imageView.Image != null)
             {
                 // With an image, the scroll view is sized to the image size times the
-                // magnification. For example, a 2000 by 1000 image at 0.5 requests 1000 by 500.
+                // magnification, or scaled to fit this view when fit-in is set. For example, a
+                // 2000 by 1000 image at 0.5 requests 1000 by 500.
                 // The result is recomputed from the image each time, so repeated calls give the
                 // same size.
-                EnclosingScrollView.WidthRequest = imageView.Image.Size.Width * magnification;
-                EnclosingScrollView.HeightRequest = imageView.Image.Size.Height * magnification;
+                float scale = magnification;
+                if (isFitIn && Width > 0 && Height > 0 && imageView.Image.Size.Width > 0 && imageView.Image.Size.Height > 0)
+                {
+                    scale = (float)Math.Min(Width / (double)imageView.Image.Size.Width, Height / (double)imageView.Image.Size.Height);
+                }
+                EnclosingScrollView.WidthRequest = imageView.Image.Size.Width * scale;
+                EnclosingScrollView.HeightRequest = imageView.Image.Size.Height * scale;
             }
             else
             {
-                // Without an image, the current request is multiplied instead. Repeated calls
-                // compound, so two calls at 2.0 scale the size by 4.
-                imageView.WidthRequest = imageView.WidthRequest * magnification;
-                imageView.HeightRequest = imageView.HeightRequest * magnification;
+                // Without an image, the first seen request is multiplied instead, so repeated
+                // calls give the same size. A negative (automatic) request is kept as it is.
+                if (double.IsNaN(noImageBaseWidth))
+                {
+                    noImageBaseWidth = imageView.WidthRequest;
+                    noImageBaseHeight = imageView.HeightRequest;
+                }
+                imageView.WidthRequest = noImageBaseWidth < 0 ? noImageBaseWidth : noImageBaseWidth * magnification;
+                imageView.HeightRequest = noImageBaseHeight < 0 ? noImageBaseHeight : noImageBaseHeight * magnification;
             }
 
             // Listeners are notified after the size requests change, so they see the new requests.
@@ -346,8 +365,7 @@ namespace LanveNor.Ui.Control
 
         public void updatedScrollViewNoImageFrameSize()
         {
-            // This does the same as the no-image branch above and compounds in the same way on
-            // each call.
+            // This multiplies the current request and compounds on each call.
             imageView.WidthRequest = imageView.WidthRequest * magnification;
             imageView.HeightRequest = imageView.HeightRequest * magnification;
 
