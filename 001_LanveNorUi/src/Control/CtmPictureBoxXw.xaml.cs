@@ -389,7 +389,7 @@ namespace LanveNor.Ui.Control
             set
             {
                 // A zero magnification would give zero-sized frames and a division by zero in the
-                // next Zoom, so Zoom is skipped for it; the value is still stored.
+                // next Zoom, so it is ignored and the current value is kept.
                 if (value != 0)
                 {
                     Zoom(value);
@@ -397,6 +397,7 @@ namespace LanveNor.Ui.Control
                 else
                 {
                     Console.WriteLine("Assert");
+                    return;
                 }
 
                 // Must be assigned after Zoom, because Zoom reads the old value through both
