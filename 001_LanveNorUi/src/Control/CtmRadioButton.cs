@@ -216,9 +216,9 @@ namespace LanveNor.Ui.Control
 
             for (int i = 0; i < this.Parent.Controls.Count; ++i)
             {
-                // Siblings are matched by Name, not by reference, so a sibling sharing this Name
-                // stays checked. A Parent is required.
-                if ((this.Parent.Controls[i] is CtmRadioButton) && this.Parent.Controls[i].Name.CompareTo(this.Name) != 0)
+                // Siblings are matched by reference, so every other CtmRadioButton is unchecked.
+                // A Parent is required.
+                if ((this.Parent.Controls[i] is CtmRadioButton) && !object.ReferenceEquals(this.Parent.Controls[i], this))
                 {
                     ((CtmRadioButton)this.Parent.Controls[i]).Checked = false;
                     this.Parent.Controls[i].Invalidate();
