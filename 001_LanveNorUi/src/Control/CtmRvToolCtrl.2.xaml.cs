@@ -524,10 +524,10 @@ namespace LanveNor.Ui.Control;
 			horizon3.ReCalculateLayout();
 			var size = Logic.GetValuePair(horizon3.LayoutSize);
 			// ボタン３つの領域座標を、エリア全体の表示領域より除数を引いた値で計算
-			horizon3.Layout             = new Rect(size.X, size.Y, size.X + horizon3.Layout.Width , size.Y + horizon3.Layout.Height);
+			horizon3.Layout             = new Rect(size.X, size.Y, horizon3.Layout.Width , horizon3.Layout.Height);
 			// The selector spans twice the right edge of horizon3; the padding below starts its
 			// content after that edge.
-			sppaSelector.LayoutCtrl     = new Rect(     0, size.Y, (horizon3.Layout.Left + horizon3.Layout.Width)*2, size.Y + horizon3.Layout.Height);
+			sppaSelector.LayoutCtrl     = new Rect(     0, size.Y, (horizon3.Layout.Left + horizon3.Layout.Width)*2, horizon3.Layout.Height);
 			((Layout)sppaSelector.Parent).Padding = new Microsoft.Maui.Thickness(horizon3.Layout.Left + horizon3.Layout.Width, 0, 0, 0);
 			sppaSelector.elementWidth   = 608;
 			horizon3.IsVisible = true;
