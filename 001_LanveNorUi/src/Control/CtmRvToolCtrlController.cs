@@ -186,10 +186,13 @@ namespace LanveNor.Ui.Control
 		/// </summary>
 		protected override void Dispose (bool disposing)
 		{
+			if (disposing) {
 			// gboNGA
+			if (ViewLoaded) {
 			View.HandleButtonActivatedPlus -= Handle3ButtonActivatedPlus;
 			View.HandleButtonActivatedMinus -= Handle3ButtonActivatedMinus;
 			View.HandleButtonMouseDown -= Handle3ButtonMouseDown;
+			}
 
 			if ( null != m_sppaSelectorController ){
 				m_sppaSelectorController.ValueChanged -= HandleSelectorChanged;
@@ -207,16 +210,17 @@ namespace LanveNor.Ui.Control
 			}
 
 			//ĥVbg
-			btn.Activated -= HandleBtnActivated;
+			if (btn != null) btn.Activated -= HandleBtnActivated;
 
 			//Data Sourceɐݒ肵
-			lst.SelectionChanged -= HandleSelectionChanged;
+			if (lst != null) lst.SelectionChanged -= HandleSelectionChanged;
 			
-			View.Dispose();
+			if (ViewLoaded) View.Dispose();
 
 			// Runs after the child views are released; outlets swapped out in AwakeFromNib are
 			// already null and are skipped.
 			ReleaseDesignerOutlets();
+			}
 			
 			base.Dispose (disposing);
 		}
