@@ -208,9 +208,9 @@ namespace LanveNor.Ui.Control
 
             GetScrollInfo(targetCtrl.Handle, (int)ScrollBarDirection.SB_HORZ, ref hScroolInfo);
 
-            // The vertical position comes from the tree view's parent, while the X position comes
-            // from the tree view itself.
-            int currentTopY = targetCtrl.Parent.Location.Y;
+            // The position is the tree view's location converted into the host's client coordinates.
+            Point hostPos = m_fForm.PointToClient(targetCtrl.Parent.PointToScreen(targetCtrl.Location));
+            int currentTopY = hostPos.Y;
             // A page of zero with a nonzero range is treated as having no range, so the horizontal
             // cover takes the no-scroll branch.
             if(hScroolInfo.nMax == 0)
@@ -224,11 +224,11 @@ namespace LanveNor.Ui.Control
                     hScroolInfo.nMax = 0;
                 }
             }
-            ctmVScrollbar.Location = new Point(targetCtrl.Location.X + targetCtrl.Width - m_iBackSizeBase, currentTopY);
+            ctmVScrollbar.Location = new Point(hostPos.X + targetCtrl.Width - m_iBackSizeBase, currentTopY);
             ctmVScrollbar.Size = new Size(m_iBackSizeBase, targetCtrl.Height );
             ctmVScrollbar.bVHVisible = true;
 
-            ctmHScrollbar.Location = new Point(targetCtrl.Location.X, currentTopY + targetCtrl.Height - m_iBackSizeBase);
+            ctmHScrollbar.Location = new Point(hostPos.X, currentTopY + targetCtrl.Height - m_iBackSizeBase);
             ctmHScrollbar.Size = new Size(targetCtrl.Width, m_iBackSizeBase);
             ctmHScrollbar.bVHVisible = true;
 
