@@ -55,6 +55,25 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>A slider whose maximum is no multiple of its step is dragged to the end.</summary>
+        [Theory]
+        [InlineData(false)]
+        public void SliderDraggedToUnevenMaximum(bool half)
+        {
+            using (TrackBar slider = half ? new CtmSliderHalf() : (TrackBar)new CtmSlider())
+            {
+                slider.Maximum = 13;
+                slider.SmallChange = 5;
+                foreach (int value in new[] { 10, 13 })
+                {
+                    slider.Value = value;
+                    typeof(System.Windows.Forms.Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0) });
+                }
+                Assert.Equal(13, slider.Value);
+            }
+        }
+
         /// <summary>A palette slider's plus button stops at a maximum that is no multiple of its step.</summary>
         [Theory]
         [InlineData(false)]

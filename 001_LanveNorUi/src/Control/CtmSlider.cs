@@ -303,7 +303,7 @@ namespace LanveNor.Ui.Control
 					// If snapping lands back on the previous value, step one SmallChange in the
 					// direction moved, e.g. 10 to 12 becomes 15. Assigning Value re-enters this
 					// method through the TrackBar setter.
-					Value = ((bvalue + sign * SmallChange) / SmallChange) * SmallChange;
+					Value = Math.Min(Maximum, Math.Max(Minimum, ((bvalue + sign * SmallChange) / SmallChange) * SmallChange));
 				}
 			}
 			// Recorded only after snapping, so later comparisons see the snapped value.
