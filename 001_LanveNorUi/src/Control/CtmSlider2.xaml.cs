@@ -361,7 +361,7 @@ namespace LanveNor.Ui.Control
 		}
         private void SetSliderLeft()
         {
-            var newSliderLeft = ToSliderLeft((int)btnSlider.SliderValue);
+            var newSliderLeft = (float)((btnSlider.SliderValue - this.MinValue) * _barWidth / _rangeSlidersMax);
             var frame = btnSlider.Frame;
             frame.X = newSliderLeft;
             btnSlider.Frame = frame;
@@ -392,10 +392,13 @@ namespace LanveNor.Ui.Control
 				if (_TickMarksValue != 1)
 				{
 					//　ポイントの近くへマグネット機能
-					newTmpSv = (long)((float)Math.Round(newTmpSv / _TickMarksValue) * _TickMarksValue);
+					btnSlider.SliderValue = (float)Math.Round(newTmpSv / _TickMarksValue) * _TickMarksValue;
+					NotifySliderValueChanging();
 				}
-
-				MoveSlider(newTmpSv);
+				else
+				{
+					MoveSlider(newTmpSv);
+				}
 
                 SetSliderLeft();
 
@@ -598,7 +601,7 @@ namespace LanveNor.Ui.Control
         {
             // Only releasing the key that started the repeat stops it; releasing other keys leaves
             // the repeat running.
-            if(m_keyEvt.KeyCode.Equals(evt.KeyCode))
+            if(m_keyEvt != null && m_keyEvt.KeyCode.Equals(evt.KeyCode))
             {
                 //keyCodeが押されていないにもかかわらずm_PressTimerがヌルでないインスタンスがあったので、これで対処
                 //キーが押されていないのにKeyDown()で値を移動させていた
