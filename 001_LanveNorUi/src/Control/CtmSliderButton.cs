@@ -138,7 +138,7 @@ namespace LanveNor.Ui.Control
                 return false;
 
 
-            Window.BecomeFirstResponder();
+            BecomeFirstResponder();
 
             _isMouseDown = true;
             // If the cursor is already over the thumb, the rollover image is kept during the
@@ -164,7 +164,7 @@ namespace LanveNor.Ui.Control
             if (!Enabled)
                 return;
 
-            Window.BecomeFirstResponder();
+            BecomeFirstResponder();
 
             _isMouseDown = false;
             _imgCurrent = _imgMouseStay;
