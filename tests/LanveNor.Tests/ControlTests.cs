@@ -57,6 +57,7 @@ namespace LanveNor.Tests
 
         /// <summary>A slider whose maximum is no multiple of its step is dragged to the end.</summary>
         [Theory]
+        [InlineData(true)]
         [InlineData(false)]
         public void SliderDraggedToUnevenMaximum(bool half)
         {

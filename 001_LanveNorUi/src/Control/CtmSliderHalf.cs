@@ -278,7 +278,7 @@ public partial class CtmSliderHalf : System.Windows.Forms.TrackBar
             if (normalvalue != bvalue)
                 this.Value =normalvalue;
             else
-                this.Value =((bvalue + Sign * this.SmallChange) / this.SmallChange) * this.SmallChange;
+                this.Value =Math.Max(this.Minimum, Math.Min(this.Maximum, ((bvalue + Sign * this.SmallChange) / this.SmallChange) * this.SmallChange));
         }
         // This set happens after the snap, so the recursive call from setting Value sees an
         // unchanged value.
