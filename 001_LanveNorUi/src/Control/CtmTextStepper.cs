@@ -635,16 +635,25 @@ namespace LanveNor.Ui.Control
         private void changeValueSkip0(object sender)
         {
             int oldValue = m_value;
-            // The buttons are compared by reference. The index is not clamped in this method, so
-            // MinValue and MaxValue must lie inside the active table's index range. updateButtons
-            // relies on those bounds to disable the arrow at each end.
+            int tableLength = m_bMwStepMode ? m_fMainDisplayMagnificationStep.Length : m_fDisplayMagnificationStep.Length;
+            // The buttons are compared by reference. A step is taken only if it stays within
+            // MinValue, MaxValue and the active table's index range. updateButtons relies on
+            // those bounds to disable the arrow at each end.
             if (ctmBtnL == sender)
             {
-                m_value -= m_numberOfTickMarks;
+                int tmpValue = m_value - m_numberOfTickMarks;
+                if (m_minValue <= tmpValue && 0 <= tmpValue)
+                {
+                    m_value = tmpValue;
+                }
             }
             else if (ctmBtnR == sender)
             {
-                m_value += m_numberOfTickMarks;
+                int tmpValue = m_value + m_numberOfTickMarks;
+                if (tmpValue <= m_maxValue && tmpValue < tableLength)
+                {
+                    m_value = tmpValue;
+                }
             }
 
             // The event is raised only if the index moved. A tick count of 0 makes clicks do
