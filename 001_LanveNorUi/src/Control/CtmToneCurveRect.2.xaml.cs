@@ -650,7 +650,7 @@ public partial class CtmToneCurveRect : ContentView
                     DrawRangeImage(canvas, colorRangePath, Colors.Black, _pPathPointsRange2Max, _pPathPointsRange3Min);
                     DrawRangeImage(canvas, colorRangePath, Colors.Black, _pPathPointsRange3Max, _pPathPointsRange4Min);
                     DrawRangeImage(canvas, colorRangePath, Colors.Black, _pPathPointsRange4Max, _pPathPointsRange5Min);
-                    DrawRangeImage(canvas, colorRangePath, Colors.Black, _pPathPointsRange5Max, new Point[]{ new(0,0)});
+                    DrawRangeImage(canvas, colorRangePath, Colors.Black, _pPathPointsRange5Max, new Point[]{ new(0,0), new(0,0), new(0,0)});
                 }
                 else
                 {
@@ -966,7 +966,7 @@ public partial class CtmToneCurveRect : ContentView
     {
         // The bar height is capped at one less than half the graph height, so bars never rise
         // above the midline.
-        UInt32 histBar = 0x7C000000 * (uint)value / 48000;
+        UInt32 histBar = (UInt32)(0x7C000000UL * (ulong)value / 48000);
 
         if (histBar >= GRAPH_H / 2)
         {
