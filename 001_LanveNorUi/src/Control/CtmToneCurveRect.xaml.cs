@@ -1116,8 +1116,8 @@ public partial class CtmToneCurveRect : ContentView
     {
         if (!_toneEnable) { return; }
 
-        // A zero delta would produce no change, so the recomputation is skipped.
-        if (0 == yDeltaFromMDown) { return; }
+        // With no zone pressed a zero delta changes nothing, so the recomputation is skipped.
+        if (0 == yDeltaFromMDown && _indexInMdown < 0) { return; }
 
         if (_indexInMdown >= 0)
         {
