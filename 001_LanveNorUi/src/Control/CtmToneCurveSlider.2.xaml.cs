@@ -254,7 +254,7 @@ public partial class CtmToneCurveSlider : ContentView, IDrawable
         ushort newSv = (ushort)(sliderValueInMDown + (xDeltaFromMDown * pPositions[ index ].PxRangeMax / (pPositions[ 2 ].Left - pPositions[ 0 ].MinLimit)));
 
         // Extra check to mimic the mouseup issue with some sliders
-        uint newMousePosn = (uint)xDeltaFromMDown + sliderButtonMoredownX;
+        long newMousePosn = (long)xDeltaFromMDown + sliderButtonMoredownX;
         // Moves whose absolute mouse X falls outside minMouseX..maxMouseX are dropped without any
         // update.
         if (newMousePosn < minMouseX || newMousePosn > maxMouseX)
