@@ -295,7 +295,7 @@ namespace LanveNor.Ui.Control {
         /// 255 gives about 67.8.
         /// </summary>
         private float ToSliderLeft(int sliderValue) {
-            return (float)(float)(sliderValue * _barWidth / _rangeSlidersMax);
+            return (float)(float)((sliderValue - _slidersLowerLimit) * _barWidth / _rangeSlidersMax);
         }
 
         /// <summary>
