@@ -279,6 +279,30 @@ namespace LanveNor.Tests
             Assert.Equal("a.jpg", r[2]);
         }
 
+        private static void RenameTwiceBody()
+        {
+            Jpeg("a.jpg", 40, 30, Color.Red);
+            Jpeg("b.jpg", 40, 30, Color.Blue);
+            string images = Path.Combine(Folder, "images");
+            MainWindow window = Browse();
+            CtmListView list = Choose(window, images);
+            CtmTreeViewWnd tree = Field<CtmTreeView>(window, "treeView").treeWnd;
+            // Two files renamed one after the other in the selected folder, as the folder watch reports them.
+            foreach (string[] names in new[] { new[] { "a.jpg", "c.jpg" }, new[] { "b.jpg", "d.jpg" } })
+            {
+                File.Move(Path.Combine(images, names[0]), Path.Combine(images, names[1]));
+                Call(tree, "watcher_Renamed", null, new RenamedEventArgs(WatcherChangeTypes.Renamed, images, names[1], names[0]));
+                Pump(() => list.Items.Any(i => i.Text == names[1]) && list.isThumbnailCacheComp(), 5);
+            }
+            Result(Names(list));
+        }
+
+        [Fact]
+        public void FilesRenamedInTheSelectedFolder_AreEachShownInTheList()
+        {
+            Assert.Equal(new object[] { "c.jpg,d.jpg" }, Run(RenameTwiceBody));
+        }
+
         private static void NewFolderBody()
         {
             string images = Path.Combine(Folder, "images");

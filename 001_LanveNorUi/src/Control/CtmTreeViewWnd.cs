@@ -981,14 +981,14 @@ namespace LanveNor.Ui.Control
                     {
                         if (((ShellItem)SelectedNode.Tag).Path.Equals(fileInfo.DirectoryName))
                         {
-                            // The refresh runs only when the folder differs from the last one
-                            // refreshed, so later renames in the same folder do not refresh again
-                            // until another folder is refreshed.
+                            // The last refreshed folder is cleared after each refresh, so every
+                            // rename of a file in the selected folder refreshes the list.
                             if (m_LastUpdatePath != fileInfo.DirectoryName)
                             {
                                 m_LastUpdatePath = fileInfo.DirectoryName;
                                 MainWindow mainWindow = MainWindow.GetInstance(null);
                                 mainWindow.updateListView();
+                                m_LastUpdatePath = null;
                             }
                         }
                     }
