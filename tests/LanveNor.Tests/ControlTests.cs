@@ -48,6 +48,11 @@ namespace LanveNor.Tests
         [InlineData(300000)]
         public void ScrollCoverDrawsSmallThumb(int inner)
         {
+            using (CtmVScrollBarCover v = new CtmVScrollBarCover { Height = 300, iOuterSize = 300, iInnerSize = inner, bVHVisible = true })
+            {
+                v.CreatelBackgroundColor();
+                Assert.Equal(300, v.BackgroundImage.Height);
+            }
             using (CtmHScrollBarCover h = new CtmHScrollBarCover { Width = 300, iOuterSize = 300, iInnerSize = inner, bVHVisible = true })
             {
                 h.CreatelBackgroundColor();

@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Control
 
                 // WS_EX_TRANSPARENT — このスタイルを使用するとウィンドウがすべてのマウス メッセージをドロップします - トランスペアレントとして処理します。 
                 cp.ExStyle |= 0x00000020;
-                return base.CreateParams;
+                return cp;
             }
         }
 
@@ -161,10 +161,10 @@ namespace LanveNor.Ui.Control
             // − 16 = 268, and value 50 of inner 600 gives floor(268 × 0.0833) = 22.
             float fMaxRato = 0;
 
-            // When everything is visible (outer ≥ inner) the ratio is fixed at 1.
+            // When everything is visible (outer ≥ inner) the ratio is fixed at 0.
             if (m_iOuterSize >= m_iInnerSize)
             {
-                fMaxRato = 1;
+                fMaxRato = 0;
             }
             else
             {
@@ -223,6 +223,7 @@ namespace LanveNor.Ui.Control
             g.FillRectangle(new SolidBrush(m_ColorScBackgroundSurroundings), 1, 0, m_ImageScUpBtn.Width + m_BoaderSizeScBackgroundSurroundings * 2, this.Height);
 
             // 下ボタンのサイズを決定
+            setRectScUpBtn();
             setRectScDownBtn();
 
             // スクロールバーのActiveエリアのサイズを決定
@@ -274,6 +275,10 @@ namespace LanveNor.Ui.Control
             int iCreateSize = 200; // Max/MinScrollバーの長さ
             float fMaxRato = 1;     // Innerの長さとOuterの長さの比　OuterがInnerより大きい場合最小で表現出来ないのでFix
             iCreateSize = m_iOuterSize - (m_ImageScUpBtn.Height + m_BoaderSizeScBackgroundSurroundings * 2) - (m_ImageScDownBtn.Height + m_BoaderSizeScBackgroundSurroundings * 2);
+            if (m_bVHVisible)
+            {
+                iCreateSize -= m_iBackSizeBase;
+            }
 
             if (m_iOuterSize < m_iInnerSize)
             {
@@ -281,10 +286,10 @@ namespace LanveNor.Ui.Control
                 iCreateSize = (int)Math.Round((double)(iCreateSize * fMaxRato));
             }
 
-            // The width is the arrow width plus a border on each side. The height drops by
-            // m_iBackSizeBase when bVHVisible is set. A height of zero or less makes the Bitmap
-            // constructor throw.
-            Bitmap bitmap = new Bitmap(m_ImageScUpBtn.Width + m_BoaderSizeScBackgroundSurroundings * 2, (m_bVHVisible) ? iCreateSize - m_iBackSizeBase : iCreateSize);
+            // The width is the arrow width plus a border on each side. The height is kept at
+            // least as tall as the two caps so the Bitmap constructor never gets zero.
+            iCreateSize = Math.Max(iCreateSize, m_ImageScLauretteTop.Height + m_ImageScLauretteBottom.Height);
+            Bitmap bitmap = new Bitmap(m_ImageScUpBtn.Width + m_BoaderSizeScBackgroundSurroundings * 2, iCreateSize);
 
             // バックグラウンドImage生成開始
             Graphics g = Graphics.FromImage(bitmap);
