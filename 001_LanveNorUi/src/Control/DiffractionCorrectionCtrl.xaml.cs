@@ -12,8 +12,9 @@ namespace LanveNor.Ui.Control
     {
         public void OnHandlerChanged(object sender, EventArgs evt)
         {
-            // Runs on every handler change, so a second change subscribes every handler again and
-            // each event then fires twice.
+            // Runs on every handler change; earlier subscriptions are removed first so each event
+            // fires once.
+            Dispose(true);
             AwakeFromNib();
         }
 
