@@ -91,8 +91,8 @@ public partial class DispGuideNaviCtrl: ContentView
 		_instance.SetupButtonImage(btnLoupeLock, "lopelock_stay.png", "lopelock_rollover.png", "lopelock_onstay.png", "lopelock_non_active.png");
 		_instance.SetupButtonImageOn(btnLoupeLock, "lopelock_onstay.png", "lopelock_onrollover.png", "lopelock_stay.png");
 
-		// Colour preview is the default state when the view is attached.
-		chkPrev.State = true;
+		// The saved preview choice is restored when the view is attached; colour is the default.
+		chkPrev.State = m_clGuideParam == null || m_clGuideParam.bColorPrev;
 
     	NSUtility.SetupResourceTxt(((Content.Handler.PlatformView as UIView).Subviews));
     	NSUtility.SetupResourceTxt(((chkPrev.AbsLayout.Handler.PlatformView as UIView).Subviews));
