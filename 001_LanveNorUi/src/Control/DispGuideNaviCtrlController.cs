@@ -300,8 +300,8 @@ namespace LanveNor.Ui.Control
 			// an image exists. If the modes match but there is no image, the flag is left
 			// unchanged.
 			if( !this.chkPrev.Enabled ||
-				(this.chkPrev.State == NSCellStateValue.On && this.m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.MonochromMode) ||
-				(this.chkPrev.State != NSCellStateValue.On && this.m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.ColorMode)
+				(this.chkPrev.State == NSCellStateValue.On && this.m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.ColorMode) ||
+				(this.chkPrev.State != NSCellStateValue.On && this.m_clGuideParam.clsAdjustParam.eProcessMode == EProcessMode.MonochromMode)
 			) {
 				// Navi側のModeがThumbnailModeと等しい時だけインピーダンスをマッチングしたイメージを送る
 				if(this.guideView.Image!=null ){
