@@ -412,6 +412,7 @@ namespace LanveNor.Ui.Control
                         // The period is 500 ms, but the tick handler disposes the timer on its
                         // first run, so it acts as a one-shot delay. The callback runs on a
                         // thread-pool thread.
+                        m_Timer?.Dispose();
                         m_Timer = new System.Threading.Timer(_ => timerDelayDisplayChange_Tick(sender), null, 500, 500);
                     }
                 }
@@ -484,8 +485,11 @@ namespace LanveNor.Ui.Control
 
             // If the original color mode is not in the current data source, IndexOfValue gives
             // whatever the data source returns for a miss, and it is passed on unchecked.
-            int iIndex = m_dataSource.IndexOfValue((int)m_eColorModeOriginalValue);
-            dropDown.SelectItem(iIndex);
+            dropDown.BeginInvokeOnMainThread(() =>
+            {
+                int iIndex = m_dataSource.IndexOfValue((int)m_eColorModeOriginalValue);
+                dropDown.SelectItem(iIndex);
+            });
         }
 
         public bool Capability(ClassDllCapabilityData capbility)
