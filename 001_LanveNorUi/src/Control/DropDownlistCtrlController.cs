@@ -227,6 +227,11 @@ namespace LanveNor.Ui.Control
                     StringTxtData stringTxt = Utility.GetStringTxt4Control(StringTextEnums.MESSAGE_34.ToString());
                     if( null != stringTxt && m_dataSource.IndexOfItem (cmbox, stringTxt.Text) == (int)cmbox.SelectedIndex )
                     {
+                        if (null != m_Timer)
+                        {
+                            m_Timer.Invalidate();
+                            m_Timer.Dispose();
+                        }
                         m_Timer = NSTimer.CreateRepeatingScheduledTimer(0.5f, delegate(NSTimer obj) { timerDelayDisplayChange_Tick(sender); });
                     }
                 }
