@@ -54,7 +54,6 @@ namespace LanveNor.Ui.Control
 			{
 				// Liquid Compoentsの読み込み
 				LC_CommonLib.LC_LibException.Assert(LC_CommonLib.LC_Ultimate.LOADED);
-				if (this.Handler == null) return;
 
 				// 背景画像の設定
 				AbsLayout.BackgroundImage = "bg_02_movie.png";
@@ -289,7 +288,7 @@ namespace LanveNor.Ui.Control
 			if (isChanged)
 			{
 				// 変更あり
-				AdjustParamChanged(this);
+				AdjustParamChanged?.Invoke(this);
 			}
 
 			// コントロール外への通知
