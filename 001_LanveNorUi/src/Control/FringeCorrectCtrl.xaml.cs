@@ -500,12 +500,12 @@ namespace LanveNor.Ui.Control
 		// [Reset] ボタン
 		private void HandleResetActivated(object sender, EventArgs e)
 		{
-			// By default the sliders reset to half the span of their range. For example, max 10
-			// and min 0 give 5. The span is not offset by min.
-			int slValue1 = (sliderGHueRange.MaxValue - sliderGHueRange.MinValue)/2;
-			int slValue2 = (sliderGDosage.MaxValue - sliderGDosage.MinValue)/2;
-			int slValue3 = (sliderMHueRange.MaxValue - sliderMHueRange.MinValue)/2;
-			int slValue4 = (sliderMDosage.MaxValue - sliderMDosage.MinValue)/2;
+			// By default the sliders reset to the midpoint of their range. For example, max 10
+			// and min 0 give 5. Half the span is offset by min.
+			int slValue1 = sliderGHueRange.MinValue + (sliderGHueRange.MaxValue - sliderGHueRange.MinValue)/2;
+			int slValue2 = sliderGDosage.MinValue + (sliderGDosage.MaxValue - sliderGDosage.MinValue)/2;
+			int slValue3 = sliderMHueRange.MinValue + (sliderMHueRange.MaxValue - sliderMHueRange.MinValue)/2;
+			int slValue4 = sliderMDosage.MinValue + (sliderMDosage.MaxValue - sliderMDosage.MinValue)/2;
 			int ssValue1 = 33;
 			int ssValue2 = 33;
 			bool bCheck1 = false;
