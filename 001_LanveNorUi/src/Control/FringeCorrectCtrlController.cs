@@ -583,12 +583,12 @@ namespace LanveNor.Ui.Control
         /// </summary>
         void HandleResetActivated(object sender, EventArgs e)
         {
-            // The zero-reset default is half the span. For example, min -10 and max 10 give 0,
+            // The zero-reset default is the midpoint of the range. For example, min -10 and max 10 give 0,
             // while min 0 and max 10 give 5.
-            Int32 slNumGHueRange = (sliderGHueRangeController.MaxValue - sliderGHueRangeController.MinValue) / 2;
-            Int32 slNumGDosage = (sliderGDosageController.MaxValue - sliderGDosageController.MinValue) / 2;
-            Int32 slNumMHueRange = (sliderMHueRangeController.MaxValue - sliderMHueRangeController.MinValue) / 2;
-            Int32 slNumMDosage = (sliderMDosageController.MaxValue - sliderMDosageController.MinValue) / 2;
+            Int32 slNumGHueRange = sliderGHueRangeController.MinValue + (sliderGHueRangeController.MaxValue - sliderGHueRangeController.MinValue) / 2;
+            Int32 slNumGDosage = sliderGDosageController.MinValue + (sliderGDosageController.MaxValue - sliderGDosageController.MinValue) / 2;
+            Int32 slNumMHueRange = sliderMHueRangeController.MinValue + (sliderMHueRangeController.MaxValue - sliderMHueRangeController.MinValue) / 2;
+            Int32 slNumMDosage = sliderMDosageController.MinValue + (sliderMDosageController.MaxValue - sliderMDosageController.MinValue) / 2;
 
             Int32 ssGHue = 33;
             Int32 ssMHue = 33;
