@@ -149,11 +149,13 @@ namespace LanveNor.Ui.Control
                 {
                     bool firstDraw = false;
                     bool draw = false;
+                    BackgroundWorker worker = (BackgroundWorker)sender;
+                    List<SKImage> images = imageList;
                     for (int i = 0; i < m_items.Count; i++)
                     {
                         CtmListViewItem item = m_items[i];
                         SKImage previewImage = null;
-                        if (backWarker.CancellationPending)
+                        if (worker.CancellationPending)
                         {
                             break;
                         }
@@ -173,7 +175,7 @@ namespace LanveNor.Ui.Control
                                 continue;
                             }
 
-                            if (backWarker.CancellationPending)
+                            if (worker.CancellationPending)
                             {
                                 previewImage?.Dispose();
                                 previewImage = null;
@@ -190,7 +192,7 @@ namespace LanveNor.Ui.Control
 
                         // The image is disposed before leaving, because an image never added to
                         // imageList would otherwise never be released.
-                        if (backWarker.CancellationPending)
+                        if (worker.CancellationPending)
                         {
                             if (previewImage != null)
                             {
@@ -218,14 +220,17 @@ namespace LanveNor.Ui.Control
                                 previewImage = SKImage.FromBitmap(checkImageBmp);
                             }
 
-                            if (backWarker.CancellationPending)
+                            lock (images)
                             {
-                                previewImage.Dispose();
-                                previewImage = null;
-                                break;
-                            }
+                                if (worker.CancellationPending)
+                                {
+                                    previewImage.Dispose();
+                                    previewImage = null;
+                                    break;
+                                }
 
-                            imageList.Add(previewImage);
+                                images.Add(previewImage);
+                            }
                             firstDraw = true;
                             // Fires exactly once, on the image at index PLAY_START_COUNT - 1, or
                             // on the last index when there are fewer items. For example, with 5
@@ -268,6 +273,11 @@ namespace LanveNor.Ui.Control
 
         private void execTimer(double nextScheduleSec)
         {
+            if (backWarker == null)
+            {
+                return;
+            }
+
             // Zero shows the first slide at once instead of waiting a full interval.
             if (nextScheduleSec == 0)
             {
@@ -292,6 +302,11 @@ namespace LanveNor.Ui.Control
         [Export ("execReadFileOrQuit:")]
         private void execReadFileOrQuit(NSObject sender)
         {
+            if (backWarker == null || imageList == null)
+            {
+                return;
+            }
+
             var now = DateTime.Now;
             // Only an image already loaded can be shown; an index past the loaded ones falls to
             // the wait-or-quit branch below.
@@ -316,7 +331,7 @@ namespace LanveNor.Ui.Control
                     }
                     else
                     {
-                        this.PerformSelector(new Selector("execReadFileOrQuit"), this, 0.1);
+                        this.PerformSelector(new Selector("execReadFileOrQuit:"), this, 0.1);
                     }
                 }
                 catch (Exception)
@@ -325,7 +340,7 @@ namespace LanveNor.Ui.Control
                     if (retryCnt < maxRetry)
                     {
                         retryCnt++;
-                        this.PerformSelector(new Selector("execReadFileOrQuit"), this, 0.1);
+                        this.PerformSelector(new Selector("execReadFileOrQuit:"), this, 0.1);
                         System.Threading.Thread.Sleep(5);
                     }
                     else
@@ -341,7 +356,7 @@ namespace LanveNor.Ui.Control
                 // early.
                 if (!m_isAllImagesLoaded && !backWarker.CancellationPending)
                 {
-                    this.PerformSelector(new Selector("execReadFileOrQuit"), this, 0.1);
+                    this.PerformSelector(new Selector("execReadFileOrQuit:"), this, 0.1);
                 }
                 else
                 {
@@ -372,24 +387,29 @@ namespace LanveNor.Ui.Control
         private void terminate()
         {
             cancelTimer();
+            NSObject.CancelPreviousPerformRequest(this);
             if (backWarker != null)
             {
+                backWarker.CancelAsync();
                 backWarker.Dispose();
                 backWarker = null;
             }
 
             if (imageList != null)
             {
-                for (int i = 0; i < imageList.Count; i++)
+                lock (imageList)
                 {
-                    if (imageList[i] != null)
+                    for (int i = 0; i < imageList.Count; i++)
                     {
-                        imageList[i].Dispose();
-                        imageList[i] = null;
+                        if (imageList[i] != null)
+                        {
+                            imageList[i].Dispose();
+                            imageList[i] = null;
+                        }
                     }
-                }
 
-                imageList.Clear();
+                    imageList.Clear();
+                }
                 // Null after this, so the controller cannot start a show again.
                 imageList = null;
             }
