@@ -153,19 +153,22 @@ namespace LanveNor.Ui.Control
                         byte r = Marshal.ReadByte(adr, Position + 2);
 
 
-                        colorCount[0][r] += 1;
-                        colorCount[1][gr] += 1;
-                        colorCount[2][b] += 1;
                         // The weights sum to 1.0, so white gives about 255. The clamp on the next
                         // line absorbs float rounding above 255.
                         int intensity = (Int32)(r * 0.3f + gr * 0.55f + b * 0.15f);
                         int inten = (intensity > 255 ? 255 : intensity);
+                        lock (colorCount)
+                        {
+                        colorCount[0][r] += 1;
+                        colorCount[1][gr] += 1;
+                        colorCount[2][b] += 1;
                         colorCount[3][inten] += 1;
 
                         histImage.pciColorCounts[r].R += 1;
                         histImage.pciColorCounts[gr].G += 1;
                         histImage.pciColorCounts[b].B += 1;
                         histImage.piLumaCounts[intensity] += 1;
+                        }
                     }
                 });
                 LanveNorUtility.Log("HistInit2 End", false);
