@@ -54,7 +54,6 @@ namespace LanveNor.Ui.Control
 	        {
 		        // Liquid Compoentsの読み込み
 		        LC_CommonLib.LC_LibException.Assert(LC_CommonLib.LC_Ultimate.LOADED);
-		        if (this.Handler == null) return;
 
 				//「初期化」
 		        _iDllError = ClassDllParamManager.Instance().Initialize();
