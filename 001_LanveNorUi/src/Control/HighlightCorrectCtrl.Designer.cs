@@ -40,7 +40,6 @@ namespace LanveNor.Ui.Control
 				// 初期化
 		        // Liquid Compoentsの読み込み
 		        LC_CommonLib.LC_LibException.Assert(LC_CommonLib.LC_Ultimate.LOADED);
-		        if (this.Handler == null) return;
 
 		        // 背景画像の設定
 		        AbsLayout.BackgroundImage = "bg_04_movie.png";
