@@ -485,7 +485,7 @@ namespace LanveNor.Ui.Control
             {
                 return;
             }
-            if (m_clGuideParam.bWarning)
+            if (m_clGuideParam != null && m_clGuideParam.bWarning)
             {
                 // The image is read under the same shared lock that SetGuideParam uses, so the
                 // overlay is not computed while the base image is in use elsewhere.
