@@ -42,11 +42,14 @@ public partial class HistogramCtrl : ContentView
 	    initImageView();
 	    InitializeDropDownListColor();
 
+	    textStepperBlue.ValueChanged -= HandleStepBlueValueChanged;
 	    textStepperBlue.ValueChanged += HandleStepBlueValueChanged;
+	    textStepperRed.ValueChanged -= HandleStepRedValueChanged;
 	    textStepperRed.ValueChanged += HandleStepRedValueChanged;
 
 	    // The index is set before the change handler is attached, so restoring the stored mode
 	    // does not fire it.
+	    this.pickHgColor.SelectedIndexChanged -= HandleListColorChanged;
 	    this.pickHgColor.SelectedIndex = (int)Unit.PersistTable.geHistgramMode;
 	    this.pickHgColor.SelectedIndexChanged += HandleListColorChanged;
 
@@ -54,6 +57,7 @@ public partial class HistogramCtrl : ContentView
             // pushes them to the graph view.
             this.textStepperRed.Value = Unit.PersistTable.giHgRedLevel;
             this.textStepperBlue.Value = Unit.PersistTable.giHgBlueLevel;
+	    ckBoxWarning.Clicked -= HandleLWarningChanged;
 	    ckBoxWarning.Clicked += HandleLWarningChanged;
     }
     
