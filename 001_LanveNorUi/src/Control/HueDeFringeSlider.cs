@@ -195,11 +195,11 @@ namespace LanveNor.Ui.Control
         {
             if (m_displayOffset - diff < m_displayOffsetMin)
             {
-                diff = m_displayOffsetMin - m_displayOffset;
+                diff = m_displayOffset - m_displayOffsetMin;
             }
             else if (m_displayOffset - diff > m_displayOffsetMax)
             {
-                diff = m_displayOffsetMax - m_displayOffset;
+                diff = m_displayOffset - m_displayOffsetMax;
             }
             if (diff != 0)
             {
