@@ -94,16 +94,16 @@ public partial class MonoTorningCtrl : Microsoft.Maui.Controls.ContentView
         AwakeFromNib();
 
         // Values passed in before the native handler exists are held in tmpAdjParam and
-        // tmpCapaData. They are replayed here, capability data after the parameters, once the
+        // tmpCapaData. They are replayed here, capability data before the parameters, once the
         // platform views are built.
         bHandlerChanged = true;
-        if (tmpAdjParam != null)
-        {
-            AdjustParams(tmpAdjParam);
-        }
         if (tmpCapaData != null)
         {
             CapabilityData(tmpCapaData);
+        }
+        if (tmpAdjParam != null)
+        {
+            AdjustParams(tmpAdjParam);
         }
     }
 
@@ -259,11 +259,11 @@ public partial class MonoTorningCtrl : Microsoft.Maui.Controls.ContentView
                 || (value.usMonochromeToneGreen.CompareTo((ushort)(color.RGB.G * m_usMonochromeToneGreenMax)) != 0)
                 || (value.usMonochromeToneBlue.CompareTo((ushort)(color.RGB.B * m_usMonochromeToneBlueMax)) != 0))
             {
-                // The gain is the raw value divided by the width of the range (max - min), not by
-                // max. If max equals min, the result is infinity or NaN.
-                color_gain.R = (double)(value.usMonochromeToneRed) / (m_usMonochromeToneRedMax - m_usMonochromeToneRedMin);
-                color_gain.G = (double)(value.usMonochromeToneGreen) / (m_usMonochromeToneGreenMax - m_usMonochromeToneGreenMin);
-                color_gain.B = (double)(value.usMonochromeToneBlue) / (m_usMonochromeToneBlueMax - m_usMonochromeToneBlueMin);
+                // The gain is the raw value divided by max, as in the other conversions. If max
+                // is 0, the result is infinity or NaN.
+                color_gain.R = (double)(value.usMonochromeToneRed) / m_usMonochromeToneRedMax;
+                color_gain.G = (double)(value.usMonochromeToneGreen) / m_usMonochromeToneGreenMax;
+                color_gain.B = (double)(value.usMonochromeToneBlue) / m_usMonochromeToneBlueMax;
                 if (value.eMonochromeTonePreset == enMonochromeTorningPreset.MONOPRESET_USER)
                 {
                     m_dataSource.UpdateCustomValue(color_gain);
