@@ -181,12 +181,11 @@ namespace LanveNor.Ui.Control
                     0 != value.usMonochromeToneGreen.CompareTo((ushort)(color.RGB.G * m_usMonochromeToneGreenMax)) ||
                     0 != value.usMonochromeToneBlue.CompareTo((ushort)(color.RGB.B * m_usMonochromeToneBlueMax)))
 				{
-                    // Each value is scaled by the channel's Max minus Min, not by Max as in the
-                    // comparison above. Example: Max 255, Min 0, value 51 gives 0.2. If Max equals
-                    // Min, this divides by zero and gives infinity or NaN.
-                    val.R = (double)value.usMonochromeToneRed / (double)(m_usMonochromeToneRedMax - m_usMonochromeToneRedMin);
-                    val.G = (double)value.usMonochromeToneGreen / (double)(m_usMonochromeToneGreenMax - m_usMonochromeToneGreenMin);
-                    val.B = (double)value.usMonochromeToneBlue / (double)(m_usMonochromeToneBlueMax - m_usMonochromeToneBlueMin);
+                    // Each value is scaled by the channel's Max, as in the comparison above and
+                    // the camera reset. Example: Max 255, value 51 gives 0.2.
+                    val.R = (double)value.usMonochromeToneRed / (double)m_usMonochromeToneRedMax;
+                    val.G = (double)value.usMonochromeToneGreen / (double)m_usMonochromeToneGreenMax;
+                    val.B = (double)value.usMonochromeToneBlue / (double)m_usMonochromeToneBlueMax;
 					color.UpdateFromRGBgains(val);
 					lblCMY.StringValue = color.GetFilterString();
 				}
