@@ -97,7 +97,7 @@ namespace LanveNor.Ui.Control {
                 case UIGestureRecognizerState.Began:
                 // The tooltip is copied from the handler only on Mac Catalyst 15 or later, and
                 // only when it differs.
-                if (OperatingSystem.IsMacCatalystVersionAtLeast(15, 0, 0) && ToolTip != myBox.Tooltip) {
+                if (OperatingSystem.IsMacCatalystVersionAtLeast(15, 0, 0) && myBox != null && ToolTip != myBox.Tooltip) {
                     ToolTip = myBox.Tooltip ;
                 }
                     myBox?.SendPointerEntered();
