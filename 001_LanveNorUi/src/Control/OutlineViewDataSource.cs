@@ -411,7 +411,7 @@ namespace LanveNor.Ui.Control
                     // the target, the operation becomes a copy.
                     if (NSUtility.IsFileDirLockedWrite(singleFilePath))
                     { // Locked
-                        if (System.IO.Path.GetDirectoryName(singleFilePath) != fsItem.fullPath) {
+                        if (fsItem == null || System.IO.Path.GetDirectoryName(singleFilePath) != fsItem.fullPath) {
                             dragOp = NSDragOperation.Copy;
                         }
                         break;
