@@ -40,9 +40,9 @@ public partial class PixelPositionCtrl : ContentView
         	Point _pt = new Point(Math.Floor(pos.X), Math.Floor(pos.Y));
 	        this.lblXValue.Text = $"{_pt.X}";
 	        this.lblYValue.Text = $"{_pt.Y}";
-	        this.lblRValue.Text = $"{posColor.Red}";
-	        this.lblGValue.Text = $"{posColor.Green}";
-	        this.lblBValue.Text = $"{posColor.Blue}";
+	        this.lblRValue.Text = $"{(byte)(posColor.Red * 255)}";
+	        this.lblGValue.Text = $"{(byte)(posColor.Green * 255)}";
+	        this.lblBValue.Text = $"{(byte)(posColor.Blue * 255)}";
         }
         catch (Exception e) {
 	        routine.traceLog(e);
