@@ -81,7 +81,9 @@ namespace LanveNor.Ui.Control
             residualNoise.ToolTip = objTxtData.Text;
 
             // Needs a platform handler on AbsLayout; before it exists the cast yields null.
-            NSUtility.SetupResourceTxt((this.AbsLayout.Handler.PlatformView as UIKit.UIView).Subviews);
+            UIKit.UIView platformView = this.AbsLayout.Handler?.PlatformView as UIKit.UIView;
+            if (platformView != null)
+                NSUtility.SetupResourceTxt(platformView.Subviews);
         }
 
         // ***********************************
