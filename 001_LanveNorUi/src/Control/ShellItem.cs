@@ -137,12 +137,12 @@ namespace LanveNor.Ui.Control
 			IsFolder = Convert.ToBoolean(SFlags & ShellAPI.SFGAOF.SFGAO_FOLDER);
 
 			HasSubFolder = Convert.ToBoolean(SFlags & ShellAPI.SFGAOF.SFGAO_HASSUBFOLDER);
-            // When the shell reports no subfolders, the file system is checked as a fallback. If
-            // the parent's path is empty or cannot be read, GetDirectories throws, and the
-            // exception leaves the constructor.
+            // When the shell reports no subfolders, the parent's folders are checked as a
+            // fallback: HasChildren counts a child whose HasSubFolder is set as a subfolder of the
+            // parent. A parent without a directory path (a virtual folder) is skipped.
             if (!HasSubFolder)
             {
-                string[] directories = System.IO.Directory.GetDirectories(shParent.Path);
+                string[] directories = System.IO.Directory.Exists(shParent.Path) ? System.IO.Directory.GetDirectories(shParent.Path) : null;
                 if (directories != null && directories.Length > 0)
                 {
                     //2015086 has no children when user do not have the authority.
