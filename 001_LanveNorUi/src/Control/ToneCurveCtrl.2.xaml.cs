@@ -124,11 +124,11 @@ public partial class ToneCurveCtrl : ContentView
     public void OnHandlerChanged(object sender, EventArgs evt)
     {
         // The one millisecond delay pushes AwakeFromNib past the handler change, so the slider
-        // width read below is laid out; the continuation runs on a thread pool thread, not the UI
+        // width read below is laid out; the continuation hands AwakeFromNib back to the UI
         // thread.
         Task.Delay(1).ContinueWith((task) =>
         {
-            this.AwakeFromNib();
+            this.Dispatcher.Dispatch(() => this.AwakeFromNib());
         });
     }
 
