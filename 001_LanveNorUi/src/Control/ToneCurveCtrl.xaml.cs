@@ -731,12 +731,12 @@ public partial class ToneCurveCtrl : ContentView
         viewToneCurve.DarkOffsetMin = darkMin;
 
         CorrentMaxMin(dataDictionary[ToneCurvePanelLogic.ToneType.LIGHT].max, dataDictionary[ToneCurvePanelLogic.ToneType.LIGHT].min, out int lightMax, out int lightMin);
-        viewToneCurve.ShadowOffsetMax = lightMax;
-        viewToneCurve.ShadowOffsetMin = lightMin;
+        viewToneCurve.LightOffsetMax = lightMax;
+        viewToneCurve.LightOffsetMin = lightMin;
 
         CorrentMaxMin(dataDictionary[ToneCurvePanelLogic.ToneType.HIGHLIGHT].max, dataDictionary[ToneCurvePanelLogic.ToneType.HIGHLIGHT].min, out int hilightMax, out int hilightMin);
-        viewToneCurve.ShadowOffsetMax = hilightMax;
-        viewToneCurve.ShadowOffsetMin = hilightMin;
+        viewToneCurve.HighlightOffsetMax = hilightMax;
+        viewToneCurve.HighlightOffsetMin = hilightMin;
 
         ClassAdjustmentParameters _param = dispAdjustmentParameters;
         // The curve view gets the process mode from the logic, not the one in the incoming
