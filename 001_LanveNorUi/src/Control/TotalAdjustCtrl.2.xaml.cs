@@ -60,11 +60,11 @@ public partial class TotalAdjustCtrl : ContentView
 
     public void OnHandlerChanged(object sender, EventArgs evt)
     {
-        // The delayed continuation runs off the UI thread and calls AwakeFromNib, which touches
-        // controls and subscribes events.
+        // The delayed continuation hands AwakeFromNib, which touches controls and subscribes
+        // events, to the UI thread.
         Task.Delay(1).ContinueWith((task) =>
         {
-            this.AwakeFromNib();
+            this.Dispatcher.Dispatch(() => this.AwakeFromNib());
         });
     }
 
