@@ -15,7 +15,7 @@ namespace LanveNor.Ui.Control
                                                        {"CIPageCurlTransition", "E_STR_SSDLG_TYPE_PAGECURL"},
                                                        {"CIModTransition", "E_STR_SSDLG_TYPE_MOD"},
                                                        {"CIFlashTransition", "E_STR_SSDLG_TYPE_FLASH"},
-                                                       {"CIDisolveTransition", "E_STR_SSDLG_TYPE_DISSOLVE"},
+                                                       {"CIDissolveTransition", "E_STR_SSDLG_TYPE_DISSOLVE"},
                                                        {"CIDisintegrateWithMaskTransition", "E_STR_SSDLG_TYPE_MASK"},
                                                        {"CICopyMachineTransition", "E_STR_SSDLG_TYPE_COPY"},
                                                        {"CIBarsSwipeTransition", "E_STR_SSDLG_TYPE_BAR_SWIPE"} 
