@@ -54,10 +54,12 @@ namespace LanveNor.Ui.Control
                 // Adjustment parameters are replayed before capability data, which is the reverse
                 // of the order the fields are declared in.
                 AdjustParams(tmpAdjParam);
+                tmpAdjParam = null;
             }
             if (tmpCapaData != null)
             {
                 CapabilityData(tmpCapaData);
+                tmpCapaData = null;
             }
 
         }
