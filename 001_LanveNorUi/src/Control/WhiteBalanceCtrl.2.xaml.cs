@@ -294,6 +294,8 @@ public partial class WhiteBalanceCtrl : ContentView
                     System.Threading.Tasks.Task.Run(() =>
                     {
                         System.Threading.Thread.Sleep(30);
+                        Dispatcher.Dispatch(() =>
+                        {
                         if ((getWhiteBalancePreset() > EWhiteBalancePreset.other &&
                             getWhiteBalancePreset() <= EWhiteBalancePreset.bulb)
                             ||
@@ -301,6 +303,7 @@ public partial class WhiteBalanceCtrl : ContentView
                         {
                             DdlKnobListViewCtrl.visibleTemperatureListSelectedItems(true);
                         }
+                        });
                     });
                 }
                 if (DEE.EXPOINT_T_MANUAL_TEMP == _exPos)
