@@ -459,15 +459,15 @@ namespace LanveNor.Ui.Control
 	        // slider range are applied.
 	        this.AwakeFromNib();
 	        this.bHandlerChanged = true;
-	        // Stored adjustment values are replayed before the stored capability, which may then
-	        // change the slider range.
-	        if (this.tmpAdjParam != null)
-	        {
-		        this.AdjustParams(this.tmpAdjParam);
-	        }
+	        // The stored capability is replayed before the stored adjustment values, so the preset
+	        // list and slider range are set first.
 	        if (this.tmpCapaData != null)
 	        {
 		        this.CapabilityData(this.tmpCapaData);
+	        }
+	        if (this.tmpAdjParam != null)
+	        {
+		        this.AdjustParams(this.tmpAdjParam);
 	        }
         }
 
@@ -581,6 +581,7 @@ namespace LanveNor.Ui.Control
 				    {
 					    // After 500 ms the original preset is selected again. The tick disposes
 					    // the timer, so it acts once.
+					    this.m_Timer?.Dispose();
 					    this.m_Timer = new System.Threading.Timer((state) =>
 					    {
 						    this.timerDelayDisplayChange_Tick(sender);
