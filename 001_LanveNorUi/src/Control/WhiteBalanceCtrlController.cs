@@ -468,6 +468,11 @@ protected override void Dispose(bool disposing)
                     // later. The timer is repeating but is invalidated on its first tick.
                     if (OriginalTxt != null && m_dataSource.IndexOfItem(dropList, OriginalTxt.Text) == dropList.SelectedIndex)
                     {
+                        if (null != m_Timer)
+                        {
+                            m_Timer.Invalidate();
+                            m_Timer.Dispose();
+                        }
                         m_Timer = NSTimer.CreateRepeatingScheduledTimer(0.5, (a) => timerDelayDisplayChange_Tick(sender));
                     }
                 }
