@@ -40,7 +40,7 @@ namespace LanveNor.Ui.Control
             // 
             ctmCmbAspectSetting1.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_LARGE;
             ctmCmbAspectSetting1.Location = new System.Drawing.Point(268, 52);
-            ctmCmbAspectSetting1.Size = new System.Drawing.Size(214, 25);
+            ctmCmbAspectSetting1.Size = new System.Drawing.Size(182, 25);
             ctmCmbAspectSetting1.Visible = true;
             // 
             // btnImgSave
