@@ -319,6 +319,7 @@ namespace LanveNor.Ui.Control
             }
 
             // CtmSppaSelector
+            this.ctmSppaSelector.ChangeSelectedSection -= this.ctmSppaSelector_ChangeSelectedSection;
             this.ctmSppaSelector.ChangeSelectedSection += this.ctmSppaSelector_ChangeSelectedSection;
         }
 
