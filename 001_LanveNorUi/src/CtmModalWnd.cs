@@ -174,12 +174,14 @@ namespace LanveNor.Ui
                 lstDummyView = new List<UIView>();
             }
 
+            CtmModalWnd outer = bEnable ? _ModalWndList.FindLast(w => w != this) : null;
             var uiWindows = UIApplication.SharedApplication.Windows;
             foreach (var uiWindow in uiWindows)
             {
                 if (uiWindow != null)
                 {
-                    MacOSUtilsMgr.EnableWindowTitleBtn(uiWindow, bEnable);
+                    if (outer == null || uiWindow == outer._uiw)
+                        MacOSUtilsMgr.EnableWindowTitleBtn(uiWindow, bEnable);
                     if (bEnable == false)
                     {
                         var dummyView = new UIView(uiWindow.Bounds);
@@ -385,6 +387,8 @@ namespace LanveNor.Ui
         private void OnDestroying(object sender, EventArgs e)
         {
             AbortModal();
+            if (_gchSelf.IsAllocated)
+                _gchSelf.Free();
         }
         #endregion
         void AbortModal()
