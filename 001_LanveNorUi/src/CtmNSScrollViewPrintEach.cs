@@ -32,7 +32,7 @@ namespace LanveNor.Ui
         {
             base.TouchesBegan(touches, evt);
             UITouch[] touchArray = touches.ToArray<UITouch>();
-            _startPos = touchArray.First().LocationInView(this);
+            _startPos = touchArray.First().LocationInView(this.Superview);
             _startContentOffset = ContentOffset;
         }
 
@@ -77,7 +77,7 @@ namespace LanveNor.Ui
         public override void TouchesMoved(NSSet touches, UIEvent evt)
         {
             base.TouchesMoved(touches, evt);
-            CGPoint pos = touches.ToArray<UITouch>().First().LocationInView(this);
+            CGPoint pos = touches.ToArray<UITouch>().First().LocationInView(this.Superview);
             NFloat deltaX = pos.X - _startPos.X;
             NFloat deltaY = pos.Y - _startPos.Y;
             // Live preview only: this move does not save the crop.
@@ -87,7 +87,7 @@ namespace LanveNor.Ui
         public override void TouchesEnded(NSSet touches, UIEvent evt)
         {
             base.TouchesEnded(touches, evt);
-            CGPoint pos = touches.ToArray<UITouch>().First().LocationInView(this);
+            CGPoint pos = touches.ToArray<UITouch>().First().LocationInView(this.Superview);
             NFloat deltaX = pos.X - _startPos.X;
             NFloat deltaY = pos.Y - _startPos.Y;
             UpdateContentOffset(deltaX, deltaY, true);
