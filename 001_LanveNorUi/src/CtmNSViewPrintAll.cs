@@ -115,10 +115,11 @@ namespace LanveNor.Ui
             for (int i = 1; i <= AllPageCount; ++i)
             {
                 drawRect.Y -= PrintOnePageHeight;
-                // Flips Y to count from the bottom. This is applied to the already-flipped value
-                // on each pass, so the placement pattern depends on the order of steps.
-                drawRect.Y = Bounds.Height - (drawRect.Y + drawRect.Height);//X坐标不变，需进行垂直倒向坐标变换
-                NSText textField = new NSText(drawRect);
+                // Flips Y to count from the bottom. This is applied to a copy, so the running
+                // page offset in drawRect stays unflipped for the next pass.
+                CGRect pageRect = drawRect;
+                pageRect.Y = Bounds.Height - (drawRect.Y + drawRect.Height);//X坐标不变，需进行垂直倒向坐标变换
+                NSText textField = new NSText(pageRect);
                 switch (printDialogHeadFoot.PrintPositionHeadFoot)
                 {
                     case Ui.Forms.PrintDefine.HeaderFooterPosition.UpperLeft: textField.AlignLeft(this); break;
