@@ -259,7 +259,7 @@ public partial class FolderTreeView : ContentView
         FileSystemItem item2 = FileSystemItem.FromPath(((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedItemStatus);
         if (FileSystemItem.Compare(item1, item2) is false)
         {
-            if (FileSystemItem.IsMacroDirectory(lastSelectedNode.FileSystemItem) is false && FileItem.IsBrirerelFile(lastSelectedNode.FileSystemItem.FullPath) is false)
+            if (lastSelectedNode is not null && FileSystemItem.IsMacroDirectory(lastSelectedNode.FileSystemItem) is false && FileItem.IsBrirerelFile(lastSelectedNode.FileSystemItem.FullPath) is false)
             {
                 Command command = TapGestureRecognizer_USTapped(null);
 
@@ -324,11 +324,13 @@ public partial class FolderTreeView : ContentView
                         // Option with an arrow collapses the selection's subtree and rebuilds it.
                         // The lookup uses only the file name without extension, so when that finds
                         // no children the full path is used instead.
+                        if (((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel is null) return;
+
                         string selectedPath = Path.GetFileNameWithoutExtension(((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel.FullPath);
 
                         FileSystemItem item = ((MainWindowViewModel)Application.Current.MainPage.BindingContext).GetFileSystemItemFromPath(selectedPath);
 
-                        if (item.HasChildren is false)
+                        if (item is null || item.HasChildren is false)
                         {
                             item = FileSystemItem.FromPath(((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel.FullPath);
                         }
@@ -384,11 +386,13 @@ public partial class FolderTreeView : ContentView
 
                     else if (theEvent.ModifierFlags == eCtrlKind.Option)
                     {
+                        if (((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel is null) return;
+
                         string selectedPath = Path.GetFileNameWithoutExtension(((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel.FullPath);
 
                         FileSystemItem item = ((MainWindowViewModel)Application.Current.MainPage.BindingContext).GetFileSystemItemFromPath(selectedPath);
 
-                        if (item.HasChildren is false)
+                        if (item is null || item.HasChildren is false)
                         {
                             item = FileSystemItem.FromPath(((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel.FullPath);
                         }
@@ -601,7 +605,7 @@ public partial class FolderTreeView : ContentView
 
                 if (foldernode is not null)
                 {
-                    string parentPath = Path.GetDirectoryName(resultItem.FileSystemItem.FullPath);
+                    string parentPath = Path.GetDirectoryName(((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel.FullPath);
                     FileSystemItem parentItem = FileSystemItem.FromPath(parentPath);
 
                     if (FileSystemItem.Compare(item, parentItem) is false)
