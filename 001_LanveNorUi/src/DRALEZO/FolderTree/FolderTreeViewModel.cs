@@ -112,7 +112,7 @@ namespace DRALEZO.FolderTree
                     // adding anything.
                     if (!Directory.Exists(volume))
                     {
-                        mountTimer.Invalidate();
+                        a.Invalidate();
                         return;
                     }
 
@@ -125,7 +125,7 @@ namespace DRALEZO.FolderTree
                         // A negative child count means the volume or its parent cannot be read
                         // yet, so this tick returns and the next one retries.
                         if (v.numberOfChildren < 0 || root.numberOfChildren < 0) return;
-                        mountTimer.Invalidate();
+                        a.Invalidate();
                         var node = new MyTreeViewNode
                         {
                             Name = v.displayName,
