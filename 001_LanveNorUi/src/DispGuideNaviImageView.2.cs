@@ -26,6 +26,7 @@ namespace LanveNor.Ui
         /// thumbnail, then clears itself.
         /// </summary>
         private bool m_bInitRcDisp = false;
+        private bool m_bDragFromFrame = false;
 
         internal event DispRectDraggedEventHandler DispRectDragged;
 
@@ -227,6 +228,7 @@ namespace LanveNor.Ui
         {
             // Only the first touch point is used.
             Microsoft.Maui.Graphics.Point point = evt.Touches[0];
+            m_bDragFromFrame = ((DispGuideNaviImageViewDrawable)Drawable).m_rcDisp.Contains(point);
             // Presses outside the visible-area frame start no drag.
             if (!((DispGuideNaviImageViewDrawable)Drawable).m_rcDisp.Contains(point))
             {
@@ -246,7 +248,7 @@ namespace LanveNor.Ui
         {
             Microsoft.Maui.Graphics.Point point = evt.Touches[0];
             // Drags do nothing unless ProcessModeEqual is set.
-            if (!ProcessModeEqual)
+            if (!ProcessModeEqual || !m_bDragFromFrame)
             {
                 return;
             }
