@@ -250,7 +250,7 @@ namespace LanveNor.Ui.Forms
 
             AbsLayout.SetLayoutBounds(imageView, new Rect(0,0, currentFrameSize.Width, currentFrameSize.Height));
 
-            AbsLayout.SetLayoutFlags(imageView, AbsoluteLayoutFlags.All);
+            AbsLayout.SetLayoutFlags(imageView, AbsoluteLayoutFlags.None);
 
             AbsLayout.Insert(0, imageView);
         }
