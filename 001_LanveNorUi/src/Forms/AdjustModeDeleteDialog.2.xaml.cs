@@ -117,7 +117,7 @@ namespace LanveNor.Ui.Forms
         {
             // The selected index indexes nameList directly, so nameList must hold at least as many
             // entries as the list shows rows.
-            SelectedName = nameList[pickListName.SelectedIndex];
+            SelectedName = nameList[e.SelectedItemIndex];
 
             btnOk.IsEnabled = true;
         }
@@ -125,15 +125,16 @@ namespace LanveNor.Ui.Forms
 
         public void dialogOk(object sender, System.EventArgs e)
         {
-            // This guard returns whenever IsEnly is false; after it passes, IsEnly is set to true.
+            // This guard returns whenever IsEnly is false; after it passes, IsEnly is set to false.
             if (!btnOk.IsEnly) return;
 
             // ダイアログを閉じる
-            btnOk.IsEnly = true;
+            btnOk.IsEnly = false;
 
             if (string.IsNullOrEmpty(selectedName))
             {
                 FormCustomMsgDialog.GetInstance().PageCustom.ShowMessageStack7(StringTable.GetInstance().GetString("NO_SELECT_GRID"), 1);
+                btnOk.IsEnly = true;
 
                 return;
             }
@@ -154,7 +155,7 @@ namespace LanveNor.Ui.Forms
                 if (!btnCancel.IsEnly) return;
 
                 // ダイアログを閉じる
-                btnCancel.IsEnly = true;
+                btnCancel.IsEnly = false;
 
                 Task.Run(() => Forms.GetInstance().Frm_AdjustDeleteDialog.CloseModalPage());
             }
