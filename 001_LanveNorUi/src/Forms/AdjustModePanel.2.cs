@@ -91,6 +91,7 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         public override void AwakeFromNib()
         {
+            base.AwakeFromNib();
         }
 
         /// <summary>
@@ -165,6 +166,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="disposing">マネージリソース解放フラグ</param>
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
 
         #endregion
