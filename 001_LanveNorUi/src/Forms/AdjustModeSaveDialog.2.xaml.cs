@@ -124,7 +124,7 @@ namespace LanveNor.Ui.Forms
 
         public void HandleSelectionDidChange(System.Object sender, SelectedItemChangedEventArgs evt)
         {
-            SelectedName = nameList[pickListName.SelectedIndex];
+            SelectedName = nameList[evt.SelectedItemIndex];
 
             btnOk.IsEnabled = true;
         }
