@@ -36,7 +36,7 @@ public partial class AdjustModeSaveDialog : CtmPage4Modal
         set { tvSetting.AddItems(CommonUtility.StringList2XamarinFormList(value)); }
     }
     /// <summary>
-    /// Filled only by selecting an existing row; text typed into the name box is not copied here.
+    /// Filled by selecting an existing row or by typing into the name box.
     /// </summary>
     public string SelectedName { get; private set; }
     #endregion
@@ -57,17 +57,19 @@ public partial class AdjustModeSaveDialog : CtmPage4Modal
     }
 
     /// <summary>
-    /// Throws if the selection is cleared, because SelectedItem is null then.
+    /// Ignores a cleared selection, because SelectedItem is null then.
     /// </summary>
     public void HandleSelectionDidChange(object sender, SelectedItemChangedEventArgs e)
     {
         //　セルが選択された時
+        if (e.SelectedItem == null) return;
         var item = new CtmListViewItem(e.SelectedItem.ToString());
         SelectedName = item.TextValue;
     }
 
     private void txtSetName_TextChanged(object sender, TextChangedEventArgs e)
     {
+        SelectedName = e.NewTextValue;
     }
 
     #region ---- actionHandler ----
