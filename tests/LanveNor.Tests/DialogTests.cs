@@ -329,6 +329,39 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { "E_WB_SHADE 1.0", "E_WB_SHADE 1.0" }, r.Skip(1).ToArray());
         }
 
+        /// <summary>The batch dialog's colour page with no stored presets: a first preset saved under a name stays in the list that opens.</summary>
+        private static void BatchPresetBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            MainWindow window = UiTests.Browse();
+            UiTests.Choose(window, Path.GetDirectoryName(a)).Items[0].Selected = true;
+            string shown = null;
+            System.Windows.Forms.Timer answer = ReviewWindowTests.Answer<BatchSettingDialog>(dialog =>
+            {
+                BatchAdjustModePanel panel = Field<BatchAdjustModePanel>(Field<SettingColor>(dialog, "m_SettingColor"), "batchAdjustModePanel");
+                System.Windows.Forms.Timer name = ReviewWindowTests.Answer<AdjustModeSaveDialog>(save =>
+                {
+                    Field<TextBox>(save, "textBoxSetName").Text = "Mine";
+                    Call(save, "ctmCmnButtonOK_Click", null, EventArgs.Empty);
+                });
+                Call(panel, "btnSaveSetting_Click", null, EventArgs.Empty);
+                name.Stop();
+                LanveNor.Ui.Control.CtmComboBox combo = Field<LanveNor.Ui.Control.CtmComboBox>(panel, "cmbSetting");
+                Call(panel, "cmbSetting_DropDown", combo, EventArgs.Empty);
+                shown = string.Join(",", combo.Items.Cast<object>());
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Call(window, "BatchToolStripMenuItem_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(shown);
+        }
+
+        [Fact]
+        public void BatchPreset_FirstSavedStaysInTheOpenedList()
+        {
+            Assert.Equal(new object[] { "Mine" }, Run(BatchPresetBody));
+        }
+
         /// <summary>The browse window's filter dialog: with TIFF unticked the list keeps only the JPEG.</summary>
         private static void FilterBody()
         {

@@ -194,9 +194,9 @@ namespace LanveNor.Ui.Forms
                 nameList = mainProcess.customAdjust.getColorNameList();
             }
             cmbSetting.Items.Clear();
-            // "Untitled" goes first unless the list is empty or already starts with it. With an
-            // empty list the combo stays empty.
-            if (nameList.Count != 0 && nameList[0] != Untitled)
+            // "Untitled" goes first unless the list already starts with it. An empty list still
+            // gets it.
+            if (nameList.Count == 0 || nameList[0] != Untitled)
             {
                 cmbSetting.Items.Add(Untitled);
             }
@@ -352,7 +352,7 @@ namespace LanveNor.Ui.Forms
                 {
                     nameList = mainProcess.customAdjust.getBWNameList();
                 }
-                // Unlike setView, this rebuild always puts "Untitled" first, even when no presets
+                // As in setView, this rebuild puts "Untitled" first, also when no presets
                 // remain.
                 cmbSetting.Items.Clear();
                 cmbSetting.Items.Add(Untitled);
