@@ -151,9 +151,8 @@ namespace LanveNor.Ui.Forms
             switch (gvsState)
             {
                 case 1:
-                    // Any() is true for every non-empty map because Select yields a value for each
-                    // entry, so in that case the key is always disabled.
-                    if (param.activateParams.Select(p => p.Value == AdjustChangeType.ADJUST_CHANGE_TYPE_DISABLE || param.activateParams[key] == AdjustChangeType.ADJUST_CHANGE_TYPE_ENABLE).Any())
+                    // The key is disabled when any entry is disabled or the key itself is enabled.
+                    if (param.activateParams.Any(p => p.Value == AdjustChangeType.ADJUST_CHANGE_TYPE_DISABLE || (param.activateParams.ContainsKey(key) && param.activateParams[key] == AdjustChangeType.ADJUST_CHANGE_TYPE_ENABLE)))
                     {
                         param.activateParams[key] = AdjustChangeType.ADJUST_CHANGE_TYPE_DISABLE;
                     }
