@@ -9,7 +9,7 @@ namespace LanveNor.Ui.Forms
     /// <summary>
     /// 色収差ツールパレットパネルクラス
     /// </summary>
-    public class ChromaticAberratePanel : CtmPalettePanel
+    public partial class ChromaticAberratePanel : CtmPalettePanel
     {
         #region プロパティ
 
