@@ -165,6 +165,7 @@ namespace LanveNor.Ui.Forms
         /// <param name="disposing">マネージリソース解放フラグ</param>
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
 
         #endregion
