@@ -163,7 +163,7 @@ namespace LanveNor.Ui.Forms
                 // Choosing E_CM_NONE reverts to eOriginalMode. The original numerator is written
                 // into this window's memory before SelectedIndex changes, so loading the restored
                 // mode picks up that value.
-                if (m_iWindowIdx != -1)
+                if (checkIdx() && m_dicSliderValue[m_iWindowIdx] != null)
                 {
                     m_dicSliderValue[m_iWindowIdx][cmbColorMode.eOriginalMode] = (int)m_srOriginalSliderValue.slNum;
                     this.cmbColorMode.SelectedIndex = this.cmbColorMode.CtmGetSelectItem<EColorMode>(cmbColorMode.eOriginalMode);
