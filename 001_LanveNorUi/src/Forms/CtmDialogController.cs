@@ -89,7 +89,8 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         protected override void Dispose (bool disposing)
         {
-            Window.NotifyKeyDown -= HandleNotifyKeyDown;
+            if (disposing)
+                Window.NotifyKeyDown -= HandleNotifyKeyDown;
 
             if (m_btnOk != null) 
             {
@@ -108,8 +109,11 @@ namespace LanveNor.Ui.Forms
                 m_btnLensUpdate = null;
             }
 
-            Window.BackgroundColor.Dispose ();
-            Window.BackgroundColor = NSColor.Clear;
+            if (disposing)
+            {
+                Window.BackgroundColor.Dispose ();
+                Window.BackgroundColor = NSColor.Clear;
+            }
             base.Dispose (disposing);
         }
       
