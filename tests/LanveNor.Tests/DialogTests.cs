@@ -548,6 +548,27 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { 6, true }, r);
         }
 
+        /// <summary>A floating guide hidden keeps the client size it was saved with.</summary>
+        private static void GuideHideBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            LanveNor.Ui.Common.GuidePreference.iWindowLeft = 100;
+            LanveNor.Ui.Common.GuidePreference.iWindowTop = 300;
+            LanveNor.Ui.Common.GuidePreference.iWindowRight = 250;
+            LanveNor.Ui.Common.GuidePreference.iWindowBottom = 450;
+            GuideDialog guide = new GuideDialog();
+            guide.Show();
+            Application.DoEvents();
+            guide.setShowStatus(false);
+            Result(guide.ClientSize.Height);
+        }
+
+        [Fact]
+        public void Guide_HiddenWhileFloating_KeepsItsSavedSize()
+        {
+            Assert.Equal(new object[] { 450 }, Run(GuideHideBody));
+        }
+
         /// <summary>The photo information window of the selected file, opened from the browse window's File menu.</summary>
         private static PhotoInfoDialog Info(string path)
         {

@@ -506,7 +506,7 @@ namespace LanveNor.Ui.Forms
                 else
                 {
                     this.Location = new System.Drawing.Point(GuidePreference.iWindowLeft, GuidePreference.iWindowTop);
-                    this.ClientSize = new System.Drawing.Size(GuidePreference.iWindowRight - GuidePreference.iWindowLeft, GuidePreference.iWindowBottom - GuidePreference.iWindowTop);
+                    this.ClientSize = new System.Drawing.Size(GuidePreference.iWindowRight, GuidePreference.iWindowBottom);
                 }
             }
             changePaletteBase();
