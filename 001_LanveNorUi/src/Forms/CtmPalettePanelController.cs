@@ -88,8 +88,10 @@ namespace LanveNor.Ui.Forms
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			btnOpenClose.Activated -= new EventHandler (HandleOpenCloseActivated);
-			View.Dispose();
+			if (btnOpenClose != null) {
+				btnOpenClose.Activated -= new EventHandler (HandleOpenCloseActivated);
+				View.Dispose();
+			}
 			ReleaseDesignerOutlets();
 			base.Dispose(disposing);
 		}
