@@ -109,7 +109,7 @@ namespace LanveNor.Ui.Forms
             this.Controls.Add(this.lblLimitTitle);
             this.Controls.Add(this.lblLimitValue);
             this.Name = "CtmToneCurve";
-            this.Size = new System.Drawing.Size(135, 135);
+            this.Size = new System.Drawing.Size(222, 211);
             ((System.ComponentModel.ISupportInitialize)(this.picBox)).EndInit();
             this.ResumeLayout(false);
 
