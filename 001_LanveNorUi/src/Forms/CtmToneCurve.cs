@@ -425,14 +425,19 @@ namespace LanveNor.Ui.Forms
             if (mCanShow) {
                 Image imgCurve = makeToneCurveImage(m_ActiveAdjust);
                 g.DrawImage(imgCurve, 0, 0, imgCurve.Width, imgCurve.Height);
+                imgCurve.Dispose();
             } else {
                 //mCanShow == false & 連動解除時。
                 Image imgCurve = LanveNor.Properties.Resources.tone_grayout;
                 g.DrawImage(imgCurve, 0, 0, imgCurve.Width, imgCurve.Height);
+                imgCurve.Dispose();
             }
             g.Dispose();
 
+            Image oldImage = this.picBox.Image;
             this.picBox.Image = imgCurBase;
+            if (oldImage != null && oldImage != this.m_ImageHistgram)
+                oldImage.Dispose();
         }
         
         #region ToneCurve関連
@@ -626,7 +631,7 @@ namespace LanveNor.Ui.Forms
                 int yTop, yBottom;
                 bool break2;
                 bool break3;
-                for (x = fromBorder; x < height; x++)
+                for (x = fromBorder; x < toBorder; x++)
                 {
                     yTop = 0;
                     yBottom = height - 1;
