@@ -172,6 +172,16 @@ namespace LanveNor.Ui.Forms
             }
         }
 
+        protected override void OnDestroying()
+        {
+            if (_gchSelf.IsAllocated == true)
+            {
+                _gchSelf.Free();
+            }
+
+            base.OnDestroying();
+        }
+
         public void ShowWindow(Microsoft.Maui.Controls.Window sender)
         {
             // The parent must be set before opening so the timer can centre over it.
