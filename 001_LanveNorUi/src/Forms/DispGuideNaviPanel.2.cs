@@ -83,6 +83,14 @@ namespace LanveNor.Ui.Forms
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                m_pScrThumnail?.Dispose();
+                m_pScrThumnail = null;
+                orgPanelImage?.Dispose();
+                orgPanelImage = null;
+            }
+            base.Dispose(disposing);
         }
         #endregion
     }
