@@ -10,7 +10,7 @@ namespace LanveNor.Ui.Forms
     /// <summary>
     /// ディストーションツールパレットパネルクラス
     /// </summary>
-    public class DistortionPanel : CtmPalettePanel
+    public partial class DistortionPanel : CtmPalettePanel
     {
         #region プロパティ
 
