@@ -51,7 +51,7 @@ namespace LanveNor.Ui.Forms
             // 
             LblPaletteTilete.TabIndex = 1;
             LblPaletteTilete.TabStop = false;
-            LblPaletteTilete.Text = "E_STR_ADJ_CA_TITLE";
+            LblPaletteTilete.Text = "E_STR_ADJ_DISTORTION_TITLE";
             // 
             // ckbLensProfile
             // 
