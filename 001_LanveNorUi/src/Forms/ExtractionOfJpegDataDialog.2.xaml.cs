@@ -172,7 +172,7 @@ public partial class ExtractionOfJpegDataDialog : CtmPage4Modal
         foreach (var item  in checkBoxList)
         {
             // Only the sender stays ticked, so at most one checkbox is checked after each change.
-            if (item == (CtmCheckBox)sender)
+            if (item == sender)
             {
                 item.IsChecked = true;
             }
@@ -183,7 +183,7 @@ public partial class ExtractionOfJpegDataDialog : CtmPage4Modal
         }
 
         // CheckBox0は状態によって文字色を変える
-        if (((CtmCheckBox)sender).Name == "CtmCheckBox0")
+        if ((sender as CtmCheckBox)?.Name == "CtmCheckBox0")
         {
                 LabelDestination.TextColor = Colors.Black;
                 txtFolderJExt.IsEnabled = true;
