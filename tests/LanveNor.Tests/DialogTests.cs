@@ -245,6 +245,29 @@ namespace LanveNor.Tests
             object[] r = Run(ExtractBody);
             Assert.Equal(new object[] { "a.jpg", "JPEG", 64, true }, r);
         }
+
+        /// <summary>Overwrite warnings off and two target JPEGs already there: both are extracted over them.</summary>
+        private static void ExtractOverBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string outFolder = Path.Combine(Folder, "jpeg");
+            Directory.CreateDirectory(outFolder);
+            File.WriteAllText(Path.Combine(outFolder, "a.jpg"), "old");
+            File.WriteAllText(Path.Combine(outFolder, "b.jpg"), "old");
+            ExtractionOfJpegDataDialog dialog = new ExtractionOfJpegDataDialog(List(X3f("a.x3f", Color.Blue), X3f("b.x3f", Color.Red)));
+            PreferenceManager.setSPhotoproXMLFileValue("Warning/FileOverWriteAlert", "0", true);
+            dialog.Show();
+            Application.DoEvents();
+            Field<TextBox>(dialog, "txbChoose").Text = outFolder;
+            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            Result(string.Join(",", Directory.GetFiles(outFolder).OrderBy(f => f).Select(f => Read(f) == null ? "old" : "JPEG")));
+        }
+
+        [Fact]
+        public void JpegExtraction_WarningsOff_OverwritesTheExistingJpegs()
+        {
+            Assert.Equal(new object[] { "JPEG,JPEG" }, Run(ExtractOverBody));
+        }
     
         /// <summary>
         /// The preference dialog: a changed setting is stored with OK; at the next start (a new

@@ -535,6 +535,11 @@ namespace LanveNor.Ui.Forms
                                 {
                                     CheckResult = true;
                                     bDlgOverWriteAll = NOT_OVERWRITE;
+                                    // プロンプト未表示の場合は上書き可として扱う
+                                    if (dlgResult == DialogResult.Cancel)
+                                    {
+                                        dlgResult = DialogResult.OK;
+                                    }
                                 }
                                 else
                                 {
