@@ -131,7 +131,7 @@ namespace LanveNor.Ui.Forms
 
 			// Needs both an existing folder and at least one .pfl file inside it.
 			var isEnabled = directoryExists == true && preferenceFiles.Count() >= 1;
-			btnCancelJExt.IsEnabled = isEnabled;
+			btnOKJExt.IsEnabled = isEnabled;
 
 			if (isEnabled == true)
 			{
@@ -202,8 +202,13 @@ namespace LanveNor.Ui.Forms
 				var parentFoldper = NSUrl.FromFilename(documentsPath);
 				UIApplication.SharedApplication.BeginInvokeOnMainThread(async () =>
 				{
-					// The chosen folder is not written into the text box.
+					// The chosen folder is written into the text box.
 					var folderUrl = await alertController.FolderPanel(parentFoldper);
+					var chosenFolder = (object)folderUrl is NSUrl chosenUrl ? chosenUrl.Path : folderUrl?.ToString();
+					if (!string.IsNullOrEmpty(chosenFolder))
+					{
+						txtFolderJExt.Text = chosenFolder;
+					}
 				});
 			}
 			else
