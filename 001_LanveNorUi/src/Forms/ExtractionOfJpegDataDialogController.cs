@@ -519,6 +519,7 @@ namespace LanveNor.Ui.Forms
 							{
 								addFlag = true;
 								sameSwitch = false;
+								result = DialogResult.All;
 							}
 							else
 							{
