@@ -369,6 +369,14 @@ namespace LanveNor.Ui.Forms
 			if ((nFilterSetting1 & (int)GlobalConstants.FILTER1_RATING) != 0x00000000)
 			{
 				Rating.IsChecked = true;
+				RatingNone.IsChecked = true;
+				RatingOne.IsChecked = true;
+				RatingTwo.IsChecked = true;
+				RatingThree.IsChecked = true;
+				RatingFour.IsChecked = true;
+				RatingFive.IsChecked = true;
+			}
+			else {
 				int nFilterSetting2 = SrvCommon.GetFilterSetting2();
 				RatingNone.IsChecked = ((nFilterSetting2 & (int)GlobalConstants.FILTER2_RATING_NONE) != 0x00000000);
 				RatingOne.IsChecked = ((nFilterSetting2 & (int)GlobalConstants.FILTER2_RATING_ONE) != 0x00000000);
