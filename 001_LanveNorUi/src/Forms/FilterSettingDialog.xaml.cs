@@ -9,6 +9,8 @@ namespace LanveNor.Ui.Forms;
 
 public partial class FilterSettingDialog : CtmPage4Modal
 {
+	private bool eventsWired;
+
 	public FilterSettingDialog()
 	{
 		// The named controls and absLayout exist only after this call, so the resource and
@@ -29,34 +31,38 @@ public partial class FilterSettingDialog : CtmPage4Modal
 		// Preferences are loaded into the boxes before any handler is attached, and the grey-out
 		// pass at the end sees the loaded states.
 		this.LoadFilterDialog();
-		MarkOn.Activated += HandleCheckBox;
-		MarkOff.Activated += HandleCheckBox;
-		MonochromeOn.Activated += HandleCheckBox;
-		MonochromeOff.Activated += HandleCheckBox;
-		LockOn.Activated += HandleCheckBox;
-		LockOff.Activated += HandleCheckBox;
-		RatingFive.Activated += HandleCheckBox;
-		RatingFour.Activated += HandleCheckBox;
-		RatingThree.Activated += HandleCheckBox;
-		RatingTwo.Activated += HandleCheckBox;
-		RatingOne.Activated += HandleCheckBox;
-		RatingNone.Activated += HandleCheckBox;
-		LabelRed.Activated += HandleCheckBox;
-		LabelYellow.Activated += HandleCheckBox;
-		LabelGreen.Activated += HandleCheckBox;
-		LabelBlue.Activated += HandleCheckBox;
-		LabelPurple.Activated += HandleCheckBox;
-		LabelNone.Activated += HandleCheckBox;
-		FileX3F.Activated += HandleCheckBox;
-		FileX3I.Activated += HandleCheckBox;
-		FileTIFF.Activated += HandleCheckBox;
-		FileJPEG.Activated += HandleCheckBox;
-		FileDNG.Activated += HandleCheckBox;
-		FileAVI.Activated += HandleCheckBox;
-		ButtonOK.Activated += this.dialogOk;
-		ButtonCancel.Activated += this.dialogCancel;
-		ButtonAllOn.Activated += this.dialogAllSelect;
-		ButtonAllOff.Activated += this.dialogAllCancel;
+		if (!eventsWired)
+		{
+			eventsWired = true;
+			MarkOn.Activated += HandleCheckBox;
+			MarkOff.Activated += HandleCheckBox;
+			MonochromeOn.Activated += HandleCheckBox;
+			MonochromeOff.Activated += HandleCheckBox;
+			LockOn.Activated += HandleCheckBox;
+			LockOff.Activated += HandleCheckBox;
+			RatingFive.Activated += HandleCheckBox;
+			RatingFour.Activated += HandleCheckBox;
+			RatingThree.Activated += HandleCheckBox;
+			RatingTwo.Activated += HandleCheckBox;
+			RatingOne.Activated += HandleCheckBox;
+			RatingNone.Activated += HandleCheckBox;
+			LabelRed.Activated += HandleCheckBox;
+			LabelYellow.Activated += HandleCheckBox;
+			LabelGreen.Activated += HandleCheckBox;
+			LabelBlue.Activated += HandleCheckBox;
+			LabelPurple.Activated += HandleCheckBox;
+			LabelNone.Activated += HandleCheckBox;
+			FileX3F.Activated += HandleCheckBox;
+			FileX3I.Activated += HandleCheckBox;
+			FileTIFF.Activated += HandleCheckBox;
+			FileJPEG.Activated += HandleCheckBox;
+			FileDNG.Activated += HandleCheckBox;
+			FileAVI.Activated += HandleCheckBox;
+			ButtonOK.Activated += this.dialogOk;
+			ButtonCancel.Activated += this.dialogCancel;
+			ButtonAllOn.Activated += this.dialogAllSelect;
+			ButtonAllOff.Activated += this.dialogAllCancel;
+		}
 
 		// With a null sender only the "no child ticked" branches act. A group whose children are
 		// all clear gets its parent unticked and greyed. A group with any child ticked keeps the
@@ -77,8 +83,8 @@ public partial class FilterSettingDialog : CtmPage4Modal
 		appDelegate.SetupButtonImage(ButtonOK, "universal_btn_stay108.png", "universal_btn_rollover108.png", "universal_btn_click108.png");
 		appDelegate.SetupButtonImage(ButtonCancel, "universal_btn_stay108.png", "universal_btn_rollover108.png", "universal_btn_click108.png");
 
-		// Loading and event wiring run here, after the button images are set, each time the
-		// layout's handler changes.
+		// Loading runs here, after the button images are set, each time the layout's handler
+		// changes. Events are wired only the first time.
 		AwakeFromNib();
 	}
 
