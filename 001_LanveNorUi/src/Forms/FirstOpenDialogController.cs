@@ -52,7 +52,8 @@ namespace LanveNor.Ui.Forms {
 			
 			// The window is disposed before the base controller, following the same order as the
 			// other dialogs.
-			Window.Dispose ();
+			if (disposing && IsWindowLoaded)
+				Window?.Dispose ();
 			base.Dispose(disposing);
 		}
 	}
