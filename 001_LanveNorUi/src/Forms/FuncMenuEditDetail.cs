@@ -586,7 +586,7 @@ namespace LanveNor.Ui.Forms
                 }
                 else
                 {
-                    this.deletedFiles.Add(this.files[index]);
+                    this.deletedFiles.Add(deleteFile);
                 }
             }
 
