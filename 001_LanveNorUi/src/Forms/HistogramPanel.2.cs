@@ -12,7 +12,7 @@ namespace LanveNor.Ui.Forms
     /// <summary>
     /// Palette panel for the histogram view and its clipping-warning toggle.
     /// </summary>
-    public class HistogramPanel : CtmPalettePanel
+    public partial class HistogramPanel : CtmPalettePanel
     {
         #region MemberData
         private SKImage m_orgPanelImage;
