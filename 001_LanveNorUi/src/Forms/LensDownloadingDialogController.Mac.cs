@@ -126,7 +126,9 @@ namespace LanveNor.Ui.Forms
 				timer.Dispose ();
 				timer = null;
 			}
-			dialogCancel (sender, null);
+			if (!m_bCancel) {
+				dialogCancel (sender, null);
+			}
 		}
 		//送出されたnotifyから非同期で呼ばれます。
 		private void execCloseTimer()
@@ -137,8 +139,8 @@ namespace LanveNor.Ui.Forms
 				timer.Dispose ();
 				timer = null;
 			}
-			// The half-second timer closes the dialog a second time through timCloseTick, after
-			// the main-thread close queued just below, so dialogCancel can run twice.
+			// The half-second timer is a fallback close through timCloseTick; it does nothing if
+			// the main-thread close queued just below has already run.
 			timer = Foundation.NSTimer.CreateScheduledTimer (0.5, this, new ObjCRuntime.Selector ("timCloseTick:"), null, false);
 
 			this.InvokeOnMainThread (delegate {
