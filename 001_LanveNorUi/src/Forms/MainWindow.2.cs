@@ -674,6 +674,7 @@ namespace LanveNor.Ui.Forms
                 converterApp.StartInfo.FileName = startInfo.FileName;
                 converterApp.StartInfo.WindowStyle = startInfo.WindowStyle;
 
+				converterApp.StartInfo.UseShellExecute = true;
 				converterApp.Start();
 			}
 
