@@ -34,11 +34,11 @@ namespace LanveNor.Ui.Forms
 		public void HandleListViewSelectionChanged (object? sender, EventArgs e)
 		{
 			// Callers interleave with the tree semaphore; this handler waits at most one second
-			// for it before going on, and every exit path below releases it.
-			SemaphoreTree0.Wait (1000);	
+			// for it before going on, and every exit path below releases it if it was taken.
+			bool semaphoreAcquired = SemaphoreTree0.Wait (1000);	
 			if (LoupeLockActive == true)
 			{
-				SemaphoreTree0.Release ();
+				if (semaphoreAcquired) SemaphoreTree0.Release ();
 				return;
 			}
 
@@ -51,7 +51,7 @@ namespace LanveNor.Ui.Forms
 				// handler leaves early.
 				if (ctmListView.SelectedItems.Count == 0)
 				{
-					SemaphoreTree0.Release ();
+					if (semaphoreAcquired) SemaphoreTree0.Release ();
 					return;
 				}	
 
@@ -82,7 +82,7 @@ namespace LanveNor.Ui.Forms
 			getPreInputImages (true);
 			LanveNorUtility.Log ("end getPreInputImages");
 									
-			SemaphoreTree0.Release ();
+			if (semaphoreAcquired) SemaphoreTree0.Release ();
 			
 		}
 
