@@ -274,6 +274,10 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (ThreadInterruptedException)
                 {
+                    lock (_lockPreInputImagesThread)
+                    {
+                        ++_nThreadRunningCount;
+                    }
                 }
             }
         }
@@ -718,9 +722,9 @@ namespace LanveNor.Ui.Forms
                             {
                                 enabled = FuncMenuEnable.IsMainEditCopy(this.ctmListView, this.LoupeLockActive);
                             }
-                            // The tree check here also depends on the item's current attribute
-                            // being exactly Disabled.
-                            if ((UIMenuElementAttributes.Disabled == anItem.Attributes) && (this.folderTreeView.ClassHandle == firstResponder.ClassHandle))
+                            // The tree is consulted only when the list check left the command
+                            // disabled.
+                            if ((false == enabled) && (this.folderTreeView.ClassHandle == firstResponder.ClassHandle))
                             {
                                 enabled = FuncMenuEnable.IsMainTreeCopy(this.folderTreeView, this.LoupeLockActive);
                             }
