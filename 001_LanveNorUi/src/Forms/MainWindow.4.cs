@@ -161,8 +161,8 @@ namespace LanveNor.Ui.Forms {
                             // here for non-JPEG files only, and then the file's own rotation is
                             // applied on top.
                             MainProcess.MainProcess.getInstance().getPreviewImage(openItem.imageFileInfoItem.imageFileInfo, ref m_ImgBuffer);
-                            var uiImage = SkiaSharp.Views.iOS.iOSExtensions.ToUIImage(m_ImgBuffer);
-                            if (EmFileType.IMAGE_JPEG != openItem.imageFileInfoItem.imageFileInfo.FileType) {
+                            var uiImage = (null != m_ImgBuffer) ? SkiaSharp.Views.iOS.iOSExtensions.ToUIImage(m_ImgBuffer) : null;
+                            if ((null != uiImage) && (EmFileType.IMAGE_JPEG != openItem.imageFileInfoItem.imageFileInfo.FileType)) {
                                 switch (uiImage.Orientation) {
 
                                     case UIKit.UIImageOrientation.Down:
@@ -196,7 +196,7 @@ namespace LanveNor.Ui.Forms {
                 classDllCapabilityData = MainProcess.MainProcess.getInstance().getClassDllCapabilityData(openItem.imageFileInfoItem.imageFileInfo);
                 // With trimming enabled, the shown size is the aspect-ratio crop of the full image
                 // size, not the full size itself.
-                if ((classDllCapabilityData != null) && (classDllCapabilityData.usTrimmingMode > 0)) {
+                if ((classDllCapabilityData != null) && (classDllCapabilityData.usTrimmingMode > 0) && (spImage != null)) {
                     UInt16 m_usNewX = 0, m_usNewY = 0, m_usNewH = 0, m_usNewW = 0;
                     Single imageW = ((Single)openItem.ImageSize.Width), imageH = ((Single)openItem.ImageSize.Height);
                     Single showImageW = spImage.Width, showImageH = spImage.Height;
