@@ -1019,9 +1019,9 @@ namespace LanveNor.Ui.Forms
 
                 string destDirPath = GetSelectedFolderPath();
 
-                // This call is not awaited, so the tree refresh below can run before nested copies
-                // have finished.
-                pasteFolderFunc((String)fileOrDirStr, (String)destDirPath, _eCopyCutType);
+                // This call is awaited, so the tree refresh below runs after nested copies have
+                // finished.
+                await pasteFolderFunc((String)fileOrDirStr, (String)destDirPath, _eCopyCutType);
 
                 updateCurrentTreeView();
                 //cut&pasteの場合、親ノードのchildの数も更新する
@@ -1046,7 +1046,10 @@ namespace LanveNor.Ui.Forms
             }
 
             /// ファイル監視の停止を解除する
-            folderTreeView.SelectItem(folderTreeView.SelectedItem.fullPath); //選択位置が変わったのでセレクトブラウザを修正
+            if (folderTreeView.SelectedItem != null)
+            {
+                folderTreeView.SelectItem(folderTreeView.SelectedItem.fullPath); //選択位置が変わったのでセレクトブラウザを修正
+            }
             folderTreeView.MoveSelectBox();
 
             SemaphoreTree0.Release();
@@ -1068,7 +1071,7 @@ namespace LanveNor.Ui.Forms
         /// time through pasteFileFunc, so each file gets the same overwrite prompt and progress
         /// dialog as a normal paste.
         /// </summary>
-        private async void pasteFolderFunc(string sourceDirName, string destDirName, enumCopyCutType eCopyCutType)
+        private async Task pasteFolderFunc(string sourceDirName, string destDirName, enumCopyCutType eCopyCutType)
         {
             // Get the subdirectories for the specified directory.
             DirectoryInfo dir = new DirectoryInfo(sourceDirName);
@@ -1085,16 +1088,11 @@ namespace LanveNor.Ui.Forms
 
             //フォルダの重複コピーは許可しない
             var destDirPath = destDirName + "/" + dir.Name;
-            // A destination that already exists is skipped only when source and destination are on
-            // different path roots. On the same root the existing folder is reused and merged
+            // A destination that already exists is skipped, so an existing folder is never merged
             // into.
-            if (Path.GetPathRoot(destDirPath) != Path.GetPathRoot(sourceDirName))
+            if (Directory.Exists(destDirPath))
             {
-                if (Directory.Exists(destDirPath))
-                {
-                    return;
-                }
-
+                return;
             }
 
             // If the destination directory doesn't exist, create it.
@@ -1114,9 +1112,9 @@ namespace LanveNor.Ui.Forms
             // If copying subdirectories, copy them and their contents to new location.
             foreach (DirectoryInfo subdir in dirs)
             {
-                // Subfolders are not awaited, so sibling subfolders and the deletion below can run
-                // while nested copies are still in progress.
-                pasteFolderFunc(subdir.FullName, destDirPath, eCopyCutType);
+                // Subfolders are awaited, so sibling subfolders and the deletion below run only
+                // after nested copies have finished.
+                await pasteFolderFunc(subdir.FullName, destDirPath, eCopyCutType);
             }
 
             // With Cut, the whole source tree is deleted recursively once its own files have been
@@ -1144,10 +1142,10 @@ namespace LanveNor.Ui.Forms
                 return true;
             }
 
-            // A path that is neither an existing file nor an existing directory is still treated
-            // as a directory, so a pasteboard string naming something already gone goes down the
-            // folder branch.
-            return true;
+            // A path that is neither an existing file nor an existing directory is treated as a
+            // file, so a pasteboard string naming something already gone goes down the file
+            // branch.
+            return false;
         }
         #endregion
 
