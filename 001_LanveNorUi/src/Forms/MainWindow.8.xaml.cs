@@ -132,11 +132,12 @@ public partial class MainWindow : ContentPage, IWindowDelegate, IToolbarItemVali
     }
 
     /// <summary>
-    /// Called from OnAppearing and from InitAfterAppExec. Each call adds one more Ok_Click
-    /// subscription.
+    /// Called from OnAppearing and from InitAfterAppExec. Ok_Click stays subscribed once, however
+    /// often this runs.
     /// </summary>
     private void Initialize()
     {
+        vbButtonOk.Clicked -= Ok_Click;
         vbButtonOk.Clicked += Ok_Click;
     }
 
@@ -737,7 +738,7 @@ public partial class MainWindow : ContentPage, IWindowDelegate, IToolbarItemVali
                     // Cuts all but one character of the last segment, and the trim further down
                     // removes that character. For "/a/bc/def" the segment "def" has 3 characters,
                     // so 2 go here ("/a/bc/d") and one more goes below ("/a/bc/").
-                    itemPath = itemPath.Substring(0, itemPath.Length - (itemPath.Split(StringConstants.PATH_SEPARATOR_CHAR).Last().Length - 1));
+                    itemPath = itemPath.Substring(0, itemPath.TrimEnd(StringConstants.PATH_SEPARATOR_CHAR).LastIndexOf(StringConstants.PATH_SEPARATOR_CHAR) + 2);
                     // This check runs on the partly trimmed path. On a match, initialPath is added
                     // once and the walk stops. If reading it throws, the error is logged and the
                     // walk goes on.
