@@ -450,6 +450,9 @@ namespace LanveNor.Ui.Forms
             // if there is no selected row, don't do anything
             if (folderTreeView.SelectedRows.Count == 0)
             {
+                ctmListView.PauseDisplay = false;
+                ctmListView.PauseBWThumbnailCache = false;
+                appDelegate.PauseFileWatch = false;
                 return;
             }
 
