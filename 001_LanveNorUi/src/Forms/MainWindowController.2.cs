@@ -940,7 +940,7 @@ using System.Linq;
                         = MainProcess.getInstance().getClassDllCapabilityData(ctmListItem.imageFileInfoItem.imageFileInfo);
 
                 // トリミングあり
-                if (classDllCapa != null && 0 < classDllCapa.usTrimmingMode)
+                if (classDllCapa != null && 0 < classDllCapa.usTrimmingMode && srcImage != null)
                 {
                     // 常に表示する
                     {
