@@ -540,8 +540,10 @@ namespace LanveNor.Ui.Forms
             {
                 if (frmTreeView.SelectedRows.Count == 0)
                 {
-                    // Returning here with no selected row leaves the file watch and the thumbnail
-                    // cache paused, because they are only resumed below.
+                    // With no selected row, the file watch and the thumbnail cache are resumed
+                    // before returning.
+                    ctmListView.PauseBWThumbnailCache = false;
+                    mainWindowDel.PauseFileWatch = false;
                     return;
                 }
                 // don't use Tree Select Event.
@@ -735,9 +737,10 @@ namespace LanveNor.Ui.Forms
             lock (SyncObjectTree0)
             {
                 // Double clicks are ignored while loupe lock is active. Returning here skips the
-                // finally below, so the file watch stays paused.
+                // finally below, so the file watch is resumed before returning.
                 if (LoupeLockActive)
                 {
+                    mainWindowDel.PauseFileWatch = false;
                     return;
                 }
                 try
