@@ -118,7 +118,7 @@ namespace LanveNor.Ui.Forms
             List<ClassDllCapabilityData> capabilityDataList = MainProcess.getInstance().clsDllCapabilityDataList;
 
             // prev version dll has no CapabilityData, then return nothing.
-            var CapabilityData = new ClassDllCapabilityData();
+            var CapabilityData = capabilityDataList?.FirstOrDefault();
             if (CapabilityData == null)
             {
                 return;
@@ -577,12 +577,12 @@ namespace LanveNor.Ui.Forms
                     {
                         result = false;
                         // Copy depends on the first responder: the list view is checked first, and
-                        // the tree is checked only when the menu item is currently disabled.
+                        // the tree is checked only when the list check gave false.
                         if (ctmListView.ClassHandle.Equals(Window.FirstResponder.ClassHandle))
                         {
                             result = FuncMenuEnable.IsMainEditCopy(ctmListView, LoupeLockActive);
                         }
-                        if (!menuItem.Enabled)
+                        if (!result)
                         {
                             if (frmTreeView.ClassHandle.Equals(Window.FirstResponder.ClassHandle))
                             {
