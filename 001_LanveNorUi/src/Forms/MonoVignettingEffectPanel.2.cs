@@ -41,7 +41,7 @@ public class MonoVignettingEffectPanel : CtmPalettePanel
 		Initialize();
 		
 		// Title assigned after Initialize so that it is the final text.
-		this.txtAdjustPalette.Text = "Vignetting Correction";
+		this.txtAdjustPalette.Text = "Vignetting Effect";
 	}
 	
     #region コントロールへのデータ取得、データ更新、コールバック(PhotoProData不要)
