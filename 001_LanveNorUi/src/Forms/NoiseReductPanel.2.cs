@@ -109,13 +109,13 @@ public class NoiseReductPanel : CtmPalettePanel
 					}
 					foreach(CtmPalettePanel.AdjustCtrl temp in listUIView.batchAdjustCtrl){
 						if(temp.btn == this.btnNRL){
-							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.adjustCtrl.IndexOf(temp));
+							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.batchAdjustCtrl.IndexOf(temp));
 							break;
 						}
 					}
 					foreach(CtmPalettePanel.AdjustCtrl temp in listUIView.batchAdjustCtrl){
 						if(temp.btn == this.btnNRC){
-							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.adjustCtrl.IndexOf(temp));
+							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.batchAdjustCtrl.IndexOf(temp));
 							break;
 						}
 					}
