@@ -497,7 +497,7 @@ namespace LanveNor.Ui.Forms
 		private static bool getShowStatusPalette()
 		{
 			// ２つのパレットの表示は同期されているので、どちらを参照しても同じ
-			return (m_Palette1.Visible = m_Palette2.Visible);
+			return m_Palette1.Visible;
 		}
 
         /// <summary>
