@@ -583,10 +583,14 @@ namespace LanveNor.Ui.Forms
             var encoding = System.Text.Encoding.GetEncoding("Shift_JIS");
 
             // When the Shift_JIS byte length exceeds byteCount, the text is cut and an ellipsis
-            // marker is appended. The cut is by character count computed from bytes, so
+            // marker is appended. The cut keeps whole characters within the byte limit, so
             // double-byte text can end up shorter than byteCount.
             if (byteCount < encoding.GetByteCount(value)) {
-                value = value.Substring(0, byteCount - encoding.GetByteCount("...  "));
+                int cut = Math.Min(value.Length, byteCount - encoding.GetByteCount("...  "));
+                while (cut > 0 && encoding.GetByteCount(value.Substring(0, cut)) > byteCount - encoding.GetByteCount("...  ")) {
+                    cut--;
+                }
+                value = value.Substring(0, cut);
                 value += "...  ";
             }
 
@@ -629,8 +633,10 @@ namespace LanveNor.Ui.Forms
                 }
                 else {
                     this.ctmComboBoxPreliminary_PRI.Items.Add("");
-                    this.ctmComboBoxPreliminary_PRI.Font = Result.StringFont;
-                    this.ctmComboBoxPreliminary_PRI.ForeColor = Result.StringColor;
+                    if (Result != null) {
+                        this.ctmComboBoxPreliminary_PRI.Font = Result.StringFont;
+                        this.ctmComboBoxPreliminary_PRI.ForeColor = Result.StringColor;
+                    }
                 }
             }
             
