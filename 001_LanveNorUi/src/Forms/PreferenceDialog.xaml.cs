@@ -34,11 +34,11 @@ public partial class PreferenceDialog : CtmPage4Modal
     }
     public int DefSave
     {
-        set { matrixResetMode0.SelectedCellIndex = matrixDefaultSavePlace.SelectedCellIndex = matrixX3FXS2.SelectedCellIndex = matrixX3FXS3.SelectedCellIndex = matrixX3FXS4.SelectedCellIndex = matrixDefaultSavePlace1.SelectedCellIndex = matrixAnimationApp1.SelectedCellIndex = matrixDefaultSavePlace0.SelectedCellIndex = value; }
+        set { matrixDefaultSavePlace.SelectedCellIndex = matrixDefaultSavePlace1.SelectedCellIndex = matrixDefaultSavePlace0.SelectedCellIndex = value; }
     }
     public int Open
     {
-        set { matrixIconSize.SelectedCellIndex = matrixIconSize2.SelectedCellIndex = matrixIconSize1.SelectedCellIndex = matrixIconSize0.SelectedCellIndex = matrixOpeningSettingX3I1.SelectedCellIndex = matrixOpeningSettingX3I.SelectedCellIndex = matrixOpeningSetting2.SelectedCellIndex = matrixOpeningSetting1.SelectedCellIndex = matrixOpeningSetting0.SelectedCellIndex = matrixOpeningSetting.SelectedCellIndex = value; }
+        set { matrixOpeningSetting2.SelectedCellIndex = matrixOpeningSetting1.SelectedCellIndex = matrixOpeningSetting0.SelectedCellIndex = matrixOpeningSetting.SelectedCellIndex = value; }
     }
     public int OpenX3I
     {
