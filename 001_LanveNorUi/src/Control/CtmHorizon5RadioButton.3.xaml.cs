@@ -81,7 +81,7 @@ public partial class CtmHorizon5RadioButton : ContentView
     public int Value { set => SelectionValueChanged(); }
     public Common.EAdjustmentParameters Id { set => radioButton.ReleaseId = (int)value; }
     public bool Enabled { set => radioButton.SetIsValid(value); }
-    public bool HiddenLabels { set => textFieldTitle.IsVisible = value; }
+    public bool HiddenLabels { set => textFieldTitle.IsVisible = !value; }
 
 
     void SelectionChanged(object sender, EventArgs evt)
