@@ -133,9 +133,9 @@ namespace LanveNor.Ui.Control
                 return false;
             }
 
-            // Focus is moved to the window on press and on release, so key presses follow the
-            // normal responder chain after mouse use.
-            Window.BecomeFirstResponder();
+            // Focus is moved to the knob on press and on release, so arrow keys reach it after
+            // mouse use.
+            BecomeFirstResponder();
             _isMouseDown = true;
 
             // If the pointer is already hovering, the rollover image is kept while pressed;
@@ -161,7 +161,7 @@ namespace LanveNor.Ui.Control
             {
                 return;
             }
-            Window.BecomeFirstResponder();
+            BecomeFirstResponder();
             _isMouseDown = false;
             _imgCurrent = _imgMouseStay;
 
