@@ -83,6 +83,7 @@ namespace LanveNor.Tests
         /// <summary>A palette slider's plus button stops at a maximum that is no multiple of its step.</summary>
         [Theory]
         [InlineData(false)]
+        [InlineData(true)]
         public void SliderButtonStopsAtUnevenMaximum(bool half)
         {
             CtmMultiSlider multi = half ? null : new CtmMultiSlider { SliderMax = 13, SliderStep = 5, SliderValue = 10 };

@@ -390,7 +390,7 @@ public partial class CtmHalfSlider : UserControl
         if (ctmSlider.Maximum > ctmSlider.Value)
         {
             // A SliderStep of zero or less still moves the value by 1, so the button never stalls.
-            ctmSlider.Value += (SliderStep > 0 ? SliderStep : 1);
+            ctmSlider.Value = Math.Min(ctmSlider.Value + (SliderStep > 0 ? SliderStep : 1), ctmSlider.Maximum);
             ctmSlider.Invalidate();
         }
     }
@@ -401,7 +401,7 @@ public partial class CtmHalfSlider : UserControl
         {
             // The slider setter applies the upper and lower limits, and OnValueChanged snaps the
             // result to the step.
-            ctmSlider.Value -= (SliderStep > 0 ? SliderStep : 1);
+            ctmSlider.Value = Math.Max(ctmSlider.Value - (SliderStep > 0 ? SliderStep : 1), ctmSlider.Minimum);
             ctmSlider.Invalidate();
         }
     }
@@ -413,7 +413,7 @@ public partial class CtmHalfSlider : UserControl
         {
             if (ctmSlider.Maximum > ctmSlider.Value)
             {
-                ctmSlider.Value += (SliderStep > 0 ? SliderStep : 1);
+                ctmSlider.Value = Math.Min(ctmSlider.Value + (SliderStep > 0 ? SliderStep : 1), ctmSlider.Maximum);
                 ctmSlider.Invalidate();
             }
         }
@@ -425,7 +425,7 @@ public partial class CtmHalfSlider : UserControl
         {
             if (ctmSlider.Minimum < ctmSlider.Value)
             {
-                ctmSlider.Value -= (SliderStep > 0 ? SliderStep : 1);
+                ctmSlider.Value = Math.Max(ctmSlider.Value - (SliderStep > 0 ? SliderStep : 1), ctmSlider.Minimum);
                 ctmSlider.Invalidate();
             }
         }
