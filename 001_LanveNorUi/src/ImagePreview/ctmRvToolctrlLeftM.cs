@@ -45,7 +45,7 @@ namespace LanveNor.Ui.ImagePreview
             // 
             this.ctmCmbAspectSetting1.eIconSize = LanveNor.Ui.Common.ECharIconSize.E_CHARICON_SIZE_MID;
             this.ctmCmbAspectSetting1.Location = new System.Drawing.Point(234, 45);
-            this.ctmCmbAspectSetting1.Size = new System.Drawing.Size(190, 22);
+            this.ctmCmbAspectSetting1.Size = new System.Drawing.Size(168, 22);
             // 
             // btnImgSave
             // 
