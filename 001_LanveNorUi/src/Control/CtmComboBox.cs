@@ -320,15 +320,15 @@ namespace LanveNor.Ui.Control
                 }
                 return null;
             }
-            // The value must be a string or null, because the cast throws for any other type. A
+            // The value is matched by its text, so an entry taken from Items works too. A
             // value that matches no item leaves the text unchanged, and no event is raised.
             set
             {
                 for (int Cnt = 0; Cnt < this.Items.Count; Cnt++)
                 {
-                    if (this.Items[Cnt].ToString() == (string)value)
+                    if (this.Items[Cnt].ToString() == value?.ToString())
                     {
-                        this.lblSelectedItem.Text = (string)value;
+                        this.lblSelectedItem.Text = value?.ToString();
                     }
                 }
             }
