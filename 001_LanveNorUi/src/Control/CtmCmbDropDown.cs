@@ -156,9 +156,9 @@ namespace LanveNor.Ui.Control
             {
                 for (int i = 0; i < Items.Count; i++)
                 {
-                    if (Items[i].ToString() == (String)value)
+                    if (Items[i].ToString() == value?.ToString())
                     {
-                        editSelectedItem.Text = (String)value;
+                        editSelectedItem.Text = value?.ToString();
                     }
                 }
             }
