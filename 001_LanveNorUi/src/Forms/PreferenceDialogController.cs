@@ -1318,7 +1318,7 @@ namespace LanveNor.Ui.Forms
             }
 
             this.CheckBoxSCP.State = this.changeStringToBool(SCP) ? NSCellStateValue.On : NSCellStateValue.Off;
-            this.CheckBoxGPU.State = this.changeStringToBool(GPU) ? NSCellStateValue.On : NSCellStateValue.Off;
+            this.CheckBoxGPU.State = (this.changeStringToBool(GPU) && PreferenceManager.GPUInfo.Count > 0) ? NSCellStateValue.On : NSCellStateValue.Off;
 
             // GPUチェックボタンがOFFの場合はGPUドロップダウン、GPU名、GPUバージョン、GPUメモリサイズ、輝度を使用不可にする。
             if (this.CheckBoxGPU.State == NSCellStateValue.Off)
