@@ -461,18 +461,20 @@ public partial class PrintDialog : CtmPage4Modal
         try
         {
             this.Opacity = 0.3;
-            _targetContents = _mainWindowSelectedItems[0];
+            _targetContents = _ctmListViewItemList[0];
 
             PrintDialogInfo printDialogInfo = new PrintDialogInfo(_printDialogMemory);
             CtmPrintInfoDialog printerInfo = new CtmPrintInfoDialog(mCtmPrint, _targetContents, printDialogInfo);
 
             PlaceModal(printerInfo);
-
-            this.Opacity = 1;
         }
         catch (Exception ex)
         {
             Console.WriteLine($"BtnPrintInfo_Activated 에러: {ex.Message}");
+        }
+        finally
+        {
+            this.Opacity = 1;
         }
     }
 
@@ -534,10 +536,10 @@ public partial class PrintDialog : CtmPage4Modal
         }
 
         // Specify the paths of the input, lens, and unique files.
-        string inputImagePath = null;
-        string lensInforPath = null;
+        string inputImagePath = ctmListViewItem.InputFilePath.getFilePath();
+        string lensInforPath = ctmListViewItem.LensFilePath.getFilePath();
         string uniqueId = imageId.ToString();
-        string caminfoPath = null;
+        string caminfoPath = ctmListViewItem.CamFilePath.getFilePath();
 
         // Start a task to perform image processing.
         var completionSource = new TaskCompletionSource<BitmapSource>();
@@ -644,6 +646,14 @@ public partial class PrintDialog : CtmPage4Modal
         {
             // Get the imageId for image processing.
             CtmListViewItem ctmListViewItem = _mainWindowItems[_viewRectangleListView[nViewPos].ViewIndex];
+
+            // Advance before continue so a null item is skipped instead of looping forever.
+            if (ctmListViewItem == null)
+            {
+                nViewPos++;
+                continue;
+            }
+
             nuint imageId = ctmListViewItem.ImageId;
 
             // Specify the paths of the input, lens, and unique files.
@@ -707,13 +717,6 @@ public partial class PrintDialog : CtmPage4Modal
             bool outSidePrint = false;
             CGSize newSize = new CGSize();
             changeWidthHeight(imageRotate, outSidePrint, ref newSize);
-
-            // Advance before continue so a null item is skipped instead of looping forever.
-            if (ctmListViewItem == null)
-            {
-                nViewPos++;
-                continue;
-            }
 
             // Start a task to perform image processing.
             var mgr = CtmImageProcessingWorkerPreview_handler.GetInstance();
@@ -860,10 +863,10 @@ public partial class PrintDialog : CtmPage4Modal
         _imageProcessingCounter = _imageProcessingCounter - 1;
         if (_imageProcessingCounter <= 0)
         {
-            // Must be isolated as a separate thread because it is called within the main thread.
+            // Posted to the main thread so that it runs after the current call has returned.
             // Screen updates require the main thread to progress at this point.
             // Therefore, do not override the main thread until the screen update process is fully completed.
-            Task.Run(async () =>
+            Dispatcher.Dispatch(() =>
             {
                 try 
                 {
