@@ -1725,8 +1725,8 @@ namespace LanveNor.Ui.Forms
                     }
                     preOrgPicNo = eaItem.OrgPicNo;
                 }
-                // When no NSImage could be made, the area stays blank and imageRefCnt is not
-                // advanced.
+                // When no NSImage could be made, the area stays blank and the next image moves on
+                // to the next area.
                 if (image == null)
                 {
                     //NSImageが上手く生成できない時は白紙を印刷する
@@ -1742,6 +1742,11 @@ namespace LanveNor.Ui.Forms
                             "[PrintDialog]makeEachView error : (2:dst)toNSImage is null : picNo=["
                             + (imageRefCnt + 1).ToString() + "]", false);
                     }
+                    if ((ctmNSViewPrintEach.bOwnAutoReturn) && (null != pictureInfo.Image))
+                    {
+                        pictureInfo.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                    }
+                    imageRefCnt++;
                     continue;
                 }
                 // bImageRequestFlg is passed on, so the view knows whether the image was freshly
