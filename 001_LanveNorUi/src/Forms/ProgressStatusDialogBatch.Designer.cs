@@ -163,6 +163,11 @@ namespace LanveNor.Ui.Forms
             // image view update
             // A copy of the list's thumbnail: the page's picture is disposed when the next page shows.
             System.Drawing.Image thumbnail = m_clv.Items[m_clvPos[iPage - 1]].ThumbnailImage;
+            if (pictImage.Image != null)
+            {
+                // preview image release
+                pictImage.Image.Dispose();
+            }
             pictImage.Image = thumbnail == null ? null : new System.Drawing.Bitmap(thumbnail);
             lblFileName.Text = System.IO.Path.GetFileName(imageFileInfo.FileName);
 
@@ -203,13 +208,13 @@ namespace LanveNor.Ui.Forms
         {
             m_mainProcess = LanveNor.Main.MainProcess.MainProcess.getInstance();
 
-            pgbProgressBar.Value = 0;
+            Invoke(new setProgressValueDelegate(setProgressValue), 0);
 
             imageCount = m_clvPos.Count;
             imageIndex = 0;
 
             LanveNor.Common.LanveNorUtility.DisableWatcher();
-            while (imageIndex < imageCount)
+            while (imageIndex < imageCount && m_cancelValue == 0)
             {
                 updateAdjust();
             }
@@ -228,6 +233,7 @@ namespace LanveNor.Ui.Forms
                 MessageBoxDialogOK messageBox = new MessageBoxDialogOK(LanveNor.Common.StringTextEnums.E_STR_MB_BATCH_TIMEOUT.ToString());
                 messageBox.ShowDialog();
                 messageBox.Dispose();
+                nextImageUpdate();
                 return;
             }
             if (imageFileInfoJustReread != null)
@@ -287,13 +293,6 @@ namespace LanveNor.Ui.Forms
             rcInputImagePixel.top = 0;
             rcInputImagePixel.right = 0;
             rcInputImagePixel.bottom = 0;
-
-            if (pictImage.Image != null)
-            {
-                // preview image release
-                pictImage.Image.Dispose();
-                pictImage.Image = null;
-            }
 
             Invoke(new setPageValueDelegate(setPageValue), imageIndex + 1, imageCount);
 
