@@ -157,7 +157,12 @@ namespace LanveNor.Ui.Forms
 					funcAdjustUpdateThread ();
 				}).ContinueWith((task) =>
 					{
-						;
+						if (task.IsFaulted) {
+							LanveNorUtility.Log (task.Exception.ToString ());
+							InvokeOnMainThread (() => {
+								base.dialogCancel (this, null);
+							});
+						}
 					});
 		}
 
