@@ -87,6 +87,15 @@ namespace LanveNor.Ui.Forms
             {
                 this.funcExtractionOfJpegDataLoadThread();
             });
+            task.ContinueWith(t =>
+            {
+                if (t.Exception != null && !this.m_isFormClosed)
+                {
+                    m_isCancelClosing = false;
+                    // The error box closes this dialog when it is dismissed.
+                    LanveNor.Ui.Common.ErrDialog.showErrDialog(LanveNorException.getErrMsgId(t.Exception.InnerException), (t.Exception.InnerException as LanveNorException)?.strFileName, this, t.Exception.InnerException);
+                }
+            }, uiSyncContext);
         }
 
         #endregion
@@ -102,13 +111,17 @@ namespace LanveNor.Ui.Forms
             this.m_mainProcess = MainProcess.getInstance();
 
             // 画像を保存（JPEG抜き出し）する
-            this.pgbProgressBar.Value = 0;
+            this.Invoke(new setProgressValueDelegate(this.setProgressValue), new object[] { 0 });
 
             LanveNorUtility.DisableWatcher();
-
-            imageSaveMainStart();
-
-            LanveNorUtility.EnableWatcher();
+            try
+            {
+                imageSaveMainStart();
+            }
+            finally
+            {
+                LanveNorUtility.EnableWatcher();
+            }
         }
 
         /// <summary>
@@ -134,6 +147,10 @@ namespace LanveNor.Ui.Forms
 
             for (int i = m_imageIndex; i < m_maxIndex; i++) // X3Fファイルのループ
             {
+                if (this.m_cancelValue != 0 || this.m_isFormClosed)
+                {
+                    break;
+                }
                 imageEdit();
                 this.m_fileInfo = m_saveX3fItemList[i].imageFileInfoItem.imageFileInfo;
                 this.m_outPathFileName = m_saveJpgItemList[i];
