@@ -165,7 +165,11 @@ namespace LanveNor.Ui.Forms
 						return;
 					}).ContinueWith(t =>
 					{
-						return;
+						if (t.IsFaulted)
+						{
+							LanveNorUtility.Log(t.Exception.ToString());
+							InvokeOnMainThread(() => dialogCancel(this, null));
+						}
 					});
 			} 
 			else 
@@ -204,7 +208,11 @@ namespace LanveNor.Ui.Forms
 					return;
 				}).ContinueWith(t =>
 				{
-					return;
+					if (t.IsFaulted)
+					{
+						LanveNorUtility.Log(t.Exception.ToString());
+						InvokeOnMainThread(() => dialogCancel(this, null));
+					}
 				});
 		}
 		#endregion
@@ -330,12 +338,15 @@ namespace LanveNor.Ui.Forms
 
                     // The list must stay in step with m_itemList: one entry per item, in order,
                     // with null for failures and skipped files. Printing relies on that position.
-                    m_lstOriginImage.Add(bmOutputImage);
+                    if (m_lstOriginImage != null)
+                    {
+                        m_lstOriginImage.Add(bmOutputImage);
+                    }
 				}
 
 				// The first AVI result keeps its input, lens, camera and unique-ID buffers. Later
 				// requests reuse them instead of developing the source again.
-				if(inputimage == IntPtr.Zero && param.fileInfo.FileType == EmFileType.AVI)
+				if(inputimage == IntPtr.Zero && param != null && param.fileInfo.FileType == EmFileType.AVI)
 				{
 					inputimage = cpInputImage;
 					lensinfo = param.clsAdjustmentParameters.pLensProfileData;
@@ -348,7 +359,7 @@ namespace LanveNor.Ui.Forms
 
 				// The processing buffer is released only when no review window is open and no AVI
 				// input is being kept. Otherwise an open window or a later frame may still use it.
-				if(reviewwindowInfolist[0].ReviewWindowForm == null && reviewwindowInfolist[1].ReviewWindowForm == null && reviewwindowInfolist[2].ReviewWindowForm == null && inputimage == IntPtr.Zero)
+				if(param != null && reviewwindowInfolist[0].ReviewWindowForm == null && reviewwindowInfolist[1].ReviewWindowForm == null && reviewwindowInfolist[2].ReviewWindowForm == null && inputimage == IntPtr.Zero)
 				{
 					m_MainProcess.finalizeEditImage(m_itemList[m_imageIndex].imageFileInfoItem.imageFileInfo, true, (int)param.clsAdjustmentParameters.usWindowID,E_FREE_DLL.CONTROL_FREE_BUFFER);
 
@@ -456,14 +467,17 @@ namespace LanveNor.Ui.Forms
 		{
 			// Cancel releases every collected bitmap and sets the list to null, so PrintImages
 			// returns null after a cancel.
-			foreach (var bmp in m_lstOriginImage)
+			if (m_lstOriginImage != null)
 			{
-				if (bmp != null)
+				foreach (var bmp in m_lstOriginImage)
 				{
-					bmp.Dispose();
+					if (bmp != null)
+					{
+						bmp.Dispose();
+					}
 				}
+				m_lstOriginImage.Clear();
 			}
-			m_lstOriginImage.Clear();
 			m_lstOriginImage=null;
 
 			if (Finish != null)
@@ -485,7 +499,10 @@ namespace LanveNor.Ui.Forms
 			// item is tried straight away, and the dialog finishes with OK when the list runs out.
 			if (!File.Exists(m_itemList[m_imageIndex].FileName))
 			{
-				m_lstOriginImage.Add(null);
+				if (m_lstOriginImage != null)
+				{
+					m_lstOriginImage.Add(null);
+				}
 
 				m_imageIndex++;
 				if (m_imageIndex < m_itemList.Count)
