@@ -1,5 +1,6 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
+using Microsoft.Maui.ApplicationModel;
 using LanveNor.Common;
 using LanveNor.Manager.FileIOManager;
 using LanveNor.Ui.Control;
@@ -189,8 +190,8 @@ public partial class ProgressStatusDialogSaveImage : ProgressStatusDialogBaseCon
 
         emDefaultApp.ImageProcessingManager.LatestImageFree();
 
-        // With no result yet, the worker is told to stop and the wait ends once a result appears
-        // or the task was never started.
+        // With no result yet, the worker is told to stop and the wait ends once a result appears,
+        // the task has finished, or the task was never started.
         if (result == -1)
         {
             imageSaveCancelled = true;
@@ -198,7 +199,7 @@ public partial class ProgressStatusDialogSaveImage : ProgressStatusDialogBaseCon
             do
             {
                 Sleep(100);
-            } while ((result == -1) && (loadThread.Status != TaskStatus.Created));
+            } while ((result == -1) && !loadThread.IsCompleted && (loadThread.Status != TaskStatus.Created));
         }
 
         try {
@@ -276,7 +277,8 @@ public partial class ProgressStatusDialogSaveImage : ProgressStatusDialogBaseCon
     //save one by one
     private void imageSaveMainStart()
     {
-        DisplayThumbnail(iIndex);
+        int nDisplayIndex = iIndex;
+        MainThread.BeginInvokeOnMainThread(() => DisplayThumbnail(nDisplayIndex));
 
         string strFilename;
 
@@ -386,7 +388,7 @@ public partial class ProgressStatusDialogSaveImage : ProgressStatusDialogBaseCon
     //save via memory
     private void imageSaveReviewStart()
     {
-        DisplayThumbnail(0);
+        MainThread.BeginInvokeOnMainThread(() => DisplayThumbnail(0));
 
         imageSaveCompleteSem = 0;
 
