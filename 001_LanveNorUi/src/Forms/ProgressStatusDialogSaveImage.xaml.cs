@@ -31,6 +31,8 @@ namespace LanveNor.Ui.Forms
         private E_SPPA_SELECT_GROUP eSection;
 
         private bool bInitializeOK;
+        private bool bCancelRequested;
+        private readonly object cancelLock = new object();
 
         public ProgressStatusDialogSaveImage() //コンパイルのため
         {
@@ -96,16 +98,29 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private void Initialize()
         {
-            this.SetPanelSize();
-            this.SetPanelSize();
-            // The page label is 1-based, so index 0 of 5 items shows "1 / 5". This string has
-            // spaces around the slash, while request_Image writes "1/5".
-            this.lblPage.Text = (this.m_nItemListIdx + 1) + " / " + this.itemList.Count;
+            Microsoft.Maui.Controls.Application.Current.Dispatcher.Dispatch(() =>
+            {
+                this.SetPanelSize();
+                this.SetPanelSize();
+                // The page label is 1-based, so index 0 of 5 items shows "1 / 5". This string has
+                // spaces around the slash, while request_Image writes "1/5".
+                this.lblPage.Text = (this.m_nItemListIdx + 1) + " / " + this.itemList.Count;
+            });
             this.mainProc.loadFile(this.itemList[this.m_nItemListIdx].FilePath, new Manager.FileIOManager.ImageFileInfo());
             this.mainProc.doImageEdit(null, null, this.ImageEditEndCallBack, null, EmPostProcessControl.YES);
-            // This flag is set only after doImageEdit returns. A cancel before that point skips
-            // cancelImageEdit and quit in dialogCancelOnMain.
-            this.bInitializeOK = true;
+            // This flag is set only after doImageEdit returns. A cancel before that point is
+            // carried out here instead of in dialogCancelOnMain.
+            bool bCancelNow;
+            lock (this.cancelLock)
+            {
+                this.bInitializeOK = true;
+                bCancelNow = this.bCancelRequested;
+            }
+            if (bCancelNow)
+            {
+                this.mainProc.cancelImageEdit();
+                this.mainProc.quit();
+            }
         }
 
         public void AwakeFromNib()
@@ -130,10 +145,14 @@ namespace LanveNor.Ui.Forms
         private void dialogCancelOnMain()
         {
             // Until Initialize finishes, mainProc may not have loaded a file or started an edit,
-            // so there is nothing to cancel.
-            if (this.bInitializeOK == false)
+            // so the cancel is left to Initialize.
+            lock (this.cancelLock)
             {
-                return;
+                this.bCancelRequested = true;
+                if (this.bInitializeOK == false)
+                {
+                    return;
+                }
             }
             this.mainProc.cancelImageEdit();
 
