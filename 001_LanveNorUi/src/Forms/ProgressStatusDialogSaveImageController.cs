@@ -171,9 +171,14 @@ namespace LanveNor.Ui.Forms
 			m_stOverWrite = PreferenceManager.getSPhotoproXMLFileStringValue (kOverWrite);
 
 			// Saving runs off the main thread so the dialog can show progress and receive Cancel;
-			// the continuation does nothing.
+			// the continuation logs a failure of the worker and closes the dialog as cancelled.
 			Task.Factory.StartNew(()=> funcSaveImageLoadThread())
-				.ContinueWith((t) => { });
+				.ContinueWith((t) => {
+					if (t.IsFaulted) {
+						LanveNorUtility.Log(t.Exception.ToString());
+						dialogCancelOnMain();
+					}
+				});
 		}
 
 		/// <summary>
@@ -352,9 +357,9 @@ namespace LanveNor.Ui.Forms
 
 						}
 					} else {
-						// A JPEG alert preference of "0" also switches off every per-file
+						// An overwrite alert preference of "0" also switches off every per-file
 						// overwrite prompt for multiple items.
-						if (this.m_stJPEGAlert == "0") {
+						if (this.m_stOverWrite == "0") {
 							this.m_bExtractionOfSaveData = true;
 							this.m_bMessageBoxDialogWarningMultipleDisplay = false;
 							this.m_bMessageBoxDialogWarningMultipleAllUpDate = true;
@@ -401,7 +406,7 @@ namespace LanveNor.Ui.Forms
 					return false;
 				}
 				//add end reference
-				if (this.m_stJPEGAlert == "0") {
+				if (this.m_stOverWrite == "0") {
 					this.m_bExtractionOfSaveData = true;
 					return true;
 				}
