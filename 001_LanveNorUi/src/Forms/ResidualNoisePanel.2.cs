@@ -16,7 +16,7 @@ using static LanveNor.Ui.Control.ResidualNoiseCtrl;
 /// <summary>
 /// Palette panel for residual noise with RA and HA buttons. Work is delegated to ResidualNoiseCtrl.
 /// </summary>
-public class ResidualNoisePanel : CtmPalettePanel
+public partial class ResidualNoisePanel : CtmPalettePanel
 {
 
 	#region View CTM Controller
@@ -104,13 +104,13 @@ public class ResidualNoisePanel : CtmPalettePanel
 					}
 					foreach(CtmPalettePanel.AdjustCtrl temp in listUIView.batchAdjustCtrl){
 						if(temp.btn == this.btnRA){
-							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.adjustCtrl.IndexOf(temp));
+							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.batchAdjustCtrl.IndexOf(temp));
 							break;
 						}
 					}
 					foreach(CtmPalettePanel.AdjustCtrl temp in listUIView.batchAdjustCtrl){
 						if(temp.btn == this.btnHA){
-							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.adjustCtrl.IndexOf(temp));
+							listUIView.ChangeCollectionLayout(CollectionLayout.Hide, listUIView.batchAdjustCtrl.IndexOf(temp));
 							break;
 						}
 					}
