@@ -308,9 +308,9 @@ public partial class ReviewWindow : ContentPage, IWindowDelegate, IToolbarItemVa
                     pictureBox.zoomImage.Dispose();
                     pictureBox.zoomImage = null;
                 }
-                // The using block disposes the image object held when it starts, after the new
-                // UIImage has been assigned.
-                using (pictureBox.Image)
+                // The using block disposes the image object that the branch below replaces, after
+                // the new UIImage has been assigned.
+                using (m_bKeyPressing ? pictureBox.ImageProcess : pictureBox.Image)
                 {
                     // キー操作中はMouseIcon位置が画像更新中になっているので、
                     // 再表示するタイミングの絵画像を表示する
