@@ -70,12 +70,12 @@ namespace LanveNor.Ui.Forms
                 return;
             }
 
-            // When another window was last active, the toggle inverts this window's state and
-            // writes the result into that window instead, and the menu check shows the handed-over
+            // When another window was last active, the toggle inverts that window's state
+            // instead, and the menu check shows the handed-over
             // value.
             if (LastActive != null && LastActive != this)
             {
-                bool takeOverValue = !this.DisplayLoupeWarning;
+                bool takeOverValue = !LastActive.DisplayLoupeWarning;
                 LastActive.DisplayLoupeWarning = takeOverValue;
                 ((AppDelegate)UIApplication.SharedApplication.Delegate).updateDispLoupeConTextChecked(takeOverValue);
                 return;
