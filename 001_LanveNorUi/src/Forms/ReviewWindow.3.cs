@@ -381,7 +381,10 @@ public partial class ReviewWindow : ContentPage, IWindowDelegate, IToolbarItemVa
 					// 2, so a 1500x1000 preview reports a 3000x2000 pixel size.
 					num5 = (1.5f <= num) ? ((float)(float)m_item.ImageSize.Width / (float)num2) : ((float)(float)m_item.ImageSize.Height / (float)num3);
 				}
-				pictureBox.PixelSize = new Size(BaseImage.Width * num5, BaseImage.Height * num5);
+				if (BaseImage != null)
+				{
+					pictureBox.PixelSize = new Size(BaseImage.Width * num5, BaseImage.Height * num5);
+				}
 			}
 		}
 		else
