@@ -129,6 +129,7 @@ namespace LanveNor.Ui.Forms
                         || param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.PREVIEW_IMAGE_EXIST // preview request (skip the setting of adjust param)
                         || param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.PREVIEW_IMAGE_EXIST_ON_LOCK // preview request (skip the setting of adjust param with loupe lock)
                         || param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.PREVIEW_IMAGE_EXIST_ON_MOVE) // preview request (skip the setting of adjust param with loupe move)
+                        lock (Utility.m_CritSecBaseImage)
                         {
                             // For preview requests the current base image is rescaled to the size
                             // in m_AdjustParam, which keeps the displayed bitmap in step with the
@@ -561,8 +562,8 @@ namespace LanveNor.Ui.Forms
                                         }
 
                                         // The using block disposes the old pictureBox image once
-                                        // the new one has been assigned.
-                                        using (pictureBox.Image)
+                                        // a new one has been assigned to Image.
+                                        using (m_bKeyPressing == true ? null : pictureBox.Image)
                                         {
                                             // While a key is held, the result goes to ImageProcess
                                             // instead of Image and the cursor stays visible.
