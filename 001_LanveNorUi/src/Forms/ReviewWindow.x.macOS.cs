@@ -575,10 +575,12 @@ namespace LanveNor.Ui.Forms {
 			// delegate's items.
 			var safeItems = appDelegate.GetSafeItems();
 			var foundItem = false;
-			foreach (var safeItem in safeItems) {
-				if (safeItem.FileName.Equals(m_item.FileName)) {
-					foundItem = true;
-					break;
+			if (safeItems != null) {
+				foreach (var safeItem in safeItems) {
+					if (safeItem.FileName.Equals(m_item.FileName)) {
+						foundItem = true;
+						break;
+					}
 				}
 			}
 			if (safeItems != null && 0 < safeItems.Count) {
@@ -765,9 +767,9 @@ namespace LanveNor.Ui.Forms {
 				return returnIndex;
 			});
 
-			// Restart throws from an async void method, so no caller can catch it.
+			// Restart is logged here, since no caller of an async void method could catch an exception from it.
 			if (eResult == EResult.EResult_Restart) {
-				throw new LanveNorException("eResult == 1");
+				LanveNorUtility.Log("eResult == 1");
   			} else if (eResult == EResult.EResult_NotSave) {	// The 1 indexed button.
 				// Not-save shows the confirmation again.
 				ConfirmNotSaveFunc();
