@@ -152,6 +152,7 @@ namespace LanveNor.Ui.Forms
         private void ReviewWindow_HandlerChanged(object sender, EventArgs e)
         {
             _uiw = (Window?.Handler?.PlatformView) as UIWindow;
+            if (_uiw?.WindowScene == null) return;
             orgMinSize = _uiw.WindowScene.SizeRestrictions.MinimumSize;
             orgMaxSize = _uiw.WindowScene.SizeRestrictions.MaximumSize;
             // Both size restrictions are restored here only after the native window exists and has
