@@ -26,7 +26,7 @@ namespace LanveNor.Ui.Forms
                 // アダプトガンマ中にスポイト処理はしない
                 if(m_MP.checkFuncImage() && pictureBoxController.PickerMode != EPickerMode.E_PICKERMODE_NONE) return;
                 // スポイトの場合はルーペロックを解除
-                if (m_GuideCtlParam.bLoupeLockMode && eLoupeLockMode == ELoupeLockMode.E_LOUPE_MODE_LOCK_OFF) {
+                if (m_GuideCtlParam.bLoupeLockMode && eLoupeLockMode == ELoupeLockMode.E_LOUPE_MODE_LOCK_ON) {
                     eLoupeLockMode = ELoupeLockMode.E_LOUPE_MODE_LOCK_OFF;
                     changeLoupeLockMode();
                     m_GuideCtlParam.bLoupeLockMode = false;
