@@ -581,10 +581,11 @@ namespace LanveNor.Ui.Forms
 
         private bool isParamsModified(E_SPPA_SELECT_GROUP eTarget = E_SPPA_SELECT_GROUP.E_SPPA_SELECT_GROUP_INITIAL)
         {
-            // Only the plain open state is compared against base settings; any other window state
-            // reports no modification, so palettes and the save button stay in their unmodified
-            // state.
-            if (this.m_eRevWindowSts != E_RevWindowStatus.E_REV_WINDOW_OPEN) {
+            // Only the open and palette-open states are compared against base settings; any other
+            // window state reports no modification, so palettes and the save button stay in their
+            // unmodified state.
+            if (this.m_eRevWindowSts != E_RevWindowStatus.E_REV_WINDOW_OPEN
+                && this.m_eRevWindowSts != E_RevWindowStatus.E_REV_WINDOW_PALLET_OPEN) {
                 return false;
             }
 
