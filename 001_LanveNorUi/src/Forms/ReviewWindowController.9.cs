@@ -585,6 +585,7 @@ namespace LanveNor.Ui.Forms
             // The cached thumbnail and base image are rotated in place only when this file is
             // among the app's safe items. Otherwise only the picture box rotation info changes.
             var found = false;
+            if (safeItems != null)
             foreach (var it in safeItems)
             {
                 if (it.FileName.Equals(m_item.FileName))
