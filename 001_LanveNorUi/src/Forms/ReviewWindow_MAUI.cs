@@ -57,12 +57,12 @@ namespace LanveNor.Ui.Forms
                     // origin.
                     if (ImageZoom != null)
                     {
-                        var bitmap = SKBitmap.FromImage(ImageZoom);
+                        using var bitmap = SKBitmap.FromImage(ImageZoom);
                         pixelAdobeRGB = bitmap.GetPixel((int)Math.Floor(ptCurrent1.X), (int)Math.Floor(ptCurrent1.Y));
                     }
                     else
                     {
-                        var bitmap = SKBitmap.FromImage(BaseImage);
+                        using var bitmap = SKBitmap.FromImage(BaseImage);
                         pixelAdobeRGB = bitmap.GetPixel((int)Math.Floor(ptCurrent1.X), (int)Math.Floor(ptCurrent1.Y));
                     }
                 }
@@ -237,6 +237,7 @@ namespace LanveNor.Ui.Forms
 						src = SKBitmap.FromImage(m_baseImage);
 					}
 
+					using var ownedSrc = src;
 					SKColor c;
 					for (var xRange = 0; xRange < rect.Width; xRange++)
 					{
