@@ -158,7 +158,7 @@ namespace LanveNor.Ui.Forms
             this.HandleTypeSelectionChanged(null, null);
 
             // スライダーの初期化
-            lstOutputFileType.SelectionChanged += (sender, e) =>
+            EventHandler updateSlider = (sender, e) =>
             {
                 if ((EmFileType)lstOutputFileType.SelectedItem == EmFileType.JpgFILE)
                 {       // Jpeg
@@ -184,10 +184,10 @@ namespace LanveNor.Ui.Forms
                     sliderJpegQuality.ThumbImage.Image = Util.getAssetImage("slider_thumb_disable.png");
                 }
             };
-            // Sets the initial slider state from the saved quality, whatever file type is
-            // selected, because the lambda above runs only on later changes.
-            sliderJpegQuality.Value = Core.Environment.JPEG_QUALITY;
-            lblJpegQuality.Text = Core.Environment.JPEG_QUALITY.ToString();
+            lstOutputFileType.SelectionChanged += updateSlider;
+            // Sets the initial slider state for the selected file type, because the handler
+            // above runs only on later changes.
+            updateSlider(null, null);
         }
 
         protected void InitializePanelSP(
