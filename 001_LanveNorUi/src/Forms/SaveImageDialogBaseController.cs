@@ -393,7 +393,7 @@ namespace LanveNor.Ui.Forms
 				// Only 16-bit output adds a SaveMode entry. With 16 it stays apart from the 8-bit
 				// case in the entries written below.
 				tifwdth = 16;
-				saveFileType = EmFileType.E_FILE_TIFF_8BIT;
+				saveFileType = EmFileType.E_FILE_TIFF;
 				newIfd = new IfdEntry();
 				newIfd.count = 1;
 				newIfd.fieldType = EmFieldType.E_FIELD_TYPE_SHORT;
