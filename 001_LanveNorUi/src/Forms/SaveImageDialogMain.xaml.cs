@@ -333,10 +333,11 @@ namespace LanveNor.Ui.Forms
                                             else
                                             {
                                                 // j is the item's position in the main list. It is
-                                                // inserted before the first entry whose position k
-                                                // is past j, which keeps the list ascending, or
+                                                // inserted before the first entry whose main-list
+                                                // position is past j, which keeps the list ascending, or
                                                 // appended at the end if there is none.
-                                                if (j < k++)
+                                                k++;
+                                                if (j < this.mainWindowItems.IndexOf(selected))
                                                 {
                                                     this.selectedMainWindowItems.Insert(k - 1, mainItem);
                                                     isFind = true;
@@ -415,7 +416,8 @@ namespace LanveNor.Ui.Forms
                     // This branch is taken when optionName does not start with FULLWAY and has at
                     // most 3 commas. With exactly 3 commas and an IFD term present, it is treated
                     // as full-way. The third comma field then decides BCV.
-                    if ((0 != this.mainWindowSelectedItems[0].optionName.IndexOf(keyword)) &&
+                    if ((0 < this.mainWindowSelectedItems.Count) &&
+                         (0 != this.mainWindowSelectedItems[0].optionName.IndexOf(keyword)) &&
                          (3 >= this.mainWindowSelectedItems[0].optionName.Count(f => f == ',')))
                     {
                         string optionName = this.mainWindowSelectedItems[0].optionName;
@@ -441,7 +443,7 @@ namespace LanveNor.Ui.Forms
                             this.lblColorSettingInterlockMsg.IsSelected = false;
                         }
                     }
-                    else if(0 == this.mainWindowSelectedItems[0].optionName.IndexOf(keyword))
+                    else if((0 < this.mainWindowSelectedItems.Count) && (0 == this.mainWindowSelectedItems[0].optionName.IndexOf(keyword)))
                     {
                         this.bFullwayTiffAndBrirerel = true;
                         this.resetMultiTiffSamplesperpixel(true);
