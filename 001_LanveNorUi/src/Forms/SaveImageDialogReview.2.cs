@@ -209,7 +209,7 @@ public partial class SaveImageDialogReview : SaveImageDialogBaseController
 
                 PsProgressDialog = new ProgressStatusDialogSaveImage(
                     itemList,
-                    txtFolder.Text, txtFileName.Text + "." + lblExtension.Text,
+                    txtFolder.Text, lastFileName + "." + lblExtension.Text,
                     Path.GetExtension(imageFileInfo.FilePath.RepresentativeFileName).TrimStart('.'),
                     ifd,
                     emMode,
