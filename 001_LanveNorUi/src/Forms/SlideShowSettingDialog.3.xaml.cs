@@ -6,7 +6,7 @@ namespace LanveNor.Ui.Forms
     public partial class SlideShowSettingDialog : CtmPage4Modal
     {
         /// <summary>
-        /// Set only in dialogOk and openPreference; dialogCancel leaves it as it was, and
+        /// Set only in dialogOk and openPreference; dialogCancel reloads it with openPreference, and
         /// closePreference saves whatever it holds at that moment.
         /// </summary>
         public string TransitionStyle { get; private set; }
@@ -76,13 +76,14 @@ namespace LanveNor.Ui.Forms
         }
 
         /// <summary>
-        /// Cancel still calls closePreference, so it writes the current property values (unset ones
-        /// stay at their defaults) to the preference file.
+        /// Cancel reloads the stored values with openPreference before calling closePreference, so the
+        /// preference file keeps what it already held.
         /// </summary>
         public void dialogCancel(object sender, EventArgs e)
         {
             ReferenceConstants reference = PhotoProRoot.Instance.References;
 
+            openPreference();
             closePreference();
             reference.Name.EventNameBecomeActiveSlideShowSetting?.Invoke(true);
         }
