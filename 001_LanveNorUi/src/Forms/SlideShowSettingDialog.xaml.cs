@@ -58,8 +58,12 @@ namespace LanveNor.Ui.Forms
 		private void absLayout_HandlerChanged(object sender, EventArgs e)
 		{
 			System.Console.WriteLine("SlideShowSettingDialog.absLayout_HandlerChanged");
-			UIKit.UIView uiview = ((VisualElement)absLayout).Handler.PlatformView
+			UIKit.UIView uiview = ((VisualElement)absLayout).Handler?.PlatformView
 						   as UIKit.UIView;
+			if (uiview == null)
+			{
+				return;
+			}
 
 			CtmDropDownlist[] combos =
 				new CtmDropDownlist[] { comboTransition, comboDuration };
@@ -72,7 +76,10 @@ namespace LanveNor.Ui.Forms
 			{
 				combos[i].Frame = frameList[i];
 				combos[i].UpdateSize();
-				uiview.AddSubview(combos[i]);
+				if (combos[i].Superview != uiview)
+				{
+					uiview.AddSubview(combos[i]);
+				}
 			}
                 
 			NSUtility.SetupResourceTxt(combos);
@@ -102,7 +109,9 @@ namespace LanveNor.Ui.Forms
 			openPreference();
 
 			// Bind OK/Cancel Button Action.
+			btnOK.Activated -= dialogOk;
 			btnOK.Activated += dialogOk;
+			btnCancel.Activated -= dialogCancel;
 			btnCancel.Activated += dialogCancel;
 		}
 
