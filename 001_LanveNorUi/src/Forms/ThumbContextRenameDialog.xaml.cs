@@ -33,9 +33,8 @@ namespace LanveNor.Ui.Forms
             //開いているファイルの場合は処理を中断
             for (int nFileNum = 0; nFileNum < Common.NewImageFileList.Count; nFileNum++)
             {
-                // The open-file check compares RefPreviewImagePath, not sOrgFile, so the redirect
-                // above does not apply here.
-                if (Common.NewImageFileList[nFileNum] == Common.RefPreviewImagePath)
+                // The open-file check compares sOrgFile, so the redirect above applies here too.
+                if (Common.NewImageFileList[nFileNum] == sOrgFile)
                 {
                     if (Common.NewImageOpenedFlgList[nFileNum] == 1)
                     {
