@@ -248,7 +248,7 @@ namespace LanveNor.Ui.Forms
             m_RenameNumberText = TextRenameNumber.Text;
 
             // ファイル名が未入力なら更新ボタンをグレーアウト
-            m_bNameEmpty = TextRenameNumber.Text == "";
+            m_bNameEmpty = TextRenameName.Text == "";
 
             BtnDialogOK.IsEnabled = !m_bNameEmpty;
         }
