@@ -118,6 +118,10 @@ namespace LanveNor.Ui.Forms
 
         private void HandlerEventDidChangeName(object? sender, Microsoft.Maui.Controls.TextChangedEventArgs evt)
         {
+            if (TableData == null)
+            {
+                return;
+            }
             int numbers = 0;
             if (int.TryParse(TextRenameNumber.Text, out int n))
             {
@@ -145,6 +149,10 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private void HandlerEventDidChangeNumber(object sender, Microsoft.Maui.Controls.TextChangedEventArgs evt)
         {
+            if (TableData == null)
+            {
+                return;
+            }
             int numbers = 0;
             if (int.TryParse(TextRenameNumber.Text, out int n))
             {
