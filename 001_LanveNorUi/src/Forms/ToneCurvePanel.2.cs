@@ -16,7 +16,7 @@ namespace LanveNor.Ui.Forms;
 /// Palette panel for the tone curve with RGB, Hue Vs All and Hue Vs Sat toggles. All three toggles
 /// share ButtonHandler.
 /// </summary>
-public class ToneCurvePanel : CtmPalettePanel
+public partial class ToneCurvePanel : CtmPalettePanel
 {
 
 	#region View CTM Controller
