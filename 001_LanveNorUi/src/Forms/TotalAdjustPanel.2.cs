@@ -205,7 +205,7 @@ public class TotalAdjustPanel : CtmPalettePanel
                 EPaletteTotalAdjustChangeButton(7, false);
                 // The vignetting button is not covered by the index-based resets, so it is
                 // recoloured directly.
-                btnVignetting.BackgroundColor   = FontColor;
+                btnVignetting.TextColor   = FontColor;
 
                 EPaletteTotalAdjustChangeToggleButton(0, false);
                 EPaletteTotalAdjustChangeToggleButton(1, false);
