@@ -222,7 +222,7 @@ namespace LanveNor.Ui.Forms
                     // custom mode keeps the user's values.
                     if (EColorMode.E_COLOR_MODE_NEUTRAL == value.eColorMode)
                     {
-                        if ((int.MaxValue == nPrevFillLight[m_iWindowIdx]) && IsCustomMode())
+                        if (checkIdx() && (int.MaxValue == nPrevFillLight[m_iWindowIdx]) && IsCustomMode())
                         {
                             //直前までがX3以外のときは値を保存
                             nPrevFillLight[m_iWindowIdx] = mltSliderX3FillLight.ctmMultiSlider.SliderValue;
