@@ -498,7 +498,7 @@ namespace LanveNor.Ui.Forms
 
             //MOD-STR 2021/04/05 #44313
             //現像モードを1x1以外から表示する場合はここで対処する
-            int reviewTargetDisplayNum = PreferenceUtility.GetPreferenceInt32(RecordType.VIEWER_SETTING, ReviewAttribute.TARGET_DISPLAY_NUM, 0);
+            int reviewTargetDisplayNum = PreferenceUtility.GetPreferenceInt32(RecordType.VIEWER_SETTING, ReviewAttribute.TARGET_DISPLAY_NUM, 1);
             if (reviewTargetDisplayNum != 1)
             {
                 toolStripTop.Children.Cast<Microsoft.Maui.Controls.View>().ToList().ForEach(x => ((Grid)x).IsVisible = false);
