@@ -164,9 +164,7 @@ namespace LanveNor.Ui.Forms
                 return;
             }
             FuncMenuEditDetailXE fme = new FuncMenuEditDetailXE(ctmListView);
-            // The start callback passed here is RotateDelegateThreadFuncEnd, not a Start callback.
-            // The End callback is therefore run at the start as well.
-            ProgressStatusDialogNormal mProgressStatusDialog = new ProgressStatusDialogNormal(cntItem, fme.RotateDelegateThreadFuncEnd, fme.RotateLeftDelegatThreadFuncNext, fme.RotateDelegateThreadFuncEnd);
+            ProgressStatusDialogNormal mProgressStatusDialog = new ProgressStatusDialogNormal(cntItem, fme.RotateDelegateThreadFuncStart, fme.RotateLeftDelegatThreadFuncNext, fme.RotateDelegateThreadFuncEnd);
             if (mProgressStatusDialog != null)
             {
                 mProgressStatusDialog.Finish += HandleFinishProgressDialog;
@@ -1716,7 +1714,11 @@ namespace LanveNor.Ui.Forms
         private void OnHandlerChanged(object sender, EventArgs e)
         {
             bool flg = ScrollViewList.bHandler;
-            _uiw = (((Window)Window).Handler.PlatformView as UIWindow);
+            _uiw = (((Window)Window)?.Handler?.PlatformView as UIWindow);
+            if (_uiw == null)
+            {
+                return;
+            }
             // The original size limits are saved before pinning the window to 1×1, and are
             // restored once the window has been ordered out.
             var orgMinSize = _uiw.WindowScene.SizeRestrictions.MinimumSize;
@@ -2530,7 +2532,9 @@ namespace LanveNor.Ui.Forms
                 frmToolStripBottom.TextStepController(CtmToolStrip.ECommands.TEXTSTEPID_FITIN_XW).FloatValue = pictureBoxXw.Magnification;
                 return;
             }
-            ZoomPictBox(m_preZoom);
+            pictureBoxXw.DispRectUpdated -= HandleDispRectChanged;
+            ZoomPictBoxCmb(m_preDisplayRatio);
+            pictureBoxXw.DispRectUpdated += HandleDispRectChanged;
             System.Console.WriteLine(this + "@:" + pictureBoxXw.nowPoint.ToString());
             pictureBoxXw.EnclosingScrollView.SetScrolledPosition(pictureBoxXw.nowPoint.X, pictureBoxXw.nowPoint.Y);
         }
@@ -3757,7 +3761,7 @@ namespace LanveNor.Ui.Forms
         private void Layout_HandlerChanged(object sender, EventArgs e)
         {
             UIView parentView;
-            parentView = Layout.Handler.PlatformView as UIView;
+            parentView = Layout.Handler?.PlatformView as UIView;
             if (parentView != null)
             {
                 _viewForDisalbeWindow.BackgroundColor = UIColor.FromRGBA(255, 255, 255, 64);
