@@ -1289,13 +1289,13 @@ namespace LanveNor.Ui.Forms
 				if (flag == 1) {
 					var b = new MessageBoxDialogWarningSingular("E_STR_MSGDLG_WARN_X3I_COMP_FLAG", null);
 					dialogResult = b.RunModal();
-					b.Dispose();
 					
 					// Ticking "don't show again" also turns off all warnings.
 					if (b.ctmCheckBoxNoDisplayWarning.State == NSCellStateValue.On) {
 						PreferenceManager.setSPhotoproXMLFileValue ("Warning/ComposeFlagOverWriteAlert", "0", true);
 						PreferenceManager.setSPhotoproXMLFileValue ("Preference/AllWarning", "0", true);
 					}
+					b.Dispose();
 
 					if (dialogResult == DialogResult.OK) {
 						// Returning false keeps the window open, so the user can check more
@@ -2318,7 +2318,7 @@ namespace LanveNor.Ui.Forms
 							}
 
 							parentSearch = parentSearch.parent;
-							if (Directory.Exists (currentFolder)) {
+							if (parentSearch != null && Directory.Exists (parentSearch.fullPath)) {
 								updateTreeView (parentSearch);
 								UpdateDisplayItems ();
 								UpdateDisplayFilter ();
@@ -2669,7 +2669,7 @@ namespace LanveNor.Ui.Forms
 				FuncMenuEditDetailXE action = new FuncMenuEditDetailXE(this.ctmListView);
                 
                 ProgressStatusDialogNormalController dialog;
-				dialog = new ProgressStatusDialogNormalController (total, action.RotateDelegateThreadFuncEnd, action.RotateLeftDelegatThreadFuncNext, action.RotateDelegateThreadFuncEnd);
+				dialog = new ProgressStatusDialogNormalController (total, action.RotateDelegateThreadFuncStart, action.RotateLeftDelegatThreadFuncNext, action.RotateDelegateThreadFuncEnd);
 
 				if (dialog != null) {
 					dialog.Finish += HandleFinishProgressDialog;
