@@ -118,7 +118,7 @@ namespace LanveNor.Ui
 
         void OnHandlerChanged(object sender, EventArgs e)
         {
-            UIWindow window = this.Window.Handler.PlatformView as UIWindow;
+            UIWindow window = this.Window?.Handler?.PlatformView as UIWindow;
             CoreGraphics.CGRect screenBounds;
             if (window != null)
             {
