@@ -63,8 +63,14 @@ namespace LanveNor.Ui
 
             // Set without the lock because the thread has not started yet.
             _pause = false;
-            bThreadRunningFlg = true;
-            watchThread = new Thread(fileWacting);
+            runSleepTimeMsecCnt = 30;
+            runSleepTimeMsec = 100;
+            pauseSleepTimeMsec = 100;
+            lock (syncPauseObjctEnd)
+            {
+                watchThread = new Thread(fileWacting);
+                bThreadRunningFlg = true;
+            }
             try
             {
                 watchThread.Start();
@@ -115,7 +121,7 @@ namespace LanveNor.Ui
             Thread.Sleep(initSleepTimeMsec);
 
             LanveNorUtility.Log("[FuncFileWatching] start", false);
-            while (bThreadRunningFlg)
+            while (bThreadRunningFlg && watchThread == Thread.CurrentThread)
             {
                 if (!_pause)
                 {
@@ -123,7 +129,7 @@ namespace LanveNor.Ui
                     // RunEndFlgSetOnly has cleared the flag.
                     lock (syncPauseObjctEnd)
                     {
-                        if (!_pause && bThreadRunningFlg)
+                        if (!_pause && bThreadRunningFlg && watchThread == Thread.CurrentThread)
                         {
                             Microsoft.Maui.ApplicationModel.MainThread.BeginInvokeOnMainThread(() =>
                             {
@@ -151,8 +157,6 @@ namespace LanveNor.Ui
             }
 
             LanveNorUtility.Log("[FuncFileWatching] end **", false);
-
-            NSThread.Exit();
         }
     }
 }
