@@ -210,7 +210,7 @@ namespace LanveNor.Ui.Guide
                 ciMiniMax = ciRibbonBot[iIdx];
                 // Intensity is always filled from its top down to the baseline. Only the R
                 // component of the single-valued result is used.
-                iLumaTop[iIdx] = RibbonTop(new FColorFloat((Double)piLumaCounts[i] / (Double)fTotalPixels), iHeight).R;
+                iLumaTop[iIdx] = Math.Min(RibbonTop(new FColorFloat((Double)piLumaCounts[i] / (Double)fTotalPixels), iHeight).R, iLumaTop[iIdx]);
                 iLumaBot[iIdx] = iHeight;
             }
 
