@@ -427,6 +427,7 @@ namespace LanveNor.Common.Print
         {
             List<string> printSizeList = new List<string>();
             m_listPrintPiece.Clear();
+            m_listPrintInfoFontSize.Clear();
             
             try
             {
@@ -605,6 +606,7 @@ namespace LanveNor.Common.Print
                 // preview controller on it; the pages go to the printer through a standard one.
                 m_defaultPrintDocument.PrintController = new StandardPrintController();
                 m_defaultPrintDocument.Print();
+                ret = true;
             }
             catch (Exception ex)
             {
@@ -675,6 +677,7 @@ namespace LanveNor.Common.Print
                 // A new delegate for the same method and target compares equal, so this removes
                 // the one added earlier.
                 m_printDocument.PrintPage -= new PrintPageEventHandler(printEvent);
+                m_printDocument = null;
             }
         }
 
