@@ -509,6 +509,7 @@ namespace LanveNor
             }
             catch (Exception)
             {
+                this.m_isChangingOwner = false;
                 //OnActivatedの中で出た例外は放置が得策(画像が無い窓が有る等で例外が発生してもwhileループを待たずに窓を開けるようにする)
                 //いずれにせよOnActivated処理を抜けてOnActivatedの呼び出し元に制御が帰る
             }
