@@ -340,10 +340,11 @@ namespace LanveNor
                     else
                     {
                         // For a missing folder the list is emptied and the path cleared, with no
-                        // message shown. The list layout is left suspended here, and
+                        // message shown. The list layout is suspended and resumed here, and
                         // updateListView returns early when the path is null.
                         ctmListView.ClearListItems();
                         ctmListView.SuspendLayout();
+                        ctmListView.ResumeLayout();
                         m_path = null;
                     }
                 }
@@ -351,6 +352,7 @@ namespace LanveNor
                 {
                     ctmListView.ClearListItems();
                     ctmListView.SuspendLayout();
+                    ctmListView.ResumeLayout();
                     m_path = null;
                     // An exception returns early, so the window and the tree label are not
                     // updated.
