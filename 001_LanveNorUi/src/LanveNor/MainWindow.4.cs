@@ -47,6 +47,7 @@ namespace LanveNor
             string overWriteFile = "";
 
             string overWriteFilePre = "";
+            DialogResult preDialogResult = DialogResult.Yes;
 
             bool isContinue = true;
             string sectionPath = "Warning/FileOverWriteAlert";
@@ -132,8 +133,8 @@ namespace LanveNor
                     {
                         // A stored alert setting of "0" means the user has turned off the
                         // overwrite warning. In that case an existing file is overwritten without
-                        // asking, because dialogResult keeps the Yes value set earlier or by the
-                        // pre-scan.
+                        // asking.
+                        if (overWriteFile != "" && strFileOverWriteAlert == "0") dialogResult = DialogResult.Yes;
                         if (overWriteFile != "" && strFileOverWriteAlert != "0")
                         {
                             messageBoxDialogWarningSingular = new MessageBoxDialogWarningSingular("E_STR_MSGDLG_OVERWRITE_MSG1", overWriteFile);
@@ -184,6 +185,7 @@ namespace LanveNor
                             // asked about twice.
                             if (overWriteFilePre == overWriteFile && i > 0)
                             {
+                                if (overWriteFilePre != "") dialogResult = preDialogResult;
                                 overWriteFilePre = "";
                                 tmp_overWriteFile = overWriteFilePre;
                             }
@@ -191,10 +193,10 @@ namespace LanveNor
                             if (tmp_overWriteFile != "")
                             {
                                 // A warning turned off during this paste, or before it, stops the
-                                // prompts. Remaining collisions then follow dialogResult, which is
-                                // Yes whenever an earlier entry was new.
+                                // prompts. Remaining collisions are then overwritten.
                                 if (strFileOverWriteAlert == "0")
                                 {
+                                    dialogResult = DialogResult.Yes;
                                     isContinue = false;
                                 }
                                 else
@@ -225,9 +227,9 @@ namespace LanveNor
                                         // No, given for the pre-scanned file while the current
                                         // item is a different, non-conflicting one, still lets the
                                         // current item be copied. The pre-scanned file is not
-                                        // asked about again (see above) and is handled with
-                                        // whatever dialogResult is when its turn comes.
-                                        if(tmp_overWriteFile != overWriteFile) dialogResult = DialogResult.Yes;
+                                        // asked about again (see above) and is skipped when its
+                                        // turn comes.
+                                        if(tmp_overWriteFile != overWriteFile) { preDialogResult = DialogResult.No; dialogResult = DialogResult.Yes; }
                                     }
                                     else if (dialogResult == DialogResult.OK)
                                     {
@@ -238,9 +240,10 @@ namespace LanveNor
                                     else if (dialogResult == DialogResult.Cancel)
                                     {
                                         // Cancel leaves the files that were already pasted in
-                                        // place and returns. EnableWatcher and the cache rebuild
-                                        // below are skipped on this path; the finally block still
-                                        // disposes the progress dialog.
+                                        // place and returns. The watcher is turned back on; the
+                                        // cache rebuild below is skipped on this path; the finally
+                                        // block still disposes the progress dialog.
+                                        LanveNorUtility.EnableWatcher();
                                         return;
                                     }
                                 }
@@ -252,8 +255,8 @@ namespace LanveNor
                     if (dialogResult == DialogResult.Yes || dialogResult == DialogResult.OK)
                     {
                         // The folder watcher is turned off during the writes, so the paste's own
-                        // changes do not trigger events. It is turned back on only at the end of
-                        // the normal path.
+                        // changes do not trigger events. It is turned back on at the end of the
+                        // normal path or on Cancel.
                         LanveNorUtility.DisableWatcher();
 
                         if (m_bCopyFileFunc)
@@ -304,9 +307,13 @@ namespace LanveNor
                                         // delete, so the move also works across volumes. Read-only
                                         // entries are cleared first so that the delete can
                                         // succeed.
-                                        FileSystem.CopyDirectory(sourceFile, destinationFile, UIOption.AllDialogs, UICancelOption.DoNothing);
+                                        FileSystem.CopyDirectory(sourceFile, destinationFile, UIOption.AllDialogs, UICancelOption.ThrowException);
                                         DeleteDirectory(sourceFile);
                                     }
+                                }
+                                catch (OperationCanceledException)
+                                {
+                                    // The source folder is kept when the copy is cancelled.
                                 }
                                 catch (IOException)
                                 {
