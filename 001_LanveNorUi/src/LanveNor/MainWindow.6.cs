@@ -892,9 +892,10 @@ namespace LanveNor
             {
                 // 何も選択されていない場合は、一番最初のX3Fファイルを対象とする
                 CtmListViewItem Xitem = null;
-                // With nothing focused or selected, the first X3F 2.3 file in the list becomes the
-                // target. If the list has none, Xitem stays null and is passed on as null.
-                if (null == ctmListView.Items.FocusedItem && ctmListView.SelectedItems.Count == 0)
+                // With nothing selected, the first X3F 2.3 file in the list becomes the target,
+                // even when an item has the focus. If the list has none, Xitem stays null and is
+                // passed on as null.
+                if (ctmListView.SelectedItems.Count == 0)
                 {
                     // 何も選択されていない場合、一番最初のX3Fファイルを対象とする
                     foreach (CtmListViewItem tgtFocusItem in ctmListView.Items)
@@ -909,8 +910,7 @@ namespace LanveNor
                 else
                 {
                     // When there is a selection, only its first item is used, whatever its file
-                    // type. A focused item with an empty selection makes this index access throw,
-                    // and the error goes to the Exception handler.
+                    // type.
                     Xitem = ctmListView.SelectedItems[0];
                 }
 
