@@ -384,16 +384,21 @@ namespace LanveNor
                             {
                                 ctmListView.Items.Remove(ctmListView.Items[ctmListView.Items.Count - 1]);
                                 ctmListView.ResumeLayout();
+                                InvRunInfo = null;
+                                BusinessLogic.createFileConvClientChannel();
                                 return;
                             }
                             else if (isRemoveFormatFilter())
                             {
                                 ctmListView.Items.Remove(ctmListView.Items[ctmListView.Items.Count - 1]);
                                 ctmListView.ResumeLayout();
+                                InvRunInfo = null;
+                                BusinessLogic.createFileConvClientChannel();
                                 return;
                             }
                             else
                             {
+                                ctmListView.ResumeLayout();
                                 Application.Idle += new EventHandler(Application_Idle);
                                 m_iExternalRetryCount++;
                                 return;
