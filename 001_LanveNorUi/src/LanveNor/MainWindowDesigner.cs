@@ -302,7 +302,7 @@ public partial class MainWindow : Form
         this.cmbTreeUpper.SelectedIndex = -1;
         this.cmbTreeUpper.SelectedItem = null;
         this.cmbTreeUpper.SelectedText = "";
-        this.cmbTreeUpper.Size = new Size(235, imThumbLarge_ClickValue);
+        this.cmbTreeUpper.Size = new Size(235, 20);
         this.cmbTreeUpper.TabIndex = 1;
         // 
         // pnlThumb
