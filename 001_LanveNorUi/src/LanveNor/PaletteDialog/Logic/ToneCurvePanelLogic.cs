@@ -77,6 +77,11 @@ namespace LanveNor.PaletteDialog.Logic
         /// </summary>
         private bool isAdjustParamUpdateSelf;
 
+        /// <summary>
+        /// The presets added to the combo box, in combo box order.
+        /// </summary>
+        private List<Const.ToneCurvePresetData> presetItems = new List<Const.ToneCurvePresetData>();
+
         #endregion
 
         #region 構造体
@@ -386,6 +391,7 @@ namespace LanveNor.PaletteDialog.Logic
             // The list is rebuilt from empty on every call, so calling this again does not add
             // duplicates.
             this.resetPresetList?.Invoke();
+            this.presetItems.Clear();
 
             int selectIndex = -1;
             int disableItemCount = 0;
@@ -408,6 +414,7 @@ namespace LanveNor.PaletteDialog.Logic
                 }
 
                 this.addPresetList?.Invoke(Const.TONE_CURVE_PRESET_DATA_MAP[i]);
+                this.presetItems.Add(Const.TONE_CURVE_PRESET_DATA_MAP[i]);
 
                 // コンボボックスに使用していないアイテムがある場合は、選択しているプリセット番号より前にあるアイテムの使用/未使用を計算する
                 if (Const.TONE_CURVE_PRESET_DATA_MAP[i].eCurveMode == selectPreset)
@@ -438,11 +445,11 @@ namespace LanveNor.PaletteDialog.Logic
                 return;
             }
 
-            // This looks up the preset whose Index equals the combo box position, not whose
-            // position in the map matches.
+            // This looks up the preset at the combo box position among the presets that were
+            // added to the list.
             var value = new AdjustChangeParam()
             {
-                iValue = Const.TONE_CURVE_PRESET_DATA_MAP.Find(data => data.Index == selectedIndex).GetAdjustParamValue(),
+                iValue = this.presetItems[selectedIndex.Value].GetAdjustParamValue(),
             };
 
             // The message goes to the ID of the last preset list that was built, either the colour
