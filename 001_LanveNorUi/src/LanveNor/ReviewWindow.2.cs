@@ -124,8 +124,7 @@ namespace LanveNor
         /// <summary>
         /// Saves the current adjustment parameters into the raw file, asking first unless the
         /// matching warning was turned off. The file watcher is disabled for the whole save so the
-        /// app's own write does not trigger a reload, and it is enabled again on every path except
-        /// the early returns.
+        /// app's own write does not trigger a reload, and it is enabled again on every path.
         /// </summary>
         public void x3fSettingFuncMsg(string strMsg)
         {
@@ -134,6 +133,8 @@ namespace LanveNor
                 LanveNorUtility.DisableWatcher();
 
                 DialogResult ret = DialogResult.Cancel;
+                try
+                {
 
                 string warningkey = "Warning/X3FSaveAlert";
                 string check = PreferenceManager.PreferenceManager.getSPhotoproXMLFileStringValue(warningkey);
@@ -317,8 +318,11 @@ namespace LanveNor
                         m_MultiCtrlMid.cmbSetting.SelectedText);
                 }
                 Cursor.Current = Cursors.Default;
-
-                LanveNorUtility.EnableWatcher();
+                }
+                finally
+                {
+                    LanveNorUtility.EnableWatcher();
+                }
 
                 // Thumbnail and item info are refreshed only when a save happened.
                 if (ret == DialogResult.Yes)
