@@ -150,10 +150,10 @@ namespace LanveNor
                 // window is bounded by the full image.
                 var nowImgW = m_ImageBaseSizeOffRotateOffAspect.Width;
                 var nowImgH = m_ImageBaseSizeOffRotateOffAspect.Height;
-                double calcUsZoomDisplayLeft = m_AdjustParam.usZoomDisplayLeft - (ushort)(iDiffWidth / 2);
+                double calcUsZoomDisplayLeft = m_AdjustParam.usZoomDisplayLeft - (iDiffWidth / 2);
                 // Values below zero are pulled back to the image's left or top edge.
                 if (calcUsZoomDisplayLeft < 0) calcUsZoomDisplayLeft = 0;
-                double calcUsZoomDisplayTop = m_AdjustParam.usZoomDisplayTop - (ushort)(iDiddHeight / 2);
+                double calcUsZoomDisplayTop = m_AdjustParam.usZoomDisplayTop - (iDiddHeight / 2);
                 if (calcUsZoomDisplayTop < 0) calcUsZoomDisplayTop = 0;
 
                 // The window keeps the fixed zoom width; if it runs past the right edge it is
