@@ -42,6 +42,8 @@ namespace LanveNor
         private static int m_duration;
         /// <summary>プレビュー画像一覧</summary>
         private List<Image> m_imageList = new List<Image>();
+        /// <summary>プレビュー画像ごとのCtmListViewItemインデックス</summary>
+        private List<int> m_imageItemIndex = new List<int>();
         /// キーを押した場合の終了判定
         private bool bKeyEnd { get; set; }
         /// <summary>CtmListViewItemのリスト</summary>
@@ -114,8 +116,8 @@ namespace LanveNor
             // メンバ変数初期化
             this.m_clvList = clvList;
             m_mainProcess = MainProcess.getInstance();
-            // The count is fixed from the item list here; the number of loaded previews can be
-            // smaller.
+            // The count starts from the item list here and is reduced to the number of loaded
+            // previews once loading ends.
             m_count_max = m_clvList.Count;
             m_loopCheck = false;
             m_transition = EmTransition.PAGESCROLL;
@@ -248,6 +250,7 @@ namespace LanveNor
                     }
 
                     // m_imageList holds only previews that were obtained, in load order.
+                    m_imageItemIndex.Add(i);
                     m_imageList.Add(img);
                     bInvoke = true;
 
@@ -264,6 +267,8 @@ namespace LanveNor
                     }
                 }
             }
+
+            m_count_max = m_imageList.Count;
 
             // This starts the show when at least one preview loaded but the trigger index was
             // skipped.
@@ -340,9 +345,10 @@ namespace LanveNor
             }
             if (e.KeyData == Keys.Space)
             {
-                // Locked items cannot be marked. During a transition the next frame repaints
-                // anyway, so Refresh is needed only while a slide is held.
-                if ((!m_clvList[m_count].Lock) && (markFileFunc()) && (durationTimer.Enabled == true))
+                // Locked items cannot be marked, nor can anything before the first slide is
+                // shown. During a transition the next frame repaints anyway, so Refresh is needed
+                // only while a slide is held.
+                if ((m_count < m_imageItemIndex.Count) && (!m_clvList[m_imageItemIndex[m_count]].Lock) && (markFileFunc()) && (durationTimer.Enabled == true))
                 {
                     Refresh();
                 }
@@ -360,7 +366,8 @@ namespace LanveNor
             ImageFileInfo fileInfo = null;
             uint tagValue = 0;
 
-            fileInfo = m_clvList[m_count].imageFileInfoItem.imageFileInfo;
+            int itemIndex = m_imageItemIndex[m_count];
+            fileInfo = m_clvList[itemIndex].imageFileInfoItem.imageFileInfo;
 
             // ファイルのマーク情報取得
             if(FileIOUtility.getFileTagMarkValue(fileInfo, ref tagValue))
@@ -369,12 +376,12 @@ namespace LanveNor
                 if ((tagValue & 1u) != 0)
                 {
                     tagValue = tagValue & ~1u;
-                    m_clvList[m_count].Mark = false;
+                    m_clvList[itemIndex].Mark = false;
                 }
                 else
                 {
                     tagValue = tagValue | 1u;
-                    m_clvList[m_count].Mark = true;
+                    m_clvList[itemIndex].Mark = true;
                 }
 
                 EmTagID tagID = FileIOUtility.setFileTagMarkValue(fileInfo, tagValue);
@@ -548,7 +555,7 @@ namespace LanveNor
 
             // The mark icon, 16x16, is centred horizontally 11 pixels from the top, and is drawn
             // only while a slide is held.
-            if ((m_markPos > -1) && (frameTimer.Enabled == false) && (m_clvList[m_markPos].Mark == true))
+            if ((m_markPos > -1) && (frameTimer.Enabled == false) && (m_clvList[m_imageItemIndex[m_markPos]].Mark == true))
             {
                 // マーク画像描画
                 Image markImage = Properties.Resources.ico_rv_mark1;
