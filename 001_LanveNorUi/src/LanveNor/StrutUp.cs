@@ -60,14 +60,14 @@ namespace LanveNor
             } while (mainWindow.isShowDialog == true);
 
                 //初期起動中に連続で外部からイベント起動された場合の対策
-               if (m_info.strPathFile == info.strPathFile)
+               // Later launches overwrite m_info, so after this pause only the newest request
+               // is passed on.
+               System.Threading.Thread.Sleep(2000);
+               if (object.ReferenceEquals(m_info, info))
                {
-                  // Later launches overwrite m_info, so after this pause only the newest request
-                  // is passed on.
-                  System.Threading.Thread.Sleep(2000);
                   MainWindow mw = MainWindow.GetInstance(null);
                   // Invoke marshals the call onto the window's UI thread.
-                  mw.Invoke(new LanveNor.MainWindow.setExternalAppRunDelegate(mw.setExternalAppRunInvoke), new Object[] { m_info });
+                  mw.Invoke(new LanveNor.MainWindow.setExternalAppRunDelegate(mw.setExternalAppRunInvoke), new Object[] { info });
                }
         }
 
