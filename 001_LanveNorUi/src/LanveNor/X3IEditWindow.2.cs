@@ -318,6 +318,7 @@ namespace LanveNor
                         // window and label are not updated.
                         ctmListView.ClearListItems();
                         ctmListView.SuspendLayout();
+                        ctmListView.ResumeLayout();
                         m_path = null;
                     }
 
@@ -326,6 +327,7 @@ namespace LanveNor
                 {
                     ctmListView.ClearListItems();
                     ctmListView.SuspendLayout();
+                    ctmListView.ResumeLayout();
                     m_path = null;
                     return;
                 }
