@@ -74,11 +74,11 @@ namespace LanveNor
 		{
 			Process[] processesByName = Process.GetProcessesByName("FileConverter");
 			bool flag = false;
-			// A new FileConverter is started unless some running process of that name reports not
+			// A new FileConverter is started unless some running process of that name reports
 			// responding. With none running, one is always started.
 			foreach (Process process in processesByName)
 			{
-				if (!process.Responding)
+				if (process.Responding)
 				{
 					LanveNorUtility.Log("-*-*-*-*- p.Responding is true.", false);
 					flag = true;
