@@ -548,7 +548,7 @@ namespace LanveNor
         public void pastFileFunc()
         {
 
-            string copyPath = "";
+            string copyPath = Path.GetDirectoryName(m_path);
             MessageBoxDialogWarningSingular msg;
             MessageBoxDialogWarningMultiple msgMulti;
             DialogResult result = DialogResult.Cancel;
@@ -639,6 +639,7 @@ namespace LanveNor
                     {
                         if (String.Compare(fullFilePath, "") != 0)
                         {
+                            result = DialogResult.Yes;
                             if (convertValue != "0")
                             {
                                 msg = new MessageBoxDialogWarningSingular
@@ -731,7 +732,8 @@ namespace LanveNor
                                         else if (result == DialogResult.Cancel)
                                         {
                                             // Cancel stops the whole paste. Files already handled
-                                            // stay as they are, and EnableWatcher is skipped.
+                                            // stay as they are, and the watcher is turned back on.
+                                            LanveNorUtility.EnableWatcher();
                                             return;
                                         }
                                     }
@@ -799,12 +801,16 @@ namespace LanveNor
                                     else if (System.IO.Directory.Exists(strFileName))
                                     {
                                         Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(strFileName, afterCopyPath,
-                                         Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+                                         Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.ThrowException);
                                         // The source folder is removed only after the copy
                                         // returns. Its read-only flags are cleared first so the
                                         // recursive delete can finish.
                                         DeleteDirectory(strFileName);
                                     }
+                                }
+                                catch (OperationCanceledException)
+                                {
+                                    // The copy was cancelled in the shell dialog, so the source folder is kept.
                                 }
                                 catch (IOException)
                                 {
