@@ -316,13 +316,13 @@ namespace LanveNor.Ui
         public NSPaperOrientation Orientation { get { return _Orientation;  } set { _Orientation = value; } }
         public CGRect Margin { get { return _Margin;  } set { _Margin = value; } }
         /// <summary>
-        /// These read CGRect edge properties, which are computed from origin and size, not the raw
-        /// margin values in the width and height slots.
+        /// Top and left read the origin, while bottom and right read the raw margin values in the
+        /// height and width slots.
         /// </summary>
         public NFloat TopMargin { get { return _Margin.Top; } }
         public NFloat LeftMargin { get { return _Margin.Left; } }
-        public NFloat BottomMargin { get { return _Margin.Bottom; } }
-        public NFloat RightMargin { get { return _Margin.Right; } }
+        public NFloat BottomMargin { get { return _Margin.Height; } }
+        public NFloat RightMargin { get { return _Margin.Width; } }
         public CGRect ImageablePageBounds { get { return _ImageablePageBounds;  } set { _ImageablePageBounds = value; } }
 
         /// <summary>
@@ -662,14 +662,14 @@ namespace LanveNor.Ui
             return ret;
         }
         /// <summary>
-        /// This throws, rather than returning a zero size, when the width export is unavailable,
-        /// unlike the single-value getters below, which return 0.
+        /// This throws, rather than returning a zero size, when the width or height export is
+        /// unavailable, unlike the single-value getters below, which return 0.
         /// </summary>
         public static CGSize GetSharedPaperSize()
         {
             initializeDll();
 
-            if (DllGetSharedPaperSizeWidth != null && GetSharedPaperSizeHeight != null)
+            if (DllGetSharedPaperSizeWidth != null && DllGetSharedPaperSizeHeight != null)
             {
                 return new CGSize(DllGetSharedPaperSizeWidth(), GetSharedPaperSizeHeight());
             }
