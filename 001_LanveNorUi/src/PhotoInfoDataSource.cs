@@ -140,7 +140,7 @@ namespace LanveNor.Ui
             UIFont titleFont = null;
             int num = indexPath.Row;
             //当前行对应数据
-            if (null != _tblInfoList && num < _tblInfoList.Count)
+            if (null != _tblInfoList && num < _tblInfoList.Count && null != _tblInfoList[num])
             {
                 Common.PhotoInfoData data = _tblInfoList[num];
                 //第一列数据
@@ -162,7 +162,7 @@ namespace LanveNor.Ui
                         for (int i = num - 1; i >= 0; i--)
                         {
                             Common.PhotoInfoData dataTitle = _tblInfoList[i];
-                            if ((null != dataTitle.RowItems[0])
+                            if ((null != dataTitle) && (null != dataTitle.RowItems[0])
                                 && (null != dataTitle.RowItems[0].sData))
                             {
                                 titleColor = NSUtility.ToNSColor(dataTitle.RowItems[0].sData.StringColor);
