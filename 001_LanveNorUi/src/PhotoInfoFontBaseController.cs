@@ -50,9 +50,16 @@ namespace LanveNor.Ui
         protected override void Dispose(bool disposing)
         {
             // Detaches the shared colour panel from this controller so it stops sending messages
-            // to a disposed object; m_colorPanal is only set after InitaliseFont, so Dispose
-            // before that call fails.
-            m_colorPanal.WeakDelegate = null;
+            // to a disposed object; m_colorPanal is only set after InitaliseFont, so it is
+            // skipped when that call never ran.
+            if (m_colorPanal != null)
+            {
+                m_colorPanal.WeakDelegate = null;
+            }
+            if (NSFontManager.SharedFontManager.WeakDelegate == this)
+            {
+                NSFontManager.SharedFontManager.WeakDelegate = null;
+            }
             base.Dispose(disposing);
         }
         #endregion
