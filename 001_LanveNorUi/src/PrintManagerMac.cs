@@ -112,7 +112,7 @@ namespace LanveNor.Ui
         {
             get
             {
-                NSPrintInfo printInfo = NSPrintInfo.SharedPrintInfo;
+                NSPrintInfo printInfo = _ownSharedPrintInfo;
                 CGRect rect = new CGRect(0, 0, 0, 0)
                 {
                     X = (nfloat)Math.Truncate(printInfo.ImageablePageBounds.X),
