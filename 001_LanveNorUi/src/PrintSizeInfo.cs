@@ -221,13 +221,13 @@ namespace LanveNor.Ui
             UIFont object1 = null;
             if (String.IsNullOrEmpty(strColor) == false)
             {
-                // The colour is rebuilt in the Display P3 space from 0–255 channels, and alpha is
+                // The colour is rebuilt in the sRGB space from 0–255 channels, and alpha is
                 // always forced to 1.
                 SKColor skColor = BusinessLogic.getColorParameter(strColor);
                 var red = (float)skColor.Red / 255.0f;
                 var green = (float)skColor.Green / 255.0f;
                 var blue = (float)skColor.Blue / 255.0f;
-                color = UIColor.FromDisplayP3(red, green, blue, 1.0f);
+                color = UIColor.FromRGBA(red, green, blue, 1.0f);
             }
             else
             {
@@ -242,7 +242,7 @@ namespace LanveNor.Ui
             if (String.IsNullOrEmpty(strFont) == false)
             {
                 // The expected format is the nine comma-separated fields written by
-                // getSaveFontParameter: family, size, width, position, setting, bold, italic,
+                // getSaveFontParameter: font name, size, width, position, setting, bold, italic,
                 // outline and underline. A shorter string throws IndexOutOfRangeException, and
                 // non-numeric flags throw FormatException.
                 string[] wk = strFont.Split(',');
@@ -253,8 +253,8 @@ namespace LanveNor.Ui
                 iStroke = Convert.ToInt32(wk[7]); //アウトライン
                 iUnderline = Convert.ToInt32(wk[8]); //下線
 
-                // FromName returns null for an unknown family, and unlike the empty-string branch,
-                // there is no fallback here.
+                // FromName returns null for an unknown font name, and unlike the empty-string
+                // branch, there is no fallback here.
                 object1 = UIFont.FromName(wk[0], wkFontSize);
             }
             else
@@ -292,9 +292,8 @@ namespace LanveNor.Ui
         {
             string stringFont = "";
 
-            // FamilyName is stored and later passed to FromName, which takes a font name, so
-            // families whose font names differ may not round-trip.
-            string s1 = nsfont.FamilyName + ",";
+            // The font name is stored and later passed to FromName, which takes a font name.
+            string s1 = nsfont.Name + ",";
             // PointSize.ToString uses the current culture, so a comma decimal separator would add
             // an extra field and shift every index after it.
             string s2 = nsfont.PointSize.ToString() + ",";
