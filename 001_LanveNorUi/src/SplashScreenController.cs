@@ -58,9 +58,12 @@ namespace LanveNor.Ui
         #region override Methods
         protected override void Dispose(bool disposing)
         {
-            // The window is disposed before the base controller releases it; this runs on every
-            // Dispose call, including from the finalizer path.
-            Window.Dispose();
+            // The window is disposed before the base controller releases it; this runs only on
+            // an explicit Dispose call, not from the finalizer path.
+            if (disposing)
+            {
+                Window?.Dispose();
+            }
             ReleaseDesignerOutlets();
             base.Dispose(disposing);
         }
