@@ -398,8 +398,8 @@ namespace LanveNor.Ui.UiParts
 		{
 			set {
 				m_bColorMixing = value;
-				// The image size and mapping depend on the mode, so it is rebuilt here. It is only
-				// built here and in the constructor, from the Width and Height at that time.
+				// The image size and mapping depend on the mode, so it is rebuilt here. It is also
+				// built in the constructor and on resize, from the Width and Height at that time.
 				MakeBigColorSpaceImage();
 				this.Invalidate();
 			}
@@ -622,6 +622,15 @@ namespace LanveNor.Ui.UiParts
 		//--------------------
 		//[private]イベント
 		//--------------------
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			if (m_pBigImage != null)
+			{
+				MakeBigColorSpaceImage();
+			}
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
