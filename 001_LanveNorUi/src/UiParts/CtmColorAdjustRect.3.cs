@@ -236,23 +236,19 @@ public class CtmColorAdjustRect : ScrollView
         {
             if (keyDirection == enumKeyDirection.enumKeyDirectionRIGHT)
             {
-                if (_GreenPosition < 64)
-                    _GreenPosition++;
+                _GreenPosition = Math.Min(_GreenPosition + ColRectW / 64, ColRectW);
             }
             else if (keyDirection == enumKeyDirection.enumKeyDirectionLEFT)
             {
-                if (_GreenPosition > -64)
-                    _GreenPosition--;
+                _GreenPosition = Math.Max(_GreenPosition - ColRectW / 64, -ColRectW);
             }
             else if (keyDirection == enumKeyDirection.enumKeyDirectionUP)
             {
-                if (_AmberPosition < 64)
-                    _AmberPosition++;
+                _AmberPosition = Math.Min(_AmberPosition + ColRectW / 64, ColRectW);
             }
             else if (keyDirection == enumKeyDirection.enumKeyDirectionDOWN)
             {
-                if (_AmberPosition > -64)
-                    _AmberPosition--;
+                _AmberPosition = Math.Max(_AmberPosition - ColRectW / 64, -ColRectW);
             }
             // The method returns here, so key-up never reaches funcMouseDown.
             HandleColorValueChange(this, EventArgs.Empty);
@@ -478,7 +474,8 @@ public class CtmColorAdjustRect : ScrollView
                 // The shift halves the size to get the centre.
                 x >>= 1;
                 y >>= 1;
-                ChangePointToGBAM(x, y);
+                pt = new Point(x, y);
+                ChangePointToGBAM(x - ColRectW / 2, y - ColRectH / 2);
             }
             else
             {
@@ -486,7 +483,8 @@ public class CtmColorAdjustRect : ScrollView
                 var tpr = TransportKit.Point2Int(new Point(pX, pY));
                 x = (int)(tpr.x / mRatio);
                 y = (int)(tpr.y / mRatio);
-                ChangePointToGBAM(x, y);
+                pt = new Point(x, y);
+                ChangePointToGBAM(x - ColRectW / 2, y - ColRectH / 2);
             }
 
             m_point.SetPointImageLocation(pt.X, pt.Y);
