@@ -6,7 +6,7 @@ using Foundation;
 
 namespace LanveNor.Ui.UiParts
 {
-	public class CtmColorPointImage : Microsoft.Maui.Controls.Image
+	public partial class CtmColorPointImage : Microsoft.Maui.Controls.Image
 	{
 		// 定数
 		public enum ImageType{
