@@ -72,7 +72,7 @@ namespace LanveNor.Ui.UiParts
                 m_Den = value;
                 // Only the visible one of the two overlaid sliders supplies the shown value;
                 // ctmMultiSlider709 starts hidden.
-                if(ctmMultiSlider.Visible == true)
+                if(ctmMultiSlider709.Visible == false)
                 {
                     this.lblAdjustValue.Text = (((float)ctmMultiSlider.ctmSlider.Value / (float)m_Den)).ToString("0.0");
                 }
@@ -215,7 +215,7 @@ namespace LanveNor.Ui.UiParts
             {// Batch processing scenario
                 AdjustChangeParam Param = new AdjustChangeParam();
 
-                if (ctmMultiSlider.Visible == true)// Non -709 outbreaks
+                if (ctmMultiSlider709.Visible == false)// Non -709 outbreaks
                 {
                     Param.iValue = this.ctmMultiSlider.ctmSlider.Value;
                 }
@@ -233,7 +233,7 @@ namespace LanveNor.Ui.UiParts
             {// Single scenario
                 AdjustChangeParam Param = new AdjustChangeParam();
 
-                if (ctmMultiSlider.Visible == true)// Non -709 outbreaks
+                if (ctmMultiSlider709.Visible == false)// Non -709 outbreaks
                 {
                     Param.iValue = this.ctmMultiSlider.ctmSlider.Value;
                 }
