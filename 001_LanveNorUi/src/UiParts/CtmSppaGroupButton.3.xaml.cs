@@ -103,6 +103,10 @@ public partial class CtmSppaGroupButton : ContentView
         matrix2 = new();
         matrix3 = new();
         matrix = new();
+        matrix.Children.Add(matrix0);
+        matrix.Children.Add(matrix1);
+        matrix.Children.Add(matrix2);
+        matrix.Children.Add(matrix3);
         view.Content = matrix;
     }
     #endregion
