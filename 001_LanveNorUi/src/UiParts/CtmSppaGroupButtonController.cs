@@ -147,8 +147,12 @@ namespace LanveNor.Ui.UiParts
 		protected override void Dispose(bool disposing)
 		{
 			// The view is disposed before the outlets, while they are still set.
-			View.Dispose();
-			ReleaseDesignerOutlets();
+			if( disposing )
+			{
+				if( null != matrix )
+					View.Dispose();
+				ReleaseDesignerOutlets();
+			}
 			base.Dispose(disposing);
 		}
 
