@@ -226,7 +226,6 @@ public partial class CtmSppaSelectorV : CtmSppaSelectorBase
         AbsLayout.Children.Add(handlerBox2);
         AbsLayout.Children.Add(handlerBox1);
         AbsLayout.Children.Add(imgG2);
-        AbsLayout.Children.Add(matrix0);
         AbsLayout.Children.Add(matrix);
         AbsLayout.Children.Add(imgG3);
 
