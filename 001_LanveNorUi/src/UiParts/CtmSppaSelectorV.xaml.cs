@@ -110,17 +110,17 @@ public partial class CtmSppaSelectorV : CtmSppaSelectorBase
 
     private void HandlerBox0_PointerReleased(object sender, EventArgs e)
     {
-        matrix0.IsChecked = true;
+        if (matrix0.IsEnabled) matrix0.IsChecked = true;
     }
 
     private void HandlerBox1_PointerReleased(object sender, EventArgs e)
     {
-        matrix1.IsChecked = true;
+        if (matrix1.IsEnabled) matrix1.IsChecked = true;
     }
 
     private void HandlerBox2_PointerReleased(object sender, EventArgs e)
     {
-        matrix2.IsChecked = true;
+        if (matrix2.IsEnabled) matrix2.IsChecked = true;
     }
 
     private void HandleSelectionChanged(object sender, EventArgs evt)
