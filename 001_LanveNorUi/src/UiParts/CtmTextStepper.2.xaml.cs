@@ -175,6 +175,12 @@ public partial class CtmTextStepper : ContentView
                 btnLeft.IsVisible = false;
                 btnRight.IsVisible = false;
             }
+            else
+            {
+                lblTitle.IsVisible = true;
+                btnLeft.IsVisible = true;
+                btnRight.IsVisible = true;
+            }
         }
     }
 
