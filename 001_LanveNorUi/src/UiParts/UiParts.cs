@@ -759,7 +759,7 @@ namespace LanveNor.Ui.UiParts
 			// draws at 0, 100, 200, 300 and 400.
 			for (int i = 0; i < ownerImage.Width; i += imgTab.Width)
 {
-				gp.DrawImage(imgTab, i, 0, this.Size.Width, imgTab.Height);
+				gp.DrawImage(imgTab, i, 0, imgTab.Width, imgTab.Height);
 			}
 			gp.Dispose();
 			this.BackgroundImage = ownerImage;
