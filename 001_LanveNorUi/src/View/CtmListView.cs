@@ -1076,10 +1076,10 @@ namespace LanveNor.Ui.View
                     case E_DISP_THUMB_STATUS.E_DISP_VERTICAL:
                         // The same rule applied vertically, using the item height and the visible
                         // height.
-                        scrollPoint.Y = ItemWithMargin.Height * (itemIndex + 1) - VisibleRect.Height + 5;
+                        scrollPoint.Y = ItemWithMargin.Height * (itemIndex / layoutManager.Cols + 1) - VisibleRect.Height + 5;
                         if (arrow)
                         {
-                            scrollPoint.Y = ItemWithMargin.Height * itemIndex;
+                            scrollPoint.Y = ItemWithMargin.Height * (itemIndex / layoutManager.Cols);
                         }
                         break;
                     default:
@@ -1418,13 +1418,16 @@ namespace LanveNor.Ui.View
             {
                 layoutManager.Update();
             }
-            // One-shot request from displayOfOneHorizontalRow. SelectedItems[0] throws if the
-            // selection has emptied since the request was made.
+            // One-shot request from displayOfOneHorizontalRow. The request is dropped if the
+            // selection has emptied since it was made.
             if (DoEnsureVisible)
             {
                 DoEnsureVisible = false;
-                var selIdx = SelectedItems[0].Index;
-                EnsureVisible(selIdx);
+                if (SelectedItems.Count > 0)
+                {
+                    var selIdx = SelectedItems[0].Index;
+                    EnsureVisible(selIdx);
+                }
             }
             Refresh();
         }
@@ -4043,10 +4046,11 @@ namespace LanveNor.Ui.View
                     var colorBase = UIColor.FromDisplayP3(0.1f, 0.6f, 1.0f, 0.1f);
                     var colorLine = UIColor.FromDisplayP3(0.1f, 0.4f, 1.0f, 0.7f);
                     context.SetFillColor(colorBase.CGColor);
-                    new CGPath().AddRect(mouseSelectedArea);
+                    context.AddRect(mouseSelectedArea);
                     context.DrawPath(CGPathDrawingMode.Fill);
 
                     context.SetStrokeColor(colorLine.CGColor);
+                    context.AddRect(mouseSelectedArea);
                     context.DrawPath(CGPathDrawingMode.Stroke);
                 }
             }
@@ -4099,10 +4103,9 @@ namespace LanveNor.Ui.View
                 {
                     return;
                 }
-                var _ = theEvent.AllTouches.ToArray<UITouch>().Last().LocationInView(null);
-                var mouseDownPoint = new CGPoint();
+                var mouseDownPoint = theEvent.AllTouches.ToArray<UITouch>().Last().LocationInView(null);
                 HitInfo hitInfo = null;
-                mCtmListView.HitTest(mouseDownPoint, out hitInfo, true);
+                mCtmListView.HitTest(mouseDownPoint, out hitInfo, false);
                 if (hitInfo == null || !hitInfo.ItemHit ||
                     !mCtmListView.Items[hitInfo.ItemIndex].Enabled ||
                     !mCtmListView.Items[hitInfo.ItemIndex].Selected)
@@ -4156,7 +4159,7 @@ namespace LanveNor.Ui.View
 
                 if (theEvent != null)
                 {
-                    if (theEvent.Type == UIEventType.Motion)
+                    if (theEvent.Type == UIEventType.Touches)
                     {
                         UIPasteboard p = UIPasteboard.FromName("DragPasteboard", true);
                         string[] fileStrings = new string[mCtmListView.SelectedItems.Count];
