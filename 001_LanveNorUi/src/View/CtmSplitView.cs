@@ -69,7 +69,7 @@ namespace LanveNor.Ui.View
         private void OnHandlerChanged(object sender, EventArgs e)
         {
             // Bars can only be attached once the layout has a native UIView.
-            if (this.absLayout.Handler.PlatformView is UIView platformView)
+            if (this.absLayout.Handler?.PlatformView is UIView platformView)
             {
                 for (int i = 0; i < splitterBar.Length; i++)
                 {
