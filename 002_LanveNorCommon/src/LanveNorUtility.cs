@@ -1449,10 +1449,10 @@ namespace LanveNor.Common
                 {
                      str = str.Replace(m_strPointNotCurrent, m_strPointCurrent);
                 }
-                // The separator was detected from CurrentCulture, but parsing uses
-                // CurrentUICulture. Results depend on both settings agreeing. A null str throws on
+                // The separator was detected from CurrentCulture, and parsing uses the same
+                // culture. A null str throws on
                 // IndexOf; that is caught, and the method returns false with 0.
-                blret = float.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentUICulture, out fOut);
+                blret = float.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out fOut);
 
             }
             catch
@@ -1499,8 +1499,8 @@ namespace LanveNor.Common
                     str = str.Replace(m_strPointNotCurrent, m_strPointCurrent);
                 }
                 // Same rules as floatParse: the separator is swapped before parsing, the culture
-                // used is CurrentUICulture, and a null input returns false with 0.
-                blret = double.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentUICulture, out dOut);
+                // used is CurrentCulture, and a null input returns false with 0.
+                blret = double.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out dOut);
 
             }
             catch
