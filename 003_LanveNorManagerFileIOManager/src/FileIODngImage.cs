@@ -156,6 +156,8 @@ namespace LanveNor.Manager.FileIOManager
             {
                 if (IntPtr.Size == 4) // 32 bit
                 {
+                    fileName = Path.GetTempFileName();
+                    extractMainImage(fileInfo, fileName);
                     if (fileName != null)
                     {
                         image = Bitmap.FromFile(fileName);
@@ -344,16 +346,23 @@ namespace LanveNor.Manager.FileIOManager
                     byte[] bmpData = null;
                     if (bitsPerSample == 8)
                     {
-                        bmpData = new byte[stripbyteCounts + 54];
+                        // A BMP's rows are padded to 4 bytes; the strip's rows are not.
+                        int lineSize = imageWidth * memsPerPixel;
+                        int stride = (lineSize + 3) / 4 * 4;
+                        bmpData = new byte[stride * imageHeight + 54];
                         bitmapinfoheader.CopyTo(bmpData, 0);
 
-                        hImageFileStream.Read(bmpData, 54, (int)stripbyteCounts);
-                        // RGB -> BGR, the order of a BMP's pixels
-                        for (int i = 54; i + 2 < bmpData.Length; i += 3)
+                        for (int y = 0; y < imageHeight; y++)
                         {
-                            byte wbyte = bmpData[i];
-                            bmpData[i] = bmpData[i + 2];
-                            bmpData[i + 2] = wbyte;
+                            int line = 54 + y * stride;
+                            hImageFileStream.Read(bmpData, line, lineSize);
+                            // RGB -> BGR, the order of a BMP's pixels
+                            for (int i = line; i + 2 < line + lineSize; i += 3)
+                            {
+                                byte wbyte = bmpData[i];
+                                bmpData[i] = bmpData[i + 2];
+                                bmpData[i + 2] = wbyte;
+                            }
                         }
                     }
                     else
@@ -473,6 +482,11 @@ namespace LanveNor.Manager.FileIOManager
                         FileStream fileStreamDataInput = null;
                         using (fileStreamDataInput = new FileStream(writePath, FileMode.Create, FileAccess.ReadWrite))
                         {
+                            if (bitsPerSample != 8)
+                            {
+                                fileStreamDataInput.Write(bitmapinfoheader, 0, 54);
+                            }
+
                             for (dataCount = 0; (dataCount + limit) < limitrealData; dataCount += limit)
                             {
                                 hImageFileStream.Read(overData, 0, limit);
