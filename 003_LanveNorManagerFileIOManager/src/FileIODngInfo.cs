@@ -63,6 +63,8 @@ namespace LanveNor.Manager.FileIOManager {
             // own byte order.
             fileRW.byteOrder = fileInfo.exifByteOrder;
 
+            try {
+
 
             // update Orientation 
             if (tagInfo.list.ContainsKey(0x112)) {
@@ -80,10 +82,11 @@ namespace LanveNor.Manager.FileIOManager {
                     entry = fileInfo.fineIfdEntry(EmTagID.TAG_ORIENTATION);
 
                     byte[] newValue = new byte[4];
-                    // The orientation is widened to 4 bytes, so all four bytes at valueOffset are
-                    // overwritten.
-                    newValue = BitConverter.GetBytes((uint)orithentation);
-                    fileRW.swap(newValue);
+                    // The orientation fills the first two bytes of the 4-byte field, so all four
+                    // bytes at valueOffset are overwritten.
+                    byte[] shortValue = BitConverter.GetBytes(orithentation);
+                    fileRW.swap(shortValue);
+                    Array.Copy(shortValue, newValue, 2);
 
                     // The value is written in place at the entry's value offset, so the file
                     // length does not change.
@@ -121,7 +124,9 @@ namespace LanveNor.Manager.FileIOManager {
                 
             }
             // Closing the file here ends the in-place update.
-            fileRW.close();
+            } finally {
+                fileRW.close();
+            }
 
             LanveNorUtility.Log("after close");
 
