@@ -874,6 +874,9 @@ namespace LanveNor.Manager.FileIOManager
             byte[] bTagID = BitConverter.GetBytes(usTagID);
             byte[] bType = BitConverter.GetBytes((ushort)usType);
             byte[] bCount = BitConverter.GetBytes(uiCount);
+            fileUpdate.swap(bTagID);
+            fileUpdate.swap(bType);
+            fileUpdate.swap(bCount);
             byte[] bValue = new byte[4];
             byte[] bLCValue = new byte[8];
 
@@ -887,6 +890,7 @@ namespace LanveNor.Manager.FileIOManager
                     if (1 < uiCount)
                     {//2つ以上データがあるとき
                         UInt64 dest = Convert.ToUInt64(adjustValue);
+                        bLCValue = BitConverter.GetBytes(dest);
                         bValue = BitConverter.GetBytes((int)lDataOffset);
                         // upvariate setting
                         fileUpdate.writeBytes(lDataOffset + lOffsetFromSPPAHeader, bLCValue);
@@ -911,7 +915,7 @@ namespace LanveNor.Manager.FileIOManager
                     }
                     else
                     {
-                        bValue = BitConverter.GetBytes(Convert.ToUInt16(adjustValue));
+                        bValue = BitConverter.GetBytes(Convert.ToInt16(adjustValue));
                     }
 
                     break;
@@ -936,6 +940,11 @@ namespace LanveNor.Manager.FileIOManager
                     break;
                 case EmFieldType.LONG:
                     break;
+            }
+
+            if (EmFieldType.BYTE != usType)
+            {
+                fileUpdate.swap(bValue);
             }
 
             bTagID.CopyTo(EntryData, 0);
@@ -1003,6 +1012,11 @@ namespace LanveNor.Manager.FileIOManager
                         {
                             fileUpdate.writeBytes(adjustValue.valueOffset, bLCValue);
                         }
+                        else
+                        {
+                            bValue = bLCValue;
+                            bLCValue = null;
+                        }
                     }
                     else
                     {
@@ -1025,9 +1039,9 @@ namespace LanveNor.Manager.FileIOManager
                         n_d[0] = n;
                         n_d[1] = d;
                         bLCValue = new byte[8 * uiCount];
-                        for (int ii = 0; ii < 2 * 2; ii += 2)
+                        for (int ii = 0; ii < 2 * (Int64)uiCount; ii++)
                         {
-                            BitConverter.GetBytes(n_d[ii / 2]).CopyTo(bLCValue, (ii / 2) * 4);
+                            BitConverter.GetBytes((UInt32)adjustValue.Value[ii]).CopyTo(bLCValue, ii * 4);
                         }
                     }
                     else
@@ -1040,9 +1054,9 @@ namespace LanveNor.Manager.FileIOManager
                         n_d[0] = n;
                         n_d[1] = d;
                         bLCValue = new byte[8 * uiCount];
-                        for (int ii = 0; ii < 2 * 2; ii += 2)
+                        for (int ii = 0; ii < 2 * (Int64)uiCount; ii++)
                         {
-                            BitConverter.GetBytes(n_d[ii / 2]).CopyTo(bLCValue, (ii / 2) * 4);
+                            BitConverter.GetBytes((Int32)adjustValue.Value[ii]).CopyTo(bLCValue, ii * 4);
                         }
                     }
 
