@@ -34,10 +34,13 @@ namespace LanveNor.Manager.FileIOManager
 				// 画像ファイルからデータを読み込む
 				using (FileStream fs = new FileStream(fileInfo.FileName, FileMode.Open, FileAccess.Read))
 				{
-					// The stream is disposed when the using block ends. GDI+ may need the stream
-					// for the life of the Image, so later use of the image can fail after the
-					// stream is closed.
-					image = Image.FromStream(fs);
+					// The file stream is disposed when the using block ends. GDI+ may need the
+					// stream for the life of the Image, so the data is copied into a memory
+					// stream that stays open with the image.
+					MemoryStream ms = new MemoryStream();
+					fs.CopyTo(ms);
+					ms.Position = 0;
+					image = Image.FromStream(ms);
 				}
 
 			}
@@ -203,7 +206,8 @@ namespace LanveNor.Manager.FileIOManager
 			LanveNorUtility.garbageCollect();
 			
 			// Up to 3 attempts are made, with a 2 second pause after each failure. If all attempts
-			// fail, the method still returns OK and image is left unchanged.
+			// fail, the method returns NG.
+			bool loaded = false;
 			for (int i = 0; i < 3; i++)
 			{
 				Image tmpImage = null;
@@ -224,6 +228,7 @@ namespace LanveNor.Manager.FileIOManager
 						// A new Bitmap is scaled to the computed size, so tmpImage can be disposed
 						// in finally while image stays valid.
 						image = new Bitmap(tmpImage, respdata, sresdata);
+						loaded = true;
 						fs.Close();
 					}
 					break;
@@ -249,7 +254,7 @@ namespace LanveNor.Manager.FileIOManager
 
 			// ガベージコレクション処理
 			LanveNorUtility.garbageCollect();
-			return EmReturn.OK;
+			return loaded ? EmReturn.OK : EmReturn.NG;
 		}
 
 		///<summary>
