@@ -43,6 +43,7 @@ namespace LanveNor.Manager.FileIOManager
 
 		#region メンバー変数定義
 		private Object criticalSec = new Object();
+		private static readonly Object thumbLockSec = new Object();
 		#endregion
 
 		#region コンストラクタ
@@ -68,9 +69,9 @@ namespace LanveNor.Manager.FileIOManager
                 hdlDortanexHuffmanDll = new UnManagedDll(strCurDir + "/" + sDllFileNameHuffman);
                 if (hdlDortanexHuffmanDll.ipModuleHandle.Equals(IntPtr.Zero))
                 {
-                    // A load failure throws and leaves the static handle non-null with a zero
-                    // module handle. The null test above then skips the load on later
-                    // constructions, so they do not throw.
+                    // A load failure clears the static handle and throws, so later
+                    // constructions try the load again.
+                    hdlDortanexHuffmanDll = null;
                     throw new NotSupportedException("Huffman");
                 }
             }
@@ -258,12 +259,18 @@ namespace LanveNor.Manager.FileIOManager
 					// share one format after a long hold.
 					for(lockCnt = 0 ; lockCnt < 1000 ; lockCnt++)
 					{
-						if(!FileIOManagerInfo.bLockX3FThumb)
-							break;
+						lock(thumbLockSec)
+						{
+							if(!FileIOManagerInfo.bLockX3FThumb)
+							{
+								FileIOManagerInfo.bLockX3FThumb = true;
+								break;
+							}
+						}
 						System.Threading.Thread.Sleep(10);
 					}
-					// The check and the set are separate steps, so two threads that both see false
-					// can both enter; the criticalSec object is not used here.
+					// The check and the set are done together under a static lock, so only one
+					// thread sees false and enters; the criticalSec object is not used here.
 					FileIOManagerInfo.bLockX3FThumb = true;
 
                     FileIOX3fImage x3fFileImage = new FileIOX3fImage();
@@ -272,8 +279,14 @@ namespace LanveNor.Manager.FileIOManager
 				case EmFileType.FOVi:
 					for(lockCnt = 0 ; lockCnt < 1000 ; lockCnt++)
 					{
-						if(!FileIOManagerInfo.bLockX3IThumb)
-							break;
+						lock(thumbLockSec)
+						{
+							if(!FileIOManagerInfo.bLockX3IThumb)
+							{
+								FileIOManagerInfo.bLockX3IThumb = true;
+								break;
+							}
+						}
 						System.Threading.Thread.Sleep(10);
 					}
 					FileIOManagerInfo.bLockX3IThumb = true;
@@ -295,8 +308,14 @@ namespace LanveNor.Manager.FileIOManager
 				case EmFileType.JPEG:
 					for(lockCnt = 0 ; lockCnt < 1000 ; lockCnt++)
 					{
-						if(!FileIOManagerInfo.bLockJpgThumb)
-							break;
+						lock(thumbLockSec)
+						{
+							if(!FileIOManagerInfo.bLockJpgThumb)
+							{
+								FileIOManagerInfo.bLockJpgThumb = true;
+								break;
+							}
+						}
 						System.Threading.Thread.Sleep(10);
 					}
 					FileIOManagerInfo.bLockJpgThumb = true;
@@ -307,8 +326,14 @@ namespace LanveNor.Manager.FileIOManager
 				case EmFileType.TIFF:
 					for(lockCnt = 0 ; lockCnt < 1000 ; lockCnt++)
 					{
-						if(!FileIOManagerInfo.bLockTifThumb)
-							break;
+						lock(thumbLockSec)
+						{
+							if(!FileIOManagerInfo.bLockTifThumb)
+							{
+								FileIOManagerInfo.bLockTifThumb = true;
+								break;
+							}
+						}
 						System.Threading.Thread.Sleep(10);
 					}
 					FileIOManagerInfo.bLockTifThumb = true;
@@ -320,8 +345,14 @@ namespace LanveNor.Manager.FileIOManager
 				case EmFileType.DNG:
 					for(lockCnt = 0 ; lockCnt < 1000 ; lockCnt++)
 					{
-						if(!FileIOManagerInfo.bLockDngThumb)
-							break;
+						lock(thumbLockSec)
+						{
+							if(!FileIOManagerInfo.bLockDngThumb)
+							{
+								FileIOManagerInfo.bLockDngThumb = true;
+								break;
+							}
+						}
 						System.Threading.Thread.Sleep(10);
 					}
 					FileIOManagerInfo.bLockDngThumb = true;
@@ -333,8 +364,14 @@ namespace LanveNor.Manager.FileIOManager
 				case EmFileType.AVI:
 					for(lockCnt = 0 ; lockCnt < 1000 ; lockCnt++)
 					{
-						if(!FileIOManagerInfo.bLockAviThumb)
-							break;
+						lock(thumbLockSec)
+						{
+							if(!FileIOManagerInfo.bLockAviThumb)
+							{
+								FileIOManagerInfo.bLockAviThumb = true;
+								break;
+							}
+						}
 						System.Threading.Thread.Sleep(10);
 					}
 					FileIOManagerInfo.bLockAviThumb = true;
@@ -605,8 +642,12 @@ namespace LanveNor.Manager.FileIOManager
 				case EmFileType.FOVi:
                     FileIOX3fRawImage x3fRawImage2 = new FileIOX3fRawImage();
                     // For X3I the data format comes from the first embedded X3F frame, so
-                    // x3fDataList must hold at least one entry. It is then copied up to the
+                    // an empty x3fDataList returns NG. It is then copied up to the
                     // container.
+                    if (fileInfo.x3fDataList.Count() == 0)
+                    {
+                        return EmReturn.NG;
+                    }
                     ret = x3fRawImage2.readX3fRawImageDataformat(fileInfo.x3fDataList[0]);
 					if(ret != EmReturn.OK)
 					{
