@@ -62,9 +62,8 @@ namespace LanveNor.Manager.FileIOManager
                 }
             }
 
-            // The result of the last lookup is returned, so an unknown final name gives NOT_EXIST
-            // even though entries were added.
-            return ret;
+            // Once the section has been read, OK is returned whether or not every name was found.
+            return EmReturn.OK;
         }
 
         /// <summary>
