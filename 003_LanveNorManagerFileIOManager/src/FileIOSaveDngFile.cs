@@ -77,11 +77,8 @@ namespace LanveNor.Manager.FileIOManager {
             string strTime = DateTime.Now.ToString( "yyyy:MM:dd HH:mm:ss" );
             FileIOSaveJpgFile jpg = new FileIOSaveJpgFile();
 
-            // 1行を4の倍数に揃えた画像容量
+            // 行末の詰め物を含まない画像容量
             UInt32 byteCounts = (UInt32)(image.Width * 24 / 8);
-            if (byteCounts % 4 != 0) {
-                byteCounts = (byteCounts / 4 + 1) * 4;
-            }
             byteCounts *= (UInt32)image.Height;
 
             UInt16 usCopyrightSave = 0;
@@ -423,7 +420,7 @@ namespace LanveNor.Manager.FileIOManager {
 
             UInt16 usCopyrightSave = 0;
             param.getTagValue( EmTagID.TAG_PRM_SAVE_COPYRIGHT, ref usCopyrightSave );
-            makeIfd0th( inFileInfo, strTime, imageWidth, imageHeight, usTiffBit, (UInt32)(imageByte.Length - iHeader), colorSpace, usExifRotate, usCopyrightSave, ifd0th );
+            makeIfd0th( inFileInfo, strTime, imageWidth, imageHeight, usTiffBit, (UInt32)(lineSize * imageHeight), colorSpace, usExifRotate, usCopyrightSave, ifd0th );
             FileIOComMakeMaker maker = new FileIOComMakeMaker();
             maker.makeIfdExif( inFileInfo, strTime, colorSpace, imageWidth, imageHeight, ifdExif, param );
             if (inFileInfo.FileType == EmFileType.FOVb || inFileInfo.FileType == EmFileType.FOVi) {
@@ -528,6 +525,10 @@ namespace LanveNor.Manager.FileIOManager {
             imageByte = null;
             LanveNorUtility.garbageCollect();
             LanveNorUtility.InitLog("after close", true);
+
+            if (InfileInfo.FileType == EmFileType.FOVi) {
+                InfileInfo.x3fDataList[InfileInfo.x3fDataList.Count / 2].FileType = EmFileType.FOVb;
+            }
             return retVal;
         }
 
