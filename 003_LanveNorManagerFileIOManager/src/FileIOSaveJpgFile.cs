@@ -320,6 +320,22 @@ namespace LanveNor.Manager.FileIOManager {
             newImage = null;
             workBitmap.Dispose();
             workBitmap = null;
+            if (retStatus != EmReturn.OK) {
+                if (File.Exists(tmpThumbnailPath)) {
+                    File.Delete(tmpThumbnailPath);
+                }
+                if (File.Exists(tmpThumbnailPath + ".bin")) {
+                    File.Delete(tmpThumbnailPath + ".bin");
+                }
+                if (File.Exists(tmpJpegPath)) {
+                    File.Delete(tmpJpegPath);
+                }
+                Marshal.FreeHGlobal(hTmpJpegPath);
+                if (InfileInfo.FileType == EmFileType.FOVi) {
+                    InfileInfo.x3fDataList[InfileInfo.x3fDataList.Count / 2].FileType = EmFileType.FOVb;
+                }
+                return retStatus;
+            }
             LanveNorUtility.InitLog("open thumbnail jpeg", true);
 
             using (FileStream fsr = new FileStream(tmpThumbnailPath, FileMode.Open, FileAccess.Read)) {
@@ -391,6 +407,16 @@ namespace LanveNor.Manager.FileIOManager {
                 
             }
             Marshal.FreeHGlobal(hTmpJpegPath);
+            if (retStatus != EmReturn.OK) {
+                image.Dispose();
+                if (File.Exists(tmpJpegPath)) {
+                    File.Delete(tmpJpegPath);
+                }
+                if (InfileInfo.FileType == EmFileType.FOVi) {
+                    InfileInfo.x3fDataList[InfileInfo.x3fDataList.Count / 2].FileType = EmFileType.FOVb;
+                }
+                return retStatus;
+            }
             uint tmpWidth = (uint)image.Width;
             uint tmpHeight = (uint)image.Height;
             image.Dispose();
