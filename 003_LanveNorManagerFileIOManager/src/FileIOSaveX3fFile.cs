@@ -718,15 +718,15 @@ namespace LanveNor.Manager.FileIOManager
 
             LanveNorUtility.Log("*** Save JPEG *** thumbnailLen:" + jpegLength, false);
 
-            // Both calls set the same tag, so only the second value, jpegBuf0.Length, is kept.
             ifd0th.setTagValue(EmTagID.TAG_STRIPOFFSETS, offset0thElm1);
-            ifd0th.setTagValue(EmTagID.TAG_STRIPOFFSETS, jpegBuf0.Length);
+            ifd0th.setTagValue(EmTagID.TAG_STRIPBYTECOUNTS, (uint)jpegBuf0.Length);
 
 
 
             // The array is sized for the 8-byte lead, the first JPEG, the padded second JPEG and
-            // both IFD spans. The copies below fill it from index 0, so any slack beyond them
-            // stays zero.
+            // both IFD spans. The offsets count from 8 bytes before the array, whose data starts
+            // with the first JPEG, so each part goes at its offset minus offset0thElm1 and the
+            // last 8 bytes stay zero.
             byte[] byteArray = new byte[offset0thElm1 + jpegBuf0.Length + jpegLength + (off1thtDataEnd - offThumbnail) + (off0thDataEnd - off0thIfd)];
             int arrayIdx = 0;
 
@@ -738,18 +738,21 @@ namespace LanveNor.Manager.FileIOManager
             // 4 bytes afterwards.
             byte[] ifdBuf0 = new byte[ifd0th.Count * 12 + 2 + 4];
             chgIFDtoArray(ifd0th, ref ifdBuf0);
-            BitConverter.GetBytes(off0thIfd).CopyTo(ifdBuf0, ifdBuf0.Length-4);
+            BitConverter.GetBytes(offThumbnail).CopyTo(ifdBuf0, ifdBuf0.Length-4);
             ifdBuf0.CopyTo(byteArray, arrayIdx);
-            arrayIdx += ifdBuf0.Length;
+            arrayIdx = (int)(offThumbnail - offset0thElm1);
             ifdBuf0 = null;
 
 
             byte[] ifdBuf1 = new byte[ifd1th.Count * 12 + 2 + 4];
             chgIFDtoArray(ifd1th, ref ifdBuf1);
-            BitConverter.GetBytes(offThumbnail).CopyTo(ifdBuf1, ifdBuf1.Length-4);
+            BitConverter.GetBytes((uint)0).CopyTo(ifdBuf1, ifdBuf1.Length-4);
             ifdBuf1.CopyTo(byteArray, arrayIdx);
-            arrayIdx += ifdBuf1.Length;
+            arrayIdx = (int)(off1thtDataEnd - offset0thElm1);
             ifdBuf1 = null;
+
+            writeRationalValues(ifd0th, byteArray, offset0thElm1);
+            writeRationalValues(ifd1th, byteArray, offset0thElm1);
 
             jpegBuf1.CopyTo(byteArray, arrayIdx);
             arrayIdx += jpegBuf1.Length;
@@ -761,6 +764,24 @@ namespace LanveNor.Manager.FileIOManager
 
 
 
+
+        private static void writeRationalValues(Ifd ifd, byte[] byteArray, uint baseOffset)
+        {
+            foreach (KeyValuePair<uint, IfdEntry> kvp in ifd.list)
+            {
+                IfdEntry entry = kvp.Value;
+                if(entry.fieldType != EmFieldType.RATIONAL)
+                {
+                    continue;
+                }
+                int pos = (int)(entry.valueOffset - baseOffset);
+                foreach (object value in entry.Value)
+                {
+                    BitConverter.GetBytes((uint)value).CopyTo(byteArray, pos);
+                    pos += 4;
+                }
+            }
+        }
 
         /// <summary>
         /// ベリファイ用コールバック
@@ -1779,7 +1800,7 @@ namespace LanveNor.Manager.FileIOManager
                         break;
 
                     case EmFieldType.RATIONAL:
-                        num = 180;
+                        num = (int)entry.valueOffset;
                         break;
 
                     default:
