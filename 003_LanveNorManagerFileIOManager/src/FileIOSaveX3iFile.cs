@@ -566,7 +566,7 @@ namespace LanveNor.Manager.FileIOManager
 
             ifd.setTagValue(EmTagID.TAG_STRIPOFFSETS, headerlen);
 
-            ifd.setTagValue(EmTagID.TAG_STRIPOFFSETS, smallImageBuf.Length);
+            ifd.setTagValue(EmTagID.TAG_STRIPBYTECOUNTS, (uint)smallImageBuf.Length);
             // The buffer size is the sum of the JPEG, both IFD blocks with their out-of-line value
             // areas, and the padded second-image length. The padded length can be up to 3 bytes
             // more than the bytes copied in, and those trailing bytes stay zero.
@@ -585,20 +585,24 @@ namespace LanveNor.Manager.FileIOManager
             //IFD Entry(0th)
             byte[] work0thIFDDataBuf = new byte[(ifd.Count * 12) + 2 + 4];
             chgIFDtoArray(ifd, ref work0thIFDDataBuf);
-            // The last 4 bytes of each IFD block are its next-IFD pointer field. Here they are
-            // filled with this block's own start offset.
-            BitConverter.GetBytes(locationOffset10th).CopyTo(work0thIFDDataBuf, work0thIFDDataBuf.Length - 4);
+            // The last 4 bytes of each IFD block are its next-IFD pointer field: the 0th IFD
+            // points to the 1th IFD, and the 1th IFD, the last, holds 0. The offsets count from
+            // headerlen bytes before the buffer, so each part goes at its offset minus headerlen.
+            BitConverter.GetBytes(locationOffset1st).CopyTo(work0thIFDDataBuf, work0thIFDDataBuf.Length - 4);
             work0thIFDDataBuf.CopyTo(resizeData, outindex);
-            outindex += work0thIFDDataBuf.Length;
+            outindex = (int)(locationOffset1st - headerlen);
             work0thIFDDataBuf = null;
 
             //IFD Entry(1th)
             byte[] work1thIFDDataBuf = new byte[(ifd1th.Count * 12) + 2 + 4];
             chgIFDtoArray(ifd1th, ref work1thIFDDataBuf);
-            BitConverter.GetBytes(locationOffset1st).CopyTo(work1thIFDDataBuf, work1thIFDDataBuf.Length - 4);
+            BitConverter.GetBytes((uint)0).CopyTo(work1thIFDDataBuf, work1thIFDDataBuf.Length - 4);
             work1thIFDDataBuf.CopyTo(resizeData, outindex);
-            outindex += work1thIFDDataBuf.Length;
+            outindex = (int)(offset1th - headerlen);
             work1thIFDDataBuf = null;
+
+            writeRationalValues(ifd, resizeData, headerlen);
+            writeRationalValues(ifd1th, resizeData, headerlen);
 
             image1thBuf.CopyTo(resizeData, outindex);
             outindex += image1thBuf.Length;
@@ -606,6 +610,24 @@ namespace LanveNor.Manager.FileIOManager
             b.Dispose();
 
             return resizeData;
+        }
+
+        private static void writeRationalValues(Ifd ifd, byte[] byteArray, uint baseOffset)
+        {
+            foreach (KeyValuePair<uint, IfdEntry> c in ifd.list)
+            {
+                IfdEntry e = c.Value;
+                if (e.fieldType != EmFieldType.RATIONAL)
+                {
+                    continue;
+                }
+                int pos = (int)(e.valueOffset - baseOffset);
+                foreach (object d in e.Value)
+                {
+                    BitConverter.GetBytes((uint)d).CopyTo(byteArray, pos);
+                    pos += 4;
+                }
+            }
         }
 
         //---------------------------------------------------------------------------//
@@ -1346,8 +1368,8 @@ namespace LanveNor.Manager.FileIOManager
 
             // STRIP_BYTE_COUNTS
             entry = new IfdEntry();
-            // Created as 0. makeThumbnail sets the JPEG offset and length fields later but leaves
-            // this one.
+            // Created as 0. makeThumbnail sets it later, along with the JPEG offset and length
+            // fields.
             uiValue = 0;
             entry.Value.Add(uiValue);
             entry.count = 1;
@@ -1559,15 +1581,15 @@ namespace LanveNor.Manager.FileIOManager
                             uiValue = (int)((uint)d);
                             break;
                         case EmFieldType.RATIONAL:
-                            uiValue = 180;
+                            uiValue = (int)e.valueOffset;
                             break;
                         default:
                             uiValue = 0;
                             break;
                     }
 
-                    // After the inner loop, value holds only the last element converted. Every
-                    // RATIONAL entry is written as 180 in its 4-byte field.
+                    // After the inner loop, value holds only the last element converted. A
+                    // RATIONAL entry's 4-byte field holds the offset of its 8-byte value.
                     value = BitConverter.GetBytes(uiValue);
                 }
 
