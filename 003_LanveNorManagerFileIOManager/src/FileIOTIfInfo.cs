@@ -29,6 +29,8 @@ namespace LanveNor.Manager.FileIOManager
             }
             io.byteOrder = fileInfo.exifByteOrder;
 
+            try {
+
             if (true == tagInfo.list.ContainsKey(274u))
             {
                 IfdEntry entry;
@@ -46,8 +48,8 @@ namespace LanveNor.Manager.FileIOManager
                 // 上書きオフセット位置
                 entry = fileInfo.fineIfdEntry(EmTagID.TAG_ORIENTATION);
                 // 保存用の固定長バッファ作る
-                byte[] temp = new byte[4];
-                temp = BitConverter.GetBytes((uint)orientation);
+                byte[] temp = new byte[2];
+                temp = BitConverter.GetBytes(orientation);
                 io.swap(temp);
                 ret = io.writeBytes(entry.valueOffset, temp);
                 if (EmReturn.OK != ret)
@@ -82,7 +84,9 @@ namespace LanveNor.Manager.FileIOManager
                     return ret;
                 }
             }
-            io.close();
+            } finally {
+                io.close();
+            }
             LanveNorUtility.Log("after close");
 
             return ret;
