@@ -56,7 +56,10 @@ namespace LanveNor.Manager.FileIOManager
                     if (work != bytesCount && samplesPerPixel != 16)   // LZWの時 bytesCountが非圧縮時のサイズにならない
                     {
                         // TiffファイルをFromStreamで直接取得できる場合は、直接取得
-                        image = Image.FromStream(stream);
+                        using (Image srcImage = Image.FromStream(stream))
+                        {
+                            image = new Bitmap(srcImage);
+                        }
                         return EmReturn.OK;
                     }
 
@@ -91,9 +94,12 @@ namespace LanveNor.Manager.FileIOManager
                         byte wbyte = 0;
                         int idx2 = 0;
                         int rowoffset = 0;
+                        int stride = (w * brirerel + 3) & ~3;
                         ImageConverter converter = new ImageConverter();
                         if (samplesPerPixel != 16)
                         {
+                            byte[] bmp = new byte[54 + stride * h];
+                            BITMAPFILEHEADER.CopyTo(bmp, 0);
                             for (int i = 0; i < h; i++)
                             {
                                 rowoffset = i * w;
@@ -102,18 +108,18 @@ namespace LanveNor.Manager.FileIOManager
                                     // オフセット
                                     idx2 = rowoffset + j;
                                     // RGB -> BGR
-                                    wbyte = ret[54 + idx2 * 3];
-                                    ret[54 + idx2 * 3] = ret[54 + idx2 * 3 + 2];
-                                    ret[54 + idx2 * 3 + 2] = wbyte;
+                                    bmp[54 + i * stride + j * brirerel] = ret[54 + idx2 * brirerel + 2];
+                                    bmp[54 + i * stride + j * brirerel + 1] = ret[54 + idx2 * brirerel + 1];
+                                    bmp[54 + i * stride + j * brirerel + 2] = ret[54 + idx2 * brirerel];
                                 }
                             }
-                            MemoryStream ms = new MemoryStream(ret);
+                            MemoryStream ms = new MemoryStream(bmp);
                             // 変更前１０.４は新規画像を作成するようにしておく
                             image = Image.FromStream(ms);
                         }
                         else
                         {
-                            byte[] work2 = new byte[bytesCount / (ushort)2 + 54];
+                            byte[] work2 = new byte[54 + stride * h];
                             BITMAPFILEHEADER.CopyTo(work2, 0);
                             bool breakFlag = false;
                             for (int i = 0; i < h; i++)
@@ -130,9 +136,9 @@ namespace LanveNor.Manager.FileIOManager
                                     }
                                     // RGB -> BGR
                                     wbyte = ret[idx2 * 6 + 1];
-                                    work2[54 + idx2 * 3] = ret[idx2 * 6 + 5];
-                                    work2[54 + idx2 * 3 + 1] = ret[idx2 * 6 + 3];
-                                    work2[54 + idx2 * 3 + 2] = wbyte;
+                                    work2[54 + i * stride + j * 3] = ret[idx2 * 6 + 5];
+                                    work2[54 + i * stride + j * 3 + 1] = ret[idx2 * 6 + 3];
+                                    work2[54 + i * stride + j * 3 + 2] = wbyte;
                                 }
                                 if (breakFlag == true)
                                 {
@@ -451,6 +457,10 @@ namespace LanveNor.Manager.FileIOManager
             }
 
             LanveNorUtility.garbageCollect();
+            if (3 <= cnt)
+            {
+                return EmReturn.NG;
+            }
             return EmReturn.OK;
         }
 
