@@ -1014,9 +1014,12 @@ namespace LanveNor.Manager.FileIOManager
                         {
                             return err;
                         }
-                        // Write results are stored in err but never checked, and the method
-                        // returns OK once the reads succeed.
+                        // A failed write returns its error to the caller.
                         err = fileWrite.writeBytes(s_readByte);
+                        if (err != EmReturn.OK)
+                        {
+                            return err;
+                        }
                         nLeSize -= readSize;
                     }
 
@@ -1030,6 +1033,10 @@ namespace LanveNor.Manager.FileIOManager
                         }
 
                         err = fileWrite.writeBytes(s_lastReadByte);
+                        if (err != EmReturn.OK)
+                        {
+                            return err;
+                        }
                         nLeSize -= nLeSize;
                     }
 
