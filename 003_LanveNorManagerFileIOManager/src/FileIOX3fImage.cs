@@ -244,7 +244,10 @@ namespace LanveNor.Manager.FileIOManager
                     LanveNorException.throwDortanexException(new System.OutOfMemoryException(), fileInfo.FileName);
                 }
 
-		        image = Image.FromStream(memStream);
+		        using (Image srcImage = Image.FromStream(memStream))
+		        {
+		            image = new Bitmap(srcImage);
+		        }
 			}
 			catch (Exception e)
 			{
@@ -565,7 +568,7 @@ namespace LanveNor.Manager.FileIOManager
             EmColor color = EmColor.NON;
             if (color == EmColor.NON)
             {
-                color = getColor(fileRead, fileInfo.FileHeader.version);
+                color = getColor(fileRead, fileInfo.FileHeader.version, fileInfo.HeadOffset);
             }
 
             bool bKey = false;
@@ -730,7 +733,10 @@ namespace LanveNor.Manager.FileIOManager
                     LanveNorException.throwDortanexException(new System.OutOfMemoryException(), fileInfo.FileName);
                 }
 
-				image = Image.FromStream(memStream);
+				using (Image srcImage = Image.FromStream(memStream))
+				{
+					image = new Bitmap(srcImage);
+				}
 			}
 			catch (Exception e)
 			{
@@ -792,7 +798,7 @@ namespace LanveNor.Manager.FileIOManager
             EmColor color = EmColor.NON;
             if (color == EmColor.NON)
             {
-                color = getColor(fileRead, fileInfo.FileHeader.version);
+                color = getColor(fileRead, fileInfo.FileHeader.version, fileInfo.HeadOffset);
             }
 
             bool bKey = false;
@@ -1178,7 +1184,7 @@ namespace LanveNor.Manager.FileIOManager
 						return result;
 					}
             
-                    if (!bMakeData)
+                    if (!bMakeData || imageType == (UInt32)Constant.EM_IMAGE_TYPE.IMAGE_TYPE_BITMAP)
                     {
                         offset = imageEntry.Offset + 28; // Image data start position is 28 (image data header:os + type + columns + rows + channels = 4 * 7 = 28)
                         length = imageEntry.Length;
@@ -1407,7 +1413,7 @@ namespace LanveNor.Manager.FileIOManager
 					EmColor colorMode = color;
 					if (colorMode == EmColor.NON)
 					{
-						colorMode = getColor(fileRead, fileVersion);
+						colorMode = getColor(fileRead, fileVersion, fileInfo.HeadOffset);
 					}
 
 					// Gets the data according to the mode
@@ -1464,7 +1470,7 @@ namespace LanveNor.Manager.FileIOManager
 						return result;
 					}
             
-                    if (!bMakeData)
+                    if (!bMakeData || imageType == (UInt32)Constant.EM_IMAGE_TYPE.IMAGE_TYPE_BITMAP)
                     {
                         offset = fileInfo.HeadOffset + imageEntry.Offset + 28; // Image data start position is 28 (image data header:os + type + columns + rows + channels = 4 * 7 = 28)
                         length = imageEntry.Length;
@@ -1866,6 +1872,29 @@ namespace LanveNor.Manager.FileIOManager
             
             UInt32 capabilities = 0;
             fileRead.readValue(ref capabilities);
+
+            UInt32 mono = 0x02;
+            if ((capabilities & mono) != 0)
+            {
+                return EmColor.MONOCHROME;
+            }
+            return EmColor.COLOR;
+		}
+
+		/// <summary>
+        /// Gets the color (is the monochrome?) of X3F data starting at headOffset
+		/// </summary>
+		private EmColor getColor(FileIOReadWrite fileRead, UInt32 version, UInt32 headOffset)
+		{
+            UInt32 capabilities = 0;
+            if (Constant.DIRECTORY_V4 <= version)
+            {
+                fileRead.readValue(headOffset + 36, ref capabilities);
+            }
+            else
+            {
+                fileRead.readValue(headOffset + 24, ref capabilities);
+            }
 
             UInt32 mono = 0x02;
             if ((capabilities & mono) != 0)
