@@ -198,8 +198,10 @@ namespace LanveNor.Manager.FileIOManager
 					 && -1 == strCamModel.IndexOf( "SD9" )
 					)
 					{
+						offset -= entry.Offset;
 						entry = null;
 						entry = getImageEntry( directory, 1 );
+						offset += entry.Offset;
 					}
 				}
 			}
@@ -281,7 +283,10 @@ namespace LanveNor.Manager.FileIOManager
 					LanveNorException.throwDortanexException( new OutOfMemoryException(), fileInfo.FileName );
 				}
 				
-				image = System.Drawing.Image.FromStream(ms);
+				using( System.Drawing.Image srcImage = System.Drawing.Image.FromStream(ms) )
+				{
+					image = new System.Drawing.Bitmap( srcImage );
+				}
 			}
 			catch( Exception e )
 			{
@@ -479,8 +484,10 @@ namespace LanveNor.Manager.FileIOManager
 					 && -1 == strCamModel.IndexOf( "SD9" )
 					)
 					{
+						offset -= entry.Offset;
 						entry = null;
 						entry = getImageEntry( directory, 1 );
+						offset += entry.Offset;
 					}
 				}
 			}
@@ -800,7 +807,10 @@ namespace LanveNor.Manager.FileIOManager
 					LanveNorException.throwDortanexException( new OutOfMemoryException(), fileInfo.FileName );
 				}
 				
-				image = System.Drawing.Image.FromStream(ms);
+				using( System.Drawing.Image srcImage = System.Drawing.Image.FromStream(ms) )
+				{
+					image = new System.Drawing.Bitmap( srcImage );
+				}
 			}
 			catch( Exception e )
 			{
@@ -1535,7 +1545,7 @@ namespace LanveNor.Manager.FileIOManager
 					{
 						return ret;
 					}
-					if( need_thumbnail == false )
+					if( need_thumbnail == false || format != 18 )
 					{				
 						//IMA2 data先頭
 						startOffset = offset + 28;
@@ -1665,6 +1675,7 @@ namespace LanveNor.Manager.FileIOManager
 						ms.Close();
 						ms = new System.IO.MemoryStream();
 						aaa.Save( ms, System.Drawing.Imaging.ImageFormat.Jpeg );
+						ms.Position = 0;
 
 						tmp.Close();
 						tmp.Dispose();
@@ -1844,7 +1855,7 @@ namespace LanveNor.Manager.FileIOManager
 						return ret;
 					}
 
-					if( need_thumbnail == false )
+					if( need_thumbnail == false || format != 18 )
 					{				
 						//IMA2 data先頭
 						startOffset = offset + 28;
@@ -1971,6 +1982,7 @@ namespace LanveNor.Manager.FileIOManager
 						ms.Close();
 						ms = new System.IO.MemoryStream();
 						aaa.Save( ms, System.Drawing.Imaging.ImageFormat.Jpeg );
+						ms.Position = 0;
 
 						tmp.Close();
 						tmp.Dispose();
