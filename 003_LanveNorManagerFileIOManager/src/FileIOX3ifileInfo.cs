@@ -398,7 +398,7 @@ namespace LanveNor.Manager.FileIOManager
                 byte[] _tempByteData = new byte[84000];
 
                 FileStream stream = null;
-                using (stream = new FileStream(outPath, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+                using (stream = new FileStream(outPath, FileMode.Create, FileAccess.ReadWrite))
                 {
                     sizecount = 0;
 
