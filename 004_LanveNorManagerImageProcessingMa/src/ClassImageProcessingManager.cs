@@ -19,6 +19,10 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// サーフェイスメモリママネージャ　DLL用
         /// </summary>
         private static IntPtr stpSurface = IntPtr.Zero;
+        /// <summary>
+        /// Live instance count sharing the static resources
+        /// </summary>
+        private static int iInstanceCount = 0;
 
         /// <summary>
         /// エリアごとのサーフェイス数
@@ -69,6 +73,7 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// </summary>
         public ClassImageProcessingManager()
         {
+            System.Threading.Interlocked.Increment(ref iInstanceCount);
             // The certificate buffer is static and built once per process, so later instances
             // reuse the same pointer and every native call below gets the same one.
             if (pCertificationCharacter == IntPtr.Zero)
@@ -119,6 +124,7 @@ namespace LanveNor.Manager.ImageProcessingManager
                 // leaving a handle that cannot be used.
                 if (hdlDortanexSurfaceDll.ipModuleHandle.Equals(System.IntPtr.Zero))
                 {
+                    hdlDortanexSurfaceDll = null;
                     throw new NotSupportedException("Surface");
                 }
                 else
@@ -157,9 +163,11 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// </summary>
         ~ClassImageProcessingManager()
         {
-
-            // The finalizer releases the static, process-wide resources. Finalizing any one
-            // instance releases them for all instances.
+            if (System.Threading.Interlocked.Decrement(ref iInstanceCount) != 0)
+            {
+                return;
+            }
+            // The finalizer of the last instance releases the static, process-wide resources.
             if (IntPtr.Zero != pCertificationCharacter)
             {
                 Marshal.FreeCoTaskMem(pCertificationCharacter);
@@ -184,6 +192,7 @@ namespace LanveNor.Manager.ImageProcessingManager
                     // This is in finally so the surface description memory is released even when
                     // ending the surface manager throws.
                     Marshal.FreeCoTaskMem(stpSurface);
+                    stpSurface = IntPtr.Zero;
                 }
                 // The library is disposed only if it actually loaded. Setting the field to null
                 // lets a new constructor call load it again.
