@@ -42,12 +42,13 @@ namespace LanveNor.Manager.ImageProcessingManager
         {
             // Status from "AddSurface", or 4 when it is absent.
             Int32 iReturn = 0;
+            IntPtr pIndex = IntPtr.Zero;
 
             try
             {
                 // The library takes the index by pointer, so four bytes of unmanaged memory are
                 // allocated to hold it.
-                IntPtr pIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
+                pIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
                 // The index is written before the call so the library sees the caller's value. The
                 // final argument is false because the block is freshly allocated and holds nothing
                 // to release.
@@ -91,6 +92,13 @@ namespace LanveNor.Manager.ImageProcessingManager
             catch (SystemException ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                if (pIndex != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(pIndex);
+                }
             }
         }
 
