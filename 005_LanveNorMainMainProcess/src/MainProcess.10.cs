@@ -86,11 +86,11 @@ namespace LanveNor.Main.MainProcess
                     {
                         outBMPHeight = Math.Abs(outBMPHeight);
                     }
-                    // Without a stored size, the size is derived from the headers: width ×
-                    // |height| × bytes per pixel plus the 54-byte header (14-byte file header and
-                    // 40-byte info header). For example, 100 × 50 at 24 bits per pixel gives 100 ×
-                    // 50 × 3 + 54 = 15054 bytes.
-                    BitmapHeaderPoint = outBMPWidth * outBMPHeight * (outBMPFormat / 8) + 54;
+                    // Without a stored size, the size is derived from the headers: row bytes
+                    // (width × bits per pixel, padded to a multiple of four bytes) × |height|
+                    // plus the 54-byte header (14-byte file header and 40-byte info header).
+                    // For example, 100 × 50 at 24 bits per pixel gives 300 × 50 + 54 = 15054 bytes.
+                    BitmapHeaderPoint = ((outBMPWidth * outBMPFormat + 31) / 32) * 4 * outBMPHeight + 54;
                 }
                 finfobuff = null;
 
