@@ -87,7 +87,9 @@ namespace LanveNor.Main.MainProcess
                                 LanveNorUtility.LogDebug("+++JPEG or 8bit TIFF save start");
                                 LanveNorUtility.InitLog("JPEG or 8bit TIFF save start", true);
                                 //ストリームから読み込む
-                                image = Image.FromStream(infStream);
+                                byte[] imageData = new byte[infStream.Length];
+                                infStream.Read(imageData, 0, imageData.Length);
+                                image = Image.FromStream(new MemoryStream(imageData));
 
                                 if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                                 {
