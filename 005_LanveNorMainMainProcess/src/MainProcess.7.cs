@@ -578,10 +578,12 @@ namespace LanveNor.Main.MainProcess
                     }
                 }
 
-				// The hint passed to returnSurface is read back from the first call's pHeight
-				// cell, not from pHeight2.
-				eHintSurface2 = (uint)Marshal.PtrToStructure(pHeight, typeof(UInt32));
+				// The hint passed to returnSurface is read back from the second call's
+				// pHeight2 cell.
+				eHintSurface2 = (uint)Marshal.PtrToStructure(pHeight2, typeof(UInt32));
 				IntPtr pObjectPixelBuffer = (IntPtr)Marshal.PtrToStructure(pHandle2, typeof(IntPtr));
+				Marshal.FreeHGlobal(pHandle2);
+				Marshal.FreeHGlobal(pHeight2);
 
 				LanveNorUtility.garbageCollect();
 				
@@ -737,6 +739,8 @@ namespace LanveNor.Main.MainProcess
 				}
 
 			}
+			Marshal.FreeHGlobal(pHeight);
+			Marshal.FreeHGlobal(pHandle);
 			LanveNorUtility.Log("End");//@@@@log@@@@
 			return ((int)LanveNorMain.ExitCode.EC_SUCCESS);
 		}
