@@ -707,9 +707,12 @@ namespace LanveNor.Main.MainProcess
             stAdjustment.usMonochromeToneGreen = BWEntry.ToneG;
             stAdjustment.usMonochromeToneBlue = BWEntry.ToneB;
 
-            // Unlike the color preset, "previous" is not resolved here and is passed straight to
-            // the crop calculation.
+            // As with the color preset, "previous" keeps the ratio already held in stAdjustment.
             E_ASPECT_RATIO_SETTING eAspectRatio = (E_ASPECT_RATIO_SETTING)BWEntry.AspectRatioEnum;
+            if (E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN == eAspectRatio)
+            {
+                eAspectRatio = (E_ASPECT_RATIO_SETTING)stAdjustment.eAspectRatioEnum;
+            }
             ushort usTrimmingLeft = 0;
             ushort usTrimmingTop = 0;
             ushort usTrimmingRight = 0;
