@@ -158,9 +158,6 @@ namespace LanveNor.Manager.PreferenceManager
             catch ( Exception )
             {
                 hashTable.Clear();
-                // This also empties the font table passed to initialize, which the caller still
-                // shares.
-                m_hashTableFontData.Clear();
                 return false;
             }
             finally
