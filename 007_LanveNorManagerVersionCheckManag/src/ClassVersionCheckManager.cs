@@ -10,6 +10,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 
 using LanveNor.Manager.ImageProcessingManager;
 
@@ -44,6 +45,11 @@ namespace LanveNor.Manager.VersionCheckManager
         private static List<UnManagedDll> hdlDortanexDllist = null;
 
         /**
+        @brief  Live instance count sharing the library list
+        */
+        private static int iInstanceCount = 0;
+
+        /**
         @brief      생성자.
         @pre        None
         @post       None
@@ -53,6 +59,7 @@ namespace LanveNor.Manager.VersionCheckManager
 
         public ClassVersionCheckManager()
         {
+            Interlocked.Increment(ref iInstanceCount);
             // Lists are created only once and shared across instances; later constructors reuse
             // them.
             if (hdlDortanexDllist == null)
@@ -76,6 +83,10 @@ namespace LanveNor.Manager.VersionCheckManager
 
         ~ClassVersionCheckManager()
         {
+            if (Interlocked.Decrement(ref iInstanceCount) != 0 || hdlDortanexDllist == null)
+            {
+                return;
+            }
             // Each library is finalized through the processing manager before its handle is
             // disposed.
             foreach (UnManagedDll clsDortanexDllItem in hdlDortanexDllist)
@@ -83,6 +94,7 @@ namespace LanveNor.Manager.VersionCheckManager
                 clsImageProcessingManager.dllFinalize(clsDortanexDllItem);
                 clsDortanexDllItem.Dispose();
             }
+            hdlDortanexDllist.Clear();
         }
 
         /**
