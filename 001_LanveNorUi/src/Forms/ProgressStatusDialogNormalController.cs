@@ -135,7 +135,12 @@ namespace LanveNor.Ui.Forms
 					funcStart();
 				}).ContinueWith((task) =>
 					{
-						;
+						if (task.IsFaulted) {
+							LanveNorUtility.Log (task.Exception.ToString ());
+							InvokeOnMainThread (() => {
+								this.dialogCancel (this, null);
+							});
+						}
 					});
 		}
 
