@@ -1,6 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using LanveNor.Common;
 using Xunit;
 
@@ -165,6 +168,36 @@ namespace LanveNor.Tests
             FColorFloat chart = CalcurateAutoAdjustSetting.ChangeLBCCToRGB(CalcurateAutoAdjustSetting.ChangeGBAMToLBCC(g, bl, a, m));
             Assert.Equal(gains.R / gains.G, chart.R / chart.G, 1);
             Assert.Equal(gains.B / gains.G, chart.B / chart.G, 1);
+        }
+
+        // ---- numbers read from settings text ----
+
+        [Fact]
+        public void FloatParse_ReadsWithTheCultureThatChoseTheSeparator()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            CultureInfo uiCulture = Thread.CurrentThread.CurrentUICulture;
+            // The separators are cached on first use; empty makes them be worked out again here.
+            FieldInfo point = typeof(LanveNorUtility).GetField("m_strPointCurrent", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                // A German number format with an English user interface.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+                point.SetValue(null, String.Empty);
+                float f;
+                double d;
+                Assert.True(LanveNorUtility.floatParse("1.5", out f));
+                Assert.Equal(1.5f, f);
+                Assert.True(LanveNorUtility.doubleParse("2,25", out d));
+                Assert.Equal(2.25, d);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+                point.SetValue(null, String.Empty);
+            }
         }
 
         // ---- errors ----
