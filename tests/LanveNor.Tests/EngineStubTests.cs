@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.InteropServices;
+using System.Threading;
 using LanveNor.Manager.ImageProcessingManager;
 using LanveNor.Manager.VersionCheckManager;
 using Xunit;
@@ -103,6 +104,23 @@ namespace LanveNor.Tests
         {
             s_versionCheckManager = new ClassVersionCheckManager();
             AppDomain.CurrentDomain.SetData("result", s_versionCheckManager.makeDllCapabilityDataList(new List<ClassDllCapabilityData>()));
+        }
+
+        /// <summary>
+        /// A manager that loaded the engines and was then dropped and finalized, as at the end of its
+        /// last user; a new manager afterwards loads them again. The result is its code and engine count.
+        /// </summary>
+        private static void ListAfterFinalize()
+        {
+            Thread user = new Thread(() => new ClassVersionCheckManager().makeDllCapabilityDataList(new List<ClassDllCapabilityData>()));
+            user.Start();
+            user.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            List<ClassDllCapabilityData> list = new List<ClassDllCapabilityData>();
+            s_versionCheckManager = new ClassVersionCheckManager();
+            int code = s_versionCheckManager.makeDllCapabilityDataList(list);
+            AppDomain.CurrentDomain.SetData("result", new[] { code, list.Count });
         }
 
         private static int s_lastPercentage = -1;
@@ -240,6 +258,12 @@ namespace LanveNor.Tests
             Assert.Equal(new[] { "0002000000000000 ready", "0002000100000000 ready", "0003000000000000 ready", "FFFE000000000000 ready", "FFFF000000000000 ready" }, (string[])result[2]);
             // a second call loads nothing again
             Assert.Equal(5, (int)result[1]);
+        }
+
+        [Fact]
+        public void LibrariesOfAFinalizedManagerAreLoadedAgainByTheNext()
+        {
+            Assert.Equal(new[] { 0, 5 }, Run<int[]>(ListAfterFinalize));
         }
 
         [Fact]
