@@ -444,7 +444,7 @@ namespace LanveNor.Ui.Forms
 				FuncMenuEditDetail detailFunc = new FuncMenuEditDetail(ctmListView);
 				ProgressStatusDialogNormalController progressStatusDlg = new ProgressStatusDialogNormalController(
 					fileCount,
-					detailFunc.RotateDelegateThreadFuncEnd,
+					detailFunc.RotateDelegateThreadFuncStart,
 					detailFunc.RotateLeftDelegatThreadFuncNext,
 					detailFunc.RotateDelegateThreadFuncEnd			
 				);
@@ -483,7 +483,7 @@ namespace LanveNor.Ui.Forms
 				FuncMenuEditDetail detailFunc = new FuncMenuEditDetail(ctmListView,dirName);
 				ProgressStatusDialogNormalController progressStatusDlg = new ProgressStatusDialogNormalController(
 					fileCount,
-					detailFunc.RotateDelegateThreadFuncEnd,
+					detailFunc.RotateDelegateThreadFuncStart,
 					detailFunc.RotateLeftDelegatThreadFuncNext,
 					detailFunc.RotateDelegateThreadFuncEnd			
 				);
