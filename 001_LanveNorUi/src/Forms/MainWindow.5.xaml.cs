@@ -262,8 +262,7 @@ namespace LanveNor.Ui.Forms
 
             FuncMenuEditDetail funcMenuEditDetail = new FuncMenuEditDetail(ctmListView);
 
-            // Left rotation uses the End callback for both Start and End.
-            ProgressStatusDialogNormal.DelegateThreadFuncStart DFuncStart     = new ProgressStatusDialogNormal.DelegateThreadFuncStart     (funcMenuEditDetail.RotateDelegateThreadFuncEnd);
+            ProgressStatusDialogNormal.DelegateThreadFuncStart DFuncStart     = new ProgressStatusDialogNormal.DelegateThreadFuncStart     (funcMenuEditDetail.RotateDelegateThreadFuncStart);
             ProgressStatusDialogNormal.DelegatThreadFuncNext   DFuncNext      = new ProgressStatusDialogNormal.DelegatThreadFuncNext       (funcMenuEditDetail.RotateLeftDelegatThreadFuncNext );
             ProgressStatusDialogNormal.DelegateThreadFuncEnd   DFuncEnd       = new ProgressStatusDialogNormal.DelegateThreadFuncEnd       (funcMenuEditDetail.RotateDelegateThreadFuncEnd);
 
@@ -321,7 +320,7 @@ namespace LanveNor.Ui.Forms
 
             funcMenuEditDetail = new FuncMenuEditDetail(ctmListView, fileName);
 
-            ProgressStatusDialogNormal.DelegateThreadFuncStart DFuncStart     = new ProgressStatusDialogNormal.DelegateThreadFuncStart     (funcMenuEditDetail.RotateDelegateThreadFuncEnd);
+            ProgressStatusDialogNormal.DelegateThreadFuncStart DFuncStart     = new ProgressStatusDialogNormal.DelegateThreadFuncStart     (funcMenuEditDetail.RotateDelegateThreadFuncStart);
             ProgressStatusDialogNormal.DelegatThreadFuncNext   DFuncNext      = new ProgressStatusDialogNormal.DelegatThreadFuncNext       (funcMenuEditDetail.RotateLeftDelegatThreadFuncNext );
             ProgressStatusDialogNormal.DelegateThreadFuncEnd   DFuncEnd       = new ProgressStatusDialogNormal.DelegateThreadFuncEnd       (funcMenuEditDetail.RotateDelegateThreadFuncEnd);
 
