@@ -106,27 +106,27 @@ public partial class CtmHorizon5RadioButton : ContentView
 
     private void HandlerBox0_PointerReleased(object sender, EventArgs e)
     {
-        matrix0.IsChecked = true;
+        if (matrix.IsEnabled) matrix0.IsChecked = true;
     }
 
     private void HandlerBox1_PointerReleased(object sender, EventArgs e)
     {
-        matrix1.IsChecked = true;
+        if (matrix.IsEnabled) matrix1.IsChecked = true;
     }
 
     private void HandlerBox2_PointerReleased(object sender, EventArgs e)
     {
-        matrix2.IsChecked = true;
+        if (matrix.IsEnabled) matrix2.IsChecked = true;
     }
 
     private void HandlerBox3_PointerReleased(object sender, EventArgs e)
     {
-        matrix3.IsChecked = true;
+        if (matrix.IsEnabled) matrix3.IsChecked = true;
     }
 
     private void HandlerBox4_PointerReleased(object sender, EventArgs e)
     {
-        matrix4.IsChecked = true;
+        if (matrix.IsEnabled) matrix4.IsChecked = true;
     }
 
     /// <summary>
