@@ -90,37 +90,37 @@ public partial class CtmHorizon7RadioButton : ContentView
     /// </summary>
     private void HandlerBox0_PointerReleased(object sender, EventArgs e)
     {
-        matrix0.IsChecked = true;
+        if (matrix.IsEnabled) matrix0.IsChecked = true;
     }
 
     private void HandlerBox1_PointerReleased(object sender, EventArgs e)
     {
-        matrix1.IsChecked = true;
+        if (matrix.IsEnabled) matrix1.IsChecked = true;
     }
 
     private void HandlerBox2_PointerReleased(object sender, EventArgs e)
     {
-        matrix2.IsChecked = true;
+        if (matrix.IsEnabled) matrix2.IsChecked = true;
     }
 
     private void HandlerBox3_PointerReleased(object sender, EventArgs e)
     {
-        matrix3.IsChecked = true;
+        if (matrix.IsEnabled) matrix3.IsChecked = true;
     }
 
     private void HandlerBox4_PointerReleased(object sender, EventArgs e)
     {
-        matrix4.IsChecked = true;
+        if (matrix.IsEnabled) matrix4.IsChecked = true;
     }
 
     private void HandlerBox5_PointerReleased(object sender, EventArgs e)
     {
-        matrix5.IsChecked = true;
+        if (matrix.IsEnabled) matrix5.IsChecked = true;
     }
 
     private void HandlerBox6_PointerReleased(object sender, EventArgs e)
     {
-        matrix6.IsChecked = true;
+        if (matrix.IsEnabled) matrix6.IsChecked = true;
     }
     
     public void KeyDown(object? sender, KeyEventArgs evt, ref bool ret)
