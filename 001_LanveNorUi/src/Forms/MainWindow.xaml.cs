@@ -472,7 +472,7 @@ namespace LanveNor.Ui.Forms
 
         private void OnHandlerChangedSplitter(object sender, EventArgs e)
         {
-            if (splitterLayout.Handler.PlatformView is UIView view)
+            if (splitterLayout.Handler?.PlatformView is UIView view)
             {
                 view.Add(SplitterBar);
             }
