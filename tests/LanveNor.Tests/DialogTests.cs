@@ -543,6 +543,40 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, true }, r);
         }
 
+        /// <summary>
+        /// Paste of two copied files into a folder that already holds the second: the overwrite
+        /// question, asked before the first copy, is answered No, so the new file is pasted and the
+        /// existing one is kept.
+        /// </summary>
+        private static void PasteDeclinedBody()
+        {
+            string a = X3f("a.x3f", Color.Blue);
+            X3f("b.x3f", Color.Red);
+            string other = Path.Combine(Folder, "other");
+            Directory.CreateDirectory(other);
+            File.WriteAllText(Path.Combine(other, "b.x3f"), "old");
+            MainWindow window = UiTests.Browse();
+            PreferenceManager.setSPhotoproXMLFileValue("Warning/FileOverWriteAlert", "1", true);
+            foreach (CtmListViewItem item in UiTests.Choose(window, Path.GetDirectoryName(a)).Items)
+            {
+                item.Selected = true;
+            }
+            Call(window, "mCopy_Click", null, EventArgs.Empty);
+            UiTests.Choose(window, other);
+            Timer answer = ReviewWindowTests.Answer<MessageBoxDialogWarningMultiple>(question =>
+                Field<Button>(question, "ctmCmnButtonMessageBoxNo").PerformClick());
+            Call(window, "mPast_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(File.Exists(Path.Combine(other, "a.x3f")), File.ReadAllText(Path.Combine(other, "b.x3f")));
+        }
+
+        [Fact]
+        public void Paste_OverwriteDeclined_KeepsTheExistingFile()
+        {
+            object[] r = Run(PasteDeclinedBody);
+            Assert.Equal(new object[] { true, "old" }, r);
+        }
+
         /// <summary>The browse window's rotate right on a plain TIFF: its Exif orientation turns from 1 (normal) to 6 (90 degrees right), and its list thumbnail with it.</summary>
         private static void RotateTiffBody()
         {
