@@ -126,6 +126,8 @@ namespace LanveNor.Manager.FileIOManager
 			// setting.
 			fileUpdate.byteOrder = fileInfo.exifByteOrder;
 
+			try {
+
 			//-----------------------------------------
 			// ExifIFD
 			//-----------------------------------------
@@ -197,9 +199,9 @@ namespace LanveNor.Manager.FileIOManager
 				}
 			}
 
-			// The update stream is closed only on the success path. The early returns above leave
-			// it open.
-			fileUpdate.close();
+			} finally {
+				fileUpdate.close();
+			}
 			LanveNorUtility.Log("after close", false);
 
 			return ret;
