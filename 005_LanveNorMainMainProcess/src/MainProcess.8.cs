@@ -516,6 +516,8 @@ namespace LanveNor.Main.MainProcess
                         else
                         {
                             pOutputImage = ((IntPtr)Marshal.PtrToStructure(apalylenSurface, typeof(IntPtr)));
+                            Marshal.FreeHGlobal(apalylenSurface);
+                            Marshal.FreeHGlobal(apalyPtrSurface);
                             bailHGlobal = true;
                         }
                     }
