@@ -766,6 +766,8 @@ namespace LanveNor.Main.MainProcess
                             // and the output is flagged as owned by the engine so that Returns
                             // hands the surface back.
                             outputImg = (IntPtr)Marshal.PtrToStructure(igrOutputImage, typeof(IntPtr));
+                            Marshal.FreeHGlobal(igrOutputImage);
+                            Marshal.FreeHGlobal(igrParamStAdjustmentParameters);
                             isOutputImageSetDLL = true;
                         }
                         else
