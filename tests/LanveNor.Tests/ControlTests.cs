@@ -115,6 +115,21 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>The colour mixer's circle, made larger than it was built, paints from its colour-space picture without reading past it.</summary>
+        [Fact]
+        public void ColorAdjustPaintsAfterItGrows()
+        {
+            using (CtmColorAdjust adjust = new CtmColorAdjust { EnableColorMixing = true })
+            using (System.Drawing.Bitmap canvas = new System.Drawing.Bitmap(300, 300))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(canvas))
+            {
+                adjust.Size = new System.Drawing.Size(300, 300);
+                typeof(CtmColorAdjust).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(adjust, new object[] { new PaintEventArgs(g, new System.Drawing.Rectangle(0, 0, 300, 300)) });
+                Assert.NotEqual(System.Drawing.Color.FromArgb(0, 0, 0, 0).ToArgb(), canvas.GetPixel(150, 150).ToArgb());
+            }
+        }
+
         /// <summary>A row of the two-column combo's list taken with the arrow keys and Enter becomes the combo's selected index, as a click makes it.</summary>
         [Fact]
         public void ComboList2EnterTakesTheRowsIndex()
