@@ -269,6 +269,37 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { "JPEG,JPEG" }, Run(ExtractOverBody));
         }
     
+        /// <summary>The batch dialog on a listed file that is gone: one error box, then the dialog ends.</summary>
+        private static void BatchGoneBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string a = X3f("a.x3f", Color.Blue);
+            CtmListView list = List(a);
+            File.Delete(a);
+            HashSet<Form> boxes = new HashSet<Form>();
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (MessageBoxDialogOK box in Application.OpenForms.OfType<MessageBoxDialogOK>().Where(f => f.Visible && !boxes.Contains(f)).ToList())
+                {
+                    boxes.Add(box);
+                    box.BeginInvoke(new MethodInvoker(box.Close));
+                }
+            };
+            answer.Start();
+            ProgressStatusDialogBatch dialog = new ProgressStatusDialogBatch(list, new List<int> { 0 }, new ClassAdjustmentParameters(), EmColor.COLOR,
+                new List<LanveNor.Common.EAdjustmentParameters>(), LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG);
+            dialog.Show();
+            bool ended = ReviewWindowTests.Pump(() => !dialog.Visible, 20);
+            Result(ended, Math.Min(boxes.Count, 2));
+        }
+
+        [Fact]
+        public void Batch_FileGone_OneErrorThenTheDialogEnds()
+        {
+            Assert.Equal(new object[] { true, 1 }, Run(BatchGoneBody));
+        }
+
         /// <summary>
         /// The preference dialog: a changed setting is stored with OK; at the next start (a new
         /// program given the stored settings file) the dialog shows it again.
