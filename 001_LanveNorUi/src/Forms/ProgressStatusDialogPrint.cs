@@ -251,7 +251,7 @@ namespace LanveNor.Ui.Forms
             try
             {
                 //2012/11/08 ページ切替時のプログレスバーのおかしさを修正 [S]
-                pgbProgressBar.Value = 0;
+                Invoke(new setProgressValueDelegate(setProgressValue), 0);
                 createOriginImageList(m_clvList);
                 //2012/11/08 ページ切替時のプログレスバーのおかしさを修正 [E]
 
