@@ -751,8 +751,8 @@ namespace LanveNor.Manager.FileIOManager
             arrayIdx = (int)(off1thtDataEnd - offset0thElm1);
             ifdBuf1 = null;
 
-            writeRationalValues(ifd0th, byteArray, offset0thElm1);
-            writeRationalValues(ifd1th, byteArray, offset0thElm1);
+            FileIOUtility.writeRationalValues(ifd0th, byteArray, offset0thElm1);
+            FileIOUtility.writeRationalValues(ifd1th, byteArray, offset0thElm1);
 
             jpegBuf1.CopyTo(byteArray, arrayIdx);
             arrayIdx += jpegBuf1.Length;
@@ -764,24 +764,6 @@ namespace LanveNor.Manager.FileIOManager
 
 
 
-
-        private static void writeRationalValues(Ifd ifd, byte[] byteArray, uint baseOffset)
-        {
-            foreach (KeyValuePair<uint, IfdEntry> kvp in ifd.list)
-            {
-                IfdEntry entry = kvp.Value;
-                if(entry.fieldType != EmFieldType.RATIONAL)
-                {
-                    continue;
-                }
-                int pos = (int)(entry.valueOffset - baseOffset);
-                foreach (object value in entry.Value)
-                {
-                    BitConverter.GetBytes((uint)value).CopyTo(byteArray, pos);
-                    pos += 4;
-                }
-            }
-        }
 
         /// <summary>
         /// ベリファイ用コールバック

@@ -601,8 +601,8 @@ namespace LanveNor.Manager.FileIOManager
             outindex = (int)(offset1th - headerlen);
             work1thIFDDataBuf = null;
 
-            writeRationalValues(ifd, resizeData, headerlen);
-            writeRationalValues(ifd1th, resizeData, headerlen);
+            FileIOUtility.writeRationalValues(ifd, resizeData, headerlen);
+            FileIOUtility.writeRationalValues(ifd1th, resizeData, headerlen);
 
             image1thBuf.CopyTo(resizeData, outindex);
             outindex += image1thBuf.Length;
@@ -610,24 +610,6 @@ namespace LanveNor.Manager.FileIOManager
             b.Dispose();
 
             return resizeData;
-        }
-
-        private static void writeRationalValues(Ifd ifd, byte[] byteArray, uint baseOffset)
-        {
-            foreach (KeyValuePair<uint, IfdEntry> c in ifd.list)
-            {
-                IfdEntry e = c.Value;
-                if (e.fieldType != EmFieldType.RATIONAL)
-                {
-                    continue;
-                }
-                int pos = (int)(e.valueOffset - baseOffset);
-                foreach (object d in e.Value)
-                {
-                    BitConverter.GetBytes((uint)d).CopyTo(byteArray, pos);
-                    pos += 4;
-                }
-            }
         }
 
         //---------------------------------------------------------------------------//

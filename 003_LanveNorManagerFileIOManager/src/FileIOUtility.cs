@@ -1175,6 +1175,27 @@ namespace LanveNor.Manager.FileIOManager
             return imageFileInfo.FileType == EmFileType.FOVb && 39 <= imageFileInfo.DataFormat && imageFileInfo.DataFormat <= 42;
         }
 
+        /// <summary>
+        /// Writes each RATIONAL entry's values of a thumbnail IFD at its value offset; the offsets
+        /// count from baseOffset bytes before the array (the X3F and X3I thumbnail writers).
+        /// </summary>
+        internal static void writeRationalValues(Ifd ifd, byte[] byteArray, uint baseOffset)
+        {
+            foreach (IfdEntry entry in ifd.list.Values)
+            {
+                if (entry.fieldType != EmFieldType.RATIONAL)
+                {
+                    continue;
+                }
+                int pos = (int)(entry.valueOffset - baseOffset);
+                foreach (object value in entry.Value)
+                {
+                    BitConverter.GetBytes((uint)value).CopyTo(byteArray, pos);
+                    pos += 4;
+                }
+            }
+        }
+
         #endregion
 
         /// <summary>The process version bits that tell the DNG 3.0 kinds apart.</summary>
