@@ -1387,7 +1387,7 @@ namespace LanveNor.Common
             // Files whose process version is at or below this threshold only pass if the ISO speed
             // is 400 or more. Newer versions always pass. The comparison is unsigned 64-bit, so
             // the enum values must not be negative.
-            if (281487861743616ul >= (UInt64)eProcessVersion)
+            if ((UInt64)EProcessVersion.E_PROCESS_1320 >= (UInt64)eProcessVersion)
             {
                 if (400 <= ulIsoSpeed)
                 {
