@@ -12,6 +12,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 
+using LanveNor.Common;
 using LanveNor.Manager.ImageProcessingManager;
 
 namespace LanveNor.Manager.VersionCheckManager
@@ -113,7 +114,7 @@ namespace LanveNor.Manager.VersionCheckManager
             // list unchanged rather than loading duplicates.
             if (hdlDortanexDllist.Count > 0)
             {
-                return 5;
+                return (int)EReturnStatus.E_RTS_VALID_ONLY_FOR_FIRST_TIME;
             }
 
             try
@@ -155,7 +156,7 @@ namespace LanveNor.Manager.VersionCheckManager
                         {
                             // Code 3 is overwritten by the next library's query result, so the
                             // final return reflects only the last file processed.
-                            iRet = 3;
+                            iRet = (int)EReturnStatus.E_RTS_PLUGIN_DLL_NOT_FOUND;
                         }
                     }
                 }
@@ -189,14 +190,14 @@ namespace LanveNor.Manager.VersionCheckManager
              
             if (!Directory.Exists(sDylibDirFullPath))
             {
-                return 2;
+                return (int)EReturnStatus.E_RTS_PLUGIN_FOLDER_NOT_FOUND;
             }
 
             sSensorDllList = Directory.GetFiles(sDylibDirFullPath, ClassVersionCheckConst.sSensorDllExtension);
 
             if (sSensorDllList.Count() == 0)
             {
-                return 3;
+                return (int)EReturnStatus.E_RTS_PLUGIN_DLL_NOT_FOUND;
             }
 
             return iRet;
@@ -229,7 +230,7 @@ namespace LanveNor.Manager.VersionCheckManager
                     if (!sCammodel.Equals("DORTANEX SD9") && !sCammodel.Equals("DORTANEX SD10") && !sCammodel.Equals("DORTANEX SD14")
                         && !sCammodel.Equals("DORTANEX DP1") && !sCammodel.Equals("DORTANEX DP1S"))
                     {
-                        iRet = 7;
+                        iRet = (int)EReturnStatus.E_RTS_CAMERA_MODEL_ERROR;
                     }
 
                 }
@@ -244,7 +245,7 @@ namespace LanveNor.Manager.VersionCheckManager
                         && !sCammodel.Equals("DORTANEX SD1 Merrill") && !sCammodel.Equals("DORTANEX DP1 Merrill") && !sCammodel.Equals("DORTANEX DP2 Merrill")
                         && !sCammodel.Equals("DORTANEX DP3 Merrill"))
                     {
-                        iRet = 7;
+                        iRet = (int)EReturnStatus.E_RTS_CAMERA_MODEL_ERROR;
                     }
 
                 }
@@ -258,7 +259,7 @@ namespace LanveNor.Manager.VersionCheckManager
                     if (!sCammodel.Equals("DORTANEX SD1") && !sCammodel.Equals("DORTANEX SD1 Merrill") && !sCammodel.Equals("DORTANEX DP1 Merrill")
                         && !sCammodel.Equals("DORTANEX DP2 Merrill") && !sCammodel.Equals("DORTANEX DP3 Merrill"))
                     {
-                        iRet = 7;
+                        iRet = (int)EReturnStatus.E_RTS_CAMERA_MODEL_ERROR;
                     }
 
                 }
@@ -272,7 +273,7 @@ namespace LanveNor.Manager.VersionCheckManager
                     if (!sCammodel.Equals("DORTANEX SD1") && !sCammodel.Equals("DORTANEX SD1 Merrill") && !sCammodel.Equals("DORTANEX DP1 Merrill")
                         && !sCammodel.Equals("DORTANEX DP2 Merrill") && !sCammodel.Equals("DORTANEX DP3 Merrill"))
                     {
-                        iRet = 7;
+                        iRet = (int)EReturnStatus.E_RTS_CAMERA_MODEL_ERROR;
                     }
 
                 }
@@ -282,7 +283,7 @@ namespace LanveNor.Manager.VersionCheckManager
                     // model and returns 8 on mismatch.
                     if (ulProcessVersion != ClassImageProcessingConst.ulProcessVersionF23M7)
                     {
-                        iRet = 8;
+                        iRet = (int)EReturnStatus.E_RTS_PROCESS_VERSION_ERROR;
                     }
 
                 }
@@ -292,14 +293,14 @@ namespace LanveNor.Manager.VersionCheckManager
                     // else with 8.
                     if (ulProcessVersion != ClassImageProcessingConst.ulProcessVersionTIFF16 && ulProcessVersion != ClassImageProcessingConst.ulProcessVersionJPEGTIFF8)
                     {
-                        iRet = 8;
+                        iRet = (int)EReturnStatus.E_RTS_PROCESS_VERSION_ERROR;
                     }
 
                 }
                 else
                 {
                     // Returns 9 for any file version not listed above.
-                    iRet = 9;
+                    iRet = (int)EReturnStatus.E_RTS_FILE_VERSION_ERROR;
                 }
 
             }
