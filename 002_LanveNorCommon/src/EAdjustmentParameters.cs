@@ -11,19 +11,19 @@ namespace LanveNor.Common
     /// E_FID_usNumberOfFieldsCurrentMax counts the fields in use, and E_FID_usNumberOfFieldsItemMax
     /// is fixed at 128, so the used count must stay at or below 128.
     /// </summary>
-    E_FID_usWidth   //!< 画像の幅.        [03_LensProfile] 順序修正
-    , E_FID_usHeight  //!< 画像の高さ.        [03_LensProfile] 順序修正
-    , E_FID_eRotate  //!< 回転角度.       [03_LensProfile] 順序修正
-    , E_FID_eSensorModel  //!< カメラ名.       [03_LensProfile] 順序修正
+    E_FID_usWidth   //!< 画像の幅.
+    , E_FID_usHeight  //!< 画像の高さ.
+    , E_FID_eRotate  //!< 回転角度.
+    , E_FID_eSensorModel  //!< カメラ名.
     , E_FID_eProcessVersion  //!< プロセスバージョン.     
     , E_FID_pCamfileData //!< カメララボプロファイルデータ.   
-    , E_FID_ulIsoSpeed  //!< ISO感度.      [03_LensProfile] 順序修正
-    , E_FID_urFocalLength //!< 焦点距離.      [03_LensProfile] 順序修正
-    , E_FID_urFNumber  //!< F値.       [03_LensProfile] 順序修正
-    , E_FID_urShutterSpeed //!< シャッタースピード. [03_LensProfile] 順序修正
-    , E_FID_urObjectDistance //!< 被写体距離.     [03_LensProfile] 順序修正
-    , E_FID_srExposureCamera //!< 露出（カメラ）   [03_LensProfile] 順序修正
-    , E_FID_bFlash    //!< フラッシュの使用 [03_LensProfile] 順序修正
+    , E_FID_ulIsoSpeed  //!< ISO感度.
+    , E_FID_urFocalLength //!< 焦点距離.
+    , E_FID_urFNumber  //!< F値.
+    , E_FID_urShutterSpeed //!< シャッタースピード.
+    , E_FID_urObjectDistance //!< 被写体距離.
+    , E_FID_srExposureCamera //!< 露出（カメラ）
+    , E_FID_bFlash    //!< フラッシュの使用
     , E_FID_pLensProfileData //!< レンズラボプロファイルデータ. 
     , E_FID_eProcessMode //!< 処理方式.  
     , E_FID_srExposureColor //!< 露出（カラー）.   
@@ -44,7 +44,7 @@ namespace LanveNor.Common
     , E_FID_usColorAdjustGreen //!< 色調整度（Green）.  
     , E_FID_usColorAdjustBlue //!< 色調整度（Blue）.  
     , E_FID_eWhiteBalancePreset //!< 撮影時WB設定値.     
-    , E_FID_eColorMode  //!< カラーモード [03_LensProfile] 順序修正
+    , E_FID_eColorMode  //!< カラーモード
     , E_FID_srChromaNoiseColor //!< Chromaノイズ除去（カラー）.  
     , E_FID_srLumaNoiseColor  //!< Lumaノイズ除去（カラー）.  
     , E_FID_srBandingNoiseColor //!< Bandingノイズ除去（カラー）.  
@@ -73,7 +73,7 @@ namespace LanveNor.Common
     , E_FID_usMonochromeToneRed  //!< モノクロトーンRed.   
     , E_FID_usMonochromeToneGreen //!< モノクロトーンGreen.  
     , E_FID_usMonochromeToneBlue //!< モノクロトーンBlue.   
-    , E_FID_eImageSize  //!< 画像サイズ [03_LensProfile] 順序修正
+    , E_FID_eImageSize  //!< 画像サイズ
     , E_FID_eColorSpace //!< 色空間.   
     , E_FID_srFlashExposure //!< 内蔵フラッシユ露光パラメータ.   
     , E_FID_pImageUniqueID  //!< APSC画像識別ID.   

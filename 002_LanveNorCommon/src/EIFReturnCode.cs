@@ -18,9 +18,9 @@ namespace LanveNor.Common
     ,Invalid_Parameter            = -2    //!< パラメータ異常.
     ,Request_No_Support           = -4    //!< 未対応要求.
     ,icc_Error                    = -11   //!< ICCプロファイル異常.
-    ,Memory_Full                  = -13   //!< メモリ空き領域不足.[03_LensProfile] 日本語を追加
+    ,Memory_Full                  = -13   //!< メモリ空き領域不足.
     ,Internal_Error               = -14   //!< 内部エラー.
-    ,MEMORY_SYSTEM_CAPCITY_ERROR  = 11    //!< システム許容メモリ不足.[03_LensProfile] メモリ不足のハンドリングに対応
+    ,MEMORY_SYSTEM_CAPCITY_ERROR  = 11    //!< システム許容メモリ不足.
     ,tempfile_Error               = -17   //!< テンポラリファイル一時作成エラー
     ,clfile_Error                 = -18   //!< クラスタリングエラー
     ,gpuProcess_Error             = -19   //!< GPU処理エラー

@@ -3,7 +3,6 @@ namespace LanveNor.Common
 {
   /// <summary>
   /// プロセスバージョン.
-  /// [03_LensProfile]Release5　プロセスバージョン定義追加
   /// </summary>
   public enum EProcessVersion : UInt64
   {

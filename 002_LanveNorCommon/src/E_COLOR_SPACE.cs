@@ -4,8 +4,6 @@ namespace LanveNor.Common
 {
   /// <summary>
   /// 色空間.
-  /// [03_LensProfile]備考コメントを修正
-  /// [03_LensProfile]ICC Profile適用要望 Adobe以外の色空間を反映
   /// </summary>
   public enum E_COLOR_SPACE : UInt32
   {

@@ -4,7 +4,6 @@ namespace LanveNor.Common
 {
   /// <summary>
   /// 画像種別.
-  /// [03_LensProfile]ソース現像Enum調査 E_IMAGE_DATA_DARKSUB追加
   /// </summary>
   public enum E_IMAGE_DATA : UInt32
   {

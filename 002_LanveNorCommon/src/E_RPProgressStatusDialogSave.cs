@@ -1,4 +1,4 @@
-//[03_LensProfile]ダイアログからの保存の場合とその他場合を分ける
+//ダイアログからの保存の場合とその他場合を分ける
 namespace LanveNor.Common
 {
   /// <summary>
