@@ -218,7 +218,7 @@ namespace LanveNor.Manager.ImageProcessingManager
             // case where clsDllCapabilityData is filled.
             Int32 iResult = 0;
             IntPtr pStructDllCapablityData = IntPtr.Zero;
-            IntPtr pHeapMaxSizeString = IntPtr.Zero;
+            IntPtr pTemporaryPath = IntPtr.Zero;
 
             StructDllCapabilityData stDllCapablityData;
             try
@@ -226,11 +226,11 @@ namespace LanveNor.Manager.ImageProcessingManager
                 // The native initialize call receives the per-user temporary directory as an ANSI
                 // string. It is built from the user profile, the library and application-support
                 // directories, the process name, and the tmp directory.
-                pHeapMaxSizeString = Marshal.StringToHGlobalAnsi(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + Common.Const.LIBRALY_DIRECTORY + Common.Const.APP_SUPPORT_DIRECTORY
+                pTemporaryPath = Marshal.StringToHGlobalAnsi(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + Common.Const.LIBRALY_DIRECTORY + Common.Const.APP_SUPPORT_DIRECTORY
                     , Common.LanveNorUtility.ExeProcessname.sExeProcessName) + Common.Const.TMP_DIRECTORY);
                 pStructDllCapablityData = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(StructDllCapabilityData)));
                 DynamicProgramLoadInitialize mDynamicProgramLoadInitialize = new DynamicProgramLoadInitialize();
-                iResult = mDynamicProgramLoadInitialize.dllExecuteInitialize(hdlDortanexDll, pCertificationCharacter, pStructDllCapablityData, pHeapMaxSizeString);
+                iResult = mDynamicProgramLoadInitialize.dllExecuteInitialize(hdlDortanexDll, pCertificationCharacter, pStructDllCapablityData, pTemporaryPath);
 
                 if (0 == iResult)
                 {
@@ -250,7 +250,7 @@ namespace LanveNor.Manager.ImageProcessingManager
                 // Both unmanaged buffers are freed in finally, so a failed initialize does not
                 // leak them.
                 Marshal.FreeCoTaskMem(pStructDllCapablityData);
-                Marshal.FreeHGlobal(pHeapMaxSizeString);
+                Marshal.FreeHGlobal(pTemporaryPath);
             }
             return iResult;
         }
