@@ -655,7 +655,7 @@ namespace LanveNor.Manager.ImageProcessingManager
             IntPtr pRectangle = IntPtr.Zero;
             IntPtr pRectangleLockImage = IntPtr.Zero;
             IntPtr pUiDevelopingDesignation = IntPtr.Zero;
-            IntPtr pUsOutputImageSize = IntPtr.Zero;
+            IntPtr pUsBytePerPixel = IntPtr.Zero;
             IntPtr pInputImageData = IntPtr.Zero;
 
             try
@@ -664,7 +664,7 @@ namespace LanveNor.Manager.ImageProcessingManager
                 // still runs the finally block, so they are freed.
                 pRectangle = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(stRECT)));
                 pUiDevelopingDesignation = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UInt32)));
-                pUsOutputImageSize = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UInt16)));
+                pUsBytePerPixel = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UInt16)));
 
                 // A missing capability object returns 3 without calling the library.
                 if (null == clsDllCapabilityData)
@@ -680,19 +680,19 @@ namespace LanveNor.Manager.ImageProcessingManager
                                                                                                     , rcInputImagePixel                    //PRECT
                                                                                                     , uiDevelopingDesignation              //UI_DEVELOPING_DESIGNATION
                                                                                                     , pRectangle                           //PRECTOUTPUT
-                                                                                                    , pUsOutputImageSize);                //puiOutputImageSize
+                                                                                                    , pUsBytePerPixel);                //puiOutputImageSize
                     // The returned sizes are used only when the allocation query succeeds.
                     // Otherwise iOutputImageSize keeps the caller's value.
                     if (0 == iResult)
                     {
                         stRECT rectQueryAllocation;                                         // 現像後画像サイズ
-                        UInt16 usOutputImageSize;                                           // 出力画像サイズ
+                        UInt16 usBytePerPixel;                                              // 1ピクセルのバイト数
                         Common.ERotate eRotate = stAdjustmentParameters.eRotate;            // 回転指定
 
                         rectQueryAllocation = (stRECT)Marshal.PtrToStructure(pRectangle, typeof(stRECT));
                         // The UInt16 from the library is used as the byte count per pixel when
                         // computing the row width below.
-                        usOutputImageSize = (UInt16)Marshal.PtrToStructure(pUsOutputImageSize, typeof(UInt16));
+                        usBytePerPixel = (UInt16)Marshal.PtrToStructure(pUsBytePerPixel, typeof(UInt16));
 
                         int iTmpWidth, iTmpHight;
 
@@ -717,7 +717,7 @@ namespace LanveNor.Manager.ImageProcessingManager
 
                         // Rows are padded up to a multiple of 4 bytes, as in the bitmap format.
                         // Example: width 1001 at 3 bytes is 3003 bytes, padded to 3004.
-                        int iPixelByteWidth = iTmpWidth * usOutputImageSize;  // １行で必要な領域
+                        int iPixelByteWidth = iTmpWidth * usBytePerPixel;  // １行で必要な領域
                         int iPixelByteWidthMod = iPixelByteWidth % 4;       // ４バイト単位にした時の余り
                         int iTmpPixelByteWidth = 0;
                         if (0 != iPixelByteWidthMod)
@@ -742,7 +742,7 @@ namespace LanveNor.Manager.ImageProcessingManager
             {
                 Marshal.FreeCoTaskMem(pRectangle);
                 Marshal.FreeCoTaskMem(pUiDevelopingDesignation);
-                Marshal.FreeCoTaskMem(pUsOutputImageSize);
+                Marshal.FreeCoTaskMem(pUsBytePerPixel);
                 Marshal.FreeCoTaskMem(pInputImageData);
             }
             return iResult;
@@ -780,14 +780,14 @@ namespace LanveNor.Manager.ImageProcessingManager
             IntPtr pRectangle = IntPtr.Zero;
             IntPtr pRectangleLockImage = IntPtr.Zero;
             IntPtr pUiDevelopingDesignation = IntPtr.Zero;
-            IntPtr pUsOutputImageSize = IntPtr.Zero;
+            IntPtr pUsBytePerPixel = IntPtr.Zero;
             IntPtr pInputImageData = IntPtr.Zero;
 
             try
             {
                 pRectangle = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(stRECT)));
                 pUiDevelopingDesignation = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UInt32)));
-                pUsOutputImageSize = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UInt16)));
+                pUsBytePerPixel = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UInt16)));
 
                 // A missing capability object returns 3, and the finally block still frees the
                 // buffers.
@@ -804,15 +804,15 @@ namespace LanveNor.Manager.ImageProcessingManager
                                                                                                     , rcInputImagePixel                    //PRECT
                                                                                                     , uiDevelopingDesignation              //UI_DEVELOPING_DESIGNATION
                                                                                                     , pRectangle                           //PRECTOUTPUT
-                                                                                                    , pUsOutputImageSize);                //puiOutputImageSize
+                                                                                                    , pUsBytePerPixel);                //puiOutputImageSize
                     if (0 == iResult)
                     {
                         stRECT rectQueryAllocation;                                         // 現像後画像サイズ
-                        UInt16 usOutputImageSize;                                           // 出力画像サイズ
+                        UInt16 usBytePerPixel;                                              // 1ピクセルのバイト数
                         Common.ERotate eRotate = stAdjustmentParameters.eRotate;            // 回転指定
 
                         rectQueryAllocation = (stRECT)Marshal.PtrToStructure(pRectangle, typeof(stRECT));
-                        usOutputImageSize = (UInt16)Marshal.PtrToStructure(pUsOutputImageSize, typeof(UInt16));
+                        usBytePerPixel = (UInt16)Marshal.PtrToStructure(pUsBytePerPixel, typeof(UInt16));
 
                         int iTmpWidth, iTmpHight;
 
@@ -846,7 +846,7 @@ namespace LanveNor.Manager.ImageProcessingManager
                             }
                         }
 
-                        int iPixelByteWidth = iTmpWidth * usOutputImageSize;  // １行で必要な領域
+                        int iPixelByteWidth = iTmpWidth * usBytePerPixel;  // １行で必要な領域
                         int iPixelByteWidthMod = iPixelByteWidth % 4;       // ４バイト単位にした時の余り
                         int iTmpPixelByteWidth = 0;
                         if (0 != iPixelByteWidthMod)
@@ -871,7 +871,7 @@ namespace LanveNor.Manager.ImageProcessingManager
             {
                 Marshal.FreeCoTaskMem(pRectangle);
                 Marshal.FreeCoTaskMem(pUiDevelopingDesignation);
-                Marshal.FreeCoTaskMem(pUsOutputImageSize);
+                Marshal.FreeCoTaskMem(pUsBytePerPixel);
                 Marshal.FreeCoTaskMem(pInputImageData);
             }
             return iResult;
