@@ -701,8 +701,8 @@ namespace LanveNor.Manager.ImageProcessingManager
 
                         // Width and height are swapped only for developing designations 2 and 3,
                         // and only for the 90-degree rotation values listed.
-                        if (2 == uiDevelopingDesignation
-                            || 3 == uiDevelopingDesignation)
+                        if ((uint)Common.EDevelopingDesignation.E_LOUPE == uiDevelopingDesignation
+                            || (uint)Common.EDevelopingDesignation.E_LOUPE_LOCK == uiDevelopingDesignation)
                         {
                             if (   Common.ERotate.E_ROTATE_90CW == eRotate
                                 || Common.ERotate.E_ROTATE_90CW_MIRROR == eRotate
@@ -832,8 +832,8 @@ namespace LanveNor.Manager.ImageProcessingManager
 
                         // Swap after clamping. Example: 4704 x 3136 clamps to 1024 x 768 and, when
                         // rotated, becomes 768 x 1024.
-                        if (2 == uiDevelopingDesignation
-                            || 3 == uiDevelopingDesignation)
+                        if ((uint)Common.EDevelopingDesignation.E_LOUPE == uiDevelopingDesignation
+                            || (uint)Common.EDevelopingDesignation.E_LOUPE_LOCK == uiDevelopingDesignation)
                         {
                             if (Common.ERotate.E_ROTATE_90CW == eRotate
                                 || Common.ERotate.E_ROTATE_90CW_MIRROR == eRotate
