@@ -531,11 +531,7 @@ namespace LanveNor.Manager.ImageProcessingManager
         /// <returns>0(正常)</returns>
         public Int32 cancelEditingImage()
         {
-            Int32 iResult;
-
-            iResult = 0;
-
-            return iResult;
+            return 0;
         }
 
        /// <summary>
