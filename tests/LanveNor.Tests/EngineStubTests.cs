@@ -165,7 +165,7 @@ namespace LanveNor.Tests
             s_versionCheckManager = new ClassVersionCheckManager();
             s_versionCheckManager.makeDllCapabilityDataList(list);
             manager = s_imageProcessingManager = new ClassImageProcessingManager();
-            return list.Find(d => d.ulProcessVersion == 0xFFFF000000000000);
+            return list.Find(d => d.ulProcessVersion == ClassImageProcessingConst.ulProcessVersionJPEGTIFF8);
         }
 
         /// <summary>Develops a gradient as 005 does, once per exposure; per exposure the result holds the output's width, height and mean red, green and blue.</summary>
@@ -187,7 +187,7 @@ namespace LanveNor.Tests
                     parameters.srExposureColor.slDen = 10;
 
                     int size = 0;
-                    status[1] = manager.getOutputImageSize(parameters, engine, 0, "", 0xFFFF000000000000, whole, 3, 0, "", ref size);
+                    status[1] = manager.getOutputImageSize(parameters, engine, 0, "", ClassImageProcessingConst.ulProcessVersionJPEGTIFF8, whole, 3, 0, "", ref size);
                     IntPtr output = Marshal.AllocHGlobal(size);
                     bool useSurfaceManager = false;
                     s_lastPercentage = -1;
@@ -236,7 +236,7 @@ namespace LanveNor.Tests
             StructAdjustmentParameters parameters = new StructAdjustmentParameters { usWidth = 1530, usHeight = 1020 };
             stRECT whole = new stRECT(0, 0, Width, Height);
             int size = 0;
-            manager.getOutputImageSizeQuick(parameters, engine, 0, "", 0xFFFF000000000000, whole, 3, 9, "", ref size);
+            manager.getOutputImageSizeQuick(parameters, engine, 0, "", ClassImageProcessingConst.ulProcessVersionJPEGTIFF8, whole, 3, 9, "", ref size);
             IntPtr output = Marshal.AllocHGlobal(size);
             GCHandle pinned = GCHandle.Alloc(Gradient(), GCHandleType.Pinned);
             bool useSurfaceManager = false;
