@@ -236,7 +236,7 @@ namespace LanveNor.Tests
                 new FileIOManager().readMainImage(info, ref image);
             }
             Color left = image == null ? Color.Empty : new Bitmap(image).GetPixel(4, image.Height / 2);
-            Result(jpeg == null ? "none" : Path.GetFileName(jpeg), info == null ? "none" : info.FileType.ToString(), image == null ? 0 : image.Width, (int)left.B > 200 && (int)left.R < 60);
+            Result(jpeg == null ? "none" : Path.GetFileName(jpeg), info == null ? "none" : info.FileType.ToString(), image == null ? 0 : image.Width, left.B > 200 && left.R < 60);
         }
 
         [Fact]

@@ -154,8 +154,8 @@ namespace LanveNor.Tests
             // Fitted into the view with the picture's 3:2 shape.
             Assert.InRange(Math.Abs((int)r[0] * 2 - (int)r[1] * 3), 0, 6);
             // Left half blue, right half brown, as in the raw data.
-            Assert.True((int)(byte)r[2] > 200 && (int)(byte)r[3] < 40, "left B " + r[2] + " R " + r[3]);
-            Assert.True((int)(byte)r[4] > (int)(byte)r[5], "right R " + r[4] + " B " + r[5]);
+            Assert.True((byte)r[2] > 200 && (byte)r[3] < 40, "left B " + r[2] + " R " + r[3]);
+            Assert.True((byte)r[4] > (byte)r[5], "right R " + r[4] + " B " + r[5]);
         }
 
         /// <summary>The browse window on the folder of path, and the review window a double-click on path's item opens.</summary>
