@@ -35,11 +35,11 @@ namespace LanveNor.Ui.Forms
                 ulong vramSize = ulong.Parse(sVramSize); //VRAMサイズ
 
                 // 右詰めで並ぶように、文字列を組み合わせる
-                string nameStr = (string)this.PaddingInBytes(gpuName, PreferenceDialog.PadType.Char, 40);
-                string verStr = (string)this.PaddingInBytes(driverVer, PreferenceDialog.PadType.Char, 40);
+                string nameStr = this.PaddingInBytes(gpuName, PreferenceDialog.PadType.Char, 40);
+                string verStr = this.PaddingInBytes(driverVer, PreferenceDialog.PadType.Char, 40);
                 // The value is right-aligned in a field 10 characters wide, so 2048 becomes six
                 // spaces followed by "2048".
-                string vramStr = (string)this.PaddingInBytes(String.Format("{0,10}", vramSize), PreferenceDialog.PadType.Number, 10);
+                string vramStr = this.PaddingInBytes(String.Format("{0,10}", vramSize), PreferenceDialog.PadType.Number, 10);
 
                 // The row key is the loop index i, so row position matches GPUInfo position.
                 // Saving relies on this when it reads GPUInfo at the selected index.

@@ -697,8 +697,8 @@ namespace LanveNor.Ui.Forms
                     if (rcInputImagePixel.right == 0)
                     {
                         Size fileSize = FileIOUtility.GetImageSize(imageFileInfo);
-                        rcInputImagePixel.right = (int)fileSize.Width;
-                        rcInputImagePixel.bottom = (int)fileSize.Height;
+                        rcInputImagePixel.right = fileSize.Width;
+                        rcInputImagePixel.bottom = fileSize.Height;
                     }
                     // Scale fits the longer side to the requested output size. Example: 6000x4000
                     // with output width 1800 gives 0.3, which is 1800x1200. With no output size,

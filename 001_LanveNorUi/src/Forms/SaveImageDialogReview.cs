@@ -382,7 +382,7 @@ namespace LanveNor.Ui.Forms
             // SelectedIndex is compared with enum values, so each list position must carry the
             // enum whose value equals that position; any other index, including -1 with nothing
             // selected, gives JPEG.
-            int format = (int)ctmComboBoxOutputFileType.SelectedIndex;
+            int format = ctmComboBoxOutputFileType.SelectedIndex;
 
             switch( format )
             {

@@ -42,7 +42,7 @@ namespace LanveNor.Ui.Forms
             {
                 // Window IDs are one-based and the index is zero-based. ID 1 maps to slot 0, and
                 // ID 0 gives -1, which checkIdx rejects.
-                m_iWindowIdx = (int)value - 1;
+                m_iWindowIdx = value - 1;
             }
         }
 
