@@ -1622,9 +1622,7 @@ namespace LanveNor.Ui.Forms
             int intHexRed = Convert.ToByte(strHexBlue, 16);
 
             // 色構造体に変換
-            Color color = Color.FromArgb(intHexRed, intHexGreen, intHexBlue);
-
-            return color;
+            return Color.FromArgb(intHexRed, intHexGreen, intHexBlue);
         }
 
         /// <summary>
@@ -1646,9 +1644,7 @@ namespace LanveNor.Ui.Forms
             int strHex = Convert.ToInt32(strB + strG + strR, 16);
 
             // 数字を文字に変換
-            string strNum = Convert.ToString(strHex);
-
-            return strNum;
+            return Convert.ToString(strHex);
         }
 
         /// <summary>
@@ -1676,9 +1672,7 @@ namespace LanveNor.Ui.Forms
             // Each set flag adds its style bit, and with none set the result stays
             // FontStyle.Regular. Bold plus underline gives Bold | Underline.
             aa =  (bold?FontStyle.Bold:0) | (italic?FontStyle.Italic:0) | (strikeout?FontStyle.Strikeout:0) | (underline?FontStyle.Underline:0);
-            Font setFont = new Font(font[0], fsize, aa, graphicsUnit, gdiCharSet);
-            
-            return setFont;
+            return new Font(font[0], fsize, aa, graphicsUnit, gdiCharSet);
         }
 
         /// <summary>
@@ -1700,9 +1694,7 @@ namespace LanveNor.Ui.Forms
             string strFontStyle3 = Convert.ToString(Convert.ToInt32(font.Strikeout)) + ",";
             string strFontStyle4 = Convert.ToString(Convert.ToInt32(font.Underline));
 
-            string strFont = strFontName + strFontSize + strFontUnit + strFontGdiCharSet + strFontGdiVerticalFont + strFontStyle1 + strFontStyle2 + strFontStyle3 + strFontStyle4;
-            
-            return strFont;
+            return strFontName + strFontSize + strFontUnit + strFontGdiCharSet + strFontGdiVerticalFont + strFontStyle1 + strFontStyle2 + strFontStyle3 + strFontStyle4;
         }
 
         /// <summary>
@@ -2352,8 +2344,7 @@ namespace LanveNor.Ui.Forms
             // m_printManager、ctmTextStepperPageにコピー枚数情報をセットする
             String item = (String)ctmComboImgCount.SelectedItem;
             // The combo items are "1" to "10". With nothing selected, the null item converts to 0.
-            int ipictCopyNumber = Convert.ToInt32(item);
-            return ipictCopyNumber;
+            return Convert.ToInt32(item);
         }
 
 
@@ -2478,9 +2469,7 @@ namespace LanveNor.Ui.Forms
            List<int> allImageIndexDup = this.getOnePageImageInfoAll(srcImageAllCnt, sameCopybEnable, sameCopyCount, onePagePieceCnt, currentPageNo, ref startIndex, ref endIndex);
 
            //印刷表示対象の印刷対象画像情報で同一のものを削除
-           List<int> allImageIndex = allImageIndexDup.GetRange(startIndex, endIndex - startIndex + 1).Distinct().ToList();
-
-           return allImageIndex;
+           return allImageIndexDup.GetRange(startIndex, endIndex - startIndex + 1).Distinct().ToList();
         }
         
         /// <summary>
