@@ -1668,11 +1668,11 @@ namespace LanveNor.Ui.Forms
             bool strikeout = Convert.ToBoolean(Convert.ToInt32(font[7]));
             bool underline = Convert.ToBoolean(Convert.ToInt32(font[8]));
 
-            FontStyle aa = FontStyle.Regular;
+            FontStyle fontStyle = FontStyle.Regular;
             // Each set flag adds its style bit, and with none set the result stays
             // FontStyle.Regular. Bold plus underline gives Bold | Underline.
-            aa =  (bold?FontStyle.Bold:0) | (italic?FontStyle.Italic:0) | (strikeout?FontStyle.Strikeout:0) | (underline?FontStyle.Underline:0);
-            return new Font(font[0], fsize, aa, graphicsUnit, gdiCharSet);
+            fontStyle =  (bold?FontStyle.Bold:0) | (italic?FontStyle.Italic:0) | (strikeout?FontStyle.Strikeout:0) | (underline?FontStyle.Underline:0);
+            return new Font(font[0], fsize, fontStyle, graphicsUnit, gdiCharSet);
         }
 
         /// <summary>
