@@ -340,7 +340,7 @@ namespace LanveNor.Ui.Control
 
             // Codes 0 and 1 are SB_LINELEFT and SB_LINERIGHT. With a tree view attached this can
             // replace iValue with the tree's own position before the layout below.
-            ChangeHScrollTreeView((sender == btnLeft) ? (int)0 : (int)1);
+            ChangeHScrollTreeView((sender == btnLeft) ? SB_LINELEFT : SB_LINERIGHT);
 
             setPartsLocation(true);
 

@@ -470,11 +470,11 @@ namespace LanveNor.Ui.Control
             m_fValue = m_iValue;
             if (!btnUp.Equals(sender))
             {
-                ChangeVScrollWithControl(1, false);
+                ChangeVScrollWithControl(SB_LINEDOWN, false);
             }
             else
             {
-                ChangeVScrollWithControl(0, false);
+                ChangeVScrollWithControl(SB_LINEUP, false);
             }
             this.setPartsLocation(true);
 
@@ -641,14 +641,14 @@ namespace LanveNor.Ui.Control
                 {
                     m_iValue = m_iValue - this.iLauretteSize;
                 }
-                ChangeVScrollWithControl(2, false);
+                ChangeVScrollWithControl(SB_PAGEUP, false);
             }
             else
             {
                 // No upper clamp here. A linked tree resets the value from its own position, and
                 // setPartsLocation checks the thumb against btnDown.
                 m_iValue = m_iValue + this.iLauretteSize;
-                ChangeVScrollWithControl(3, false);
+                ChangeVScrollWithControl(SB_PAGEDOWN, false);
             }
             m_fValue = m_iValue;
 
