@@ -199,8 +199,7 @@ namespace LanveNor.Ui.Control
             {
                 if (m_bGenericTypeUsed)
                 {
-                    List<String> list = new List<string>(m_listItemClone);
-                    return list;
+                    return new List<string>(m_listItemClone);
                 }
                 else
                 {

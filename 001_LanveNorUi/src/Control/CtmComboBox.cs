@@ -377,11 +377,9 @@ namespace LanveNor.Ui.Control
             // InvalidCastException if any item is another type.
             get
             {
-                List<String> list;
                 if (this.m_bGenericTypeUsed)
                 {
-                    list = new List<string>(this.m_listItemClone);
-                    return list;
+                    return new List<string>(this.m_listItemClone);
                 }
                 List<string> l = new List<string>();
                 foreach (string i in this.Items)

@@ -481,13 +481,9 @@ namespace LanveNor.Ui.Control
 				ShellItem itemX = x as ShellItem;
 				ShellItem itemY = y as ShellItem;
 
-				int iRetVal;	// result from this comparison.
-
 				// This is a logical, number-aware comparison, so "Photo2" sorts before "Photo10",
 				// whereas an ordinal comparison would put "Photo10" first.
-				iRetVal = StrCmpLogicalW(itemX.DisplayName, itemY.DisplayName);
-
-				return iRetVal;
+				return StrCmpLogicalW(itemX.DisplayName, itemY.DisplayName);
 			}
 		}
 
