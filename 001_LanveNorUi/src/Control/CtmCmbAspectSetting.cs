@@ -344,7 +344,7 @@ namespace LanveNor.Ui.Control
                 selectValue = this.OrigAspectRatioEnum;
                 // Moving the selection to the substituted entry may raise this handler again with
                 // that value. The rest of this call still runs and reports as well.
-                this.SelectedIndex = (int)this.CtmGetSelectItem(selectValue);
+                this.SelectedIndex = this.CtmGetSelectItem(selectValue);
             }
 
             //Factory2ݒgbv
@@ -579,7 +579,7 @@ namespace LanveNor.Ui.Control
                 if (cmbIndex < 0)
                 {
                     // ô͈񖳂IZꍇHIp[ȊO
-                    this.SelectedIndex = (int)this.CtmGetSelectItem(E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3);
+                    this.SelectedIndex = this.CtmGetSelectItem(E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_4_3);
                 }
 
                 // The crop is rebuilt from the current selection, replacing the values passed in.

@@ -760,7 +760,7 @@ namespace LanveNor.Ui.Control
                 // Largest thumb offset: the scrolled-out content width in track pixels. Example
                 // with max 1000, width 150 and track 124: round(0.124 × 850) = 105, leaving a
                 // 19-px thumb.
-                return (int)Math.Round(fViewRato * (m_iMaximum - (int)this.Width));
+                return (int)Math.Round(fViewRato * (m_iMaximum - this.Width));
             }
         }
 

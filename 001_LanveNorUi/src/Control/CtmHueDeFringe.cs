@@ -285,7 +285,7 @@ namespace LanveNor.Ui.Control
 
 			// The net effect is the slider width × fraction, cut to two decimals, then rounded up
 			// to a whole pixel.
-			dTemp = (double)dPxel * 10000;
+			dTemp = dPxel * 10000;
 
 			int iPixelAdjust = (int)dTemp;        //	小数点以下は切り捨て
 

@@ -446,7 +446,7 @@ namespace LanveNor.Ui.Control
     {
       // Converts the bar value to an image-pixel offset. Example: fValue 300 at a real rate of 2
       // gives 150. A value set from this class sets bOtherInput first, which skips the repaint.
-      m_fScrollPosX = (HScroll.Visible) ? (float)HScroll.fValue / (float)fViewRateReal : 0;
+      m_fScrollPosX = (HScroll.Visible) ? HScroll.fValue / fViewRateReal : 0;
       if (sender.bOtherInput == false)
       {
         customPaint();
@@ -455,7 +455,7 @@ namespace LanveNor.Ui.Control
 
     private void VScroll_ChangeValue(Ui.Control.CtmVScrollBar sender)
     {
-      m_fScrollPosY = (VScroll.Visible) ? (float)VScroll.fValue / (float)fViewRateReal : 0;
+      m_fScrollPosY = (VScroll.Visible) ? VScroll.fValue / fViewRateReal : 0;
       if (sender.bOtherInput == false)
       {
         customPaint();
@@ -1000,8 +1000,8 @@ namespace LanveNor.Ui.Control
       rectC = new RectangleF(
             ((Image.Width * m_fMagnificationOfMw) > ViewSize.Width) ? (float)Math.Round(m_fScrollPosX) : 0,
             ((Image.Height * m_fMagnificationOfMw) > ViewSize.Height) ? (float)Math.Round(m_fScrollPosY) : 0,
-            ((Image.Width * m_fMagnificationOfMw) > ViewSize.Width) ? (float)Math.Round(ViewSize.Width / (float)m_fMagnificationOfMw) : Image.Width,
-            ((Image.Height * m_fMagnificationOfMw) > ViewSize.Height) ? (float)Math.Round(ViewSize.Height / (float)m_fMagnificationOfMw) : Image.Height
+            ((Image.Width * m_fMagnificationOfMw) > ViewSize.Width) ? (float)Math.Round(ViewSize.Width / m_fMagnificationOfMw) : Image.Width,
+            ((Image.Height * m_fMagnificationOfMw) > ViewSize.Height) ? (float)Math.Round(ViewSize.Height / m_fMagnificationOfMw) : Image.Height
             );
       m_rectCutMw = rectC;
       m_ImageSize.Width = (int)(Image.Width * m_fMagnificationOfMw);
@@ -1181,8 +1181,8 @@ namespace LanveNor.Ui.Control
         }
       }
 
-      m_fScrollPosY = (VScroll.Visible) ? (float)VScroll.fValue / (float)fViewRateReal : 0;
-      m_fScrollPosX = (HScroll.Visible) ? (float)HScroll.fValue / (float)fViewRateReal : 0;
+      m_fScrollPosY = (VScroll.Visible) ? VScroll.fValue / fViewRateReal : 0;
+      m_fScrollPosX = (HScroll.Visible) ? HScroll.fValue / fViewRateReal : 0;
     }
 
     /// <summary>
@@ -1256,13 +1256,13 @@ namespace LanveNor.Ui.Control
       // Positions are read before the buffer and the bars change, so the view keeps its place.
       if (VScroll.Visible)
       {
-        m_fScrollPosY = (float)VScroll.fValue / (float)fViewRateReal;
+        m_fScrollPosY = VScroll.fValue / fViewRateReal;
         nOffsetV = VScroll.Width;
       }
 
       if (HScroll.Visible)
       {
-        m_fScrollPosX = (float)HScroll.fValue / (float)fViewRateReal;
+        m_fScrollPosX = HScroll.fValue / fViewRateReal;
         nOffsetH = HScroll.Height;
       }
 
@@ -1351,8 +1351,8 @@ namespace LanveNor.Ui.Control
       checkViewScrollBase();
       VScroll.setPartsLocation(false);
       HScroll.setPartsLocation(false);
-      m_fScrollPosY = (VScroll.Visible) ? (float)VScroll.fValue / (float)fViewRateReal : 0;
-      m_fScrollPosX = (HScroll.Visible) ? (float)HScroll.fValue / (float)fViewRateReal : 0;
+      m_fScrollPosY = (VScroll.Visible) ? VScroll.fValue / fViewRateReal : 0;
+      m_fScrollPosX = (HScroll.Visible) ? HScroll.fValue / fViewRateReal : 0;
       setScrollPosition();
 
       customPaint();

@@ -314,7 +314,7 @@ namespace LanveNor.Ui.Control
                         {
                             // If the selected node is the one going away, selection moves to its
                             // parent first so the tree never selects a removed node.
-                            if (((TreeNode)SelectedNode) == removeNode)
+                            if (SelectedNode == removeNode)
                                 SelectedNode = removeNode.Parent;
                             m_Node.Nodes.Remove(removeNode);
                         }

@@ -301,7 +301,7 @@ namespace LanveNor.Ui.Control
         {
             get
             {
-                return (float)m_fValue * m_iMaximum / (float)iNonePartsSize;
+                return m_fValue * m_iMaximum / (float)iNonePartsSize;
             }
             // Unlike iValue, this raises ChangeValue even when the pixel offset is unchanged. It
             // also marks the float as set for the next iValue assignment.
@@ -724,7 +724,7 @@ namespace LanveNor.Ui.Control
                         int borderRepert = 10;
                         if (flag == 1)
                         {
-                            while ((int)scrollinfo.nPos < (int)((float)this.iValue / (float)(this.iSmallChange)))
+                            while (scrollinfo.nPos < (int)((float)this.iValue / (float)(this.iSmallChange)))
                             {
                                 if (iRepeatCount >= borderRepert)
                                 {
@@ -746,7 +746,7 @@ namespace LanveNor.Ui.Control
                         }
                         else
                         {
-                            while ((int)scrollinfo.nPos > (int)((float)this.iValue / (float)(this.iSmallChange)) && iRepeatCount < borderRepert)
+                            while (scrollinfo.nPos > (int)((float)this.iValue / (float)(this.iSmallChange)) && iRepeatCount < borderRepert)
                             {
                                 int scrollAldeadyPos = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
 

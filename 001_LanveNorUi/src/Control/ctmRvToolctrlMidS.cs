@@ -422,11 +422,11 @@ namespace LanveNor.Ui.Control
             {
                 // When visible, the control grows to the combo's bottom edge plus a 10 px margin.
                 // When hidden, it ends exactly at the save button's bottom edge.
-                this.Size = new Size((int)this.Width, cmbSetting.Location.Y + cmbSetting.Height + 10);
+                this.Size = new Size(this.Width, cmbSetting.Location.Y + cmbSetting.Height + 10);
             }
             else
             {
-                this.Size = new Size((int)this.Width, btnPltSave.Location.Y + btnPltSave.Height);
+                this.Size = new Size(this.Width, btnPltSave.Location.Y + btnPltSave.Height);
             }
 
         }

@@ -686,9 +686,9 @@ namespace LanveNor.Ui.UiParts
 						{
 							// 描画先計算
 							Rectangle dest = this.Bounds;
-							dest.X = (int)(sx - m_pUiPmO.Width / 2);
+							dest.X = sx - m_pUiPmO.Width / 2;
 							dest.Width = m_pUiPmO.Width;
-							dest.Y = (int)(sy - m_pUiPmO.Height / 2);
+							dest.Y = sy - m_pUiPmO.Height / 2;
 							dest.Height = m_pUiPmO.Height;
 
 							// 描画元

@@ -610,7 +610,7 @@ namespace LanveNor.Ui.UiParts
 					this.Enabled = true;	// サポートするものがあれば有効にする
 					
 					//モノトーンの場合
-					if( (LanveNor.Common.EColorMode)disp.mode == LanveNor.Common.EColorMode.E_COLOR_MODE_SEPIA )
+					if( disp.mode == LanveNor.Common.EColorMode.E_COLOR_MODE_SEPIA )
 {
 						//デュオトーン種類用のリストボックスを表示
 						InitializeChild();
