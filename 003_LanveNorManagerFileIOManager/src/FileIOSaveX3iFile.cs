@@ -276,7 +276,6 @@ namespace LanveNor.Manager.FileIOManager
                         uint versionAfter = fileInfo.FileHeader.version;
                         LanveNorUtility.Log("version changed from:" + versionBefore + " to:" + versionAfter, false);
 
-                        //update#24170 for #27793
                         bool isChgEntry = false;
                         uint offsetIMA2 = colorDirEntry.Offset;
                         // Saves and restores the read position around the image-type peek so
@@ -921,7 +920,7 @@ namespace LanveNor.Manager.FileIOManager
         /// <param name="height">イメージ高さ</param>
         /// <param name="iIMA2Count">IMA2の数</param>
         /// <param name="isUpdated">サムネイル更新/未更新区分用フラグ</param>
-        /// <param name="offset">update#27793用：サムネイルイメージ出力先オフセット</param>
+        /// <param name="offset">サムネイルイメージ出力先オフセット</param>
         /// <returns>処理結果</returns>
         /// <update>2011.07.25 IMA2ブロック更新対応</update>
         private EmReturn outThumbnai(DirectorySection directory, int entryIdx, FileIOReadWrite fileRead,
