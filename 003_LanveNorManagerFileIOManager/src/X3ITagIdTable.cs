@@ -87,7 +87,7 @@ namespace LanveNor.Manager.FileIOManager
         /// <param name="tagId">タグID</param>
         /// <param name="tagName">タグ名</param>
         /// <returns>処理結果</returns>
-        public EmReturn tagTagName(uint tagId, ref string tagName)
+        public EmReturn getTagName(uint tagId, ref string tagName)
         {
             for (int uiCnt = 0; uiCnt < idNameArray.Length / 2; uiCnt++)
             {
