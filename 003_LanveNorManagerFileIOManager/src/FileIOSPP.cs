@@ -32,7 +32,7 @@ namespace LanveNor.Manager.FileIOManager
                                                                EmFieldType.BYTE      , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL , EmFieldType.BYTE            , EmFieldType.UNDEFINED , 
                                                                EmFieldType.BYTE      , EmFieldType.SRATIONAL , EmFieldType.BYTE      , EmFieldType.SRATIONAL , EmFieldType.SRATIONAL  ,
                                                                EmFieldType.SRATIONAL , EmFieldType.SSHORT    , EmFieldType.BYTE}; // total 63 field types
-        private string testPath = "";
+        private string tempPath = "";
 
         /// <summary>
         /// The same array is returned whatever the info argument holds, and the caller receives the
@@ -144,17 +144,17 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 LanveNorUtility.Log("before openWrite", false);
-                ret = fileWriteTemp.openWrite(testPath = fileInfo.FileName+"temp");     
+                ret = fileWriteTemp.openWrite(tempPath = fileInfo.FileName+"temp");     
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("fileWriteTemp.openWrite file:" + testPath + " failed retCode:" + ret.ToString(), false);                    
+                    LanveNorUtility.Log("fileWriteTemp.openWrite file:" + tempPath + " failed retCode:" + ret.ToString(), false);                    
                     return ret;
                 }
 
                 ret = createSppaSection(fileWriteTemp, fileInfo);
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("createSppaSection fileWriteTemp(" + testPath + ") failed retCode:" + ret.ToString(), false);                
+                    LanveNorUtility.Log("createSppaSection fileWriteTemp(" + tempPath + ") failed retCode:" + ret.ToString(), false);                
                     return ret;
                 }
 
@@ -167,14 +167,14 @@ namespace LanveNor.Manager.FileIOManager
                 ret = copySppaSectionBackWard(fileWriteTemp, fileRead, uiSPPAPos);
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("copySppaSectionBackWard  dst:fileWriteTemp(" + testPath + ") failed retCode:" + ret.ToString(), false);                
+                    LanveNorUtility.Log("copySppaSectionBackWard  dst:fileWriteTemp(" + tempPath + ") failed retCode:" + ret.ToString(), false);                
                     return ret;
                 }
 
                 ret = fileWriteTemp.seek(0);
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("seek fileWriteTemp(" + testPath + ")  to 0 failed retCode:" + ret.ToString(), false);                
+                    LanveNorUtility.Log("seek fileWriteTemp(" + tempPath + ")  to 0 failed retCode:" + ret.ToString(), false);                
                     return ret;
                 }
 
@@ -249,10 +249,10 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 LanveNorUtility.Log("before openWrite", false);
-                ret = fileWriteTemp.openWrite(testPath = fileInfo.FileName + "temp");
+                ret = fileWriteTemp.openWrite(tempPath = fileInfo.FileName + "temp");
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("fileWriteTemp.openWrite file:" + testPath + " failed retCode:" + ret.ToString(), false);
+                    LanveNorUtility.Log("fileWriteTemp.openWrite file:" + tempPath + " failed retCode:" + ret.ToString(), false);
                     return ret;
                 }
 
@@ -260,7 +260,7 @@ namespace LanveNor.Manager.FileIOManager
                 ret = createSppaSection(fileWriteTemp, fileInfo);
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("createSppaSection fileWriteTemp(" + testPath + ") failed retCode:" + ret.ToString(), false);
+                    LanveNorUtility.Log("createSppaSection fileWriteTemp(" + tempPath + ") failed retCode:" + ret.ToString(), false);
                     return ret;
                 }
 
@@ -271,14 +271,14 @@ namespace LanveNor.Manager.FileIOManager
                 ret = copySppaSectionBackWard(fileWriteTemp, fileRead, uiSPPAPos + uiSPPALength);
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("copySppaSectionBackWard  dst:fileWriteTemp(" + testPath + ") failed retCode:" + ret.ToString(), false);
+                    LanveNorUtility.Log("copySppaSectionBackWard  dst:fileWriteTemp(" + tempPath + ") failed retCode:" + ret.ToString(), false);
                     return ret;
                 }
 
                 ret = fileWriteTemp.seek(0);
                 if (ret != EmReturn.OK)
                 {
-                    LanveNorUtility.Log("seek fileWriteTemp(" + testPath + ")  to 0 failed retCode:" + ret.ToString(), false);
+                    LanveNorUtility.Log("seek fileWriteTemp(" + tempPath + ")  to 0 failed retCode:" + ret.ToString(), false);
                     return ret;
                 }
 
