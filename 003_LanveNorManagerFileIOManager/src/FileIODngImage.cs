@@ -496,7 +496,7 @@ namespace LanveNor.Manager.FileIOManager
                             }
 
                             // Get remaining real data.
-                            uint realSplitDataSize = (uint)(limitrealData - dataCount);
+                            uint realSplitDataSize = limitrealData - dataCount;
 
                             overData = null;
                             overData = new byte[realSplitDataSize];

@@ -893,7 +893,7 @@ namespace LanveNor.Manager.FileIOManager {
             ERotate rotate = (ERotate)usRotate;
             int i, j, iDstX, iDstY;
             UInt16 BufW, BufH;
-            int unit = (int)(bitSize / 8) * 3;
+            int unit = (bitSize / 8) * 3;
 
             switch (rotate) {
                 case ERotate.E_ROTATE_180:

@@ -290,9 +290,9 @@ namespace LanveNor.Manager.FileIOManager {
                                                                   hTmpJpegPath,
                                                                   9,
                                                                   workBd.Scan0,
-                                                                  (int)(workBd.Width),
-                                                                  (int)(workBd.Height),
-                                                                  (int)(workBd.Stride),
+                                                                  workBd.Width,
+                                                                  workBd.Height,
+                                                                  workBd.Stride,
                                                                   hTmpThumbnailPath);
                 LanveNorUtility.InitLog("complete thumbnail encode HuffmanDLL", true); 
                 ((Bitmap)newImage).UnlockBits(bd);
@@ -385,9 +385,9 @@ namespace LanveNor.Manager.FileIOManager {
                                                              hTmpJpegPath,
                                                              qualityNo,
                                                              pImg,
-                                                             (int)(bd.Width),
-                                                             (int)(bd.Height),
-                                                             (int)bd.Stride
+                                                             bd.Width,
+                                                             bd.Height,
+                                                             bd.Stride
                                                             );
                 ((Bitmap)image).UnlockBits(bd);
                 bd = null;
@@ -449,8 +449,8 @@ namespace LanveNor.Manager.FileIOManager {
                            );
             LanveNorUtility.InitLog("*** Save JPEG *** thumbnailLen:" + thumbnailLen, true);
             // IfdExif
-            ifdExif.setTagValue(EmTagID.TAG_PIXELXDIMENSION, (uint)tmpWidth);
-            ifdExif.setTagValue(EmTagID.TAG_PIXELYDIMENSION, (uint)tmpHeight);
+            ifdExif.setTagValue(EmTagID.TAG_PIXELXDIMENSION, tmpWidth);
+            ifdExif.setTagValue(EmTagID.TAG_PIXELYDIMENSION, tmpHeight);
             ifdExif.setTagOffet(
                         EmTagID.TAG_MAKERNOTE,
                         offMakerStart
@@ -551,7 +551,7 @@ namespace LanveNor.Manager.FileIOManager {
                             rSize -= 84000;
                         }
                         if (84000 >= rSize) {
-                            wirteBuf= new byte[(int)(rSize ) - 2];
+                            wirteBuf= new byte[rSize - 2];
                             fsr.Read(wirteBuf, 0, wirteBuf.Length);
                             retStatus = fileWrite.writeBytes(wirteBuf);
                             rSize -= rSize;

@@ -714,7 +714,7 @@ namespace LanveNor.Manager.FileIOManager
 
             LanveNorUtility.Log("*** Save JPEG *** offThumbnailwStart:" + offThumbnailwStart, false);
 
-            ifd0th.setTagValue(EmTagID.TAG_JPEGINTERCHANGEFORMATLENGTH, (uint)jpegLength);//JPEGサイズ
+            ifd0th.setTagValue(EmTagID.TAG_JPEGINTERCHANGEFORMATLENGTH, jpegLength);//JPEGサイズ
 
             LanveNorUtility.Log("*** Save JPEG *** thumbnailLen:" + jpegLength, false);
 
@@ -1177,7 +1177,7 @@ namespace LanveNor.Manager.FileIOManager
 
                 fileWrite.writeValue(width);
                 fileWrite.writeValue(height);
-                fileWrite.writeValue((int)thumbnailBuf.Length);
+                fileWrite.writeValue(thumbnailBuf.Length);
                 fileWrite.writeBytes(thumbnailBuf);
                 int presentPositionX = (int)fileWrite.getPresentPosition();
                 // Padding brings the write position to a multiple of 4. Example: position 50013
@@ -1280,7 +1280,7 @@ namespace LanveNor.Manager.FileIOManager
                 fileWrite.writeBytes(buf);
                 fileWrite.writeValue(width);
                 fileWrite.writeValue(height);
-                fileWrite.writeValue((int)thumbnailBuf.Length);
+                fileWrite.writeValue(thumbnailBuf.Length);
                 fileWrite.writeBytes(thumbnailBuf);
                 int presentPositionX = (int)fileWrite.getPresentPosition();
                 int amari = 4 - presentPositionX % 4;
@@ -1336,7 +1336,7 @@ namespace LanveNor.Manager.FileIOManager
             fileWrite.writeValue(width);// 0x00 width
             fileWrite.writeValue(height);// 0x00 height
 
-            fileWrite.writeValue((int)thumbnailBuf.Length);
+            fileWrite.writeValue(thumbnailBuf.Length);
             fileWrite.writeBytes(thumbnailBuf);
 
             int presentPositionX = (int)fileWrite.getPresentPosition();

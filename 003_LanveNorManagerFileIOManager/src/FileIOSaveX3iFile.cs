@@ -492,7 +492,7 @@ namespace LanveNor.Manager.FileIOManager
                 image2thHieght = (ushort)((float)image2thWidth * (float)(resizeHeight) / (float)(resizeWidth));
             }
 
-            makeIfd1th(fileInfo, ifd1th, (ushort)image2thWidth, (ushort)image2thHieght);
+            makeIfd1th(fileInfo, ifd1th, image2thWidth, image2thHieght);
 
             // Scales the whole image to the thumbnail size. The same bitmap is JPEG-encoded twice,
             // once as the main data and once as the data for the 1th IFD.
@@ -547,7 +547,7 @@ namespace LanveNor.Manager.FileIOManager
             {
                 // Rounds the recorded JPEG length up to a multiple of 4. For example, 1001 becomes
                 // 1004, and 1000 stays 1000.
-                image1thLen = (uint)((int)(image1thBuf.Length / 4) * 4 + 4);
+                image1thLen = (uint)((image1thBuf.Length / 4) * 4 + 4);
             }
             else
             {

@@ -294,7 +294,7 @@ namespace LanveNor.Manager.FileIOManager
                         {
                             throw new InvalidDataException("Thumbnail size does not match thumbnail data length");
                         }
-                        int widthByteCount = (int)(thumbnailImage.Length / lineNo);
+                        int widthByteCount = thumbnailImage.Length / lineNo;
 
                         GCHandle gch = default(GCHandle);
 

@@ -919,7 +919,7 @@ namespace LanveNor.Manager.FileIOManager
                             // palette or extended header would shift the rows.
                             fileReader.Seek(i * bitmapData.Stride + 54, SeekOrigin.Begin);
                             fileReader.Read(readBytes, 0, bitmapData.Stride);
-                            Marshal.Copy(readBytes, 0, (IntPtr)bitmapData.Scan0 + SizeToRead - (i + 1) * bitmapData.Stride, bitmapData.Stride);
+                            Marshal.Copy(readBytes, 0, bitmapData.Scan0 + SizeToRead - (i + 1) * bitmapData.Stride, bitmapData.Stride);
                         }
                     }
                     else
@@ -933,7 +933,7 @@ namespace LanveNor.Manager.FileIOManager
                             if (SizeToRead > readSize)
                             {
                                 fileReader.Read(readBytes, 0, readBytes.Length);
-                                Marshal.Copy(readBytes, 0, (IntPtr)bitmapData.Scan0 + i * readSize, readSize);
+                                Marshal.Copy(readBytes, 0, bitmapData.Scan0 + i * readSize, readSize);
                                 SizeToRead -= readSize;
                             }
 
@@ -941,7 +941,7 @@ namespace LanveNor.Manager.FileIOManager
                             {
                                 byte[] lastreadBytes = new byte[SizeToRead];
                                 fileReader.Read(lastreadBytes, 0, lastreadBytes.Length);
-                                Marshal.Copy(lastreadBytes, 0, (IntPtr)bitmapData.Scan0 + (leSize - SizeToRead), SizeToRead);
+                                Marshal.Copy(lastreadBytes, 0, bitmapData.Scan0 + (leSize - SizeToRead), SizeToRead);
                                 SizeToRead -= SizeToRead;
                                 lastreadBytes = null;
                             }
