@@ -1481,7 +1481,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00000100;
+            entry.tagId = (uint)EmTagID.TAG_IMAGEWIDTH;
             ifd.addEntry(entry);
 
             // 画像の縦ピクセル数
@@ -1490,7 +1490,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00000101;
+            entry.tagId = (uint)EmTagID.TAG_IMAGEHEIGHT;
             ifd.addEntry(entry);
 
 
@@ -1500,7 +1500,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00000112;
+            entry.tagId = (uint)EmTagID.TAG_ORIENTATION;
             ifd.addEntry(entry);
 
             LanveNorUtility.Log("TAG_ORIENTATION complete", false); // use Log 2014.01.05
@@ -1515,7 +1515,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 8;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = (uint)0x0000011A;
+            entry.tagId = (uint)EmTagID.TAG_XRESOLUTION;
             ifd.addEntry(entry);
 
             LanveNorUtility.Log("TAG_XRESOLUTION complete", false); // use Log 2014.01.05
@@ -1530,7 +1530,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 8;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = (uint)0x0000011B;
+            entry.tagId = (uint)EmTagID.TAG_YRESOLUTION;
             ifd.addEntry(entry);
 
             LanveNorUtility.Log("TAG_YRESOLUTION complete", false); // use Log 2014.01.05
@@ -1543,7 +1543,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 0;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00000128;
+            entry.tagId = (uint)EmTagID.TAG_RESOLUTIONUNIT;
             ifd.addEntry(entry);
 
             LanveNorUtility.Log("TAG_RESOLUTION complete", false); // use Log 2014.01.05
@@ -1554,7 +1554,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = (uint)0x00000111;
+            entry.tagId = (uint)EmTagID.TAG_STRIPOFFSETS;
             ifd.addEntry(entry);
 
             // 保存画像データ行数
@@ -1563,7 +1563,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00000116;
+            entry.tagId = (uint)EmTagID.TAG_ROWSPERSTRIP;
             ifd.addEntry(entry);
 
             // 保存画像データサイズ
@@ -1572,7 +1572,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = (uint)0x00000117;
+            entry.tagId = (uint)EmTagID.TAG_STRIPBYTECOUNTS;
             ifd.addEntry(entry);
 
             // 圧縮
@@ -1581,7 +1581,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00000103;
+            entry.tagId = (uint)EmTagID.TAG_COMPRESSION;
             ifd.addEntry(entry);
 
             // JPEG SOIマーカ位置
@@ -1590,7 +1590,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = (uint)0x00010201;
+            entry.tagId = (uint)EmTagID.TAG_JPEGINTERCHANGEFORMAT;
             ifd.addEntry(entry);
 
             // JPEG SOIマーカ以降データサイズ
@@ -1599,7 +1599,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = (uint)0x00010202;
+            entry.tagId = (uint)EmTagID.TAG_JPEGINTERCHANGEFORMATLENGTH;
             ifd.addEntry(entry);
 
         }
@@ -1621,7 +1621,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00010100;
+            entry.tagId = (uint)EmTagID.TAG_1TH_IMAGEWIDTH;
             ifd.addEntry(entry);
 
             // 画像の縦ピクセル数
@@ -1630,7 +1630,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00010101;
+            entry.tagId = (uint)EmTagID.TAG_1TH_IMAGELENGTH;
             ifd.addEntry(entry);
 
             // 圧縮
@@ -1639,7 +1639,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00010103;
+            entry.tagId = (uint)EmTagID.TAG_1TH_COMPRESSION;
             ifd.addEntry(entry);
 
             // 保存画像データ位置
@@ -1648,7 +1648,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = (uint)0x00010111;
+            entry.tagId = (uint)EmTagID.TAG_1TH_STRIPOFFSETS;
             ifd.addEntry(entry);
 
             // コンポーネント数
@@ -1657,7 +1657,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00010115;
+            entry.tagId = (uint)EmTagID.TAG_1TH_SAMPLESPERPIXEL;
             ifd.addEntry(entry);
 
             // 保存画像データサイズ
@@ -1666,7 +1666,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = (uint)0x00010117;
+            entry.tagId = (uint)EmTagID.TAG_1TH_STRIPBYTECOUNTS;
             ifd.addEntry(entry);
 
             // 横解像度
@@ -1678,7 +1678,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 8;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = (uint)0x0001011A;
+            entry.tagId = (uint)EmTagID.TAG_1TH_XRESOLUTION;
             ifd.addEntry(entry);
 
             // 縦解像度
@@ -1690,7 +1690,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 8;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = (uint)0x0001011B;
+            entry.tagId = (uint)EmTagID.TAG_1TH_YRESOLUTION;
             ifd.addEntry(entry);
 
             // 画像データの並び
@@ -1699,7 +1699,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x0001011C;
+            entry.tagId = (uint)EmTagID.TAG_1TH_PLANARCONFIGURATION;
             ifd.addEntry(entry);
 
             // 解像度単位
@@ -1709,7 +1709,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 0;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = (uint)0x00010128;
+            entry.tagId = (uint)EmTagID.TAG_1TH_RESOLUTIONUNIT;
             ifd.addEntry(entry);
         }
 

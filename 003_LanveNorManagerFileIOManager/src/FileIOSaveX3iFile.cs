@@ -1407,7 +1407,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.fieldType = EmFieldType.SHORT;
             // chgIFDtoArray writes only the low 16 bits of tagId, so 0x10100 goes to the file as
             // 0x0100. The high bit keeps these tag ids apart from the 0th IFD's ids in code.
-            entry.tagId = 0x10100;
+            entry.tagId = (uint)EmTagID.TAG_1TH_IMAGEWIDTH;
             ifd.addEntry(entry);
 
             // IMAGE_HEIGHT 1TH
@@ -1416,7 +1416,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = 0x10101;
+            entry.tagId = (uint)EmTagID.TAG_1TH_IMAGELENGTH;
             ifd.addEntry(entry);
 
             // COMPRESSION 1TH
@@ -1425,7 +1425,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = 0x10103;
+            entry.tagId = (uint)EmTagID.TAG_1TH_COMPRESSION;
             ifd.addEntry(entry);
 
             // STRIP_OFFSETS 1TH
@@ -1434,7 +1434,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = 0x10111;
+            entry.tagId = (uint)EmTagID.TAG_1TH_STRIPOFFSETS;
             ifd.addEntry(entry);
 
             // SAMPLES_PER_PIXEL 1TH
@@ -1443,7 +1443,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = 0x10115;
+            entry.tagId = (uint)EmTagID.TAG_1TH_SAMPLESPERPIXEL;
             ifd.addEntry(entry);
 
             // STRIP_BYTE_COUNTS 1TH
@@ -1452,7 +1452,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(uiValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.LONG;
-            entry.tagId = 0x10117;
+            entry.tagId = (uint)EmTagID.TAG_1TH_STRIPBYTECOUNTS;
             ifd.addEntry(entry);
 
             // X_RESOLUTION 1TH
@@ -1464,7 +1464,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = sizeof(uint) * 2;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = 0x1011A;
+            entry.tagId = (uint)EmTagID.TAG_1TH_XRESOLUTION;
             ifd.addEntry(entry);
 
             // Y_RESOLUTION 1TH
@@ -1476,7 +1476,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = sizeof(uint) * 2;
             entry.fieldType = EmFieldType.RATIONAL;
-            entry.tagId = 0x1011B;
+            entry.tagId = (uint)EmTagID.TAG_1TH_YRESOLUTION;
             ifd.addEntry(entry);
 
             // PLANAR_CONFIGURATION 1TH
@@ -1485,7 +1485,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.Value.Add(usValue);
             entry.count = 1;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = 0x1011C;
+            entry.tagId = (uint)EmTagID.TAG_1TH_PLANARCONFIGURATION;
             ifd.addEntry(entry);
 
             // RESOLUTION_UNIT 1TH
@@ -1495,7 +1495,7 @@ namespace LanveNor.Manager.FileIOManager
             entry.count = 1;
             entry.valueSize = 0;
             entry.fieldType = EmFieldType.SHORT;
-            entry.tagId = 0x10128;
+            entry.tagId = (uint)EmTagID.TAG_1TH_RESOLUTIONUNIT;
             ifd.addEntry(entry);
         }
 
