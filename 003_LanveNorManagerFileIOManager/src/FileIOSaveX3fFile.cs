@@ -1460,8 +1460,7 @@ namespace LanveNor.Manager.FileIOManager
             // start at 10072 - 72 = 10000. The 12-byte header assumes a 4-byte SectionId and a
             // 4-character Type in every entry.
             uint offsetDirectorySection = (uint)(fileWrite.getPresentPosition() - ((directory.entry.Count + 1) * 4 * 3));
-            EmReturn ret = fileWrite.writeValue(offsetDirectorySection);
-            return ret;
+            return fileWrite.writeValue(offsetDirectorySection);
         }
 
         /// <summary>
