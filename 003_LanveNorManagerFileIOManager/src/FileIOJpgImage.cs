@@ -163,8 +163,8 @@ namespace LanveNor.Manager.FileIOManager
 				dataByte = null;
 			}
 
-			int respdata = 0;
-			int sresdata = 0;
+			int newWidth = 0;
+			int newHeight = 0;
 			int imgWidth = 0;
 			int imgHeight = 0;
 			FileIOUtility.getThumbnailImageRatioInformation(fileName, EmFileType.JPEG,
@@ -199,8 +199,8 @@ namespace LanveNor.Manager.FileIOManager
 			// The target size is fitted to 160 pixels. For example, a 4000x3000 image would
 			// presumably give about 160x120, depending on calculationThumbnailImageRatio.
 			FileIOUtility.calculationThumbnailImageRatio(160d,
-			                                             imgWidth, imgHeight, ref respdata, 
-			                                             ref sresdata, false);
+			                                             imgWidth, imgHeight, ref newWidth, 
+			                                             ref newHeight, false);
 			
 			// ガベージコレクション処理
 			LanveNorUtility.garbageCollect();
@@ -227,7 +227,7 @@ namespace LanveNor.Manager.FileIOManager
 						}
 						// A new Bitmap is scaled to the computed size, so tmpImage can be disposed
 						// in finally while image stays valid.
-						image = new Bitmap(tmpImage, respdata, sresdata);
+						image = new Bitmap(tmpImage, newWidth, newHeight);
 						loaded = true;
 						fs.Close();
 					}
