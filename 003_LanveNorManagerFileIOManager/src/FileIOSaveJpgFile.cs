@@ -269,12 +269,12 @@ namespace LanveNor.Manager.FileIOManager {
                                     workBitmap.PixelFormat
                                     );
                 int pos = 0;
-                int stidth = 0;
+                int rowOffset = 0;
                 Byte tmpByte = 0;
                 for (int y = 0; y < bd.Height; y++) {
-                    stidth = y * bd.Stride;
+                    rowOffset = y * bd.Stride;
                     for (int x = 0; x < (bd.Width) * 3; x += 3) {
-                        pos = stidth+x;
+                        pos = rowOffset+x;
 
                         tmpByte = ((byte*)bd.Scan0)[pos];
                         
@@ -359,15 +359,15 @@ namespace LanveNor.Manager.FileIOManager {
                                 );
                 byte[] tmpTarget = new byte[image.Height * bd.Stride];
                 int pos = 0;
-                int stidth = 0;
+                int rowOffset = 0;
                 Byte tmpByte =0;
                 Stopwatch sw = new Stopwatch();
                 sw.Start();
                 for (int y = 0; y < bd.Height; y++) {
-                    stidth = y * bd.Stride;
+                    rowOffset = y * bd.Stride;
                     for (int x = 0; x < (bd.Width)*3; x += 3) {
                     
-                        pos = stidth+x;
+                        pos = rowOffset+x;
                     
                         tmpByte = ((byte*)bd.Scan0)[pos];
                         tmpTarget[pos] = ((byte*)bd.Scan0)[pos + 2];
