@@ -839,7 +839,7 @@ namespace LanveNor.Manager.FileIOManager {
                 IfdEntry entry = pair.Value;
                 // データタグのみ(MakerNoteタグを除外)
                 // entry.valueSizeはentry.fieldTypeを考慮したサイズがあらかじめ入っている
-                if ((entry.valueSize != 0) && (entry.tagId != 0x0002927C)) {
+                if ((entry.valueSize != 0) && (entry.tagId != (uint)EmTagID.TAG_MAKERNOTE)) {
                     entry.valueOffset = offsetEnd;
                     offsetEnd += (uint)entry.valueSize;
                     if (entry.fieldType == EmFieldType.ASCII) {
@@ -1108,7 +1108,7 @@ namespace LanveNor.Manager.FileIOManager {
                 IfdEntry entry = pair.Value;
                 // データタグのみ(MakerNoteタグを除外)
                 // entry.valueSizeはentry.fieldTypeを考慮したサイズ
-                if ((entry.valueSize != 0) && (entry.tagId != 0x0002927C)) {
+                if ((entry.valueSize != 0) && (entry.tagId != (uint)EmTagID.TAG_MAKERNOTE)) {
                     switch (entry.fieldType) {
                         case EmFieldType.ASCII:
                             status = writeIfdDataACSII(fileWrite, entry);

@@ -1723,7 +1723,7 @@ namespace LanveNor.Manager.FileIOManager
             {
                 IfdEntry entry = kvp.Value;
 
-                if((entry.valueSize != 0) && (entry.tagId != 0x2927C))
+                if((entry.valueSize != 0) && (entry.tagId != (uint)EmTagID.TAG_MAKERNOTE))
                 {
                     entry.valueOffset = offsetEnd;
                     offsetEnd += (uint)entry.valueSize;

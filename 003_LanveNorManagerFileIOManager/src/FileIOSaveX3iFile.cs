@@ -1515,7 +1515,7 @@ namespace LanveNor.Manager.FileIOManager
                 IfdEntry e = c.Value;
                 // Only entries whose values do not fit in the 4-byte field get space out of line.
                 // Tag 0x2927C never gets space here, even if its valueSize is nonzero.
-                if (e.valueSize != 0 && e.tagId != 0x2927C)
+                if (e.valueSize != 0 && e.tagId != (uint)EmTagID.TAG_MAKERNOTE)
                 {
                     e.valueOffset = offsetEnd;
                     offsetEnd += (uint)(e.valueSize);
