@@ -100,8 +100,8 @@ namespace LanveNor.Manager.FileIOManager {
 
 
             // update marking 
-            if (tagInfo.list.ContainsKey(0x8002F)) {
-                    IfdEntry entry = tagInfo.list[0x8002F];
+            if (tagInfo.list.ContainsKey((uint)EmTagID.TAG_MARKBITS)) {
+                    IfdEntry entry = tagInfo.list[(uint)EmTagID.TAG_MARKBITS];
                     // The first value of the entry is taken as the marking bits.
                     uint marking = (uint)entry.Value[0];
 

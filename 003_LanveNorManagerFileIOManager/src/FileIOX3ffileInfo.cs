@@ -344,9 +344,9 @@ namespace LanveNor.Manager.FileIOManager
                 }
 
                 // Mark Bits
-                if (tagInfo.list.ContainsKey(0x8002F))
+                if (tagInfo.list.ContainsKey((uint)EmTagID.TAG_MARKBITS))
                 {
-                    IfdEntry ifdTagOrg = tagInfo.list[0x8002F];
+                    IfdEntry ifdTagOrg = tagInfo.list[(uint)EmTagID.TAG_MARKBITS];
                     uint valueUint;
                     valueUint = (uint)ifdTagOrg.Value[0];
                     fileInfo.setTagValue(EmTagID.TAG_MARKBITS, valueUint);

@@ -232,9 +232,9 @@ namespace LanveNor.Manager.FileIOManager
                     return emRet;
                 }
 
-                if (tagInfo.list.ContainsKey(0x8002F))
+                if (tagInfo.list.ContainsKey((uint)EmTagID.TAG_MARKBITS))
                 {
-                    IfdEntry ifdEntryData = tagInfo.list[0x8002F];
+                    IfdEntry ifdEntryData = tagInfo.list[(uint)EmTagID.TAG_MARKBITS];
                     uint uiMarkBits = (uint)ifdEntryData.Value[0];
 
                     fileInfo.setTagValue(EmTagID.TAG_MARKBITS, uiMarkBits);
