@@ -816,7 +816,7 @@ namespace LanveNor.Manager.FileIOManager {
         private void makeIfdInt(ImageFileInfo fileInfo, Ifd ifd) {
             foreach (KeyValuePair<uint, IfdEntry> pair in fileInfo.IfdInfo.list) {
                 IfdEntry entry = pair.Value;
-                if ((entry.tagId & 0xFFFF0000) == 0x00040000) {
+                if ((entry.tagId & (uint)EmTagKind.TAG_KIND_MASK) == (uint)EmTagKind.TAG_KIND_INTE) {
                     IfdEntry entry1 = new IfdEntry();
                     entry1.tagId = entry.tagId;
                     entry1.fieldType = entry.fieldType;
