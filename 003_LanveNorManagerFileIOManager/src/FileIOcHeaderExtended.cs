@@ -539,7 +539,7 @@ namespace LanveNor.Manager.FileIOManager
                         tagInfo.list[i].valueOffset = ifdEntry.valueOffset;
                     }
 
-                    uiTag = (ushort)(i & 0x0000ffff);
+                    uiTag = (ushort)(i & (uint)EmTagKind.TAG_KIND_BRIREREL_MASK);
                     uint uiOffset = (uint)(uiTag - 1) * (uint)EmExifSize.ENTRY;
                     ret = ifd.setField_fromIFD(fileUpdate, uiOffset, 2, uiTag, brirerel.FieldType(fileInfo)[uiTag - 1], (uint)tagInfo.list[i].count, tagInfo.list[i], entryOffset, ref valueOffset);
                 }
