@@ -633,13 +633,13 @@ namespace LanveNor.Manager.FileIOManager
             FileIOReadWrite fileWrite, uint offsetIMA2, EmColor color)
         {
             EmReturn rc = EmReturn.OK;
-            string upuval;
+            string sensorId;
 
-            upuval = null;
-            fileInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref upuval);
+            sensorId = null;
+            fileInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref sensorId);
 
             //upconvert の場合
-            if ((fileInfo.version <= 0x00030000) && (upuval == "F20") && (color == EmColor.MONOCHROME))
+            if ((fileInfo.version <= 0x00030000) && (sensorId == "F20") && (color == EmColor.MONOCHROME))
             {
                 rc = upHeader(fileRead, fileWrite);
                 rc = upExtendedHeader(fileRead, fileWrite, fileInfo);
