@@ -811,12 +811,12 @@ namespace LanveNor.Manager.FileIOManager
                     if (defaultCnt == 1)
                     {
 
-                        uint ptr10th = directory.entry[i].Offset;
+                        uint entryOffset = directory.entry[i].Offset;
 
                         // Saves and restores the read position so that peeking at the image type
                         // does not shift later sequential reads.
                         long currentPosition = fileRead.getPresentPosition();
-                        fileRead.seek(ptr10th + 12);
+                        fileRead.seek(entryOffset + 12);
                         //カラーは26、モノクロームは25で判断する。
                         Byte[] buf = new byte[4];
                         fileRead.readBytes(ref buf);
