@@ -433,7 +433,7 @@ namespace LanveNor.Manager.FileIOManager
         {
 
 
-            uint locationOffset10th;
+            uint locationOffset0th;
             uint locationOffset1st;
             uint locationOffset1thData;
             uint headerlen;
@@ -453,7 +453,7 @@ namespace LanveNor.Manager.FileIOManager
                  true);
 
             headerlen = 8;
-            locationOffset10th = 0;
+            locationOffset0th = 0;
             locationOffset1st = 0;
             locationOffset1thData = 0;
             headerlen2 = 0;
@@ -506,12 +506,12 @@ namespace LanveNor.Manager.FileIOManager
             ms.Close();
             ms = null;
             // The 0th IFD follows the JPEG data, which starts after the 8-byte header length.
-            locationOffset10th = (uint)(headerlen + smallImageBuf.Length);
+            locationOffset0th = (uint)(headerlen + smallImageBuf.Length);
 
             // Each IFD takes 12 bytes per entry, plus 2 bytes for the entry count and 4 bytes for
             // the next-IFD pointer. With 12 entries that is 150 bytes, and the 0th IFD's
             // out-of-line values start right after it.
-            headerlen2 = (uint)(locationOffset10th + (ifd.Count * 12) + 2 + 4);
+            headerlen2 = (uint)(locationOffset0th + (ifd.Count * 12) + 2 + 4);
 
             // Gives every entry with a nonzero valueSize an offset starting at headerlen2, then
             // advances headerlen2 past those values. For the 0th IFD only the two RATIONAL
@@ -572,7 +572,7 @@ namespace LanveNor.Manager.FileIOManager
             byte[] resizeData = new byte[headerlen + smallImageBuf.Length
                                     + image1thLen
                                     + (locationOffset1thData - locationOffset1st)
-                                    + (headerlen2 - locationOffset10th)];
+                                    + (headerlen2 - locationOffset0th)];
 
             //make output buffer
             int outindex = 0;
