@@ -1863,11 +1863,11 @@ namespace LanveNor.Manager.FileIOManager
             // move to read data position
             if (Constant.DIRECTORY_V4 <= version)
             {
-                fileRead.seek(36);
+                fileRead.seek((long)EmOffset.V4_MARK_BITS);
             }
             else
             {
-                fileRead.seek(24);
+                fileRead.seek((long)EmOffset.MARK_BITS);
             }
             
             UInt32 capabilities = 0;
@@ -1889,11 +1889,11 @@ namespace LanveNor.Manager.FileIOManager
             UInt32 capabilities = 0;
             if (Constant.DIRECTORY_V4 <= version)
             {
-                fileRead.readValue(headOffset + 36, ref capabilities);
+                fileRead.readValue(headOffset + (uint)EmOffset.V4_MARK_BITS, ref capabilities);
             }
             else
             {
-                fileRead.readValue(headOffset + 24, ref capabilities);
+                fileRead.readValue(headOffset + (uint)EmOffset.MARK_BITS, ref capabilities);
             }
 
             UInt32 mono = 0x02;

@@ -2320,7 +2320,7 @@ namespace LanveNor.Manager.FileIOManager
 							uint 			version
 		)
 		{
-			fileRead.seek(36);
+			fileRead.seek((long)EmOffset.V4_MARK_BITS);
 			uint colorMode = 0;
 			fileRead.readValue( ref colorMode );
 			uint mask = 0x0002;
