@@ -189,7 +189,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = 40;
+                    entry.valueOffset = (uint)EmOffset.WHITE_BALANCE;
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
@@ -202,7 +202,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = 40; // textReq.offsetへ変換
+                    entry.valueOffset = (uint)EmOffset.WHITE_BALANCE; // textReq.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
@@ -213,7 +213,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = 72; // textDsc.offsetへ変換
+                    entry.valueOffset = (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
@@ -227,7 +227,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = 40; // textReq.offsetへ変換
+                    entry.valueOffset = (uint)EmOffset.WHITE_BALANCE; // textReq.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
@@ -238,7 +238,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = 72; // textDsc.offsetへ変換
+                    entry.valueOffset = (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 64, 256, fileInfo);
@@ -273,7 +273,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = offset + 40;
+                    entry.valueOffset = offset + (uint)EmOffset.WHITE_BALANCE;
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
@@ -286,7 +286,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = offset + 40; // textReq.offsetへ変換
+                    entry.valueOffset = offset + (uint)EmOffset.WHITE_BALANCE; // textReq.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
@@ -297,7 +297,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = offset + 72; // textDsc.offsetへ変換
+                    entry.valueOffset = offset + (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
@@ -311,7 +311,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = offset + 40; // textReq.offsetへ変換
+                    entry.valueOffset = offset + (uint)EmOffset.WHITE_BALANCE; // textReq.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
 
@@ -322,7 +322,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueSize = entry.count;
                     entry.Value.Add(strTmp);
                     entry.fieldType = EmFieldType.ASCII;
-                    entry.valueOffset = offset + 72; // textDsc.offsetへ変換
+                    entry.valueOffset = offset + (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
                     this.getExtDataV2V3(fileRead, 64, 256, fileInfo);
