@@ -192,7 +192,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueOffset = (uint)EmOffset.WHITE_BALANCE;
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
-                    this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
+                    this.getExtDataV2V3(fileRead, (int)EmExtendedDataTypesSize.V2, (int)EmExtendedDataSize.V2, fileInfo);
                     break;
                 case 0x00020003:
                     ret = fileRead.readBytes(ref textReq);
@@ -216,7 +216,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueOffset = (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
-                    this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
+                    this.getExtDataV2V3(fileRead, (int)EmExtendedDataTypesSize.V2, (int)EmExtendedDataSize.V2, fileInfo);
                     break;
                 case 0x00030000:
                 case 0x00030001:
@@ -241,7 +241,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueOffset = (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
-                    this.getExtDataV2V3(fileRead, 64, 256, fileInfo);
+                    this.getExtDataV2V3(fileRead, (int)EmExtendedDataTypesSize.V3, (int)EmExtendedDataSize.V3, fileInfo);
                     break;
                 case 0x00040000:
                     this.getExtDataV4(fileRead, fileInfo);
@@ -276,7 +276,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueOffset = offset + (uint)EmOffset.WHITE_BALANCE;
                     entry.tagId = (uint)EmTagID.TAG_HEAD_WHITEBALANCE;
                     fileInfo.addIfdEntry(entry);
-                    this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
+                    this.getExtDataV2V3(fileRead, (int)EmExtendedDataTypesSize.V2, (int)EmExtendedDataSize.V2, fileInfo);
                     break;
                 case 0x00020003:
                     ret = fileRead.readBytes(ref textReq);
@@ -300,7 +300,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueOffset = offset + (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
-                    this.getExtDataV2V3(fileRead, 32, 128, fileInfo);
+                    this.getExtDataV2V3(fileRead, (int)EmExtendedDataTypesSize.V2, (int)EmExtendedDataSize.V2, fileInfo);
                     break;
                 case 0x00030000:
                 case 0x00030001:
@@ -325,7 +325,7 @@ namespace LanveNor.Manager.FileIOManager
                     entry.valueOffset = offset + (uint)EmOffset.COLOR_MODE; // textDsc.offsetへ変換
                     entry.tagId = (uint)EmTagID.TAG_HEAD_COLOR_MODE;
                     fileInfo.addIfdEntry(entry);
-                    this.getExtDataV2V3(fileRead, 64, 256, fileInfo);
+                    this.getExtDataV2V3(fileRead, (int)EmExtendedDataTypesSize.V3, (int)EmExtendedDataSize.V3, fileInfo);
                     break;
                 case 0x00040000:
                     this.getExtDataV4(fileRead, fileInfo);
