@@ -21,7 +21,7 @@ namespace LanveNor.Manager.FileIOManager
             // 2.471 Id分岐追加
             if (EmFileType.FOVi != fileInfo.FileType)
             {
-                if (fileInfo.version >= 0x00040000)
+                if (fileInfo.version >= Constant.DIRECTORY_V4)
                 {
                     // V 4.0 or later
                     ret = this.readV4(fileRead, fileInfo);
@@ -54,7 +54,7 @@ namespace LanveNor.Manager.FileIOManager
             // 2.471 Id分岐追加
             if (EmFileType.FOVi != fileInfo.FileType)
             {
-                if (fileInfo.version >= 0x00040000)
+                if (fileInfo.version >= Constant.DIRECTORY_V4)
                 {
                     // V 4.0 or later
                     ret = this.readV4(fileRead, fileInfo, offset);
@@ -405,7 +405,7 @@ namespace LanveNor.Manager.FileIOManager
             EmReturn ret = EmReturn.OK;
 
             // 2.471 Id分岐追加
-            if ((fileInfo.version >= 0x00040000) || (EmFileType.FOVi == fileInfo.FileType))
+            if ((fileInfo.version >= Constant.DIRECTORY_V4) || (EmFileType.FOVi == fileInfo.FileType))
             {
                 // V 4.0 or later
                 ret = this.updateV4(fileUpdate, fileInfo, tagInfo, eMode);
@@ -423,7 +423,7 @@ namespace LanveNor.Manager.FileIOManager
             EmReturn ret = EmReturn.OK;
 
             // 2.471 Id分岐追加
-            if ((fileInfo.version >= 0x00040000) || (EmFileType.FOVi == fileInfo.FileType))
+            if ((fileInfo.version >= Constant.DIRECTORY_V4) || (EmFileType.FOVi == fileInfo.FileType))
             {
                 // V 4.0 or later
                 ret = this.updateV4(fileUpdate, fileInfo, tagInfo);
