@@ -88,11 +88,11 @@ namespace LanveNor.Manager.FileIOManager
             // 2.471 Id分岐追加
             if (EmFileType.FOVi != fileInfo.FileType)
             {
-                ret = fileRead.readValue(52L, ref cHeaderExtendedSize);
+                ret = fileRead.readValue((long)EmOffset.V4_EXTENDED, ref cHeaderExtendedSize);
             }
             else
             {
-                ret = fileRead.readValue(68L, ref cHeaderExtendedSize);
+                ret = fileRead.readValue((long)EmOffset.X3I_EXTENDED, ref cHeaderExtendedSize);
             }
             if (ret != EmReturn.OK)
                 return ret;
@@ -112,7 +112,7 @@ namespace LanveNor.Manager.FileIOManager
             {
                 IfdEntry entry = new IfdEntry();
 
-                ret = ifd.getField(fileRead, 0, 2, 0x8000000, readData, idx, entry);
+                ret = ifd.getField(fileRead, 0, 2, (uint)EmTagKind.TAG_KIND_V4EXTHED, readData, idx, entry);
                 if (ret != EmReturn.OK)
                     return ret;
                 fileInfo.IfdInfo.addEntry(entry);
@@ -136,11 +136,11 @@ namespace LanveNor.Manager.FileIOManager
             // 2.471 Id分岐追加
             if (EmFileType.FOVi != fileInfo.FileType)
             {
-                ret = fileRead.readValue(offset + 52L, ref cHeaderExtendedSize);
+                ret = fileRead.readValue(offset + (long)EmOffset.V4_EXTENDED, ref cHeaderExtendedSize);
             }
             else
             {
-                ret = fileRead.readValue(offset + 68L, ref cHeaderExtendedSize);
+                ret = fileRead.readValue(offset + (long)EmOffset.X3I_EXTENDED, ref cHeaderExtendedSize);
             }
             if (ret != EmReturn.OK)
                 return ret;
@@ -161,7 +161,7 @@ namespace LanveNor.Manager.FileIOManager
             {
                 IfdEntry entry = new IfdEntry();
 
-                ret = ifd.getField(fileRead, 0, 2, 0x8000000, readData, idx, entry);
+                ret = ifd.getField(fileRead, 0, 2, (uint)EmTagKind.TAG_KIND_V4EXTHED, readData, idx, entry);
                 if (ret != EmReturn.OK)
                     return ret;
                 fileInfo.IfdInfo.addEntry(entry);
