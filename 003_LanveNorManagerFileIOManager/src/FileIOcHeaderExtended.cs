@@ -366,11 +366,11 @@ namespace LanveNor.Manager.FileIOManager
                 {
                     System.Buffer.BlockCopy(aExtData, idx * 4, dataBin, 0, dataBin.Length);
                     IfdEntry entry = new IfdEntry();
-                    entry.tagId = (uint)(aDatatype[idx] + 0x02000000);
+                    entry.tagId = (uint)(aDatatype[idx] + (int)EmTagKind.TAG_KIND_EXTHED);
                     switch (entry.tagId)
                     {
-                        case 0x02000015:
-                        case 0x02000016:
+                        case (uint)EmTagID.TAG_HEAD_DEFRINGE_GREEN:
+                        case (uint)EmTagID.TAG_HEAD_DEFRINGE_MAGENTA:
                             uint value04 = BitConverter.ToUInt32(dataBin, 0);
                             entry.fieldType = EmFieldType.LONG;
                             entry.Value.Add(value04);
