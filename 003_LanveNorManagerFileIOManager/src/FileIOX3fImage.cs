@@ -70,7 +70,6 @@ namespace LanveNor.Manager.FileIOManager
                 bSd14 = true;
             }
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat == (UInt32)Constant.EM_IMAGE_TYPE.IMAGE_TYPE_JPEG)
             {
                 if (bSd14)
@@ -106,7 +105,6 @@ namespace LanveNor.Manager.FileIOManager
                                     imageEntry = this.getImageEntry(directory, 3);
                                 }
 
-//20120501 異常系テストNo.0364
                                 bKey = true;
                             }
                             else
@@ -124,7 +122,6 @@ namespace LanveNor.Manager.FileIOManager
                             else if (directory.findImage3())
                             {
                                 imageEntry = this.getImageEntry(directory, 3);
-//20120501 異常系テストNo.0363
                                 bKey = true;
                             }
                             else
@@ -141,7 +138,6 @@ namespace LanveNor.Manager.FileIOManager
 			UInt32 imageType = 0;
 			result = fileRead.readValue(imageEntry.Offset + 12, ref imageType);
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 imageType = uiReadFormat;
@@ -179,7 +175,6 @@ namespace LanveNor.Manager.FileIOManager
                 return result;
             }
 
-//20120501 異常系テストNo.0363
             imageType = 0;
             result = fileRead.readValue(imageEntry.Offset + 12, ref imageType);
 
@@ -191,7 +186,6 @@ namespace LanveNor.Manager.FileIOManager
 
 			fileRead.close();
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 if (uiReadFormat != imageType)
@@ -330,7 +324,6 @@ namespace LanveNor.Manager.FileIOManager
                 bSd14 = true;
             }
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat == (UInt32)Constant.EM_IMAGE_TYPE.IMAGE_TYPE_JPEG)
             {
                 if (bSd14)
@@ -366,7 +359,6 @@ namespace LanveNor.Manager.FileIOManager
                                     imageEntry = this.getImageEntry(directory, 3);
                                 }
 
-//20120501 異常系テストNo.0364
                                 bKey = true;
                             }
                             else
@@ -384,7 +376,6 @@ namespace LanveNor.Manager.FileIOManager
                             else if (directory.findImage3())
                             {
                                 imageEntry = this.getImageEntry(directory, 3);
-//20120501 異常系テストNo.0363
                                 bKey = true;
                             }
                             else
@@ -402,7 +393,6 @@ namespace LanveNor.Manager.FileIOManager
 			UInt32 imageType = 0;
 			result = fileRead.readValue(imageEntry.Offset + 12, ref imageType);
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 imageType = uiReadFormat;
@@ -441,7 +431,6 @@ namespace LanveNor.Manager.FileIOManager
                 return result;
             }
 
-//20120501 異常系テストNo.0363
             imageType = 0;
             result = fileRead.readValue(imageEntry.Offset + 12, ref imageType);
 
@@ -453,7 +442,6 @@ namespace LanveNor.Manager.FileIOManager
 
 			fileRead.close();
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 if (uiReadFormat != imageType)
@@ -573,7 +561,6 @@ namespace LanveNor.Manager.FileIOManager
 
             bool bKey = false;
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat == (UInt32)Constant.EM_IMAGE_TYPE.IMAGE_TYPE_JPEG)
             {
                 string cammodel = "";
@@ -593,7 +580,6 @@ namespace LanveNor.Manager.FileIOManager
                             if (directory.findImage3())
                             {
                                 imageEntry = this.getImageEntry(directory, 3);
-//20120501 異常系テストNo.0364
                                 bKey = true;
                             }
                             else
@@ -611,7 +597,6 @@ namespace LanveNor.Manager.FileIOManager
                             else if (directory.findImage3())
                             {
                                 imageEntry = this.getImageEntry(directory, 3);
-//20120501 異常系テストNo.0363
                                 bKey = true;
                             }
                             else
@@ -629,7 +614,6 @@ namespace LanveNor.Manager.FileIOManager
 			UInt32 imageType = 0;
 			result = fileRead.readValue(fileInfo.HeadOffset + imageEntry.Offset + 12, ref imageType);
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 imageType = uiReadFormat;
@@ -668,7 +652,6 @@ namespace LanveNor.Manager.FileIOManager
                 return result;
             }
 
-//20120501 異常系テストNo.0363
             imageType = 0;
             result = fileRead.readValue(fileInfo.HeadOffset + imageEntry.Offset + 12, ref imageType);
 
@@ -680,7 +663,6 @@ namespace LanveNor.Manager.FileIOManager
 
 			fileRead.close();
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 if (uiReadFormat != imageType)
@@ -803,7 +785,6 @@ namespace LanveNor.Manager.FileIOManager
 
             bool bKey = false;
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat == (UInt32)Constant.EM_IMAGE_TYPE.IMAGE_TYPE_JPEG)
             {
                 string cammodel = "";
@@ -823,7 +804,6 @@ namespace LanveNor.Manager.FileIOManager
                             if (directory.findImage3())
                             {
                                 imageEntry = this.getImageEntry(directory, 3);
-//20120501 異常系テストNo.0364
                                 bKey = true;
                             }
                             else
@@ -858,7 +838,6 @@ namespace LanveNor.Manager.FileIOManager
 			UInt32 imageType = 0;
 			result = fileRead.readValue(fileInfo.HeadOffset + imageEntry.Offset + 12, ref imageType);
 
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 imageType = uiReadFormat;
@@ -897,7 +876,6 @@ namespace LanveNor.Manager.FileIOManager
                 return result;
             }
 
-//20120501 異常系テストNo.0363
             imageType = 0;
             result = fileRead.readValue(fileInfo.HeadOffset + imageEntry.Offset + 12, ref imageType);
 
@@ -909,7 +887,6 @@ namespace LanveNor.Manager.FileIOManager
 
 			fileRead.close();
 			
-//20120501 異常系テストNo.0363
             if (uiReadFormat != 0)
             {
                 if (uiReadFormat != imageType)
