@@ -53,21 +53,21 @@ namespace LanveNor.Ui.Forms
             // empty.
             if (sStringTextEnumsStr == null)
             {
-                lblInnerText.Text = (String)("");
+                lblInnerText.Text = "";
             }
             else
             {
                 StringTxtData sStringOutputText = PreferenceManager.getStringTxtData(sStringTextEnumsStr);
                 if (sStringOutputText == null)
                 {
-                    lblInnerText.Text = (String)("");
+                    lblInnerText.Text = "";
                 }
                 else
                 {
                     // When the entry has no Text, the label keeps the raw designer key.
                     if (null != sStringOutputText.Text)
                     {
-                        lblInnerText.Text = (String)sStringOutputText.Text;
+                        lblInnerText.Text = sStringOutputText.Text;
                     }
                 }
             }
@@ -77,20 +77,20 @@ namespace LanveNor.Ui.Forms
             // Same lookup as the label: an unresolved key gives an empty button caption.
             if (sStringTextEnumsStr == null)
             {
-                btnDownCancel.Text = (String)("");
+                btnDownCancel.Text = "";
             }
             else
             {
                 StringTxtData sStringOutputText = PreferenceManager.getStringTxtData(sStringTextEnumsStr);
                 if (sStringOutputText == null)
                 {
-                    btnDownCancel.Text = (String)("");
+                    btnDownCancel.Text = "";
                 }
                 else
                 {
                     if (null != sStringOutputText.Text)
                     {
-                        btnDownCancel.Text = (String)sStringOutputText.Text;
+                        btnDownCancel.Text = sStringOutputText.Text;
                     }
                 }
             }
@@ -184,7 +184,7 @@ namespace LanveNor.Ui.Forms
 
             // The return value is ignored; the call is made only for the warning box it may show.
             checkRrturnCode(code);
-            if (code == (Int32)(0))
+            if (code == 0)
             {
                 // okの場合、次の処理では、最終的にLensStatusを再描画する。
 
@@ -225,15 +225,15 @@ namespace LanveNor.Ui.Forms
             switch (code)
             {
                 
-                case (Int32)(-2):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_DWNLOAD_ERROR_PARM)).ToString();
+                case -2:
+                    sMessage = StringTextEnums.E_STR_DWNLOAD_ERROR_PARM.ToString();
                     break;
-                case (Int32)(-1):
+                case -1:
                     break;
-                case (Int32)(0):
+                case 0:
                     if (ELensDownloadingFuncStep.E_LENS_DOWN_DATA_DOWN == m_iStep)
                     {
-                        sMessage = ((StringTextEnums)(StringTextEnums.E_STR_DWNLOAD_ERROR_MESSAGE)).ToString();
+                        sMessage = StringTextEnums.E_STR_DWNLOAD_ERROR_MESSAGE.ToString();
                         bRetVal = false;
                     }
                     else
@@ -242,35 +242,35 @@ namespace LanveNor.Ui.Forms
                     }
                     break;
                 // 101 leaves sMessage null, so no box is shown and false is returned.
-                case (Int32)(101):
-                    sStringTextEnumsStr = ((StringTextEnums)(StringTextEnums.E_STR_DWNLOAD_STATE_NEWER)).ToString();
+                case 101:
+                    sStringTextEnumsStr = StringTextEnums.E_STR_DWNLOAD_STATE_NEWER.ToString();
                     bRetVal = false;
                     break;
-                case (Int32)(102):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_INTERNET)).ToString();
+                case 102:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_INTERNET.ToString();
                     break;
-                case (Int32)(111):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_INTERNET)).ToString();
+                case 111:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_INTERNET.ToString();
                     break;
-                case (Int32)(121):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_INTERNET)).ToString();
-                    break;
-                
-                case (Int32)(201):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_LOW_SPACE)).ToString();
-                    break;
-                case (Int32)(211):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_LOW_SPACE)).ToString();
+                case 121:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_INTERNET.ToString();
                     break;
                 
-                case (Int32)(221):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_LOW_SPACE)).ToString();
+                case 201:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_LOW_SPACE.ToString();
                     break;
-                case (Int32)(301):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_SETTINGS)).ToString();
+                case 211:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_LOW_SPACE.ToString();
                     break;
-                case (Int32)(901):
-                    sMessage = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_LDUD_SETTINGS)).ToString();
+                
+                case 221:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_LOW_SPACE.ToString();
+                    break;
+                case 301:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_SETTINGS.ToString();
+                    break;
+                case 901:
+                    sMessage = StringTextEnums.E_STR_MSGDLG_LDUD_SETTINGS.ToString();
                     break;
                 default:
                     sMessage = null;
@@ -282,27 +282,27 @@ namespace LanveNor.Ui.Forms
             if (null != sMessage)
             {
                 // header
-                String sValue = ((StringTextEnums)(StringTextEnums.E_STR_MSGDLG_WARNING)).ToString();
+                String sValue = StringTextEnums.E_STR_MSGDLG_WARNING.ToString();
                 sStringTextEnumsStr = StringTextUtility.GetStringText(sValue);
 
                 String sMessageTitle = null;
                 if (sStringTextEnumsStr == null)
                 {
-                    sMessageTitle = (String)("");
+                    sMessageTitle = "";
                 }
                 else
                 {
                     StringTxtData sStringOutputText = PreferenceManager.getStringTxtData(sStringTextEnumsStr);
                     if (sStringOutputText == null)
                     {
-                        sMessageTitle = (String)("");
+                        sMessageTitle = "";
                     }
                     else
                     {
                         // A null Text leaves the title null.
                         if (null != sStringOutputText.Text)
                         {
-                            sMessageTitle = (String)sStringOutputText.Text;
+                            sMessageTitle = sStringOutputText.Text;
                         }
                     }
                 }
@@ -314,20 +314,20 @@ namespace LanveNor.Ui.Forms
                 String sMessageLText = null;
                 if (sStringTextEnumsStr == null)
                 {
-                    sMessageLText = (String)("");
+                    sMessageLText = "";
                 }
                 else
                 {
                     StringTxtData sStringOutputText = PreferenceManager.getStringTxtData(sStringTextEnumsStr);
                     if (sStringOutputText == null)
                     {
-                        sMessageLText = (String)("");
+                        sMessageLText = "";
                     }
                     else
                     {
                         if (null != sStringOutputText.Text)
                         {
-                            sMessageLText = (String)sStringOutputText.Text;
+                            sMessageLText = sStringOutputText.Text;
                         }
                     }
                 }
