@@ -99,11 +99,11 @@ namespace LanveNor.Ui.Forms
             // メッセージ設定
             if (sStringOutputText != null)
             {
-                ctmShadowLabelDialogMessage1.Text = (String)sStringOutputText.Text;
+                ctmShadowLabelDialogMessage1.Text = sStringOutputText.Text;
             }
             else
             {
-                ctmShadowLabelDialogMessage1.Text = (String)sStringTextEnums;
+                ctmShadowLabelDialogMessage1.Text = sStringTextEnums;
             }
 
             //ファイル名指定があれば付け加える
@@ -122,7 +122,7 @@ namespace LanveNor.Ui.Forms
         private void InitializeComponentMessageBoxDialog(StringTxtData sStringTextEnums)
         {
             // メッセージ設定
-            ctmShadowLabelDialogMessage1.Text = (String)sStringTextEnums.Text;
+            ctmShadowLabelDialogMessage1.Text = sStringTextEnums.Text;
             // Replaces the designer color and font. The argument must not be null.
             ctmShadowLabelDialogMessage1.ForeColor = sStringTextEnums.StringColor;
             ctmShadowLabelDialogMessage1.Font = sStringTextEnums.StringFont;

@@ -77,10 +77,10 @@ namespace LanveNor.Ui.Forms
         private void InitializeComponentMessageBoxDialog(String sMessage)
         {
             // メッセージ設定
-            ctmShadowLabelDialogMessage1.Text = (String)sMessage;
+            ctmShadowLabelDialogMessage1.Text = sMessage;
             
             // A fixed literal replaces the localized OK caption for this dialog only.
-            ctmCmnButtonMessageBoxOK.Text = (String)"OK";
+            ctmCmnButtonMessageBoxOK.Text = "OK";
 
         }
 
