@@ -150,7 +150,7 @@ namespace LanveNor.Ui.Forms
                         // The items are rebuilt from the capability preset value first, so the
                         // lookup indexes the current list. A negative index leaves the selection
                         // as it was.
-                        Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)value.eMonochromeTonePreset);
+                        Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem(value.eMonochromeTonePreset);
                         if (0 <= lIndex)
                         {
                             ctmComboBoxMonoTorning.SelectedIndex = lIndex;
@@ -399,7 +399,7 @@ namespace LanveNor.Ui.Forms
             if (labelCMY.Text.Equals("0"))
             {
                 // A label of "0" means the graph is back at neutral, so NONE is selected.
-                Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)enMonochromeTorningPreset.NONE);
+                Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem(enMonochromeTorningPreset.NONE);
                 if (0 <= lIndex)
                 {
                     ctmComboBoxMonoTorning.SelectedIndex = lIndex;
@@ -429,7 +429,7 @@ namespace LanveNor.Ui.Forms
                     {
                         // With no table match, the preset stored in the capture values is used
                         // instead.
-                        Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)reviewWindow.AdjustParam_forCaptReset.eMonochromeTonePreset);
+                        Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem(reviewWindow.AdjustParam_forCaptReset.eMonochromeTonePreset);
                         if (0 < lIndex)
                         {
                             ctmComboBoxMonoTorning.SelectedIndex = lIndex;
@@ -446,7 +446,7 @@ namespace LanveNor.Ui.Forms
             {
                 // Reset mode 0 and the batch screen override the selection made above with NONE
                 // and a slider value of 0.
-                Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)enMonochromeTorningPreset.NONE);
+                Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem(enMonochromeTorningPreset.NONE);
                 if (0 <= lIndex)
                 {
                     ctmComboBoxMonoTorning.SelectedIndex = lIndex;
@@ -479,7 +479,7 @@ namespace LanveNor.Ui.Forms
                 ctmComboBoxMonoTorning.setMonoTorningSettingCustumParam(ctmColorAdjust.RGB);
 
                 // コンボボックスを替える
-                Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)enMonochromeTorningPreset.USER);
+                Int32 lIndex = ctmComboBoxMonoTorning.CtmGetSelectItem(enMonochromeTorningPreset.USER);
                 if (0 <= lIndex)
                 {
                     ctmComboBoxMonoTorning.SelectedIndex = lIndex;
@@ -495,7 +495,7 @@ namespace LanveNor.Ui.Forms
         {
             FColorFloat colorUser =
                 ctmComboBoxMonoTorning.getMonoTorningSettingParam(
-                    (enMonochromeTorningPreset)ctmComboBoxMonoTorning.CtmSelectedItemValue<enMonochromeTorningPreset>());
+                    ctmComboBoxMonoTorning.CtmSelectedItemValue<enMonochromeTorningPreset>());
 
             // USERn設定じゃないとき
             if (colorUser == null)
@@ -555,8 +555,8 @@ namespace LanveNor.Ui.Forms
             {
                 // NONE and USER take no effect strength, so the slider is disabled and zeroed. The
                 // check is skipped while min, step and max are all still 0.
-                if (ctmComboBoxMonoTorning.SelectedIndex.Equals(ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)enMonochromeTorningPreset.NONE)) ||
-                ctmComboBoxMonoTorning.SelectedIndex.Equals(ctmComboBoxMonoTorning.CtmGetSelectItem((enMonochromeTorningPreset)enMonochromeTorningPreset.USER)))
+                if (ctmComboBoxMonoTorning.SelectedIndex.Equals(ctmComboBoxMonoTorning.CtmGetSelectItem(enMonochromeTorningPreset.NONE)) ||
+                ctmComboBoxMonoTorning.SelectedIndex.Equals(ctmComboBoxMonoTorning.CtmGetSelectItem(enMonochromeTorningPreset.USER)))
                 {
                     ctmAdjSliderToning.Enabled = false;
                     ctmAdjSliderToning.ctmMultiSlider.SliderValue = 0;
