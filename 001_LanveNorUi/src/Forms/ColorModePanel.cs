@@ -165,7 +165,7 @@ namespace LanveNor.Ui.Forms
                 // mode picks up that value.
                 if (checkIdx() && m_dicSliderValue[m_iWindowIdx] != null)
                 {
-                    m_dicSliderValue[m_iWindowIdx][cmbColorMode.eOriginalMode] = (int)m_srOriginalSliderValue.slNum;
+                    m_dicSliderValue[m_iWindowIdx][cmbColorMode.eOriginalMode] = m_srOriginalSliderValue.slNum;
                     this.cmbColorMode.SelectedIndex = this.cmbColorMode.CtmGetSelectItem<EColorMode>(cmbColorMode.eOriginalMode);
 
                     if (cmbColorMode.eOriginalMode == EColorMode.E_COLOR_MODE_SEPIA)
