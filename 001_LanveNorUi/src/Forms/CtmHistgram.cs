@@ -211,7 +211,7 @@ namespace LanveNor.Ui.Forms
                 //青背景
                 if (blue != 0)
                 {
-                    List<PointF> point = (List<PointF>)PointList[(int)channel.BLUE];
+                    List<PointF> point = PointList[(int)channel.BLUE];
                     // Only X is used, and X is the same in every channel's list. This is the right
                     // edge of bin blue, so that bin is shaded too.
                     var endPoint = point[blue * 2 + 1];
@@ -220,7 +220,7 @@ namespace LanveNor.Ui.Forms
                 //赤背景
                 if (red != 255)
                 {
-                    List<PointF> point = (List<PointF>)PointList[(int)channel.RED];
+                    List<PointF> point = PointList[(int)channel.RED];
                     // This is the left edge of bin red. The rectangle's width runs past the bitmap
                     // and is clipped to it.
                     var startPoint = point[red * 2];
