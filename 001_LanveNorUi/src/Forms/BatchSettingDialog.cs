@@ -191,7 +191,7 @@ namespace LanveNor.Ui.Forms
             for (int i = 0; i < m_clv.Items.Count; i++)
             {
                 //x拡張子が対象外なら対象にしない
-                string fileType = (string)m_clv.Items[i].imageFileInfoItem.imageFileInfo.FileType.ToString();
+                string fileType = m_clv.Items[i].imageFileInfoItem.imageFileInfo.FileType.ToString();
                 // Only these four file types qualify, matched by the text of the FileType value.
                 // Locked images, and images whose Mono flag differs from mono, are skipped, so
                 // colour and monochrome batches never share an image.
@@ -246,7 +246,7 @@ namespace LanveNor.Ui.Forms
             for (int i = 0; i < m_clv.Items.Count; i++)
             {
                 //x拡張子が対象外なら対象にしない
-                string fileType = (string)m_clv.Items[i].imageFileInfoItem.imageFileInfo.FileType.ToString();
+                string fileType = m_clv.Items[i].imageFileInfoItem.imageFileInfo.FileType.ToString();
                 if ((fileType == "FOVb") ||
                     (fileType == "FOVi") ||
                     (fileType == "DNG_Process6_Still") ||
