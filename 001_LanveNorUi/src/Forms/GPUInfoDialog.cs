@@ -72,7 +72,7 @@ namespace LanveNor.Ui.Forms
             //------------------------------------------------------------
             // create header and row
             //------------------------------------------------------------
-            for (int k = 0; k < (int)(3); k++)
+            for (int k = 0; k < 3; k++)
             {
                 Win::DataGridViewImageColumn newColumn = new Win::DataGridViewImageColumn();
 
