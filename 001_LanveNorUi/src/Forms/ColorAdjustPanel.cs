@@ -144,9 +144,9 @@ namespace LanveNor.Ui.Forms
 							{
 								nPrevColor[m_iWindowIdx] = new FColorFloat
 								{
-									R = (float)((float)ctmColorChartRGBA.RGB.R / (float)ctmColorChartRGBA.usColorAdjustRedMax),
-									G = (float)((float)ctmColorChartRGBA.RGB.G / (float)ctmColorChartRGBA.usColorAdjustGreenMax),
-									B = (float)((float)ctmColorChartRGBA.RGB.B / (float)ctmColorChartRGBA.usColorAdjustBlueMax)
+									R = (float)ctmColorChartRGBA.RGB.R / (float)ctmColorChartRGBA.usColorAdjustRedMax,
+									G = (float)ctmColorChartRGBA.RGB.G / (float)ctmColorChartRGBA.usColorAdjustGreenMax,
+									B = (float)ctmColorChartRGBA.RGB.B / (float)ctmColorChartRGBA.usColorAdjustBlueMax
 								};
 								nPrevColorValid[m_iWindowIdx] = true;
 							}
@@ -180,9 +180,9 @@ namespace LanveNor.Ui.Forms
 							{
 								FColorFloat color = new FColorFloat
 								{
-									R = (float)((float)value.usColorAdjustRed / (float)ctmColorChartRGBA.usColorAdjustRedMax),
-									G = (float)((float)value.usColorAdjustGreen / (float)ctmColorChartRGBA.usColorAdjustGreenMax),
-									B = (float)((float)value.usColorAdjustBlue / (float)ctmColorChartRGBA.usColorAdjustBlueMax)
+									R = (float)value.usColorAdjustRed / (float)ctmColorChartRGBA.usColorAdjustRedMax,
+									G = (float)value.usColorAdjustGreen / (float)ctmColorChartRGBA.usColorAdjustGreenMax,
+									B = (float)value.usColorAdjustBlue / (float)ctmColorChartRGBA.usColorAdjustBlueMax
 								};
 								// Equal nonzero gains on all three channels mean neutral balance,
 								// so the chart is first reset to the parameter values before the
