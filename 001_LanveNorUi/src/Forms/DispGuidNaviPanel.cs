@@ -108,22 +108,22 @@ namespace LanveNor.Ui.Forms
 					return Rectangle.Empty;
 				}
 				Rectangle result = Rectangle.Empty;
-				int num;
-				if ((num = ctmPictureBox.Width - iNaviImageWidth) <= 0)
+				int spare;
+				if ((spare = ctmPictureBox.Width - iNaviImageWidth) <= 0)
 				{
 					result.X = 0;
 				}
 				else
 				{
-					result.X = num / 2;
+					result.X = spare / 2;
 				}
-				if ((num = ctmPictureBox.Height - iNaviImageHeight) <= 0)
+				if ((spare = ctmPictureBox.Height - iNaviImageHeight) <= 0)
 				{
 					result.Y = 0;
 				}
 				else
 				{
-					result.Y = num / 2;
+					result.Y = spare / 2;
 				}
 				result.Width = iNaviImageWidth;
 				result.Height = iNaviImageHeight;
