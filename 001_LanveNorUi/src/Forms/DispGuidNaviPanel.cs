@@ -226,44 +226,44 @@ namespace LanveNor.Ui.Forms
 					pnlCropArea.BorderColor = Color.Black;
 				}
 				Point position = Cursor.Position;
-				int num = m_pointOld.X - position.X;
-				int num2 = m_pointOld.Y - position.Y;
-				if (1.0 <= Math.Abs(num) || 1.0 <= Math.Abs(num2))
+				int dx = m_pointOld.X - position.X;
+				int dy = m_pointOld.Y - position.Y;
+				if (1.0 <= Math.Abs(dx) || 1.0 <= Math.Abs(dy))
 				{
-					num = -num;
-					num2 = -num2;
+					dx = -dx;
+					dy = -dy;
 					// The main view is panned by the thumbnail delta scaled up by m_fFate. With a
 					// base image 6000 wide and a thumbnail 200 wide, a 3 px drag pans the main
 					// view by 90 px.
-					m_clGuideParam.clForm.draggingMovePictBox((int)Math.Round((float)num * m_fFate), (int)Math.Round((float)num2 * m_fFate));
-					int num3;
+					m_clGuideParam.clForm.draggingMovePictBox((int)Math.Round((float)dx * m_fFate), (int)Math.Round((float)dy * m_fFate));
+					int newX;
 					// Clamp the frame so it stays inside the centred thumbnail on both axes.
-					if (pnlCropArea.Location.X + num < rectPictBoxImage.X)
+					if (pnlCropArea.Location.X + dx < rectPictBoxImage.X)
 					{
-						num3 = rectPictBoxImage.X;
+						newX = rectPictBoxImage.X;
 					}
-					else if (pnlCropArea.Location.X + pnlCropArea.Width + num > rectPictBoxImage.X + ctmPictureBox.BackgroundImage.Width)
+					else if (pnlCropArea.Location.X + pnlCropArea.Width + dx > rectPictBoxImage.X + ctmPictureBox.BackgroundImage.Width)
 					{
-						num3 = rectPictBoxImage.X + ctmPictureBox.BackgroundImage.Width - pnlCropArea.Width;
-					}
-					else
-					{
-						num3 = pnlCropArea.Location.X + num;
-					}
-					int num4;
-					if (pnlCropArea.Location.Y + num2 < rectPictBoxImage.Y)
-					{
-						num4 = rectPictBoxImage.Y;
-					}
-					else if (pnlCropArea.Location.Y + pnlCropArea.Height + num2 > rectPictBoxImage.Y + ctmPictureBox.BackgroundImage.Height)
-					{
-						num4 = rectPictBoxImage.Y + ctmPictureBox.BackgroundImage.Height - pnlCropArea.Height;
+						newX = rectPictBoxImage.X + ctmPictureBox.BackgroundImage.Width - pnlCropArea.Width;
 					}
 					else
 					{
-						num4 = pnlCropArea.Location.Y + num2;
+						newX = pnlCropArea.Location.X + dx;
 					}
-					pnlCropArea.Location = new Point(num3, num4);
+					int newY;
+					if (pnlCropArea.Location.Y + dy < rectPictBoxImage.Y)
+					{
+						newY = rectPictBoxImage.Y;
+					}
+					else if (pnlCropArea.Location.Y + pnlCropArea.Height + dy > rectPictBoxImage.Y + ctmPictureBox.BackgroundImage.Height)
+					{
+						newY = rectPictBoxImage.Y + ctmPictureBox.BackgroundImage.Height - pnlCropArea.Height;
+					}
+					else
+					{
+						newY = pnlCropArea.Location.Y + dy;
+					}
+					pnlCropArea.Location = new Point(newX, newY);
 					pnlCropArea.Refresh();
 					ctmPictureBox.Refresh();
 				}
