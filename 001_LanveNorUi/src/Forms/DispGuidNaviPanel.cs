@@ -324,11 +324,11 @@ namespace LanveNor.Ui.Forms
 			{
 				// Base to thumbnail scale. With a base width of 6000 and a thumbnail width of 200
 				// it is 1/30, so a 600 px crop becomes a 20 px frame.
-				float num = (float)iNaviImageWidth / (float)baseSize.Width;
+				float fBaseToThumb = (float)iNaviImageWidth / (float)baseSize.Width;
 				m_fFate = (float)baseSize.Width / (float)iNaviImageWidth;
-				pnl.Width = (int)Math.Round((float)rect.Width * num);
-				pnl.Height = (int)Math.Round((float)rect.Height * num);
-				pnl.Location = new Point((int)Math.Round((float)rect.X * num) + rectPictBoxImage.X, (int)Math.Round((float)rect.Y * num) + rectPictBoxImage.Y);
+				pnl.Width = (int)Math.Round((float)rect.Width * fBaseToThumb);
+				pnl.Height = (int)Math.Round((float)rect.Height * fBaseToThumb);
+				pnl.Location = new Point((int)Math.Round((float)rect.X * fBaseToThumb) + rectPictBoxImage.X, (int)Math.Round((float)rect.Y * fBaseToThumb) + rectPictBoxImage.Y);
 				// Trim the frame height where it would run past the bottom of the picture box.
 				if (pnl.Location.Y + pnl.Height > ctmPictureBox.Size.Height)
 				{
