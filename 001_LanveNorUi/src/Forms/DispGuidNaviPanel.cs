@@ -79,7 +79,7 @@ namespace LanveNor.Ui.Forms
 			set;
 		}
 
-		private float m_fFate
+		private float m_fThumbToBase
 		{
 			get;
 			set;
@@ -232,10 +232,10 @@ namespace LanveNor.Ui.Forms
 				{
 					dx = -dx;
 					dy = -dy;
-					// The main view is panned by the thumbnail delta scaled up by m_fFate. With a
+					// The main view is panned by the thumbnail delta scaled up by m_fThumbToBase. With a
 					// base image 6000 wide and a thumbnail 200 wide, a 3 px drag pans the main
 					// view by 90 px.
-					m_clGuideParam.clForm.draggingMovePictBox((int)Math.Round((float)dx * m_fFate), (int)Math.Round((float)dy * m_fFate));
+					m_clGuideParam.clForm.draggingMovePictBox((int)Math.Round((float)dx * m_fThumbToBase), (int)Math.Round((float)dy * m_fThumbToBase));
 					int newX;
 					// Clamp the frame so it stays inside the centred thumbnail on both axes.
 					if (pnlCropArea.Location.X + dx < rectPictBoxImage.X)
@@ -325,7 +325,7 @@ namespace LanveNor.Ui.Forms
 				// Base to thumbnail scale. With a base width of 6000 and a thumbnail width of 200
 				// it is 1/30, so a 600 px crop becomes a 20 px frame.
 				float fBaseToThumb = (float)iNaviImageWidth / (float)baseSize.Width;
-				m_fFate = (float)baseSize.Width / (float)iNaviImageWidth;
+				m_fThumbToBase = (float)baseSize.Width / (float)iNaviImageWidth;
 				pnl.Width = (int)Math.Round((float)rect.Width * fBaseToThumb);
 				pnl.Height = (int)Math.Round((float)rect.Height * fBaseToThumb);
 				pnl.Location = new Point((int)Math.Round((float)rect.X * fBaseToThumb) + rectPictBoxImage.X, (int)Math.Round((float)rect.Y * fBaseToThumb) + rectPictBoxImage.Y);
