@@ -242,18 +242,18 @@ namespace LanveNor.Ui.Forms
 
         private void addSetting(string addName)
         {
-            int num = -1;
+            int foundIndex = -1;
             for (int i = 0; i < cmbSetting.Items.Count; i++)
             {
                 if (cmbSetting.Items[i].ToString() == addName)
                 {
-                    num = cmbSetting.SelectedIndex = i;
+                    foundIndex = cmbSetting.SelectedIndex = i;
                     break;
                 }
             }
             // Saving under an existing name reuses that entry and its combo item, so no duplicate
             // is added.
-            if (num == -1)
+            if (foundIndex == -1)
             {
                 cmbSetting.Items.Add(addName);
             }
