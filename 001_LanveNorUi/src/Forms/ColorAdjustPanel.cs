@@ -127,13 +127,13 @@ namespace LanveNor.Ui.Forms
 			{
 				try
 				{
-					bool flag = false;
+					bool bChannelsPresent = false;
 					// Only when red, green and blue are all present is the chart enabled and
 					// synced; if any is missing the chart and then the whole panel are disabled.
 					if (LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usColorAdjustRed) && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usColorAdjustGreen) && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, EAdjustmentParameters.E_FID_usColorAdjustBlue))
 					{
 						ctmColorChartRGBA.Enabled = m_bEnable;
-						bool flag2 = true;
+						bool bSyncChart = true;
 						if (value.eColorMode == EColorMode.E_COLOR_MODE_MONOCHROME)
 						{
 							// Saves the custom color once, as a 0..1 fraction of each channel max,
@@ -152,7 +152,7 @@ namespace LanveNor.Ui.Forms
 							}
 							ctmColorChartRGBA.Reset(isInit: true);
 							Enable(bEnable: false);
-							flag2 = false;
+							bSyncChart = false;
 						}
 						else if (checkIdx() && nPrevColorValid[m_iWindowIdx])
 						{
@@ -160,7 +160,7 @@ namespace LanveNor.Ui.Forms
 							{
 								ctmColorChartRGBA.UpdateFromGBAMgains(nPrevColor[m_iWindowIdx], bUpdate: false);
 								clearPrevColor();
-								flag2 = false;
+								bSyncChart = false;
 							}
 							Enable(bEnable: true);
 						}
@@ -168,15 +168,15 @@ namespace LanveNor.Ui.Forms
 						{
 							Enable(bEnable: true);
 						}
-						if (flag2)
+						if (bSyncChart)
 						{
 							// A sync is needed only when an incoming channel differs from the
 							// chart value scaled by its max. This keeps the chart from being
 							// reapplied when nothing changed.
-							bool flag3 = value.usColorAdjustRed.CompareTo((ushort)((float)ctmColorChartRGBA.RGB.R * (float)ctmColorChartRGBA.usColorAdjustRedMax)) != 0
+							bool bValuesDiffer = value.usColorAdjustRed.CompareTo((ushort)((float)ctmColorChartRGBA.RGB.R * (float)ctmColorChartRGBA.usColorAdjustRedMax)) != 0
 								|| value.usColorAdjustGreen.CompareTo((ushort)((float)ctmColorChartRGBA.RGB.G * (float)ctmColorChartRGBA.usColorAdjustGreenMax)) != 0
 								|| value.usColorAdjustBlue.CompareTo((ushort)((float)ctmColorChartRGBA.RGB.B * (float)ctmColorChartRGBA.usColorAdjustBlueMax)) != 0;
-							if (flag3)
+							if (bValuesDiffer)
 							{
 								FColorFloat color = new FColorFloat
 								{
@@ -195,13 +195,13 @@ namespace LanveNor.Ui.Forms
 							}
 						}
 						ctmColorChartRGBA.Id = EAdjustmentParameters.E_FID_usColorAdjustBlue;
-						flag = true;
+						bChannelsPresent = true;
 					}
 					else
 					{
 						ctmColorChartRGBA.Enabled = false;
 					}
-					if (!flag)
+					if (!bChannelsPresent)
 					{
 						Enabled = false;
 					}
