@@ -40,11 +40,11 @@ namespace LanveNor.Ui.Forms
             // with the key.
             string strPanelTitle = "E_STR_ADJ_HIST_TITLE";
             string strJpn1 = LanveNor.Common.StringTextUtility.GetStringText(strPanelTitle);
-            LanveNor.Manager.PreferenceManager.StringTxtData text1 = LanveNor.Manager.PreferenceManager.PreferenceManager.getStringTxtData(strJpn1);
+            LanveNor.Manager.PreferenceManager.StringTxtData titleTxtData = LanveNor.Manager.PreferenceManager.PreferenceManager.getStringTxtData(strJpn1);
             string jpnText = "";
-            if (text1 != null && (!(string.IsNullOrEmpty(text1.Text))))
+            if (titleTxtData != null && (!(string.IsNullOrEmpty(titleTxtData.Text))))
             {
-                jpnText = text1.Text;
+                jpnText = titleTxtData.Text;
             }
 
             // Panels are added in display order. HeadControl and TailControl point at the first
@@ -53,22 +53,22 @@ namespace LanveNor.Ui.Forms
 
             strPanelTitle = "E_STR_ADJ_NAVI_TITLE";
             strJpn1 = LanveNor.Common.StringTextUtility.GetStringText(strPanelTitle);
-            text1 = LanveNor.Manager.PreferenceManager.PreferenceManager.getStringTxtData(strJpn1);
+            titleTxtData = LanveNor.Manager.PreferenceManager.PreferenceManager.getStringTxtData(strJpn1);
             jpnText = "";
-            if (text1 != null && (!(string.IsNullOrEmpty(text1.Text))))
+            if (titleTxtData != null && (!(string.IsNullOrEmpty(titleTxtData.Text))))
             {
-                jpnText = text1.Text;
+                jpnText = titleTxtData.Text;
             }
 
             Add(m_PnlNavi, jpnText);
 
             strPanelTitle = "E_STR_ADJ_PIXELINFO_TITLE";
             strJpn1 = LanveNor.Common.StringTextUtility.GetStringText(strPanelTitle);
-            text1 = LanveNor.Manager.PreferenceManager.PreferenceManager.getStringTxtData(strJpn1);
+            titleTxtData = LanveNor.Manager.PreferenceManager.PreferenceManager.getStringTxtData(strJpn1);
             jpnText = "";
-            if (text1 != null && (!(string.IsNullOrEmpty(text1.Text))))
+            if (titleTxtData != null && (!(string.IsNullOrEmpty(titleTxtData.Text))))
             {
-                jpnText = text1.Text;
+                jpnText = titleTxtData.Text;
             }
 
             Add(m_PnlPixel, jpnText);
