@@ -173,9 +173,9 @@ namespace LanveNor.Ui.Common
           // The preset holds the float form of StructAdjustmentParametersFloat (gain / 32768, 1.0
           // = unchanged), turned back the way 005 does it and kept within the camera's maximum;
           // the ushort cast truncates.
-          adjustParam.usColorAdjustRed = (ushort)Math.Min((float)entry.ColorAdjustR * 32768f, (float)capability.usColorAdjustRedMax);
-          adjustParam.usColorAdjustGreen = (ushort)Math.Min((float)entry.ColorAdjustG * 32768f, (float)capability.usColorAdjustGreenMax);
-          adjustParam.usColorAdjustBlue = (ushort)Math.Min((float)entry.ColorAdjustB * 32768f, (float)capability.usColorAdjustBlueMax);
+          adjustParam.usColorAdjustRed = (ushort)Math.Min(entry.ColorAdjustR * 32768f, (float)capability.usColorAdjustRedMax);
+          adjustParam.usColorAdjustGreen = (ushort)Math.Min(entry.ColorAdjustG * 32768f, (float)capability.usColorAdjustGreenMax);
+          adjustParam.usColorAdjustBlue = (ushort)Math.Min(entry.ColorAdjustB * 32768f, (float)capability.usColorAdjustBlueMax);
         }
         // Highlight Correction
         if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_srHighlightCorrection))

@@ -76,7 +76,7 @@ namespace LanveNor.Ui.Common
                     if ((iFlg & 0x02) == 0)
                         return 1;//GW[ɂ͍s킸I
                     // Clears only the mono bit, for example 0x03 becomes 0x01.
-                    iFlg = (uint)(iFlg & ~0x02u);
+                    iFlg = iFlg & ~0x02u;
                     item.Mono = false;
                 }
                 else

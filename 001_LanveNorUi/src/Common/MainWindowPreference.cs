@@ -995,7 +995,7 @@ namespace LanveNor.Ui.Common
                 // The icon is centred vertically against the height of the separator text, not the
                 // image. For example, a separator 14px high and a 10px icon give (14 - 10) / 2 =
                 // 2, so the icon is drawn at 2 + iMarginY.
-                marginY = ((int)TextRenderer.MeasureText(mSeparator, fnt).Height - img.Height) / 2.0f;
+                marginY = (TextRenderer.MeasureText(mSeparator, fnt).Height - img.Height) / 2.0f;
                 g.DrawImage(img, (int)posX, (int)marginY + iMarginY, img.Width, img.Height);
                 // Icons advance by their full width with no -2 overlap, unlike the text pieces.
                 posX += img.Width;

@@ -13,7 +13,7 @@ namespace LanveNor.Ui.Common {
 		public static int iWindowLeft {
 			// Each position is read and written under its own "XeWindow/" key. The getter casts
 			// the stored value to int, and the setter writes it as decimal text.
-			get { return (int)PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowLeft"); }
+			get { return PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowLeft"); }
 			set { PreferenceManager.setSPhotoproXMLFileValue("XeWindow/WindowLeft", value.ToString(), true); }
 		}
 
@@ -21,7 +21,7 @@ namespace LanveNor.Ui.Common {
 		/// Xeバッファウィンドウメインメボディウィンドウの上座標
 		/// </summary>
 		public static int iWindowTop {
-			get { return (int)PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowTop"); }
+			get { return PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowTop"); }
 			set { PreferenceManager.setSPhotoproXMLFileValue("XeWindow/WindowTop", value.ToString(), true); }
 		}
 
@@ -29,7 +29,7 @@ namespace LanveNor.Ui.Common {
 		/// Xeバッファウィンドウメインメボディウィンドウの右座標
 		/// </summary>
 		public static int iWindowRight {
-			get { return (int)PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowRight"); }
+			get { return PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowRight"); }
 			set { PreferenceManager.setSPhotoproXMLFileValue("XeWindow/WindowRight", value.ToString(), true); }
 		}
 
@@ -37,7 +37,7 @@ namespace LanveNor.Ui.Common {
 		/// Xeバッファウィンドウメインメボディウィンドウの下座標
 		/// </summary>
 		public static int iWindowBottom {
-			get { return (int)PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowBottom"); }
+			get { return PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/WindowBottom"); }
 			set { PreferenceManager.setSPhotoproXMLFileValue("XeWindow/WindowBottom", value.ToString(), true); }
 		}
 
@@ -55,7 +55,7 @@ namespace LanveNor.Ui.Common {
 		/// Xe展開時の画像サイズプレファレンスの値
 		/// </summary>
 		public static int iThumbSize {
-			get { return (int)PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/ThumbSize"); }
+			get { return PreferenceManager.getSPhotoproXMLFileIntValue("XeWindow/ThumbSize"); }
 			set { PreferenceManager.setSPhotoproXMLFileValue("XeWindow/ThumbSize", value.ToString(), true); }
 		}
 

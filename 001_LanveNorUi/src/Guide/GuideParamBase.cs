@@ -404,7 +404,7 @@ namespace LanveNor.Ui.Guide
         public void createNaviImage(float fRate2, Image imageBase, ClassAdjustmentParameters param, System.Drawing.Size sizeBase)
         {
             //拡大基礎画像の長辺
-            int iLongSide = (int)System.Math.Max(sizeBase.Height, sizeBase.Width);
+            int iLongSide = System.Math.Max(sizeBase.Height, sizeBase.Width);
             //長辺が216pixelとなるようする生成倍率
             float fAdjust = (float)iNaviLongSide / (float)iLongSide;
             //生成倍率

@@ -236,11 +236,11 @@ namespace LanveNor.Ui.Guide
                 Brush redbrush = new SolidBrush(Color.FromArgb(50, Color.Red));
                 if (blue != 0)
                 {
-                    g.FillRectangle(brush, 0, 0, (int)(blue * iWidth / 255), iHeight);
+                    g.FillRectangle(brush, 0, 0, blue * iWidth / 255, iHeight);
                 }
                 if (red != 255)
                 {
-                    g.FillRectangle(redbrush, (int)(red * iWidth / 255), 0, iWidth, iHeight);
+                    g.FillRectangle(redbrush, red * iWidth / 255, 0, iWidth, iHeight);
                 }
                 brush.Dispose();
                 redbrush.Dispose();

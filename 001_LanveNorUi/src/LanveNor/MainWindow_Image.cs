@@ -182,9 +182,9 @@ namespace LanveNor
                     // applied. The 37 extra pixels leave room for the horizontal scrollbar and
                     // margin.
                     ctmListView.Size = new Size(0, 0);
-                    ctmListView.Location = new Point(0, iPnlHeight - (int)thsize.Height - 37);
+                    ctmListView.Location = new Point(0, iPnlHeight - thsize.Height - 37);
                     ctmListView.Dock = DockStyle.Bottom;
-                    ctmListView.Size = new Size(iPnlWidth, (int)thsize.Height + 37);
+                    ctmListView.Size = new Size(iPnlWidth, thsize.Height + 37);
                     if (oldStatus != E_DISP_THUMB_STATUS.E_DISP_HORIZONTAL)
                     {
                         splChangeDisp.Visible = true;
@@ -523,7 +523,7 @@ namespace LanveNor
                     EmReturn ret = iomage.readFileInfo(tmpPath, jpegImageInfo);
                     if (jpegImageInfo != null && jpegImageInfo.FileType == EmFileType.JPEG)
                     {
-                        getEditImage((ImageFileInfo)jpegImageInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
+                        getEditImage(jpegImageInfo, ref resultImage, thumbTmp.imageFileInfoItem.imageFileInfo);
                         // The edit session opened by getEditImage is finalized right after the
                         // image is taken, so native resources are released before the next
                         // selection.

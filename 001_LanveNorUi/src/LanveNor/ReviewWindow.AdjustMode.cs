@@ -365,7 +365,7 @@ namespace LanveNor
 				// right minus left by bottom minus top. For example, corners 0, 0, 6000, 4000 give
 				// a 6000 x 4000 size. getParamCallDecision reads this size, so it has to be set
 				// before callMainProcessDecision runs below.
-				this.m_ImageBaseSizeOffRotateOnAspect = new Size((int)(num4 - num2), (int)(num5 - num3));
+				this.m_ImageBaseSizeOffRotateOnAspect = new Size(num4 - num2, num5 - num3);
 				if (this.m_AdjustParam.uiDevelopingDesignation == 10U & is_mode)
 				{
 					this.m_isMove = false;

@@ -549,7 +549,7 @@ namespace LanveNor
             // The file-number stepper is 1-based and SafeItems is 0-based, so step value 1 reads
             // SafeItems[0]. A value outside 1..count throws here and reaches the caller's catch,
             // which marks the window for error close.
-            CtmListViewItem reviewItem = (CtmListViewItem)this.m_clv.SafeItems[iIndex - 1];
+            CtmListViewItem reviewItem = this.m_clv.SafeItems[iIndex - 1];
 
             E_REVWINDOW_RUN_KIND eReviewKind = E_REVWINDOW_RUN_KIND.E_UNNECESSARY;
             // Check the review

@@ -108,7 +108,7 @@ namespace LanveNor
 
 			// The loupe always starts off, and the off state is written back to the preferences so
 			// other readers of that setting match this window.
-			this.m_loupe = (ELoupeMode)ELoupeMode.E_LOUPE_MODE_OFF;
+			this.m_loupe = ELoupeMode.E_LOUPE_MODE_OFF;
 			RevWindowPreference.eLoupeMode = this.m_loupe;
 
 			int iFontSize = 0;

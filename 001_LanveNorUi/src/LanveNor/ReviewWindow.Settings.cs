@@ -260,7 +260,7 @@ namespace LanveNor
                         if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             //DORTANEX DNGデータの現像に利用
-                            entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
+                            entry.AspectRatioEnum = (byte)dc_crop.Value[2] > 0 ?
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2 :
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL;
                         }
@@ -269,7 +269,7 @@ namespace LanveNor
                             // A nonzero third DefaultCropSize element with a non-DC ratio becomes
                             // CUSTOM. The 3:2 rule just below can still override this when the
                             // ratio is a DC one.
-                            if ((byte)((List<Object>)dc_crop.Value)[2] > 0 && aspectData.isDcCrop == false)
+                            if ((byte)dc_crop.Value[2] > 0 && aspectData.isDcCrop == false)
                             {
                                 entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             }
@@ -433,13 +433,13 @@ namespace LanveNor
                         if (imageFileInfo.FileType == EmFileType.DNG)
                         {
                             //DORTANEX DNGデータの現像に利用
-                            entry.AspectRatioEnum = (byte)((List<Object>)dc_crop.Value)[2] > 0 ?
+                            entry.AspectRatioEnum = (byte)dc_crop.Value[2] > 0 ?
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2 :
                                 (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_ORIGINAL;
                         }
                         else if (imageFileInfo.FileType == EmFileType.DNG)
                         {
-                            if ((byte)((List<Object>)dc_crop.Value)[2] > 0 && aspectData.isDcCrop == false)
+                            if ((byte)dc_crop.Value[2] > 0 && aspectData.isDcCrop == false)
                             {
                                 entry.AspectRatioEnum = (int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_UNKNOWN;
                             }

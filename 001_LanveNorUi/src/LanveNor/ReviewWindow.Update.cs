@@ -403,7 +403,7 @@ namespace LanveNor
                     0 != adjustParam.ulFieldPresents4 ||
                     0 != adjustParam.ulFieldPresents5)
                 {
-                    m_mainProcess.setAjustmentValue((int)(m_reviewWindowNo - 1));
+                    m_mainProcess.setAjustmentValue(m_reviewWindowNo - 1);
 
                     // Clear the pending flags only after the snapshot is taken; later palette
                     // edits set fresh bits that the next tick sends.
@@ -520,7 +520,7 @@ namespace LanveNor
                         }
                     }
 
-                    m_mainProcess.setAjustmentValue((int)(m_reviewWindowNo - 1));
+                    m_mainProcess.setAjustmentValue(m_reviewWindowNo - 1);
 
                     // Window numbers are 1-based; the per-window info array is indexed with
                     // m_reviewWindowNo - 1.

@@ -162,7 +162,7 @@ namespace LanveNor
                 //同一ファイル名を開いた際のエラーメッセージ
                 //早期対応の為、メッセージIDを流用
                 //2015/09/29 要望 #1801 同一ファイル名を開いた際のエラーメッセージを変更
-                StringTxtData strTxtData = Utility.GetStringTxt4Control(((StringTextEnums)StringTextEnums.emCtl_Message_Code7500).ToString());
+                StringTxtData strTxtData = Utility.GetStringTxt4Control(StringTextEnums.emCtl_Message_Code7500.ToString());
                 // A duplicate image gets a fixed message as its title instead of the item text.
                 this.Text = strTxtData.Text;
             }
@@ -496,7 +496,7 @@ namespace LanveNor
                     IfdEntry ifdEntryValue = (imageFileInfo.IfdInfo.list.ContainsKey(524431)) ? imageFileInfo.IfdInfo.list[524431] : null;
 
                     //2012/02/20 2.4.0対応
-                    m_MultiCtrlLeft.ctmCmbAspectSetting1.SetImageInfoDataFormatDNG(((byte)(((List<object>)ifdEntryValue.Value)[2]) > 0), m_item.imageFileInfoItem.imageFileInfo.FileType, m_item.imageFileInfoItem.imageFileInfo.DataFormat);
+                    m_MultiCtrlLeft.ctmCmbAspectSetting1.SetImageInfoDataFormatDNG(((byte)ifdEntryValue.Value[2] > 0), m_item.imageFileInfoItem.imageFileInfo.FileType, m_item.imageFileInfoItem.imageFileInfo.DataFormat);
                 }
                 else if (pusVal[0] == 0x07)
                 {
@@ -508,7 +508,7 @@ namespace LanveNor
                     //拡張子番号の反映
                     IfdEntry ifdEntryValue = (imageFileInfo.IfdInfo.list.ContainsKey(524431)) ? imageFileInfo.IfdInfo.list[524431] : null;
 
-                    m_MultiCtrlLeft.ctmCmbAspectSetting1.SetImageInfoDataFormatDNG(((byte)(((List<object>)ifdEntryValue.Value)[2]) > 0), m_item.imageFileInfoItem.imageFileInfo.FileType, m_item.imageFileInfoItem.imageFileInfo.DataFormat);
+                    m_MultiCtrlLeft.ctmCmbAspectSetting1.SetImageInfoDataFormatDNG(((byte)ifdEntryValue.Value[2] > 0), m_item.imageFileInfoItem.imageFileInfo.FileType, m_item.imageFileInfoItem.imageFileInfo.DataFormat);
                 }
             }
             else

@@ -815,8 +815,8 @@ namespace LanveNor
 
             g.DrawImage(m_beforeImage, 0, 0);
 
-            float height = (float)m_pageChangePosition > m_imageDisplaySize.Height ? m_imageDisplaySize.Height : (float)m_pageChangePosition;
-            float width = (float)m_pageChangePosition > m_imageDisplaySize.Width ? m_imageDisplaySize.Width : (float)m_pageChangePosition;
+            float height = m_pageChangePosition > m_imageDisplaySize.Height ? m_imageDisplaySize.Height : m_pageChangePosition;
+            float width = m_pageChangePosition > m_imageDisplaySize.Width ? m_imageDisplaySize.Width : m_pageChangePosition;
             //点群作成
             PointF p1 = new PointF(0, 0);
             PointF p2 = new PointF(0, height);
@@ -975,13 +975,13 @@ namespace LanveNor
             RectangleF beforeClipRect = new RectangleF(m_beforeImage.Width * (1f - m_dispRatioSlideRole), 0, m_beforeImage.Width * 0.1f, m_beforeImage.Height);
             RectangleF currentClipRect = new RectangleF(m_beforeImage.Width * (1f - m_dispRatioSlideRole), 0, m_beforeImage.Width - m_beforeImage.Width * (1f - m_dispRatioSlideRole), m_beforeImage.Height);
 
-            Bitmap bitmapBeforeClip = ((Bitmap)((Bitmap)m_beforeImage).Clone(beforeClipRect, m_beforeImage.PixelFormat));
+            Bitmap bitmapBeforeClip = ((Bitmap)m_beforeImage).Clone(beforeClipRect, m_beforeImage.PixelFormat);
 
 
             bitmapBeforeClip.RotateFlip(RotateFlipType.RotateNoneFlipX);
 
 
-            Bitmap bitmapCurrentClip = ((Bitmap)((Bitmap)m_beforeImage).Clone(currentClipRect, m_beforeImage.PixelFormat));
+            Bitmap bitmapCurrentClip = ((Bitmap)m_beforeImage).Clone(currentClipRect, m_beforeImage.PixelFormat);
 
 
             // Source rectangles use the old bitmap's size and destination rectangles use

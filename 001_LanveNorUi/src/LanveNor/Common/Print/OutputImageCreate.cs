@@ -647,7 +647,7 @@ namespace LanveNor.Common.Print
                 // the page unit (Display, 1/100 inch) that the frame lines get: the image is given
                 // in points.
                 e.Graphics.PageUnit = GraphicsUnit.Point;
-                e.Graphics.DrawImage(img, new RectangleF(frameRect.X * 0.72f, frameRect.Y * 0.72f, frameRect.Width * 0.72f, frameRect.Height * 0.72f), (RectangleF)rectOrg, GraphicsUnit.Pixel);
+                e.Graphics.DrawImage(img, new RectangleF(frameRect.X * 0.72f, frameRect.Y * 0.72f, frameRect.Width * 0.72f, frameRect.Height * 0.72f), rectOrg, GraphicsUnit.Pixel);
                 e.Graphics.PageUnit = GraphicsUnit.Display;
             }
             else
@@ -742,7 +742,7 @@ namespace LanveNor.Common.Print
                 {
                     // A date is added after a space only when one exists, so a photo with no date
                     // shows just its file name.
-                    outputTextFileNameDate = (string)(outputTextFileNameDate + " ") + photoInfo.date;
+                    outputTextFileNameDate = outputTextFileNameDate + " " + photoInfo.date;
                 }
                 //印刷ファイル名・撮影日時領域の大きさを取得
                 outputTextFileDataNameSize = e.Graphics.MeasureString(outputTextFileNameDate, m_PrintParam.InfoPrintFont);
