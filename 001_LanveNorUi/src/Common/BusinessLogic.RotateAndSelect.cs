@@ -79,9 +79,7 @@ namespace LanveNor.Ui.Common
             strBinHex = strHex.Substring(4, 2);
             int nHex_R = Convert.ToByte(strBinHex, 16);
 
-            Color colorMain = Color.FromArgb(nHex_R, nHex_G, nHex_B);
-
-            return colorMain;
+            return Color.FromArgb(nHex_R, nHex_G, nHex_B);
         }
         //---------------------------------------------------------------
         /// <summary>
@@ -190,8 +188,7 @@ namespace LanveNor.Ui.Common
             LanveNorUtility.Log($"----///////----- filename:{filename}", false);
             LanveNorUtility.InitLog($"Selected file:{filename}", false);
             Regex regex = new System.Text.RegularExpressions.Regex(extParam);
-            bool isMatch = regex.IsMatch(filename);
-            return isMatch;
+            return regex.IsMatch(filename);
         }
 
         //--------------------------------------------------------------------------

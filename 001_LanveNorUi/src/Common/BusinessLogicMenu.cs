@@ -1281,8 +1281,7 @@ namespace LanveNor.Ui.Common
         public static bool IsExistFile(CtmListView ctmListView)
         {
             // Pick up items are set to listview and loop it.
-            bool bRet = (0 < ctmListView.Items.Count);
-            return bRet;
+            return (0 < ctmListView.Items.Count);
         }
 
         /// <summary>
@@ -1308,8 +1307,7 @@ namespace LanveNor.Ui.Common
 
             // Renaming is possible when the list is non-empty and not every item is HEIF. For
             // example, 3 items with 3 HEIF gives false, and 3 with 2 HEIF gives true.
-            bool bRet = (0 < ctmListView.Items.Count && ctmListView.Items.Count != ctmListView.Items.OfType<CtmListViewItem>().ToList().Count(judgmentRename));
-            return bRet;
+            return (0 < ctmListView.Items.Count && ctmListView.Items.Count != ctmListView.Items.OfType<CtmListViewItem>().ToList().Count(judgmentRename));
 
         }
 
@@ -1328,8 +1326,7 @@ namespace LanveNor.Ui.Common
 
             // The same HEIF rule applied to the selection only. For example, 2 selected, both
             // HEIF, gives false.
-            bool bRet = (0 < ctmListView.SelectedItems.Count && ctmListView.SelectedItems.Count != ctmListView.SelectedItems.OfType<CtmListViewItem>().ToList().Count(judgmentRename));
-            return bRet;
+            return (0 < ctmListView.SelectedItems.Count && ctmListView.SelectedItems.Count != ctmListView.SelectedItems.OfType<CtmListViewItem>().ToList().Count(judgmentRename));
         }
 
         /// <summary>
@@ -1339,8 +1336,7 @@ namespace LanveNor.Ui.Common
         public static bool IsSelectedFile(CtmListView ctmListView)
         {
             // Pick up selected items are set to listview and loop it.
-            bool bRet = (0 < ctmListView.SelectedItems.Count);
-            return bRet;
+            return (0 < ctmListView.SelectedItems.Count);
         }
 
         /// <summary>

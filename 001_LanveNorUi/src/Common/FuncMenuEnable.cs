@@ -30,9 +30,7 @@ namespace LanveNor.Ui.Common
             // モノクロ選択中ではメニューを押せない
             if (false == CheckLockWithColorMode(ctmListView, false)) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsSFFFileExist(ctmListView, true, false, 0 < ctmListView.SelectedItems.Count, false, true);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsSFFFileExist(ctmListView, true, false, 0 < ctmListView.SelectedItems.Count, false, true);
         }
 
         /// <summary>
@@ -61,9 +59,7 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsSFFFileExist(ctmListView, true, false, 0 < ctmListView.SelectedItems.Count, false, true);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsSFFFileExist(ctmListView, true, false, 0 < ctmListView.SelectedItems.Count, false, true);
         }
 
         /// <summary>
@@ -218,9 +214,7 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsX3IFileExist(ctmListView, true, false, (ctmListView.SelectedItems.Count > 0), false, true);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsX3IFileExist(ctmListView, true, false, (ctmListView.SelectedItems.Count > 0), false, true);
         }
 
         // Fileメニュー
@@ -230,9 +224,7 @@ namespace LanveNor.Ui.Common
             // LOUPESTATE中は、メニュー操作出来ない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = isMainRenameExistCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainRenameExistCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainFileSave(CtmListView ctmListView, bool bLoupeLock)
@@ -268,9 +260,7 @@ namespace LanveNor.Ui.Common
         public static bool IsMainFilePhotoInfo(CtmListView ctmListView, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainFilePrinterSetting(CtmListView ctmListView, bool bLoupeLock)
@@ -278,9 +268,7 @@ namespace LanveNor.Ui.Common
             // 32bit版は無効
             if (IntPtr.Size == 4) { return false; }
 
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainFilePrint(CtmListView ctmListView, bool bLoupeLock)
@@ -350,67 +338,49 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.IsExistNotAVI(ctmListView, true);
-
-            return bReturn;
+            return BusinessLogicMenu.IsExistNotAVI(ctmListView, true);
         }
 
         public static bool IsMainFilePreferenseSetting(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainFileTerminate(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom1AlwaysOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom1AlwaysOK(ctmListView, bLoupeLock);
         }
 
         // Editメニュー
 
         public static bool IsMainEditSelAll(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom3ExistCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom3ExistCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditSelMark(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom3ExistCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom3ExistCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditSelMono(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom3ExistCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom3ExistCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditSelLock(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom3ExistCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom3ExistCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditSelFree(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom4SelectCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom4SelectCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditSelInvert(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom3ExistCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom3ExistCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditRotateR(CtmListView ctmListView, bool bLoupeLock)
@@ -460,9 +430,7 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsPicState(ctmListView, BusinessLogicMenu.enumEditMenuState.Mark);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsPicState(ctmListView, BusinessLogicMenu.enumEditMenuState.Mark);
         }
 
         public static bool IsMainEditMono(CtmListView ctmListView, bool bLoupeLock)
@@ -485,9 +453,7 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsPicState(ctmListView, BusinessLogicMenu.enumEditMenuState.Lock);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsPicState(ctmListView, BusinessLogicMenu.enumEditMenuState.Lock);
         }
 
         public static bool IsMainEditRate(CtmListView ctmListView, bool bLoupeLock, BusinessLogicMenu.enumEditMenuState enumEditMenuState)
@@ -495,9 +461,7 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsPicState(ctmListView, enumEditMenuState);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsPicState(ctmListView, enumEditMenuState);
         }
 
         public static bool IsMainEditLabel(CtmListView ctmListView, bool bLoupeLock, BusinessLogicMenu.enumEditMenuState enumEditMenuState)
@@ -505,9 +469,7 @@ namespace LanveNor.Ui.Common
             // LOUPE状態ではメニューを押せない
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.CtmIsPicState(ctmListView, enumEditMenuState);
-
-            return bReturn;
+            return BusinessLogicMenu.CtmIsPicState(ctmListView, enumEditMenuState);
         }
 
         public static bool IsMainEditDelete(CtmListView ctmListView, bool bLoupeLock)
@@ -529,16 +491,12 @@ namespace LanveNor.Ui.Common
 
         public static bool IsMainEditCopy(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom4SelectCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom4SelectCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditCut(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom4SelectCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom4SelectCheck(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainEditPaste_SEPAREATE(CtmListView ctmListView, bool bLoupeLock, DelegateCkFunc1 canPasteFunc)
@@ -585,95 +543,69 @@ namespace LanveNor.Ui.Common
 
         public static bool IsMainViewDisplayThumbnailMode(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewThumbnailSize(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewThumbnailMode(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewDisplayExtension(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewDisplayProperties(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewDisplayOrder(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewSortOrder(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainViewRefresh(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         // Helpメニュー
 
         public static bool IsMainHelpLanveNor(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom1AlwaysOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom1AlwaysOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainHelpUpdateLenzsData(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainHelpUpdateBRIREREL(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainHelpAboutBRIREREL(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         public static bool IsMainHelpDortanexWWNet(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom2NoFileOK(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom2NoFileOK(ctmListView, bLoupeLock);
         }
 
         private static bool isMainCom1AlwaysOK(CtmListView ctmListView, bool bLoupeLock)
@@ -695,9 +627,7 @@ namespace LanveNor.Ui.Common
             // LOUPE中は無効
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.IsExistFile(ctmListView);
-
-            return bReturn;
+            return BusinessLogicMenu.IsExistFile(ctmListView);
         }
 
         private static bool isMainCom4SelectCheck(CtmListView ctmListView, bool bLoupeLock)
@@ -705,9 +635,7 @@ namespace LanveNor.Ui.Common
             // LOUPE中は無効
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.IsSelectedFile(ctmListView);
-
-            return bReturn;
+            return BusinessLogicMenu.IsSelectedFile(ctmListView);
         }
 
         private static bool isMainRenameExistCheck(CtmListView ctmListView, bool bLoupeLock)
@@ -715,9 +643,7 @@ namespace LanveNor.Ui.Common
             // LOUPE中は無効
             if (bLoupeLock) { return false; }
 
-            bool bReturn = BusinessLogicMenu.IsRenameExistFile(ctmListView);
-
-            return bReturn;
+            return BusinessLogicMenu.IsRenameExistFile(ctmListView);
         }
 
 
@@ -726,23 +652,17 @@ namespace LanveNor.Ui.Common
         public static bool IsMainTreeNewFolder(CtmTreeView treeView, bool bLoupeLock)
         {
             // 選択ノードが無ければ無効
-            bool bReturn = isMainTreeSelectedCheck(treeView, bLoupeLock);
-
-            return bReturn;
+            return isMainTreeSelectedCheck(treeView, bLoupeLock);
         }
         public static bool IsMainTreeCopy(CtmTreeView treeView, bool bLoupeLock)
         {
             // 選択ノードが無ければ無効
-            bool bReturn = isMainTreeSelectedCheck(treeView, bLoupeLock);
-
-            return bReturn;
+            return isMainTreeSelectedCheck(treeView, bLoupeLock);
         }
         public static bool IsMainTreeCut(CtmTreeView treeView, bool bLoupeLock)
         {
             // 選択ノードが無ければ無効
-            bool bReturn = isMainTreeSelectedCheck(treeView, bLoupeLock);
-
-            return bReturn;
+            return isMainTreeSelectedCheck(treeView, bLoupeLock);
         }
         public static bool IsMainTreePaste_SEPAREATE(CtmTreeView treeView, bool bLoupeLock, DelegateCkFunc1 canPasteFunc)
         {
@@ -764,9 +684,7 @@ namespace LanveNor.Ui.Common
         public static bool IsMainTreeDelete(CtmTreeView treeView, bool bLoupeLock)
         {
             // 選択ノードが無ければ無効
-            bool bReturn = isMainTreeSelectedCheck(treeView, bLoupeLock);
-
-            return bReturn;
+            return isMainTreeSelectedCheck(treeView, bLoupeLock);
         }
 
         private static bool isMainTreeSelectedCheck(CtmTreeView treeView, bool bLoupeLock)
@@ -775,9 +693,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // The loupe check must come first; a null SelectedNode means no tree node is selected.
-            bool bReturn = treeView.treeWnd.SelectedNode != null;
-
-            return bReturn;
+            return treeView.treeWnd.SelectedNode != null;
         }
         #endregion "必要な引数" のprefix
 
@@ -855,9 +771,7 @@ namespace LanveNor.Ui.Common
         public static bool IsReviewFileImportExport_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewFilePrinterSetting_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
@@ -866,9 +780,7 @@ namespace LanveNor.Ui.Common
             if(IntPtr.Size == 4) { return false; }
 
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewFilePrint_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
@@ -897,16 +809,12 @@ namespace LanveNor.Ui.Common
         public static bool IsReviewFileClose_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewFileTerminate_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
-            bool bReturn = isReviewCom6AlwaysOK(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom6AlwaysOK(ctmListViewItem, bLoupeLock);
         }
 
         // Editメニュー
@@ -974,9 +882,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // DupulicateウィンドウON なら 無効
-            bool bReturn = isNotDuplicate(ctmListViewItem, bDupulicate);
-
-            return bReturn;
+            return isNotDuplicate(ctmListViewItem, bDupulicate);
         }
 
         public static bool IsReviewEditDelete_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock, bool bDupulicate)
@@ -1020,25 +926,19 @@ namespace LanveNor.Ui.Common
             if (bDupulicate) { return false; }
 
             // LOUPE中でなければ 有効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewViewRuler_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-            
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
         
         public static bool IsReviewAdjustX3f_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-        
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewAdjustModeFile_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
@@ -1057,32 +957,25 @@ namespace LanveNor.Ui.Common
         
         public static bool IsReviewAdjustWarn_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
         
         public static bool IsReviewAdjustPalette_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
         
         public static bool IsReviewAdjustGuide_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-         
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
         
         public static bool IsReviewAdjustAspectRatio_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-                
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
         
         public static bool IsReviewAdjustX3fSave_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock, bool bDupulicate)
@@ -1109,32 +1002,25 @@ namespace LanveNor.Ui.Common
         
         public static bool IsReviewHelpLanveNor_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
-            bool bReturn = isReviewCom6AlwaysOK(ctmListViewItem, bLoupeLock);
-            return bReturn;
+            return isReviewCom6AlwaysOK(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewHelpUpdateBRIREREL_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewHelpAboutBRIREREL_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewHelpDortanexSPPWWNet_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock)
         {
             // LOUPE中は無効
-            bool bReturn = isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
-                
-            return bReturn;
+            return isReviewCom7LoupeLockCkOnly(ctmListViewItem, bLoupeLock);
         }
 
         public static bool IsReviewContextLoupeSize_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock
@@ -1197,8 +1083,7 @@ namespace LanveNor.Ui.Common
             // RV-X3I 起動完了前はOFF
             if (bInitRequestEnd == false) { return false; }
 
-            bool bReturn = IsLoupeZoomMenuEnable(capability, bFullResMode);
-            return bReturn;
+            return IsLoupeZoomMenuEnable(capability, bFullResMode);
         }
 
         public static bool IsReviewBtnTextStepLoupe_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock
@@ -1209,8 +1094,7 @@ namespace LanveNor.Ui.Common
             // RV-X3I 起動完了前はOFF  
             if (bInitRequestEnd == false) { return false; }
 
-            bool bReturn = bIsDisplayLoupe;
-            return bReturn;
+            return bIsDisplayLoupe;
         }
 
         public static bool IsReviewBtnFullRes_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock
@@ -1258,9 +1142,7 @@ namespace LanveNor.Ui.Common
             if(bLoupeLock) { return false; }
 
             // 有効ならば判定する
-            bool bReturn = true;
-
-            return bReturn;
+            return true;
         }
 
         public static bool IsX3IFileSaveFlag(CtmListView ctmListView, bool bLoupeLock)
@@ -1269,9 +1151,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // 有効ならば判定する
-            bool bReturn = true;
-
-            return bReturn;
+            return true;
         }
 
         public static bool IsX3IFileFlagOn(CtmListView ctmListView, bool bLoupeLock)
@@ -1280,9 +1160,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // 有効ならば判定する
-            bool bReturn = true;
-
-            return bReturn;
+            return true;
         }
 
         public static bool IsX3IEditRotateR(CtmListView ctmListView, bool bLoupeLock)
@@ -1291,9 +1169,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // 有効ならば判定する
-            bool bReturn = true;
-
-            return bReturn;
+            return true;
         }
 
         public static bool IsX3IEditRotateL(CtmListView ctmListView, bool bLoupeLock)
@@ -1302,9 +1178,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // 有効ならば判定する
-            bool bReturn = true;
-
-            return bReturn;
+            return true;
         }
 
         public static bool IsX3ICopy(CtmListView ctmListView, bool bLoupeLock)
@@ -1313,9 +1187,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // 選択ファイル無し なら Copy 無効
-            bool bReturn = (ctmListView.SelectedItems.Count > 0);
-
-            return bReturn;
+            return (ctmListView.SelectedItems.Count > 0);
         }
 
         public static bool IsX3IBrightness(CtmListView ctmListView, bool bLoupeLock)
@@ -1324,9 +1196,7 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // 有効ならば判定する
-            bool bReturn = true;
-
-            return bReturn;
+            return true;
         }
 
         public static bool IsX3IContextReviewFitIn_SEPARATE(CtmListViewItem ctmListViewItem, bool bLoupeLock
@@ -1442,16 +1312,12 @@ namespace LanveNor.Ui.Common
             if (bLoupeLock) { return false; }
 
             // Unlike IsMainFileRename, this checks only the selection.
-            bool bReturn = BusinessLogicMenu.IsRenameExistFileSelect(ctmListView);
-
-            return bReturn;
+            return BusinessLogicMenu.IsRenameExistFileSelect(ctmListView);
         }
 
         public static bool IsMainQuickCheckDispContextMenu(CtmListView ctmListView, bool bLoupeLock)
         {
-            bool bReturn = isMainCom4SelectCheck(ctmListView, bLoupeLock);
-
-            return bReturn;
+            return isMainCom4SelectCheck(ctmListView, bLoupeLock);
         }
         #endregion "必要な引数" のprefix
 
@@ -1477,8 +1343,7 @@ namespace LanveNor.Ui.Common
         private static bool isNotLock(CtmListViewItem ctmListViewItem)
         {
             // Lock comes straight from the item; the menu is disabled while it is set.
-            bool bReturn = !(ctmListViewItem.Lock);
-            return bReturn;
+            return !(ctmListViewItem.Lock);
         }
 
          private static bool isNotDuplicate(CtmListViewItem ctmListViewItem, bool bDupulicate)

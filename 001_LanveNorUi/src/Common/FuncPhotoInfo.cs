@@ -1398,8 +1398,7 @@ namespace LanveNor.Ui.Common
 		/// <returns></returns>
 		public static string getImageSize(ImageFileInfo imageFileInfo)
 		{
-			string size = BusinessLogic.GetImageSizeMP(imageFileInfo);
-			return size;
+			return BusinessLogic.GetImageSizeMP(imageFileInfo);
 		}
 
 		/// <summary>
@@ -1414,8 +1413,7 @@ namespace LanveNor.Ui.Common
 			// gives "0.00MB", not an empty string, so callers' IsNullOrEmpty checks always pass
 			// for file size.
 			float tmpData = (float)imageFileInfo.fileSize / 1024 / 1024;
-			string fileSize = Math.Round(tmpData, 2).ToString("F2") + "MB";
-			return fileSize;
+			return Math.Round(tmpData, 2).ToString("F2") + "MB";
 		}
 
 		/// <summary>
@@ -1425,8 +1423,7 @@ namespace LanveNor.Ui.Common
 		/// <returns></returns>
 		public static string getLoc(ImageFileInfo imageFileInfo)
 		{
-			string loc = imageFileInfo.FileName;
-			return loc;
+			return imageFileInfo.FileName;
 		}
 
 		public static string getDateTime(ImageFileInfo imageFileInfo)

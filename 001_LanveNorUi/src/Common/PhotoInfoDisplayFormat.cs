@@ -3222,8 +3222,7 @@ namespace LanveNor.Ui.Common
 		private string dformatPattern_SubTitleValue_NODATA(StringTextEnums subTitleEnum)
 		{
 			string strSubTitle = getStringText(subTitleEnum.ToString());
-			string strDisp = string.Format(FORMAT_NODATA, strSubTitle, INVALID_STRING);
-			return strDisp;
+			return string.Format(FORMAT_NODATA, strSubTitle, INVALID_STRING);
 		}
 
 		// Formatパターン(撮影画面比設定)

@@ -51,9 +51,7 @@ namespace LanveNor.Ui.Common
             }
 
             // A key that is not in the table, or a null table, gives "-".
-            string returnString = this.getInfoStringFromDictionary(sPreset, dic);
-
-            return returnString;
+            return this.getInfoStringFromDictionary(sPreset, dic);
         }
         #endregion
 
@@ -147,8 +145,7 @@ namespace LanveNor.Ui.Common
             dic = null;
             dic = this._dicWhiteBalance1;
 
-            string returnString = this.getInfoStringFromDictionary(sPreset, dic);
-            return returnString;
+            return this.getInfoStringFromDictionary(sPreset, dic);
         }
 
         /// <summary>
@@ -184,8 +181,7 @@ namespace LanveNor.Ui.Common
             dic = null;
             dic = this._dicWhiteBalance2;
 
-            string returnString = this.getInfoStringFromDictionary(iPreset, dic);
-            return returnString;
+            return this.getInfoStringFromDictionary(iPreset, dic);
         }
         #endregion
 
@@ -275,8 +271,7 @@ namespace LanveNor.Ui.Common
             dic = null;
             dic = this._dicColorMode1;
 
-            string returnString = this.getInfoStringFromDictionary(sPreset, dic);
-            return returnString;
+            return this.getInfoStringFromDictionary(sPreset, dic);
         }
 
         /// <summary>
@@ -322,8 +317,7 @@ namespace LanveNor.Ui.Common
             dic = null;
             dic = this._dicColorMode2;
 
-            string returnString = this.getInfoStringFromDictionary(iPreset, dic);
-            return returnString;
+            return this.getInfoStringFromDictionary(iPreset, dic);
         }
         #endregion
 
@@ -459,9 +453,7 @@ namespace LanveNor.Ui.Common
                     dic = this._dicFlash;
                     break;
             }
-            string returnString = this.getInfoStringFromDictionary(sPreset, dic);
-
-            return returnString;
+            return this.getInfoStringFromDictionary(sPreset, dic);
         }
 
         /// <summary>
@@ -501,8 +493,7 @@ namespace LanveNor.Ui.Common
                     }
                     break;
             }
-            string returnString = this.getInfoString(sReturnString);
-            return returnString;
+            return this.getInfoString(sReturnString);
         }
         #endregion
 
@@ -621,9 +612,7 @@ namespace LanveNor.Ui.Common
                     break;
             }
 
-            string returnString = this.getInfoStringFromDictionary(sPreset, dic);
-
-            return returnString;
+            return this.getInfoStringFromDictionary(sPreset, dic);
         }
 
         /// <summary>
@@ -681,9 +670,7 @@ namespace LanveNor.Ui.Common
                     break;
             }
 
-            string returnString = this.getInfoStringFromDictionary(sPreset, dic);
-
-            return returnString;
+            return this.getInfoStringFromDictionary(sPreset, dic);
         }
         #endregion
 

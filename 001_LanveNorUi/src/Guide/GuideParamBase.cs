@@ -449,9 +449,7 @@ namespace LanveNor.Ui.Guide
         /// </summary>
         private Image copyImageToNaviImage(Size outSize, Image imageInput)
         {
-            Image image = imageInput.GetThumbnailImage(outSize.Width, outSize.Height, new Image.GetThumbnailImageAbort(delegate() { return false; }), IntPtr.Zero);
-
-            return image;
+            return imageInput.GetThumbnailImage(outSize.Width, outSize.Height, new Image.GetThumbnailImageAbort(delegate() { return false; }), IntPtr.Zero);
         }
 
         #endregion

@@ -58,9 +58,7 @@ namespace LanveNor
         /// <returns>値</returns>
         public string editPhotoInfo(CtmListViewItem item)
         {
-            string info = FuncPhotoInfo.GetItemString(item, true);
-
-            return info;
+            return FuncPhotoInfo.GetItemString(item, true);
         }
 
         /// <summary>
@@ -756,8 +754,7 @@ namespace LanveNor
             //ユーザー名を取得する
             string UserName = Environment.UserName;
             //「マイドキュメント」フォルダを取得する
-            string MyDocuments = "C:\\Users\\" + UserName + "\\Documents\\";
-            return MyDocuments;
+            return "C:\\Users\\" + UserName + "\\Documents\\";
         }
 
         string getImportText(string stringId)

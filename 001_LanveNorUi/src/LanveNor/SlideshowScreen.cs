@@ -315,8 +315,7 @@ namespace LanveNor
         {
             // Seconds to milliseconds: duration 3 gives 3000. A Windows Forms timer rejects an
             // interval below 1, so duration must be at least 1 before the show starts.
-            int ret = m_duration * 1000;
-            return ret;
+            return m_duration * 1000;
         }
 
         /// <summary>

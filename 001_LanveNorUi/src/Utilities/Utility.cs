@@ -83,8 +83,7 @@ namespace LanveNor.Ui.Utilities
             // Returns null when the key cannot be resolved or has no text data.
             if (strName != null)
             {
-                StringTxtData data = PreferenceManager.getStringTxtData(strName);
-                return data;
+                return PreferenceManager.getStringTxtData(strName);
             }
             return null;
         }

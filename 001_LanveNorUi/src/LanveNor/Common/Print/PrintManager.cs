@@ -321,8 +321,7 @@ namespace LanveNor.Common.Print
             {
                 m_defaultPrintDocument = new PrintDocument();
             }
-            bool ret = m_defaultPrintDocument.DefaultPageSettings.Landscape;
-            return ret;
+            return m_defaultPrintDocument.DefaultPageSettings.Landscape;
         }
 
         /// <summary>
@@ -398,8 +397,7 @@ namespace LanveNor.Common.Print
             double widthRound = Math.Round(width);
             double height = (double)rectPage.Height * inchMilli;
             double heitghRound = Math.Round(height);
-            string printSize = String.Format("{0}mm x {1}mm",(int)widthRound, (int)heitghRound);
-            return printSize;
+            return String.Format("{0}mm x {1}mm",(int)widthRound, (int)heitghRound);
         }
 
         /// <summary>
@@ -414,8 +412,7 @@ namespace LanveNor.Common.Print
             Rectangle rectPage = m_defaultPrintDocument.DefaultPageSettings.Bounds;
             float width = (float)rectPage.Width / 100;
             float height = (float)rectPage.Height / 100;
-            string printSize = String.Format("{0:f1}\" x {1:f1}\"", width, height);
-            return printSize;
+            return String.Format("{0:f1}\" x {1:f1}\"", width, height);
         }
 
         /// <summary>
@@ -574,14 +571,12 @@ namespace LanveNor.Common.Print
 
         public int getInfoPrintFontSize(int printSizeIndex)
         {
-            int fontSize = m_listPrintInfoFontSize[printSizeIndex];
-            return fontSize;
+            return m_listPrintInfoFontSize[printSizeIndex];
         }
 
         public PrintDocument getPrintReviewPrintDocument()
         {
-            PrintDocument printDocument = m_printReviewOutput.getPrintDocument(m_defaultPrintDocument);
-            return printDocument;
+            return m_printReviewOutput.getPrintDocument(m_defaultPrintDocument);
         }
 
         /// <summary>
