@@ -441,7 +441,7 @@ namespace LanveNor
                     setGuideParam();
                     Console.WriteLine(DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff") + "★★★★★★★★★★★   end ガイドの情報を更新");
 
-                    //2015.06.30  BRIREREL6.6 トーンカーブ追加 #3247
+                    //2015.06.30  BRIREREL6.6 トーンカーブ追加
                     Console.WriteLine(DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff") + "★★★★★★★★★★★ start BRIREREL6.6 トーンカーブ追加 #3247");
                     PaletteParam.orgCurveImage = m_pToneCurveHistogramData;
                     Console.WriteLine(DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff") + "★★★★★★★★★★★   end BRIREREL6.6 トーンカーブ追加 #3247");
@@ -461,7 +461,7 @@ namespace LanveNor
                     //----------------------------------------------------
 
                     Console.WriteLine(DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff") + "★★★★★★★★★★★  start  調整パレットを初期化していない場合、表示状態を更新する(#932)");
-                    //調整パレットを初期化していない場合、表示状態を更新する(#932)
+                    //調整パレットを初期化していない場合、表示状態を更新する
                     if (prevInited == false)
                     {
                         //起動したレビュー窓が1つだった場合、環境設定の表示状態で起動する。

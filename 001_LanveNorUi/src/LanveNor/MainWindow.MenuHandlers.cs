@@ -15,7 +15,7 @@ namespace LanveNor
 {
     public partial class MainWindow : Form
     {
-        // #6117 [V6.8.7 改修] 転送画像モノクロ固定オン機能に対する拡張望ましい挙動改修 Start
+        // [V6.8.7 改修] 転送画像モノクロ固定オン機能に対する拡張望ましい挙動改修 Start
         private void mOnlyMono_Click(object sender, EventArgs e)
         {
             changeSelect(EListViewStateFilter.E_ONLY_MONO);
@@ -796,7 +796,7 @@ namespace LanveNor
                     CtmListViewItem enableItem = null;
                     foreach (CtmListViewItem tgtFocusItem in ctmListView.SelectedItems)
                     {
-                        // #6941 モノクロトーンが「なし」の場合は、モノクロマークをつけられない
+                        // モノクロトーンが「なし」の場合は、モノクロマークをつけられない
                         if (BusinessLogicMenu.IsX3fMonocromeAndCapability(tgtFocusItem, true) ||
                             BusinessLogicMenu.IsDNGProcess6ExistAndCapability(tgtFocusItem, true, true))
                         {

@@ -163,12 +163,10 @@ namespace LanveNor
                 case (int)EIFReturnCode.Success:
                 case (int)EIFReturnCode.Compose_Complete:
                 case (int)EReturnStatus.E_RTS_REQPRO_RTN_CANCEL_SUCCESS:
-                    //Bug_No.874(No4) 2013/10/28
                     try
                     {
                     LanveNorUtility.Log( m_eRevWindowSts.ToString() );
 
-                    //Bug_No.2254(No.11)
                     //編集終了処理
                     if( m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_INITIALIZED ){
                         m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END;
@@ -180,7 +178,6 @@ namespace LanveNor
                     // see this one as cancelled.
                     m_cancelValue = m_mainProcess.iApp2DllNormalID;
 
-                    //Bug_No.2750
                     if (m_LoupeImage != null)
                     {
                         LanveNorUtility.Log("+Loupe+ImageDispose");
@@ -284,7 +281,6 @@ namespace LanveNor
                         // close.
                         if (null == bmOutputImage)
                         {
-                            //Bug_No.3203 2013/10/14
                             if (File.Exists(m_strCachePath))
                             {
                                 //GUIDボタンが押下されている場合があるかもしれないので,条件設定
@@ -325,7 +321,7 @@ namespace LanveNor
                         m_AdjustParam.uiMakerNoteOffset = param.clsAdjustmentParameters.uiMakerNoteOffset;
                         m_AdjustParam.uiRawIFDOffset = param.clsAdjustmentParameters.uiRawIFDOffset;
 
-                        #region Bug_No.3218
+                        #region Binning size
                         // The binning size is recorded only once: the first time an auto binning
                         // result arrives while the stored size is still empty. It applies only
                         // when the file's version is at or above 0x00040000, or when the file is
@@ -343,7 +339,7 @@ namespace LanveNor
                                 isBinning = true;
                             }
                         }
-                        #endregion Bug_No.3218
+                        #endregion
 
                         // Only the non-retry path uses the output image for display. In retry
                         // mode, the output is disposed further down.
@@ -832,7 +828,6 @@ namespace LanveNor
             if (null != toolBtns)
             {
                 this.toolBtns.AppUpdateMode = (int)MainWindow.GetInstance(null).m_updateAndLens;
-                // Bug_No.3090対応 2013/09/06
                 this.toolBtns.update();
                 this.toolBtns.Refresh();
             }

@@ -831,7 +831,7 @@ namespace LanveNor
             }
             else
             {
-                //#11388対応 すでにReviewが無いか確認
+                //すでにReviewが無いか確認
                 bool isReview = false;
                 // With no review window left the method returns without error and the cache file
                 // is not deleted.
@@ -901,7 +901,7 @@ namespace LanveNor
                 btnFullres.Visible = false;
             }
             else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.NON)
-            {//#7270 20160406
+            {
                 btnFullres.Visible = false;
             }
             else
@@ -935,7 +935,7 @@ namespace LanveNor
 
             //      ツールバー更新 メニューバー更新
 
-            //#13252_200611 メニューの自動更新
+            //メニューの自動更新
             menuFile_DropDownOpening(this, null);
             menuEdit_DropDownOpening(this, null);
             menuDisp_DropDownOpening(this, null);
@@ -947,7 +947,7 @@ namespace LanveNor
 
         public void UpdateFullResStatus()
         {
-            // #10925対応により各条件を削除し、内部処理で処理を判定
+            // 各条件を削除し、内部処理で処理を判定
             if (m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)//Review画面がまだ表示継続中
             {
                 if (ELoupeMode.E_LOUPE_MODE_ON == m_loupe && m_GuideCtl.eLoupeLockStatus == E_LOUPELOCK_STATUS.E_LOUPELOCK_ACTIVE)

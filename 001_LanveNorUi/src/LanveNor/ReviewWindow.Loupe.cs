@@ -68,14 +68,14 @@ namespace LanveNor
 				// keeps the sampled patch aligned for that direction.
 				if (m_AdjustParam.eRotate == ERotate.E_ROTATE_90CW)
         {
-		      //#5966 rounding error
+		      //rounding error
 		      pullOutImageRectF.X = (int)pullOutImageRectF.X;
 		      pullOutImageRectF.Y = (int)pullOutImageRectF.Y;
 		    }
 
 		    if (m_AdjustParam.eRotate == ERotate.E_ROTATE_90CCW)
 		    {
-		      //#5967 rounding error
+		      //rounding error
 		      pullOutImageRectF.X = (int)Math.Round(pullOutImageRectF.X);
 		      pullOutImageRectF.Y = (int)Math.Round(pullOutImageRectF.Y);
 
@@ -343,7 +343,6 @@ namespace LanveNor
         }
         int iZoomIdx = m_MultiCtrlRight.ctmCmbZoom.SelectedIndex;
 
-        //#3742
         //インデックスが-1のままの場合は正しい値をインデックスに入れる
         if (iZoomIdx == -1)
         {
@@ -844,7 +843,6 @@ namespace LanveNor
         {
           for (int j = 0; j < averageRect.Height; j++)
           {
-            //Modify for Bug#1622Start
 
             if (pictBox.zoomImageColor(averageRect.X, averageRect.Y) != Color.Empty)
             {
@@ -860,7 +858,6 @@ namespace LanveNor
               sumG += color.G;
               sumB += color.B;
             }
-            //Modify for Bug#1622End
             }
         }
       }

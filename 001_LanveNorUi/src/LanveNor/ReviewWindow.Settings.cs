@@ -234,7 +234,7 @@ namespace LanveNor
                 if (selText == formerSetting) //前の設定
                 {
                     entry = new CustomAdjustColorEntry();
-                    BusinessLogic.setCustomAdjustColorEntryDefault(imageFileInfo, AdjustParam_forCaptReset, entry);//#33097 RawTherapeeによるカスタム設定内容を反映した際、全てのサムネイルがBW表示になるように修正 Modify
+                    BusinessLogic.setCustomAdjustColorEntryDefault(imageFileInfo, AdjustParam_forCaptReset, entry);//RawTherapeeによるカスタム設定内容を反映した際、全てのサムネイルがBW表示になるように修正 Modify
                 }
                 else if (mainProc.customAdjust.colorList.ContainsKey(selText))//保存された設定
                 {
@@ -349,7 +349,7 @@ namespace LanveNor
                     }
                 }
 
-                //#30591 赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append Start
+                //赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append Start
                 if ((m_Capability != null) && (m_Capability.usTrimmingMode > 0))
                 {
                     ushort usTrimmingLeft = 0;
@@ -387,7 +387,7 @@ namespace LanveNor
                         (m_AdjustParam.usTrimmingRight != usTrimmingRight) ||
                         (m_AdjustParam.usTrimmingBottom != usTrimmingBottom))
                     {
-                        //回転オン時に使用するため、正しいアスペクトサイズを保持(#34529)
+                        //回転オン時に使用するため、正しいアスペクトサイズを保持
                         m_ImageBaseSizeOffRotateOnAspect = new System.Drawing.Size(usTrimmingRight - usTrimmingLeft, usTrimmingBottom - usTrimmingTop);
 
                         m_AdjustParam.usTrimmingLeft = usTrimmingLeft;
@@ -396,7 +396,7 @@ namespace LanveNor
                         m_AdjustParam.usTrimmingBottom = usTrimmingBottom;
                     }
                 }
-                //#30591 赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append End
+                //赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append End
 
                 BusinessLogic.ChangeAdjustParamColor(m_AdjustParam, entry, Capability);
                 // Put the preset's saved ratio back, so the per-format override only reaches
@@ -410,14 +410,14 @@ namespace LanveNor
                 if (selText == formerSetting) //前の設定
                 {
                     entry = new CustomAdjustBWEntry();
-                    BusinessLogic.setCustomAdjustBWEntryDefault(imageFileInfo, AdjustParam_forCaptReset, entry );//#33097 RawTherapeeによるカスタム設定内容を反映した際、全てのサムネイルがBW表示になるように修正 Modify
+                    BusinessLogic.setCustomAdjustBWEntryDefault(imageFileInfo, AdjustParam_forCaptReset, entry );//RawTherapeeによるカスタム設定内容を反映した際、全てのサムネイルがBW表示になるように修正 Modify
                 }
                 else if (mainProc.customAdjust.bwList.ContainsKey(selText)) //保存された設定
                 {
                     entry = mainProc.customAdjust.bwList[selText];
                 }
 
-                //#31009 08_カスタムアジャスト(切り出し比率)：アスペクト比非表示のまま選択するとスライダーが表示されない 裏処理 Append Start
+                //08_カスタムアジャスト(切り出し比率)：アスペクト比非表示のまま選択するとスライダーが表示されない 裏処理 Append Start
                 //アスペクト比を上書き
                 int __aspectRatioEnum = entry.AspectRatioEnum; //切出し比率を退避しておく
                 if ((imageFileInfo.FileType == EmFileType.DNG) || (imageFileInfo.FileType == EmFileType.DNG))
@@ -511,7 +511,7 @@ namespace LanveNor
                     }
                 }
 
-                //#30591 赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append Start
+                //赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append Start
                 if ((m_Capability != null) && (m_Capability.usTrimmingMode > 0))
                 {
                     ushort usTrimmingLeft = 0;
@@ -546,7 +546,7 @@ namespace LanveNor
                         (m_AdjustParam.usTrimmingRight != usTrimmingRight) ||
                         (m_AdjustParam.usTrimmingBottom != usTrimmingBottom))
                     {
-                        //回転オン時に使用するため、正しいアスペクトサイズを保持(#34529)
+                        //回転オン時に使用するため、正しいアスペクトサイズを保持
                         m_ImageBaseSizeOffRotateOnAspect = new System.Drawing.Size(usTrimmingRight - usTrimmingLeft, usTrimmingBottom - usTrimmingTop);
 
                         m_AdjustParam.usTrimmingLeft = usTrimmingLeft;
@@ -555,7 +555,7 @@ namespace LanveNor
                         m_AdjustParam.usTrimmingBottom = usTrimmingBottom;
                     }
                 }
-                //#30591 赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append End
+                //赤マゼンタにじみ軽減処理 キャプチャRESET対応 Append End
 
                 BusinessLogic.ChangeAdjustParamBw(m_AdjustParam, entry, Capability);
                 // Put the preset's saved ratio back, so the per-format override only reaches
@@ -881,7 +881,7 @@ namespace LanveNor
             if (this.m_eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END)
             {
                 // 表示対象画像"m_ImageBase"から作成する。
-                m_GuideCtl.orgImage = m_ImageBase; //#36370 ガイドの表示を更新
+                m_GuideCtl.orgImage = m_ImageBase; //ガイドの表示を更新
 
                 // imageInfo
                 m_GuideCtl.FileInfo = imageFileInfo;

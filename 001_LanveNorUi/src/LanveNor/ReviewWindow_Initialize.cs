@@ -44,7 +44,7 @@ namespace LanveNor
             if (!checkReviewImageFile(m_item.imageFileInfoItem.imageFileInfo.version, m_item.imageFileInfoItem.imageFileInfo.FileType))
             {
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
-                // 2015/01/30 要望#1249対応 エラーメッセージ追加
+                // 2015/01/30 エラーメッセージ追加
                 m_reviewWindowErrorClose = true;
                 // The error-close flag is set before throwing, so the close path that handles this
                 // exception knows the window is closing because of an error. The file name is
@@ -60,7 +60,7 @@ namespace LanveNor
                 m_item.imageFileInfoItem.imageFileInfo.IsDortanexImage == false)
             {
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
-                // 2015/01/30 要望#1249対応 エラーメッセージ追加
+                // 2015/01/30 エラーメッセージ追加
                 m_reviewWindowErrorClose = true;
                 // Same exception path as above, for a file of this maker's type whose content is
                 // not recognised as the maker's own image.
@@ -78,7 +78,7 @@ namespace LanveNor
                 //想定されたファイル種別が保障されないためException
                 //ただし, X3Fの想定される拡張子でのみ, 再度の使用ファイルの調査が発生することが想定されるため, メッセージはタイプ固定
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
-                // 2015/01/30 要望#1249対応 エラーメッセージ追加
+                // 2015/01/30 エラーメッセージ追加
                 m_reviewWindowErrorClose = true;
                 LanveNorException spe = new LanveNorException(E_ErrMsgID.E_ERRMSG_C_07);
                 spe.oWindow = this;
@@ -119,7 +119,7 @@ namespace LanveNor
             // the end, once palettes and parameters are ready.
             m_eRevWindowSts = E_RevWindowStatus.E_REVWINDOW_UNINITIALIZED;
             LanveNorUtility.Log("m_eRevWindowSts["+ m_eRevWindowSts.ToString() + "]", false);   // ログ追加
-            m_ImageBaseSizeBinning = Size.Empty;  // #1287 v6.6.2.1とv6.7.2.1の新規機能を反映
+            m_ImageBaseSizeBinning = Size.Empty;  // v6.6.2.1とv6.7.2.1の新規機能を反映
 
             // 2017/02/07 高感度画像編集 //v6.5.1.1 高ISO編集機能 //v6.8.2.1 高ISO編集機能のマージ
             // 2017/01/11 ビニング表示切替対応 0:表示切替なし 1:ビニングあり表示
@@ -155,13 +155,13 @@ namespace LanveNor
                 // With the GPU off, no GPU structure is kept; the pointer is left at Zero.
                 if (m_stbGPU != IntPtr.Zero) { Marshal.FreeHGlobal(m_stbGPU); m_stbGPU = IntPtr.Zero; }
             }
-            //↓要望 #734 ウィンドウの種類がレビューウィンドウだったら、タイトルをレビューに変更した為
+            //↓ウィンドウの種類がレビューウィンドウだったら、タイトルをレビューに変更した為
             //② 同一画像チェック
             if (this.duplicateImage == DuplicateImage.Duplicate)
             {
                 //同一ファイル名を開いた際のエラーメッセージ
                 //早期対応の為、メッセージIDを流用
-                //2015/09/29 要望 #1801 同一ファイル名を開いた際のエラーメッセージを変更
+                //2015/09/29 同一ファイル名を開いた際のエラーメッセージを変更
                 StringTxtData strTxtData = Utility.GetStringTxt4Control(StringTextEnums.emCtl_Message_Code7500.ToString());
                 // A duplicate image gets a fixed message as its title instead of the item text.
                 this.Text = strTxtData.Text;
@@ -170,10 +170,9 @@ namespace LanveNor
             {
                 this.Text = m_item.Text;
             }
-            //↑要望 #734 ウィンドウの種類がレビューウィンドウだったら、タイトルをレビューに変更した為
+            //↑ウィンドウの種類がレビューウィンドウだったら、タイトルをレビューに変更した為
             m_ssEProcessMode = ssEProcessMode;
 
-            // 2015/04/11 不具合対応 #1282
             m_PrevProcessMode = (EProcessMode)(ushort)ssEProcessMode;
             // Casting through ushort keeps the bit pattern, so a short of -1 becomes mode value
             // 65535 rather than a negative enum.
@@ -267,7 +266,7 @@ namespace LanveNor
                 }
                 else
                 {
-                    //要望 #496 ビットマップリソース不足対応
+                    //ビットマップリソース不足対応
                     //32Bit OSの場合、サムネイル表示とする
                     Size fileSize = FileIOUtility.GetImageSize(m_item.imageFileInfoItem.imageFileInfo);//画像サイズ
                     // An estimate of raw bytes at 3 bytes per pixel, doubled for 16-bit samples.
@@ -425,7 +424,7 @@ namespace LanveNor
             // parameters.
             m_AdjustParam.eProcessMode = (EProcessMode)(ushort)ssEProcessMode;
 
-            //要望#1313 環境設定から取得したら、調整パレット、ガイドにも反映しておく
+            //環境設定から取得したら、調整パレット、ガイドにも反映しておく
             System.Console.WriteLine($"{DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff")}{"★★★★★★★★★★★ start #1313 環境設定から取得したら、調整パレット、ガイドにも反映しておく"}");
             // The picker state depends on both the process mode and the capabilities, so it has to
             // come after both are set.
@@ -452,7 +451,7 @@ namespace LanveNor
             tmpAdjParamIF.eColorSec = m_eColorSection;
             tmpAdjParamIF.eMonoSec = m_eMonoSection;
 
-            // 2014.09.03 TIFF のセーブガードを解除（#1256 対応）
+            // 2014.09.03 TIFF のセーブガードを解除
             // TIFF の時だけ Preview を表示させる処置を除去 ( 2023.02.20 )
             // TIFF の時だけ Preview を表示させる処置を設定 ( 2023.03.09 )
             if ((m_item.imageFileInfoItem.imageFileInfo.getImageLimitStatus() == false) || BusinessLogic.IsTiff16bit(m_item.imageFileInfoItem.imageFileInfo))
@@ -500,7 +499,6 @@ namespace LanveNor
                 }
                 else if (pusVal[0] == 0x07)
                 {
-                    //#1254対応v7 
                     m_MultiCtrlLeft.ctmCmbAspectSetting1.SetImageInfoDataFormatDNGv7(m_item.imageFileInfoItem.imageFileInfo.FileType, m_item.imageFileInfoItem.imageFileInfo.DataFormat);
                 }
                 else
@@ -635,7 +633,7 @@ namespace LanveNor
                     {
                         PaletteParam.Palette1.PnlColorAdjust.usWindowID = this.m_reviewWindowNo;
                         PaletteParam.Palette1.PnlColorAdjust.clearPrevColor();
-                    }//#1252 レビューウィンドウ毎に管理が必要
+                    }//レビューウィンドウ毎に管理が必要
                     if (PaletteParam.Palette1 != null
                         && PaletteParam.Palette1.PnlToneCurve != null)
                     {
