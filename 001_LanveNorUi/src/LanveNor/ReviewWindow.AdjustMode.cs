@@ -342,30 +342,30 @@ namespace LanveNor
 			if (0 <= num)
 			{
 				this.m_MultiCtrlLeft.ctmCmbAspectSetting1.SelectedIndex = num;
-				ushort num2 = 0;
-				ushort num3 = 0;
-				ushort num4 = 0;
-				ushort num5 = 0;
+				ushort cropLeft = 0;
+				ushort cropTop = 0;
+				ushort cropRight = 0;
+				ushort cropBottom = 0;
 				ushort[] array = new ushort[4];
 				this.Item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_SCENEMODE, ref array);
 				if (array[0] == 8)
 				{
-					LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref num2, ref num3, ref num4, ref num5);
+					LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 				}
 				else if (array[0] == 7)
 				{
-					LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(this.imageFileInfo.FileType), (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref num2, ref num3, ref num4, ref num5);
+					LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(this.imageFileInfo.FileType), (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 				}
 				else
 				{
-					LanveNorUtility.getCropPosFromAspectRate((int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref num2, ref num3, ref num4, ref num5);
-					FileIOUtility.checkDngVer(this.Item.imageFileInfoItem.imageFileInfo, this.m_AdjustParam.eAspectRatio, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, ref num2, ref num3, ref num4, ref num5);
+					LanveNorUtility.getCropPosFromAspectRate((int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
+					FileIOUtility.checkDngVer(this.Item.imageFileInfoItem.imageFileInfo, this.m_AdjustParam.eAspectRatio, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 				}
 				// Crop corners come back as left, top, right, bottom, so the unrotated size is
 				// right minus left by bottom minus top. For example, corners 0, 0, 6000, 4000 give
 				// a 6000 x 4000 size. getParamCallDecision reads this size, so it has to be set
 				// before callMainProcessDecision runs below.
-				this.m_ImageBaseSizeOffRotateOnAspect = new Size(num4 - num2, num5 - num3);
+				this.m_ImageBaseSizeOffRotateOnAspect = new Size(cropRight - cropLeft, cropBottom - cropTop);
 				if (this.m_AdjustParam.uiDevelopingDesignation == 10U & is_mode)
 				{
 					this.m_isMove = false;
