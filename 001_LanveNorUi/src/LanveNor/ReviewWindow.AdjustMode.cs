@@ -396,11 +396,11 @@ namespace LanveNor
 		/// </summary>
 		public ushort callMainProcessDecision(ref ClassAdjustmentParameters paramAdjustmentParam, bool isSavePreValue)
 		{
-			float num = 1f;
-			float num2 = 1f;
-			Rectangle zoomRect = this.getParamCallDecision(ref paramAdjustmentParam, ref num, ref num2, true);
-			m_mainProcess.m_pre_fitin_ratio = num2;
-			ushort edevelopingDesignation = m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)num, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
+			float ratio = 1f;
+			float fit = 1f;
+			Rectangle zoomRect = this.getParamCallDecision(ref paramAdjustmentParam, ref ratio, ref fit, true);
+			m_mainProcess.m_pre_fitin_ratio = fit;
+			ushort edevelopingDesignation = m_mainProcess.decision(E_RPEventID.E_RP_EVENT_ZOOM, (double)ratio, zoomRect, this.m_item.imageFileInfoItem.imageFileInfo, ref paramAdjustmentParam, false, this.isZoomReviewMode(), isSavePreValue, this.m_bFullResMode, this.btnFullres.Visible, this.m_mode == EReviewMode.Fitin, this.m_GuideCtl.eLoupeLockStatus);
 			// Full-resolution mode stays on once it is set. It becomes set when the full-res
 			// button is visible and the designation comes back as 1.
 			this.m_bFullResMode = (this.m_bFullResMode || (this.btnFullres.Visible && paramAdjustmentParam.uiDevelopingDesignation == 1U));
@@ -425,7 +425,7 @@ namespace LanveNor
 		/// </summary>
 		private Rectangle getParamCallDecision(ref ClassAdjustmentParameters paramAdjustmentParam, ref float ratio, ref float fit, bool bInitScroll = true)
 		{
-			float num = 1f;
+			float scale = 1f;
 			fit = (float)this.pictBox.ViewSize.Width / (float)this.ImageBaseSizeRotate.Width;
 			if (fit > (float)this.pictBox.ViewSize.Height / (float)this.ImageBaseSizeRotate.Height)
 			{
@@ -438,27 +438,27 @@ namespace LanveNor
 			if (this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex >= 0)
 			{
 				// A zoom step above 1 is capped at 1 when computing the output size.
-				num = this.m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
-				if (num > 1f)
+				scale = this.m_fDisplayMagnificationStepRw[this.m_MultiCtrlRight.ctmCmbZoom.SelectedIndex];
+				if (scale > 1f)
 				{
-					num = 1f;
+					scale = 1f;
 				}
 			}
 			else
 			{
-				num = fit;
+				scale = fit;
 			}
-			int num2 = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Width / 2) * num);
-			int num3 = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Height / 2) * num);
-			paramAdjustmentParam.usWidth = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Width * num));
-			paramAdjustmentParam.usHeight = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Height * num));
+			int centerX = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Width / 2) * scale);
+			int centerY = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Height / 2) * scale);
+			paramAdjustmentParam.usWidth = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Width * scale));
+			paramAdjustmentParam.usHeight = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Height * scale));
 			// In portrait orientation the width and height are swapped.
 			if (this.m_ImageBaseSizeOnRotateOffAspect.Height > this.m_ImageBaseSizeOnRotateOffAspect.Width)
 			{
-				num3 = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Width / 2) * num);
-				num2 = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Height / 2) * num);
-				paramAdjustmentParam.usHeight = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Width * num));
-				paramAdjustmentParam.usWidth = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Height * num));
+				centerY = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Width / 2) * scale);
+				centerX = (int)((float)(this.m_ImageBaseSizeOffRotateOnAspect.Height / 2) * scale);
+				paramAdjustmentParam.usHeight = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Width * scale));
+				paramAdjustmentParam.usWidth = (ushort)Math.Round((double)((float)this.m_ImageBaseSizeOffRotateOnAspect.Height * scale));
 			}
 			if (bInitScroll)
 			{
@@ -491,13 +491,13 @@ namespace LanveNor
 			// Below 1, it is centred at full size.
 			if (ratio >= 1f)
 			{
-				rectangle.X = num2 - (int)((float)rectangle.Width / ratio / 2f);
-				rectangle.Y = num3 - (int)((float)rectangle.Height / ratio / 2f);
+				rectangle.X = centerX - (int)((float)rectangle.Width / ratio / 2f);
+				rectangle.Y = centerY - (int)((float)rectangle.Height / ratio / 2f);
 			}
 			else
 			{
-				rectangle.X = num2 - rectangle.Width / 2;
-				rectangle.Y = num3 - rectangle.Height / 2;
+				rectangle.X = centerX - rectangle.Width / 2;
+				rectangle.Y = centerY - rectangle.Height / 2;
 			}
 			return rectangle;
 		}
