@@ -31,22 +31,22 @@ namespace LanveNor
 
 		private void setMainWindowMenuViewMenu()
 		{
-			int num = XEWindowPreference.iThumbSize;
+			int thumbSize = XEWindowPreference.iThumbSize;
 			// Only the lower bound is enforced; a saved size below the slider minimum is raised to
 			// it.
-			if (num < X3IEditWindow.m_ThumbSlider.SliderMin)
+			if (thumbSize < X3IEditWindow.m_ThumbSlider.SliderMin)
 			{
-				num = X3IEditWindow.m_ThumbSlider.SliderMin;
+				thumbSize = X3IEditWindow.m_ThumbSlider.SliderMin;
 			}
 			// Assigning an equal value would not resize anything, so the resize is applied
 			// directly here.
-			if (X3IEditWindow.m_ThumbSlider.ctmSlider.Value == num)
+			if (X3IEditWindow.m_ThumbSlider.ctmSlider.Value == thumbSize)
 			{
 				this.changeThumbSizeFree();
 			}
 			else
 			{
-				X3IEditWindow.m_ThumbSlider.ctmSlider.Value = num;
+				X3IEditWindow.m_ThumbSlider.ctmSlider.Value = thumbSize;
 			}
 			if (XEWindowPreference.bThumbWithInfo)
 			{
@@ -99,8 +99,8 @@ namespace LanveNor
 
 		public uint getCheckedState()
 		{
-			uint num = 0U;
-			uint num2 = 1U;
+			uint checkedBits = 0U;
+			uint bit = 1U;
 			for (int i = 0; i < this.ctmListView.Items.Count; i++)
 			{
 				CtmListViewItem ctmListViewItem = this.ctmListView.Items[i];
@@ -111,10 +111,10 @@ namespace LanveNor
 					// 0 and 2 give 0b101 = 5. A uint shift uses only the low 5 bits of its count,
 					// so OrgIndex must stay within 0..31.
 					int orgIndex = this.m_item.imageFileInfoItem.imageFileInfo.x3fDataList[i].OrgIndex;
-					num |= num2 << orgIndex;
+					checkedBits |= bit << orgIndex;
 				}
 			}
-			return num;
+			return checkedBits;
 		}
 
 		public bool isChangeCheckState()
@@ -135,15 +135,15 @@ namespace LanveNor
 
 		public int getCheckedCount()
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < this.ctmListView.Items.Count; i++)
 			{
 				if (this.ctmListView.Items[i].Checked)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 	}
