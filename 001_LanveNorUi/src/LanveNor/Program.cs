@@ -94,14 +94,14 @@ namespace LanveNor
             Application.SetCompatibleTextRenderingDefault(defaultValue: false);
             Application.ThreadException += Application_ThreadException;
             Thread.GetDomain().UnhandledException += Program_UnhandledException;
-            bool flag = false;
+            bool mainWindowCreated = false;
             try
             {
                 // Type initialization or assembly loading of MainWindow fails here when required
                 // DLLs are absent, which is why both exception types get the same localized
                 // message.
                 m_mainWindow = MainWindow.GetInstance(setApplicationRunKind(commandLineArgs));
-                flag = true;
+                mainWindowCreated = true;
             }
             catch (TypeInitializationException)
             {
@@ -115,9 +115,9 @@ namespace LanveNor
                 MessageBox.Show(getErrorMsgWithEnvironmentLang());
                 Application.Exit();
             }
-            // flag stays false when start-up failed, so the run step is skipped and control falls
+            // mainWindowCreated stays false when start-up failed, so the run step is skipped and control falls
             // through to releasing the mutex.
-            if (flag)
+            if (mainWindowCreated)
             {
                 StrutUp strutUp2 = new StrutUp(m_mainWindow);
                 LanveNor.Common.LanveNorUtility.InitLog("run application", isSave: false);
