@@ -185,28 +185,28 @@ namespace LanveNor
             StackTrace stackTrace = new StackTrace(fNeedFileInfo: true);
             StackFrame[] frames = stackTrace.GetFrames();
             string text = "StackTrace:\r\n";
-            int num = 1;
+            int frameNo = 1;
             StackFrame[] array = frames;
             foreach (StackFrame stackFrame in array)
             {
                 string fileName = stackFrame.GetFileName();
-                string value = stackFrame.GetFileLineNumber().ToString();
+                string lineNumber = stackFrame.GetFileLineNumber().ToString();
                 string name = stackFrame.GetMethod().Name;
-                string name2 = stackFrame.GetMethod().ReflectedType.Name;
+                string className = stackFrame.GetMethod().ReflectedType.Name;
                 // Frames are numbered from 1, right-aligned to width 3, e.g. "\t  1: ".
-                text = text + "\t" + num.ToString().PadLeft(3) + ": ";
-                num++;
+                text = text + "\t" + frameNo.ToString().PadLeft(3) + ": ";
+                frameNo++;
                 if (fileName != null)
                 {
                     text += fileName;
                 }
                 // A line number of 0 means no source information was available for the frame, so
                 // the parenthesised number is omitted.
-                if (value != "0")
+                if (lineNumber != "0")
                 {
-                    text = text + "(" + value + ") :";
+                    text = text + "(" + lineNumber + ") :";
                 }
-                text = text + name2 + "::" + name + "\r\n";
+                text = text + className + "::" + name + "\r\n";
             }
             LanveNor.Common.LanveNorUtility.InitLog(text, isSave: false);
         }
