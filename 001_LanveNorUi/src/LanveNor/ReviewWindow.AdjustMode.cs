@@ -338,21 +338,21 @@ namespace LanveNor
 		/// </summary>
 		private void changeAspectComboAndDisplayArea(bool is_mode = true)
 		{
-			int num = this.m_MultiCtrlLeft.ctmCmbAspectSetting1.CtmGetSelectItem<E_ASPECT_RATIO_SETTING>(this.m_AdjustParam.eAspectRatio);
-			if (0 <= num)
+			int aspectIndex = this.m_MultiCtrlLeft.ctmCmbAspectSetting1.CtmGetSelectItem<E_ASPECT_RATIO_SETTING>(this.m_AdjustParam.eAspectRatio);
+			if (0 <= aspectIndex)
 			{
-				this.m_MultiCtrlLeft.ctmCmbAspectSetting1.SelectedIndex = num;
+				this.m_MultiCtrlLeft.ctmCmbAspectSetting1.SelectedIndex = aspectIndex;
 				ushort cropLeft = 0;
 				ushort cropTop = 0;
 				ushort cropRight = 0;
 				ushort cropBottom = 0;
-				ushort[] array = new ushort[4];
-				this.Item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_SCENEMODE, ref array);
-				if (array[0] == 8)
+				ushort[] sceneMode = new ushort[4];
+				this.Item.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_SCENEMODE, ref sceneMode);
+				if (sceneMode[0] == 8)
 				{
 					LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 				}
-				else if (array[0] == 7)
+				else if (sceneMode[0] == 7)
 				{
 					LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(this.imageFileInfo.FileType), (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, (int)this.Item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns, this.m_AdjustParam.eAspectRatio, ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 				}
@@ -517,10 +517,10 @@ namespace LanveNor
 			if (0 < (int)Capability.usTrimmingMode)
 			{
 				int selectedIndex = this.m_MultiCtrlLeft.ctmCmbAspectSetting1.SelectedIndex;
-				int num = this.m_MultiCtrlLeft.ctmCmbAspectSetting1.CtmGetSelectItem<E_ASPECT_RATIO_SETTING>(AdjustParam.eAspectRatio);
-				if (selectedIndex != num)
+				int aspectIndex = this.m_MultiCtrlLeft.ctmCmbAspectSetting1.CtmGetSelectItem<E_ASPECT_RATIO_SETTING>(AdjustParam.eAspectRatio);
+				if (selectedIndex != aspectIndex)
 				{
-					this.m_MultiCtrlLeft.ctmCmbAspectSetting1.SelectedIndex = num;
+					this.m_MultiCtrlLeft.ctmCmbAspectSetting1.SelectedIndex = aspectIndex;
 				}
 			}
 			if (!isNeedBeforeCallback)
