@@ -73,7 +73,7 @@ namespace LanveNor
 		private void runFileConvertor()
 		{
 			Process[] processesByName = Process.GetProcessesByName("FileConverter");
-			bool flag = false;
+			bool isRunning = false;
 			// A new FileConverter is started unless some running process of that name reports
 			// responding. With none running, one is always started.
 			foreach (Process process in processesByName)
@@ -81,12 +81,12 @@ namespace LanveNor
 				if (process.Responding)
 				{
 					LanveNorUtility.Log("-*-*-*-*- p.Responding is true.", false);
-					flag = true;
+					isRunning = true;
 					break;
 				}
 				LanveNorUtility.Log("########## p.Responding is false.", false);
 			}
-			if (!flag)
+			if (!isRunning)
 			{
 				ProcessStartInfo processStartInfo = new ProcessStartInfo();
 				processStartInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + "FileConverter.exe";
