@@ -315,20 +315,20 @@ namespace LanveNor
                                                     m_MultiCtrlMid.cmbSetting.SelectedText,
                                                     adjustIF,
                                                     ref m_AdjustParam);
-                bool flag = false;
+                bool isChanged = false;
                 if (m_AdjustParam.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
                 {
                     // For color
-                    flag = BusinessLogic.UpdateFiledPresentsColor(clsAdjTmp, false, ref m_AdjustParam, true);
+                    isChanged = BusinessLogic.UpdateFiledPresentsColor(clsAdjTmp, false, ref m_AdjustParam, true);
                 }
                 else
                 {
                     // For monochrome
-                    flag = BusinessLogic.UpdateFiledPresentsMono(clsAdjTmp, false, ref m_AdjustParam, true);
+                    isChanged = BusinessLogic.UpdateFiledPresentsMono(clsAdjTmp, false, ref m_AdjustParam, true);
                 }
                 // A re-render is requested only if something changed and no adjustment send is
                 // waiting on the timer, so two edit requests do not overlap.
-                if (flag && !timAdjustChangeSend.Enabled)
+                if (isChanged && !timAdjustChangeSend.Enabled)
                 {
                     // If the “Aspect ratio (XY magnitude ratio)” or “Aspect ratio (AutoCrop)” have changed.
                     // Apply the changed aspect ratio, image editing size, and display range.
