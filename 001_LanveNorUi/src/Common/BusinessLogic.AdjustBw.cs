@@ -173,14 +173,14 @@ namespace LanveNor.Ui.Common
                 if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_eMonochromeTonePreset))
                 {
                     ClassAdjustmentParameters adjustmentParameters = adjustParam;
-                    int num;
+                    int tonePreset;
                     // A stored NONE preset is replaced with BLACKWHITE, so this field is never
                     // left as NONE after a preset is applied.
                     if ((int)(ushort)entry.TonePreset != (int)(ushort)enMonochromeTorningPreset.eMONOCHROME_TONE_PRESET_NONE)
-                        num = (int)(ushort)entry.TonePreset;
+                        tonePreset = (int)(ushort)entry.TonePreset;
                     else
-                        num = (int)(ushort)enMonochromeTorningPreset.eMONOCHROME_TONE_PRESET_BLACKWHITE;
-                    adjustmentParameters.eMonochromeTonePreset = (enMonochromeTorningPreset)num;
+                        tonePreset = (int)(ushort)enMonochromeTorningPreset.eMONOCHROME_TONE_PRESET_BLACKWHITE;
+                    adjustmentParameters.eMonochromeTonePreset = (enMonochromeTorningPreset)tonePreset;
                     // This step must run after the tone RGB step above. When the slider step is
                     // below 1 and the preset is not 11, the RGB values from MONOTONE_CALC_DATAS
                     // replace the ones scaled from the entry. If the table has no row for the
@@ -234,8 +234,8 @@ namespace LanveNor.Ui.Common
                     ClassAdjustmentParameters adjustmentParameters = adjustParam;
                     // A zero preset becomes 1 only when the capability value is positive.
                     // Otherwise the entry's value is kept, 0 included.
-                    int num = entry.MonoTornCurvPreset != (ushort)0 || 0 >= capability.usToneurveEditorStringMonochrome ? (int)(ushort)entry.MonoTornCurvPreset : 1;
-                    adjustmentParameters.eToneurveEditorStringMonochrome = (enTornCurveEditorPreset)num;
+                    int curvePreset = entry.MonoTornCurvPreset != (ushort)0 || 0 >= capability.usToneurveEditorStringMonochrome ? (int)(ushort)entry.MonoTornCurvPreset : 1;
+                    adjustmentParameters.eToneurveEditorStringMonochrome = (enTornCurveEditorPreset)curvePreset;
                 }
                 if (SetAdjustmentParameters.IsFieldPresentsOrg(adjustParam, EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome))
                     adjustParam.bShadingCorrectionSwitchMonochrome = entry.MonoShadingCorrectSW == (short)1;
