@@ -148,12 +148,12 @@ namespace LanveNor.PaletteDialog.Logic
 				// The mode is set first so every lookup below uses the new mode. The checkbox is
 				// updated before the sliders because updateSlider reads its checked state.
 				ProcessMode = value.eProcessMode;
-				bool flag = false;
-				flag |= updateColorShadingCheckBox(value);
-				flag |= updateSlider(SliderType.RED, value, setCapablityRedSlider, setEnableRedSlider, setAdjustparamRedSlider, setAdjustparamIdRedSlider);
-				flag |= updateSlider(SliderType.BLUE, value, setCapablityBlueSlider, setEnableBlueSlider, setAdjustparamBlueSlider, setAdjustparamIdBlueSlider);
+				bool anyEnabled = false;
+				anyEnabled |= updateColorShadingCheckBox(value);
+				anyEnabled |= updateSlider(SliderType.RED, value, setCapablityRedSlider, setEnableRedSlider, setAdjustparamRedSlider, setAdjustparamIdRedSlider);
+				anyEnabled |= updateSlider(SliderType.BLUE, value, setCapablityBlueSlider, setEnableBlueSlider, setAdjustparamBlueSlider, setAdjustparamIdBlueSlider);
 				// The panel is enabled when the checkbox is available or either slider is enabled.
-				setEnablePanel?.Invoke(flag);
+				setEnablePanel?.Invoke(anyEnabled);
 				paletteViewChange?.Invoke();
 				invalidate?.Invoke();
 			}
@@ -197,15 +197,15 @@ namespace LanveNor.PaletteDialog.Logic
 			setAdjustparamIdSlider(capabilitySlider[sliderType][ProcessMode].AdjustmentParametersId);
 			// getCheckColorShadingCheckBox must be set. If it is null, .Value throws
 			// InvalidOperationException.
-			bool flag2 = (getCheckColorShadingCheckBox?.Invoke()).Value;
+			bool isChecked = (getCheckColorShadingCheckBox?.Invoke()).Value;
 			// A slider is enabled only when its range is present and the checkbox is checked.
-			bool flag = capabilitySlider[sliderType][ProcessMode].isInvalidSlider() && flag2;
-			setEnableSlider(flag);
+			bool isEnabled = capabilitySlider[sliderType][ProcessMode].isInvalidSlider() && isChecked;
+			setEnableSlider(isEnabled);
 			if (setAdjustparamSlider != null)
 			{
 				setAdjustparamSlider(getSliderAdjustParam(sliderType, adjustParam));
 			}
-			return flag;
+			return isEnabled;
 		}
 
 		private SRATIONAL getSliderAdjustParam(SliderType sliderType, ClassAdjustmentParameters adjustParam)
@@ -235,30 +235,30 @@ namespace LanveNor.PaletteDialog.Logic
 
 		private bool updateColorShadingCheckBox(ClassAdjustmentParameters value)
 		{
-			bool flag = value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR ? capabilitycolorShadingSwitchColor : capabilitycolorShadingSwitchMono;
-			bool flag2 = false;
+			bool isSupported = value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR ? capabilitycolorShadingSwitchColor : capabilitycolorShadingSwitchMono;
+			bool isChecked = false;
 			EAdjustmentParameters id;
 			if (value.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
 			{
-				flag = capabilitycolorShadingSwitchColor;
+				isSupported = capabilitycolorShadingSwitchColor;
 				id = EAdjustmentParameters.E_FID_bShadingCorrectionSwitchColor;
-				flag2 = value.bShadingCorrectionSwitchColor;
+				isChecked = value.bShadingCorrectionSwitchColor;
 			}
 			else
 			{
-				flag = capabilitycolorShadingSwitchMono;
+				isSupported = capabilitycolorShadingSwitchMono;
 				id = EAdjustmentParameters.E_FID_bShadingCorrectionSwitchMonochrome;
-				flag2 = value.bShadingCorrectionSwitchMonochrome;
+				isChecked = value.bShadingCorrectionSwitchMonochrome;
 			}
 			// The checked state is pushed only when the mode supports the switch and the field is
 			// present in the parameters. Otherwise the checkbox keeps its previous state.
-			if (flag && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, id))
+			if (isSupported && LanveNor.Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresentsOrg(value, id))
 			{
-				setCheckColorShadingCheckBox?.Invoke(flag2);
+				setCheckColorShadingCheckBox?.Invoke(isChecked);
 			}
-			setEnableColorShadingCheckBox?.Invoke(flag);
+			setEnableColorShadingCheckBox?.Invoke(isSupported);
 			// Returns the capability, not the checked state.
-			return flag;
+			return isSupported;
 		}
 
 		public void ColorShading_CheckedChanged(object sender, EventArgs e)
