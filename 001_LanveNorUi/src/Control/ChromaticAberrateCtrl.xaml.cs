@@ -195,7 +195,6 @@ namespace LanveNor.Ui.Control
 				sliderBlue.ToolTip = string.Empty;
 			}
 
-			//[Bug #5155]ここから
 			if ((value.srColorAberrationProfileMax.slNum != 0) ||
 				(value.srColorAberrationProfileMin.slNum != 0) ||
 				(value.srColorAberrationProfileStep.slNum != 0))
@@ -239,7 +238,6 @@ namespace LanveNor.Ui.Control
 			}
 
 			sliderBalance.Enabled = IsValidSliderSettings(sliderBalance);
-			//[Bug #5155]ここまで
 
 			if (LanveNor.Common.LanveNorUtility.IsSuportAberrationSwitch(value.usColorAberrationSwitch, LanveNor.Common.EColorAberrationSwitch.PROFILE_MANUAL))
 			{
@@ -287,14 +285,12 @@ namespace LanveNor.Ui.Control
 			{
 				if (SetAdjustmentParameters.IsFieldPresentsOrg(value, AdjustParamID.CHROMATIC_ABERRATION_SWITCH))
 				{
-					//[Bug #5155]ここから
 					chkProfile.Enabled = (value.pLensProfileData != IntPtr.Zero);
 					if (BatchDisplay)
 					{
 						chkProfile.Enabled = true;
 					}
 					chkManual.Enabled = true;
-					//[Bug #5155]ここまで
 
 					m_eColorAberrationSwitch = value.eColorAberrationSwitch;
 					chkProfile.State = (m_eColorAberrationSwitch == LanveNor.Common.EColorAberrationSwitch.PROFILE) && chkProfile.Enabled;
@@ -383,9 +379,7 @@ namespace LanveNor.Ui.Control
 				}
 				sliderRed.Enabled = false;
 				sliderBlue.Enabled = false;
-				//[Bug #5155]ここから
 				chkManual.State = LanveNor.Common.LanveNorUtility.IsSuportAberrationSwitch(capabilityData.usColorAberrationSwitch, LanveNor.Common.EColorAberrationSwitch.PROFILE_MANUAL) ? chkManual.State : false;
-				//[Bug #5155]ここまで
 			}
 			else if (m_eColorAberrationSwitch == LanveNor.Common.EColorAberrationSwitch.MANUAL)
 			{
@@ -393,16 +387,12 @@ namespace LanveNor.Ui.Control
 				sliderRed.Enabled = true;
 				sliderBlue.Enabled = true;
 
-				//[Bug #5155]ここから
 				chkProfile.State = LanveNor.Common.LanveNorUtility.IsSuportAberrationSwitch(capabilityData.usColorAberrationSwitch, LanveNor.Common.EColorAberrationSwitch.PROFILE_MANUAL) ? chkProfile.State : false;
-				//[Bug #5155]ここまで
 			}
-			//[Bug #5155]ここから
 			else if (m_eColorAberrationSwitch == LanveNor.Common.EColorAberrationSwitch.PROFILE_MANUAL)
 			{
 				updataSliderEnableSupportBoth();
 			}
-			//[Bug #5155]ここまで
 			updateAdjSliderAberrationBalance();
 		}
 

@@ -615,7 +615,6 @@ namespace LanveNor.Ui.Control
 			return false;
 		}
 
-        // add because of Bug2510.
         /// <summary>
         /// To Judge whether is subFolder or not.
         /// </summary>

@@ -214,12 +214,12 @@ namespace LanveNor.Ui.Forms
                 {
                     Ifd ifd = BusinessLogic.SetIfdTagHead((uint)tagID, uintValue);
 
-                    // 2021.12.09. #100-4 : モノクロマークされたファイルが、リネーム、マークが出来ないバグ対応(ロックされていて書き込み出来ないケースがある)
+                    // モノクロマークされたファイルが、リネーム、マークが出来ないバグ対応(ロックされていて書き込み出来ないケースがある)
                     bool bLocked = curretViewItem.Lock;
                     NSFileAttributes sNSFileAttributes = null;
                     if (bLocked)
                     {
-                        // 2021.12.09. #100-4 : ロックファイルのブログ対応として、一時的なロック解除の仕組みをここに追加
+                        // ロックファイルのブログ対応として、一時的なロック解除の仕組みをここに追加
                         // [note]bLockedとbAccestoIfdForInfoの処理で大きな違いがあるため、ここでは、bLocked=falseでは
                         // 本処理は行わないことにした。
                         NSUtility.UnlockFileDir(curretViewItem.FileName, ref sNSFileAttributes);
@@ -379,7 +379,7 @@ namespace LanveNor.Ui.Forms
                             Ifd ifd = BusinessLogic.SetIfdTagHead((uint)EmTagID.EM_TAGID_INFO_TIFF_OFFSET, uintValue);
                             mainProcess.setImageHeaderInfo(imageFileInfo, ifd);
 
-                            // #891-9 :Imageビューフォーカスで回転させると回転し続ける
+                            // Imageビューフォーカスで回転させると回転し続ける
                             // cf)BusinessLogicMenuを確認すると、サムネイルサイズとイメージファイル情報を同時に更新している。
                             //    現在、MainWindow_MAUIをほぼ以下では、BusinessLogicMenuを使用していないため、注意が必要
                             m_item.ResetImageSize();

@@ -127,7 +127,7 @@ namespace LanveNor.Ui.Forms
 		// コピー
 		public void Copy(NSObject sender)
 		{
-			// 2019/04/18 ADD コピー／カット／ペーストの不具合修正 #1805
+			// 2019/04/18 ADD コピー／カット／ペーストの不具合修正
 			UIView focusView = ((Window.Handler.PlatformView as UIWindow).FirstResponder());
 			// The tree is compared through its platform view, while the list is compared directly,
 			// because the first responder is a native view.
@@ -147,7 +147,7 @@ namespace LanveNor.Ui.Forms
 
 		public void Cut(NSObject sender)
 		{
-			// 2019/04/18 ADD コピー／カット／ペーストの不具合修正 #1805
+			// 2019/04/18 ADD コピー／カット／ペーストの不具合修正
 			UIView focusView = ((Window.Handler.PlatformView as UIWindow).FirstResponder());
 			if (focusView == this.folderTreeView.Handler.PlatformView)
 			{
@@ -166,7 +166,7 @@ namespace LanveNor.Ui.Forms
 		// 貼り付け
 		public void Paste(NSObject sender)
 		{
-			// 2019/04/18 ADD コピー／カット／ペーストの不具合修正 #1805
+			// 2019/04/18 ADD コピー／カット／ペーストの不具合修正
 			UIView focusView = ((Window.Handler.PlatformView as UIWindow).FirstResponder());
 			// Paste compares the class handle instead of the instance, so any view of the same
 			// class as the list or tree counts as a match. If neither matches, nothing happens and

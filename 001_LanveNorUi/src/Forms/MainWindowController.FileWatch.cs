@@ -69,7 +69,7 @@ namespace LanveNor.Ui.Forms
 			// ドラッグ＆ドロップでClient TreeView に対してコピー系処理 pasteFileFunc を行っている間に、
 			// 落下先フォルダ監視ルーチン FuncFileWatch が同じ落下先フォルダに対して ctmListView.Refresh() と ctmListView.Items.Clear() を
 			// 呼び出しCollectionModifiedException を発生させるのを防ぐ。
-			// ref.#34703 [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
+			// [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
 			lock(SyncObjectTree0)
 			{
 				pasteFileFunc(srcFileList, rootFiles, enumCopyCutType.Copy);
@@ -88,7 +88,7 @@ namespace LanveNor.Ui.Forms
 			// ドラッグ＆ドロップでClient TreeView に対してコピー系処理 pasteFileFunc を行っている間に、
 			// 落下先フォルダ監視ルーチン FuncFileWatch が同じ落下先フォルダに対して ctmListView.Refresh() と ctmListView.Items.Clear() を
 			// 呼び出しCollectionModifiedException を発生させるのを防ぐ。
-			// ref.#34703 [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
+			// [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
 			lock (SyncObjectTree0)
 			{
 				pasteFileFunc(srcFileList, rootFiles, enumCopyCutType.Cut);
@@ -109,7 +109,7 @@ namespace LanveNor.Ui.Forms
 			// ドラッグ＆ドロップでClient TreeView に対してコピー系処理 pasteFolderFunc を行っている間に、
 			// 落下先フォルダ監視ルーチン FuncFileWatch が同じ落下先フォルダに対して frmTreeView.ReloadItems の
 			// 途中処理である NSOutlineView.ReloadData() が呼ばれ Collect Exception を発生させるのを防ぐ。
-			// ref.#34703 [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
+			// [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
 			lock(SyncObjectTree0)
 			{
 				// 移動先(dropした)フォルダの親(Home等のroot pathには親がいない)をスタックしておく
@@ -148,7 +148,7 @@ namespace LanveNor.Ui.Forms
 			// ドラッグ＆ドロップでClient TreeView に対してコピー系処理 pasteFolderFunc を行っている間に、
 			// 落下先フォルダ監視ルーチン FuncFileWatch が同じ落下先フォルダに対して frmTreeView.ReloadItems の
 			// 途中処理である NSOutlineView.ReloadData() が呼ばれ Collect Exception を発生させるのを防ぐ。
-			// ref.#34703 [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
+			// [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
 			lock(SyncObjectTree0)
 			{
 				// フォルダコピー
@@ -178,7 +178,7 @@ namespace LanveNor.Ui.Forms
 			// 同じ落下先フォルダに対して、ドラッグ＆ドロップのコピー系処理 HandleDragFileCopy, HandleDragFileMove, HandleDragDirMove, HandleDragDirCopy と、
 			// 落下先フォルダ監視ルーチン FuncFileWatch が、 frmTreeView.ReloadItems の途中処理である NSOutlineView.ReloadData() を発生させ、
 			// Collect Exception を発生させるのを防ぐ。
-			// ref.#34703 [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
+			// [クライアント]ドラッグ&ドロップでのデータコピー「不可」が表示されているフォルダにコピーできてしまう不具合
 			lock (SyncObjectTree0)
 			{
 

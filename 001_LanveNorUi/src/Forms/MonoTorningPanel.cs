@@ -276,7 +276,7 @@ namespace LanveNor.Ui.Forms
             if (calcData.bDoCalc)
             {
                 // コンボボックスで選択したプリセットに対応する処理なので
-                // CaptInfoに直接値を入れてはいけない template #658-c5
+                // CaptInfoに直接値を入れてはいけない
                 slideVal = ctmAdjSliderToning.ctmMultiSlider.SliderValue / ctmAdjSliderToning.Den;
             }
             else if (priset == enMonochromeTorningPreset.USER && custumP != null)
@@ -395,7 +395,7 @@ namespace LanveNor.Ui.Forms
 
             labelCMY.Text = ctmColorAdjust.GetFilterString();
 
-            // 文字列が"0"ならば標準 (Image#909)
+            // 文字列が"0"ならば標準
             if (labelCMY.Text.Equals("0"))
             {
                 // A label of "0" means the graph is back at neutral, so NONE is selected.
@@ -514,7 +514,7 @@ namespace LanveNor.Ui.Forms
             m_bCmbBoxChanged = false;
 
             AdjustChangeParam param = new AdjustChangeParam();
-            // USER8は代表値。（Image#2155）
+            // USER8は代表値。
             param.iValue = (int)ctmComboBoxMonoTorning.CtmSelectedItemValue<enMonochromeTorningPreset>();
             EAdjustmentParameters id = ctmComboBoxMonoTorning.Id;
             // Both callbacks receive the same param object, which is disposed only after both have
@@ -695,7 +695,7 @@ namespace LanveNor.Ui.Forms
             this.ctmAdjSliderToning.CbPaletteParam = null;
             this.ctmAdjSliderToning.CbPaletteParamBatch = null;
             this.ctmAdjSliderToning.Den = 0;
-            // 演算係数は入力値のまま保存したいので調整値パラメータをそのまま入れる（template#658-c5）
+            // 演算係数は入力値のまま保存したいので調整値パラメータをそのまま入れる
             this.ctmAdjSliderToning.Id = EAdjustmentParameters.E_FID_srMonochromeToneEffectSlider;
             this.ctmAdjSliderToning.Location = new System.Drawing.Point(17, 53);
             this.ctmAdjSliderToning.Name = "ctmAdjSliderToning";

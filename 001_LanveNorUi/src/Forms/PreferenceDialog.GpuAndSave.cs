@@ -296,7 +296,7 @@ namespace LanveNor.Ui.Forms
                 const string conststag_File_Del = "Warning/FileDeleteAlert";
                 Manager.PreferenceManager.PreferenceManager.setSPhotoproXMLFileValue(conststag_File_Del, "1", true);
                 const string conststag_File_LockDel = "Warning/FileDeleteAlertWithLock";
-                Manager.PreferenceManager.PreferenceManager.setSPhotoproXMLFileValue(conststag_File_LockDel, "1", true);      //#3731対応 2015/09/10
+                Manager.PreferenceManager.PreferenceManager.setSPhotoproXMLFileValue(conststag_File_LockDel, "1", true);
                 const string conststag_File_Overwrite = "Warning/FileOverWriteAlert";
                 Manager.PreferenceManager.PreferenceManager.setSPhotoproXMLFileValue(conststag_File_Overwrite, "1", true);
                 const string conststag_JPEG = "Warning/JPEGAlert";

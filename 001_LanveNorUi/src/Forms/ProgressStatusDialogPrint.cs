@@ -69,7 +69,6 @@ namespace LanveNor.Ui.Forms
         }
         /// <U>[R]</U> プリント時 true,リサイズ時通常時 false を格納
         public bool bDoPrint { get; set; }
-        //20130710 For bug#27238 [Print Setting] Handling of X3F RAW file in Printing [E]
         bool bImageRequestFlg = true;
 
         public ProgressStatusDialogPrint(List<CtmListViewItem> clvList, List<Image> listOriginImage, List<PhotoInfo> listOriginImageInfo, 
@@ -154,12 +153,10 @@ namespace LanveNor.Ui.Forms
                         continue;
                     }
                 }
-                //20130710 For bug#27238 [Print Setting] Handling of X3F RAW file in Printing [E]
                 OrgPicNoList.Add(offset);
             }
         }
 
-        //20130710 For bug#27238 [Print Setting] Handling of X3F RAW file in Printing [S]
         /// <summary>
         /// X3F,X3I再読み込み判定
         /// </summary>
@@ -190,7 +187,6 @@ namespace LanveNor.Ui.Forms
             }
             return bRet;
         }
-        //20130710 For bug#27238 [Print Setting] Handling of X3F RAW file in Printing [E]
 
         /// <U>[機能説明]</U><BR>
         /// ProgressStatusDialogPrint_Load.<BR> 
@@ -752,7 +748,6 @@ namespace LanveNor.Ui.Forms
                     }
                     clsAdjustParam.usHeight = (ushort)Math.Round(rcInputImagePixel.bottom * scale);
                     clsAdjustParam.usWidth = (ushort)Math.Round((ushort)rcInputImagePixel.right * scale);
-                    //for TFS Problem No.898
                     this.m_InputImageSize.Width = rcInputImagePixel.right;
                     this.m_InputImageSize.Height = rcInputImagePixel.bottom;
 
@@ -860,9 +855,7 @@ namespace LanveNor.Ui.Forms
                                 if (bDoPrint || capData.IsSpecialUiFullRes() == false || imageFileInfo.FileType == EmFileType.FOVb)
                                 {
                                     //$$ DEFECT-FIX 2013.08.12 Print画面のサムネイル表示の戻り値 Start
-                                    //20130728 For bug#29551 Output of 1.5 version after E_STR_PRINT_MAIN_QUALITY is fixed [S]
                                     clsAdjustParam.uiDevelopingDesignation = 1U;//フルサイズ
-                                    //20130728 For bug#29551 Output of 1.5 version after E_STR_PRINT_MAIN_QUALITY is fixed [E]
 
                                     if (imageFileInfo.FileType == EmFileType.FOVb)
                                     {

@@ -915,7 +915,7 @@ namespace LanveNor.Ui.Forms
                     BusinessLogic.calculateImageSaveSize(m_Ifd, imgFileInfo, ref m_clAdjustParam);
                     //現像方式を設定
                     m_clAdjustParam.uiDevelopingDesignation = BusinessLogic.GetDevelopingDesignation(m_filterMode, m_Ifd);
-                    //色空間を設定。Ifdの取得が遅い旨保存解像度変更のバグ(#339)の原因だった。
+                    //色空間を設定。Ifdの取得が遅い旨保存解像度変更のバグの原因だった。
                     m_clAdjustParam.eColorSpace = BusinessLogic.GetColorSpace(m_Ifd);
                     m_MainProcess.getEditImage(E_RPEventID.M_EVENT_SAVE_IMAGE, m_clAdjustParam, imgFileInfo, new funcProgressBarPtr(this.ProgressBarCallBack), new funcImageEditEndPtr(ImageEditEndCallBack), cpClosedImageData, cpOpenedImageData, rcSaveImagePixel, this);
                 } else {
@@ -941,7 +941,7 @@ namespace LanveNor.Ui.Forms
                     m_clAdjustParam.usTrimmingBottom = ey;
                     //現像方式を設定
                     m_clAdjustParam.uiDevelopingDesignation = BusinessLogic.GetDevelopingDesignation(m_filterMode, m_Ifd);
-                    //色空間を設定。Ifdの取得が遅い旨保存解像度変更のバグ(#339)の原因だった。
+                    //色空間を設定。Ifdの取得が遅い旨保存解像度変更のバグの原因だった。
                     m_clAdjustParam.eColorSpace = BusinessLogic.GetColorSpace(m_Ifd);
                     m_MainProcess.getEditImage(E_RPEventID.M_EVENT_SAVE_IMAGE, m_clAdjustParam, imgFileInfo, new funcProgressBarPtr(this.ProgressBarCallBack), new funcImageEditEndPtr(ImageEditEndCallBack), cpClosedImageData, cpOpenedImageData, rcSaveImagePixel, m_filterMode, ref clAdjustParamRange, this);
                 }

@@ -347,7 +347,6 @@ namespace LanveNor.Ui.Forms
                             m_ImageBaseSizeBinning = new Size(param.clsAutoAdjustmentParameters.usWidth, param.clsAutoAdjustmentParameters.usHeight);
                         }
 
-                        //#137068 - LanveNor apps are not upgraded depending on the RAW version. Fixed. Start
                         if (m_bAdjustParamBackup == false)
                         {
                             // Because && binds tighter than ||, the version check applies only to
@@ -369,7 +368,6 @@ namespace LanveNor.Ui.Forms
                                 }
                             }
                         }
-                        //#137068 - LanveNor apps are not upgraded depending on the RAW version. Fixed. End
                         DisposeLoupeImage(true);
                         // All four loupe-lock coordinates being non-negative marks this result as
                         // a loupe crop and not a full preview.

@@ -274,7 +274,7 @@ public partial class ReviewWindow : ContentPage, IWindowDelegate, IToolbarItemVa
 
         if (!IsLoupeLocking)
         {
-            updateRvToolsEnable(true);  // PPT_V#5492, #5603
+            updateRvToolsEnable(true);
         }
 
         //天地左右回転最後位置がトッグルを戻し切る前だった事象ので追加
@@ -624,7 +624,7 @@ public partial class ReviewWindow : ContentPage, IWindowDelegate, IToolbarItemVa
             SetThumbnailImage(m_item.imageFileInfoItem.imageFileInfo, AdjustParam, BaseImage);
             m_item.RefreshThumbnailImage();
 
-            // Update map-px-size from readfiinfo #25675
+            // Update map-px-size from readfiinfo
             UpdateAllReviewItemInfo();
 
             // イメージファイル情報の取得

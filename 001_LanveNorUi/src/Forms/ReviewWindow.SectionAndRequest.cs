@@ -200,7 +200,7 @@ namespace LanveNor.Ui.Forms
                         m_MP.decision( E_RPEventID.ZOOM_INOUT_EVENT, fRatio, scrollViewRect, m_item.imageFileInfoItem.imageFileInfo, 
                             ref m_AdjustParam, false, isZoomReviewMode(), false, m_bFullResMode, frmToolStripTop.Button( CtmToolStrip.ECommands.BUTTONID_FULLRES ).IsVisible, 
                             ( m_mode == EReviewMode.Fitin ), m_GuideCtlParam.eLoupeLockStatus );
-                        // 各自でフルレスの初回起動設定に関わる処理　MantisBT#36931
+                        // 各自でフルレスの初回起動設定に関わる処理
                         m_bFullResMode 
                             = m_bFullResMode ? m_bFullResMode 
                                 : frmToolStripTop.Button( CtmToolStrip.ECommands.BUTTONID_FULLRES ).IsVisible 
@@ -337,12 +337,12 @@ namespace LanveNor.Ui.Forms
                 }
 
                 custom.NameList = nameList;
-                custom.SelectedName = nameStr;      //  MantisBT#8341 フィルタ一時ファイルのリスト反映を有効にする
+                custom.SelectedName = nameStr;      // フィルタ一時ファイルのリスト反映を有効にする
 
                 // UpdateUiValue前に更新しないとUpdateUiValueが呼ばれる前にindexChangedが呼ばれ
                 // アウト
                 this.rvToolController.NameList = nameList;
-                this.rvToolController.SelectedName = nameStr;       //  MantisBT#8341 フィルタ一時ファイルのリスト反映を有効にする
+                this.rvToolController.SelectedName = nameStr;       // フィルタ一時ファイルのリスト反映を有効にする
             }
             // エントリーがあったら削除する
             else
@@ -507,7 +507,7 @@ namespace LanveNor.Ui.Forms
                 return;
             }
 
-            // 各自でフルレスの初回起動設定に関わる処理　MantisBT#36931
+            // 各自でフルレスの初回起動設定に関わる処理
             m_bFullResMode
                 = m_bFullResMode ? m_bFullResMode
                     : frmToolStripTop.Button(CtmToolStrip.ECommands.BUTTONID_FULLRES).IsVisible
@@ -620,7 +620,7 @@ namespace LanveNor.Ui.Forms
             // no cancel has been returned. An exception makes this call return -2.
             try
             {
-                // キャンセルされたらすぐに終了処理にかかる MantisBT#16203
+                // キャンセルされたらすぐに終了処理にかかる
                 if (61166 == iPercentage) // Core::正常
                 {
                     m_cancelValue = m_MP.iApp2DllNormalID;  // アプリDLL間の正常値

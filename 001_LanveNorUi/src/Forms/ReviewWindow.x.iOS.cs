@@ -369,7 +369,7 @@ namespace LanveNor.Ui.Forms {
 			if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EmFileType_TIFF || m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EmFileType_DNG6) {
 				imageSize = new Microsoft.Maui.Graphics.Size(m_item.imageFileInfoItem.imageFileInfo.FileHeader.imageRows, m_item.imageFileInfoItem.imageFileInfo.FileHeader.imageColumns);
 			} else if (m_item.imageFileInfoItem.imageFileInfo.FileType == EmFileType.EmFileType_JPEG) {
-				// #3008モードスタック後のイメージサイズが取得できない不具合対応
+				// モードスタック後のイメージサイズが取得できない不具合対応
 				FileIOJpgInfo fileIOJpgInfo = new FileIOJpgInfo();
 				// For JPEG, the size is read from the file on disk rather than from the header
 				// fields.

@@ -411,7 +411,7 @@ namespace LanveNor.Ui.Forms
         /// </summary>
         private void InitializeComponentThumbMenuFileRenameDialogInputItem()
         {
-            //入力内容を文字列表から検索(要件管理#54124)
+            //入力内容を文字列表から検索
             StringTxtData StrDataTemp = Utility.GetStringTxt4Control(textBoxThumbMenuFileRenameDialogRenameDlgName.Text);
             // This runs before the list has items, so the TextChanged handler it triggers finds
             // nothing to rename. The list is then built with the localized name.
@@ -429,7 +429,7 @@ namespace LanveNor.Ui.Forms
 
             ColumnHeader columnhKindName = new ColumnHeader();
             ColumnHeader columnhMaxProc = new ColumnHeader();
-            //入力内容を文字列表から検索(要件管理#54124)
+            //入力内容を文字列表から検索
             StringTxtData StrDataTemp = Utility.GetStringTxt4Control("E_STR_RENAMEDLG_LIST_NAME");
             columnhKindName.Text = StrDataTemp.Text;
             columnhKindName.Width = 170;

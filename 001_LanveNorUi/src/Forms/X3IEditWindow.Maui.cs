@@ -496,7 +496,6 @@ namespace LanveNor.Ui.Forms
             lastReviewActiveRow = PreferenceUtility.GetPreferenceInt32(RecordType.VIEWER_SETTING, ReviewAttribute.ACTIVE_ROW, 0);
             lastReviewActiveCol = PreferenceUtility.GetPreferenceInt32(RecordType.VIEWER_SETTING, ReviewAttribute.ACTIVE_COL, 0);
 
-            //MOD-STR 2021/04/05 #44313
             //現像モードを1x1以外から表示する場合はここで対処する
             int reviewTargetDisplayNum = PreferenceUtility.GetPreferenceInt32(RecordType.VIEWER_SETTING, ReviewAttribute.TARGET_DISPLAY_NUM, 1);
             if (reviewTargetDisplayNum != 1)
@@ -504,7 +503,6 @@ namespace LanveNor.Ui.Forms
                 toolStripTop.Children.Cast<Microsoft.Maui.Controls.View>().ToList().ForEach(x => ((Grid)x).IsVisible = false);
                 frmToolStripTop2_9.IsVisible = true;
             }
-            //MOD-END 2021/04/05 #44313
 
             //初期化終わり
 
@@ -522,9 +520,7 @@ namespace LanveNor.Ui.Forms
                 setTreeViewSelectedDirectory();
 
                 //ツールバー情報取得
-                //MOD-STR #30540 2021/08/03
                 ControlCommonMethod.CreateComboBox(Common.ComboBoxType.POWER_LEVEL_FOR_INDIVIDUAL, toolStripComboBoxPowerCutTime);
-                //MOD-END #30540 2021/08/03
                 ControlCommonMethod.CreateComboBox(Common.ComboBoxType.MOVE_FOLDER, toolStripComboBoxMoveFolderRegist);
                 ControlCommonMethod.CreateComboBox(Common.ComboBoxType.CLIPBOARD, toolStripComboBoxClipboard);
 
@@ -546,9 +542,7 @@ namespace LanveNor.Ui.Forms
             nsOpenWindow.dortanexRecvInfo = dortanexRecvInfo;
 
 
-            //MOD-STR #14815 2020/09/19
             wndXw = item != null && item.IsDirectory;
-            //MOD-END #14815 2020/09/19
 
 
             if (PreferenceManagerForm.AdjustBrightness) AdjustBrightness = false;        // 輝度調整
@@ -630,7 +624,6 @@ namespace LanveNor.Ui.Forms
         {
             // XEウィンドウでサイズが切り替わった時に呼び出される
 
-            //MOD-STR #10803 2020/06/06
             if (windowReview == null)
             {
                 return;
@@ -650,7 +643,6 @@ namespace LanveNor.Ui.Forms
 
             setEnabledFrmToolStripBottom(!scrollViewPictBox.Row.IsGroupStart);
 
-            //MOD-END #10803 2020/06/06
         }
         /// <summary>
         /// スプリッターを開く　滑らかにアニメーションする
@@ -851,7 +843,6 @@ namespace LanveNor.Ui.Forms
         /// <param name="e"></param>
         public void HandleListViewDoubleClicked(object sender, ItemClickEventArgs e)
         {
-            //MOD-STR #18665 2020/02/17
             if (listViewList.Items[e.Index].IsDirectory != true)
             {
                 currentDisplayItemXw = new ListViewItem(listViewList.Items[e.Index]);
@@ -868,7 +859,6 @@ namespace LanveNor.Ui.Forms
                 {
                     currentDisplayItemXw = new ListViewItem(listViewList.Items[0]);
                 }
-                //MOD-END #18665 2020/02/17
             }
         }
         /// <summary>
@@ -1370,7 +1360,6 @@ namespace LanveNor.Ui.Forms
             }
 
         }
-        ////MOD-STR #15794 2020/12/06 デバッグログ用メソッド
         private delegate void funcWholeObserveActionHandler(int level, string message);
 
         /// <summary>
@@ -1383,7 +1372,6 @@ namespace LanveNor.Ui.Forms
         {
 
         }
-        ////MOD-END #15794 2020/12/06 デバッグログ用メソッド
 
 
         /// <summary>

@@ -554,7 +554,7 @@ namespace LanveNor
 
             //---------------カメラ合わせ----------
             //カメラ初期値保存
-            // 2011/07/12 TFS568対応 正解イメージボタン、元に戻す機能追加対応
+            // 正解イメージボタン、元に戻す機能追加対応
             if (m_clsAdjustParam_forCaptReset != null)
             {
                 // Any earlier reset parameters are disposed before new ones are created, so
