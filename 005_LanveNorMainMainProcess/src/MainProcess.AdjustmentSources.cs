@@ -305,8 +305,8 @@ namespace LanveNor.Main.MainProcess
                           , classDllCapabilityData
                           , cpInputImage
                           , eType
-                          , (UInt16)usPositionX
-                          , (UInt16)usPositionY
+                          , usPositionX
+                          , usPositionY
                           , pfunc
                           , clsAdjustmentParameters.uiDevelopingDesignation);
 
@@ -643,7 +643,7 @@ namespace LanveNor.Main.MainProcess
             // wiped.
             Marshal.Copy(array1, 0, stGPUinfo.pDriverVersion, array1.Length);
 
-            stGPUinfo.usVRAMSize = (UInt16)usVRAMSize;
+            stGPUinfo.usVRAMSize = usVRAMSize;
 
             //	iPlatformId
             stGPUinfo.cPlatformId = (char)iPlatformId;

@@ -819,9 +819,9 @@ namespace LanveNor.Main.MainProcess
 			}
 
 			// 将来拡張デバッグ用フィールドのセット(サマリ情報だけ)
-			clAdjustParam.srDebug3.slNum = (int)0;
+			clAdjustParam.srDebug3.slNum = 0;
 			clAdjustParam.srDebug3.slDen = 10;
-			clAdjustParam.srDebug4.slNum = (int)0;
+			clAdjustParam.srDebug4.slNum = 0;
 			clAdjustParam.srDebug4.slDen = 10;
 			clAdjustParam.usDebug7 = 0;
 			clAdjustParam.usDebug8 = 0;
@@ -829,9 +829,9 @@ namespace LanveNor.Main.MainProcess
 			clAdjustParam.eDebug10 = EColorMode.E_COLOR_MODE_STANDARD;
 			clAdjustParam.pDebug13 = System.IntPtr.Zero;
 			clAdjustParam.pDebug14 = System.IntPtr.Zero;
-			clAdjustParam.srDebug15.slNum = (int)0;
+			clAdjustParam.srDebug15.slNum = 0;
 			clAdjustParam.srDebug15.slDen = 10;
-			clAdjustParam.srDebug16.slNum = (int)0;
+			clAdjustParam.srDebug16.slNum = 0;
 			clAdjustParam.srDebug16.slDen = 10;
 			clAdjustParam.srDebug17.slNum = 0;
 			clAdjustParam.srDebug17.slDen = 10;

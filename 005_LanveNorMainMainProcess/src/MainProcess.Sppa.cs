@@ -178,7 +178,7 @@ namespace LanveNor.Main.MainProcess
             }
 
             // SPPA未対応ファイルの場合はエラーを返す
-            if (intVersion < (uint)0x00040000u)
+            if (intVersion < 0x00040000u)
             {
                 retCode = EmReturn.NOT_SUPPORT;
                 return retCode;
@@ -250,7 +250,7 @@ namespace LanveNor.Main.MainProcess
         {
             EmReturn retCode = EmReturn.OK;
             // 4.0 and later/Version4.0以降
-            if ((uint)0x00040000u > imageFileInfo.version && imageFileInfo.FileType != EmFileType.FOVi)
+            if (0x00040000u > imageFileInfo.version && imageFileInfo.FileType != EmFileType.FOVi)
             {
                 // Pre-4.0 files return success without writing, so the retry loop treats them as
                 // done.

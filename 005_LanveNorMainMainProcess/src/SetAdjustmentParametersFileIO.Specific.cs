@@ -250,7 +250,7 @@ namespace LanveNor.Main.MainProcess
             {
                 // Mode 1 needs both conditions: the CROP_RICOH_PROFILE bit set in the tag mark and
                 // a DNG file. Either alone gives 0.
-                if (((FileTagMarkValue & (UInt32)0x0002u) !=  0) && (imageFileInfo.FileType == EmFileType.DNG))
+                if (((FileTagMarkValue & 0x0002u) !=  0) && (imageFileInfo.FileType == EmFileType.DNG))
                 {
                     stAdjustment.eProcessMode = 1.0f;
                 }
