@@ -307,7 +307,7 @@ namespace LanveNor.Main.MainProcess
             tagWhiteBalanceExif.count = 1;
             tagWhiteBalanceExif.valueSize = 0;
             tagWhiteBalanceExif.fieldType = EmFieldType.SHORT;
-            tagWhiteBalanceExif.tagId = 0x0002A403;
+            tagWhiteBalanceExif.tagId = (uint)EmTagID.TAG_WHITEBALANCE;
             ifd.addEntry(tagWhiteBalanceExif);
         }
 

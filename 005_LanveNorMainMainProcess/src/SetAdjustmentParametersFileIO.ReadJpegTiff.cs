@@ -325,7 +325,7 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.usHeight = 0;
 
                 // ファイル回転量
-                imageFileInfo.getTagValue((EmTagID)0x1000002, ref uiValue);
+                imageFileInfo.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref uiValue);
                 // uiValue starts at 0, so eRotate is 0 when the read does not assign it.
                 stAdjustment.eRotate = uiValue;
             }
