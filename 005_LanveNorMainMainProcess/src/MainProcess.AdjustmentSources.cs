@@ -95,7 +95,6 @@ namespace LanveNor.Main.MainProcess
                         }
                         else
                         {
-                            // CR(1095,1096)
                             SetAdjustmentParameters.SetNumberOfFields(clsAdjustmentParameters);
                         }
                     }
@@ -318,7 +317,6 @@ namespace LanveNor.Main.MainProcess
                         }
                         else
                         {
-                            // CR(1095,1096)
                             SetAdjustmentParameters.SetNumberOfFields(clsAdjustmentParameters);
                         }
                     }

@@ -582,7 +582,6 @@ namespace LanveNor.Main.MainProcess
         }
         
 
-        // For Report phase 3
         public int getExErrReturnStatus(Exception ex)
         {
             int expcode = 0;
@@ -608,7 +607,6 @@ namespace LanveNor.Main.MainProcess
             return expcode;
         }
         
-        // For Report phase 3
         private int getReqProErrReturnStatus(EIFReturnCode eifCode)
         {
             int retcode = 0;
