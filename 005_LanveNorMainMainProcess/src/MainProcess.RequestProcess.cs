@@ -942,15 +942,12 @@ namespace LanveNor.Main.MainProcess{
 		/// <param name="order">処理要求</param>
 		/// <param name="sourceParam">処理要求パラメータ</param>
 		public EReturnStatus getRequestProcessExecuteDlgFirstRetry(E_RPEventID order, FuncImagePram sourceParam) {
-			EReturnStatus uRet = EReturnStatus.E_RTS_NORMAL;
-
 			//ここに来る時は、絶対にFirstRetryか、画像再編集.
 			setNewOrder(order, sourceParam);
 
 			stRpOrder old_stRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_OLD)];
 			stRpOrder new_stRpOrder = m_stRpOrder[(int)(E_RPOrderNo.E_NEW)];
-			uRet = getRequestProcessExecuteMain(old_stRpOrder, new_stRpOrder);
-			return uRet;
+			return getRequestProcessExecuteMain(old_stRpOrder, new_stRpOrder);
 		}
 
 		/// <summary>
