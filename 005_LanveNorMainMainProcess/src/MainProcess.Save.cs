@@ -299,7 +299,7 @@ namespace LanveNor.Main.MainProcess
             }
             else
             {
-                value = setWhiteBalanceExifFromFileInfo(fileinfo, ifd);
+                value = getWhiteBalanceExifFromFileInfo(fileinfo, ifd);
             }
             // This adds a single SHORT entry under the fixed tag id 0x0002A403.
             IfdEntry tagWhiteBalanceExif = new IfdEntry();
@@ -311,7 +311,7 @@ namespace LanveNor.Main.MainProcess
             ifd.addEntry(tagWhiteBalanceExif);
         }
 
-        private UInt16 setWhiteBalanceExifFromFileInfo(ImageFileInfo fileinfo, Ifd ifd)
+        private UInt16 getWhiteBalanceExifFromFileInfo(ImageFileInfo fileinfo, Ifd ifd)
         {
             // If the source file has no white-balance tag, this stays 0, assuming getTagValue
             // leaves the ref unchanged in that case.
