@@ -39,9 +39,9 @@ namespace LanveNor.Main.MainProcess
             // changes ImageAdjParam.
             m_CurrentAdjustParam = param.clsAdjustmentParameters.clone();
             int ret = 0;
-            string version = "";
-            ulong sensor = 0;
-            uint lensNumber = 0;
+            string cameraModel = "";
+            ulong processVersion = 0;
+            uint x3fVersion = 0;
             IntPtr outputImg = IntPtr.Zero;
             IntPtr workBuf = IntPtr.Zero;
             IntPtr cpLensInfoEx = IntPtr.Zero;
@@ -88,11 +88,11 @@ namespace LanveNor.Main.MainProcess
                 {
                     // X3F version data is read from the first frame, because the container itself
                     // carries no sensor or lens information here.
-                    checkX3FFileVersion(fileInfo.x3fDataList[0], ref version, ref sensor, ref lensNumber);
+                    checkX3FFileVersion(fileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
                 }
                 else
                 {
-                    checkX3FFileVersion(fileInfo, ref version, ref sensor, ref lensNumber);
+                    checkX3FFileVersion(fileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                 }
 
                 // for Guidedmode & developtype4,6
@@ -114,7 +114,7 @@ namespace LanveNor.Main.MainProcess
                 if (m_usLastProcessedWindowID != ImageAdjParam.usWindowID && ImageAdjParam.usWindowID != 0)
                 {
                     LanveNorUtility.Log("usWindowID change from:" + m_usLastProcessedWindowID.ToString() + " to:" + ImageAdjParam.usWindowID + " So call freeDLLMemory()");
-                    ClassDllCapabilityData dllCapaData = ImageProcessingManager.SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, lensNumber, version, sensor, getCamFWVersion(fileInfo), fileInfo.getImageLimitStatus());
+                    ClassDllCapabilityData dllCapaData = ImageProcessingManager.SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, getCamFWVersion(fileInfo), fileInfo.getImageLimitStatus());
                     ClassDllCapabilityData lastDLLCapa = getCapabilityClassFromWindowID(m_usLastProcessedWindowID);
                     if (lastDLLCapa != null && lastDLLCapa.ulProcessVersion >= 0x0003000000000000 && lastDLLCapa.ulProcessVersion < 0xFFFE000000000000)
                     {
@@ -716,7 +716,7 @@ namespace LanveNor.Main.MainProcess
                 ushort surface_size = 0;
 
                 ClassDllCapabilityData DLLCapabilityClass = getCapabilityDataClass(param.fileInfo);
-                ret = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters, DLLCapabilityClass, lensNumber, version, sensor, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), ImageAdjParam.uiDevelopingDesignation, getCamFWVersion(fileInfo), ref available_size);
+                ret = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters, DLLCapabilityClass, x3fVersion, cameraModel, processVersion, ImageOrigSize, getPixcelByteSize(fileInfo, inputData), ImageAdjParam.uiDevelopingDesignation, getCamFWVersion(fileInfo), ref available_size);
                 LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                 if (ret != 0)
                 {
