@@ -451,7 +451,7 @@ namespace LanveNor.Main.MainProcess
         /// <returns>DLLのCapability情報</returns>
         public ClassDllCapabilityData getClassDllCapabilityData(ImageFileInfo fileInfo)
         {
-            string dllVersion = null;
+            string cameraModel = null;
             ulong processVersion = 0;
             uint x3fVersion = 0;
             ClassDllCapabilityData clsDllCapabilityData = null;
@@ -462,9 +462,9 @@ namespace LanveNor.Main.MainProcess
                 // A null fileInfo returns null and logs C-14 instead of throwing.
                 if (fileInfo != null)
                 {
-                    checkX3FFileVersion(fileInfo, ref dllVersion, ref processVersion, ref x3fVersion);
+                    checkX3FFileVersion(fileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                     string strCamFirData = getCamFWVersion(fileInfo);
-                    clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(m_clsDllCapabilityDataList, x3fVersion, dllVersion, processVersion, strCamFirData, fileInfo.getImageLimitStatus());
+                    clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(m_clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strCamFirData, fileInfo.getImageLimitStatus());
                 }
                 else
                 {
@@ -700,7 +700,7 @@ namespace LanveNor.Main.MainProcess
         /// <returns>Mlp.dllのバージョン情報保持クラス</returns>
         public ClassDllCapabilityData getClsDllCapabilityData(ImageFileInfo fileInfo)
         {
-            string dllVersion = "";
+            string cameraModel = "";
             ulong processVersion = 0;
             uint x3fVersion = 0;
             String strCamFirData = "";
@@ -709,16 +709,16 @@ namespace LanveNor.Main.MainProcess
             // empty. A null fileInfo throws here, unlike getClassDllCapabilityData.
             if (fileInfo.FileType == EmFileType.FOVi)
             {
-                checkX3FFileVersion(fileInfo.x3fDataList[0], ref dllVersion, ref processVersion, ref x3fVersion);
+                checkX3FFileVersion(fileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
                 strCamFirData = getCamFWVersion(fileInfo.x3fDataList[0]);
             }
             else
             {
-                checkX3FFileVersion(fileInfo, ref dllVersion, ref processVersion, ref x3fVersion);
+                checkX3FFileVersion(fileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                 strCamFirData = getCamFWVersion(fileInfo);
             }
 
-            return SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, dllVersion, processVersion, strCamFirData, fileInfo.getImageLimitStatus());
+            return SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strCamFirData, fileInfo.getImageLimitStatus());
 
         }
 
@@ -755,7 +755,7 @@ namespace LanveNor.Main.MainProcess
         public int getAdjustmentParameters(EmFilterMode filterMode, int reviewWindowNo, string customName, AdjustmentParametersIF IfParam, ref ClassAdjustmentParameters clsAdjustmentParameters)
         {
             int iRet = 0;
-            string dllVersion = "";
+            string cameraModel = "";
             ulong processVersion = 0;
             uint x3fVersion = 0;
             string errCode = ERROR_CODE_C_14;
@@ -780,12 +780,12 @@ namespace LanveNor.Main.MainProcess
                     // x3ファイル情報チェック
                     if (IfParam.cFileInfo.FileType == EmFileType.FOVi)
                     {
-                        checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref dllVersion, ref processVersion, ref x3fVersion);
+                        checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
                         strPCamFileData = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
                     }
                     else
                     {
-                        checkX3FFileVersion(IfParam.cFileInfo, ref dllVersion, ref processVersion, ref x3fVersion);
+                        checkX3FFileVersion(IfParam.cFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                         strPCamFileData = getCamFWVersion(IfParam.cFileInfo);
                     }
 
@@ -793,7 +793,7 @@ namespace LanveNor.Main.MainProcess
                     clsAdjustmentParameters.eProcessVersion = (EProcessVersion)processVersion;
 
                     // バージョン情報取得
-                    clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, dllVersion, processVersion, strPCamFileData, IfParam.cFileInfo.getImageLimitStatus());
+                    clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strPCamFileData, IfParam.cFileInfo.getImageLimitStatus());
 
                     // ColorModeの退避
                     uint dwColorModeRecode = (uint)clsAdjustmentParameters.eImageData;
@@ -1005,7 +1005,7 @@ namespace LanveNor.Main.MainProcess
         public int getAdjustmentParametersFirstGeneration(EmFilterMode filterMode, int reviewWindowNo, string customName, AdjustmentParametersIF IfParam, ref ClassAdjustmentParameters clsAdjustmentParameters)
         {
             int iRet = 0;
-            string dllVersion = "";
+            string cameraModel = "";
             ulong processVersion = 0;
             uint x3fVersion = 0;
             string strPCamFileData = "";
@@ -1018,12 +1018,12 @@ namespace LanveNor.Main.MainProcess
                 // X3FVerInfoの取得
                 if (IfParam.cFileInfo.FileType == EmFileType.FOVi)
                 {
-                    checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref dllVersion, ref processVersion, ref x3fVersion);
+                    checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
                     strPCamFileData = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
                 }
                 else
                 {
-                    checkX3FFileVersion(IfParam.cFileInfo, ref dllVersion, ref processVersion, ref x3fVersion);
+                    checkX3FFileVersion(IfParam.cFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                     strPCamFileData = getCamFWVersion(IfParam.cFileInfo);
                 }
 
@@ -1043,7 +1043,7 @@ namespace LanveNor.Main.MainProcess
                 }
 
                 // バージョン情報取得
-                clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, dllVersion, processVersion, strPCamFileData, IfParam.cFileInfo.getImageLimitStatus());
+                clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strPCamFileData, IfParam.cFileInfo.getImageLimitStatus());
 
                 // This call receives the original 1-based window number, which it turns into an
                 // index itself.
