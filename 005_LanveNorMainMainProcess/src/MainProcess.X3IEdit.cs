@@ -154,9 +154,9 @@ namespace LanveNor.Main.MainProcess
             Int32 returnStatus = 0;
 
             // edittingImage method param of argument fileName
-            string pixelSizeX3fFileName = "";
-            ulong ulTime = 0;
-            UInt32 uiDataType = 0;
+            string cameraModel = "";
+            ulong processVersion = 0;
+            UInt32 x3fVersion = 0;
             IntPtr pInputImage = IntPtr.Zero;
             IntPtr pLensInfo = IntPtr.Zero;
             IntPtr pOutputImage = IntPtr.Zero;
@@ -202,11 +202,11 @@ namespace LanveNor.Main.MainProcess
                     {
                         // For LL files the version information comes from the first entry of
                         // x3fDataList, so that list must not be empty.
-                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref pixelSizeX3fFileName, ref ulTime, ref uiDataType);
+                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
                     }
                     else
                     {
-                        checkX3FFileVersion(fileInfo, ref pixelSizeX3fFileName, ref ulTime, ref uiDataType);
+                        checkX3FFileVersion(fileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                     }
 
                     // Window ID 0 never triggers a switch; only a nonzero ID that differs from the
@@ -218,7 +218,7 @@ namespace LanveNor.Main.MainProcess
                                                                             + " to:" + clsAdjustmentParameters.usWindowID
                                                                             + " So call freeDLLMemory()", false);
 
-                        ClassDllCapabilityData newDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, uiDataType, pixelSizeX3fFileName, ulTime, getCamFWVersion(fileInfo), fileInfo.getImageLimitStatus());
+                        ClassDllCapabilityData newDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, getCamFWVersion(fileInfo), fileInfo.getImageLimitStatus());
                         ClassDllCapabilityData lastDllCapabilityData = getCapabilityClassFromWindowID(m_usLastProcessedWindowID);
                         // The previous window's state is finalized without freeing the DLL only
                         // when its process version lies in the range from 0x0003000000000000 up
@@ -474,9 +474,9 @@ namespace LanveNor.Main.MainProcess
                     ClassDllCapabilityData clsDllCapabilityData = getCapabilityDataClass(param.fileInfo);
                     returnStatus = m_clsImageProcessingManager.getOutputImageSize(stAdjustmentParameters,
                                                                                     clsDllCapabilityData,
-                                                                                    uiDataType,
-                                                                                    pixelSizeX3fFileName,
-                                                                                    ulTime,
+                                                                                    x3fVersion,
+                                                                                    cameraModel,
+                                                                                    processVersion,
                                                                                     rcInputImagePixel,
                                                                                     getPixcelByteSize(fileInfo, pInputImage),
                                                                                     clsAdjustmentParameters.uiDevelopingDesignation,
