@@ -145,15 +145,15 @@ namespace LanveNor.Main.MainProcess
 
             try
             {
-                string strColorProfileName = null;
-                UInt64 ulFirmwareVersion = 0;
-                UInt32 uiShutterCount = 0;
+                string cameraModel = null;
+                UInt64 processVersion = 0;
+                UInt32 x3fVersion = 0;
                 // The version check runs before any write. If it throws, the catch below turns the
                 // failure into an IOException, the same as a failed write.
-                checkX3FFileVersion(fileInfo, ref strColorProfileName, ref ulFirmwareVersion, ref uiShutterCount);
-                // Files whose firmware version is below this threshold are left untouched, and the
+                checkX3FFileVersion(fileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
+                // Files whose process version is below this threshold are left untouched, and the
                 // call reports success (0).
-                if (ulFirmwareVersion < 562949953421312)
+                if (processVersion < 562949953421312)
                 {
                     LanveNorUtility.Log("★Need not thumbnail update.", false);
                     return 0;
