@@ -153,7 +153,7 @@ namespace LanveNor.Main.MainProcess
                 checkX3FFileVersion(fileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                 // Files whose process version is below this threshold are left untouched, and the
                 // call reports success (0).
-                if (processVersion < 562949953421312)
+                if (processVersion < (UInt64)EProcessVersion.E_PROCESS_2000)
                 {
                     LanveNorUtility.Log("★Need not thumbnail update.", false);
                     return 0;
