@@ -157,16 +157,16 @@ namespace LanveNor.Main.MainProcess{
 			}
 
 			//ファイル情報を取得
-			string fileColor = "";
-			UInt64 ullFileCapability = 0;
-			UInt32 ulFileProcessVersion = 0;
-			checkX3FFileVersion(clsImageFileInfo, ref fileColor, ref ullFileCapability, ref ulFileProcessVersion);
+			string cameraModel = "";
+			UInt64 processVersion = 0;
+			UInt32 x3fVersion = 0;
+			checkX3FFileVersion(clsImageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 
-			// The process version, colour and capability filled in by checkX3FFileVersion, plus
+			// The file version, camera model and process version filled in by checkX3FFileVersion, plus
 			// the camera firmware and limit status, choose the image-processing module entry.
 			return SelectDllCapabilityData.selectDllCapabilityData(
-													clsDllCapabilityDataList, ulFileProcessVersion, fileColor,
-													ullFileCapability, getCamFWVersion(clsImageFileInfo) , clsImageFileInfo.getImageLimitStatus());
+													clsDllCapabilityDataList, x3fVersion, cameraModel,
+													processVersion, getCamFWVersion(clsImageFileInfo) , clsImageFileInfo.getImageLimitStatus());
 		}
 
 		/// <summary>
