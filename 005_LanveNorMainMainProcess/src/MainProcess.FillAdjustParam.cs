@@ -244,21 +244,21 @@ namespace LanveNor.Main.MainProcess
 
 
 			// プロセスバージョン
-			string strProcessVersion = "";
-			UInt64 ul64Work = 0;
-			UInt32 uiMajor = 0;
+			string cameraModel = "";
+			UInt64 processVersion = 0;
+			UInt32 x3fVersion = 0;
 			if (targetInfo.FileType == EmFileType.FOVi)
 			{
-				checkX3FFileVersion(targetInfo.x3fDataList[0], ref strProcessVersion, ref ul64Work, ref uiMajor);
+				checkX3FFileVersion(targetInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
 			}
 			else
 			{
-				checkX3FFileVersion(targetInfo, ref strProcessVersion, ref ul64Work, ref uiMajor);
+				checkX3FFileVersion(targetInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 			}
 
 			// The raw 64-bit value is cast straight to the enum. The sensor model checks below
-			// read both ul64Work and this field.
-			clAdjustParam.eProcessVersion = (EProcessVersion)ul64Work;
+			// read both processVersion and this field.
+			clAdjustParam.eProcessVersion = (EProcessVersion)processVersion;
 
 			//プロセスモード
 			uint uiFileMark = 0;
@@ -311,12 +311,12 @@ namespace LanveNor.Main.MainProcess
 				else
 				{
 					//プロセスバージョンからモデルチェック
-					if (ClassImageProcessingConst.ulMajorVersionF13 == (ul64Work & ClassImageProcessingConst.ulMajorVersionMask))
+					if (ClassImageProcessingConst.ulMajorVersionF13 == (processVersion & ClassImageProcessingConst.ulMajorVersionMask))
 					{
 						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F13;
 
 					}
-					else if (ClassImageProcessingConst.ulMajorVersionF7 == (ul64Work & ClassImageProcessingConst.ulMajorVersionMask))
+					else if (ClassImageProcessingConst.ulMajorVersionF7 == (processVersion & ClassImageProcessingConst.ulMajorVersionMask))
 					{
 						clAdjustParam.eSensorModel = ESensorModel.E_SENSOR_F7;
 
