@@ -525,9 +525,9 @@ namespace LanveNor.Main.MainProcess
         /// <returns></returns>
         public ClassDllCapabilityData getCapabilityDataClass(ImageFileInfo imageFileInfo)
         {
-            string str_c1frmae = "";
-            ulong ulh_pattern = 0;
-            uint ui_clm = 0;
+            string cameraModel = "";
+            ulong processVersion = 0;
+            uint x3fVersion = 0;
 
             // Returns null when imageFileInfo is null or no capability list is loaded; callers
             // must accept a null result.
@@ -541,26 +541,26 @@ namespace LanveNor.Main.MainProcess
                 if (imageFileInfo.FileType == EmFileType.FOVi)
                 {
                     checkX3FFileVersion(imageFileInfo.x3fDataList[0],
-                                    ref str_c1frmae,
-                                    ref ulh_pattern,
-                                    ref ui_clm);
+                                    ref cameraModel,
+                                    ref processVersion,
+                                    ref x3fVersion);
                     strCamFWVersion = getCamFWVersion(imageFileInfo.x3fDataList[0]);
                 }
                 else
                 {
                     checkX3FFileVersion(imageFileInfo,
-                                   ref str_c1frmae,
-                                   ref ulh_pattern,
-                                   ref ui_clm);
+                                   ref cameraModel,
+                                   ref processVersion,
+                                   ref x3fVersion);
                     strCamFWVersion = getCamFWVersion(imageFileInfo);
                 }
-                // The selection uses the column value, frame string, pattern, firmware version and
+                // The selection uses the file version, camera model, process version, firmware version and
                 // the image limit status together.
                 classDLLCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(
                      clsDllCapabilityDataList,
-                     ui_clm,
-                     str_c1frmae,
-                     ulh_pattern,
+                     x3fVersion,
+                     cameraModel,
+                     processVersion,
                      strCamFWVersion,
                      imageFileInfo.getImageLimitStatus());
             }
