@@ -31,8 +31,8 @@ namespace LanveNor.Main.MainProcess
         {
             int iRet = 0;
             String strModelID = "";
-            ulong ulSerialId = 0;
-            UInt32 firmversion = 0;
+            ulong processVersion = 0;
+            UInt32 x3fVersion = 0;
             String errorCode = ERROR_CODE_C_14;
             E_SELF_ADJ selfadj = E_SELF_ADJ.E_SELF_ADJ_AUTO_COLOR;
 
@@ -52,17 +52,17 @@ namespace LanveNor.Main.MainProcess
                     if (fileInfo.FileType == EmFileType.FOVi )
                     {
                         //X3F処理
-                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref strModelID, ref ulSerialId, ref firmversion);
+                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref strModelID, ref processVersion, ref x3fVersion);
                         camFWVersion = getCamFWVersion(fileInfo.x3fDataList[0]);
                     }
                     else
                     {
-                        checkX3FFileVersion(fileInfo, ref strModelID, ref ulSerialId, ref firmversion);
+                        checkX3FFileVersion(fileInfo, ref strModelID, ref processVersion, ref x3fVersion);
                         camFWVersion = getCamFWVersion(fileInfo);
                     }
 
                     //DLLの機能情報ファイルから現在モデルに合った情報を検索する
-                    classDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, firmversion, strModelID, ulSerialId, camFWVersion, fileInfo.getImageLimitStatus());
+                    classDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, strModelID, processVersion, camFWVersion, fileInfo.getImageLimitStatus());
 
                     //自動値を設定する
                     if (clsAdjustmentParameters.eProcessMode == EProcessMode.E_PROCESS_MODE_COLOR)
@@ -262,8 +262,8 @@ namespace LanveNor.Main.MainProcess
         {
             int iRet = 0;
             String strModelID = "";
-            ulong ulSerialId = 0;
-            UInt32 firmversion = 0;
+            ulong processVersion = 0;
+            UInt32 x3fVersion = 0;
             String errorCode = ERROR_CODE_C_14;
 
             ClassDllCapabilityData classDllCapabilityData = null;
@@ -274,11 +274,11 @@ namespace LanveNor.Main.MainProcess
                     // FirmWare取得
                     if (fileInfo.FileType == EmFileType.FOVi )
                     {    //X3F処理
-                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref strModelID, ref ulSerialId, ref firmversion);
+                        checkX3FFileVersion(fileInfo.x3fDataList[0], ref strModelID, ref processVersion, ref x3fVersion);
                     }
                     else
                     {
-                        checkX3FFileVersion(fileInfo, ref strModelID, ref ulSerialId, ref firmversion);
+                        checkX3FFileVersion(fileInfo, ref strModelID, ref processVersion, ref x3fVersion);
                     }
 
                     String camFWVersion = null;
@@ -292,7 +292,7 @@ namespace LanveNor.Main.MainProcess
                     }
 
                     //DLLの機能情報ファイルから現在モデルに合った情報を検索する
-                    classDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, firmversion, strModelID, ulSerialId, camFWVersion, fileInfo.getImageLimitStatus());
+                    classDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, strModelID, processVersion, camFWVersion, fileInfo.getImageLimitStatus());
 
                     // スポイト適用
                     funcPtrPercentage pfunc = new funcPtrPercentage((iPercentage, objData) => progressBarCallBack(iPercentage));
