@@ -24,61 +24,61 @@ namespace LanveNor.Main.MainProcess
                 stAdjustment.srExposureColor = float.NaN;
                 // The NaN preset is what the field keeps if the read does not assign it. Every
                 // adjustment below follows the same pattern.
-                stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_EXPOSUREADJUSTMENT, stAdjustment.srExposureColor);
+                stAdjustment.srExposureColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_EXPOSUREADJUSTMENT, stAdjustment.srExposureColor);
 
                 //color Contrast
                 stAdjustment.srContrastColor = float.NaN;
-                stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_CONTRAST, stAdjustment.srContrastColor);
+                stAdjustment.srContrastColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_MAKE_CONTRAST, stAdjustment.srContrastColor);
 
                 //color Shadow
                 stAdjustment.srShadowColor = float.NaN;
-                stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_SHADOW, stAdjustment.srShadowColor);
+                stAdjustment.srShadowColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_SHADOW, stAdjustment.srShadowColor);
 
                 //color Highlight
                 stAdjustment.srHighlightColor = float.NaN;
-                stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_HIGHLIGHT, stAdjustment.srHighlightColor);
+                stAdjustment.srHighlightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HIGHLIGHT, stAdjustment.srHighlightColor);
 
                 //color Saturation
                 stAdjustment.srSaturationColor = float.NaN;
-                stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_SATURATION, stAdjustment.srSaturationColor);
+                stAdjustment.srSaturationColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_MAKE_SATURATION, stAdjustment.srSaturationColor);
 
                 //color Sharpness
                 stAdjustment.srSharpnessColor = float.NaN;
-                stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_SHARPNESS, stAdjustment.srSharpnessColor);
+                stAdjustment.srSharpnessColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_MAKE_SHARPNESS, stAdjustment.srSharpnessColor);
 
                 //color X3Fill
                 stAdjustment.srX3FillLightColor = float.NaN;
-                stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FILLLIGHT, stAdjustment.srX3FillLightColor);
+                stAdjustment.srX3FillLightColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_FILLLIGHT, stAdjustment.srX3FillLightColor);
 
                 //HighlightCorrection
                 stAdjustment.srHighlightCorrection = float.NaN;
-                stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_HIGHLIGHTBLENDLEVEL, stAdjustment.srHighlightCorrection);
+                stAdjustment.srHighlightCorrection = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HIGHLIGHTBLENDLEVEL, stAdjustment.srHighlightCorrection);
 
                 //mono Exposure
                 stAdjustment.srExposureMonochrome = float.NaN;
                 // The monochrome fields read the same tags as the colour fields above, so each one
                 // ends up equal to its colour counterpart.
-                stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_EXPOSUREADJUSTMENT, stAdjustment.srExposureMonochrome);
+                stAdjustment.srExposureMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_EXPOSUREADJUSTMENT, stAdjustment.srExposureMonochrome);
 
                 //mono Contrast
                 stAdjustment.srContrastMonochrome = float.NaN;
-                stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_CONTRAST, stAdjustment.srContrastMonochrome);
+                stAdjustment.srContrastMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_MAKE_CONTRAST, stAdjustment.srContrastMonochrome);
 
                 //mono Shadow
                 stAdjustment.srShadowMonochrome = float.NaN;
-                stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_SHADOW, stAdjustment.srShadowMonochrome);
+                stAdjustment.srShadowMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_SHADOW, stAdjustment.srShadowMonochrome);
 
                 //mono Highlight
                 stAdjustment.srHighlightMonochrome = float.NaN;
-                stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_HIGHLIGHT, stAdjustment.srHighlightMonochrome);
+                stAdjustment.srHighlightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_HIGHLIGHT, stAdjustment.srHighlightMonochrome);
 
                 //mono Sharpness
                 stAdjustment.srSharpnessMonochrome = float.NaN;
-                stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_MAKE_SHARPNESS, stAdjustment.srSharpnessMonochrome);
+                stAdjustment.srSharpnessMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_MAKE_SHARPNESS, stAdjustment.srSharpnessMonochrome);
 
                 //mono X3Fill
                 stAdjustment.srX3FillLightMonochrome = float.NaN;
-                stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FILLLIGHT, stAdjustment.srX3FillLightMonochrome);
+                stAdjustment.srX3FillLightMonochrome = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_FILLLIGHT, stAdjustment.srX3FillLightMonochrome);
 
                 // ホワイトバランス設定 ※Jpeg/Tiffは常にカスタムWB
                 {
@@ -90,12 +90,12 @@ namespace LanveNor.Main.MainProcess
                     float fBlue = float.NaN;
 
                     // カスタムWB XYZ設定値
-                    EmFieldType fieldType = imageFileInfo.getTagType((EmTagID)EmTagID.TAG_COLORADJUSTMENT);
+                    EmFieldType fieldType = imageFileInfo.getTagType(EmTagID.TAG_COLORADJUSTMENT);
                     if (fieldType == EmFieldType.ASCII)
                     {
                         // CC文字列で取得
                         String ccString = "";
-                        imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_COLORADJUSTMENT, ref ccString);
+                        imageFileInfo.getTagValue(EmTagID.TAG_COLORADJUSTMENT, ref ccString);
 
                         FColorFloat fCMY = new FColorFloat();
 
@@ -118,7 +118,7 @@ namespace LanveNor.Main.MainProcess
                         //Ｇの分子／分母
                         //Ｂの分子／分母
                         Int32[] value = new Int32[6];
-                        imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_COLORADJUSTMENT, ref value);
+                        imageFileInfo.getTagValue(EmTagID.TAG_COLORADJUSTMENT, ref value);
                         // The gains are set only when six values come back. Otherwise they keep
                         // the NaN preset.
                         if (value.Count() == 6)
@@ -160,11 +160,11 @@ namespace LanveNor.Main.MainProcess
                 {
                     // The value is read only when the entry exists. Otherwise the field is left as
                     // NaN.
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONCHROMA);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry(EmTagID.TAG_NOISEREDUCTIONCHROMA);
                     stAdjustment.srChromaNoiseColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONCHROMA, stAdjustment.srChromaNoiseColor);
+                        stAdjustment.srChromaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_NOISEREDUCTIONCHROMA, stAdjustment.srChromaNoiseColor);
                     }
                     else
                     {
@@ -174,11 +174,11 @@ namespace LanveNor.Main.MainProcess
 
                 // ColorLuma Noise Reduction
                 {
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONLUMA);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry(EmTagID.TAG_NOISEREDUCTIONLUMA);
                     stAdjustment.srLumaNoiseColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONLUMA, stAdjustment.srLumaNoiseColor);
+                        stAdjustment.srLumaNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_NOISEREDUCTIONLUMA, stAdjustment.srLumaNoiseColor);
                     }
                     else
                     {
@@ -188,11 +188,11 @@ namespace LanveNor.Main.MainProcess
 
                 // ColorBanding Noise Reduction
                 {
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONBANDING);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry(EmTagID.TAG_NOISEREDUCTIONBANDING);
                     stAdjustment.srBandingNoiseColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONBANDING, stAdjustment.srBandingNoiseColor);
+                        stAdjustment.srBandingNoiseColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_NOISEREDUCTIONBANDING, stAdjustment.srBandingNoiseColor);
                     }
                     else
                     {
@@ -202,11 +202,11 @@ namespace LanveNor.Main.MainProcess
 
                 // ColorResidual Noise Reduction
                 {
-                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry((EmTagID)EmTagID.TAG_NOISEREDUCTIONRESIDUAL);
+                    IfdEntry ifdEntry = imageFileInfo.fineIfdEntry(EmTagID.TAG_NOISEREDUCTIONRESIDUAL);
                     stAdjustment.srResidualColor = float.NaN;
                     if (ifdEntry != null)
                     {
-                        stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_NOISEREDUCTIONRESIDUAL, stAdjustment.srResidualColor);
+                        stAdjustment.srResidualColor = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_NOISEREDUCTIONRESIDUAL, stAdjustment.srResidualColor);
                     }
                     else
                     {
@@ -222,43 +222,43 @@ namespace LanveNor.Main.MainProcess
                 // LensSettings
                 {
                     stAdjustment.eColorAberrationSwitch = float.NaN;
-                    stAdjustment.eColorAberrationSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONSWITCH, stAdjustment.eColorAberrationSwitch);
+                    stAdjustment.eColorAberrationSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_COLORABERRATIONSWITCH, stAdjustment.eColorAberrationSwitch);
 
                     stAdjustment.srColorAberrationProfile = float.NaN;
-                    stAdjustment.srColorAberrationProfile = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONPROFILE, stAdjustment.srColorAberrationProfile);
+                    stAdjustment.srColorAberrationProfile = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_COLORABERRATIONPROFILE, stAdjustment.srColorAberrationProfile);
 
                     stAdjustment.srColorAberrationRed = float.NaN;
-                    stAdjustment.srColorAberrationRed = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONMANUALRED, stAdjustment.srColorAberrationRed);
+                    stAdjustment.srColorAberrationRed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_COLORABERRATIONMANUALRED, stAdjustment.srColorAberrationRed);
 
                     stAdjustment.srColorAberrationBlue = float.NaN;
-                    stAdjustment.srColorAberrationBlue = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_COLORABERRATIONMANUALBLUE, stAdjustment.srColorAberrationBlue);
+                    stAdjustment.srColorAberrationBlue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_COLORABERRATIONMANUALBLUE, stAdjustment.srColorAberrationBlue);
 
                     stAdjustment.eDefringeSwitch = float.NaN;
-                    stAdjustment.eDefringeSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGECOLLECTIONSWITCH, stAdjustment.eDefringeSwitch);
+                    stAdjustment.eDefringeSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGECOLLECTIONSWITCH, stAdjustment.eDefringeSwitch);
 
                     stAdjustment.ssDefringeGreenHue = float.NaN;
-                    stAdjustment.ssDefringeGreenHue = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEGREENHUE, stAdjustment.ssDefringeGreenHue);
+                    stAdjustment.ssDefringeGreenHue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGEGREENHUE, stAdjustment.ssDefringeGreenHue);
 
                     stAdjustment.srDefringeGreenRange = float.NaN;
-                    stAdjustment.srDefringeGreenRange = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEGREENRANGE, stAdjustment.srDefringeGreenRange);
+                    stAdjustment.srDefringeGreenRange = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGEGREENRANGE, stAdjustment.srDefringeGreenRange);
 
                     stAdjustment.srDefringeGreenFuzziness = float.NaN;
-                    stAdjustment.srDefringeGreenFuzziness = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEGREENAMOUNT, stAdjustment.srDefringeGreenFuzziness);
+                    stAdjustment.srDefringeGreenFuzziness = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGEGREENAMOUNT, stAdjustment.srDefringeGreenFuzziness);
 
                     stAdjustment.ssDefringeMagentaHue = float.NaN;
-                    stAdjustment.ssDefringeMagentaHue = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEMAGENTAHUE, stAdjustment.ssDefringeMagentaHue);
+                    stAdjustment.ssDefringeMagentaHue = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGEMAGENTAHUE, stAdjustment.ssDefringeMagentaHue);
 
                     stAdjustment.srDefringeMagentaRange = float.NaN;
-                    stAdjustment.srDefringeMagentaRange = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEMAGENTARANGE, stAdjustment.srDefringeMagentaRange);
+                    stAdjustment.srDefringeMagentaRange = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGEMAGENTARANGE, stAdjustment.srDefringeMagentaRange);
 
                     stAdjustment.srDefringeMagentaFuzziness = float.NaN;
-                    stAdjustment.srDefringeMagentaFuzziness = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_DEFRINGEMAGENTAAMOUNT, stAdjustment.srDefringeMagentaFuzziness);
+                    stAdjustment.srDefringeMagentaFuzziness = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_DEFRINGEMAGENTAAMOUNT, stAdjustment.srDefringeMagentaFuzziness);
                 }
 
                 // Color Mixing
                 {
                     ushort[] colorMixing = new ushort[3];
-                    imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_BWCOLORMIXING, ref colorMixing);
+                    imageFileInfo.getTagValue(EmTagID.TAG_BWCOLORMIXING, ref colorMixing);
 
                     // Each value is scaled so that 0x8000 maps to 1.0. For example, 16384 gives
                     // 0.5. Elements the read leaves unset stay at 0 and give 0.0.
@@ -270,31 +270,31 @@ namespace LanveNor.Main.MainProcess
                 // Film Grain
                 {
                     stAdjustment.usFilmGrainSwitch = float.NaN;
-                    stAdjustment.usFilmGrainSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWFILMGRAINSWITCH, stAdjustment.usFilmGrainSwitch);
+                    stAdjustment.usFilmGrainSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_BWFILMGRAINSWITCH, stAdjustment.usFilmGrainSwitch);
 
                     stAdjustment.srFilmGrainSize = float.NaN;
-                    stAdjustment.srFilmGrainSize = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWFILMGRAINSIZE, stAdjustment.srFilmGrainSize);
+                    stAdjustment.srFilmGrainSize = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_BWFILMGRAINSIZE, stAdjustment.srFilmGrainSize);
 
                     stAdjustment.srFilmGrainRoughness = float.NaN;
-                    stAdjustment.srFilmGrainRoughness = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWFILMGRAINROUGHNESS, stAdjustment.srFilmGrainRoughness);
+                    stAdjustment.srFilmGrainRoughness = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_BWFILMGRAINROUGHNESS, stAdjustment.srFilmGrainRoughness);
                 }
 
                 // Vignetting Effect
                 {
                     stAdjustment.usVignettingEffectSwitch = float.NaN;
-                    stAdjustment.usVignettingEffectSwitch = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWVIGNETTINGSWITCH, stAdjustment.usVignettingEffectSwitch);
+                    stAdjustment.usVignettingEffectSwitch = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_BWVIGNETTINGSWITCH, stAdjustment.usVignettingEffectSwitch);
 
                     stAdjustment.srVignettingEffectMidpoint = float.NaN;
-                    stAdjustment.srVignettingEffectMidpoint = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWVIGNETTINGPOSITION, stAdjustment.srVignettingEffectMidpoint);
+                    stAdjustment.srVignettingEffectMidpoint = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_BWVIGNETTINGPOSITION, stAdjustment.srVignettingEffectMidpoint);
 
                     stAdjustment.srVignettingEffectAmount = float.NaN;
-                    stAdjustment.srVignettingEffectAmount = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_BWVIGNETTINGADJUST, stAdjustment.srVignettingEffectAmount);
+                    stAdjustment.srVignettingEffectAmount = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_BWVIGNETTINGADJUST, stAdjustment.srVignettingEffectAmount);
                 }
 
                 // Monochrome Tone
                 {
                     ushort[] monoTone = new ushort[3];
-                    imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_BWTORNING, ref monoTone);
+                    imageFileInfo.getTagValue(EmTagID.TAG_BWTORNING, ref monoTone);
 
                     // Same scaling as the colour mixing: 0x8000 gives 1.0 and 49152 gives 1.5.
                     stAdjustment.usMonochromeToneRed = monoTone[0] / (float)0x8000;
@@ -356,26 +356,26 @@ namespace LanveNor.Main.MainProcess
                     }
                 }
                 //ISO感度
-                stAdjustment.ulIsoSpeed = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_PHOTOGRAPICSENSITIVITY, stAdjustment.ulIsoSpeed);
+                stAdjustment.ulIsoSpeed = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_PHOTOGRAPICSENSITIVITY, stAdjustment.ulIsoSpeed);
 
                 //焦点距離取得
-                stAdjustment.urFocalLength = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FOCALLENGTH, stAdjustment.urFocalLength);
+                stAdjustment.urFocalLength = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_FOCALLENGTH, stAdjustment.urFocalLength);
 
                 //F値取得
-                stAdjustment.urFNumber = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_FNUMBER, stAdjustment.urFNumber);
+                stAdjustment.urFNumber = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_FNUMBER, stAdjustment.urFNumber);
 
                 //シャッタースピード取得
                 stAdjustment.urShutterSpeed = getShutterValueFloat(imageFileInfo);
 
                 //被写体距離取得
-                stAdjustment.urObjectDistance = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_SUBJECTDISTANCE, stAdjustment.urObjectDistance);
+                stAdjustment.urObjectDistance = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_SUBJECTDISTANCE, stAdjustment.urObjectDistance);
 
                 //撮影時露出補正値取得
-                stAdjustment.srExposureCamera = FileIOToStructFloatData(imageFileInfo, (EmTagID)EmTagID.TAG_EXPOSUREBIASVALUE, stAdjustment.srExposureCamera);
+                stAdjustment.srExposureCamera = FileIOToStructFloatData(imageFileInfo, EmTagID.TAG_EXPOSUREBIASVALUE, stAdjustment.srExposureCamera);
 
                 //赤目（light）
                 UInt16 light = 0;
-                imageFileInfo.getTagValue((EmTagID)EmTagID.TAG_FLASH, ref light);
+                imageFileInfo.getTagValue(EmTagID.TAG_FLASH, ref light);
                 // Any nonzero Flash value maps to 1, so the EXIF mode bits count as well as the
                 // fired bit. If the tag is not read, light stays 0 and so does usFlash.
                 if (light == 0)
