@@ -31,7 +31,7 @@ namespace LanveNor.Main.MainProcess
 			E_SPPA_SELECT_GROUP lastSection = MainProcess.getInstance().getSppaLastSection(imageFileInfo, clsAdjustment.eProcessMode);
 			// Used as is for the WB section and any section not listed below; only COLOR and
 			// MONOCHROME pick a specific region.
-			EmTagKind region = (EmTagKind)(EmTagKind.TAG_KIND_BRIREREL1);
+			EmTagKind region = EmTagKind.TAG_KIND_BRIREREL1;
 
 			switch (lastSection)
 			{
