@@ -775,25 +775,25 @@ namespace LanveNor.Main.MainProcess
                     // 現在のprocessModeを退避
                     short s_tempProcessMode = (short)clsAdjustmentParameters.eProcessMode;
                     ERotate ertRotatetemp = clsAdjustmentParameters.eRotate;
-                    string strPCamFileData = "";
+                    string strCamFWVersion = "";
 
                     // x3ファイル情報チェック
                     if (IfParam.cFileInfo.FileType == EmFileType.FOVi)
                     {
                         checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
-                        strPCamFileData = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
+                        strCamFWVersion = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
                     }
                     else
                     {
                         checkX3FFileVersion(IfParam.cFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
-                        strPCamFileData = getCamFWVersion(IfParam.cFileInfo);
+                        strCamFWVersion = getCamFWVersion(IfParam.cFileInfo);
                     }
 
                     // eProcessVersionを退避
                     clsAdjustmentParameters.eProcessVersion = (EProcessVersion)processVersion;
 
                     // バージョン情報取得
-                    clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strPCamFileData, IfParam.cFileInfo.getImageLimitStatus());
+                    clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strCamFWVersion, IfParam.cFileInfo.getImageLimitStatus());
 
                     // ColorModeの退避
                     uint dwColorModeRecode = (uint)clsAdjustmentParameters.eImageData;
@@ -1008,7 +1008,7 @@ namespace LanveNor.Main.MainProcess
             string cameraModel = "";
             ulong processVersion = 0;
             uint x3fVersion = 0;
-            string strPCamFileData = "";
+            string strCamFWVersion = "";
             ClassDllCapabilityData clsDllCapabilityData = null;
             string errCode = ERROR_CODE_C_14;
 
@@ -1019,12 +1019,12 @@ namespace LanveNor.Main.MainProcess
                 if (IfParam.cFileInfo.FileType == EmFileType.FOVi)
                 {
                     checkX3FFileVersion(IfParam.cFileInfo.x3fDataList[0], ref cameraModel, ref processVersion, ref x3fVersion);
-                    strPCamFileData = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
+                    strCamFWVersion = getCamFWVersion(IfParam.cFileInfo.x3fDataList[0]);
                 }
                 else
                 {
                     checkX3FFileVersion(IfParam.cFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
-                    strPCamFileData = getCamFWVersion(IfParam.cFileInfo);
+                    strCamFWVersion = getCamFWVersion(IfParam.cFileInfo);
                 }
 
                 // An unknown data format is fetched again here. The result is not checked in this
@@ -1043,7 +1043,7 @@ namespace LanveNor.Main.MainProcess
                 }
 
                 // バージョン情報取得
-                clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strPCamFileData, IfParam.cFileInfo.getImageLimitStatus());
+                clsDllCapabilityData = SelectDllCapabilityData.selectDllCapabilityData(clsDllCapabilityDataList, x3fVersion, cameraModel, processVersion, strCamFWVersion, IfParam.cFileInfo.getImageLimitStatus());
 
                 // This call receives the original 1-based window number, which it turns into an
                 // index itself.
