@@ -274,7 +274,7 @@ namespace LanveNor.Main.MainProcess
                     if (IntPtr.Zero == param.cpInputImage)
                     {
                         // value return when input image regenerate in OVL images. 
-                        UInt32 isNeedToReleaseSurface = 0;
+                        UInt32 inputImageDataType = 0;
 
                         LanveNorUtility.LogDebug("+++MakeInputImage Start");
                         // A RAPTOR file passed in fileInfoX3F takes priority as the input source
@@ -286,7 +286,7 @@ namespace LanveNor.Main.MainProcess
                                            ref pLensInfo,
                                            ref rcInputImagePixel,
                                            ref pCamfileData,
-                                           ref isNeedToReleaseSurface);
+                                           ref inputImageDataType);
                         }
                         else
                         {
@@ -295,7 +295,7 @@ namespace LanveNor.Main.MainProcess
                                            ref pLensInfo,
                                            ref rcInputImagePixel,
                                            ref pCamfileData,
-                                           ref isNeedToReleaseSurface);
+                                           ref inputImageDataType);
                         }
                         LanveNorUtility.LogDebug("+++MakeInputImage End");
                         #region PostInputImage make
@@ -381,7 +381,7 @@ namespace LanveNor.Main.MainProcess
                             EWhiteBalancePreset orgWBPreset = clsAdjustmentParameters.eWhiteBalancePreset;
                             EColorMode orgColorMode = clsAdjustmentParameters.eColorMode;
 
-                            returnStatus = getAutoAdjustParam_1St(fileInfo, isNeedToReleaseSurface,
+                            returnStatus = getAutoAdjustParam_1St(fileInfo, inputImageDataType,
                                                             ref clsAdjustmentParameters,
                                                             pInputImage,
                                                             ref param,
@@ -427,7 +427,7 @@ namespace LanveNor.Main.MainProcess
                         else if (param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_IMAGE_SAVE
                                 || param.clsAdjustmentParameters.uiDevelopingDesignation == (uint)EDevelopingDesignation.E_16BIT_AUTO_IMAGE_SAVE)
                         {
-                            setSaveImageParam(isNeedToReleaseSurface, fileInfo, ref clsAdjustmentParameters, ref pInputImage);
+                            setSaveImageParam(inputImageDataType, fileInfo, ref clsAdjustmentParameters, ref pInputImage);
                         }
                         #endregion PostInputImage make
                     }
