@@ -43,7 +43,7 @@ namespace LanveNor.Main.MainProcess
             ulong processVersion = 0;
             uint x3fVersion = 0;
             IntPtr outputImg = IntPtr.Zero;
-            IntPtr workBuf = IntPtr.Zero;
+            IntPtr cpCamFile = IntPtr.Zero;
             IntPtr cpLensInfoEx = IntPtr.Zero;
             IntPtr inputData = IntPtr.Zero;
             Bitmap outBitmap = null;
@@ -205,9 +205,9 @@ namespace LanveNor.Main.MainProcess
                                 {
                                     imageAdjParam_0 = new ClassAdjustmentParameters();
                                     fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
-                                    getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
+                                    getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref cpCamFile, ref inputImageDataType);
 #if __MACOS__
-                                    shutterSpeed = m_mainProcess.getShutterSpeed(workBuf);
+                                    shutterSpeed = m_mainProcess.getShutterSpeed(cpCamFile);
 #else
                                     shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
 #endif
@@ -247,11 +247,11 @@ namespace LanveNor.Main.MainProcess
                                     inputData = compose_parm.cpInputImage;
                                     cpLensInfoEx = compose_parm.cpLensInfo;
                                     ImageOrigSize = compose_parm.rcInputImagePixel;
-                                    workBuf = compose_parm.cpCamFile;
+                                    cpCamFile = compose_parm.cpCamFile;
                                     inputImageDataType = compose_parm.uiImageDataType;
 
                                     ImageAdjParam.pLensProfileData = cpLensInfoEx;
-                                    ImageAdjParam.pCamfileData = workBuf;
+                                    ImageAdjParam.pCamfileData = cpCamFile;
 
                                     fileInfo.DataFormat = fileInfo.x3fDataList[i].DataFormat;
                                 }
@@ -312,7 +312,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     else if (fileInfo.FileType != EmFileType.FOVi)
                     {
-                        getInputImage(fileInfo, ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
+                        getInputImage(fileInfo, ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref cpCamFile, ref inputImageDataType);
 
                         Console.WriteLine("cpInputImage:" + inputData.ToString());
                     }
@@ -339,10 +339,10 @@ namespace LanveNor.Main.MainProcess
                     {
                         ImageAdjParam.pLensProfileData = cpLensInfoEx;
                     }
-                    if (((fileInfo.FileType == EmFileType.FOVb) && (workBuf != IntPtr.Zero)) ||
+                    if (((fileInfo.FileType == EmFileType.FOVb) && (cpCamFile != IntPtr.Zero)) ||
                         ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
                     {
-                        ImageAdjParam.pCamfileData = workBuf;
+                        ImageAdjParam.pCamfileData = cpCamFile;
                     }
 
                     // Auto analysis runs when any of the shooting-info fields is present, when a
@@ -371,7 +371,7 @@ namespace LanveNor.Main.MainProcess
                     //
                     if (fileInfo.FileType == EmFileType.FOVb || fileInfo.FileType == EmFileType.FOVi)
                     {
-                        if (workBuf == IntPtr.Zero)
+                        if (cpCamFile == IntPtr.Zero)
                         {
                             flgAutoParam = true;
                         }
@@ -414,11 +414,11 @@ namespace LanveNor.Main.MainProcess
                         {
                             ImageAdjParam.pLensProfileData = cpLensInfoEx;
                         }
-                        if (((fileInfo.FileType == EmFileType.FOVb) && (workBuf != IntPtr.Zero)) ||
+                        if (((fileInfo.FileType == EmFileType.FOVb) && (cpCamFile != IntPtr.Zero)) ||
                             ((fileInfo.FileType != EmFileType.FOVb) && (fileInfo.FileType != EmFileType.FOVi)))
 
                         {
-                            ImageAdjParam.pCamfileData = workBuf;
+                            ImageAdjParam.pCamfileData = cpCamFile;
                         }
 
                         // White balance and color mode are saved before auto analysis so that
@@ -684,7 +684,7 @@ namespace LanveNor.Main.MainProcess
 
                     inputData = param.cpInputImage;
                     cpLensInfoEx = param.cpLensInfo;
-                    workBuf = param.clsAdjustmentParameters.pCamfileData;             // for Pegasus/Dragonfly RAW
+                    cpCamFile = param.clsAdjustmentParameters.pCamfileData;             // for Pegasus/Dragonfly RAW
                 }
                 // m_pretAdjustParam_quickがnullでなければ1stにユーザが設定した値を反映する
                 if (m_pretAdjustParam_quick != null)
@@ -864,10 +864,10 @@ namespace LanveNor.Main.MainProcess
                                     {
                                         imageAdjParam_0 = new ClassAdjustmentParameters();
                                         fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
-                                        getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref workBuf, ref inputImageDataType);
+                                        getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref cpCamFile, ref inputImageDataType);
                                         // Unlike the first merge pass, the shutter speed here is
                                         // read from the camfile pointer of the reference
-                                        // parameters and not from workBuf.
+                                        // parameters and not from cpCamFile.
 #if __MACOS__
                                         shutterSpeed = m_mainProcess.getShutterSpeed(imageAdjParam_0.pCamfileData);
 #else
@@ -906,11 +906,11 @@ namespace LanveNor.Main.MainProcess
                                         inputData = compose_parm.cpInputImage;
                                         cpLensInfoEx = compose_parm.cpLensInfo;
                                         ImageOrigSize = compose_parm.rcInputImagePixel;
-                                        workBuf = compose_parm.cpCamFile;
+                                        cpCamFile = compose_parm.cpCamFile;
                                         inputImageDataType = compose_parm.uiImageDataType;
 
                                         ImageAdjParam.pLensProfileData = cpLensInfoEx;
-                                        ImageAdjParam.pCamfileData = workBuf;
+                                        ImageAdjParam.pCamfileData = cpCamFile;
 
                                         fileInfo.DataFormat = fileInfo.x3fDataList[i].DataFormat;
                                     }
@@ -1150,11 +1150,11 @@ namespace LanveNor.Main.MainProcess
                     {
                         // The callback receives the input, lens and camfile pointers in every
                         // case. The bitmap is passed only on success, and null otherwise.
-                        param.imageEditEndCallBack(inputData, cpLensInfoEx, outBitmap, ImageOrigSize, workBuf, ret, param);
+                        param.imageEditEndCallBack(inputData, cpLensInfoEx, outBitmap, ImageOrigSize, cpCamFile, ret, param);
                     }
                     else
                     {
-                        param.imageEditEndCallBack(inputData, cpLensInfoEx, null, ImageOrigSize, workBuf, ret, param);
+                        param.imageEditEndCallBack(inputData, cpLensInfoEx, null, ImageOrigSize, cpCamFile, ret, param);
                     }
                 }
 
@@ -1173,7 +1173,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         ret = (int)status;
                     }
-                    param.imageEditEndCallBack(inputData, cpLensInfoEx, null, ImageOrigSize, workBuf, ret, param);
+                    param.imageEditEndCallBack(inputData, cpLensInfoEx, null, ImageOrigSize, cpCamFile, ret, param);
                 }
             }
             catch (Exception exp)
@@ -1185,7 +1185,7 @@ namespace LanveNor.Main.MainProcess
                     {
                         ret = (int)status;
                     }
-                    param.imageEditEndCallBack(inputData, cpLensInfoEx, null, ImageOrigSize, workBuf, ret, param);
+                    param.imageEditEndCallBack(inputData, cpLensInfoEx, null, ImageOrigSize, cpCamFile, ret, param);
                 }
             }
             finally
