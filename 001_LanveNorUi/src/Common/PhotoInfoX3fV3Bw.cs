@@ -276,17 +276,17 @@ namespace LanveNor.Ui.Common
             // Fills stAdjust from the header. This overwrites anything the caller passed in, and
             // the version fields below are written only after it, so they are not overwritten.
             clsMain.getAdjustmentParametersFromHeader(clsIF, ref stAdjust);
-            string processMethon = null;
-            ulong ulmajorIndex = 0;
-            uint uiversionIndex = 0;
-            // processMethon is fetched but not used here. Only the major index and the version
-            // index are kept.
-            clsMain.checkX3FFileVersion(m_clsImageFileInfo, ref processMethon, ref ulmajorIndex, ref uiversionIndex);
-            // The version index goes into uiX3FileVersion and the major index into
+            string cameraModel = null;
+            ulong processVersion = 0;
+            uint x3fVersion = 0;
+            // cameraModel is fetched but not used here. Only the process version and the file
+            // version are kept.
+            clsMain.checkX3FFileVersion(m_clsImageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
+            // The file version goes into uiX3FileVersion and the process version into
             // eProcessVersion. Swapping the two out values would mix up the file version and the
             // process version.
-            stAdjust.uiX3FileVersion = uiversionIndex;
-            stAdjust.eProcessVersion = ulmajorIndex;
+            stAdjust.uiX3FileVersion = x3fVersion;
+            stAdjust.eProcessVersion = processVersion;
             // Disposed only after both header reads are finished. shootingAdjus is never touched,
             // so it keeps whatever value the caller gave it.
             clsIF.Dispose();
