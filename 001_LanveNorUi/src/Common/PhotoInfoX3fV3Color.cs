@@ -37,14 +37,14 @@ namespace LanveNor.Ui.Common
             // after this call.
             clsMain.getAdjustmentParametersFromHeader(clsIF, ref stAdjust);
 
-            string processMethon = null;
-            ulong ulmajorIndex = 0;
-            uint uiversionIndex = 0;
-            // processMethon is discarded. The major index becomes eProcessVersion and the version
-            // index becomes uiX3FileVersion.
-            clsMain.checkX3FFileVersion(m_clsImageFileInfo, ref processMethon, ref ulmajorIndex, ref uiversionIndex);
-            stAdjust.uiX3FileVersion = uiversionIndex;
-            stAdjust.eProcessVersion = ulmajorIndex;
+            string cameraModel = null;
+            ulong processVersion = 0;
+            uint x3fVersion = 0;
+            // cameraModel is discarded. The process version becomes eProcessVersion and the file
+            // version becomes uiX3FileVersion.
+            clsMain.checkX3FFileVersion(m_clsImageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
+            stAdjust.uiX3FileVersion = x3fVersion;
+            stAdjust.eProcessVersion = processVersion;
             // Dispose runs only after both header reads are done.
             clsIF.Dispose();
             clsMain = null;
