@@ -519,13 +519,13 @@ namespace LanveNor
                         System.Exception notUseExceptionMsg = null;
                         if (m_mainProcess != null)
                         {
-                            string inputX3Ffile = null;
-                            UInt64 sizeX3Ffile = 0;
-                            uint headerX3Ffile = 0;
+                            string cameraModel = null;
+                            UInt64 processVersion = 0;
+                            uint x3fVersion = 0;
                             // The X3F version check runs only for its side effects here; the
                             // values it returns are not used, and the error dialog is shown either
                             // way.
-                            m_mainProcess.checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref inputX3Ffile, ref sizeX3Ffile, ref headerX3Ffile);
+                            m_mainProcess.checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                         }
                         LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ErrMsg_NotSupport, null, null, notUseExceptionMsg);
                     }
