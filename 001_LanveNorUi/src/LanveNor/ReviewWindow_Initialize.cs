@@ -393,10 +393,10 @@ namespace LanveNor
             {
                 // 2014/08/19 CloseボタンではなくFormのCloseメソッドを直接呼ぶように変更
                 m_reviewWindowErrorClose = true;
-                string rawMakerName = null;
-                ulong rawCameraModelID = 0;
-                uint versionID = 0;
-                m_mainProcess.checkX3FFileVersion(m_item.imageFileInfoItem.imageFileInfo, ref rawMakerName, ref rawCameraModelID, ref versionID);
+                string cameraModel = null;
+                ulong processVersion = 0;
+                uint x3fVersion = 0;
+                m_mainProcess.checkX3FFileVersion(m_item.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 
                 ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_07, null, null, null);//カメラタイプに対応していません。
                 Close();
