@@ -594,20 +594,20 @@ namespace LanveNor.Ui.Common
 					}
 
 					MainProcess mainProcess = MainProcess.getInstance();
-					string version = null;
-					ulong number = 0;
-					UInt32 param = 0;
-					// number is filled in by reference. It stays 0 if the call leaves it
+					string cameraModel = null;
+					ulong processVersion = 0;
+					UInt32 x3fVersion = 0;
+					// processVersion is filled in by reference. It stays 0 if the call leaves it
 					// untouched, which fails the version gate below.
-					mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo, ref version, ref number, ref param);
+					mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 					if (!string.IsNullOrEmpty(colorMode))
 					{
-						// The colour mode is appended only when the version number reported for
+						// The colour mode is appended only when the process version reported for
 						// the file is at least this constant, or when an X3I container list
-						// exists. If checkX3FFileVersion leaves number at 0, the X3I case is the
+						// exists. If checkX3FFileVersion leaves processVersion at 0, the X3I case is the
 						// only way in. Only the text before the first '(' is kept, so
 						// "Vivid(High)" becomes "Vivid".
-						if (0x0001000200000000UL <= number || thumbnailListX3I != null)
+						if (0x0001000200000000UL <= processVersion || thumbnailListX3I != null)
 						{
 							string[] information = colorMode.Split('(');
 							itemStr += ' ' + information[0];
@@ -711,13 +711,13 @@ namespace LanveNor.Ui.Common
 				string colorMode = getInfoString(photoInfoList, EnumColorMode);
 
 				MainProcess mainProcess = MainProcess.getInstance();
-				string version = null;
-				ulong number = 0;
-				UInt32 param = 0;
-				mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo, ref version, ref number, ref param);
+				string cameraModel = null;
+				ulong processVersion = 0;
+				UInt32 x3fVersion = 0;
+				mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 				// Same version gate as the full tip, but with no X3I exception, because this path
 				// never builds a container list.
-				if (!string.IsNullOrEmpty(colorMode) && (0x0001000200000000UL <= number))
+				if (!string.IsNullOrEmpty(colorMode) && (0x0001000200000000UL <= processVersion))
 				{
 					string[] information = colorMode.Split('(');
 					itemStr += ' ' + information[0];
@@ -830,12 +830,12 @@ namespace LanveNor.Ui.Common
 				string colorMode = getInfoString(thumbnailList, EnumColorMode);
 
 				MainProcess mainProcess = MainProcess.getInstance();
-				string version = null;
-				ulong number = 0;
-				UInt32 param = 0;
-				mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo.x3fDataList[index], ref version, ref number, ref param);
+				string cameraModel = null;
+				ulong processVersion = 0;
+				UInt32 x3fVersion = 0;
+				mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo.x3fDataList[index], ref cameraModel, ref processVersion, ref x3fVersion);
 				// The version is checked on the selected history entry, not on the container.
-				if (!string.IsNullOrEmpty(colorMode) && (0x0001000200000000UL <= number))
+				if (!string.IsNullOrEmpty(colorMode) && (0x0001000200000000UL <= processVersion))
 				{
 					string[] information = colorMode.Split('(');
 					itemStr += ' ' + information[0];
