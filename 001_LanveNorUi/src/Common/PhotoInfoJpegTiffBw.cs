@@ -350,20 +350,20 @@ namespace LanveNor.Ui.Common
                 //設定値情報をサマリー情報より取得
                 self.getAdjustmentParametersFromHeader(adjustParam, ref stAdjust);
 
-                // szFWVersion is only a ref output of checkX3FFileVersion and is not used
+                // cameraModel is only a ref output of checkX3FFileVersion and is not used
                 // afterwards.
-                string szFWVersion = null;
-                ulong ulX3FileVersion = 0;
-                uint uiX3FileVersionShare = 0;
+                string cameraModel = null;
+                ulong processVersion = 0;
+                uint x3fVersion = 0;
                 //  補正パラメータの補正状態を取得・設定
-                self.checkX3FFileVersion(m_clsImageFileInfo, ref szFWVersion, ref ulX3FileVersion, ref uiX3FileVersionShare);
+                self.checkX3FFileVersion(m_clsImageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                 // Header values are read first, so these two version assignments overwrite
                 // anything getAdjustmentParametersFromHeader wrote to the same fields.
-                // uiX3FileVersion takes the shared value rather than the full ulong version.
-                stAdjust.uiX3FileVersion = uiX3FileVersionShare;
+                // uiX3FileVersion takes the file version, not the 64-bit process version.
+                stAdjust.uiX3FileVersion = x3fVersion;
 
-                // The full 64-bit file version becomes the process version.
-                stAdjust.eProcessVersion = ulX3FileVersion;
+                // The 64-bit process version becomes eProcessVersion.
+                stAdjust.eProcessVersion = processVersion;
             }
         }
 
