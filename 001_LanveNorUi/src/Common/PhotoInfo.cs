@@ -421,12 +421,12 @@ namespace LanveNor.Ui.Common
             objMainRunCorrect.getAdjustmentParametersFromHeader(clsAdjustParams, ref stAdjust);
 
 	        // X3Fバージョン取得
-            String strProcessVersion = null;
+            String cameraModel = null;
             UInt64 uiProcess = 0;
             UInt32 uiX3FVersion = 0;
             objMainRunCorrect.checkX3FFileVersion(
                     m_clsImageFileInfo,
-                    ref strProcessVersion,
+                    ref cameraModel,
                     ref uiProcess,
                     ref uiX3FVersion);
 	        // JPEGの場合、調整値のX3Fバージョンはファイルのバージョンと等しくなるはず
