@@ -15,7 +15,7 @@ namespace LanveNor.Ui.Common
 			// m_ePhotoInfoColumn3[i] and m_cbPhotoInfoArray[i], so all three arrays must keep 23
 			// entries in the same order. ITEM_NOSUPPORT_ID marks a row this file type does not
 			// provide.
-			object[] array = new object[23]
+			object[] photoInfoColumn2 = new object[23]
 			{
 				(EmTagID)167939,
 				(EmTagID)524296,
@@ -41,12 +41,12 @@ namespace LanveNor.Ui.Common
 				(EmTagID)524311,
 				(EmTagID)173088
 			};
-			m_ePhotoInfoColumn2 = array;
+			m_ePhotoInfoColumn2 = photoInfoColumn2;
 			// Optional secondary tag per row, consumed alongside the tag at the same index in
 			// column 2. ITEM_NOADD_ID means the row uses only its primary tag. The non-placeholder
 			// entries sit at indexes 11, 12 and 20, matching the FLength, LensModel and CamModel
 			// formatters.
-			object[] array2 = new object[23]
+			object[] photoInfoColumn3 = new object[23]
 			{
 				ITEM_NOADD_ID,
 				ITEM_NOADD_ID,
@@ -72,11 +72,11 @@ namespace LanveNor.Ui.Common
 				ITEM_NOADD_ID,
 				ITEM_NOADD_ID
 			};
-			m_ePhotoInfoColumn3 = array2;
+			m_ePhotoInfoColumn3 = photoInfoColumn3;
 			// Development-setting labels, one per m_cbX3FInfoArray formatter, so both arrays must
 			// stay at 32 entries in matching order. ITEM_BLANK_ID and the -1 entries are kept as
 			// placeholders so that later rows do not shift.
-			object[] array3 = new object[32]
+			object[] x3fSettingColumn1 = new object[32]
 			{
 				(StringTextEnums)3109,
 				(StringTextEnums)3061,
@@ -111,7 +111,7 @@ namespace LanveNor.Ui.Common
 				(StringTextEnums)3136,
 				(StringTextEnums)3106
 			};
-			m_eX3fSettingColumn1 = array3;
+			m_eX3fSettingColumn1 = x3fSettingColumn1;
 			// Only the first setting column is used for monochrome DNG. The remaining columns are
 			// empty rather than null, so code that iterates them sees zero rows.
 			m_eX3fSettingColumn2 = new object[0];
@@ -122,7 +122,7 @@ namespace LanveNor.Ui.Common
 			m_eX3fSettingColumn7 = new object[0];
 			// Formatter per development-setting row, aligned index for index with
 			// m_eX3fSettingColumn1.
-			PhotoInfoDisplayFormat.cbDisplayFormatX3F[] array4 = new PhotoInfoDisplayFormat.cbDisplayFormatX3F[32]
+			PhotoInfoDisplayFormat.cbDisplayFormatX3F[] x3fInfoArray = new PhotoInfoDisplayFormat.cbDisplayFormatX3F[32]
 			{
 				new PhotoInfoDisplayFormat.cbDisplayFormatX3F(PhotoInfoImageBase.m_dispConv.createDisplayValue_ResidualNoiseMono),
 				new PhotoInfoDisplayFormat.cbDisplayFormatX3F(PhotoInfoImageBase.m_dispConv.createDisplayValue_ExposureMono),
@@ -157,10 +157,10 @@ namespace LanveNor.Ui.Common
 				new PhotoInfoDisplayFormat.cbDisplayFormatX3F(PhotoInfoImageBase.m_dispConv.createDisplayValue_HDR_GainMap),
 				new PhotoInfoDisplayFormat.cbDisplayFormatX3F(PhotoInfoImageBase.m_dispConv.createDisplayValue_AspectRatioFromEnum)
 			};
-			m_cbX3FInfoArray = array4;
+			m_cbX3FInfoArray = x3fInfoArray;
 			// Formatter per shooting-data row, aligned index for index with m_ePhotoInfoColumn2
 			// and m_ePhotoInfoColumn3.
-			PhotoInfoDisplayFormat.cbDisplayFormat[] array5 = new PhotoInfoDisplayFormat.cbDisplayFormat[23]
+			PhotoInfoDisplayFormat.cbDisplayFormat[] photoInfoArray = new PhotoInfoDisplayFormat.cbDisplayFormat[23]
 			{
 				new PhotoInfoDisplayFormat.cbDisplayFormat(PhotoInfoImageBase.m_dispConv.createDisplayValue_DateTime),
 				new PhotoInfoDisplayFormat.cbDisplayFormat(PhotoInfoImageBase.m_dispConv.createDisplayValue_ExposureMode),
@@ -186,7 +186,7 @@ namespace LanveNor.Ui.Common
 				new PhotoInfoDisplayFormat.cbDisplayFormat(PhotoInfoImageBase.m_dispConv.createDisplayValue_FirmwareVersion),
 				new PhotoInfoDisplayFormat.cbDisplayFormat(PhotoInfoImageBase.m_dispConv.createDisplayValue_ImageUniqueId)
 			};
-			m_cbPhotoInfoArray = array5;
+			m_cbPhotoInfoArray = photoInfoArray;
 			// The _base fields are assigned the same array instances, not copies. Any in-place
 			// edit to one set, such as the Resolution swap below, shows up in the other.
 			m_ePhotoInfoColumn2_base = m_ePhotoInfoColumn2;
@@ -201,22 +201,22 @@ namespace LanveNor.Ui.Common
 			m_cbX3FInfoArray_base = m_cbX3FInfoArray;
 			m_cbPhotoInfoArray_base = m_cbPhotoInfoArray;
 			// The buffer is sized for up to four values, but only element 0 is examined below.
-			ushort[] array6 = new ushort[4];
-			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVEMODE, ref array6);
+			ushort[] driveMode = new ushort[4];
+			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVEMODE, ref driveMode);
 			// Drive mode value 7 on a DNG swaps the Resolution formatter for the V7 variant. The
 			// slot is located by delegate equality, so this relies on the base array still holding
 			// a createDisplayValue_Resolution delegate bound to the same m_dispConv instance.
-			if (array6[0] == 7 && clsImageFileInfo.FileType == EmFileType.DNG)
+			if (driveMode[0] == 7 && clsImageFileInfo.FileType == EmFileType.DNG)
 			{
 				// Array.IndexOf compares delegates by target and method, so a freshly built
 				// delegate finds the existing entry. It returns -1 when the Resolution formatter
 				// has been removed, and the guard below then leaves the array unchanged.
-				int num = Array.IndexOf(m_cbPhotoInfoArray_base, new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_Resolution));
-				if (0 <= num)
+				int index = Array.IndexOf(m_cbPhotoInfoArray_base, new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_Resolution));
+				if (0 <= index)
 				{
 					// This writes through the _base reference, which is the same array object as
 					// m_cbPhotoInfoArray. Both therefore see the V7 formatter.
-					m_cbPhotoInfoArray_base[num] = new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_ResolutionV7);
+					m_cbPhotoInfoArray_base[index] = new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_ResolutionV7);
 				}
 			}
 			// The dictionary indexer throws KeyNotFoundException if the returned section has no
