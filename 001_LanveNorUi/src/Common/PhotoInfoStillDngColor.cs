@@ -241,13 +241,13 @@ namespace LanveNor.Ui.Common {
 			// v7のビニングカラーでレゾリューションの表示を入れ替え
 
 			// StDNGかStX3FカラーかStX3Fフルビットカラーの場合はビニングかを見る
-			ushort[] cfaLayout = { 0, 0, 0, 0 };
-			// cfaLayout starts as four zeros, and only its first element is tested below.
-			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVEMODE, ref cfaLayout);
-			// The resolution formatter is swapped only when both hold: the first CFA layout value
-			// is QUATTRO_5 and the file type is ST_DNG_WITH_IA. Every other image keeps the
+			ushort[] driveMode = { 0, 0, 0, 0 };
+			// driveMode starts as four zeros, and only its first element is tested below.
+			clsImageFileInfo.getTagValue(EmTagID.TAG_DRIVEMODE, ref driveMode);
+			// The resolution formatter is swapped only when both hold: the first drive mode value
+			// is 7 and the file type is DNG. Every other image keeps the
 			// standard resolution entry.
-			if (cfaLayout[0] == 7 &&
+			if (driveMode[0] == 7 &&
 				 clsImageFileInfo.FileType == EmFileType.DNG) {
 				// Vの場合の解像度表示に入れ替える。V用はV6のと同じなので、V6のを置き換え
 				int index = Array.IndexOf(m_cbPhotoInfoArray_base, new PhotoInfoDisplayFormat.cbDisplayFormat(m_dispConv.createDisplayValue_Resolution));
