@@ -61,18 +61,16 @@ namespace LanveNor {
 
 
 				float fDisplayRatio;
-				// This local shadows the field of the same name inside this method. It receives
-				// the header rotation tag, not a process version.
-				UInt32 ulProcessVersion = 0;
+				UInt32 headRotation = 0;
 				UInt16 ushortValue = 0;
 				{
 					fDisplayRatio = 1.0F;
 
 					imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref ushortValue);
-					imageFileInfoX3F.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref ulProcessVersion);
+					imageFileInfoX3F.getTagValue(EmTagID.TAG_HEAD_ROTATION, ref headRotation);
 					// Every branch writes the Orientation tag back, sets ushortValue and picks
 					// eRotate. The header update after the switch depends on all three agreeing.
-					switch (ulProcessVersion) {
+					switch (headRotation) {
 						case 90:
 						case 7:
 						case 6:
