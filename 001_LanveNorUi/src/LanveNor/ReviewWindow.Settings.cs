@@ -357,17 +357,17 @@ namespace LanveNor
                     ushort usTrimmingRight = 0;
                     ushort usTrimmingBottom = 0;
 
-                    ushort[] exifSensor = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifSensor);
+                    ushort[] exifMainCompression = new ushort[4];
+                    imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifMainCompression);
                     // The crop table is picked by the main compression tag: CFA uses the Bayer
                     // table, EPSG the per-file-type zoom table, and anything else is computed from
                     // the aspect ratio and then corrected by DNG version.
-                    if (exifSensor[0] == (int)(MainCompression.eCFACompress))
+                    if (exifMainCompression[0] == (int)(MainCompression.eCFACompress))
                     {
                         LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
                             , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
                     }
-                    else if (exifSensor[0] == (int)(MainCompression.eEpsgCompress))
+                    else if (exifMainCompression[0] == (int)(MainCompression.eEpsgCompress))
                     {
                         LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(imageFileInfo.FileType), (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
                             , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
@@ -519,14 +519,14 @@ namespace LanveNor
                     ushort usTrimmingRight = 0;
                     ushort usTrimmingBottom = 0;
 
-                    ushort[] exifSensor = new ushort[4];
-                    imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifSensor);
-                    if (exifSensor[0] == (int)(MainCompression.eCFACompress))
+                    ushort[] exifMainCompression = new ushort[4];
+                    imageFileInfo.getTagValue(EmTagID.TAG_COMPRESSION, ref exifMainCompression);
+                    if (exifMainCompression[0] == (int)(MainCompression.eCFACompress))
                     {
                         LanveNorUtility.getCropPosFromAspectRateTable(Const.BAYER_BF_IMAGE_NOMAL_DATAS, (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
                             , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
                     }
-                    else if (exifSensor[0] == (int)(MainCompression.eEpsgCompress))
+                    else if (exifMainCompression[0] == (int)(MainCompression.eEpsgCompress))
                     {
                         LanveNorUtility.getCropPosFromAspectRateTable(FileIOUtility.getCropZoomNomalSizeDataTables(imageFileInfo.FileType), (int)imageFileInfo.FileHeader.imageRows, (int)imageFileInfo.FileHeader.imageColumns, (E_ASPECT_RATIO_SETTING)entry.AspectRatioEnum
                             , ref usTrimmingLeft, ref usTrimmingTop, ref usTrimmingRight, ref usTrimmingBottom);
