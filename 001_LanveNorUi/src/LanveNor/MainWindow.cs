@@ -855,9 +855,9 @@ namespace LanveNor {
                 {
                     Size imgSize = FileIOUtility.GetImageSize(clsTempItem.imageFileInfoItem.imageFileInfo);   // 画像Size
                     int iSrcSize = imgSize.Width * imgSize.Height * 3;                                         // 編集前データINGサイズ24bit
-                    ushort iSunkValue = 0;
-                    clsTempItem.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref iSunkValue);
-                    if (iSunkValue == 16)
+                    ushort bitsPerSample = 0;
+                    clsTempItem.imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref bitsPerSample);
+                    if (bitsPerSample == 16)
                     {
                         iSrcSize = iSrcSize * 2;
                     }
