@@ -185,10 +185,10 @@ namespace LanveNor
             }
             else if (eID == E_RPEventID.E_RP_EVENT_NEW_PREVIEW && (m_mode == EReviewMode.Fitin))
             {
-                float fBingRatio = 1.0f;
+                float fFitRatio = 1.0f;
                 float fZoomRatio_Suggested = 1.0f;
 
-                zoomRectInt = getParamCallDecision(ref m_AdjustParam, ref fZoomRatio_Suggested, ref fBingRatio, false);                
+                zoomRectInt = getParamCallDecision(ref m_AdjustParam, ref fZoomRatio_Suggested, ref fFitRatio, false);                
                 // A single-mode quick review sets these extra presence bits in ulFieldPresents3
                 // after getParamCallDecision has filled in the parameters, so the engine treats
                 // those fields as changed.
