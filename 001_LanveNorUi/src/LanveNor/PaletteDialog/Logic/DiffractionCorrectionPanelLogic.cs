@@ -114,7 +114,7 @@ namespace LanveNor.PaletteDialog.Logic
 		{
 			set
 			{
-				bool flag = false;
+				bool paletteEnable = false;
 				ProcessMode = value.eProcessMode;
 				// dataManage.mode must be updated before its ID, Capability and AdjustParam are
 				// read below.
@@ -130,8 +130,8 @@ namespace LanveNor.PaletteDialog.Logic
 				// Read back after UpdateDiffractionCorrectionCheck so the panel enable follows the
 				// checkbox enable just set. getDiffractionCorrectionCheckBoxEnable must be set, or
 				// .Value throws.
-				flag |= (getDiffractionCorrectionCheckBoxEnable?.Invoke()).Value;
-				setPaletteEnable?.Invoke(flag);
+				paletteEnable |= (getDiffractionCorrectionCheckBoxEnable?.Invoke()).Value;
+				setPaletteEnable?.Invoke(paletteEnable);
 				paletteViewChange?.Invoke();
 				invalidate?.Invoke();
 			}
