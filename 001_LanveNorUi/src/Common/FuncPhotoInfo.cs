@@ -607,7 +607,7 @@ namespace LanveNor.Ui.Common
 						// exists. If checkX3FFileVersion leaves processVersion at 0, the X3I case is the
 						// only way in. Only the text before the first '(' is kept, so
 						// "Vivid(High)" becomes "Vivid".
-						if (0x0001000200000000UL <= processVersion || thumbnailListX3I != null)
+						if ((ulong)EProcessVersion.E_PROCESS_1200 <= processVersion || thumbnailListX3I != null)
 						{
 							string[] information = colorMode.Split('(');
 							itemStr += ' ' + information[0];
@@ -717,7 +717,7 @@ namespace LanveNor.Ui.Common
 				mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 				// Same version gate as the full tip, but with no X3I exception, because this path
 				// never builds a container list.
-				if (!string.IsNullOrEmpty(colorMode) && (0x0001000200000000UL <= processVersion))
+				if (!string.IsNullOrEmpty(colorMode) && ((ulong)EProcessVersion.E_PROCESS_1200 <= processVersion))
 				{
 					string[] information = colorMode.Split('(');
 					itemStr += ' ' + information[0];
@@ -835,7 +835,7 @@ namespace LanveNor.Ui.Common
 				UInt32 x3fVersion = 0;
 				mainProcess.checkX3FFileVersion(item.imageFileInfoItem.imageFileInfo.x3fDataList[index], ref cameraModel, ref processVersion, ref x3fVersion);
 				// The version is checked on the selected history entry, not on the container.
-				if (!string.IsNullOrEmpty(colorMode) && (0x0001000200000000UL <= processVersion))
+				if (!string.IsNullOrEmpty(colorMode) && ((ulong)EProcessVersion.E_PROCESS_1200 <= processVersion))
 				{
 					string[] information = colorMode.Split('(');
 					itemStr += ' ' + information[0];
