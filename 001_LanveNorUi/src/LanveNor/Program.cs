@@ -186,8 +186,7 @@ namespace LanveNor
             StackFrame[] frames = stackTrace.GetFrames();
             string text = "StackTrace:\r\n";
             int frameNo = 1;
-            StackFrame[] array = frames;
-            foreach (StackFrame stackFrame in array)
+            foreach (StackFrame stackFrame in frames)
             {
                 string fileName = stackFrame.GetFileName();
                 string lineNumber = stackFrame.GetFileLineNumber().ToString();
