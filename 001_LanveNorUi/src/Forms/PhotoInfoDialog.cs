@@ -310,18 +310,18 @@ namespace LanveNor.Ui.Forms
                 if (imageInfo != null)
                 {
                     // Both parts stay null unless imgInfo was built in the BRIREREL branch above.
-                    PhotoInfoData partXddb = null;
-                    PhotoInfoData partXddg = null;
+                    PhotoInfoData rowDataWb = null;
+                    PhotoInfoData rowDataCm = null;
                     if (imgInfo != null)
                     {
-                        imgInfo.createListData_PhotoInfoX3IWBCM(ref partXddb, ref partXddg);
+                        imgInfo.createListData_PhotoInfoX3IWBCM(ref rowDataWb, ref rowDataCm);
                     }
 
                     // The info object is still built and disposed when the file is unchanged; only
                     // the grid update is skipped.
                     if (cngFlg == true)
                     {
-                        imageInfo.createListData_PhotoInfoX3I(imageFileInfo,partXddb, partXddg);
+                        imageInfo.createListData_PhotoInfoX3I(imageFileInfo,rowDataWb, rowDataCm);
                         setGridData(this.InfoGrid.gridFotoInfo.Grid, imageInfo.PhotoInfoList);
                     }
                     imageInfo.Dispose();
