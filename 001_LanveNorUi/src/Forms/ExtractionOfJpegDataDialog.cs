@@ -332,12 +332,12 @@ namespace LanveNor.Ui.Forms
         private void createSaveMackItemList(IList<CtmListViewItem> ctmListViewItemCollection)
         {
 
-            uint iType = 0;
+            uint tagMarkValue = 0;
 
             // リストビューのファイルのXmpを取得
             foreach (CtmListViewItem ctmListViewItem in ctmListViewItemCollection)
             {
-                if (FileIOUtility.getFileTagMarkValue(ctmListViewItem.imageFileInfoItem.imageFileInfo, ref iType))
+                if (FileIOUtility.getFileTagMarkValue(ctmListViewItem.imageFileInfoItem.imageFileInfo, ref tagMarkValue))
                 {
                     if (ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.FOVb ||
                         ctmListViewItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.JPEG ||
@@ -345,7 +345,7 @@ namespace LanveNor.Ui.Forms
                     {
                         // Only the mark bit of the tag value decides membership; other bits are
                         // ignored.
-                        if ((iType & TIFF_IFD_XMPTAG_TYPE_MASK_MARK) != 0)
+                        if ((tagMarkValue & TIFF_IFD_XMPTAG_TYPE_MASK_MARK) != 0)
                         {
                             m_saveMarkItemList.Add(ctmListViewItem);
                             m_saveMarkItemSize += ctmListViewItem.FileSize;
