@@ -436,7 +436,7 @@ namespace LanveNor.Ui.Control {
 
         // The HDC from GetHdc must go back through ReleaseHdc before the Graphics is used again.
         IntPtr hdc = m_gToDraw.GetHdc();
-        int iHor360 = StretchDIBits(
+        int scanLinesCopied = StretchDIBits(
             hdc,
             0,
             0,
