@@ -296,7 +296,7 @@ namespace LanveNor.Ui.Control
 
                 // The special-folder PIDLs are fetched once per call and freed after the loop.
                 // Their return codes are ignored, so a failed lookup leaves the pointer at zero.
-                int iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+                int folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
                   ShellAPI.CSIDL.CSIDL_BITBUCKET, ref pi_Bit);
 
                 ShellAPI.SHFILEINFO shFileBit = new ShellAPI.SHFILEINFO();
@@ -310,7 +310,7 @@ namespace LanveNor.Ui.Control
               
                 IntPtr pi_Control = IntPtr.Zero;
                 
-                iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+                folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
                     ShellAPI.CSIDL.CSIDL_CONTROLS, ref pi_Control);
 
 
@@ -327,7 +327,7 @@ namespace LanveNor.Ui.Control
 
                 IntPtr pi_Network = IntPtr.Zero;
 
-                iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+                folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
                    ShellAPI.CSIDL.CSIDL_NETHOOD, ref pi_Network);
                 
 
@@ -526,11 +526,11 @@ namespace LanveNor.Ui.Control
 			int iFetched = 0;
 
 			IntPtr pi_netHood = IntPtr.Zero;
-			int iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+			int folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
 				ShellAPI.CSIDL.CSIDL_NETHOOD, ref pi_netHood);
 
 			IntPtr pi_Network = IntPtr.Zero;
-			iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+			folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
 				ShellAPI.CSIDL.CSIDL_NETWORK, ref pi_Network);
 
 			shEnum.Next(1, out pidlSub, out iFetched);
@@ -623,7 +623,7 @@ namespace LanveNor.Ui.Control
             // network
             IntPtr pi_Network = IntPtr.Zero;
 
-            int iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+            int folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
                 ShellAPI.CSIDL.CSIDL_NETWORK, ref pi_Network);
 
 
@@ -642,7 +642,7 @@ namespace LanveNor.Ui.Control
             // hood (use others)
             IntPtr pi_hood = IntPtr.Zero;
 
-            iBitFetched = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
+            folderLocationResult = ShellAPI.SHGetSpecialFolderLocation(IntPtr.Zero,
                 ShellAPI.CSIDL.CSIDL_NETHOOD, ref pi_hood);
 
             ShellAPI.SHFILEINFO shFileNetwork1 = new ShellAPI.SHFILEINFO();
