@@ -335,14 +335,14 @@ namespace LanveNor.Ui.Control
         /// </summary>
         public int CtmGetSelectItem<T>(T num)
         {
-            int wk = 0;
+            int index = 0;
             foreach (ValueContainer<T> item in Items)
             {
                 if (item.Value.Equals(num))
                 {
-                    return wk;
+                    return index;
                 }
-                wk++;
+                index++;
             }
             return -1;
         }
@@ -721,14 +721,14 @@ namespace LanveNor.Ui.Control
                 btnDropDown.ImageStay = clickImage;
 
                 Rectangle clientRect = this.ClientRectangle;
-                Point screenPos = clientRect.Location;
-                Point localPos = this.PointToScreen(screenPos);
+                Point clientPos = clientRect.Location;
+                Point screenPos = this.PointToScreen(clientPos);
 
 
                 // Create the drop-down list and add items to it.
                 comboBoxList = new CtmCmbDropDownList(this);
                 comboBoxList.Closed += new EventHandler(comboBoxList_Closed);
-                comboBoxList.Left = localPos.X + 2;
+                comboBoxList.Left = screenPos.X + 2;
                 comboBoxList.Width = this.Width;
 
                 // The list's vertical offset grows with the scale (4, 6 and 8 pixels). This
@@ -736,17 +736,17 @@ namespace LanveNor.Ui.Control
                 switch (m_eIconSize)
                 {
                     case ECharIconSize.E_CHARICON_SIZE_LARGE:
-                        comboBoxList.Top = localPos.Y + editSelectedItem.Height + 8;
+                        comboBoxList.Top = screenPos.Y + editSelectedItem.Height + 8;
                         comboBoxList.SetMargin(6);
                         comboBoxList.SetTextMargin(1);
                         break;
                     case ECharIconSize.E_CHARICON_SIZE_MID:
-                        comboBoxList.Top = localPos.Y + editSelectedItem.Height + 6;
+                        comboBoxList.Top = screenPos.Y + editSelectedItem.Height + 6;
                         comboBoxList.SetMargin(5);
                         comboBoxList.SetTextMargin(1);
                         break;
                     default:
-                        comboBoxList.Top = localPos.Y + editSelectedItem.Height + 4;
+                        comboBoxList.Top = screenPos.Y + editSelectedItem.Height + 4;
                         comboBoxList.SetMargin(4);
                         comboBoxList.SetTextMargin(1);
                         break;
