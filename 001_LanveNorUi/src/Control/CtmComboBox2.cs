@@ -376,14 +376,14 @@ namespace LanveNor.Ui.Control
 		/// </summary>
 		public int CtmGetSelectItem<T>(T num)
 		{
-			int num2 = 0;
+			int index = 0;
 			foreach (ValueContainer<T> item in Items)
 			{
 				if (item.Value.Equals(num))
 				{
-					return num2;
+					return index;
 				}
-				num2++;
+				index++;
 			}
 			return -1;
 		}
@@ -517,14 +517,14 @@ namespace LanveNor.Ui.Control
 				btnDropDown.nonactive = clickImage;
 				btnDropDown.rolloverImage = clickImage;
 				btnDropDown.stayImage = clickImage;
-				Point clientRectangle = ClientRectangle.Location;
-				Point point = PointToScreen(clientRectangle);
+				Point clientLocation = ClientRectangle.Location;
+				Point screenLocation = PointToScreen(clientLocation);
 				comboBoxList = new CtmComboBoxList2(this);
 				comboBoxList.Closed += comboBoxList_Closed;
 				// Screen coordinates: the popup sits 2 pixels below the grid and is as wide as
 				// this control. LineHight uses the same 2-pixel gap.
-				comboBoxList.Top = point.Y + grdList.Height + 2;
-				comboBoxList.Left = point.X;
+				comboBoxList.Top = screenLocation.Y + grdList.Height + 2;
+				comboBoxList.Left = screenLocation.X;
 				comboBoxList.Width = base.Width;
 				if (this.DropDown != null)
 				{
