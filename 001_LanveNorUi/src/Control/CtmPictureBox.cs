@@ -694,13 +694,13 @@ namespace LanveNor.Ui.Control
             if (strTempText != "")
             {
               string strMessage = strTempText;
-              StringTxtData stringWezzmData = PreferenceManager.getStringTxtData(strTempText);
-              strMessage = stringWezzmData.Text;
+              StringTxtData messageTxtData = PreferenceManager.getStringTxtData(strTempText);
+              strMessage = messageTxtData.Text;
               SizeF size = g.MeasureString(strMessage, this.Font, 1000);
               // Centred on the control. MeasureString wraps the text at 1000 pixels.
               RectangleF recF2 = new RectangleF((this.Size.Width / 2) - (size.Width / 2), (this.Size.Height / 2) - (size.Height / 2) - 0.5f, size.Width, size.Height);
               
-              g.DrawString(strMessage, stringWezzmData.StringFont, Brushes.White, recF2);
+              g.DrawString(strMessage, messageTxtData.StringFont, Brushes.White, recF2);
             }
           }
           if (m_offsetShade > 0 && m_Image!=null)
