@@ -996,8 +996,8 @@ namespace LanveNor.Ui.Forms
                 if (m_mainProcess.getPreviewImage(item.imageFileInfoItem.imageFileInfo, ref image) == 0)
                 {
                     m_listOriginImage.Add(image);
-                    var esample = PrintManager.getPhotoInfo(item);
-                    m_listOriginImageInfo.Add(esample);
+                    var photoInfo = PrintManager.getPhotoInfo(item);
+                    m_listOriginImageInfo.Add(photoInfo);
                  }
             }
          }
@@ -1641,10 +1641,10 @@ namespace LanveNor.Ui.Forms
             string strR = color.R.ToString("X2");
 
             // ２桁に収めて数対象に変換
-            int strHex = Convert.ToInt32(strB + strG + strR, 16);
+            int colorValue = Convert.ToInt32(strB + strG + strR, 16);
 
             // 数字を文字に変換
-            return Convert.ToString(strHex);
+            return Convert.ToString(colorValue);
         }
 
         /// <summary>
