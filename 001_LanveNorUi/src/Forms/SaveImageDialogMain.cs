@@ -612,11 +612,11 @@ namespace LanveNor.Ui.Forms
             m_lastDirPath = txbChoose.Text;
 
             
-            ProgressStatusDialogSaveImage fk2 = new ProgressStatusDialogSaveImage(targetfilenames, m_lastDirPath, ifd, m_filterMode, m_extension, bSpecialSetting, null, null, ctmComboBoxColor.SelectedText, ctmComboBoxBw.SelectedText, false, null, ctmSppaSelectorH1.eSelectedGroup,null, E_RPProgressStatusDialogSave.E_RP_PROGRESS_STATUS_DIALOG_SAVE_NORMAL, this.Owner);
+            ProgressStatusDialogSaveImage progressDialog = new ProgressStatusDialogSaveImage(targetfilenames, m_lastDirPath, ifd, m_filterMode, m_extension, bSpecialSetting, null, null, ctmComboBoxColor.SelectedText, ctmComboBoxBw.SelectedText, false, null, ctmSppaSelectorH1.eSelectedGroup,null, E_RPProgressStatusDialogSave.E_RP_PROGRESS_STATUS_DIALOG_SAVE_NORMAL, this.Owner);
             // The main window is flagged for exactly as long as the progress window is modal.
             MainWindow.GetInstance().isShowDialog = true;
-            fk2.ShowDialog(this);
-            fk2.Dispose();
+            progressDialog.ShowDialog(this);
+            progressDialog.Dispose();
             MainWindow.GetInstance().isShowDialog = false;
 
             LanveNorUtility.LogDebug("+++SaveEnd");
