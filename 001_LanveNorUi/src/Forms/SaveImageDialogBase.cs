@@ -390,7 +390,7 @@ namespace LanveNor.Ui.Forms
         private void initBaseControl()
         {
             #region 出力イメージサイズ
-            int cnt = 0;
+            int jpegQuality = 0;
             // Index 0 is the fallback when the stored text is null, empty or matches no table
             // entry. The two combos below follow the same pattern.
             this.ctmComboBoxOutputImageSize.SelectedIndex = 0;
@@ -436,10 +436,10 @@ namespace LanveNor.Ui.Forms
             this.ctmMultiSliderJpegQuality.SliderMin = JPEGQUALITY_MIN;
             this.ctmMultiSliderJpegQuality.SliderMax = JPEGQUALITY_MAX;
             this.ctmMultiSliderJpegQuality.SliderStep = 1;
-            // An empty, missing or non-numeric stored value leaves cnt at 0, the slider's lowest
+            // An empty, missing or non-numeric stored value leaves jpegQuality at 0, the slider's lowest
             // position.
-            int.TryParse(this.m_stJpeg, out cnt);
-            this.ctmMultiSliderJpegQuality.SliderValue = cnt;
+            int.TryParse(this.m_stJpeg, out jpegQuality);
+            this.ctmMultiSliderJpegQuality.SliderValue = jpegQuality;
 
             this.lblJpegValue.Text = this.m_stJpeg;
 
