@@ -175,11 +175,11 @@ namespace LanveNor.Ui.Forms
                 {
                     // For X3I (frames in x3fDataList) the tag is read from the first frame's IFD,
                     // for the other types from the file info itself.
-                    emRet = m_fileInfo.x3fDataList[0].IfdInfo.getTagValue((EmTagID)0x00080004, ref sDataValue);
+                    emRet = m_fileInfo.x3fDataList[0].IfdInfo.getTagValue(EmTagID.TAG_PICTUREQUALITYMODE, ref sDataValue);
                 }
                 else
                 {
-                    emRet = m_fileInfo.getTagValue((EmTagID)0x00080004, ref sDataValue);
+                    emRet = m_fileInfo.getTagValue(EmTagID.TAG_PICTUREQUALITYMODE, ref sDataValue);
                 }
                 if(emRet == EmReturn.OK)
                 {
