@@ -695,7 +695,7 @@ namespace LanveNor.Ui.Control
                     {
                         int scrollval = (scrollControl as CtmTreeViewWnd).VerticalScrollInfo.nPos;
 
-                        int scrollAldeadyPos = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
+                        int ret = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
 
                         if (scrollval != (scrollControl as CtmTreeViewWnd).VerticalScrollInfo.nPos)
                             bChangedScrollValue = true;
@@ -704,7 +704,7 @@ namespace LanveNor.Ui.Control
                     }
                     else
                     {
-                        int scrollval = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
+                        int ret = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
                     }
                 }
                 else
@@ -731,7 +731,7 @@ namespace LanveNor.Ui.Control
                                     break;
                                 }
 
-                                int scrollAldeadyPos = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
+                                int ret = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
 
                                 scrollinfo = (scrollControl as CtmTreeViewWnd).VerticalScrollInfo;
                                 scrollnPosNew = scrollnPosOld;
@@ -748,7 +748,7 @@ namespace LanveNor.Ui.Control
                         {
                             while (scrollinfo.nPos > (int)((float)this.iValue / (float)(this.iSmallChange)) && iRepeatCount < borderRepert)
                             {
-                                int scrollAldeadyPos = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
+                                int ret = SendMessage(scrollControl.Handle, WM_VSCROLL, flag, 0);
 
                                 scrollinfo = (scrollControl as CtmTreeViewWnd).VerticalScrollInfo;
                                 scrollnPosNew = scrollnPosOld;
