@@ -209,16 +209,16 @@ namespace LanveNor.Ui.Control
             // The scroll position is saved and restored because setting CurrentCell can scroll the
             // grid to bring the cell into view. Hover should only move the highlight. The value is
             // -1 when no row is shown, so it falls back to 0.
-            int num = 0;
+            int currentFirstDisplayedRowIndex = 0;
             if (grdList.FirstDisplayedScrollingRowIndex >= 0)
             {
-                num = grdList.FirstDisplayedScrollingRowIndex;
+                currentFirstDisplayedRowIndex = grdList.FirstDisplayedScrollingRowIndex;
             }
             if (e.RowIndex >= 0)
             {
                 grdList.Rows[e.RowIndex].Selected = true;
                 grdList.CurrentCell = grdList[0, e.RowIndex];
-                grdList.FirstDisplayedScrollingRowIndex = num;
+                grdList.FirstDisplayedScrollingRowIndex = currentFirstDisplayedRowIndex;
             }
         }
 
@@ -266,13 +266,13 @@ namespace LanveNor.Ui.Control
             }
             // Converts the pixel value back to a row. With rows of 20, 70 gives 3.5 and
             // Math.Round's default to-even rule gives 4, while 130 gives 6.5, which rounds to 6.
-            int num = (int)Math.Round((float)ctmVScrollBar.iValue / (float)grdList.Rows[0].Height);
+            int newFirstDisplayRowIndex = (int)Math.Round((float)ctmVScrollBar.iValue / (float)grdList.Rows[0].Height);
             // Values past the last row are ignored.
-            if (num >= grdList.Rows.Count)
+            if (newFirstDisplayRowIndex >= grdList.Rows.Count)
             {
                 return;
             }
-            grdList.FirstDisplayedScrollingRowIndex = num;
+            grdList.FirstDisplayedScrollingRowIndex = newFirstDisplayRowIndex;
         }
 
         protected override void Dispose(bool disposing)
