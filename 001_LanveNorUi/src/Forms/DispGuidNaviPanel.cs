@@ -407,8 +407,8 @@ namespace LanveNor.Ui.Forms
 
 		private void setLoupeLockPanelEnable()
 		{
-			bool flag = m_clGuideParam.clForm.checkPickerMode();
-			if (!flag)
+			bool isPickerMode = m_clGuideParam.clForm.checkPickerMode();
+			if (!isPickerMode)
 			{
 				switch (m_clGuideParam.eLoupeLockStatus)
 				{
