@@ -450,20 +450,20 @@ namespace LanveNor.Ui.UiParts
 				// ここで○(白丸)の座標更新や、値の更新等を行なう。
 				int w = this.Width;
 				int h = this.Height;
-				double eeeeeex = m_clickX_bw - w / 2.0;//色座標から中心に原点を移動
-				double yyyyy_y = -(m_clickY_bw - h / 2.0);
+				double dx = m_clickX_bw - w / 2.0;//色座標から中心に原点を移動
+				double dy = -(m_clickY_bw - h / 2.0);
 				// For a 98-pixel control, 0.5*1.8*98/2 = 44.1 px is the radius at which the mix
 				// reaches full strength.
 				double maxr = 0.5f * 1.8f * Math.Max(w,h)/2; //原点からカラーミキシング領域の端までの距離
-				double r = Math.Min (maxr, Math.Sqrt (eeeeeex * eeeeeex + yyyyy_y * yyyyy_y ));  //元の矢印の距離
+				double r = Math.Min (maxr, Math.Sqrt (dx * dx + dy * dy ));  //元の矢印の距離
 				double theta = 0;
 				// Gives 0..360 degrees. A click right of centre gives 360, left gives 180 and
 				// above gives 270.
-				theta = 180.0 + Math.Atan2 ( yyyyy_y, -eeeeeex ) * 180.0 / Math.PI + 0.0; //元の矢印の色相  ← ゼロ点の座標系が色空間座標系と90度ずれとる
+				theta = 180.0 + Math.Atan2 ( dy, -dx ) * 180.0 / Math.PI + 0.0; //元の矢印の色相  ← ゼロ点の座標系が色空間座標系と90度ずれとる
 
 				// 矢印の座標をRGBフィルタ座標に変換するばい
-				theta = LanveNor.Common.CalcurateAutoAdjustSetting.getColorMixingAngle(eeeeeex, yyyyy_y, theta);
-				FColorFloat tmp = LanveNor.Common.CalcurateAutoAdjustSetting.getColorMixingGains(eeeeeex, yyyyy_y, theta); //矢印の座標(カラフィルタ座標系) 極座標かんまんまん
+				theta = LanveNor.Common.CalcurateAutoAdjustSetting.getColorMixingAngle(dx, dy, theta);
+				FColorFloat tmp = LanveNor.Common.CalcurateAutoAdjustSetting.getColorMixingGains(dx, dy, theta); //矢印の座標(カラフィルタ座標系) 極座標かんまんまん
 
 				FColorFloat g3a = new FColorFloat(0.3333333333333333, 0.3333333333333333, 0.3333333333333333);
 				// At the centre the gains are the neutral thirds, and at maxr or beyond they are
@@ -484,34 +484,34 @@ namespace LanveNor.Ui.UiParts
 				// Once the pointer is beyond max(w,h)/2 (49 px), the stored click is pulled back
 				// to radius r (at most 44.1 px) along theta. This keeps later key moves starting
 				// inside the palette.
-				if (Math.Sqrt (eeeeeex * eeeeeex + yyyyy_y * yyyyy_y) > (Math.Max(w,h)/2)) { //原点から端までより遠ければ
+				if (Math.Sqrt (dx * dx + dy * dy) > (Math.Max(w,h)/2)) { //原点から端までより遠ければ
 					double tahen1_d = Math.Tan ( 2.0f * Math.PI * theta / 360 );  //y=tanθxのtanハランの2.0は調整が必要
-					eeeeeex = Math.Pow ( r * r / ( 1.0 + tahen1_d * tahen1_d ), 0.5 ); //ここに矢印座標のx座標入れるのね
-					yyyyy_y = Math.Pow ( r * r - eeeeeex * eeeeeex, 0.5 );
+					dx = Math.Pow ( r * r / ( 1.0 + tahen1_d * tahen1_d ), 0.5 ); //ここに矢印座標のx座標入れるのね
+					dy = Math.Pow ( r * r - dx * dx, 0.5 );
 					// The quadrant signs only apply for theta in 0..360. Outside that range both
 					// offsets stay positive.
 					if ( 0 <= theta && 90 >= theta )
 					{
-						eeeeeex *= 1;
-						yyyyy_y *= -1;
+						dx *= 1;
+						dy *= -1;
 					}
 					else if ( 90 < theta && 180 >= theta )
 					{
-						eeeeeex *= -1;
-						yyyyy_y *= -1;
+						dx *= -1;
+						dy *= -1;
 					}
 					else if ( 180 < theta && 270 >= theta )
 					{
-						eeeeeex *= -1;
-						yyyyy_y *= 1;
+						dx *= -1;
+						dy *= 1;
 					}
 					else if ( 270 < theta && 360 >= theta )
 					{
-						eeeeeex *= 1;
-						yyyyy_y *= 1;
+						dx *= 1;
+						dy *= 1;
 					}
-					m_clickX_bw = (float)( eeeeeex + w / 2.0 );
-					m_clickY_bw = (float)( yyyyy_y + h / 2.0 );
+					m_clickX_bw = (float)( dx + w / 2.0 );
+					m_clickY_bw = (float)( dy + h / 2.0 );
 					if ( m_pImage != null )
 					{
 						m_x_bw = ((float)( m_clickX_bw + m_CenterX ) - ((float)m_pImage.Width  - 1.0f) / 2.0f) / m_Scale;
