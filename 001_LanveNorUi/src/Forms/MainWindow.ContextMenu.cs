@@ -339,10 +339,10 @@ public partial class MainWindow : ContentPage, IWindowDelegate, IToolbarItemVali
                     // path.
                     if (focusedFileType != EmFileType.JPG && focusedFileType != EmFileType.TIF)
                     {
-                        string version = null;
-                        ulong versionValue = 0;
-                        uint versionFlags = 0;
-                        LanveNor.Main.MainProcess.MainProcess.getInstance().checkX3FFileVersion(focusedItem.imageFileInfoItem.imageFileInfo, ref version, ref versionValue, ref versionFlags);
+                        string cameraModel = null;
+                        ulong processVersion = 0;
+                        uint x3fVersion = 0;
+                        LanveNor.Main.MainProcess.MainProcess.getInstance().checkX3FFileVersion(focusedItem.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                         LanveNorUtility.Log("************ E_ERRMSG_C_16 file:" + focusedItem.FileName, false);
                         ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_16, null, null, null);
                     }

@@ -780,12 +780,12 @@ namespace LanveNor.Ui.Forms
                             if (ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo.FileType == EmFileType.x3f)
                             {
                                 string cameraModel = null;
-                                ulong fileVersion = 0;
-                                uint fileTreeCurVer = 0;
+                                ulong processVersion = 0;
+                                uint x3fVersion = 0;
                                 // Called for its reference outputs; they are not read afterwards,
                                 // and the warning dialog is shown for every x3f reaching this
                                 // branch.
-                                Main.MainProcess.MainProcess.getInstance().checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref cameraModel, ref fileVersion, ref fileTreeCurVer);
+                                Main.MainProcess.MainProcess.getInstance().checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 								LanveNorUtility.Log("************ E_ERRMSG_C_16 file:" + ctmListView.Items.FocusedItem.FileName, false);
 								ErrDialog.showErrDialog(E_ErrMsgID.WARN_X3FFILE_CURVER, null, null, null);
                             }

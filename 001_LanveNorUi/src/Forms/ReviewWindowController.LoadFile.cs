@@ -179,10 +179,10 @@ namespace LanveNor.Ui.Forms
 			// If no capability is available, the file is treated as unreadable. The window marks
 			// itself Deleted and closes, and the caller gets false.
 			if (null == m_capability) {
-				string tmpPath = null;
-				ulong ulOutFoutputImageSizeX = 0;
-				uint ulOutFoutputImageSizeY = 0;
-				m_MP.checkX3FFileVersion (m_item.imageFileInfoItem.imageFileInfo, ref tmpPath, ref ulOutFoutputImageSizeX, ref ulOutFoutputImageSizeY);
+				string cameraModel = null;
+				ulong processVersion = 0;
+				uint x3fVersion = 0;
+				m_MP.checkX3FFileVersion (m_item.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 
                 LanveNorUtility.Log("************ E_ERRMSG_C_16 file:" + m_item.FileName);
 				ErrDialog.showErrDialog ( E_ErrMsgID.E_ERRMSG_C_16 );

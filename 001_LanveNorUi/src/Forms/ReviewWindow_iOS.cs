@@ -441,10 +441,10 @@ public partial class ReviewWindow : ContentPage, IWindowDelegate, LanveNor.Ui.Co
         // effects, an error is shown and the window is hidden and closed, returning false.
         if (m_capability == null)
         {
-            string strVersion = null;
-            ulong ullSz = 0;
-            uint uiFace = 0;
-            m_MP.checkX3FFileVersion(m_item.imageFileInfoItem.imageFileInfo, ref strVersion, ref ullSz, ref uiFace);
+            string cameraModel = null;
+            ulong processVersion = 0;
+            uint x3fVersion = 0;
+            m_MP.checkX3FFileVersion(m_item.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 
             LanveNorUtility.Log("************ E_ERRMSG_C_16 file:" + m_item.FileName);
             LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_16);

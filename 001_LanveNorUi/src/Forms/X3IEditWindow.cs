@@ -3157,10 +3157,10 @@ namespace LanveNor.Ui.Forms
                 }
                 else if (ctmListView.Items.FocusedItem != null)
                 {
-                    String sffLogFile = null;
-                    UInt64 ulVerCode = 0;
-                    uint uiNowFormatVersion = 0;
-                    MainProcess.MainProcess.getInstance().checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref sffLogFile, ref ulVerCode, ref uiNowFormatVersion);
+                    String cameraModel = null;
+                    UInt64 processVersion = 0;
+                    uint x3fVersion = 0;
+                    MainProcess.MainProcess.getInstance().checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
                     LanveNorUtility.Log("************ E_ERRMSG_C_16 file:" + ctmListView.Items.FocusedItem.FileName, false);
                     ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_16);
                 }

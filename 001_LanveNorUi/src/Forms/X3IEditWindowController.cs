@@ -972,11 +972,11 @@ namespace LanveNor.Ui.Forms
 						}
 					}
 
-					string fileVersion = null;
-					ulong capability = 0x0000;
-					uint sensorValue = 0;
+					string cameraModel = null;
+					ulong processVersion = 0x0000;
+					uint x3fVersion = 0;
 					if (ctmListView.Items.FocusedItem != null) {
-						LanveNor.Main.MainProcess.MainProcess.getInstance().checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref fileVersion, ref capability, ref sensorValue);
+						LanveNor.Main.MainProcess.MainProcess.getInstance().checkX3FFileVersion(ctmListView.Items.FocusedItem.imageFileInfoItem.imageFileInfo, ref cameraModel, ref processVersion, ref x3fVersion);
 						LanveNorUtility.Log("************ E_ERRMSG_C_16 file:" + ctmListView.Items.FocusedItem.FileName, false);
 						ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_16, null, null, null);
 					} else {
