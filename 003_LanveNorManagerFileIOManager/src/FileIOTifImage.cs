@@ -41,8 +41,8 @@ namespace LanveNor.Manager.FileIOManager
                     BITMAPFILEHEADER[0] = 0x42;	//このままコピーできるように
                     BITMAPFILEHEADER[1] = 0x4d;
 
-                    ushort samplesPerPixel = (ushort)0;
-                    fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref samplesPerPixel);
+                    ushort bitsPerSample = (ushort)0;
+                    fileInfo.getTagValue(EmTagID.TAG_BITSPERSAMPLE, ref bitsPerSample);
 
                     ushort w = 0;
                     ushort h = 0;
@@ -53,7 +53,7 @@ namespace LanveNor.Manager.FileIOManager
                     int work = w * h * brirerel;
                     uint bytesCount = 0;
                     fileInfo.getTagValue(EmTagID.TAG_STRIPBYTECOUNTS, ref bytesCount);
-                    if (work != bytesCount && samplesPerPixel != 16)   // LZWの時 bytesCountが非圧縮時のサイズにならない
+                    if (work != bytesCount && bitsPerSample != 16)   // LZWの時 bytesCountが非圧縮時のサイズにならない
                     {
                         // TiffファイルをFromStreamで直接取得できる場合は、直接取得
                         using (Image srcImage = Image.FromStream(stream))
@@ -78,7 +78,7 @@ namespace LanveNor.Manager.FileIOManager
                     if (IntPtr.Size != 4)
                     {
                         // 画像サイズとデータサイズ単位がbyte -> 24ビット単位に 
-                        if (samplesPerPixel != 16)
+                        if (bitsPerSample != 16)
                         {
                             ret = new byte[bytesCount + 54];
                             BITMAPFILEHEADER.CopyTo(ret, 0);
@@ -96,7 +96,7 @@ namespace LanveNor.Manager.FileIOManager
                         int rowoffset = 0;
                         int stride = (w * brirerel + 3) & ~3;
                         ImageConverter converter = new ImageConverter();
-                        if (samplesPerPixel != 16)
+                        if (bitsPerSample != 16)
                         {
                             byte[] bmp = new byte[54 + stride * h];
                             BITMAPFILEHEADER.CopyTo(bmp, 0);
