@@ -48,9 +48,9 @@ namespace LanveNor.Manager.FileIOManager
                     ushort h = 0;
                     fileInfo.getTagValue(EmTagID.TAG_IMAGEWIDTH, ref w);
                     fileInfo.getTagValue(EmTagID.TAG_IMAGEHEIGHT, ref h);
-                    ushort brirerel = 0;
-                    fileInfo.getTagValue(EmTagID.TAG_SAMPLESPERPIXEL, ref brirerel);
-                    int work = w * h * brirerel;
+                    ushort samplesPerPixel = 0;
+                    fileInfo.getTagValue(EmTagID.TAG_SAMPLESPERPIXEL, ref samplesPerPixel);
+                    int work = w * h * samplesPerPixel;
                     uint bytesCount = 0;
                     fileInfo.getTagValue(EmTagID.TAG_STRIPBYTECOUNTS, ref bytesCount);
                     if (work != bytesCount && bitsPerSample != 16)   // LZWの時 bytesCountが非圧縮時のサイズにならない
@@ -70,7 +70,7 @@ namespace LanveNor.Manager.FileIOManager
                     // BMPの定義は画像が上下逆だがTiffは正位置なのでここで反転しておく
                     System.BitConverter.GetBytes(h * -1).CopyTo(BITMAPFILEHEADER, 22);
                     System.BitConverter.GetBytes((ushort)1).CopyTo(BITMAPFILEHEADER, 26);
-                    System.BitConverter.GetBytes((ushort)(brirerel * 8)).CopyTo(BITMAPFILEHEADER, 28);
+                    System.BitConverter.GetBytes((ushort)(samplesPerPixel * 8)).CopyTo(BITMAPFILEHEADER, 28);
                     uint imageOffset = 0;
                     fileInfo.getTagValue(EmTagID.TAG_STRIPOFFSETS, ref imageOffset);
                     stream.Seek(imageOffset, SeekOrigin.Begin);
@@ -94,7 +94,7 @@ namespace LanveNor.Manager.FileIOManager
                         byte wbyte = 0;
                         int idx2 = 0;
                         int rowoffset = 0;
-                        int stride = (w * brirerel + 3) & ~3;
+                        int stride = (w * samplesPerPixel + 3) & ~3;
                         ImageConverter converter = new ImageConverter();
                         if (bitsPerSample != 16)
                         {
@@ -108,9 +108,9 @@ namespace LanveNor.Manager.FileIOManager
                                     // オフセット
                                     idx2 = rowoffset + j;
                                     // RGB -> BGR
-                                    bmp[54 + i * stride + j * brirerel] = ret[54 + idx2 * brirerel + 2];
-                                    bmp[54 + i * stride + j * brirerel + 1] = ret[54 + idx2 * brirerel + 1];
-                                    bmp[54 + i * stride + j * brirerel + 2] = ret[54 + idx2 * brirerel];
+                                    bmp[54 + i * stride + j * samplesPerPixel] = ret[54 + idx2 * samplesPerPixel + 2];
+                                    bmp[54 + i * stride + j * samplesPerPixel + 1] = ret[54 + idx2 * samplesPerPixel + 1];
+                                    bmp[54 + i * stride + j * samplesPerPixel + 2] = ret[54 + idx2 * samplesPerPixel];
                                 }
                             }
                             MemoryStream ms = new MemoryStream(bmp);
