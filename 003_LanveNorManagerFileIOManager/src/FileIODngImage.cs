@@ -81,10 +81,10 @@ namespace LanveNor.Manager.FileIOManager
                     fileInfo.getTagValue(EmTagID.TAG_SUB_IMAGEWIDTH, ref imageWidth);
                     fileInfo.getTagValue(EmTagID.TAG_SUB_IMAGEHEIGHT, ref imageHeight);
 
-                    ushort memsPerPixel = 0;
-                    fileInfo.getTagValue(EmTagID.TAG_SUB_SAMPLESPERPIXEL, ref memsPerPixel);
+                    ushort samplesPerPixel = 0;
+                    fileInfo.getTagValue(EmTagID.TAG_SUB_SAMPLESPERPIXEL, ref samplesPerPixel);
 
-                    int sizeBMP = imageWidth * imageHeight * memsPerPixel;
+                    int sizeBMP = imageWidth * imageHeight * samplesPerPixel;
 
                     uint stripbyteCounts = 0;
                     fileInfo.getTagValue(EmTagID.TAG_SUB_STRIPBYTECOUNTS, ref stripbyteCounts);
@@ -107,7 +107,7 @@ namespace LanveNor.Manager.FileIOManager
                     BitConverter.GetBytes((ushort)1).CopyTo(bitmapinfoheader, 26);
 
                     // biBitCount ( 2 bytes )
-                    BitConverter.GetBytes((ushort)(memsPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
+                    BitConverter.GetBytes((ushort)(samplesPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
 
                     uint stripbyteOffsets = 0;
                     fileInfo.getTagValue(EmTagID.TAG_SUB_STRIPOFFSETS, ref stripbyteOffsets);
@@ -206,10 +206,10 @@ namespace LanveNor.Manager.FileIOManager
                     fileInfo.getTagValue(EmTagID.TAG_SUB_IMAGEWIDTH, ref imageWidth);
                     fileInfo.getTagValue(EmTagID.TAG_SUB_IMAGEHEIGHT, ref imageHeight);
 
-                    ushort memsPerPixel = 0;
-                    fileInfo.getTagValue(EmTagID.TAG_SUB_SAMPLESPERPIXEL, ref memsPerPixel);
+                    ushort samplesPerPixel = 0;
+                    fileInfo.getTagValue(EmTagID.TAG_SUB_SAMPLESPERPIXEL, ref samplesPerPixel);
 
-                    int sizeBMP = imageWidth * imageHeight * memsPerPixel;
+                    int sizeBMP = imageWidth * imageHeight * samplesPerPixel;
 
                     uint stripbyteCounts = 0;
                     fileInfo.getTagValue(EmTagID.TAG_SUB_STRIPBYTECOUNTS, ref stripbyteCounts);
@@ -232,7 +232,7 @@ namespace LanveNor.Manager.FileIOManager
                     BitConverter.GetBytes((ushort)1).CopyTo(bitmapinfoheader, 26);
 
                     // biBitCount ( 2 bytes )
-                    BitConverter.GetBytes((ushort)(memsPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
+                    BitConverter.GetBytes((ushort)(samplesPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
 
                     uint stripbyteOffsets = 0;
                     fileInfo.getTagValue(EmTagID.TAG_SUB_STRIPOFFSETS, ref stripbyteOffsets);
@@ -307,10 +307,10 @@ namespace LanveNor.Manager.FileIOManager
                     fileInfo.getTagValue(EmTagID.TAG_IMAGEWIDTH, ref imageWidth);
                     fileInfo.getTagValue(EmTagID.TAG_IMAGEHEIGHT, ref imageHeight);
 
-                    ushort memsPerPixel = 0;
-                    fileInfo.getTagValue(EmTagID.TAG_SAMPLESPERPIXEL, ref memsPerPixel);
+                    ushort samplesPerPixel = 0;
+                    fileInfo.getTagValue(EmTagID.TAG_SAMPLESPERPIXEL, ref samplesPerPixel);
 
-                    int sizeBMP = imageWidth * imageHeight * memsPerPixel;
+                    int sizeBMP = imageWidth * imageHeight * samplesPerPixel;
 
                     uint stripbyteCounts = 0;
                     fileInfo.getTagValue(EmTagID.TAG_STRIPBYTECOUNTS, ref stripbyteCounts);
@@ -333,7 +333,7 @@ namespace LanveNor.Manager.FileIOManager
                     BitConverter.GetBytes((ushort)1).CopyTo(bitmapinfoheader, 26);
 
                     // biBitCount ( 2 bytes )
-                    BitConverter.GetBytes((ushort)(memsPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
+                    BitConverter.GetBytes((ushort)(samplesPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
 
                     uint stripbyteOffsets = 0;
                     fileInfo.getTagValue(EmTagID.TAG_STRIPOFFSETS, ref stripbyteOffsets);
@@ -347,7 +347,7 @@ namespace LanveNor.Manager.FileIOManager
                     if (bitsPerSample == 8)
                     {
                         // A BMP's rows are padded to 4 bytes; the strip's rows are not.
-                        int lineSize = imageWidth * memsPerPixel;
+                        int lineSize = imageWidth * samplesPerPixel;
                         int stride = (lineSize + 3) / 4 * 4;
                         bmpData = new byte[stride * imageHeight + 54];
                         bitmapinfoheader.CopyTo(bmpData, 0);
@@ -433,10 +433,10 @@ namespace LanveNor.Manager.FileIOManager
                     fileInfo.getTagValue(EmTagID.TAG_SUB_IMAGEWIDTH, ref imageWidth);
                     fileInfo.getTagValue(EmTagID.TAG_SUB_IMAGEHEIGHT, ref imageHeight);
 
-                    ushort memsPerPixel = 0;
-                    fileInfo.getTagValue(EmTagID.TAG_SUB_SAMPLESPERPIXEL, ref memsPerPixel);
+                    ushort samplesPerPixel = 0;
+                    fileInfo.getTagValue(EmTagID.TAG_SUB_SAMPLESPERPIXEL, ref samplesPerPixel);
 
-                    int sizeBMP = imageWidth * imageHeight * memsPerPixel;
+                    int sizeBMP = imageWidth * imageHeight * samplesPerPixel;
 
                     uint stripbyteCounts = 0;
                     fileInfo.getTagValue(EmTagID.TAG_SUB_STRIPBYTECOUNTS, ref stripbyteCounts);
@@ -459,7 +459,7 @@ namespace LanveNor.Manager.FileIOManager
                     BitConverter.GetBytes((ushort)1).CopyTo(bitmapinfoheader, 26);
 
                     // biBitCount ( 2 bytes )
-                    BitConverter.GetBytes((ushort)(memsPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
+                    BitConverter.GetBytes((ushort)(samplesPerPixel * 8)).CopyTo(bitmapinfoheader, 28);
 
                     uint stripbyteOffsets = 0;
                     fileInfo.getTagValue(EmTagID.TAG_SUB_STRIPOFFSETS, ref stripbyteOffsets);
