@@ -587,21 +587,21 @@ namespace LanveNor.Main.MainProcess
 
 				LanveNorUtility.garbageCollect();
 				
-				Int32 iLensSize = 0;
-				// iLensSize is the byte count that readRawImage leaves in the surface. It is
+				Int32 iUnCompSize = 0;
+				// iUnCompSize is the byte count that readRawImage leaves in the surface. It is
 				// stored per window because dumpInputImage writes exactly that many bytes when
 				// this window is later swapped out.
-				m_fileIoManager.readRawImage(fileInfo, sLensDatabasePath, rawImageInfo, pObjectPixelBuffer, ref iLensSize);
+				m_fileIoManager.readRawImage(fileInfo, sLensDatabasePath, rawImageInfo, pObjectPixelBuffer, ref iUnCompSize);
 				switch (iLastActiveWindowNo)
 				{
 				case 1:
-					m_iInputImageSize1 = iLensSize;
+					m_iInputImageSize1 = iUnCompSize;
 					break;
 				case 2:
-					m_iInputImageSize2 = iLensSize;
+					m_iInputImageSize2 = iUnCompSize;
 					break;
 				case 3:
-					m_iInputImageSize3 = iLensSize;
+					m_iInputImageSize3 = iUnCompSize;
 					break;
 				}
 
