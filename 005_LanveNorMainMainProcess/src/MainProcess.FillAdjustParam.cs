@@ -288,24 +288,24 @@ namespace LanveNor.Main.MainProcess
 			}
 
 			// センサーモデル
-			string strCamModel = string.Empty;
+			string strSensorModel = string.Empty;
 
 			// This version and type test recurs for white balance, colour mode, Exp&Now and
 			// exposure time. Older single files carry text tags, while newer or concatenated files
 			// carry maker byte or rational tags.
 			if (targetInfo.version < 0x40000u && targetInfo.FileType != EmFileType.FOVi)
 			{
-				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref strCamModel);
-				if (strCamModel != "")
+				targetInfo.IfdInfo.getTagValue(EmTagID.TAG_PROP_SENSORID, ref strSensorModel);
+				if (strSensorModel != "")
 				{
 					// Only a model string starting with "F" is used, so "F13" becomes 13 cast to
 					// the enum. An unparseable remainder gives 0, and any other prefix leaves
 					// eSensorModel as passed in.
-					if (strCamModel.StartsWith("F"))
+					if (strSensorModel.StartsWith("F"))
 					{
-						int camModelnum = 0;
-						Int32.TryParse(strCamModel.Remove(0, 1), out camModelnum);
-						clAdjustParam.eSensorModel = (ESensorModel)(UInt16)camModelnum;
+						int sensorModelNum = 0;
+						Int32.TryParse(strSensorModel.Remove(0, 1), out sensorModelNum);
+						clAdjustParam.eSensorModel = (ESensorModel)(UInt16)sensorModelNum;
 					}
 				}
 				else
