@@ -413,7 +413,7 @@ namespace LanveNor.Main.MainProcess {
                     case EAdjustmentParameters.E_FID_usDCCroppingRaw: {                    
                         // Crop is written only when the trimming mode capability is nonzero.
                         if (capability.usTrimmingMode != 0) {
-                            ushort cropLeft = 0, cropTop = 0, cropWidth = 0, cropHeight = 0;
+                            ushort cropLeft = 0, cropTop = 0, cropRight = 0, cropBottom = 0;
                             // Entry 3 of the size table is the reference size that chooses between
                             // the Hi and Lo fixed crop tables. The crop is never computed from the
                             // image dimensions directly.
@@ -426,8 +426,8 @@ namespace LanveNor.Main.MainProcess {
                                 // 0.
                                 imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_START_POSITION_X, ref cropLeft);
                                 imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_START_POSITION_Y, ref cropTop);
-                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_END_POSITION_X, ref cropWidth);
-                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_END_POSITION_Y, ref cropHeight);
+                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_END_POSITION_X, ref cropRight);
+                                imageFileInfo.getTagValue(EmTagID.TAG_V4HEAD_END_POSITION_Y, ref cropBottom);
                                 // The aspect ratio is derived back from usDCCroppingRaw and
                                 // written into clsAdjustParam. This changes the caller's object,
                                 // not just the tag being written.
@@ -447,13 +447,13 @@ namespace LanveNor.Main.MainProcess {
                                 {
                                     LanveNorUtility.getCropPosFromAspectRateFixedHi(
                                         clsAdjustParam.eAspectRatio,
-                                        ref cropLeft, ref cropTop, ref cropWidth, ref cropHeight);
+                                        ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 
                                 }else{
 
                                     LanveNorUtility.getCropPosFromAspectRateFixedLo(
                                         clsAdjustParam.eAspectRatio,
-                                        ref cropLeft, ref cropTop, ref cropWidth, ref cropHeight);
+                                        ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
                                 }
                             }else{
                                 if ( imageFileInfo.FileHeader.imageColumns.CompareTo(Common.Const.F23_HI_IMAGE_SIZE_NORMAL[sizeTableIndex].usRight)==0 &&
@@ -461,22 +461,20 @@ namespace LanveNor.Main.MainProcess {
                                 {
                                     LanveNorUtility.getCropPosFromAspectRateFixedHi(
                                         clsAdjustParam.eAspectRatio,
-                                        ref cropLeft, ref cropTop, ref cropWidth, ref cropHeight);
+                                        ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
 
                                 }else{
 
                                     LanveNorUtility.getCropPosFromAspectRateFixedLo(
                                         clsAdjustParam.eAspectRatio,
-                                        ref cropLeft, ref cropTop, ref cropWidth, ref cropHeight);
+                                        ref cropLeft, ref cropTop, ref cropRight, ref cropBottom);
                                 }
                             }
 
                             stRECT trimmingArea;
-                            // The four values are passed as left, top, width and height.
-                            // FileIOToStructRectData reads the same tag back into left, top, right
-                            // and bottom, so the last two fields hold width and height unless
-                            // stRECT converts them.
-                            trimmingArea = new stRECT(cropLeft, cropTop, cropWidth, cropHeight);
+                            // The four values are passed as left, top, right and bottom, the
+                            // order in which FileIOToStructRectData reads the same tag back.
+                            trimmingArea = new stRECT(cropLeft, cropTop, cropRight, cropBottom);
 
                             // クロップ
                             setAdjustmentParameterToImageFileInfoV4_RECT(ref imageFileInfo, (uint)tagKind | 0x1F, 
