@@ -101,16 +101,16 @@ namespace LanveNor.Manager.FileIOManager
                     //IMA2が存在しない
 
                     //ディレクトリの位置を移動
-                    uint directoryOffset = fileRead.getFileSize();
-                    uint result = 0;
-                    ret = fileRead.readValue(directoryOffset - 4, ref result);
+                    uint fileSize = fileRead.getFileSize();
+                    uint directoryOffset = 0;
+                    ret = fileRead.readValue(fileSize - 4, ref directoryOffset);
                     if(ret != EmReturn.OK)
                     {
                         goto EXIT_FUNC;
                     }
                     //IMA2を追加
                     DirectorySectionEntry entry = new DirectorySectionEntry();
-                    entry.Offset = result;
+                    entry.Offset = directoryOffset;
                     // 28 is a placeholder for the fixed section header. outThumbnail_firstV4
                     // overwrites Length with the JPEG size plus padding plus 28.
                     entry.Length = 28;
