@@ -437,7 +437,7 @@ namespace LanveNor.Manager.FileIOManager
             uint locationOffset1st;
             uint locationOffset1thData;
             uint headerlen;
-            uint headerlen2;
+            uint off0thDataEnd;
             uint offset1th;
 
             LanveNorUtility.Log("base thumbnailSize with AspectRatio width:" + imageWidth + " height:" + imageHeight, false);
@@ -456,7 +456,7 @@ namespace LanveNor.Manager.FileIOManager
             locationOffset0th = 0;
             locationOffset1st = 0;
             locationOffset1thData = 0;
-            headerlen2 = 0;
+            off0thDataEnd = 0;
             offset1th = 0;
 
             Ifd ifd;
@@ -511,19 +511,19 @@ namespace LanveNor.Manager.FileIOManager
             // Each IFD takes 12 bytes per entry, plus 2 bytes for the entry count and 4 bytes for
             // the next-IFD pointer. With 12 entries that is 150 bytes, and the 0th IFD's
             // out-of-line values start right after it.
-            headerlen2 = (uint)(locationOffset0th + (ifd.Count * 12) + 2 + 4);
+            off0thDataEnd = (uint)(locationOffset0th + (ifd.Count * 12) + 2 + 4);
 
-            // Gives every entry with a nonzero valueSize an offset starting at headerlen2, then
-            // advances headerlen2 past those values. For the 0th IFD only the two RATIONAL
+            // Gives every entry with a nonzero valueSize an offset starting at off0thDataEnd, then
+            // advances off0thDataEnd past those values. For the 0th IFD only the two RATIONAL
             // resolutions qualify, so it grows by 16.
-            chgValueOffset(ifd, ref headerlen2);
-            LanveNorUtility.Log("chgValueOffset complete off0thDataEnd:" + headerlen2.ToString() , false);
+            chgValueOffset(ifd, ref off0thDataEnd);
+            LanveNorUtility.Log("chgValueOffset complete off0thDataEnd:" + off0thDataEnd.ToString() , false);
 
-            locationOffset1st = headerlen2;
+            locationOffset1st = off0thDataEnd;
 
             // The 1th IFD follows the 0th IFD's value area, and its own value area follows the 1th
             // IFD.
-            locationOffset1thData = (uint)(headerlen2 + ((ifd1th.Count) * 12) + 2 + 4);
+            locationOffset1thData = (uint)(off0thDataEnd + ((ifd1th.Count) * 12) + 2 + 4);
 
             LanveNorUtility.Log("*** Save JPEG **** before chgValueOffset off1thtDataEnd:"
                 + locationOffset1thData, false);
@@ -572,7 +572,7 @@ namespace LanveNor.Manager.FileIOManager
             byte[] resizeData = new byte[headerlen + smallImageBuf.Length
                                     + image1thLen
                                     + (locationOffset1thData - locationOffset1st)
-                                    + (headerlen2 - locationOffset0th)];
+                                    + (off0thDataEnd - locationOffset0th)];
 
             //make output buffer
             int outindex = 0;
