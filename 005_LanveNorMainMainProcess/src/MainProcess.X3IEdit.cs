@@ -178,7 +178,7 @@ namespace LanveNor.Main.MainProcess
             IntPtr apalylenSurface = IntPtr.Zero;
             GCHandle arrySurfacehandle = new System.Runtime.InteropServices.GCHandle();
             Boolean bailHGlobal = false;
-            Boolean isOutLL = false;
+            Boolean isUseSurfaceManager = false;
             Boolean SaveOutLL = false;
             #endregion aribale define
             try
@@ -569,7 +569,7 @@ namespace LanveNor.Main.MainProcess
                                                                             pInputImage,
                                                                             fcptr,
                                                                             ref pOutputImage,
-                                                                            ref isOutLL,
+                                                                            ref isUseSurfaceManager,
                                                                             getCamFWVersion(fileInfo),
                                                                             usOutSurfaceWidth5);
 
@@ -619,7 +619,7 @@ namespace LanveNor.Main.MainProcess
                         }
                         // Deployment of all section
                         DeployOutputImage(pOutputImage, 
-                                          isOutLL, 
+                                          isUseSurfaceManager, 
                                           clsAdjustmentParameters, 
                                           ref bitmap, 
                                           ref allByteSize,
@@ -637,7 +637,7 @@ namespace LanveNor.Main.MainProcess
 
                         // Deployment of all sections
                         DeployOutputImage(pOutputImage,
-                                          isOutLL,
+                                          isUseSurfaceManager,
                                           clsAdjustmentParameters,
                                           ref bitmap,
                                           ref allByteSize,
@@ -673,7 +673,7 @@ namespace LanveNor.Main.MainProcess
                                                                                     pInputImage,
                                                                                     fcptr,
                                                                                     ref pOutputImage,
-                                                                                    ref isOutLL,
+                                                                                    ref isUseSurfaceManager,
                                                                                     getCamFWVersion(fileInfo),
                                                                                     usOutSurfaceWidth5);
                             LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -698,7 +698,7 @@ namespace LanveNor.Main.MainProcess
 
                                 // Deployment of all sections
                                 DeployOutputImage(pOutputImage,
-                                                  isOutLL,
+                                                  isUseSurfaceManager,
                                                   clsAdjustmentParameters,
                                                   ref bitmap,
                                                   ref allByteSize,
@@ -712,7 +712,7 @@ namespace LanveNor.Main.MainProcess
                                 allByteSize = 0;
                                 // Deployment of all sections
                                 DeployOutputImage(pOutputImage, 
-                                                  isOutLL, 
+                                                  isUseSurfaceManager, 
                                                   clsAdjustmentParameters, 
                                                   ref bitmap,
                                                   ref allByteSize,
