@@ -2214,16 +2214,16 @@ namespace LanveNor.Manager.FileIOManager
 					break;
 				}
 			}
-			//width
-			ushort width = 0;
-			ret = fileRead.readValue( (long)imageHeadOffset, ref width );
+			//offset
+			ushort imaOffset = 0;
+			ret = fileRead.readValue( (long)imageHeadOffset, ref imaOffset );
 			if( ret != EmReturn.OK
 			)
 			{
 				return ret;
 			}
 
-			startOffset = imageHeadOffset + (uint)width;
+			startOffset = imageHeadOffset + (uint)imaOffset;
 
 			//length
 			uint	camfOffset = 0;
