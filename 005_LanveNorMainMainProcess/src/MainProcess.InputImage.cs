@@ -475,14 +475,14 @@ namespace LanveNor.Main.MainProcess
 
             
             IntPtr pHandle;
-            IntPtr pHeight;
+            IntPtr pSurfaceIndex;
             pHandle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
-            pHeight = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
-            // pHeight is an in/out cell. It carries the surface hint into getSurface and holds a
+            pSurfaceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
+            // pSurfaceIndex is an in/out cell. It carries the surface hint into getSurface and holds a
             // 32-bit value back out, and that value is read after the call. pHandle receives the
             // surface pointer.
             uint uEHintSurface = (uint)EPxlSurface.eSrfHint_NoMemPool;
-            Marshal.StructureToPtr(uEHintSurface, pHeight, false);
+            Marshal.StructureToPtr(uEHintSurface, pSurfaceIndex, false);
 
             // m_InputSurface is allocated once and reused by every later call. Return code 10
             // means no surface could be obtained, and the two cells are freed on that path.
@@ -490,13 +490,13 @@ namespace LanveNor.Main.MainProcess
             {
                 try
                 {
-                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) == m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface3, pHandle, pHeight))
+                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) == m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface3, pHandle, pSurfaceIndex))
                     {
                         m_InputSurface = (IntPtr)Marshal.PtrToStructure(pHandle, typeof(IntPtr));
                     }
                     else
                     {
-                        Marshal.FreeHGlobal(pHeight);
+                        Marshal.FreeHGlobal(pSurfaceIndex);
                         Marshal.FreeHGlobal(pHandle);
                         m_InputSurface = IntPtr.Zero;
                         return (10);
@@ -505,7 +505,7 @@ namespace LanveNor.Main.MainProcess
                 catch (LanveNorException e)
                 {
                     LanveNorUtility.Log("Exception occurred msg:" + e.Message);
-                    Marshal.FreeHGlobal(pHeight);
+                    Marshal.FreeHGlobal(pSurfaceIndex);
                 	Marshal.FreeHGlobal(pHandle);
                 	m_InputSurface = IntPtr.Zero;
                     throw;
@@ -513,7 +513,7 @@ namespace LanveNor.Main.MainProcess
                 catch (Exception e)
                 {
                     LanveNorUtility.Log("Exception occurred msg:" + e.Message);
-                    Marshal.FreeHGlobal(pHeight);
+                    Marshal.FreeHGlobal(pSurfaceIndex);
                     Marshal.FreeHGlobal(pHandle);
 					m_InputSurface = IntPtr.Zero;
                     LanveNorException.throwDortanexException(e, ref sErCD);
@@ -531,7 +531,7 @@ namespace LanveNor.Main.MainProcess
 				rawImageInfo = new RawImageInfo();
 				string sLensDatabasePath = getLensDBPath();
 				
-				uint uHeight = (uint)Marshal.PtrToStructure(pHeight, typeof(UInt32));
+				uint uSurfaceIndex = (uint)Marshal.PtrToStructure(pSurfaceIndex, typeof(UInt32));
 
 				rawImageInfo.rawImage = m_InputSurface;
 
@@ -539,16 +539,16 @@ namespace LanveNor.Main.MainProcess
 				// readRawImage. It is handed back with returnSurface once the RAW data is in
 				// m_InputSurface.
 				IntPtr pHandle2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
-				IntPtr pHeight2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
+				IntPtr pSurfaceIndex2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
 				uint eHintSurface2 = (uint)EPxlSurface.eSrfHint_Normal;
-				Marshal.StructureToPtr(eHintSurface2, pHeight2, false);
+				Marshal.StructureToPtr(eHintSurface2, pSurfaceIndex2, false);
 
                 try
                 {
-                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) !=  m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface6, pHandle2, pHeight2))
+                    if (((int)LanveNorMain.ExitCode.EC_SUCCESS) !=  m_clsImageProcessingManager.getSurface((Int32)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface6, pHandle2, pSurfaceIndex2))
                     {
                         Marshal.FreeHGlobal(pHandle2);
-                        Marshal.FreeHGlobal(pHeight2);
+                        Marshal.FreeHGlobal(pSurfaceIndex2);
                         return (10);
                     }
                 }
@@ -556,8 +556,8 @@ namespace LanveNor.Main.MainProcess
                 {
                     LanveNorUtility.Log("Exception occurred msg:" + e.Message);
                 	Marshal.FreeHGlobal(pHandle2);
-                	Marshal.FreeHGlobal(pHeight2);
-                	Marshal.FreeHGlobal(pHeight);
+                	Marshal.FreeHGlobal(pSurfaceIndex2);
+                	Marshal.FreeHGlobal(pSurfaceIndex);
                 	Marshal.FreeHGlobal(pHandle);
                     throw;
                 }
@@ -565,8 +565,8 @@ namespace LanveNor.Main.MainProcess
                 {
                     LanveNorUtility.Log("Exception occurred msg:" + e.Message);
                     Marshal.FreeHGlobal(pHandle2);
-                    Marshal.FreeHGlobal(pHeight2);
-                	Marshal.FreeHGlobal(pHeight);
+                    Marshal.FreeHGlobal(pSurfaceIndex2);
+                	Marshal.FreeHGlobal(pSurfaceIndex);
                     Marshal.FreeHGlobal(pHandle);
                     LanveNorException.throwDortanexException(e, ref sErCD);
                 }
@@ -579,11 +579,11 @@ namespace LanveNor.Main.MainProcess
                 }
 
 				// The hint passed to returnSurface is read back from the second call's
-				// pHeight2 cell.
-				eHintSurface2 = (uint)Marshal.PtrToStructure(pHeight2, typeof(UInt32));
+				// pSurfaceIndex2 cell.
+				eHintSurface2 = (uint)Marshal.PtrToStructure(pSurfaceIndex2, typeof(UInt32));
 				IntPtr pObjectPixelBuffer = (IntPtr)Marshal.PtrToStructure(pHandle2, typeof(IntPtr));
 				Marshal.FreeHGlobal(pHandle2);
-				Marshal.FreeHGlobal(pHeight2);
+				Marshal.FreeHGlobal(pSurfaceIndex2);
 
 				LanveNorUtility.garbageCollect();
 				
@@ -739,7 +739,7 @@ namespace LanveNor.Main.MainProcess
 				}
 
 			}
-			Marshal.FreeHGlobal(pHeight);
+			Marshal.FreeHGlobal(pSurfaceIndex);
 			Marshal.FreeHGlobal(pHandle);
 			LanveNorUtility.Log("End");//@@@@log@@@@
 			return ((int)LanveNorMain.ExitCode.EC_SUCCESS);
