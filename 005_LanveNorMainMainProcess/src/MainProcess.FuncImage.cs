@@ -55,7 +55,7 @@ namespace LanveNor.Main.MainProcess
 			bool isOutputImageSetDLL = false;
 			ImageProcessingManager.funcPtrPercentage CallBackFunc = new ImageProcessingManager.funcPtrPercentage((iPercentage, objData) => param.progressBarCallBack(iPercentage));
 			IntPtr igrOutputImage = IntPtr.Zero;
-            IntPtr igrParamStAdjustmentParameters = IntPtr.Zero;
+            IntPtr igrSurfaceIndex = IntPtr.Zero;
 
             // The handle pins a managed output buffer only when the small-output path is used;
             // otherwise it stays unallocated.
@@ -738,23 +738,23 @@ namespace LanveNor.Main.MainProcess
                     else
                     {
                         igrOutputImage = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
-                        igrParamStAdjustmentParameters = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(uint)));
+                        igrSurfaceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(uint)));
                         // The engine reads a 32-bit unsigned parameter block whose value is 65536;
                         // the outputs slot receives the surface pointer.
-                        Marshal.StructureToPtr(65536u, igrParamStAdjustmentParameters, false);
+                        Marshal.StructureToPtr(65536u, igrSurfaceIndex, false);
                         // Both branches request sizeSurface5. Designations 4, 5, 6 and 7 also mark
                         // the input buffer as allocated, and that flag later routes cleanup and
                         // deployment differently.
                         if (ImageAdjParam.uiDevelopingDesignation == 0x07 || ImageAdjParam.uiDevelopingDesignation == 0x05 || ImageAdjParam.uiDevelopingDesignation == 0x06 || ImageAdjParam.uiDevelopingDesignation == 0x04)
                         {
-                            ret = m_clsImageProcessingManager.getSurface((int)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5, igrOutputImage, igrParamStAdjustmentParameters);
+                            ret = m_clsImageProcessingManager.getSurface((int)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5, igrOutputImage, igrSurfaceIndex);
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                             surface_size = (ushort)(int)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5;
                             isInputBufferAllocated = true;
                         }
                         else
                         {
-                            ret = m_clsImageProcessingManager.getSurface((int)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5, igrOutputImage, igrParamStAdjustmentParameters);
+                            ret = m_clsImageProcessingManager.getSurface((int)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5, igrOutputImage, igrSurfaceIndex);
                             LanveNorUtility.Log("returnStatus [" + ret.ToString() + "]");
                             surface_size = (ushort)(int)m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5;
                         }
@@ -767,7 +767,7 @@ namespace LanveNor.Main.MainProcess
                             // hands the surface back.
                             outputImg = (IntPtr)Marshal.PtrToStructure(igrOutputImage, typeof(IntPtr));
                             Marshal.FreeHGlobal(igrOutputImage);
-                            Marshal.FreeHGlobal(igrParamStAdjustmentParameters);
+                            Marshal.FreeHGlobal(igrSurfaceIndex);
                             isOutputImageSetDLL = true;
                         }
                         else
