@@ -174,8 +174,8 @@ namespace LanveNor.Main.MainProcess
             // model is "unsafe class struct"
             funcPtrPercentage fcptr = new funcPtrPercentage((iPercentage, objData) => param.progressBarCallBack(iPercentage));
 
-            IntPtr apalyPtrSurface = IntPtr.Zero;
-            IntPtr apalylenSurface = IntPtr.Zero;
+            IntPtr pSurfaceIndex = IntPtr.Zero;
+            IntPtr pSurfaceAddress = IntPtr.Zero;
             GCHandle arrySurfacehandle = new System.Runtime.InteropServices.GCHandle();
             Boolean bailHGlobal = false;
             Boolean isUseSurfaceManager = false;
@@ -499,12 +499,12 @@ namespace LanveNor.Main.MainProcess
                     }
                     else
                     {
-                        apalylenSurface = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
-                        apalyPtrSurface = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
+                        pSurfaceAddress = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
+                        pSurfaceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
                         // The value written here is passed in as the requested surface parameter;
-                        // the returned buffer address is read from apalylenSurface.
-                        Marshal.StructureToPtr((UInt32)65536, apalyPtrSurface, false);
-                        returnStatus = m_clsImageProcessingManager.getSurface((Int32)(m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5), apalylenSurface, apalyPtrSurface);
+                        // the returned buffer address is read from pSurfaceAddress.
+                        Marshal.StructureToPtr((UInt32)65536, pSurfaceIndex, false);
+                        returnStatus = m_clsImageProcessingManager.getSurface((Int32)(m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5), pSurfaceAddress, pSurfaceIndex);
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
                         usOutSurfaceWidth5 = (UInt16)(m_clsImageProcessingManager.stNumberOfSurface.sizeSurface5);
                         LanveNorUtility.Log("returnStatus [" + returnStatus + "]", false);
@@ -515,9 +515,9 @@ namespace LanveNor.Main.MainProcess
                         }
                         else
                         {
-                            pOutputImage = ((IntPtr)Marshal.PtrToStructure(apalylenSurface, typeof(IntPtr)));
-                            Marshal.FreeHGlobal(apalylenSurface);
-                            Marshal.FreeHGlobal(apalyPtrSurface);
+                            pOutputImage = ((IntPtr)Marshal.PtrToStructure(pSurfaceAddress, typeof(IntPtr)));
+                            Marshal.FreeHGlobal(pSurfaceAddress);
+                            Marshal.FreeHGlobal(pSurfaceIndex);
                             bailHGlobal = true;
                         }
                     }
