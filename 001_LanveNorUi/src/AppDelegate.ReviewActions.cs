@@ -922,6 +922,7 @@ namespace LanveNor.Ui
                 {
                     DialogResult retCode = DialogResult.Cancel;
                     MessageBoxDialogWarningSingular    msgDlg = new MessageBoxDialogWarningSingular("E_STR_MSGDLG_SPPUD_REQUEST", null);
+                    retCode = msgDlg.RunModal();
                     // Ticking the box turns off this alert and all warnings, and both values are
                     // saved to the preference file.
                     if (msgDlg.IsChecked == true)
