@@ -160,10 +160,11 @@ namespace LanveNor.Ui
                                 if (ErrorCount != 0)
                                 {
                                     // One failure among the targets stops the whole save before
-                                    // the progress dialog opens. The exception is rethrown from
-                                    // the catch below, after the finally block clears
-                                    // PauseFileWatch.
-                                    throw new InvalidProgramException("[Appdelegate:SaveDocument] E_ERRMSG_C_12 file:" + ErrorFileName);
+                                    // the progress dialog opens. The failed file is reported and
+                                    // the finally block below clears PauseFileWatch.
+                                    LanveNorUtility.Log("[Appdelegate:SaveDocument] E_ERRMSG_C_12 file:" + ErrorFileName, false);
+                                    LanveNor.Ui.Common.ErrDialog.showErrDialog(E_ErrMsgID.E_ERRMSG_C_12, "[" + ErrorFileName + "]", null, null);
+                                    return;
                                 }
 
                             progressDialog = new ProgressStatusDialogSaveImage(protectTargets, modal.Folder, null, modal.Extension, mainIFD,
