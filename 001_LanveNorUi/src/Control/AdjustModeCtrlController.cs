@@ -130,13 +130,13 @@ namespace LanveNor.Ui.Control
         /// </summary>
         protected override void Dispose(bool disposing)
 		{
-            rvToolController.FilterModeChanged -= new EventHandler(HandleFilterModeChanged);
-            rvToolController.BtnClicked -= new EventHandler(HandleBtnSaveClicked);
-            rvToolController.LstChanged -= new EventHandler(HandleLstNameChanged);
-            rvToolController.SectionChanged -= new EventHandler(HandleSectionChanged);
-
             if (rvToolController != null)
             {
+                rvToolController.FilterModeChanged -= new EventHandler(HandleFilterModeChanged);
+                rvToolController.BtnClicked -= new EventHandler(HandleBtnSaveClicked);
+                rvToolController.LstChanged -= new EventHandler(HandleLstNameChanged);
+                rvToolController.SectionChanged -= new EventHandler(HandleSectionChanged);
+
                 rvToolController.Dispose();
                 rvToolController = null;
             }
