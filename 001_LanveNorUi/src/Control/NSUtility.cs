@@ -565,8 +565,8 @@ namespace LanveNor.Ui.Control {
 					ctrlFont = null;
 					
 					// Only labels whose text holds the "E_STR" resource key are localised; other
-					// labels are left unchanged. A null label Text would throw here.
-					if(label.Text.IndexOf("E_STR") >= 0) {
+					// labels, and labels with no text, are left unchanged.
+					if(label.Text != null && label.Text.IndexOf("E_STR") >= 0) {
 						ctrlStrTxtData = Utility.GetStringTxt4Control(label.Text);
 					}
 
