@@ -8,6 +8,7 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
 
 using LanveNor.Common;
+using LanveNor.Ui.AdustPalette;
 
 using System;
 using System.Dynamic;
@@ -27,6 +28,7 @@ namespace LanveNor.Ui.Control
         /// </summary>
         internal event AdjustParamChangedEventHandler AdjustParamChanged;
 
+        private EColorAberrationSwitch m_eColorAberrationSwitch;
 
         /// <summary>
         /// ハロ抑制有効種類設定
@@ -35,6 +37,7 @@ namespace LanveNor.Ui.Control
         /// <param name="flg">有効フラグ(有効true, 無効false)</param>
         private void setColorAberrationSwitchModeSupportBoth(EColorAberrationSwitch aberrationSwitch, bool flg)
         {
+            m_eColorAberrationSwitch = flg ? (m_eColorAberrationSwitch | aberrationSwitch) : (m_eColorAberrationSwitch & ~aberrationSwitch);
         }
 
         /// <summary>
@@ -44,6 +47,7 @@ namespace LanveNor.Ui.Control
         /// <param name="flg">有効フラグ(有効true, 無効false)</param>
         private void setColorAberrationSwitchModeSupportSwitch(EColorAberrationSwitch aberrationSwitch, bool flg)
         {
+            m_eColorAberrationSwitch = flg ? aberrationSwitch : EColorAberrationSwitch.E_ABERRATION_OFF;
         }
 
         /// <summary>
@@ -134,12 +138,10 @@ namespace LanveNor.Ui.Control
             // updated enabled state.
             updataSliderEnable();
 
-            // Always 0, so every raised event carries a zero parameter value.
-            long dynamic = 0;
-
-            // The first argument is whether the sender is a boxed int, not the sender's value. The
-            // view type is always the colour aberration correction type.
-            AdjustParamChanged?.Invoke(this, new AdjustParamChangedEventArgs( sender is int, dynamic, EViewType.ColorAberrationCorrectionViewType));            // 加工モード＋成分
+            // 加工モード＋成分
+            AdjustChangeParam adjustChangeParam = new AdjustChangeParam();
+            adjustChangeParam.usValue = (ushort)m_eColorAberrationSwitch;
+            AdjustParamChanged?.Invoke(AdjustParamID.CHROMATIC_ABERRATION_SWITCH, adjustChangeParam);
         }
 
         /// <summary>
