@@ -322,14 +322,14 @@ namespace LanveNor.Ui.Control
                 }
 
             /// <summary>
-            /// Reselects the current column and raises the change twice, once inside
-            /// SelectionChanged and once here; the value itself is not stepped.
+            /// Steps to the next (plus) or previous (minus) column, none past either end, and raises
+            /// the change twice, once inside SelectionChanged and once here.
             /// </summary>
             public void HandleButtonActivatedPlus(object sender, EventArgs e)
                 {
                 if (IsEnabled)
                     {
-                        switch (idSelectioned)
+                        switch (idSelectioned + 1)
                         {
                             case 0: { SelectionChanged(handlerBox0, EventArgs.Empty); break; }
                             case 1: { SelectionChanged(handlerBox1, EventArgs.Empty); break; }
@@ -345,7 +345,7 @@ namespace LanveNor.Ui.Control
                 {
                 if (IsEnabled)
                     {
-                        switch (idSelectioned)
+                        switch (idSelectioned - 1)
                         {
                             case 0: { SelectionChanged(handlerBox0, EventArgs.Empty); break; }
                             case 1: { SelectionChanged(handlerBox1, EventArgs.Empty); break; }

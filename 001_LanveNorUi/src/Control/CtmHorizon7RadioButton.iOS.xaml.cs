@@ -270,14 +270,14 @@ namespace LanveNor.Ui.Control
             }
 
         /// <summary>
-        /// Reselects the current column without stepping it; setting IsChecked on a box that is
-        /// already checked raises no CheckedChanged, so only the event below reaches subscribers.
+        /// Steps to the next (plus) or previous (minus) column, none past either end; checking it
+        /// raises CheckedChanged, and the event below is raised as well.
         /// </summary>
         public void HandleButtonActivatedPlus(object sender, EventArgs e)
             {
             if (IsEnabled)
                 {
-                switch (idSelectioned)
+                switch (idSelectioned + 1)
                     {
                     case 0: { handlerBox0.IsChecked = true; break; }
                     case 1: { handlerBox1.IsChecked = true; break; }
@@ -295,7 +295,7 @@ namespace LanveNor.Ui.Control
             {
             if (IsEnabled)
                 {
-                switch (idSelectioned)
+                switch (idSelectioned - 1)
                     {
                     case 0: { handlerBox0.IsChecked = true; break; }
                     case 1: { handlerBox1.IsChecked = true; break; }
