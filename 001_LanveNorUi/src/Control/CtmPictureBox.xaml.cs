@@ -464,7 +464,7 @@ namespace LanveNor.Ui.Control {
             }
             if ((headSize.Width != 0) && (headSize.Height != 0 && imageView.Source != null))
             {
-                this.Frame = ((EditController)controller).AnchorPosition.rect((ulong)Magnification);
+                this.Frame = ((EditController)controller).AnchorPosition.rect(Magnification);
                 Boolean autoresizesSubviews = AutoresizesSubviews;
                 AutoresizesSubviews = false;
                 imageView.Frame = new Rect(Point.Zero, ((EditController)controller).AnchorPosition.ToSizeF());
