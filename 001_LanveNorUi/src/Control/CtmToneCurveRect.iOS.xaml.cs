@@ -500,7 +500,7 @@ public partial class CtmToneCurveRect : ContentView
             new(_pGraphCp51.X, PROMARGIN_B), _pGraphCp52, new(_pGraphCp62.X, GRAPH_H + PROMARGIN_B),
             new(_pGraphCp61.X, PROMARGIN_B), _pGraphCp62, new(PROMARGIN_L + GRAPH_W, GRAPH_H + PROMARGIN_B),
         };
-        // Index 1 pulls the fourth group onto the Tl22 anchor. Index 4 pulls the ninth entry onto
+        // Index 1 pulls the fourth group onto the Tl22 anchor. Index 4 pulls the same group onto
         // the Tr anchors. Both also rewrite entry 9, and the last assignment wins.
         switch (svIndex)
         {
@@ -510,8 +510,8 @@ public partial class CtmToneCurveRect : ContentView
                 _pDashedPoints[ 9 ] = _pGraphTl32;
                 break;
             case 4:
-                _pDashedPoints[ 8 * 3 ] = _pGraphTr41;
-                _pDashedPoints[ 8 * 3 + 2 ] = new Point(_pDashedPoints[ 8 * 3 + 2 ].X, GRAPH_H + PROMARGIN_B);
+                _pDashedPoints[ 3 * 3 ] = _pGraphTr41;
+                _pDashedPoints[ 3 * 3 + 2 ] = new Point(_pDashedPoints[ 3 * 3 + 2 ].X, GRAPH_H + PROMARGIN_B);
                 _pDashedPoints[ 9 ] = _pGraphTr31;
                 break;
             default:
