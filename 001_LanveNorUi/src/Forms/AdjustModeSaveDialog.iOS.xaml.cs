@@ -30,8 +30,8 @@ namespace LanveNor.Ui.Forms
         public AdjustModeSaveDialog()
         {
             InitializeComponent();
-            // OK starts with IsEnly false, so dialogOk returns until that flag is set true.
-            btnOk.IsEnly = false;
+            // OK starts disabled; a name in the text field enables it.
+            btnOk.IsEnabled = false;
             txtSetName.TextChanged += txtSetName_TextChanged;
 
             // ツールチップの設定
