@@ -392,23 +392,20 @@ namespace LanveNor.Ui.Forms
             nfloat width = (nfloat)(pictureBox.PixelSize.Width * fMag);
             nfloat height = (nfloat)(pictureBox.PixelSize.Height * fMag);
 
-            // With a zoom image the limits come from its size and right or bottom clipping is
-            // skipped; only without it is the area cut at the image bounds.
+            // With a zoom image the limits come from its size; the area is then cut at the right
+            // and bottom limits.
             if (ImageZoom != null)
             {
                 width = (nfloat)(ImageZoom.Width * (1 / fMag));
                 height = (nfloat)(ImageZoom.Height * (1 / fMag));
             }
-            else
+            if (((double)width - (ptArea.X + ptArea.Width)) < 0)
             {
-                if (((double)width - (ptArea.X + ptArea.Width)) < 0)
-                {
-                    ptArea.Width += ((double)width - (ptArea.X + ptArea.Width));
-                }
-                if (((double)height - (ptArea.Y + ptArea.Height)) < 0)
-                {
-                    ptArea.Height += ((double)height - (ptArea.Y + ptArea.Height));
-                }
+                ptArea.Width += ((double)width - (ptArea.X + ptArea.Width));
+            }
+            if (((double)height - (ptArea.Y + ptArea.Height)) < 0)
+            {
+                ptArea.Height += ((double)height - (ptArea.Y + ptArea.Height));
             }
 
             return ptArea;
