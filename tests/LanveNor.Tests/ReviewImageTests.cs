@@ -181,5 +181,29 @@ namespace LanveNor.Tests
             Assert.Contains(r, t => ((string)t).StartsWith("132:20:"));
             Assert.All(r, t => Assert.EndsWith(":0", (string)t));
         }
+
+        /// <summary>The mono toning panel's reset in camera reset mode, with no review window open: what it throws, if anything.</summary>
+        private static void ToningResetBody()
+        {
+            LanveNor.Manager.PreferenceManager.PreferenceManager.m_strPreferenceFilePath = Path.Combine(Folder, "user", "preference.xml");
+            LanveNor.Main.MainProcess.MainProcess.getInstance().initializePreferenceMgr();
+            LanveNor.Ui.Common.CommonPreference.eResetMode = LanveNor.Ui.Common.EPaletteReset.E_PALETTE_RESET_CAMERA;
+            string thrown = "";
+            try
+            {
+                Call(new MonoTorningPanel(), "btnReset_Click", null, EventArgs.Empty);
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                thrown = e.InnerException.GetType().Name;
+            }
+            Result(thrown);
+        }
+
+        [Fact]
+        public void MonoToningReset_WithoutReviewWindow_DoesNotThrow()
+        {
+            Assert.Equal(new object[] { "" }, Run(ToningResetBody));
+        }
     }
 }

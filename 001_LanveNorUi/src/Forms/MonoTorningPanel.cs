@@ -453,7 +453,7 @@ namespace LanveNor.Ui.Forms
                 }
                 ctmAdjSliderToning.ctmMultiSlider.SliderValue = 0;
             }
-            else if (Ui.Common.CommonPreference.eResetMode == Ui.Common.EPaletteReset.E_PALETTE_RESET_CAMERA)
+            else if (Ui.Common.CommonPreference.eResetMode == Ui.Common.EPaletteReset.E_PALETTE_RESET_CAMERA && reviewWindow != null)
             {
                 // ここカスタマイズなし画面の場合は分からず撮影画像の値を使うしかない
                 ctmAdjSliderToning.ctmMultiSlider.SliderValue = reviewWindow.AdjustParam_forCaptReset.srMonochromeToneEffectSlider.slNum;
