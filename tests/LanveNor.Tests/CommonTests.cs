@@ -235,5 +235,21 @@ namespace LanveNor.Tests
             }
             Assert.NotEqual(Const.ICCProfile_sRGB, Const.ICCProfile_AdobeRGB);
         }
+
+        // ---- the UI's business logic ----
+
+        [Fact]
+        public void FieldPresentsColor_PartialResetKeepsDefringeOfBothAndDropsItWhenOff()
+        {
+            foreach (EFringeCorrectionSwitch sw in new[] { EFringeCorrectionSwitch.E_DEFRINGE_GM, EFringeCorrectionSwitch.E_DEFRINGE_OFF })
+            {
+                var src = new Manager.ImageProcessingManager.ClassAdjustmentParameters { eDefringeSwitch = sw, ssDefringeGreenHue = 5, ssDefringeMagentaHue = 5 };
+                var dest = new Manager.ImageProcessingManager.ClassAdjustmentParameters { eDefringeSwitch = sw };
+                Assert.True(Ui.Common.BusinessLogic.UpdateFiledPresentsColor(src, false, ref dest, true));
+                bool on = sw == EFringeCorrectionSwitch.E_DEFRINGE_GM;
+                Assert.Equal(on, Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(dest, EAdjustmentParameters.E_FID_ssDefringeGreenHue));
+                Assert.Equal(on, Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(dest, EAdjustmentParameters.E_FID_ssDefringeMagentaHue));
+            }
+        }
     }
 }

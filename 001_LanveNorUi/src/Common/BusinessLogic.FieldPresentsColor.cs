@@ -394,10 +394,10 @@ namespace LanveNor.Ui.Common
                 // flags that were set above in this same call, but bDirty stays true. Moving this
                 // block above the defringe comparisons would let those comparisons mark the fields
                 // again.
-                if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_GM)
+                if (destAdjustParam.eDefringeSwitch == Common.EFringeCorrectionSwitch.E_DEFRINGE_OFF)
                 {
-                    // When the switch is Both, all six green and magenta hue, range and fuzziness
-                    // flags are cleared. A switch value not named in this chain clears nothing.
+                    // When the switch is Off, all six green and magenta hue, range and fuzziness
+                    // flags are cleared. A switch value not named in this chain (Both) clears nothing.
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_ssDefringeGreenHue);
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenRange);
                     SetAdjustmentParameters.ReSetFieldPresents(destAdjustParam, Common.EAdjustmentParameters.E_FID_srDefringeGreenFuzziness);
