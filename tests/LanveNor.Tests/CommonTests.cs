@@ -251,5 +251,15 @@ namespace LanveNor.Tests
                 Assert.Equal(on, Manager.ImageProcessingManager.SetAdjustmentParameters.IsFieldPresents(dest, EAdjustmentParameters.E_FID_ssDefringeMagentaHue));
             }
         }
+
+        [Fact]
+        public void CtmIsX3IFileExist_AllCheckWithNothingSelectedLooksAtTheList()
+        {
+            var list = new Ui.View.CtmListView();
+            var item = new Ui.View.CtmListViewItem("d.x3i");
+            item.imageFileInfoItem.imageFileInfo = new Manager.FileIOManager.ImageFileInfo { FileType = Manager.FileIOManager.EmFileType.FOVi };
+            list.Items.Add(item);
+            Assert.True(Ui.Common.BusinessLogicMenu.CtmIsX3IFileExist(list, false, false, false, true, false));
+        }
     }
 }

@@ -246,10 +246,10 @@ namespace LanveNor.Ui.Common
                         return true;
                     }
 
-                    // This looks at the first selected item even when bAllCheck chose the whole
-                    // list. If that item is not X3I, the method returns false without scanning the
-                    // rest.
-                    if (ctmListView.SelectedItems[0].imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
+                    // This looks at the first item of the checked list (the selection, or the whole
+                    // list for bAllCheck). If that item is not X3I, the method returns false without
+                    // scanning the rest.
+                    if (SelectFileList[0].imageFileInfoItem.imageFileInfo.FileType != EmFileType.FOVi)
                     {
                         return false;
                     }
