@@ -152,5 +152,32 @@ namespace LanveNor.Tests
                 }
             }
         }
+
+        /// <summary>A palette's switch, loaded into a panel whose callback is already set, is reported under the switch's own id.</summary>
+        [Theory]
+        [InlineData(0)]
+        public void PaletteReportsLoadedSwitchUnderItsId(int kind)
+        {
+            LanveNor.Common.EAdjustmentParameters[] ids =
+            {
+                LanveNor.Common.EAdjustmentParameters.E_FID_eDefringeSwitch, LanveNor.Common.EAdjustmentParameters.E_FID_bFilmGrainSwitch,
+                LanveNor.Common.EAdjustmentParameters.E_FID_bVignettingEffectSwitch, LanveNor.Common.EAdjustmentParameters.E_FID_eColorAberrationSwitch,
+            };
+            using (LanveNor.Ui.Forms.CtmPalettePanel panel = kind == 0 ? new LanveNor.Ui.Forms.FringeCorrectPanel()
+                : kind == 1 ? new LanveNor.Ui.Forms.MonoFilmGrainPanel()
+                : kind == 2 ? new LanveNor.Ui.Forms.MonoVignettingEffectPanel()
+                : (LanveNor.Ui.Forms.CtmPalettePanel)new LanveNor.Ui.Forms.ChromaticAberratePanel())
+            {
+                // Manual and lens profile both supported: the colour aberration panel's Both mode.
+                panel.CapabilityData = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData { usColorAberrationSwitch = 3 };
+                LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters();
+                int id = (int)ids[kind];
+                typeof(LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters).GetField("ulFieldPresents" + (id / 32) + "Org").SetValue(param, 1u << (id % 32));
+                var sent = new System.Collections.Generic.List<LanveNor.Common.EAdjustmentParameters>();
+                panel.CbPaletteParam = (i, p) => sent.Add(i);
+                panel.AdjustParam = param;
+                Assert.Equal(ids[kind], Assert.Single(sent));
+            }
+        }
     }
 }

@@ -138,10 +138,10 @@ namespace LanveNor.Ui.Forms
                         this.ckbGreen.Enabled = true;
                         this.ckbMagenta.Enabled = true;
                         this.m_eDefringeSwitch = value.eDefringeSwitch;
+                        eSwichId = EAdjustmentParameters.E_FID_eDefringeSwitch;
                         // This call also forwards the loaded switch to image processing through
                         // the callback, not only to the check boxes.
                         this.changeDefringeSwitch();
-                        eSwichId = EAdjustmentParameters.E_FID_eDefringeSwitch;
 
                         bInfoUpdate = true;
                     }
