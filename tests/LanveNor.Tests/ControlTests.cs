@@ -156,6 +156,7 @@ namespace LanveNor.Tests
         /// <summary>A palette's switch, loaded into a panel whose callback is already set, is reported under the switch's own id.</summary>
         [Theory]
         [InlineData(0)]
+        [InlineData(1)]
         public void PaletteReportsLoadedSwitchUnderItsId(int kind)
         {
             LanveNor.Common.EAdjustmentParameters[] ids =

@@ -126,11 +126,11 @@ namespace LanveNor.Ui.Forms
                         // below cannot force the box back on.
                         this.ckbFlmGrn.Checked = value.bFilmGrainSwitch;
 
-                        // Reports the switch through the callback using the Id held before this
-                        // update, because Id is assigned only on the next line.
+                        this.Id = EAdjustmentParameters.E_FID_bFilmGrainSwitch;
+
+                        // Reports the switch through the callback under the Id set just above.
                         this.changeFilmGrainSwitch();
 
-                        this.Id = EAdjustmentParameters.E_FID_bFilmGrainSwitch;
                         bExistVisible = true;
                     }
 
