@@ -157,6 +157,7 @@ namespace LanveNor.Tests
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
+        [InlineData(2)]
         public void PaletteReportsLoadedSwitchUnderItsId(int kind)
         {
             LanveNor.Common.EAdjustmentParameters[] ids =

@@ -126,11 +126,11 @@ namespace LanveNor.Ui.Forms
                     {
                         this.ckbShadeff.Checked = value.bVignettingEffectSwitch;
 
-                        // Reports the switch with the Id held before this update, because Id is
-                        // assigned on the next line.
+                        this.Id = EAdjustmentParameters.E_FID_bVignettingEffectSwitch;
+
+                        // Reports the switch under the Id set just above.
                         this.changeVignettingEffectSwitch();
 
-                        this.Id = EAdjustmentParameters.E_FID_bVignettingEffectSwitch;
                         bExistVisible = true;
                     }
 
