@@ -158,6 +158,7 @@ namespace LanveNor.Tests
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
+        [InlineData(3)]
         public void PaletteReportsLoadedSwitchUnderItsId(int kind)
         {
             LanveNor.Common.EAdjustmentParameters[] ids =

@@ -183,9 +183,9 @@ namespace LanveNor.Ui.Forms
                     if (isSupportColorAberrationSwitchModeBoth) {// BOTHモードSupport
 
                         this.m_eColorAberrationSwitchMode = value.eColorAberrationSwitch;
-                        changeColorAberrationSwitch();
-
                         this.Id = EAdjustmentParameters.E_FID_eColorAberrationSwitch;
+
+                        changeColorAberrationSwitch();
 
                     } else {// BOTHモードSupportしない
                         // The lens profile checkbox stays usable when profile data is present, or
