@@ -706,5 +706,37 @@ namespace LanveNor.Tests
             // The settings are written dark on the grid's light rows.
             Assert.True((float)r[2] < 0.5f && (float)r[3] > 0.5f);
         }
+
+        /// <summary>The label of a photo information row, as the list reads it from the program's strings.</summary>
+        private static string Label(LanveNor.Common.StringTextEnums id)
+        {
+            return LanveNor.Ui.Utilities.Utility.GetStringTxt4Control(((uint)id).ToString()).Text;
+        }
+
+        /// <summary>The settings of a colour X3F 4.0: the labels beside the lens aberration value and the green and magenta defringe hue values.</summary>
+        private static void InfoV4SettingsBody()
+        {
+            PhotoInfoDialog dialog = Info(X3f("a.x3f", Color.Blue));
+            DataGridView grid = Field<LanveNor.Ui.UiParts.PhotoInfoDataGrid>(dialog, "InfoGrid").gridSettingInfo.Grid;
+            List<string> labels = new List<string>();
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                string value = row.Cells[3].Value as string;
+                if (value != null && (value.StartsWith(Label(LanveNor.Common.StringTextEnums.STR_DISP_1026) + " ")
+                    || value.StartsWith(Label(LanveNor.Common.StringTextEnums.STR_DISP_1044) + " ")))
+                {
+                    labels.Add(row.Cells[2].Value as string ?? "");
+                }
+            }
+            Result(string.Join("|", labels), string.Join("|", Label(LanveNor.Common.StringTextEnums.BRIREREL_SETTINGS_CA_CORRECTION),
+                Label(LanveNor.Common.StringTextEnums.tPHOTO_INFO_X3F_DEFRINGE_GREEN_COLOR), Label(LanveNor.Common.StringTextEnums.BRIREREL_SETTINGS_DEFRINGE_MAGENTA)));
+        }
+
+        [Fact]
+        public void PhotoInfo_OfAColourX3f40_LabelsEachSettingsGroup()
+        {
+            object[] r = Run(InfoV4SettingsBody);
+            Assert.Equal(r[1], r[0]);
+        }
     }
 }
