@@ -738,5 +738,70 @@ namespace LanveNor.Tests
             object[] r = Run(InfoV4SettingsBody);
             Assert.Equal(r[1], r[0]);
         }
+
+        private static void Entry(System.IO.BinaryWriter w, ushort tag, ushort type, uint count, uint value)
+        {
+            w.Write(tag); w.Write(type); w.Write(count); w.Write(value);
+        }
+
+        /// <summary>An X3F 4.0 as X3f makes, its camera JPEG's Exif (little-endian) with the maker's note of a bracketed shot: 3 frames (0x63), 1/3 EV apart (0x8D).</summary>
+        private static string BracketedX3f(string name)
+        {
+            MemoryStream tiff = new MemoryStream();
+            System.IO.BinaryWriter t = new System.IO.BinaryWriter(tiff);
+            t.Write(System.Text.Encoding.ASCII.GetBytes("II")); t.Write((ushort)42); t.Write(8u);
+            // IFD0 at 8: make at 50, model at 60, Exif IFD at 68.
+            t.Write((ushort)3); Entry(t, 0x010F, 2, 9, 50); Entry(t, 0x0110, 2, 7, 60); Entry(t, 0x8769, 4, 1, 68); t.Write(0u);
+            t.Write(System.Text.Encoding.ASCII.GetBytes("DORTANEX\0\0TEST-1\0\0"));
+            // Exif IFD at 68: the maker's note at 86, 56 bytes.
+            t.Write((ushort)1); Entry(t, 0x927C, 7, 56, 86); t.Write(0u);
+            // The note: a 10-byte header, then its IFD at 96 with two SRATIONALs at 126 and 134.
+            t.Write(System.Text.Encoding.ASCII.GetBytes("DORTANEX\0\0"));
+            t.Write((ushort)2); Entry(t, 0x63, 10, 1, 126); Entry(t, 0x8D, 10, 1, 134); t.Write(0u);
+            t.Write(3); t.Write(1); t.Write(1); t.Write(3);
+            MemoryStream header = new MemoryStream();
+            System.IO.BinaryWriter w = FileIOTests.Header(header, "FOVb", 0x00040000, true, 0, 64, 48, 0, 3);
+            w.Write(0u); w.Write(0u);
+            string path = Path.Combine(Folder, "images", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                byte[] jpeg = FileIOTests.Jpeg(bmp);
+                MemoryStream exif = new MemoryStream();
+                int len = 2 + 6 + (int)tiff.Length;
+                exif.Write(new byte[] { 0xFF, 0xD8, 0xFF, 0xE1, (byte)(len >> 8), (byte)len }, 0, 6);
+                exif.Write(System.Text.Encoding.ASCII.GetBytes("Exif\0\0"), 0, 6);
+                exif.Write(tiff.ToArray(), 0, (int)tiff.Length);
+                exif.Write(jpeg, 2, jpeg.Length - 2);
+                byte[] preview = FileIOTests.Section(2, 0x12, 64, 48, exif.ToArray());
+                File.WriteAllBytes(path, FileIOTests.Container(header.ToArray(), 0,
+                    "IMA2", preview, "IMA2", FileIOTests.Section(1, 3, 64, 48, FileIOTests.Rgb(bmp)), "IMA2", preview));
+            }
+            return path;
+        }
+
+        /// <summary>The photo information of a bracketed X3F: its bracket amount and bracket range rows (labels and values).</summary>
+        private static void InfoBracketBody()
+        {
+            PhotoInfoDialog dialog = Info(BracketedX3f("a.x3f"));
+            DataGridView grid = Field<LanveNor.Ui.UiParts.PhotoInfoDataGrid>(dialog, "InfoGrid").gridFotoInfo.Grid;
+            List<string> rows = new List<string>();
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                string label = row.Cells[2].Value as string;
+                if (label == Label(LanveNor.Common.StringTextEnums.INFO_LABEL_UI_BRACKET_AMOUNT) || label == Label(LanveNor.Common.StringTextEnums.INFO_LABEL_UI_BRACKET_RANGE))
+                {
+                    rows.Add(row.Cells[3].Value as string);
+                }
+            }
+            Result(string.Join("|", rows));
+        }
+
+        [Fact]
+        public void PhotoInfo_OfABracketedShot_ShowsItsBracketRange()
+        {
+            object[] r = Run(InfoBracketBody);
+            Assert.Equal("+3.0|+0.3", r[0]);
+        }
     }
 }

@@ -579,10 +579,9 @@ namespace LanveNor.Ui.Common
                         switch (seId)
                         {
                             case StringTextEnums.INFO_LABEL_UI_BRACKET_AMOUNT:
-                                // Setting this makes the later bracket-range row show "-" as well.
-                                // That happens whether the amount came from the callback or was
-                                // forced to "-".
-                                projective = true;
+                                // Set when the amount is forced to "-" below, so that the later
+                                // bracket-range row shows "-" as well.
+                                projective = nProjectFlag == 0;
                                 // A flag of 0 read from the range data means no bracketing, so the
                                 // amount is shown as "-" and its callback is not called.
                                 if (nProjectFlag == 0)
