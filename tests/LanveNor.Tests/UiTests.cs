@@ -515,5 +515,35 @@ namespace LanveNor.Tests
                 Assert.Contains(item, (string)r[1]);
             }
         }
+
+        /// <summary>
+        /// The browse window's right rotation of a selected X3F, with its progress dialog made and
+        /// shown as rightRotateFileFunc does: the pass turns the file by its tag, and the dialog
+        /// closes with its answer already set (No: no file went through the save dialog), so that
+        /// ShowDialog returns that answer and not the Cancel of a plain close.
+        /// </summary>
+        private static void RotateBody()
+        {
+            string a = DialogTests.X3f("a.x3f", Color.Blue);
+            MainWindow window = Browse();
+            CtmListView list = Choose(window, Path.Combine(Folder, "images"));
+            list.SelectFileName(a);
+            Pump(() => list.SelectedItems.Count == 1, 10);
+            LanveNor.Ui.Forms.ProgressStatusDialogSelectedItems dialog = new LanveNor.Ui.Forms.ProgressStatusDialogSelectedItems(LanveNor.Common.EFunctionMode.E_ROTATE_R, list);
+            string atClose = null;
+            dialog.FormClosed += (s, e) => atClose = dialog.DialogResult.ToString();
+            DialogResult answer = dialog.ShowDialog(window);
+            dialog.Dispose();
+            uint angle = 0;
+            list.SelectedItems[0].imageFileInfoItem.imageFileInfo.getTagValue(LanveNor.Manager.FileIOManager.EmTagID.TAG_HEAD_ROTATION, ref angle);
+            Result(atClose, answer.ToString(), (int)angle);
+        }
+
+        [Fact]
+        public void RotatingAnX3f_TurnsItAndItsProgressDialogClosesWithItsAnswer()
+        {
+            object[] r = Run(RotateBody);
+            Assert.Equal(new object[] { "No", "No", 90 }, r);
+        }
     }
 }

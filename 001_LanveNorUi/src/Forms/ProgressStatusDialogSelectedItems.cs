@@ -572,11 +572,10 @@ namespace LanveNor.Ui.Forms
                         break;
                 }
 
-                // execClose is invoked before DialogResult is set. DialogResult is Yes only when a
-                // rotate function sent at least one file through SaveImageDialogReview, whatever
-                // that dialog returned. Rotations done purely through tags, and all other modes,
-                // end with No.
-                this.Invoke(new execCloseDelegate(execClose));
+                // DialogResult is set before execClose is invoked, so the dialog closes with it.
+                // DialogResult is Yes only when a rotate function sent at least one file through
+                // SaveImageDialogReview, whatever that dialog returned. Rotations done purely
+                // through tags, and all other modes, end with No.
                 if(bRotated)
                 {
                     this.DialogResult = DialogResult.Yes;
@@ -585,6 +584,7 @@ namespace LanveNor.Ui.Forms
                 { 
                     this.DialogResult = DialogResult.No;
                 }
+                this.Invoke(new execCloseDelegate(execClose));
             }
             catch (LanveNorException ex)
             {
