@@ -473,7 +473,7 @@ namespace LanveNor.Ui.Forms
                             // are kept in fields, and later getEditImage calls reuse m_lensinfo
                             // and m_caminfo. While m_inputImage is non-zero, the lens and camera
                             // buffers below are not freed and finalizeEditImage is skipped.
-                            if (m_inputImage == IntPtr.Zero && param.fileInfo.FileType == EmFileType.FOVb)
+                            if (m_inputImage == IntPtr.Zero && param != null && param.fileInfo.FileType == EmFileType.FOVb)
                             {
                                 m_inputImage = cpInputImage;
                                 m_lensinfo = param.clsAdjustmentParameters.pLensProfileData;
@@ -482,10 +482,11 @@ namespace LanveNor.Ui.Forms
                             }
                             ReviewWindowInfoItem[] windowItems = m_mainProcess.reviewWindowInfoManagement.reviewWindowInfoItemArray;
                             // Finalizing happens only when none of the first three review windows
-                            // is open. The array must hold at least three entries.
+                            // is open, and not for a bitmap's preview, which comes without param.
+                            // The array must hold at least three entries.
                             if (windowItems[0].ReviewWindowForm == null && windowItems[1].ReviewWindowForm == null && windowItems[2].ReviewWindowForm == null)
                             {
-                                if (m_inputImage == IntPtr.Zero)
+                                if (m_inputImage == IntPtr.Zero && param != null)
                                 {
                                     m_mainProcess.finalizeEditImage(m_printItemList[m_startOffset].imageFileInfoItem.imageFileInfo, true, param.clsAdjustmentParameters.usWindowID, E_FREE_DLL.E_FREE_DLL_WINDOW);
                                 }
