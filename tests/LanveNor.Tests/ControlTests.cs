@@ -155,31 +155,23 @@ namespace LanveNor.Tests
 
         /// <summary>A palette's switch, loaded into a panel whose callback is already set, is reported under the switch's own id.</summary>
         [Theory]
-        [InlineData(0)]
-        [InlineData(1)]
-        [InlineData(2)]
-        [InlineData(3)]
-        public void PaletteReportsLoadedSwitchUnderItsId(int kind)
+        [InlineData(typeof(LanveNor.Ui.Forms.FringeCorrectPanel), LanveNor.Common.EAdjustmentParameters.E_FID_eDefringeSwitch)]
+        [InlineData(typeof(LanveNor.Ui.Forms.MonoFilmGrainPanel), LanveNor.Common.EAdjustmentParameters.E_FID_bFilmGrainSwitch)]
+        [InlineData(typeof(LanveNor.Ui.Forms.MonoVignettingEffectPanel), LanveNor.Common.EAdjustmentParameters.E_FID_bVignettingEffectSwitch)]
+        [InlineData(typeof(LanveNor.Ui.Forms.ChromaticAberratePanel), LanveNor.Common.EAdjustmentParameters.E_FID_eColorAberrationSwitch)]
+        public void PaletteReportsLoadedSwitchUnderItsId(Type panelType, LanveNor.Common.EAdjustmentParameters switchId)
         {
-            LanveNor.Common.EAdjustmentParameters[] ids =
-            {
-                LanveNor.Common.EAdjustmentParameters.E_FID_eDefringeSwitch, LanveNor.Common.EAdjustmentParameters.E_FID_bFilmGrainSwitch,
-                LanveNor.Common.EAdjustmentParameters.E_FID_bVignettingEffectSwitch, LanveNor.Common.EAdjustmentParameters.E_FID_eColorAberrationSwitch,
-            };
-            using (LanveNor.Ui.Forms.CtmPalettePanel panel = kind == 0 ? new LanveNor.Ui.Forms.FringeCorrectPanel()
-                : kind == 1 ? new LanveNor.Ui.Forms.MonoFilmGrainPanel()
-                : kind == 2 ? new LanveNor.Ui.Forms.MonoVignettingEffectPanel()
-                : (LanveNor.Ui.Forms.CtmPalettePanel)new LanveNor.Ui.Forms.ChromaticAberratePanel())
+            using (LanveNor.Ui.Forms.CtmPalettePanel panel = (LanveNor.Ui.Forms.CtmPalettePanel)Activator.CreateInstance(panelType))
             {
                 // Manual and lens profile both supported: the colour aberration panel's Both mode.
                 panel.CapabilityData = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData { usColorAberrationSwitch = 3 };
                 LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters();
-                int id = (int)ids[kind];
+                int id = (int)switchId;
                 typeof(LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters).GetField("ulFieldPresents" + (id / 32) + "Org").SetValue(param, 1u << (id % 32));
                 var sent = new System.Collections.Generic.List<LanveNor.Common.EAdjustmentParameters>();
                 panel.CbPaletteParam = (i, p) => sent.Add(i);
                 panel.AdjustParam = param;
-                Assert.Equal(ids[kind], Assert.Single(sent));
+                Assert.Equal(switchId, Assert.Single(sent));
             }
         }
     }

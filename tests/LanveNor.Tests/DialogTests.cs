@@ -23,8 +23,8 @@ namespace LanveNor.Tests
     /// </summary>
     public class DialogTests
     {
-        /// <summary>An X3F 4.0 (process 3) with its camera JPEG and its RAW section (uncompressed RGB).</summary>
-        internal static string X3f(string name, Color left)
+        /// <summary>An X3F 4.0 (process 3) with its camera JPEG (Exif of the makers' camera, or the given Exif TIFF block) and its RAW section (uncompressed RGB).</summary>
+        internal static string X3f(string name, Color left, byte[] exif = null)
         {
             MemoryStream header = new MemoryStream();
             System.IO.BinaryWriter w = FileIOTests.Header(header, "FOVb", 0x00040000, true, 0, 64, 48, 0, 3);
@@ -33,7 +33,7 @@ namespace LanveNor.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, left))
             {
-                byte[] preview = FileIOTests.Section(2, 0x12, 64, 48, FileIOTests.ExifJpeg(bmp, EmByteOrder.LITTLE_ENDIAN));
+                byte[] preview = FileIOTests.Section(2, 0x12, 64, 48, exif == null ? FileIOTests.ExifJpeg(bmp, EmByteOrder.LITTLE_ENDIAN) : FileIOTests.ExifJpeg(bmp, exif));
                 File.WriteAllBytes(path, FileIOTests.Container(header.ToArray(), 0,
                     "IMA2", preview, "IMA2", FileIOTests.Section(1, 3, 64, 48, FileIOTests.Rgb(bmp)), "IMA2", preview));
             }
@@ -744,7 +744,7 @@ namespace LanveNor.Tests
             w.Write(tag); w.Write(type); w.Write(count); w.Write(value);
         }
 
-        /// <summary>An X3F 4.0 as X3f makes, its camera JPEG's Exif (little-endian) with the maker's note of a bracketed shot: 3 frames (0x63), 1/3 EV apart (0x8D).</summary>
+        /// <summary>X3f's X3F 4.0, its camera JPEG's Exif (little-endian) holding the maker's note of a bracketed shot: 3 frames (0x63), 1/3 EV apart (0x8D).</summary>
         private static string BracketedX3f(string name)
         {
             MemoryStream tiff = new MemoryStream();
@@ -759,25 +759,7 @@ namespace LanveNor.Tests
             t.Write(System.Text.Encoding.ASCII.GetBytes("DORTANEX\0\0"));
             t.Write((ushort)2); Entry(t, 0x63, 10, 1, 126); Entry(t, 0x8D, 10, 1, 134); t.Write(0u);
             t.Write(3); t.Write(1); t.Write(1); t.Write(3);
-            MemoryStream header = new MemoryStream();
-            System.IO.BinaryWriter w = FileIOTests.Header(header, "FOVb", 0x00040000, true, 0, 64, 48, 0, 3);
-            w.Write(0u); w.Write(0u);
-            string path = Path.Combine(Folder, "images", name);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
-            {
-                byte[] jpeg = FileIOTests.Jpeg(bmp);
-                MemoryStream exif = new MemoryStream();
-                int len = 2 + 6 + (int)tiff.Length;
-                exif.Write(new byte[] { 0xFF, 0xD8, 0xFF, 0xE1, (byte)(len >> 8), (byte)len }, 0, 6);
-                exif.Write(System.Text.Encoding.ASCII.GetBytes("Exif\0\0"), 0, 6);
-                exif.Write(tiff.ToArray(), 0, (int)tiff.Length);
-                exif.Write(jpeg, 2, jpeg.Length - 2);
-                byte[] preview = FileIOTests.Section(2, 0x12, 64, 48, exif.ToArray());
-                File.WriteAllBytes(path, FileIOTests.Container(header.ToArray(), 0,
-                    "IMA2", preview, "IMA2", FileIOTests.Section(1, 3, 64, 48, FileIOTests.Rgb(bmp)), "IMA2", preview));
-            }
-            return path;
+            return X3f(name, Color.Blue, tiff.ToArray());
         }
 
         /// <summary>The photo information of a bracketed X3F: its bracket amount and bracket range rows (labels and values).</summary>
