@@ -390,9 +390,10 @@ namespace LanveNor.Ui.Forms
 
         private void ProgressStatusDialogPrint_Paint(object sender, PaintEventArgs e)
         {
-            // Reaching 100 is the only way this dialog closes itself, since ControlBox is off. The
-            // timer shows the full bar for 500 ms before Close.
-            if (this.pgbProgressBar.Value == 100) //2012/11/08 ページ切替時のプログレスバーのおかしさを修正 
+            // Reaching 100 after the page's last image has been stored is the only way this dialog
+            // closes itself, since ControlBox is off; the engine's own 100 for an image does not
+            // close it. The timer shows the full bar for 500 ms before Close.
+            if (this.pgbProgressBar.Value == 100 && m_imageIndex == m_imageCount) //2012/11/08 ページ切替時のプログレスバーのおかしさを修正 
             {
                 Timer.Enabled = true;
             }
