@@ -342,6 +342,11 @@ public partial class SaveImageDialogBaseController : CtmPage4Modal
                 EMZ.System.GetString(S_STRING_TYPE.S_STRING_376),    //"dng"
                 EMZ.System.GetString(S_STRING_TYPE.S_STRING_385),    //"jpeg"
                 };
+                innerValueList = new int[]
+                {
+                Ifd.OUT_DNG,
+                Ifd.OUT_JPEG,
+                };
             }
             else
             {
@@ -350,6 +355,12 @@ public partial class SaveImageDialogBaseController : CtmPage4Modal
                 EMZ.System.GetString(S_STRING_TYPE.S_STRING_375),    //"tiff"
                 EMZ.System.GetString(S_STRING_TYPE.S_STRING_376),    //"dng"
                 EMZ.System.GetString(S_STRING_TYPE.S_STRING_385),    //"jpeg"
+                };
+                innerValueList = new int[]
+                {
+                Ifd.OUT_TIFF,
+                Ifd.OUT_DNG,
+                Ifd.OUT_JPEG,
                 };
             }
         }
