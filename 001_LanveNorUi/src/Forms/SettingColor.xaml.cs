@@ -19,7 +19,7 @@ namespace LanveNor.Ui.Forms
 		}
 
 		/// <summary>
-		/// Marks every group, including panel4, which SetUpdateAdjust in this class never reads.
+		/// Marks every group, including panel4, the tone curve group.
 		/// </summary>
 		private void allCheckOn()
 		{
@@ -155,6 +155,7 @@ namespace LanveNor.Ui.Forms
 				updataAdjust.Add(panel3.BatchUpdateParameters());
 				updataAdjust.Add(panel9.BatchUpdateParameters());
 				updataAdjust.Add(panel5.BatchUpdateParameters());
+				updataAdjust.Add(panel4.BatchUpdateParameters()); //Tone Curve
 				updataAdjust.Add(panel10.BatchUpdateParameters()); //Color
 
 				updataAdjust.Add(panel6.BatchUpdateParameters());
@@ -197,6 +198,11 @@ namespace LanveNor.Ui.Forms
 				if (updataAdjust7 != null)
 				{
 					updataAdjust.Add(updataAdjust7);
+				}
+				var updataAdjust14 = panel4.BatchUpdateParameters();
+				if (updataAdjust14 != null)
+				{
+					updataAdjust.Add(updataAdjust14);
 				}
 				var updataAdjust8 = panel10.BatchUpdateParameters();
 				if (updataAdjust8 != null)
