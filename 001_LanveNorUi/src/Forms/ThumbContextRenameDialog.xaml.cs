@@ -53,12 +53,13 @@ namespace LanveNor.Ui.Forms
 
             File orgFile = new File(sOrgFile);
             File newFile = new File(orgFile.FolderPath.CatPath(sNewName));
-            // The overwrite prompt does not stop the flow; MoveTo runs next with overwrite set
-            // either way.
+            // An existing target is replaced only when the user agrees to overwrite it; otherwise
+            // the dialog stays open so another name can be entered.
             if (newFile.Exists)
             {
                 //既にファイルが存在しています上書きしても問題ありませんか？
-                MainPage.DispMessage("Alert_RENAME_PATH_OVERWRITE", "Alert_RENAME_PATH_OVERWRITE_TITLE", true, this);
+                if (!MainPage.DispMessage("Alert_RENAME_PATH_OVERWRITE", "Alert_RENAME_PATH_OVERWRITE_TITLE", true, this))
+                    return;
             }
             // A failed move keeps the dialog open so the user can change the name and try again.
             if (!orgFile.MoveTo(newFile, true))
