@@ -360,7 +360,7 @@ namespace LanveNor.Ui.Forms
                                          stRECT rcInputImagePixel, IntPtr cpCamFile, int returnStatus,
                                          FuncImagePram param)
         {
-            SKImage skAInputImage = (SKImage)Marshal.PtrToStructure(cpInputImage, typeof(SKImage));
+            SKImage skAInputImage = SKImage.FromBitmap(bmOutputImage);
 
 
 
