@@ -284,8 +284,8 @@ namespace LanveNor.Ui
                         if (xeWindow.isChangeCheckState() && !protectTargets[0].Lock)
                         {
                             // The warning is shown only when the stored preference is exactly "1".
-                            // Any other value skips the dialog and leaves modalRet as OK, but in
-                            // that case the flag write-back below is skipped too.
+                            // Any other value skips the dialog and leaves modalRet as OK, so the
+                            // flags are written back without asking.
                             bool enableWarning = (PreferenceManager
                                                                  .getSPhotoproXMLFileStringValue("Warning/ComposeFlagOverWriteAlert")
                                                                 .Equals("1")) ? true : false;
@@ -307,51 +307,51 @@ namespace LanveNor.Ui
                                     PreferenceManager.setSPhotoproXMLFileValue("Preference/AllWarning",
                                                                                      "0", true);
                                 }
-                                if (modalRet == DialogResult.OK)
+                            }
+                            if (modalRet == DialogResult.OK)
+                            {
+                                ///①問題なければ以下の処理を行う。
+                                //一旦チェック状態を取得し、上書きしたTAG_HEAD_MARK_BITSにセット
+                                uint currentValue = 0;
+                                uint tagID = 0;
+                                uint markBits = 0;
+                                uint currentMarkBits = 0;
+
+                                tagID = (uint)(EmTagID.TAG_HEAD_MARK_BITS);
+                                if (protectTargets[0].imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_HEAD_MARK_BITS, ref currentValue) == -1)
                                 {
-                                    ///①問題なければ以下の処理を行う。
-                                    //一旦チェック状態を取得し、上書きしたTAG_HEAD_MARK_BITSにセット
-                                    uint currentValue = 0;
-                                    uint tagID = 0;
-                                    uint markBits = 0;
-                                    uint currentMarkBits = 0;
-
-                                    tagID = (uint)(EmTagID.TAG_HEAD_MARK_BITS);
-                                    if (protectTargets[0].imageFileInfoItem.imageFileInfo.getTagValue(EmTagID.TAG_HEAD_MARK_BITS, ref currentValue) == -1)
-                                    {
-                                        LanveNorUtility.LogDebug("getTagValue error:TAG_HEAD_MARK_BITS");
-                                        // A failed read or write returns without saving images.
-                                        // The finally block still clears PauseFileWatch.
-                                        return;
-                                    }
-
-                                    // 最下位の2bitを残す
-                                    currentMarkBits = currentValue & 0x03;
-
-                                    markBits = (this.xeWindow.getCheckedState() << 2) | currentMarkBits;
-
-                                    Ifd ifd = xeWindow.setIfdTagHead(tagID, markBits);
-
-
-                                    //メタ情報ファイルの更新
-                                    FileIOX3ifileInfo fileIOX3ifileInfo = new FileIOX3ifileInfo();
-                                    if (fileIOX3ifileInfo.writeX3iInfo(xeWindow.Item.imageFileInfoItem.imageFileInfo, ifd) == -1)
-                                    {
-                                        LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
-                                        return;
-                                    }
-
-                                    //InitialCheck情報を現在の値で上書き
-                                    for (int i = 0; i < xeWindow.refCtmListView.Items.Count(); i++)
-                                    {
-                                        // Makes the current check state the new baseline, so
-                                        // isChangeCheckState reports no change until the user
-                                        // edits again.
-                                        xeWindow.refCtmListView.Items[i].InitialChecked = xeWindow.refCtmListView.Items[i].Checked;
-                                    }
-
-                                    MainProcess.getInstance().preliminaryDeleteFile(xeWindow.Item.imageFileInfoItem.imageFileInfo.FileName);
+                                    LanveNorUtility.LogDebug("getTagValue error:TAG_HEAD_MARK_BITS");
+                                    // A failed read or write returns without saving images.
+                                    // The finally block still clears PauseFileWatch.
+                                    return;
                                 }
+
+                                // 最下位の2bitを残す
+                                currentMarkBits = currentValue & 0x03;
+
+                                markBits = (this.xeWindow.getCheckedState() << 2) | currentMarkBits;
+
+                                Ifd ifd = xeWindow.setIfdTagHead(tagID, markBits);
+
+
+                                //メタ情報ファイルの更新
+                                FileIOX3ifileInfo fileIOX3ifileInfo = new FileIOX3ifileInfo();
+                                if (fileIOX3ifileInfo.writeX3iInfo(xeWindow.Item.imageFileInfoItem.imageFileInfo, ifd) == -1)
+                                {
+                                    LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
+                                    return;
+                                }
+
+                                //InitialCheck情報を現在の値で上書き
+                                for (int i = 0; i < xeWindow.refCtmListView.Items.Count(); i++)
+                                {
+                                    // Makes the current check state the new baseline, so
+                                    // isChangeCheckState reports no change until the user
+                                    // edits again.
+                                    xeWindow.refCtmListView.Items[i].InitialChecked = xeWindow.refCtmListView.Items[i].Checked;
+                                }
+
+                                MainProcess.getInstance().preliminaryDeleteFile(xeWindow.Item.imageFileInfoItem.imageFileInfo.FileName);
                             }
                         }
 
