@@ -125,9 +125,9 @@ namespace LanveNor.Ui.Forms
                 var prefenceValue = "Warning/ComposeFlagOverWriteAlert";
                 var value = PreferenceManager.getSPhotoproXMLFileStringValue(prefenceValue);
 
-                // The warning and the restore inside it run only when this preference is exactly
-                // "1". Any other value, including the "0" written when the user ticks the box,
-                // skips both and goes straight to the save.
+                // The warning is shown only when this preference is exactly "1". Any other value,
+                // including the "0" written when the user ticks the box, skips it and leaves
+                // resultType as Yes, so the flags are restored without asking.
                 var isNoShow = (value.Equals("1")) ? true : false;
 
                 var resultType = DialogResult.Yes;
@@ -152,50 +152,50 @@ namespace LanveNor.Ui.Forms
                         var modePreferenceKey = "Preference/AllWarning";
                         PreferenceManager.setSPhotoproXMLFileValue(modePreferenceKey, "0", true);  
                     }
+                }
                     
-                    if (resultType == System.Windows.Forms.DialogResult.Yes)
+                if (resultType == System.Windows.Forms.DialogResult.Yes)
+                {
+                    // サムネイル復旧
+                    EmReturn emReturn = EmReturn.OK;
+                    uint checkBitValue = 0;
+                    uint markBitValue = 0;
+                    var fileInfo = m_saveSelectItemList[0].imageFileInfoItem.imageFileInfo;
+                    emReturn = fileInfo.getTagValue(EmTagID.TAG_HEAD_MARK_BITS, ref checkBitValue);
+                    if ((int)emReturn == (int)EmReturn.NG)
                     {
-                        // サムネイル復旧
-                        EmReturn emReturn = EmReturn.OK;
-                        uint checkBitValue = 0;
-                        uint markBitValue = 0;
-                        var fileInfo = m_saveSelectItemList[0].imageFileInfoItem.imageFileInfo;
-                        emReturn = fileInfo.getTagValue(EmTagID.TAG_HEAD_MARK_BITS, ref checkBitValue);
-                        if ((int)emReturn == (int)EmReturn.NG)
-                        {
-                            LanveNorUtility.LogDebug("getTagValue error:TAG_HEAD_MARK_BITS");
-                            // Returning here leaves the dialog open, with no preferences stored
-                            // and no save. The write failure below does the same.
-                            return;
-                        }
-                        // Bits 0 and 1 of TAG_HEAD_MARK_BITS are kept from the file as they are.
-                        // Bit 0 is the mark flag that createSaveMackItemList tests.
-                        markBitValue = (checkBitValue & 3u);
-
-                        // The edit window's checked state is placed above the two kept bits.
-                        // Example: a file value of 13 keeps 13 & 3 = 1, and a checked state of 5
-                        // becomes 5 << 2 = 20, so 20 | 1 = 21 is written.
-                        uint newTagValue = ((uint)m_xeWindow.getCheckedState() << 2) | markBitValue;
-                        Ifd ifd = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_HEAD_MARK_BITS, newTagValue);
-                        var fillex3i = new FileIOX3ifileInfo();
-                        emReturn = fillex3i.writeX3iInfo(m_xeWindow.m_item.imageFileInfoItem.imageFileInfo, ifd);
-                        if ((int)emReturn == (int)EmReturn.NG)
-                        {
-                            LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
-                            return;
-                        }
-                        var counter = m_xeWindow.getCtmListView.Items.Count();
-                        for (int index = 0; index < counter; index++)
-                        {
-
-                            // The current check states become the initial ones, so the list no
-                            // longer reports them as changed.
-                            m_xeWindow.getCtmListView.Items[index].InitialChecked = m_xeWindow.getCtmListView.Items[index].Checked;
-                        }
-                        // This is reached only after the file was rewritten with the restored
-                        // flags.
-                        m_mainProcess.preliminaryDeleteFile(m_xeWindow.m_item.imageFileInfoItem.imageFileInfo.FileName);
+                        LanveNorUtility.LogDebug("getTagValue error:TAG_HEAD_MARK_BITS");
+                        // Returning here leaves the dialog open, with no preferences stored
+                        // and no save. The write failure below does the same.
+                        return;
                     }
+                    // Bits 0 and 1 of TAG_HEAD_MARK_BITS are kept from the file as they are.
+                    // Bit 0 is the mark flag that createSaveMackItemList tests.
+                    markBitValue = (checkBitValue & 3u);
+
+                    // The edit window's checked state is placed above the two kept bits.
+                    // Example: a file value of 13 keeps 13 & 3 = 1, and a checked state of 5
+                    // becomes 5 << 2 = 20, so 20 | 1 = 21 is written.
+                    uint newTagValue = ((uint)m_xeWindow.getCheckedState() << 2) | markBitValue;
+                    Ifd ifd = BusinessLogic.SetIfdTagHead((uint)EmTagID.TAG_HEAD_MARK_BITS, newTagValue);
+                    var fillex3i = new FileIOX3ifileInfo();
+                    emReturn = fillex3i.writeX3iInfo(m_xeWindow.m_item.imageFileInfoItem.imageFileInfo, ifd);
+                    if ((int)emReturn == (int)EmReturn.NG)
+                    {
+                        LanveNorUtility.LogDebug("writeX3iInfo error:TAG_HEAD_MARK_BITS");
+                        return;
+                    }
+                    var counter = m_xeWindow.getCtmListView.Items.Count();
+                    for (int index = 0; index < counter; index++)
+                    {
+
+                        // The current check states become the initial ones, so the list no
+                        // longer reports them as changed.
+                        m_xeWindow.getCtmListView.Items[index].InitialChecked = m_xeWindow.getCtmListView.Items[index].Checked;
+                    }
+                    // This is reached only after the file was rewritten with the restored
+                    // flags.
+                    m_mainProcess.preliminaryDeleteFile(m_xeWindow.m_item.imageFileInfoItem.imageFileInfo.FileName);
                 }
 
             }
