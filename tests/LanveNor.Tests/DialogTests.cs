@@ -130,6 +130,36 @@ namespace LanveNor.Tests
         }
 
         /// <summary>
+        /// The browse window's save dialog on a list with no photo it can save (a plain JPEG): OK
+        /// warns that there is no folder, the dialog stays, and the stored setting name is kept.
+        /// </summary>
+        private static void SaveNothingSaveableBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string path = Path.Combine(Folder, "images", "a.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(40, 30, Color.Red))
+            {
+                bmp.Save(path, ImageFormat.Jpeg);
+            }
+            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingName", "A", true);
+            SaveImageDialogMain dialog = new SaveImageDialogMain(List(path));
+            dialog.Show();
+            Application.DoEvents();
+            bool warned = false;
+            Timer answer = ReviewWindowTests.Answer<MessageBoxDialogOK>(box => { warned = true; box.Close(); });
+            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+            answer.Stop();
+            Result(warned, dialog.Visible, PreferenceManager.getSPhotoproXMLFileStringValue("SaveDlg/SettingName"));
+        }
+
+        [Fact]
+        public void Save_NoSaveablePhoto_OkWarnsAndKeepsTheSettingName()
+        {
+            Assert.Equal(new object[] { true, true, "A" }, Run(SaveNothingSaveableBody));
+        }
+
+        /// <summary>
         /// The review window's File > Save once its picture is developed: OK is offered (nothing runs)
         /// and clicking it writes the picture.
         /// </summary>

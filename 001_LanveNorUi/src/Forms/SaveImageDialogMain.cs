@@ -143,15 +143,18 @@ namespace LanveNor.Ui.Forms
 
         /// <summary>
         /// SelectedItem is non-null only after Load has filled both combo boxes and set an index of
-        /// at least 0.
+        /// at least 0, so the setting names are stored only then.
         /// </summary>
         protected override void setSaveDlgPreference()
         {
             base.setSaveDlgPreference();
 
             // 前回選択の設定を保存
-            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingName", ctmComboBoxColor.SelectedItem.ToString(), true);
-            PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingBWName", ctmComboBoxBw.SelectedItem.ToString(), true);
+            if (ctmComboBoxColor.SelectedItem != null)
+            {
+                PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingName", ctmComboBoxColor.SelectedItem.ToString(), true);
+                PreferenceManager.setSPhotoproXMLFileValue("SaveDlg/SettingBWName", ctmComboBoxBw.SelectedItem.ToString(), true);
+            }
 
             // With no setting radio checked, 0 is stored, and the next Load reads it back as
             // SETTING_X3F.
