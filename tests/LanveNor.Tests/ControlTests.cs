@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using LanveNor.Ui.Control;
 using LanveNor.Ui.UiParts;
 using Xunit;
+using static LanveNor.Tests.ProgramHost;
 
 namespace LanveNor.Tests
 {
@@ -173,6 +174,41 @@ namespace LanveNor.Tests
                 panel.AdjustParam = param;
                 Assert.Equal(switchId, Assert.Single(sent));
             }
+        }
+
+        /// <summary>
+        /// The tone curve palette with only the batch callback set, in custom mode, leaves
+        /// monochrome: the saved colour curve comes back and the reset button is enabled again.
+        /// </summary>
+        private static void ToneCurveLeavesMonochromeBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            LanveNor.Ui.Forms.ToneCurvePanel panel = new LanveNor.Ui.Forms.ToneCurvePanel { usWindowID = 1, eFilterMode = LanveNor.Common.EmFilterMode.CUSTOM_MODE };
+            panel.CbPaletteParamBatch = (id, p) => { };
+            panel.CapabilityData = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData();
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters colour = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters
+            {
+                eProcessMode = LanveNor.Common.EProcessMode.E_PROCESS_MODE_COLOR,
+                eColorMode = LanveNor.Common.EColorMode.E_COLOR_MODE_STANDARD,
+            };
+            for (int i = 0; i < 6; i++)
+            {
+                typeof(LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters).GetField("ulFieldPresents" + i + "Org").SetValue(colour, uint.MaxValue);
+            }
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters mono = colour.clone();
+            mono.eColorMode = LanveNor.Common.EColorMode.E_COLOR_MODE_MONOCHROME;
+            Button reset = Field<Button>(panel, "btnReset");
+            panel.AdjustParam = colour;
+            panel.AdjustParam = mono;
+            bool resetInMono = reset.Enabled;
+            panel.AdjustParam = colour;
+            Result(resetInMono, reset.Enabled);
+        }
+
+        [Fact]
+        public void ToneCurveLeavingMonochromeWithOnlyTheBatchCallback_EnablesTheCurveAgain()
+        {
+            Assert.Equal(new object[] { false, true }, Run(ToneCurveLeavesMonochromeBody));
         }
     }
 }

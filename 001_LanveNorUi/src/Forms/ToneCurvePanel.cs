@@ -332,14 +332,14 @@ namespace LanveNor.Ui.Forms
                             ctlEnable = true;
                         }
                         // After a restore, the string colour and all five marker positions are
-                        // sent back through the callbacks. This is needed because only the panel's
-                        // own controls changed, and the rest of the application still holds the
-                        // monochrome values.
+                        // sent back through the review-window callback when it is set. This is
+                        // needed because only the panel's own controls changed, and the rest of
+                        // the application still holds the monochrome values.
                         if (nPrevChanged)
                         {
                             var p = new AdjustChangeParam();
                             p.iValue = (int)param.eToneCurveEditorStringColor;
-                            ctmToneCurve.ctmLimitSlider.CbPaletteParam(EAdjustmentParameters.E_FID_eToneCurveEditorStringColor, p);
+                            ctmToneCurve.ctmLimitSlider.CbPaletteParam?.Invoke(EAdjustmentParameters.E_FID_eToneCurveEditorStringColor, p);
 
                             p.Dispose();
 
