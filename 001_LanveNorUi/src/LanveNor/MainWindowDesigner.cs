@@ -1465,7 +1465,7 @@ public partial class MainWindow : Form
         // 
         this.splMain.BackColor = SystemColors.ControlText;
         this.splMain.Location = new Point(235, 76);
-        this.splMain.MinExtra = iDelayMsec;
+        this.splMain.MinExtra = 100;
         this.splMain.MinSize = 235;
         this.splMain.Name = "splMain";
         this.splMain.Size = new Size(9, 445);
