@@ -352,6 +352,65 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { false, 90 }, Run(X3iRotateBody));
         }
 
+        /// <summary>An uncompressed 8-bit RGB TIFF of picture without the (optional) orientation tag.</summary>
+        private static byte[] TiffWithoutOrientation(Bitmap picture)
+        {
+            int w = picture.Width, h = picture.Height;
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(ms);
+            bw.Write(new byte[] { (byte)'I', (byte)'I', 42, 0 }); bw.Write(8u);
+            // tag, type (3 SHORT, 4 LONG), count, value: width, height, 8 bits each at 122, none, RGB, strip at 128, 3 samples, one strip
+            uint[][] tags = { new uint[] { 256, 4, 1, (uint)w }, new uint[] { 257, 4, 1, (uint)h }, new uint[] { 258, 3, 3, 122 }, new uint[] { 259, 3, 1, 1 },
+                              new uint[] { 262, 3, 1, 2 }, new uint[] { 273, 4, 1, 128 }, new uint[] { 277, 3, 1, 3 }, new uint[] { 278, 4, 1, (uint)h },
+                              new uint[] { 279, 4, 1, (uint)(w * h * 3) } };
+            bw.Write((ushort)tags.Length);
+            foreach (uint[] t in tags) { bw.Write((ushort)t[0]); bw.Write((ushort)t[1]); bw.Write(t[2]); bw.Write(t[3]); }
+            bw.Write(0u);
+            bw.Write(new ushort[] { 8, 8, 8 }.SelectMany(BitConverter.GetBytes).ToArray());
+            for (int y = 0; y < h; y++)
+            {
+                for (int x = 0; x < w; x++)
+                {
+                    Color c = picture.GetPixel(x, y);
+                    bw.Write(new[] { c.R, c.G, c.B });
+                }
+            }
+            return ms.ToArray();
+        }
+
+        /// <summary>
+        /// Edit > rotate cw on a TIFF without an orientation tag, the browse window showing it in its
+        /// quick check view: the save dialog (for files that cannot be turned) is cancelled. Gives the
+        /// quick check picture's size before and after.
+        /// </summary>
+        private static void RotateCancelledBody()
+        {
+            string path = Path.Combine(Folder, "images", "b.tif");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap picture = X3IEditWindowTests.Picture(600, 400, Color.Blue))
+            {
+                File.WriteAllBytes(path, TiffWithoutOrientation(picture));
+            }
+            LanveNor.ReviewWindow rw = DoubleClick(path);
+            NextImage(rw, null);
+            Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10);
+            MainWindow window = MainWindow.GetInstance(null);
+            Call(window, "mDispThumbHorizontal_Click", null, EventArgs.Empty);
+            Size before = Field<Image>(window, "m_ImageBaseQuickCheck").Size;
+            bool dialog = false;
+            Answer<SaveImageDialogReview>(d => { dialog = true; d.Close(); });
+            Click(rw, "mRotateR");
+            Result(dialog, before.Width, before.Height, Field<Image>(window, "m_ImageBaseQuickCheck").Size.Width, Field<Image>(window, "m_ImageBaseQuickCheck").Size.Height);
+        }
+
+        [Fact]
+        public void RotateCw_SaveCancelled_LeavesTheQuickCheckPicture()
+        {
+            object[] r = Run(RotateCancelledBody);
+            Assert.True((bool)r[0], "no save dialog came");
+            Assert.Equal(new object[] { 600, 400, 600, 400 }, r.Skip(1).ToArray());
+        }
+
         /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>
         private static void WarnBody()
         {

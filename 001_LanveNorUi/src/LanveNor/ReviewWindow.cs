@@ -345,6 +345,8 @@ namespace LanveNor
             uint OrientationInfo = (uint)0;
             ushort OrientationInfoJPEG = (ushort)0;
             bool isAddition = rotateFlipType == RotateFlipType.Rotate90FlipNone;// 方向加算か
+            // Set once the tag write succeeds or the turned copy is saved; the views below follow it.
+            bool isRotated = false;
             //  Fovb & JPEG
             OrientationInfoJPEG = 0;
             // The return value is ignored. If the tag cannot be read, OrientationInfoJPEG stays 0,
@@ -389,6 +391,7 @@ namespace LanveNor
                             // carrying the new rotation.
                             SetAdjustmentParameters.SetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eRotate);
                             pictBoxImageRotate(rotateFlipType);
+                            isRotated = true;
                         }
                     }
                     #endregion
@@ -416,6 +419,7 @@ namespace LanveNor
 						this.m_AdjustParam.eRotate = BusinessLogic.GetERotateFromConstJPEG(OrientationInfoJPEG);
 						SetAdjustmentParameters.SetFieldPresents(this.m_AdjustParam, EAdjustmentParameters.E_FID_eRotate);
 						pictBoxImageRotate(rotateFlipType);
+						isRotated = true;
                     }
                     #endregion
                 }
@@ -461,6 +465,7 @@ namespace LanveNor
 
                     //UI更新
                     main.folderRedisplayProvisional(sv.saveDirPath);//更新先のフォルダが現在表示しているフォルダと異なる可能性がある
+                    isRotated = true;
                 }
                 // The dialog is disposed whether the user confirmed or cancelled.
                 sv.Dispose();
@@ -471,8 +476,9 @@ namespace LanveNor
             #region クイックチェックへの反映
 
             // The thumbnail and quick-check views are rotated only when the item's Rotate flag is
-            // not set. This runs after both paths, even when the dialog was cancelled.
-            if (!Item.Rotate)
+            // not set and the file was turned above: not when the dialog was cancelled or the tag
+            // write failed.
+            if (!Item.Rotate && isRotated)
             {
                 // The cached thumbnail bitmap is rotated in memory, and then the list's thumbnail
                 // cache is rebuilt so the list shows it.
