@@ -814,9 +814,8 @@ namespace LanveNor.Common
             }
 
             // 3:2 is the default when no target is within 0.05. The targets are checked in order
-            // 2.33, 1.77, 1.33, 1.5, 1.23, 1.0, and the first within tolerance wins. Example: 6000
-            // by 4000 gives 1.5, so 3:2. 7000 by 6000 gives 1.167, which misses 1.23 by 0.063 and
-            // so falls back to 3:2.
+            // 2.33, 1.77, 1.33, 1.5, 1.16, 1.0, and the first within tolerance wins. Example: 6000
+            // by 4000 gives 1.5, so 3:2. 7000 by 6000 gives 1.167, so 7:6.
             E_ASPECT_RATIO_SETTING setting = (bDC ? E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2 : E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2);
             if ((System.Math.Abs(2.33f - fW)) <= 0.05f)
             {
@@ -834,7 +833,7 @@ namespace LanveNor.Common
             {
                 setting = (bDC ? E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_3_2 : E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_3_2);
             }
-            else if ((System.Math.Abs(1.23f - fW)) <= 0.05f)
+            else if ((System.Math.Abs(1.16f - fW)) <= 0.05f)
             {
                 setting = (bDC ? E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_DC_7_6 : E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6);
             }

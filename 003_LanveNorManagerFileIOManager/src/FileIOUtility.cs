@@ -387,7 +387,7 @@ namespace LanveNor.Manager.FileIOManager
                         dWidth = dHeight / 4.0 * 3.0;
                         break;
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
-                        dWidth = dHeight / 7.0 * 5.65;
+                        dWidth = dHeight / 7.0 * 6.0;
                         break;
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
                         dWidth = dHeight;
@@ -414,7 +414,7 @@ namespace LanveNor.Manager.FileIOManager
                         dHeight = dWidth / 4.0 * 3.0;
                         break;
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6:
-                        dHeight = dWidth / 7.0 * 5.65;
+                        dHeight = dWidth / 7.0 * 6.0;
                         break;
                     case E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_1_1:
                         dHeight = dWidth;

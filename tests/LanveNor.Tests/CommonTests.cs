@@ -34,6 +34,17 @@ namespace LanveNor.Tests
             Assert.Equal(expected, LanveNorUtility.getAspectRateFromCropPos(1080, 1920, dcCroppingRaw, dataFormat));
         }
 
+        [Fact]
+        public void AspectFromSize_SevenBySixCropOfTheTableIsReadBackAsSevenBySix_AndThumbnailedSo()
+        {
+            var c = Const.F23_HI_IMAGE_SIZE_NORMAL[(int)E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6];
+            Assert.Equal(E_ASPECT_RATIO_SETTING.E_ASPECT_RATIO_7_6,
+                LanveNorUtility.getAspectRateFromCropPos((ushort)(c.usRight - c.usLeft), (ushort)(c.usBottom - c.usTop)));
+            int w = 0, h = 0;
+            Manager.FileIOManager.FileIOUtility.calculationThumbnailImageRatio(160, 700, 600, ref w, ref h, false);
+            Assert.Equal(new[] { 160, 137 }, new[] { w, h });
+        }
+
         // ---- the crop an aspect setting gives, chosen by the image width ----
 
         [Fact]
