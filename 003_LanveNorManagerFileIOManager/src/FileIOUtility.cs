@@ -773,10 +773,9 @@ namespace LanveNor.Manager.FileIOManager
             }
             else
             {
-                // When the image already fits, the copy is drawn at exactly width x height, so it
-                // is stretched to the target rather than keeping its own size.
-                int newHeight = height;
-                int newWidth = width;
+                // When the image already fits, the copy keeps its own size.
+                int newHeight = image.Height;
+                int newWidth = image.Width;
                 newImage = new System.Drawing.Bitmap(image, newWidth, newHeight);
             }
         }
