@@ -272,5 +272,21 @@ namespace LanveNor.Tests
             list.Items.Add(item);
             Assert.True(Ui.Common.BusinessLogicMenu.CtmIsX3IFileExist(list, false, false, false, true, false));
         }
+
+        [Fact]
+        public void CtmIsX3IFileExist_FocusCheckOnAJpegIsFalse_OnAnX3iTrue()
+        {
+            var list = new Ui.View.CtmListView();
+            var jpeg = new Ui.View.CtmListViewItem("a.jpg");
+            jpeg.imageFileInfoItem.imageFileInfo = new Manager.FileIOManager.ImageFileInfo { FileType = Manager.FileIOManager.EmFileType.JPEG };
+            var x3i = new Ui.View.CtmListViewItem("d.x3i");
+            x3i.imageFileInfoItem.imageFileInfo = new Manager.FileIOManager.ImageFileInfo { FileType = Manager.FileIOManager.EmFileType.FOVi };
+            list.Items.Add(jpeg);
+            list.Items.Add(x3i);
+            list.Items.FocusedItem = jpeg;
+            Assert.False(Ui.Common.BusinessLogicMenu.CtmIsX3IFileExist(list, false, true, false, false, false));
+            list.Items.FocusedItem = x3i;
+            Assert.True(Ui.Common.BusinessLogicMenu.CtmIsX3IFileExist(list, false, true, false, false, false));
+        }
     }
 }

@@ -215,7 +215,7 @@ namespace LanveNor.Ui.Common
             {
                 CtmListViewItem focusItem = ctmListView.Items.FocusedItem;
 
-                bRetBool = IsSFFFileExist(focusItem, bSensorDllCapability);
+                bRetBool = IsX3IExistAndCapability(focusItem, bSensorDllCapability);
 
                 if (bRetBool)
                 {
