@@ -47,8 +47,8 @@ namespace LanveNor.Manager.FileIOManager {
                 }
             }
             else {
-                int newHeight = height;
-                int newWidth = width;
+                int newHeight = image.Height;
+                int newWidth = image.Width;
                 newImage = new Bitmap(image, newWidth, newHeight);
             }
         }
