@@ -36,8 +36,9 @@ namespace LanveNor.Main.MainProcess
             m_lockTaken = __lockTaken;
 
             // A copy of the incoming parameters is kept as the current state before anything below
-            // changes ImageAdjParam.
-            m_CurrentAdjustParam = param.clsAdjustmentParameters.clone();
+            // changes ImageAdjParam. A null param is refused inside the try, which releases the lock.
+            if (param != null)
+                m_CurrentAdjustParam = param.clsAdjustmentParameters.clone();
             int ret = 0;
             string cameraModel = "";
             ulong processVersion = 0;

@@ -149,8 +149,10 @@ namespace LanveNor.Main.MainProcess
             m_lockTaken = isLockTaken;
 
             // A clone is stored so the current adjustment state is kept even though
-            // clsAdjustmentParameters is changed in place further down.
-            m_CurrentAdjustParam = param.clsAdjustmentParameters.clone();
+            // clsAdjustmentParameters is changed in place further down. A null param is
+            // refused inside the try, which releases the lock.
+            if (null != param)
+                m_CurrentAdjustParam = param.clsAdjustmentParameters.clone();
             Int32 returnStatus = 0;
 
             // edittingImage method param of argument fileName
