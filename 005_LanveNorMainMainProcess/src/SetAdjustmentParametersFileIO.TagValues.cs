@@ -572,10 +572,16 @@ namespace LanveNor.Main.MainProcess
 								pos = str.IndexOf('/');
 							}
 						}
+						// A fraction such as "1/250" is numerator over denominator.
+						if (0 < pos && '/' == str[pos])
+						{
+							UInt32.TryParse(str.Substring(0, pos), out rational[0]);
+							UInt32.TryParse(str.Substring(pos + 1), out rational[1]);
+						}
 						// For example, "0.125" becomes "0125" with pos 1, so 125 / 10^(4-1) =
 						// 125/1000, reduced to 1/8. A string with no separator leaves rational
 						// unchanged.
-						if (0 < pos)
+						else if (0 < pos)
 						{
 							int slTemp = 0;
 							str = str.Remove(pos, 1);
