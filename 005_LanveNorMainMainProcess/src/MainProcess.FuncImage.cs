@@ -738,7 +738,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     else
                     {
-                        igrOutputImage = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
+                        igrOutputImage = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IntPtr)));
                         igrSurfaceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(uint)));
                         // The engine reads a 32-bit unsigned parameter block whose value is 65536;
                         // the outputs slot receives the surface pointer.

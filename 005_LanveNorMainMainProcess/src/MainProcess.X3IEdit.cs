@@ -501,7 +501,7 @@ namespace LanveNor.Main.MainProcess
                     }
                     else
                     {
-                        pSurfaceAddress = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
+                        pSurfaceAddress = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IntPtr)));
                         pSurfaceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
                         // The value written here is passed in as the requested surface parameter;
                         // the returned buffer address is read from pSurfaceAddress.
