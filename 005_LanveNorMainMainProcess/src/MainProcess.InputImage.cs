@@ -476,7 +476,7 @@ namespace LanveNor.Main.MainProcess
             
             IntPtr pHandle;
             IntPtr pSurfaceIndex;
-            pHandle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
+            pHandle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IntPtr)));
             pSurfaceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
             // pSurfaceIndex is an in/out cell. It carries the surface hint into getSurface and holds a
             // 32-bit value back out, and that value is read after the call. pHandle receives the
@@ -538,7 +538,7 @@ namespace LanveNor.Main.MainProcess
 				// A second, normal-hint surface serves as the scratch pixel buffer for
 				// readRawImage. It is handed back with returnSurface once the RAW data is in
 				// m_InputSurface.
-				IntPtr pHandle2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)));
+				IntPtr pHandle2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IntPtr)));
 				IntPtr pSurfaceIndex2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(UInt32)));
 				uint eHintSurface2 = (uint)EPxlSurface.eSrfHint_Normal;
 				Marshal.StructureToPtr(eHintSurface2, pSurfaceIndex2, false);
