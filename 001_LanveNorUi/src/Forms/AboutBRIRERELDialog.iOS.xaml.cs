@@ -194,7 +194,7 @@ namespace LanveNor.Ui.Forms
             }
             Forms.GetInstance().PageAboutBRIREREL = null;
 
-            Task.Run(() => Forms.GetInstance().Frm_AboutBRIRERELDialog.CloseModalPage(true, (int)DownloadManager.UPDATE_APP.bNewVersion_t));
+            Task.Run(() => Forms.GetInstance().Frm_AboutBRIRERELDialog.CloseModalPage(true, (int)DownloadManager.UPDATE_APP.LENS));
 
         }
 
