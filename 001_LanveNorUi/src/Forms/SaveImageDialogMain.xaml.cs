@@ -551,7 +551,7 @@ namespace LanveNor.Ui.Forms
                 case 0:
                     // 画面に表示している画像ファイル
                     ifd.ifd4MultiTiff = new List<Ifd4MultiTiff>();
-                    foreach (var item in this.mainWindowSelectedItems)
+                    foreach (var item in this.selectedMainWindowItems)
                     {
                         Ifd4MultiTiff imageInfo = new Ifd4MultiTiff();
                         imageInfo.sourcePath = item.filePath;
