@@ -265,7 +265,8 @@ namespace LanveNor.Ui.Forms
                             File oldFile = new File(sOldFilePath);
                             File newFile = new File(oldFile.FolderPath.ConcatPath(sNewFilePath+ oldFile.Extension));
 
-                            if (oldFile.Exists)
+                            // An existing target is replaced only when the user agrees to overwrite it.
+                            if (oldFile.Exists && (!newFile.Exists || MainPage.DispMessage("Alert_RENAME_PATH_OVERWRITE", "Alert_RENAME_PATH_OVERWRITE_TITLE", true, this)))
                             {
                                 Common.OnRenamed(oldFile.FullName, newFile.FullName, obj);
                                 oldFile.MoveTo(newFile, true);
