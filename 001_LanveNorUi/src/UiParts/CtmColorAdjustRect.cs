@@ -222,6 +222,11 @@ namespace LanveNor.Ui.UiParts{
 			}
 			double posX = PointImageView.CurrentPoint.X;
 			double posY = PointImageView.CurrentPoint.Y;
+			// The marker stands in parent coordinates; it is taken to chart coordinates first, so
+			// the clamps below keep it on the chart. Unlike the mouse path, this window uses the
+			// laid-out Width and Height rather than the requested size.
+			var visibleRect = new Microsoft.Maui.Graphics.Rect(ScrollX, ScrollY,Width, Height);
+			ImagePointToColorPosMac(ref posX,ref posY, visibleRect);
 			// Without a matching direction, such as NON_KEYUP, the event is treated as a left-key
 			// event with the position unchanged.
 			ColorEventType colorEventType = ColorEventType.KEY_LEFT;
@@ -269,10 +274,6 @@ namespace LanveNor.Ui.UiParts{
 			case LanveNor.Ui.Control.NSUtility.enumKeyDirection.NON_KEYUP:
 				break;
 			}
-			// Unlike the mouse path, this window uses the laid-out Width and Height rather than
-			// the requested size.
-			var visibleRect = new Microsoft.Maui.Graphics.Rect(ScrollX, ScrollY,Width, Height);
-			ImagePointToColorPosMac(ref posX,ref posY, visibleRect);
 			ChangePointValueFromWinPos((int)posX,(int)posY,bKeyUp, colorEventType);
 		}
 
