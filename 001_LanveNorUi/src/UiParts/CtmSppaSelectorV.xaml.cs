@@ -90,19 +90,19 @@ public partial class CtmSppaSelectorV : CtmSppaSelectorBase
 	}
 
     /// <summary>
-    /// Indices outside 0 to 2 are ignored.
+    /// Groups 1 to 3 check rows 0 to 2; other indices are ignored.
     /// </summary>
     private void SelectCell(int nIndex)
     {
         switch (nIndex)
         {
-            case 0:
+            case 1:
                 matrix0.IsChecked = true;
                 break;
-            case 1:
+            case 2:
                 matrix1.IsChecked = true;
                 break;
-            case 2:
+            case 3:
                 matrix2.IsChecked = true;
                 break;
         }
