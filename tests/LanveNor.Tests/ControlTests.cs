@@ -176,6 +176,30 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>USER toning values loaded into the monochrome toning palette are kept as the USER tone in gains of the channel maxima, as the graph keeps them.</summary>
+        [Fact]
+        public void ToningPaletteLoadsUserValuesAsGains()
+        {
+            using (LanveNor.Ui.Forms.MonoTorningPanel panel = new LanveNor.Ui.Forms.MonoTorningPanel())
+            {
+                panel.CapabilityData = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData
+                {
+                    usMonochromeTonePreset = 1 << 10,
+                    usMonochromeToneRedMax = 65535, usMonochromeToneGreenMax = 65535, usMonochromeToneBlueMax = 65535,
+                };
+                LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters
+                {
+                    eMonochromeTonePreset = LanveNor.Common.enMonochromeTorningPreset.USER,
+                    usMonochromeToneRed = 39321, usMonochromeToneGreen = 32768, usMonochromeToneBlue = 26214,
+                };
+                param.ulFieldPresents1Org = uint.MaxValue;
+                param.ulFieldPresents4Org = uint.MaxValue;
+                panel.AdjustParam = param;
+                LanveNor.Common.FColorFloat gains = Field<CtmCmbMonoTorning>(panel, "ctmComboBoxMonoTorning").getMonoTorningSettingParam(LanveNor.Common.enMonochromeTorningPreset.USER);
+                Assert.Equal(new[] { 0.6, 0.5, 0.4 }, new[] { Math.Round(gains.R, 2), Math.Round(gains.G, 2), Math.Round(gains.B, 2) });
+            }
+        }
+
         /// <summary>
         /// The tone curve palette with only the batch callback set, in custom mode, leaves
         /// monochrome: the saved colour curve comes back and the reset button is enabled again.

@@ -182,7 +182,9 @@ namespace LanveNor.Ui.Forms
                             {
                                 // ユーザー設定のプリセットに保存
                                 ctmComboBoxMonoTorning.setMonoTorningSettingCustumParam(
-                                    new FColorFloat(value.usMonochromeToneRed, value.usMonochromeToneGreen, value.usMonochromeToneBlue));
+                                    new FColorFloat((double)value.usMonochromeToneRed / ctmColorAdjust.usColorAdjustRedMax,
+                                                    (double)value.usMonochromeToneGreen / ctmColorAdjust.usColorAdjustGreenMax,
+                                                    (double)value.usMonochromeToneBlue / ctmColorAdjust.usColorAdjustBlueMax));
                             }
 
                             // カラーグラフの下に出る調整値を反映
