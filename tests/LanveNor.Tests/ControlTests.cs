@@ -200,6 +200,27 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>A user's slider move in the monochrome vignetting palette turns its switch on, also after loading parameters failed midway.</summary>
+        [Fact]
+        public void VignettingSliderMoveAfterFailedLoadTurnsSwitchOn()
+        {
+            using (LanveNor.Ui.Forms.MonoVignettingEffectPanel panel = new LanveNor.Ui.Forms.MonoVignettingEffectPanel())
+            {
+                panel.CapabilityData = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData
+                {
+                    srVignettingEffectAmountMax = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters.SRATIONAL { slNum = 10, slDen = 1 },
+                    srVignettingEffectAmountStep = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters.SRATIONAL { slNum = 1, slDen = 1 },
+                };
+                LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters();
+                param.ulFieldPresents1Org = uint.MaxValue;
+                int calls = 0;
+                panel.CbPaletteParam = (i, p) => { if (calls++ == 0) throw new InvalidOperationException(); };
+                panel.AdjustParam = param;
+                Field<CtmAdjustSlider>(panel, "ctmAdjSliderVignettingEffectAmount").ctmMultiSlider.ctmSlider.Value = 5;
+                Assert.True(Field<CtmCheckBox>(panel, "ckbShadeff").Checked);
+            }
+        }
+
         /// <summary>
         /// The tone curve palette with only the batch callback set, in custom mode, leaves
         /// monochrome: the saved colour curve comes back and the reset button is enabled again.

@@ -213,6 +213,7 @@ namespace LanveNor.Ui.Forms
                 }
                 catch (System.Exception)
                 {
+                    m_bLogicEvent = false;
                 }
             }
         }

@@ -189,6 +189,7 @@ namespace LanveNor.Ui.Forms
                 catch (Exception)
                 {
                     // 処理をスキップする
+                    this.m_bLogicEvent = false;
                 }
             }
         }
