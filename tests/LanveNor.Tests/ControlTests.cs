@@ -176,6 +176,22 @@ namespace LanveNor.Tests
             }
         }
 
+        /// <summary>A colour mixing change sent under the red or green id rewrites all three channels and flags all three present.</summary>
+        [Theory]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usColorMixingRed)]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usColorMixingGreen)]
+        public void ThreeChannelChangeUnderRedOrGreenIdFlagsAllThree(LanveNor.Common.EAdjustmentParameters id)
+        {
+            LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData capability = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData
+            {
+                usColorMixingRedMax = 32768, usColorMixingGreenMax = 32768, usColorMixingBlueMax = 32768,
+                usMonochromeToneRedMax = 32768, usMonochromeToneGreenMax = 32768, usMonochromeToneBlueMax = 32768,
+            };
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters();
+            LanveNor.Ui.AdustPalette.AdjustChangeParam change = new LanveNor.Ui.AdustPalette.AdjustChangeParam { floatR = 0.5f, floatG = 0.75f, floatB = 1.25f };
+            Assert.Equal(3, LanveNor.Ui.AdustPalette.AdjustPaletteModifyControl.setPaletteParam(id, change, param, capability));
+        }
+
         /// <summary>USER toning values loaded into the monochrome toning palette are kept as the USER tone in gains of the channel maxima, as the graph keeps them.</summary>
         [Fact]
         public void ToningPaletteLoadsUserValuesAsGains()

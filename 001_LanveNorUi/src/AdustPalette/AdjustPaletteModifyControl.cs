@@ -68,14 +68,17 @@ namespace LanveNor.Ui.AdustPalette
                     AdjustParam.ulFieldPresents1 |= (uint)(1 << ((Int32)id - 32));
 
                     // All three colour-mixing ids are handled by one case that rewrites red, green
-                    // and blue at once. Only the blue id adds extra bits here, so a change sent
-                    // under the red or green id marks just its own bit.
-                    if( id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingBlue )
+                    // and blue at once, so whichever of them the change is sent under, all three
+                    // bits are marked.
+                    if( id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingRed ||
+                        id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingGreen ||
+                        id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingBlue )
                     {
-                        // 0x40000 is bit 18 and 0x80000 is bit 19 of group 1, which are the bits
-                        // of ids 50 and 51.
+                        // 0x40000, 0x80000 and 0x100000 are bits 18, 19 and 20 of group 1, which
+                        // are the bits of ids 50, 51 and 52.
                         AdjustParam.ulFieldPresents1 |= 0x40000;
                         AdjustParam.ulFieldPresents1 |= 0x80000;
+                        AdjustParam.ulFieldPresents1 |= 0x100000;
                     }
                     else if (id == PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue)
                     {
