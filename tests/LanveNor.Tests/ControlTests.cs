@@ -176,10 +176,12 @@ namespace LanveNor.Tests
             }
         }
 
-        /// <summary>A colour mixing change sent under the red or green id rewrites all three channels and flags all three present.</summary>
+        /// <summary>A colour mixing or monochrome tone change sent under the red or green id rewrites all three channels and flags all three present.</summary>
         [Theory]
         [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usColorMixingRed)]
         [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usColorMixingGreen)]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usMonochromeToneRed)]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usMonochromeToneGreen)]
         public void ThreeChannelChangeUnderRedOrGreenIdFlagsAllThree(LanveNor.Common.EAdjustmentParameters id)
         {
             LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData capability = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData

@@ -69,7 +69,7 @@ namespace LanveNor.Ui.AdustPalette
 
                     // All three colour-mixing ids are handled by one case that rewrites red, green
                     // and blue at once, so whichever of them the change is sent under, all three
-                    // bits are marked.
+                    // bits are marked. The same holds for the three monochrome tone ids.
                     if( id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingRed ||
                         id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingGreen ||
                         id == PpCommon.EAdjustmentParameters.E_FID_usColorMixingBlue )
@@ -80,12 +80,15 @@ namespace LanveNor.Ui.AdustPalette
                         AdjustParam.ulFieldPresents1 |= 0x80000;
                         AdjustParam.ulFieldPresents1 |= 0x100000;
                     }
-                    else if (id == PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue)
+                    else if (id == PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneRed ||
+                             id == PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneGreen ||
+                             id == PpCommon.EAdjustmentParameters.E_FID_usMonochromeToneBlue)
                     {
-                        // 0x8000000 is bit 27 and 0x10000000 is bit 28 of group 1, which are the
-                        // bits of ids 59 and 60.
+                        // 0x8000000, 0x10000000 and 0x20000000 are bits 27, 28 and 29 of group 1,
+                        // which are the bits of ids 59, 60 and 61.
                         AdjustParam.ulFieldPresents1 |= 0x8000000;
                         AdjustParam.ulFieldPresents1 |= 0x10000000;
+                        AdjustParam.ulFieldPresents1 |= 0x20000000;
                     }
 
                     PmManager.SetAdjustmentParameters.SetNumberOfFields( AdjustParam );
