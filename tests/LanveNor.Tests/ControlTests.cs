@@ -240,6 +240,43 @@ namespace LanveNor.Tests
         }
 
         /// <summary>
+        /// The fringe palette of a review window, showing the capture values and reset to them (so
+        /// no slider moves), then a user's move of the green amount slider: the green box is ticked.
+        /// </summary>
+        private static void FringeCaptureResetBody()
+        {
+            LanveNor.ReviewWindow rw = ReviewWindowTests.Open();
+            LanveNor.Ui.Forms.FringeCorrectPanel panel = Field<LanveNor.Ui.Forms.FringeCorrectPanel>(LanveNor.Ui.Forms.PaletteParam.Palette2, "m_pnlFringeCorrect");
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters.SRATIONAL ten = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters.SRATIONAL { slNum = 10, slDen = 1 };
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters.SRATIONAL one = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters.SRATIONAL { slNum = 1, slDen = 1 };
+            panel.CapabilityData = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData
+            {
+                srDefringeGreenRangeMax = ten, srDefringeGreenRangeStep = one, srDefringeGreenFuzzinessMax = ten, srDefringeGreenFuzzinessStep = one,
+                srDefringeMagentaRangeMax = ten, srDefringeMagentaRangeStep = one, srDefringeMagentaFuzzinessMax = ten, srDefringeMagentaFuzzinessStep = one,
+            };
+            // The palette shows the capture values, with every field present.
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = rw.AdjustParam_forCaptReset.clone();
+            for (int i = 0; i < 6; i++)
+            {
+                typeof(LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters).GetField("ulFieldPresents" + i + "Org").SetValue(param, uint.MaxValue);
+            }
+            panel.AdjustParam = param;
+            LanveNor.Ui.Common.CommonPreference.eResetMode = LanveNor.Ui.Common.EPaletteReset.E_PALETTE_RESET_CAMERA;
+            Call(panel, "ctmCmnButtonReset_Click", null, EventArgs.Empty);
+            CtmCheckBox green = Field<CtmCheckBox>(panel, "ckbGreen");
+            bool tickedByReset = green.Checked;
+            TrackBar slider = Field<CtmAdjustSlider>(panel, "ctmAdjustSliderDosageGreen").ctmMultiSlider.ctmSlider;
+            slider.Value = slider.Value == slider.Maximum ? slider.Minimum : slider.Maximum;
+            Result(tickedByReset, green.Checked);
+        }
+
+        [Fact]
+        public void FringeSliderMoveAfterCaptureReset_TicksTheBox()
+        {
+            Assert.Equal(new object[] { false, true }, Run(FringeCaptureResetBody));
+        }
+
+        /// <summary>
         /// The tone curve palette with only the batch callback set, in custom mode, leaves
         /// monochrome: the saved colour curve comes back and the reset button is enabled again.
         /// </summary>

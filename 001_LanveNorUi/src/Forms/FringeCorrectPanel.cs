@@ -714,8 +714,8 @@ namespace LanveNor.Ui.Forms
         private void paletteResetShootingAdjust()
         {
             // This restores every control from the values kept at capture time. Each slider reset
-            // flag is raised just before its value is set, so the restore does not tick a box
-            // through the slider handlers.
+            // flag is raised just before its value is set, and only when the value changes, so the
+            // restore does not tick a box through the slider handlers and no flag is left set.
             try
             {
                 /* Hue color parameter resets to initial value */
@@ -727,18 +727,30 @@ namespace LanveNor.Ui.Forms
                 setGreenHueValue(reviewWindow.AdjustParam_forCaptReset.ssDefringeGreenHue);
                 changeDefringeHueValue(this.m_eHueDefringeGreenId, reviewWindow.AdjustParam_forCaptReset.ssDefringeGreenHue);
 
-                m_bResetGreenRange = true;
-                this.ctmAdjustSliderHueRangeGreen.ctmMultiSlider.ctmSlider.Value = (short)reviewWindow.AdjustParam_forCaptReset.srDefringeGreenRange.slNum;
-                m_bResetGreenFuzziness = true;
-                this.ctmAdjustSliderDosageGreen.ctmMultiSlider.ctmSlider.Value = (short)reviewWindow.AdjustParam_forCaptReset.srDefringeGreenFuzziness.slNum;
+                if (this.ctmAdjustSliderHueRangeGreen.ctmMultiSlider.ctmSlider.Value != (short)reviewWindow.AdjustParam_forCaptReset.srDefringeGreenRange.slNum)
+                {
+                    m_bResetGreenRange = true;
+                    this.ctmAdjustSliderHueRangeGreen.ctmMultiSlider.ctmSlider.Value = (short)reviewWindow.AdjustParam_forCaptReset.srDefringeGreenRange.slNum;
+                }
+                if (this.ctmAdjustSliderDosageGreen.ctmMultiSlider.ctmSlider.Value != (short)reviewWindow.AdjustParam_forCaptReset.srDefringeGreenFuzziness.slNum)
+                {
+                    m_bResetGreenFuzziness = true;
+                    this.ctmAdjustSliderDosageGreen.ctmMultiSlider.ctmSlider.Value = (short)reviewWindow.AdjustParam_forCaptReset.srDefringeGreenFuzziness.slNum;
+                }
 
                 setMagentaHueValue(reviewWindow.AdjustParam_forCaptReset.ssDefringeMagentaHue);
                 this.changeDefringeHueValue(this.m_eHueDefringeMagentaId, reviewWindow.AdjustParam_forCaptReset.ssDefringeMagentaHue);
 
-                m_bResetMagentaRange = true;
-                this.ctmAdjustSliderHueRangeMagenta.ctmMultiSlider.ctmSlider.Value = (short)reviewWindow.AdjustParam_forCaptReset.srDefringeMagentaRange.slNum;
-                m_bResetMagentaFuzziness = true;
-                this.ctmAdjustSliderDosageMagenta.ctmMultiSlider.ctmSlider.Value = reviewWindow.AdjustParam_forCaptReset.srDefringeMagentaFuzziness.slNum;
+                if (this.ctmAdjustSliderHueRangeMagenta.ctmMultiSlider.ctmSlider.Value != (short)reviewWindow.AdjustParam_forCaptReset.srDefringeMagentaRange.slNum)
+                {
+                    m_bResetMagentaRange = true;
+                    this.ctmAdjustSliderHueRangeMagenta.ctmMultiSlider.ctmSlider.Value = (short)reviewWindow.AdjustParam_forCaptReset.srDefringeMagentaRange.slNum;
+                }
+                if (this.ctmAdjustSliderDosageMagenta.ctmMultiSlider.ctmSlider.Value != reviewWindow.AdjustParam_forCaptReset.srDefringeMagentaFuzziness.slNum)
+                {
+                    m_bResetMagentaFuzziness = true;
+                    this.ctmAdjustSliderDosageMagenta.ctmMultiSlider.ctmSlider.Value = reviewWindow.AdjustParam_forCaptReset.srDefringeMagentaFuzziness.slNum;
+                }
 
                 this.Invalidate(true);
             }
