@@ -202,6 +202,7 @@ namespace LanveNor.Ui.Forms
                 catch (Exception)
                 {
                     // 処理をスキップする
+                    this.m_bLogicEvent = false;
                 }
             }
         }
