@@ -522,6 +522,10 @@ namespace LanveNor.Manager.FileIOManager
             long entryOffset = 0;
             long valueOffset = 0;
             ret = this.getSectionEntryFieldPosition(fileUpdate, uiSPPAOffset, eTagKind, ref entryOffset, ref valueOffset);
+            if (ret != EmReturn.OK)
+            {
+                return ret;
+            }
 
             fileUpdate.seek(entryOffset);
             ushort uiTag = 0;
