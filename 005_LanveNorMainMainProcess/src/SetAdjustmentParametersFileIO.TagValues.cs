@@ -214,7 +214,7 @@ namespace LanveNor.Main.MainProcess
 				ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 			}
 
-			return EmReturn.OK;
+			return retCode;
 		}
 		/// <summary>
 		/// Writes one SHORT_RATIONAL tag as a two-int array: numerator, then denominator. It uses
@@ -278,7 +278,7 @@ namespace LanveNor.Main.MainProcess
 				ifd.addEntry(imageFileInfo.fineIfdEntry(tagHead));
 			}
 
-			return EmReturn.OK;
+			return retCode;
 
 
 		}
