@@ -219,6 +219,40 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, 200 }, r);
         }
 
+        /// <summary>
+        /// The print dialog's picture loading of an X3F 3.0 whose developing fails on the loading
+        /// task: the error is shown, naming the file, and the dialog closes (it is closed after
+        /// 15 s otherwise).
+        /// </summary>
+        private static void PrintLoadFailsBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string path = Path.Combine(Folder, "images", "a.x3f");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Blue))
+            {
+                File.WriteAllBytes(path, FileIOTests.X3f30(bmp, "SD-T"));
+            }
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { List(path).Items[0] }, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            string shown = "";
+            Timer answer = ReviewWindowTests.Answer<MessageBoxDialogOK>(box => { shown = Field<Control>(box, "ctmShadowLabelDialogMessage1").Text; box.Close(); });
+            bool forced = false;
+            Timer stop = new Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            answer.Stop();
+            Result(shown.Contains("a.x3f"), forced);
+        }
+
+        [Fact]
+        public void PrintLoading_ErrorOnTheLoadingTask_IsShownAndClosesTheDialog()
+        {
+            Assert.Equal(new object[] { true, false }, Run(PrintLoadFailsBody));
+        }
+
         /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
         private static void RenameBody()
         {

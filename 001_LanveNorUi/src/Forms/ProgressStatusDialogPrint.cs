@@ -215,6 +215,7 @@ namespace LanveNor.Ui.Forms
                 {
                     this.funcPrintImage_Load();
                 });
+                t.ContinueWith(showLoadError, uiSyncContext);
             }
             else
             {
@@ -228,6 +229,19 @@ namespace LanveNor.Ui.Forms
             {
                 this.funcPrintImage_Load();
             });
+            t.ContinueWith(showLoadError, uiSyncContext);
+        }
+
+        /// <summary>
+        /// Shows the error that ended a loading task, with the file it names, on the UI thread;
+        /// the error box closes this dialog when it is dismissed.
+        /// </summary>
+        private void showLoadError(Task t)
+        {
+            if (t.Exception != null)
+            {
+                ErrDialog.showErrDialog(LanveNorException.getErrMsgId(t.Exception.InnerException), (t.Exception.InnerException as LanveNorException)?.strFileName, this, t.Exception.InnerException);
+            }
         }
 
         /// <U>[機能説明]</U><BR>
@@ -685,6 +699,7 @@ namespace LanveNor.Ui.Forms
                         {
                             this.imageEditEndCallBack(cpInputImage, cpLensInfo, (Bitmap)bmp, rcInputImagePixel, cpCamFile, 0, null);
                         });
+                        t.ContinueWith(showLoadError, uiSyncContext);
                         /// <U>[R]</U> プリント情報の取得 
                         PhotoInfo pi = PrintManager.getPhotoInfo(m_printItemList[offset]);
                         this.m_listOriginImageInfo.Add(pi);
