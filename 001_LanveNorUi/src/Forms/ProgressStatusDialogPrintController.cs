@@ -609,6 +609,13 @@ namespace LanveNor.Ui.Forms
 					{
                        ImageEditEndCallBack(cpInputImage, cpLensInfo, (Bitmap)aviThumb, rcInputImagePixel, cpCamFile, (int)RETURNSTATUS.NORMALTRANSITION, null);
 						return;
+					}).ContinueWith(t =>
+					{
+						if (t.IsFaulted)
+						{
+							LanveNorUtility.Log(t.Exception.ToString());
+							InvokeOnMainThread(() => dialogCancel(this, null));
+						}
 					});
 			}
 			else
