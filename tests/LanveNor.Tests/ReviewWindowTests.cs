@@ -659,6 +659,25 @@ namespace LanveNor.Tests
             Assert.True((int)r[6] > 200 && (int)r[5] < 40, "loupe R " + r[5] + " B " + r[6]);
         }
 
+        /// <summary>The colour readout's sampling square at the loupe's first two magnifications (100 %, 200 %).</summary>
+        private static void LoupeSamplingBody()
+        {
+            LanveNor.ReviewWindow rw = Open();
+            LanveNor.Ui.Control.CtmComboBox loupe = Field<LanveNor.Ui.Control.ctmRvToolctrlRightS>(rw, "m_MultiCtrlRight").ctmCmbLoupe;
+            MethodInfo area = rw.GetType().GetMethod("getAverageCollectArea4SamplingRect", BindingFlags.Instance | BindingFlags.NonPublic);
+            loupe.SelectedIndex = 0;
+            Rectangle at100 = (Rectangle)area.Invoke(rw, new object[] { new PointF(100, 100) });
+            loupe.SelectedIndex = 1;
+            Rectangle at200 = (Rectangle)area.Invoke(rw, new object[] { new PointF(100, 100) });
+            Result(at100.Width, at200.Width);
+        }
+
+        [Fact]
+        public void LoupeMagnification_SetsTheColourSamplingSquare()
+        {
+            Assert.Equal(new object[] { 9, 5 }, Run(LoupeSamplingBody));
+        }
+
         /// <summary>
         /// A loupe asked while the print dialog's picture is developed waits for it and is then
         /// developed as a loupe (not taken for the print or save dialog's wait).

@@ -712,7 +712,7 @@ namespace LanveNor
         {
             get
             {
-                switch (m_MultiCtrlRight.ctmCmbLoupe.SelectedIndex)
+                switch (m_LoupeStepRw[m_MultiCtrlRight.ctmCmbLoupe.SelectedIndex])
                 {
                     case 100:
                         return 9;
