@@ -411,6 +411,38 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { 600, 400, 600, 400 }, r.Skip(1).ToArray());
         }
 
+        /// <summary>
+        /// Edit > rotate cw on an X3F with display sync on, its partner (the other focus) a TIFF
+        /// without an orientation tag: whether a save dialog (for files that cannot be turned)
+        /// came for the partner; it is cancelled.
+        /// </summary>
+        private static void RotatePartnerBody()
+        {
+            string partner = Path.Combine(Folder, "images", "b.tif");
+            Directory.CreateDirectory(Path.GetDirectoryName(partner));
+            using (Bitmap picture = X3IEditWindowTests.Picture(600, 400, Color.Blue))
+            {
+                File.WriteAllBytes(partner, TiffWithoutOrientation(picture));
+            }
+            LanveNor.ReviewWindow rw = DoubleClick(X3f("a.x3f"));
+            NextImage(rw, null);
+            Pump(() => rw.eRevWindowSts == E_RevWindowStatus.E_REVWINDOW_REQUESTPROCESS_END, 10);
+            MainWindow window = MainWindow.GetInstance(null);
+            CtmListView list = window.getCtmListView;
+            window.isDisplaySync = true;
+            list.OtherFocusIndex = Enumerable.Range(0, list.Items.Count).First(i => list.Items[i].FileName == partner);
+            bool dialog = false;
+            Answer<SaveImageDialogReview>(d => { dialog = true; d.Close(); });
+            Click(rw, "mRotateR");
+            Result(list.Items[list.OtherFocusIndex].imageFileInfoItem.imageFileInfo.FileType.ToString(), dialog);
+        }
+
+        [Fact]
+        public void RotateCw_WithDisplaySync_OffersTheSaveDialogForAnUntaggedTiffPartner()
+        {
+            Assert.Equal(new object[] { "TIFF", true }, Run(RotatePartnerBody));
+        }
+
         /// <summary>Adjust > warn on reddens the clipped brown half; warn off brings its own colour back.</summary>
         private static void WarnBody()
         {

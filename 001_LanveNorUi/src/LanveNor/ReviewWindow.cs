@@ -549,11 +549,11 @@ namespace LanveNor
                             OrientationInfoJPEG = 0;
                             imageFileInfo.getTagValue(EmTagID.TAG_ORIENTATION, ref OrientationInfoJPEG);
 
-                            // The grouping here differs from the earlier check. FOVb, HPR, JPEG
-                            // and TIFF always take the tag-rewrite path, and only X3F and DNG need
-                            // a non-zero JPEG orientation.
-                            if (((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType) || (EmFileType.JPEG == imageFileInfo.FileType || EmFileType.TIFF == imageFileInfo.FileType)) ||
-                                 (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.DNG == imageFileInfo.FileType)
+                            // Grouped as the earlier check: FOVb and HPR always take the
+                            // tag-rewrite path, JPEG, TIFF and DNG only with a non-zero JPEG
+                            // orientation; others go to the save dialog.
+                            if ((EmFileType.FOVb == imageFileInfo.FileType || EmFileType.NON == imageFileInfo.FileType) || (EmFileType.JPEG == imageFileInfo.FileType || EmFileType.TIFF == imageFileInfo.FileType ||
+                                 (EmFileType.FOVb == imageFileInfo.FileType || EmFileType.DNG == imageFileInfo.FileType))
                                  && OrientationInfoJPEG != 0)
                             {
                                 //  FOVb
