@@ -667,17 +667,17 @@ namespace LanveNor
             // コントラスト
             if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_CONTRAST, ref sign) == EmReturn.OK)
             {
-                contDesc = sign[0] / sign[1];
+                contDesc = (float)sign[0] / sign[1];
             }
             // シャープ
             if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_SHARPNESS, ref sign) == EmReturn.OK)
             {
-                sharpDesc = sign[0] / sign[1];
+                sharpDesc = (float)sign[0] / sign[1];
             }
             // 彩度
             if (imageFileInfo.IfdInfo.getTagValue(EmTagID.TAG_SATURATION, ref sign) == EmReturn.OK)
             {
-                satuDesc = sign[0] / sign[1];
+                satuDesc = (float)sign[0] / sign[1];
             }
         }
 
