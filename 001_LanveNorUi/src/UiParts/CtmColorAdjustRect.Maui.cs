@@ -312,8 +312,9 @@ public class CtmColorAdjustRect : ScrollView
 
             posInImageX = (pX + 35 - pointCenterH) * magnigier;
             posInImageY = (pY + pointCenterV - 35) * magnigier;
-            // This overwrites _GreenPosition and _AmberPosition with pad coordinates.
-            ChangeGBAMToCoordinate(ref _GreenPosition, ref _AmberPosition);
+            // Converts copies, so the stored green/amber steps are not overwritten with pad coordinates.
+            int pointX = _GreenPosition, pointY = _AmberPosition;
+            ChangeGBAMToCoordinate(ref pointX, ref pointY);
         }
     }
     //
@@ -330,7 +331,8 @@ public class CtmColorAdjustRect : ScrollView
             posInImageWinX = (double)(iXPos - 35 + pointCenterH);
             posInImageWinY = (double)(iYPos + 35 - pointCenterV);
 
-            ChangeGBAMToCoordinate(ref _GreenPosition, ref _AmberPosition);
+            int pointX = _GreenPosition, pointY = _AmberPosition;
+            ChangeGBAMToCoordinate(ref pointX, ref pointY);
         }
     }
 
