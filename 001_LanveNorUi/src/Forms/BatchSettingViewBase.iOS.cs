@@ -61,11 +61,13 @@ public partial class BatchSettingViewBase : ContentView
     }
     #endregion
     /// <summary>
-    /// Only the cancel button is styled here; btnOk and the optional colour and mono buttons are
-    /// left unchanged.
+    /// Only the cancel button is styled here; OK and cancel get the button ids that the close
+    /// handler reads, and the optional colour and mono buttons are left unchanged.
     /// </summary>
     protected void InitilaizeButtons(CtmButton btnOk, CtmButton btnCancel, CtmButton btnColor = null, CtmButton btnMono = null)
     {
+        btnOk.ButtonId = (int)ButtonId.BTN_ID_BUTTON_OK;
+        btnCancel.ButtonId = (int)ButtonId.BTN_ID_BUTTON_CANCEL;
         // キャンセルボタン
         btnCancel.setBackgroundColor();
         btnCancel.setCaption(UiMessageDef.BUTTON_CAPTION_CANCEL);
@@ -123,7 +125,7 @@ public partial class BatchSettingViewBase : ContentView
     {
         if (sender is CtmButton btn)
         {
-            var close = new BatchSettingCloseEventArgs();
+            var close = new BatchSettingCloseEventArgs { Ok = btn.ButtonId == (int)ButtonId.BTN_ID_BUTTON_OK };
             if (ClickClose != null)
             {
                 // doubleButtonBlock wraps the invoke so that a rapid second click does not raise
