@@ -577,9 +577,9 @@ public partial class FolderTreeView : ContentView
 
         var resultItem = CollectionItemSource.FirstOrDefault(node => node.FileSystemItem == ((MainWindowViewModel)Application.Current.MainPage.BindingContext).SelectedPanel, null);
 
-        // When the selected item has no child rows, the previous highlight colour is reset, and a
-        // folder row found by name is collapsed unless it is that item's parent.
-        if (resultItem is null || resultItem.Count < 1)
+        // When the selected item is not among the rows, the previous highlight colour is reset, and
+        // a folder row found by name is collapsed unless it is that item's parent.
+        if (resultItem is null)
         {
             if (SelectBox.Opacity != 0.0f)
             {
