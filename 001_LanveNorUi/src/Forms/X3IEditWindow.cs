@@ -345,11 +345,9 @@ namespace LanveNor.Ui.Forms
                 m.Dispose();
             }
         }
-        public bool deleteFileFunc()
+        public async Task<bool> deleteFileFunc()
         {
-            // Blocks on .Result. If this is called on the UI thread while the task awaits a modal
-            // window, the call can deadlock.
-            return deleteFileFunc(null).Result;
+            return await deleteFileFunc(null);
         }
         public async Task<bool> deleteFileFunc(string strFileName)
         {
