@@ -2427,7 +2427,7 @@ namespace LanveNor.Ui.Forms
         public void UpdateDisplayItemsIfNeeded(string currentFolder)
         {
         }
-        public async void UpdateDisplayItems(bool bSelectedClear = false)
+        public async Task UpdateDisplayItems(bool bSelectedClear = false)
         {
             CoreGraphics.CGRect visivleRect = CoreGraphics.CGRect.Empty;
             if (ctmListView.Items != null && ctmListView.SelectedItems != null && ctmListView.SelectedItems.Count > 0)
@@ -2716,7 +2716,7 @@ namespace LanveNor.Ui.Forms
             LanveNorUtility.InitLog("start InitAfterAppExec", false);
             setTreeViewSelectedDirectory(true);
         }
-        public bool InitDoubleClickFileOpenReviewWindow()
+        public async Task<bool> InitDoubleClickFileOpenReviewWindow()
         {
             if (m_delayStartTimer != null)
             {
@@ -2747,7 +2747,7 @@ namespace LanveNor.Ui.Forms
                 }
                 else
                 {
-                    UpdateDisplayItems(false);
+                    await UpdateDisplayItems(false);
                     bRet = ctmListView.SelectFileName(selFileName);
                     if (bRet)
                     {
