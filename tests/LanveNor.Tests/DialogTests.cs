@@ -253,6 +253,37 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, false }, Run(PrintLoadFailsBody));
         }
 
+        /// <summary>
+        /// The print dialog's picture loading of a file removed after it was listed: the re-reading
+        /// of its information fails, the message is shown and the dialog closes (it is closed after
+        /// 15 s otherwise).
+        /// </summary>
+        private static void PrintFileGoneBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string a = X3f("a.x3f", Color.Blue);
+            CtmListViewItem item = List(a).Items[0];
+            File.Delete(a);
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { item }, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            bool shown = false;
+            Timer answer = ReviewWindowTests.Answer<MessageBoxDialogOK>(box => { shown = true; box.Close(); });
+            bool forced = false;
+            Timer stop = new Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            answer.Stop();
+            Result(shown, forced);
+        }
+
+        [Fact]
+        public void PrintLoading_FileGoneSinceListed_ShowsTheMessageAndClosesTheDialog()
+        {
+            Assert.Equal(new object[] { true, false }, Run(PrintFileGoneBody));
+        }
+
         /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
         private static void RenameBody()
         {

@@ -291,14 +291,15 @@ namespace LanveNor.Ui.Forms
                 {
                     ImageFileInfo imgFileInfo = null;
                     EmReturn reReadRet = m_mainProcess.reReadFileInfoIfSkip(ctmListItem.imageFileInfoItem.imageFileInfo, ref imgFileInfo, false);
-                    // A failed re-read shows a message and returns before getEditImage, so no
-                    // image on this page is developed.
+                    // A failed re-read shows a message, closes this dialog and returns before
+                    // getEditImage, so no image on this page is developed.
                     if (reReadRet != EmReturn.OK)
                     {
 
                         MessageBoxDialogOK f = new MessageBoxDialogOK(StringTextEnums.E_STR_PRINT_VERSION_UP_TEXT07.ToString());
                         f.ShowDialog();
                         f.Dispose();
+                        Invoke(new MethodInvoker(this.Close));
                         return;
                     }
                     // A null result leaves the item's existing file information in place.
