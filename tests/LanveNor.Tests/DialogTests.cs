@@ -284,6 +284,39 @@ namespace LanveNor.Tests
             Assert.Equal(new object[] { true, false }, Run(PrintFileGoneBody));
         }
 
+        /// <summary>
+        /// The print dialog's loading of a later page with the cached pictures kept (only X3F and
+        /// X3I developed again): the list is [JPEG, X3F, X3F] and the page is items 1 and 2; both
+        /// X3F are developed into their places and the dialog closes (after 15 s otherwise).
+        /// </summary>
+        private static void PrintLaterPageBody()
+        {
+            X3IEditWindowTests.StartProgram();
+            string jpeg = Path.Combine(Folder, "images", "0.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(jpeg));
+            using (Bitmap bmp = X3IEditWindowTests.Picture(64, 48, Color.Green))
+            {
+                File.WriteAllBytes(jpeg, FileIOTests.Jpeg(bmp));
+            }
+            CtmListView list = List(jpeg, X3f("a.x3f", Color.Blue), X3f("b.x3f", Color.Red));
+            List<Image> images = new List<Image> { null, null, null };
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(list.Items.Cast<CtmListViewItem>().ToList(), images, new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(200, 150), 2, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 1, false, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            bool forced = false;
+            Timer stop = new Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            Result(string.Join(",", images.Select(i => i == null ? "-" : i.Width.ToString())), forced);
+        }
+
+        [Fact]
+        public void PrintLoading_LaterPageWithCacheKept_DevelopsEachX3fOfThePage()
+        {
+            Assert.Equal(new object[] { "-,64,64", false }, Run(PrintLaterPageBody));
+        }
+
         /// <summary>The list's rename: the file takes the new name; an empty name changes nothing, as the dialog refuses it.</summary>
         private static void RenameBody()
         {

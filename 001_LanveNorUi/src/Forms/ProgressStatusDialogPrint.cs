@@ -91,7 +91,9 @@ namespace LanveNor.Ui.Forms
             m_sCustomColorName = sCustomColorName;
             m_sCustomBwName = sCustomBwName;
             bImageRequestFlg = bImageRequestFlgArg;
-            m_startOffset = StartOffset;
+            // With bImageRequestFlg false the page starts in the extracted list after the kept
+            // items that lie before it.
+            m_startOffset = bImageRequestFlgArg ? StartOffset : OrgPicNoList.Count - printCountPerPage;
             m_clsAdjustParam = clsAdjustParam;
             m_mainProcess = LanveNor.Main.MainProcess.MainProcess.getInstance();
             m_strFileName = null;
@@ -138,7 +140,7 @@ namespace LanveNor.Ui.Forms
                 }
             }
             // The loop starts at 0, not at StartOffset. clvList must hold at least StartOffset +
-            // printCountPerPage items or the indexer throws. Each skipped item lowers
+            // printCountPerPage items or the indexer throws. Each skipped item on the page lowers
             // printCountPerPage by one. Example: offset 0, count 4 and items [X3F, JPEG, X3I,
             // JPEG] give OrgPicNoList {0, 2} and a count of 2.
             int endCount = StartOffset + printCountPerPage;
@@ -149,7 +151,10 @@ namespace LanveNor.Ui.Forms
                 {
                     if (bX3FSettingReload(clvList[offset].imageFileInfoItem.imageFileInfo))
                     {
-                        printCountPerPage = printCountPerPage - 1;
+                        if (offset >= StartOffset)
+                        {
+                            printCountPerPage = printCountPerPage - 1;
+                        }
                         continue;
                     }
                 }
