@@ -194,9 +194,10 @@ namespace LanveNor.Main.MainProcess
                         int compose_cnt = 0;
                         // This first pass only counts the frames marked Compose and loads the
                         // first such frame in list order. Its shutter speed, image size and focus
-                        // are taken as the reference for the merge. compose_cnt must be final
-                        // before the merge loop, because each composeImage call receives it as the
-                        // total.
+                        // are taken as the reference for the merge; its lens and camfile buffers
+                        // are then freed, because the merge loop loads every frame again.
+                        // compose_cnt must be final before the merge loop, because each
+                        // composeImage call receives it as the total.
                         for (int find_cnt = 0; find_cnt < fileInfo.x3fDataList.Count(); find_cnt++)
                         {
                             int frame_no = find_cnt;
@@ -212,6 +213,16 @@ namespace LanveNor.Main.MainProcess
 #else
                                     shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
 #endif
+                                    if (IntPtr.Zero != cpLensInfoEx)
+                                    {
+                                        Marshal.FreeHGlobal(cpLensInfoEx);
+                                        cpLensInfoEx = IntPtr.Zero;
+                                    }
+                                    if (IntPtr.Zero != cpCamFile)
+                                    {
+                                        Marshal.FreeHGlobal(cpCamFile);
+                                        cpCamFile = IntPtr.Zero;
+                                    }
 
                                     ImageAdjParam.eImageSize = imageAdjParam_0.eImageSize;
                                     ImageAdjParam.eFocus = imageAdjParam_0.eFocus;
@@ -865,6 +876,8 @@ namespace LanveNor.Main.MainProcess
                                     {
                                         imageAdjParam_0 = new ClassAdjustmentParameters();
                                         fillAdjustParamFromFileInfo(fileInfo.x3fDataList[frame_no], 0, ref imageAdjParam_0);
+                                        IntPtr cpLensInfoHeld = cpLensInfoEx;
+                                        IntPtr cpCamFileHeld = cpCamFile;
                                         getInputImage(fileInfo.x3fDataList[frame_no], ImageAdjParam.usWindowID, ref inputData, ref cpLensInfoEx, ref ImageOrigSize, ref cpCamFile, ref inputImageDataType);
                                         // Unlike the first merge pass, the shutter speed here is
                                         // read from the camfile pointer of the reference
@@ -874,6 +887,19 @@ namespace LanveNor.Main.MainProcess
 #else
                                         shutterSpeed = SetAdjustmentParametersFileIO.getShutterValueFloat(fileInfo.x3fDataList[frame_no]);
 #endif
+                                        // As in the first merge pass, the lens and camfile buffers
+                                        // this load made are freed; buffers it left in place (a
+                                        // reload from the dump file) are still in use and kept.
+                                        if (IntPtr.Zero != cpLensInfoEx && cpLensInfoHeld != cpLensInfoEx)
+                                        {
+                                            Marshal.FreeHGlobal(cpLensInfoEx);
+                                            cpLensInfoEx = cpLensInfoHeld;
+                                        }
+                                        if (IntPtr.Zero != cpCamFile && cpCamFileHeld != cpCamFile)
+                                        {
+                                            Marshal.FreeHGlobal(cpCamFile);
+                                            cpCamFile = cpCamFileHeld;
+                                        }
 
                                         ImageAdjParam.eImageSize = imageAdjParam_0.eImageSize;
                                         ImageAdjParam.eFocus = imageAdjParam_0.eFocus;
