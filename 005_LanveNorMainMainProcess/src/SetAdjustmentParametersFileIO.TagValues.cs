@@ -196,10 +196,18 @@ namespace LanveNor.Main.MainProcess
 				// later setters work on the reread object.
 				imageFileInfo = ifi;
 
-				// After the reread, only BYTE tags are written again.
+				// After the reread, the tag is written again as its field type.
 				if (type == EmFieldType.BYTE)
 				{
 					retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToByte(value));
+				}
+				else if (type == EmFieldType.SHORT)
+				{
+					retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToUInt16(value));
+				}
+				else if (type == EmFieldType.SSHORT)
+				{
+					retCode = imageFileInfo.setTagValue((EmTagID)tagHead, Convert.ToInt16(value));
 				}
 				if (retCode == EmReturn.OK)
 				{
