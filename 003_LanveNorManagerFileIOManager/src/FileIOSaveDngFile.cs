@@ -403,6 +403,11 @@ namespace LanveNor.Manager.FileIOManager {
             int iHeader = 14 + BitConverter.ToInt32( imageByte, 14 ); // 画素データの開始位置
 
             chgPixelSize_Tiff16Bit( imageByte, usTiffBit );
+            // A buffer shorter than its declared size (chgPixelSize_Tiff16Bit logs it) is padded
+            // with black, so the thumbnail and the rows written below stay inside it.
+            if (imageByte.Length < iHeader + strideSize * imageHeight) {
+                Array.Resize( ref imageByte, iHeader + strideSize * imageHeight );
+            }
 
             // サムネイルサイズ
             int thumbWidth = 0;
