@@ -194,6 +194,22 @@ namespace LanveNor.Tests
             Assert.Equal(3, LanveNor.Ui.AdustPalette.AdjustPaletteModifyControl.setPaletteParam(id, change, param, capability));
         }
 
+        /// <summary>A crop change sent under any one edge id rewrites all four edges and flags all four present, and nothing else.</summary>
+        [Theory]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usTrimmingLeft)]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usTrimmingTop)]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usTrimmingRight)]
+        [InlineData(LanveNor.Common.EAdjustmentParameters.E_FID_usTrimmingBottom)]
+        public void CropChangeUnderAnyEdgeIdFlagsAllFourEdges(LanveNor.Common.EAdjustmentParameters id)
+        {
+            LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData capability = new LanveNor.Manager.ImageProcessingManager.ClassDllCapabilityData { usTrimmingMode = 1 };
+            LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters param = new LanveNor.Manager.ImageProcessingManager.ClassAdjustmentParameters();
+            LanveNor.Ui.AdustPalette.AdjustChangeParam change = new LanveNor.Ui.AdustPalette.AdjustChangeParam { usLeft = 10, usTop = 20, usRight = 300, usBottom = 200, bValue = true };
+            Assert.Equal(4, LanveNor.Ui.AdustPalette.AdjustPaletteModifyControl.setPaletteParam(id, change, param, capability));
+            // Left, top, right and bottom are ids 69 to 72: bits 5 to 8 of the third presence word.
+            Assert.Equal(0x1E0u, param.ulFieldPresents2);
+        }
+
         /// <summary>USER toning values loaded into the monochrome toning palette are kept as the USER tone in gains of the channel maxima, as the graph keeps them.</summary>
         [Fact]
         public void ToningPaletteLoadsUserValuesAsGains()

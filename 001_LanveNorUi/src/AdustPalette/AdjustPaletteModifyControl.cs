@@ -104,18 +104,21 @@ namespace LanveNor.Ui.AdustPalette
                     // Group 2 starts at id 64. For example, id 70 sets 1 << 6 = 0x40.
                     AdjustParam.ulFieldPresents2 |= (uint)(1 << ((Int32)id - 64));
 
-                    // A crop change always carries all four edges, so the edge fields are flagged
-                    // together with it. This happens only when the id is the bottom edge id, not
-                    // when the id is one of the single edge ids.
-                    if (id == PpCommon.EAdjustmentParameters.E_FID_usTrimmingBottom)
+                    // A crop change always carries all four edges, and one case rewrites them all,
+                    // so whichever edge id the change is sent under, all four edge fields are
+                    // flagged together with it.
+                    if (id == PpCommon.EAdjustmentParameters.E_FID_usTrimmingLeft ||
+                        id == PpCommon.EAdjustmentParameters.E_FID_usTrimmingTop ||
+                        id == PpCommon.EAdjustmentParameters.E_FID_usTrimmingRight ||
+                        id == PpCommon.EAdjustmentParameters.E_FID_usTrimmingBottom)
                     {
                         // 0x40, 0x80 and 0x100 are bits 6, 7 and 8 of group 2, the bits of ids 70,
                         // 71 and 72.
                         AdjustParam.ulFieldPresents2 |= 0x40;
                         AdjustParam.ulFieldPresents2 |= 0x80;
                         AdjustParam.ulFieldPresents2 |= 0x100;
-                        // 0x20000000 is bit 29 of group 2, the bit of id 93.
-                        AdjustParam.ulFieldPresents2 |= 0x20000000;
+                        // 0x20 is bit 5 of group 2, the bit of id 69 (the left edge).
+                        AdjustParam.ulFieldPresents2 |= 0x20;
                     }
 
                     PmManager.SetAdjustmentParameters.SetNumberOfFields( AdjustParam );
