@@ -297,9 +297,9 @@ namespace LanveNor
                 m_mainProcess.getPreviewImage(m_item.imageFileInfoItem.imageFileInfo, ref m_ImageBase);
             }
 
-            // On a 32-bit process every preview is rescaled to display size, and the full bitmap
-            // is released to keep bitmap memory low.
-            if (IntPtr.Size == 4)
+            // On a 32-bit process every obtained preview is rescaled to display size, and the full
+            // bitmap is released to keep bitmap memory low.
+            if (IntPtr.Size == 4 && m_ImageBase != null)
             {
                 Size fileSize = FileIOUtility.GetImageSize(m_item.imageFileInfoItem.imageFileInfo);//画像サイズ
 
