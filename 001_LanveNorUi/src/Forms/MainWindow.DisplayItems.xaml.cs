@@ -67,7 +67,7 @@ namespace LanveNor.Ui.Forms
         /// <summary>
         /// サムネイル表示更新
         /// </summary>
-        public async void UpdateDisplayItems(bool bSelectedClear = false)
+        public async Task UpdateDisplayItems(bool bSelectedClear = false)
         {
             var visivleRect = CGRect.Empty;
             // Keep the scroll position only when something is selected or the list has already

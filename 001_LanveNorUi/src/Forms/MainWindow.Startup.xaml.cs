@@ -351,7 +351,7 @@ namespace LanveNor.Ui.Forms
         /// ダブルクリックされたファイルを開く
         /// </summary>
         /// <returns>ファイル表示可否</returns>
-        public Boolean InitDoubleClickFileOpenReviewWindow()
+        public async System.Threading.Tasks.Task<Boolean> InitDoubleClickFileOpenReviewWindow()
         {
             // プロトタイプコードの「this.InitAfterAppExec」相当
             if (m_delayStartTimer != null)
@@ -406,7 +406,7 @@ namespace LanveNor.Ui.Forms
                 else
                 {
                     // メイン更新処理をブロックします。
-                    UpdateDisplayItems(false);
+                    await UpdateDisplayItems(false);
                     retShowFile = ctmListView.SelectFileName(selFileName);
 
                     if (retShowFile)
