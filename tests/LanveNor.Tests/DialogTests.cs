@@ -190,6 +190,24 @@ namespace LanveNor.Tests
         }
 
         /// <summary>
+        /// Runs the print dialog's picture loading of the items into images (page of printCount
+        /// from startOffset, reRead false keeping cached pictures); true when it did not close by
+        /// itself and was closed after 15 s.
+        /// </summary>
+        private static bool ShowPrintLoading(List<CtmListViewItem> items, List<Image> images, int printCount = 1, int startOffset = 0, bool reRead = true)
+        {
+            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(items, images, new List<LanveNor.Common.Print.PhotoInfo>(),
+                new Size(200, 150), printCount, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", startOffset, reRead, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
+            bool forced = false;
+            Timer stop = new Timer { Interval = 15000 };
+            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
+            stop.Start();
+            dialog.ShowDialog();
+            stop.Stop();
+            return forced;
+        }
+
+        /// <summary>
         /// The print dialog's picture loading (its progress dialog) opened while a review window
         /// develops: it waits for the developing and then loads the picture (the dialog is closed
         /// after 15 s if it never starts).
@@ -202,13 +220,7 @@ namespace LanveNor.Tests
             UiTests.Pump(() => mp.checkFuncImage(), 5);
             bool developing = mp.checkFuncImage();
             List<Image> images = new List<Image>();
-            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { rw.Item }, images, new List<LanveNor.Common.Print.PhotoInfo>(),
-                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
-            Timer stop = new Timer { Interval = 15000 };
-            stop.Tick += (s, e) => { stop.Stop(); dialog.Close(); };
-            stop.Start();
-            dialog.ShowDialog();
-            stop.Stop();
+            ShowPrintLoading(new List<CtmListViewItem> { rw.Item }, images);
             Result(developing, images.Count == 1 && images[0] != null ? images[0].Width : 0);
         }
 
@@ -233,16 +245,9 @@ namespace LanveNor.Tests
             {
                 File.WriteAllBytes(path, FileIOTests.X3f30(bmp, "SD-T"));
             }
-            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { List(path).Items[0] }, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(),
-                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
             string shown = "";
             Timer answer = ReviewWindowTests.Answer<MessageBoxDialogOK>(box => { shown = Field<Control>(box, "ctmShadowLabelDialogMessage1").Text; box.Close(); });
-            bool forced = false;
-            Timer stop = new Timer { Interval = 15000 };
-            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
-            stop.Start();
-            dialog.ShowDialog();
-            stop.Stop();
+            bool forced = ShowPrintLoading(new List<CtmListViewItem> { List(path).Items[0] }, new List<Image>());
             answer.Stop();
             Result(shown.Contains("a.x3f"), forced);
         }
@@ -264,16 +269,9 @@ namespace LanveNor.Tests
             string a = X3f("a.x3f", Color.Blue);
             CtmListViewItem item = List(a).Items[0];
             File.Delete(a);
-            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(new List<CtmListViewItem> { item }, new List<Image>(), new List<LanveNor.Common.Print.PhotoInfo>(),
-                new Size(200, 150), 1, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 0, true, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
             bool shown = false;
             Timer answer = ReviewWindowTests.Answer<MessageBoxDialogOK>(box => { shown = true; box.Close(); });
-            bool forced = false;
-            Timer stop = new Timer { Interval = 15000 };
-            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
-            stop.Start();
-            dialog.ShowDialog();
-            stop.Stop();
+            bool forced = ShowPrintLoading(new List<CtmListViewItem> { item }, new List<Image>());
             answer.Stop();
             Result(shown, forced);
         }
@@ -300,14 +298,7 @@ namespace LanveNor.Tests
             }
             CtmListView list = List(jpeg, X3f("a.x3f", Color.Blue), X3f("b.x3f", Color.Red));
             List<Image> images = new List<Image> { null, null, null };
-            ProgressStatusDialogPrint dialog = new ProgressStatusDialogPrint(list.Items.Cast<CtmListViewItem>().ToList(), images, new List<LanveNor.Common.Print.PhotoInfo>(),
-                new Size(200, 150), 2, LanveNor.Common.EmFilterMode.X3F_MODE, "", "", 1, false, LanveNor.Common.E_SPPA_SELECT_GROUP.E_SPPA_LAST_STG, true, null, IntPtr.Zero);
-            bool forced = false;
-            Timer stop = new Timer { Interval = 15000 };
-            stop.Tick += (s, e) => { stop.Stop(); forced = true; dialog.Close(); };
-            stop.Start();
-            dialog.ShowDialog();
-            stop.Stop();
+            bool forced = ShowPrintLoading(list.Items.Cast<CtmListViewItem>().ToList(), images, 2, 1, false);
             Result(string.Join(",", images.Select(i => i == null ? "-" : i.Width.ToString())), forced);
         }
 
